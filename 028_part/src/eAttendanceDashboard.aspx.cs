@@ -1,0 +1,14 @@
+using System;
+using System.Web.UI;
+
+
+public partial class AttendanceDashboard : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (Session["Userid"] == null)
+        {
+            Response.Redirect("~/Login.aspx", false);
+        }
+    }
+}

@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Web;
+
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+public partial class Communication_sms : System.Web.UI.Page
+{
+    /// <summary>
+    /// Sends the current template to each checked grid row with a ten-digit number, then to each
+    /// ten-digit entry in txtMobile. As async void, the caller cannot await it, so it continues
+    /// after its first await on its own.
+    /// </summary>
+    private async void ExecuteSMS()
+
+    {
+        GetAPI();
+        tempid();
+        WhatsappWeb whatsappWeb = new WhatsappWeb();
+        int childrenCount = 0, Counter = 0;
+        string response = string.Empty;
+        txtResponse.Text = string.Empty;
+        string TokenUrl = ViewState["TokenID"].ToString();
+        string TemplateId = ViewState["TemplateName"].ToString();
+        CountryCode = ViewState["CountryCode"].ToString();
+        int MobCount = 10;
+        // ViewState["MobCount"] must exist, or ToString throws. An empty value keeps the default
+        // of 10.
+        if (ViewState["MobCount"].ToString() != null && ViewState["MobCount"].ToString() != "")
+        {
+            MobCount = Convert.ToInt32(ViewState["MobCount"].ToString());
+        }
+        string MessageBody = txtMessageBody.Text.ToString();
+        MessageMatter = MessageBody;
+        // An empty body sends nothing and only shows the prompt.
+        if (MessageBody != null && MessageBody != "")
+        {
+            if (MessageMatter.Contains("[ENAME]"))
+            {
+                foreach (GridViewRow row in grdEmployee.Rows)
+                {
+                    CheckBox chk = (CheckBox)row.FindControl("chkGrdEmpChild");
+                    if (chk.Checked == true)
+                    {
+
+                        // Resets to the raw body on each row so the previous recipient's name and
+                        // code are not carried over.
+                        MessageMatter = MessageBody;
+                        MessageMatter = MessageMatter.Replace("[ENAME]", grdEmployee.DataKeys[row.RowIndex].Values[1].ToString());
+                        MessageMatter = MessageMatter.Replace("[ECODE]", grdEmployee.DataKeys[row.RowIndex].Values[3].ToString());
+                        // DataKeys value 2 is the phone number. Rows whose number is not exactly
+                        // ten characters are skipped.
+                        if (grdEmployee.DataKeys[row.RowIndex].Values[2].ToString().Length == 10)
+                        {
+                            List<string> lst11 = new List<string>();
+                            lst11 = ExtractData(MessageMatter);
+                            string dd11 = string.Empty;
+                            // Only the last item ExtractData returns is sent, and an empty list
+                            // sends an empty string.
+                            foreach (var k in lst11) { dd11 = k; };
+                            string[] msg11 = { dd11 };
+                            // The country code is joined in front of the number as text.
+                            // Convert.ToInt64 throws on a ten-character value that is not all
+                            // digits.
+                            response = await whatsappWeb.SendMessageAsync(api, TokenUrl, TemplateId, CountryCode + Convert.ToInt64(grdEmployee.DataKeys[row.RowIndex].Values[2]), msg11);
+                            // Each send overwrites the box, so it shows only the last response.
+                            txtResponse.Text = response;
+                        }
+                    }
+                }
+            }
+            else
+            {
+                foreach (GridViewRow row in grdEmployee.Rows)
+                {
+                    CheckBox chk = (CheckBox)row.FindControl("chkGrdEmpChild");
+                    if (chk.Checked == true)
+                    {
+                        childrenCount++;
+                        Counter++;
+                        MessageMatter = txtMessageBody.Text.ToString();
+                        if (grdEmployee.DataKeys[row.RowIndex].Values[2].ToString() != null && grdEmployee.DataKeys[row.RowIndex].Values[2].ToString() != "" && grdEmployee.DataKeys[row.RowIndex].Values[2].ToString().Length == 10)
+                        {
+                            List<string> lst1 = new List<string>();
+                            lst1 = ExtractData(MessageMatter);
+                            string dd1 = string.Empty;
+                            foreach (var k in lst1) { dd1 = k.ToString(); };
+                            string[] msg1 = { dd1 };
+                            response = await whatsappWeb.SendMessageAsync(api, TokenUrl, TemplateId, CountryCode + Convert.ToInt64(grdEmployee.DataKeys[row.RowIndex].Values[2]), msg1);
+                            txtResponse.Text = response;
+                        }
+                    }
+                }
+            }
+            if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+            {
+                MessageMatter = txtMessageBody.Text.ToString();
+                // Brackets are stripped here, so a placeholder like [ENAME] is sent to extra
+                // numbers as plain ENAME text, without substitution.
+                MessageMatter = MessageMatter.Replace("[", "");
+                MessageMatter = MessageMatter.Replace("]", "");
+                List<string> lst = new List<string>();
+                lst = ExtractData(MessageMatter);
+                string dd = string.Empty;
+                foreach (var k in lst) { dd = k; };
+                string[] msg = { dd };
+                // Blank entries are dropped, but spaces are not trimmed, so " 9876543210" has
+                // eleven characters and is skipped.
+                string[] MobileNumbers = txtMobile.Text.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                foreach (var Mob in MobileNumbers)
+                {
+                    if (Mob.ToString().Length == 10)
+                    {
+                        response = await whatsappWeb.SendMessageAsync(api, TokenUrl, TemplateId, CountryCode + Convert.ToInt64(Mob), msg);
+                        txtResponse.Text = response;
+                    }
+                }
+            }
+        }
+        else
+        {
+            ShowMessage("Please write a message to send OR Select a template");
+        }
+
+    }
+}

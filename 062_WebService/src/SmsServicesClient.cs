@@ -1,0 +1,91 @@
+using BusinessLayer.BusinessImplementation;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+
+namespace WebService
+{
+    /// <summary>
+    /// Each call creates a new SmsBusiness, so nothing but _Tables and tt carries over between
+    /// calls.
+    /// </summary>
+    public class SmsServicesClient : PelneFenServicesClient
+    {
+        private DataSet _dssr = new DataSet();
+        private string _Tables;
+        private string tt;
+
+
+
+
+
+
+        #region Interface Implementations
+        public DataTable GetTable(string qry, Hashtable values)
+        {
+            // This empty table is replaced at once by the business-layer result.
+            DataTable dt = new DataTable();
+            dt = new SmsBusiness().GetTable(qry, values);
+            return dt;
+        }
+
+        public int checkUser(string qry, Hashtable values)
+        {
+            return new SmsBusiness().checkUser(qry, values);
+        }
+
+        public string GetScalerValue(string qry, Hashtable values)
+        {
+            return new SmsBusiness().GetScalerValue(qry, values);
+        }
+
+        public int GetExecuteQuery(string qry, Hashtable values)
+        {
+            return new SmsBusiness().GetExecuteQuery(qry, values);
+        }
+
+        public int GetExecuteQueryWithReturnID(string qry, Hashtable values)
+        {
+            return new SmsBusiness().GetExecuteQueryWithReturnID(qry, values);
+        }
+
+        public DataSet GetDataset(string qry, Hashtable values)
+        {
+            return new SmsBusiness().GetDataset(qry, values);
+        }
+        public DataSet GetDatasetWithOutParameter(string qry, Hashtable values, List<SqlProperty> outPropertyValues, out string Tables)
+        {
+            // _Tables is an instance field passed by ref, so its value outlives the call; if the
+            // business layer leaves it unassigned, Tables returns the name from the previous call
+            // on this client.
+            DataSet ds = new SmsBusiness().GetDatasetWithOutParameter(qry, values, outPropertyValues, ref _Tables);
+            Tables = _Tables;
+            return ds;
+        }
+
+        public void GetDatasetWithOutParameters(string qry, Hashtable values, List<SqlProperty> outPropertyValues, out DataSet dss, out string Tablez)
+        {
+            // An out parameter must be assigned before it is passed by ref, hence the null.
+            dss = null;
+            // tt is an instance field shared across calls, so concurrent use of one client can
+            // swap table names between callers.
+            new SmsBusiness().GetDatasetWithOutParameters(qry,values,outPropertyValues,ref dss,ref tt);
+            Tablez=tt;
+        }
+        #endregion
+
+
+
+
+    }
+
+
+    public class SqlProperty
+    {
+        public int size { get; set; }
+        public string Parametername { get; set; }
+        public string direction { get; set; }
+        public string datatype { get; set; }
+    }
+
+}
