@@ -10,7 +10,7 @@ public partial class MetronicDashboard : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (Request.Cookies["UserID"] != null)
+        if (Session["UserID"] == null && Request.Cookies["UserID"] != null)
         {
             Session["UserID"] = Request.Cookies["UserID"].Value;
             Session["UserType"] = Request.Cookies["UserType"].Value;

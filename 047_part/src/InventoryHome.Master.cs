@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using WebService;
-using AMS.CommanFunction;
+
 
 public partial class InventoryHome : System.Web.UI.MasterPage
 {

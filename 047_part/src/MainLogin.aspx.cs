@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Collections;
 using WebService;
-using AMS.CommanFunction;
+
 
 public partial class MainLogin : System.Web.UI.Page
 {

@@ -55,21 +55,18 @@ namespace WebService
         }
         public DataSet GetDatasetWithOutParameter(string qry, Hashtable values, List<SqlProperty> outPropertyValues, out string Tables)
         {
-            // _Tables is an instance field passed by ref, so its value outlives the call; if the
-            // business layer leaves it unassigned, Tables returns the name from the previous call
-            // on this client.
-            DataSet ds = new SmsBusiness().GetDatasetWithOutParameter(qry, values, outPropertyValues, ref _Tables);
+            // _Tables is an instance field, so its value outlives the call.
+            DataSet ds = new SmsBusiness().GetDatasetWithOutParameter(qry, values, outPropertyValues, out _Tables);
             Tables = _Tables;
             return ds;
         }
 
         public void GetDatasetWithOutParameters(string qry, Hashtable values, List<SqlProperty> outPropertyValues, out DataSet dss, out string Tablez)
         {
-            // An out parameter must be assigned before it is passed by ref, hence the null.
             dss = null;
             // tt is an instance field shared across calls, so concurrent use of one client can
             // swap table names between callers.
-            new SmsBusiness().GetDatasetWithOutParameters(qry,values,outPropertyValues,ref dss,ref tt);
+            new SmsBusiness().GetDatasetWithOutParameters(qry,values,outPropertyValues,out dss,out tt);
             Tablez=tt;
         }
         #endregion

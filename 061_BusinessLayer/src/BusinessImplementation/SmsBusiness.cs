@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
-using System.Data.SqlClient;
+using MySqlConnector;
 using WebService;
 
 namespace BusinessLayer.BusinessImplementation
@@ -18,9 +18,9 @@ namespace BusinessLayer.BusinessImplementation
         int result;
         private DataSet _ds;
         private DataTable _dt;
-        private SqlCommand _cmd;
-        private SqlDataAdapter _da;
-        private SqlConnection _con;
+        private MySqlCommand _cmd;
+        private MySqlDataAdapter _da;
+        private MySqlConnection _con;
         /// <summary>
         /// Shared scratch fields that carry a method's result out to its return statements.
         /// </summary>
@@ -32,7 +32,26 @@ namespace BusinessLayer.BusinessImplementation
             // Throws a NullReferenceException if no "myConnectionString" entry exists in the
             // configuration.
             string cons = ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString; ;
-            _con = new SqlConnection(cons);
+            _con = new MySqlConnection(cons);
+        }
+
+        /// <summary>
+        /// Sends each parameter that the procedure declares and the caller left out as NULL, as the
+        /// procedures' "= NULL" defaults did; MySqlConnector refuses a call that lacks one.
+        /// </summary>
+        private void AddOmittedParameters()
+        {
+            MySqlCommand probe = new MySqlCommand(_cmd.CommandText, _con);
+            probe.CommandType = CommandType.StoredProcedure;
+            MySqlCommandBuilder.DeriveParameters(probe);
+            foreach (MySqlParameter p in probe.Parameters)
+            {
+                string name = p.ParameterName.TrimStart('@');
+                if (_cmd.Parameters.IndexOf(name) < 0 && _cmd.Parameters.IndexOf("@" + name) < 0)
+                {
+                    _cmd.Parameters.AddWithValue("@" + name, DBNull.Value);
+                }
+            }
         }
 
         /// <summary>
@@ -55,7 +74,7 @@ namespace BusinessLayer.BusinessImplementation
             try
             {
                 ICollection collection = values.Keys;
-                _cmd = new SqlCommand(qry, _con);
+                _cmd = new MySqlCommand(qry, _con);
                 _con.Open();
                 _cmd.CommandType = CommandType.StoredProcedure;
                 // CommandTimeout is in seconds, so 20000 allows about five and a half hours.
@@ -67,7 +86,9 @@ namespace BusinessLayer.BusinessImplementation
                     _cmd.Parameters.AddWithValue(str, values[str]);
                 }
 
-                _da = new SqlDataAdapter(_cmd);
+                AddOmittedParameters();
+
+                _da = new MySqlDataAdapter(_cmd);
                 _dt = new DataTable();
                 _da.Fill(_dt);
                 _con.Close();
@@ -99,7 +120,7 @@ namespace BusinessLayer.BusinessImplementation
             try
             {
                 ICollection collection = values.Keys;
-                _cmd = new SqlCommand(qry, _con);
+                _cmd = new MySqlCommand(qry, _con);
                 _con.Open();
                 _cmd.CommandType = CommandType.StoredProcedure;
                 _cmd.CommandTimeout = 20000;
@@ -112,7 +133,9 @@ namespace BusinessLayer.BusinessImplementation
                     _cmd.Parameters.AddWithValue("@" + key, value);
                 }
 
-                _da = new SqlDataAdapter(_cmd);
+                AddOmittedParameters();
+
+                _da = new MySqlDataAdapter(_cmd);
                 _dt = new DataTable();
                 _da.Fill(_dt);
                 _con.Close();
@@ -145,7 +168,7 @@ namespace BusinessLayer.BusinessImplementation
             try
             {
                 ICollection collection = values.Keys;
-                _cmd = new SqlCommand(qry, _con);
+                _cmd = new MySqlCommand(qry, _con);
                 _con.Open();
                 _cmd.CommandType = CommandType.StoredProcedure;
                 _cmd.CommandTimeout = 20000;
@@ -153,6 +176,7 @@ namespace BusinessLayer.BusinessImplementation
                 {
                     _cmd.Parameters.AddWithValue(str, values[str]);
                 }
+                AddOmittedParameters();
                 sid = Convert.ToString(_cmd.ExecuteScalar());
                 _con.Close();
                 return sid;
@@ -179,7 +203,7 @@ namespace BusinessLayer.BusinessImplementation
             try
             {
                 ICollection collection = values.Keys;
-                _cmd = new SqlCommand(qry, _con);
+                _cmd = new MySqlCommand(qry, _con);
                 _con.Open();
                 _cmd.CommandType = CommandType.StoredProcedure;
                 // This timeout is ten times the others: 200000 seconds is about 55 hours.
@@ -190,6 +214,7 @@ namespace BusinessLayer.BusinessImplementation
                 }
                 // Returns the rows affected as counted by SQL Server, which is -1 when the
                 // procedure sets NOCOUNT ON.
+                AddOmittedParameters();
                 result = _cmd.ExecuteNonQuery();
                 _con.Close();
                 return result;
@@ -217,7 +242,7 @@ namespace BusinessLayer.BusinessImplementation
             try
             {
                 ICollection collection = values.Keys;
-                _cmd = new SqlCommand(qry, _con);
+                _cmd = new MySqlCommand(qry, _con);
                 _con.Open();
                 _cmd.CommandType = CommandType.StoredProcedure;
                 _cmd.CommandTimeout = 20000;
@@ -225,6 +250,7 @@ namespace BusinessLayer.BusinessImplementation
                 {
                     _cmd.Parameters.AddWithValue(str, values[str]);
                 }
+                AddOmittedParameters();
                 result = Convert.ToInt32(_cmd.ExecuteScalar());
                 _con.Close();
                 return result;
@@ -248,7 +274,7 @@ namespace BusinessLayer.BusinessImplementation
             try
             {
                 ICollection collection = values.Keys;
-                _cmd = new SqlCommand(qry, _con);
+                _cmd = new MySqlCommand(qry, _con);
                 _con.Open();
                 _cmd.CommandType = CommandType.StoredProcedure;
                 _cmd.CommandTimeout = 20000;
@@ -256,7 +282,8 @@ namespace BusinessLayer.BusinessImplementation
                 {
                     _cmd.Parameters.AddWithValue(str, values[str]);
                 }
-                _da = new SqlDataAdapter(_cmd);
+                AddOmittedParameters();
+                _da = new MySqlDataAdapter(_cmd);
                 _dt = new DataTable();
                 _ds = new DataSet();
                 _da.Fill(_ds);
@@ -290,7 +317,7 @@ namespace BusinessLayer.BusinessImplementation
             try
             {
                 ICollection collection = values.Keys;
-                _cmd = new SqlCommand(qry, _con);
+                _cmd = new MySqlCommand(qry, _con);
                 _con.Open();
                 _cmd.CommandType = CommandType.StoredProcedure;
                 _cmd.CommandTimeout = 20000;
@@ -306,17 +333,19 @@ namespace BusinessLayer.BusinessImplementation
                     _cmd.Parameters[sp.Parametername].Size = sp.size;
                     if (sp.datatype == "nvarchar")
                     {
-                        _cmd.Parameters[sp.Parametername].SqlDbType = SqlDbType.NVarChar;
+                        _cmd.Parameters[sp.Parametername].MySqlDbType = MySqlDbType.VarChar;
                     }
                     else
                     {
                         // Any datatype other than "nvarchar" is sent as Int.
-                        _cmd.Parameters[sp.Parametername].SqlDbType = SqlDbType.Int;
+                        _cmd.Parameters[sp.Parametername].MySqlDbType = MySqlDbType.Int32;
                     }
                     
                 }
 
-                _da = new SqlDataAdapter(_cmd);
+                AddOmittedParameters();
+
+                _da = new MySqlDataAdapter(_cmd);
                 _dt = new DataTable();
                 _ds = new DataSet();
                 _da.Fill(_ds);
@@ -360,7 +389,7 @@ namespace BusinessLayer.BusinessImplementation
             try
             {
                 ICollection collection = values.Keys;
-                _cmd = new SqlCommand(qry, _con);
+                _cmd = new MySqlCommand(qry, _con);
                 _con.Open();
                 _cmd.CommandType = CommandType.StoredProcedure;
                 _cmd.CommandTimeout = 20000;
@@ -379,15 +408,17 @@ namespace BusinessLayer.BusinessImplementation
                     _cmd.Parameters[sp.Parametername].Size = sp.size;
                     if (sp.datatype == "nvarchar")
                     {
-                        _cmd.Parameters[sp.Parametername].SqlDbType = SqlDbType.NVarChar;
+                        _cmd.Parameters[sp.Parametername].MySqlDbType = MySqlDbType.VarChar;
                     }
                     else
                     {
-                        _cmd.Parameters[sp.Parametername].SqlDbType = SqlDbType.Int;
+                        _cmd.Parameters[sp.Parametername].MySqlDbType = MySqlDbType.Int32;
                     }
                 }
 
-                _da = new SqlDataAdapter(_cmd);
+                AddOmittedParameters();
+
+                _da = new MySqlDataAdapter(_cmd);
                 _dt = new DataTable();
                 _ds = new DataSet();
                 _da.Fill(_ds);

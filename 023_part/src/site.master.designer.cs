@@ -1,0 +1,7 @@
+#pragma warning disable 1591
+
+public partial class TimeTable
+{
+    protected global::System.Web.UI.WebControls.Label lblUserName;
+    protected global::System.Web.UI.WebControls.DropDownList ddlSession;
+}

@@ -1,0 +1,13 @@
+-- Modules a user may open (USP_Login ModulePermision); UserID is mstUser.ID.
+CREATE TABLE mstModulePermission (
+    ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    UserID INT NOT NULL,
+    FrontDesk BOOLEAN NOT NULL DEFAULT FALSE,
+    Result BOOLEAN NOT NULL DEFAULT FALSE,
+    Library BOOLEAN NOT NULL DEFAULT FALSE,
+    Payroll BOOLEAN NOT NULL DEFAULT FALSE,
+    Attendance BOOLEAN NOT NULL DEFAULT FALSE,
+    Inventory BOOLEAN NOT NULL DEFAULT FALSE,
+    TimeTable BOOLEAN NOT NULL DEFAULT FALSE,
+    UNIQUE KEY UQ_mstModulePermission_UserID (UserID)
+);

@@ -1,0 +1,12 @@
+-- Rights of a role on a menu entry (USP_Login CheckPermission / CheckModulePermission); a user has a RoleID.
+CREATE TABLE mstRolePermission (
+    ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    RoleID INT NOT NULL,
+    MenuID INT NOT NULL,
+    UADD BOOLEAN NOT NULL DEFAULT FALSE,
+    UEDIT BOOLEAN NOT NULL DEFAULT FALSE,
+    UDELETE BOOLEAN NOT NULL DEFAULT FALSE,
+    UPRINT BOOLEAN NOT NULL DEFAULT FALSE,
+    UVIEW BOOLEAN NOT NULL DEFAULT FALSE,
+    UNIQUE KEY UQ_mstRolePermission_Role_Menu (RoleID, MenuID)
+);
