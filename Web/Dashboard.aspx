@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="MetronicDashboard" MasterPageFile="~/Transport.master" Title="Dashboard" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="MetronicDashboard" MasterPageFile="~/All.master" Title="Dashboard" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <h3>Dashboard</h3>
     <table>

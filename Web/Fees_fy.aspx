@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Fees_fy" MasterPageFile="~/Transport.master" Title="Late Fee Month" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Fees_fy" MasterPageFile="~/All.master" Title="Late Fee Month" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:Label ID="lblContentMessage" runat="server"></asp:Label>
     <div id="AllContent" runat="server" visible="false">

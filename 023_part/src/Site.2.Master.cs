@@ -75,12 +75,10 @@ public class All : System.Web.UI.MasterPage
     {
         try
         {
-            Session["UserName"] = "1001";
-
             lblBranchName.Text = Session["BranchName"].ToString();
             lblUserName.Text = Session["UserName"].ToString();
 
-            ddlSession.SelectedIndex = ddlSession.Items.IndexOf(ddlSession.Items.FindByText("2019-2020"));
+            ddlSession.SelectedIndex = ddlSession.Items.IndexOf(ddlSession.Items.FindByText(Session["FY"].ToString()));
            
         }
         catch (Exception ex)

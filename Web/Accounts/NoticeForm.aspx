@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Accounts_NoticeForm" MasterPageFile="~/Transport.master" Title="Notice Board" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Accounts_NoticeForm" MasterPageFile="~/All.master" Title="Notice Board" %>
 <asp:Content ID="Content2" ContentPlaceHolderID="head" runat="server">
     <style type="text/css">
         .black_overlay { display: none; position: fixed; top: 0; left: 0; width: 100%; height: 100%; background: rgba(0,0,0,.5); z-index: 10; }
