@@ -51,10 +51,27 @@ public class Site
         return this;
     }
 
-    /// <summary>Posts the form back as the named button's click.</summary>
+    /// <summary>Posts the form back as the named button's (or image button's) click.</summary>
     public Site Click(string button)
     {
-        var form = new Dictionary<string, string>(Fields) { [Name(button)] = "x" };
+        string name = Regex.Matches(Html, @"<input\b[^>]*>", RegexOptions.IgnoreCase).Select(m => Attr(m.Value, "name"))
+            .FirstOrDefault(n => n == button || n.EndsWith("$" + button)) ?? button;
+        var form = new Dictionary<string, string>(Fields) { [name] = "x", [name + ".x"] = "1", [name + ".y"] = "1" };
+        return Post(form);
+    }
+
+    /// <summary>Posts the form back as __doPostBack does for a link, a grid command or an auto-postback
+    /// list: the target is the first postback target of the page whose name ends with the given id.</summary>
+    public Site Event(string id, string argument = "")
+    {
+        string target = Regex.Matches(WebUtility.HtmlDecode(Html), @"__doPostBack\('([^']*)'").Select(m => m.Groups[1].Value)
+            .Concat(Fields.Keys).FirstOrDefault(t => t == id || t.EndsWith("$" + id)) ?? id;
+        var form = new Dictionary<string, string>(Fields) { ["__EVENTTARGET"] = target, ["__EVENTARGUMENT"] = argument };
+        return Post(form);
+    }
+
+    Site Post(Dictionary<string, string> form)
+    {
         Read(http.PostAsync(page, new FormUrlEncodedContent(form)).Result, page);
         return this;
     }
@@ -66,8 +83,9 @@ public class Site
     {
         for (int hops = 0; (int)response.StatusCode / 100 == 3 && hops < 5; hops++)
         {
-            Location = new Uri(new Uri(Url + path), response.Headers.Location).AbsolutePath;
-            path = Location;
+            var next = new Uri(new Uri(Url + path), response.Headers.Location);
+            Location = next.AbsolutePath;
+            path = next.PathAndQuery;
             response = http.GetAsync(path).Result;
         }
         Status = response.StatusCode;
