@@ -19,6 +19,7 @@ install() {
   command -v fastcgi-mono-server4 >/dev/null || need="$need mono-fastcgi-server4"
   command -v nginx >/dev/null || need="$need nginx-light"
   command -v mariadbd >/dev/null || need="$need mariadb-server"
+  /usr/bin/python3 -c "import pyftpdlib" 2>/dev/null || need="$need python3-pyftpdlib"
   if [ -n "$need" ]; then
     apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null || exit 1
   fi
@@ -49,7 +50,11 @@ db_start() {
 }
 
 site_start() {
-  mkdir -p "$RUN/nginx"
+  mkdir -p "$RUN/nginx" "$RUN/ftp/uploads" "$RUN/ftp/docs" "$RUN/ftp/whatsapp"
+  if [ ! -f "$RUN/ftp.pid" ] || ! kill -0 "$(cat "$RUN/ftp.pid")" 2>/dev/null; then
+    nohup /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 2121 -u sms -P sms -w -d "$RUN/ftp" >"$RUN/ftp.log" 2>&1 &
+    echo $! >"$RUN/ftp.pid"
+  fi
   if [ ! -f "$RUN/fcgi.pid" ] || ! kill -0 "$(cat "$RUN/fcgi.pid")" 2>/dev/null; then
     nohup fastcgi-mono-server4 /applications=/:"$ROOT/Web/" /socket=tcp:127.0.0.1:"$FCGI_PORT" \
       >"$RUN/fcgi.log" 2>&1 &
@@ -89,6 +94,7 @@ CONF
 stop() {
   [ -f "$RUN/nginx/nginx.pid" ] && nginx -c "$RUN/nginx/nginx.conf" -s stop 2>/dev/null
   [ -f "$RUN/fcgi.pid" ] && kill "$(cat "$RUN/fcgi.pid")" 2>/dev/null && rm -f "$RUN/fcgi.pid"
+  [ -f "$RUN/ftp.pid" ] && kill "$(cat "$RUN/ftp.pid")" 2>/dev/null && rm -f "$RUN/ftp.pid"
   [ -f "$RUN/mysql.pid" ] && kill "$(cat "$RUN/mysql.pid")" 2>/dev/null
   sleep 2
 }

@@ -13,11 +13,11 @@ namespace SMS_DataSetTableAdapters
 	[global::System.ComponentModel.Design.HelpKeyword("vs.data.TableAdapter")]
 	public class PELDERIX_mstExamGradeTableAdapter : global::System.ComponentModel.Component
 	{
-		private global::System.Data.SqlClient.SqlDataAdapter _adapter;
+		private global::MySqlConnector.MySqlDataAdapter _adapter;
 
-		private global::System.Data.SqlClient.SqlConnection _connection;
+		private global::MySqlConnector.MySqlConnection _connection;
 
-		private global::System.Data.SqlClient.SqlCommand[] _commandCollection;
+		private global::MySqlConnector.MySqlCommand[] _commandCollection;
 
 		private bool _clearBeforeFill;
 
@@ -29,7 +29,7 @@ namespace SMS_DataSetTableAdapters
 			ClearBeforeFill = true;
 		}
 
-		protected global::System.Data.SqlClient.SqlCommand[] CommandCollection
+		protected global::MySqlConnector.MySqlCommand[] CommandCollection
 		{
 			[global::System.Diagnostics.DebuggerNonUserCode]
 			[global::System.CodeDom.Compiler.GeneratedCode("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
@@ -59,7 +59,7 @@ namespace SMS_DataSetTableAdapters
 
 		[global::System.Diagnostics.DebuggerNonUserCode]
 		[global::System.CodeDom.Compiler.GeneratedCode("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
-		private global::System.Data.SqlClient.SqlDataAdapter Adapter
+		private global::MySqlConnector.MySqlDataAdapter Adapter
 		{
 			get
 			{
@@ -73,7 +73,7 @@ namespace SMS_DataSetTableAdapters
 
 		[global::System.Diagnostics.DebuggerNonUserCode]
 		[global::System.CodeDom.Compiler.GeneratedCode("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
-		internal global::System.Data.SqlClient.SqlConnection Connection
+		internal global::MySqlConnector.MySqlConnection Connection
 		{
 			get
 			{
@@ -103,7 +103,7 @@ namespace SMS_DataSetTableAdapters
 				}
 				// The select command is also repointed, so Fill and GetData use the new
 				// connection.
-				global::System.Data.SqlClient.SqlCommand[] commandCollection = CommandCollection;
+				global::MySqlConnector.MySqlCommand[] commandCollection = CommandCollection;
 				for (int i = 0; i < commandCollection.Length; i++)
 				{
 					if (commandCollection[i] != null)
@@ -121,8 +121,8 @@ namespace SMS_DataSetTableAdapters
 		[global::System.CodeDom.Compiler.GeneratedCode("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
 		private void InitCommandCollection()
 		{
-			_commandCollection = new global::System.Data.SqlClient.SqlCommand[1];
-			_commandCollection[0] = new global::System.Data.SqlClient.SqlCommand();
+			_commandCollection = new global::MySqlConnector.MySqlCommand[1];
+			_commandCollection[0] = new global::MySqlConnector.MySqlCommand();
 			_commandCollection[0].Connection = Connection;
 			_commandCollection[0].CommandText = "SELECT ID, FY, ExamClassGroupID, Grade, FromPer, ToPer, GradePoints, BranchId FROM d" +
 				"bo.PELDERIX_mstExamGrade";
@@ -137,7 +137,7 @@ namespace SMS_DataSetTableAdapters
 		[global::System.CodeDom.Compiler.GeneratedCode("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
 		private void InitAdapter()
 		{
-			_adapter = new global::System.Data.SqlClient.SqlDataAdapter();
+			_adapter = new global::MySqlConnector.MySqlDataAdapter();
 			global::System.Data.Common.DataTableMapping dataTableMapping = new global::System.Data.Common.DataTableMapping();
 			// "Table" is the name the adapter gives the first result set, so this mapping applies
 			// to the select below.
@@ -152,7 +152,7 @@ namespace SMS_DataSetTableAdapters
 			dataTableMapping.ColumnMappings.Add("GradePoints", "GradePoints");
 			dataTableMapping.ColumnMappings.Add("BranchId", "BranchId");
 			_adapter.TableMappings.Add(dataTableMapping);
-			_adapter.DeleteCommand = new global::System.Data.SqlClient.SqlCommand();
+			_adapter.DeleteCommand = new global::MySqlConnector.MySqlCommand();
 			_adapter.DeleteCommand.Connection = Connection;
 			// The row is matched on ID alone; the other columns are not compared, so whatever the
 			// row holds in the database at that moment is deleted.
@@ -160,23 +160,23 @@ namespace SMS_DataSetTableAdapters
 			_adapter.DeleteCommand.CommandType = System.Data.CommandType.Text;
 			// Parameter order here is relied on by index in Delete(long); Insert and Update use
 			// their own lists below, so keep all of them in step with those methods.
-			_adapter.DeleteCommand.Parameters.Add(new global::System.Data.SqlClient.SqlParameter("@Original_ID", global::System.Data.SqlDbType.BigInt, 0, global::System.Data.ParameterDirection.Input, 0, 0, "ID", global::System.Data.DataRowVersion.Original, false, null, "", "", ""));
-			_adapter.InsertCommand = new global::System.Data.SqlClient.SqlCommand();
+			_adapter.DeleteCommand.Parameters.Add(new global::MySqlConnector.MySqlParameter("@Original_ID", global::MySqlConnector.MySqlDbType.Int64, 0, global::System.Data.ParameterDirection.Input, false, 0, 0, "ID", global::System.Data.DataRowVersion.Original, null));
+			_adapter.InsertCommand = new global::MySqlConnector.MySqlCommand();
 			_adapter.InsertCommand.Connection = Connection;
 			_adapter.InsertCommand.CommandText = "INSERT INTO [dbo].[PELDERIX_mstExamGrade] ([FY], [ExamClassGroupID], [Grade], [FromPer]" +
 				", [ToPer], [GradePoints], [BranchId]) VALUES (@FY, @ExamClassGroupID, @Grade, @F" +
 				"romPer, @ToPer, @GradePoints, @BranchId)";
 			_adapter.InsertCommand.CommandType = System.Data.CommandType.Text;
-			_adapter.InsertCommand.Parameters.Add(new global::System.Data.SqlClient.SqlParameter("@FY", global::System.Data.SqlDbType.NVarChar, 0, global::System.Data.ParameterDirection.Input, 0, 0, "FY", global::System.Data.DataRowVersion.Current, false, null, "", "", ""));
-			_adapter.InsertCommand.Parameters.Add(new global::System.Data.SqlClient.SqlParameter("@ExamClassGroupID", global::System.Data.SqlDbType.BigInt, 0, global::System.Data.ParameterDirection.Input, 0, 0, "ExamClassGroupID", global::System.Data.DataRowVersion.Current, false, null, "", "", ""));
-			_adapter.InsertCommand.Parameters.Add(new global::System.Data.SqlClient.SqlParameter("@Grade", global::System.Data.SqlDbType.NVarChar, 0, global::System.Data.ParameterDirection.Input, 0, 0, "Grade", global::System.Data.DataRowVersion.Current, false, null, "", "", ""));
+			_adapter.InsertCommand.Parameters.Add(new global::MySqlConnector.MySqlParameter("@FY", global::MySqlConnector.MySqlDbType.VarChar, 0, global::System.Data.ParameterDirection.Input, false, 0, 0, "FY", global::System.Data.DataRowVersion.Current, null));
+			_adapter.InsertCommand.Parameters.Add(new global::MySqlConnector.MySqlParameter("@ExamClassGroupID", global::MySqlConnector.MySqlDbType.Int64, 0, global::System.Data.ParameterDirection.Input, false, 0, 0, "ExamClassGroupID", global::System.Data.DataRowVersion.Current, null));
+			_adapter.InsertCommand.Parameters.Add(new global::MySqlConnector.MySqlParameter("@Grade", global::MySqlConnector.MySqlDbType.VarChar, 0, global::System.Data.ParameterDirection.Input, false, 0, 0, "Grade", global::System.Data.DataRowVersion.Current, null));
 			// Precision 18, scale 2 holds percentages such as 85.50.
-			_adapter.InsertCommand.Parameters.Add(new global::System.Data.SqlClient.SqlParameter("@FromPer", global::System.Data.SqlDbType.Decimal, 0, global::System.Data.ParameterDirection.Input, 18, 2, "FromPer", global::System.Data.DataRowVersion.Current, false, null, "", "", ""));
-			_adapter.InsertCommand.Parameters.Add(new global::System.Data.SqlClient.SqlParameter("@ToPer", global::System.Data.SqlDbType.Decimal, 0, global::System.Data.ParameterDirection.Input, 18, 2, "ToPer", global::System.Data.DataRowVersion.Current, false, null, "", "", ""));
+			_adapter.InsertCommand.Parameters.Add(new global::MySqlConnector.MySqlParameter("@FromPer", global::MySqlConnector.MySqlDbType.Decimal, 0, global::System.Data.ParameterDirection.Input, false, 18, 2, "FromPer", global::System.Data.DataRowVersion.Current, null));
+			_adapter.InsertCommand.Parameters.Add(new global::MySqlConnector.MySqlParameter("@ToPer", global::MySqlConnector.MySqlDbType.Decimal, 0, global::System.Data.ParameterDirection.Input, false, 18, 2, "ToPer", global::System.Data.DataRowVersion.Current, null));
 			// Scale 1 here, so grade points carry one decimal place, such as 8.5.
-			_adapter.InsertCommand.Parameters.Add(new global::System.Data.SqlClient.SqlParameter("@GradePoints", global::System.Data.SqlDbType.Decimal, 0, global::System.Data.ParameterDirection.Input, 18, 1, "GradePoints", global::System.Data.DataRowVersion.Current, false, null, "", "", ""));
-			_adapter.InsertCommand.Parameters.Add(new global::System.Data.SqlClient.SqlParameter("@BranchId", global::System.Data.SqlDbType.BigInt, 0, global::System.Data.ParameterDirection.Input, 0, 0, "BranchId", global::System.Data.DataRowVersion.Current, false, null, "", "", ""));
-			_adapter.UpdateCommand = new global::System.Data.SqlClient.SqlCommand();
+			_adapter.InsertCommand.Parameters.Add(new global::MySqlConnector.MySqlParameter("@GradePoints", global::MySqlConnector.MySqlDbType.Decimal, 0, global::System.Data.ParameterDirection.Input, false, 18, 1, "GradePoints", global::System.Data.DataRowVersion.Current, null));
+			_adapter.InsertCommand.Parameters.Add(new global::MySqlConnector.MySqlParameter("@BranchId", global::MySqlConnector.MySqlDbType.Int64, 0, global::System.Data.ParameterDirection.Input, false, 0, 0, "BranchId", global::System.Data.DataRowVersion.Current, null));
+			_adapter.UpdateCommand = new global::MySqlConnector.MySqlCommand();
 			_adapter.UpdateCommand.Connection = Connection;
 			// As with delete, only ID is compared, so the values sent here overwrite whatever the
 			// row currently holds.
@@ -184,23 +184,23 @@ namespace SMS_DataSetTableAdapters
 				"upID, [Grade] = @Grade, [FromPer] = @FromPer, [ToPer] = @ToPer, [GradePoints] = " +
 				"@GradePoints, [BranchId] = @BranchId WHERE (([ID] = @Original_ID))";
 			_adapter.UpdateCommand.CommandType = System.Data.CommandType.Text;
-			_adapter.UpdateCommand.Parameters.Add(new global::System.Data.SqlClient.SqlParameter("@FY", global::System.Data.SqlDbType.NVarChar, 0, global::System.Data.ParameterDirection.Input, 0, 0, "FY", global::System.Data.DataRowVersion.Current, false, null, "", "", ""));
-			_adapter.UpdateCommand.Parameters.Add(new global::System.Data.SqlClient.SqlParameter("@ExamClassGroupID", global::System.Data.SqlDbType.BigInt, 0, global::System.Data.ParameterDirection.Input, 0, 0, "ExamClassGroupID", global::System.Data.DataRowVersion.Current, false, null, "", "", ""));
-			_adapter.UpdateCommand.Parameters.Add(new global::System.Data.SqlClient.SqlParameter("@Grade", global::System.Data.SqlDbType.NVarChar, 0, global::System.Data.ParameterDirection.Input, 0, 0, "Grade", global::System.Data.DataRowVersion.Current, false, null, "", "", ""));
-			_adapter.UpdateCommand.Parameters.Add(new global::System.Data.SqlClient.SqlParameter("@FromPer", global::System.Data.SqlDbType.Decimal, 0, global::System.Data.ParameterDirection.Input, 18, 2, "FromPer", global::System.Data.DataRowVersion.Current, false, null, "", "", ""));
-			_adapter.UpdateCommand.Parameters.Add(new global::System.Data.SqlClient.SqlParameter("@ToPer", global::System.Data.SqlDbType.Decimal, 0, global::System.Data.ParameterDirection.Input, 18, 2, "ToPer", global::System.Data.DataRowVersion.Current, false, null, "", "", ""));
-			_adapter.UpdateCommand.Parameters.Add(new global::System.Data.SqlClient.SqlParameter("@GradePoints", global::System.Data.SqlDbType.Decimal, 0, global::System.Data.ParameterDirection.Input, 18, 1, "GradePoints", global::System.Data.DataRowVersion.Current, false, null, "", "", ""));
-			_adapter.UpdateCommand.Parameters.Add(new global::System.Data.SqlClient.SqlParameter("@BranchId", global::System.Data.SqlDbType.BigInt, 0, global::System.Data.ParameterDirection.Input, 0, 0, "BranchId", global::System.Data.DataRowVersion.Current, false, null, "", "", ""));
+			_adapter.UpdateCommand.Parameters.Add(new global::MySqlConnector.MySqlParameter("@FY", global::MySqlConnector.MySqlDbType.VarChar, 0, global::System.Data.ParameterDirection.Input, false, 0, 0, "FY", global::System.Data.DataRowVersion.Current, null));
+			_adapter.UpdateCommand.Parameters.Add(new global::MySqlConnector.MySqlParameter("@ExamClassGroupID", global::MySqlConnector.MySqlDbType.Int64, 0, global::System.Data.ParameterDirection.Input, false, 0, 0, "ExamClassGroupID", global::System.Data.DataRowVersion.Current, null));
+			_adapter.UpdateCommand.Parameters.Add(new global::MySqlConnector.MySqlParameter("@Grade", global::MySqlConnector.MySqlDbType.VarChar, 0, global::System.Data.ParameterDirection.Input, false, 0, 0, "Grade", global::System.Data.DataRowVersion.Current, null));
+			_adapter.UpdateCommand.Parameters.Add(new global::MySqlConnector.MySqlParameter("@FromPer", global::MySqlConnector.MySqlDbType.Decimal, 0, global::System.Data.ParameterDirection.Input, false, 18, 2, "FromPer", global::System.Data.DataRowVersion.Current, null));
+			_adapter.UpdateCommand.Parameters.Add(new global::MySqlConnector.MySqlParameter("@ToPer", global::MySqlConnector.MySqlDbType.Decimal, 0, global::System.Data.ParameterDirection.Input, false, 18, 2, "ToPer", global::System.Data.DataRowVersion.Current, null));
+			_adapter.UpdateCommand.Parameters.Add(new global::MySqlConnector.MySqlParameter("@GradePoints", global::MySqlConnector.MySqlDbType.Decimal, 0, global::System.Data.ParameterDirection.Input, false, 18, 1, "GradePoints", global::System.Data.DataRowVersion.Current, null));
+			_adapter.UpdateCommand.Parameters.Add(new global::MySqlConnector.MySqlParameter("@BranchId", global::MySqlConnector.MySqlDbType.Int64, 0, global::System.Data.ParameterDirection.Input, false, 0, 0, "BranchId", global::System.Data.DataRowVersion.Current, null));
 			// This takes the ID the row had when it was read (Original version), so a changed ID
 			// in the row still updates the right record.
-			_adapter.UpdateCommand.Parameters.Add(new global::System.Data.SqlClient.SqlParameter("@Original_ID", global::System.Data.SqlDbType.BigInt, 0, global::System.Data.ParameterDirection.Input, 0, 0, "ID", global::System.Data.DataRowVersion.Original, false, null, "", "", ""));
+			_adapter.UpdateCommand.Parameters.Add(new global::MySqlConnector.MySqlParameter("@Original_ID", global::MySqlConnector.MySqlDbType.Int64, 0, global::System.Data.ParameterDirection.Input, false, 0, 0, "ID", global::System.Data.DataRowVersion.Original, null));
 		}
 
 		[global::System.Diagnostics.DebuggerNonUserCode]
 		[global::System.CodeDom.Compiler.GeneratedCode("System.Data.Design.TypedDataSetGenerator", "4.0.0.0")]
 		private void InitConnection()
 		{
-			_connection = new global::System.Data.SqlClient.SqlConnection();
+			_connection = new global::MySqlConnector.MySqlConnection();
 			// This is read on first use, not at construction. If no entry has this name the
 			// indexer yields null and this line throws a NullReferenceException.
 			_connection.ConnectionString = global::System.Configuration.ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString;
@@ -290,7 +290,7 @@ namespace SMS_DataSetTableAdapters
 		[global::System.ComponentModel.DataObjectMethod(global::System.ComponentModel.DataObjectMethodType.Delete, true)]
 		public virtual int Delete(long Original_ID)
 		{
-			((global::System.Data.SqlClient.SqlParameter)Adapter.DeleteCommand.Parameters[0]).Value = (object)Original_ID;
+			((global::MySqlConnector.MySqlParameter)Adapter.DeleteCommand.Parameters[0]).Value = (object)Original_ID;
 			// The entry state is kept so the finally block can restore it.
 			global::System.Data.ConnectionState state = Adapter.DeleteCommand.Connection.State;
 			// Only the Open flag is tested, so any state without it leads to Open() here.
@@ -331,17 +331,17 @@ namespace SMS_DataSetTableAdapters
 			{
 				throw new global::System.ArgumentNullException("FY");
 			}
-			((global::System.Data.SqlClient.SqlParameter)Adapter.InsertCommand.Parameters[0]).Value = (object)FY;
-			((global::System.Data.SqlClient.SqlParameter)Adapter.InsertCommand.Parameters[1]).Value = (object)ExamClassGroupID;
+			((global::MySqlConnector.MySqlParameter)Adapter.InsertCommand.Parameters[0]).Value = (object)FY;
+			((global::MySqlConnector.MySqlParameter)Adapter.InsertCommand.Parameters[1]).Value = (object)ExamClassGroupID;
 			if (Grade == null)
 			{
 				throw new global::System.ArgumentNullException("Grade");
 			}
-			((global::System.Data.SqlClient.SqlParameter)Adapter.InsertCommand.Parameters[2]).Value = (object)Grade;
-			((global::System.Data.SqlClient.SqlParameter)Adapter.InsertCommand.Parameters[3]).Value = (object)FromPer;
-			((global::System.Data.SqlClient.SqlParameter)Adapter.InsertCommand.Parameters[4]).Value = (object)ToPer;
-			((global::System.Data.SqlClient.SqlParameter)Adapter.InsertCommand.Parameters[5]).Value = (object)GradePoints;
-			((global::System.Data.SqlClient.SqlParameter)Adapter.InsertCommand.Parameters[6]).Value = (object)BranchId;
+			((global::MySqlConnector.MySqlParameter)Adapter.InsertCommand.Parameters[2]).Value = (object)Grade;
+			((global::MySqlConnector.MySqlParameter)Adapter.InsertCommand.Parameters[3]).Value = (object)FromPer;
+			((global::MySqlConnector.MySqlParameter)Adapter.InsertCommand.Parameters[4]).Value = (object)ToPer;
+			((global::MySqlConnector.MySqlParameter)Adapter.InsertCommand.Parameters[5]).Value = (object)GradePoints;
+			((global::MySqlConnector.MySqlParameter)Adapter.InsertCommand.Parameters[6]).Value = (object)BranchId;
 			// The entry state decides below whether this call closes the connection.
 			global::System.Data.ConnectionState state = Adapter.InsertCommand.Connection.State;
 			if ((Adapter.InsertCommand.Connection.State & global::System.Data.ConnectionState.Open) != global::System.Data.ConnectionState.Open)
@@ -377,18 +377,18 @@ namespace SMS_DataSetTableAdapters
 			{
 				throw new global::System.ArgumentNullException("FY");
 			}
-			((global::System.Data.SqlClient.SqlParameter)Adapter.UpdateCommand.Parameters[0]).Value = (object)FY;
-			((global::System.Data.SqlClient.SqlParameter)Adapter.UpdateCommand.Parameters[1]).Value = (object)ExamClassGroupID;
+			((global::MySqlConnector.MySqlParameter)Adapter.UpdateCommand.Parameters[0]).Value = (object)FY;
+			((global::MySqlConnector.MySqlParameter)Adapter.UpdateCommand.Parameters[1]).Value = (object)ExamClassGroupID;
 			if (Grade == null)
 			{
 				throw new global::System.ArgumentNullException("Grade");
 			}
-			((global::System.Data.SqlClient.SqlParameter)Adapter.UpdateCommand.Parameters[2]).Value = (object)Grade;
-			((global::System.Data.SqlClient.SqlParameter)Adapter.UpdateCommand.Parameters[3]).Value = (object)FromPer;
-			((global::System.Data.SqlClient.SqlParameter)Adapter.UpdateCommand.Parameters[4]).Value = (object)ToPer;
-			((global::System.Data.SqlClient.SqlParameter)Adapter.UpdateCommand.Parameters[5]).Value = (object)GradePoints;
-			((global::System.Data.SqlClient.SqlParameter)Adapter.UpdateCommand.Parameters[6]).Value = (object)BranchId;
-			((global::System.Data.SqlClient.SqlParameter)Adapter.UpdateCommand.Parameters[7]).Value = (object)Original_ID;
+			((global::MySqlConnector.MySqlParameter)Adapter.UpdateCommand.Parameters[2]).Value = (object)Grade;
+			((global::MySqlConnector.MySqlParameter)Adapter.UpdateCommand.Parameters[3]).Value = (object)FromPer;
+			((global::MySqlConnector.MySqlParameter)Adapter.UpdateCommand.Parameters[4]).Value = (object)ToPer;
+			((global::MySqlConnector.MySqlParameter)Adapter.UpdateCommand.Parameters[5]).Value = (object)GradePoints;
+			((global::MySqlConnector.MySqlParameter)Adapter.UpdateCommand.Parameters[6]).Value = (object)BranchId;
+			((global::MySqlConnector.MySqlParameter)Adapter.UpdateCommand.Parameters[7]).Value = (object)Original_ID;
 			// The entry state decides below whether this call closes the connection.
 			global::System.Data.ConnectionState state = Adapter.UpdateCommand.Connection.State;
 			if ((Adapter.UpdateCommand.Connection.State & global::System.Data.ConnectionState.Open) != global::System.Data.ConnectionState.Open)

@@ -60,4 +60,12 @@ public partial class Masters_Support
     protected System.Web.UI.HtmlControls.HtmlGenericControl light;
     protected System.Web.UI.HtmlControls.HtmlGenericControl fade;
     protected System.Web.UI.UpdatePanel UpdatePanel1;
+    protected System.Web.UI.HtmlControls.HtmlGenericControl div1;
+    protected System.Web.UI.WebControls.FileUpload FileUpload1;
+    protected System.Web.UI.WebControls.FileUpload FileUpload2;
+    protected System.Web.UI.WebControls.Label lblReopendesc;
+    protected System.Web.UI.WebControls.TextBox txtReopenDesc;
+    protected System.Web.UI.WebControls.Panel pnlImage;
+    protected System.Web.UI.WebControls.Image Img1;
+    protected System.Web.UI.WebControls.Image Img2;
 }

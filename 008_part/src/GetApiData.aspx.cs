@@ -28,7 +28,7 @@ public partial class GetApiData : System.Web.UI.Page
         // The gateway call is made only over TLS 1.2; this setting is process-wide and affects
         // every later outbound request.
         System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
-        HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create("https://payments.airpay.co.in/order/verify.php");
+        HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(new Uri(Request.Url, WebConfigurationManager.AppSettings["AirpayVerifyUrl"]));
         // Each value is escaped so characters like & or = in a field cannot split or add form
         // fields.
         var postdata = "mercid=" + Uri.EscapeDataString(s.ToString());

@@ -428,7 +428,7 @@ public partial class Exam_DateSheet : System.Web.UI.Page
         DataTable dt = new DataTable();
         ht.Add("ID", id);
         ht.Add("Identity", "GetData");
-        dt = objservice.GetTable("USP_mstAttHoliday", ht);
+        dt = objservice.GetTable("USP_Pelderix_mstDatesheet", ht);
 
         if (dt.Rows.Count > 0)
         {
@@ -482,7 +482,7 @@ public partial class Exam_DateSheet : System.Web.UI.Page
         ht.Add("HolidayName", HolidayName);
         ht.Add("FromDate", FromDate);
         ht.Add("ToDate", Todate);
-        int result = objservice.GetExecuteQuery("USP_mstAttHoliday", ht);
+        int result = objservice.GetExecuteQuery("USP_Pelderix_mstDatesheet", ht);
         if (result > 0)
         {
             LblMessage.Text = "<div class='overlay1'><div id='fadeandscale' class='well'><h4>Record Updated Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";

@@ -11,7 +11,7 @@ using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Globalization;
 using Newtonsoft.Json;
-public partial class Library_AddBook : System.Web.UI.Page
+public partial class Library_IssueBook : System.Web.UI.Page
 {
     int pageSize = 10;
     protected void Page_Load(object sender, EventArgs e)

@@ -18,11 +18,7 @@ using System.Web.Services;
 using System.Collections.Generic;
 public partial class Communication_sms : System.Web.UI.Page
 {
-    private string CheckedSection = string.Empty;
-    private string CheckedClasses = string.Empty;
-    private string CheckedStudent = string.Empty;
     public string peid = string.Empty;
-    string CountryCode = string.Empty;
     public string templateid = string.Empty;
     public string TemplateName = string.Empty;
     #region Student
@@ -963,13 +959,13 @@ public partial class Communication_sms : System.Web.UI.Page
 
         if (rbStaff.Checked == true)
         {
-            SendMessageEmployee2();
+            ExecuteSMS();
 
         }
         else if (rbStudent.Checked == true)
         {
 
-            SendMessageStudent1();
+            m_chkLive_CheckedChanged();
 
         }
 

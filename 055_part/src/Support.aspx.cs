@@ -11,7 +11,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using System.Data.SqlClient;
+using MySqlConnector;
 using System.Net.Mail;
 using System.Web.Configuration;
 using System.Net;
@@ -37,8 +37,8 @@ public partial class Masters_Support : System.Web.UI.Page
     string SENDERID = string.Empty;
     string BalanceURL = string.Empty;
 
-    SqlCommand _cmd = null;
-    SqlConnection _con;
+    MySqlCommand _cmd = null;
+    MySqlConnection _con;
     DataTable result;
 
 
@@ -1318,10 +1318,10 @@ public partial class Masters_Support : System.Web.UI.Page
         {
             string myConnectionString = ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString;
 
-            _con = new SqlConnection(myConnectionString);
+            _con = new MySqlConnection(myConnectionString);
 
             ICollection key = values.Keys;
-            _cmd = new SqlCommand(qry, _con);
+            _cmd = new MySqlCommand(qry, _con);
             _con.Open();
 
             _cmd.CommandType = CommandType.StoredProcedure;
@@ -1331,8 +1331,17 @@ public partial class Masters_Support : System.Web.UI.Page
             {
                 _cmd.Parameters.AddWithValue(variable, values[variable]);
             }
+            // Parameters of the procedure this call leaves out go as NULL, as SQL Server's "= NULL" defaults did.
+            MySqlCommand probe = new MySqlCommand(qry, _con);
+            probe.CommandType = CommandType.StoredProcedure;
+            MySqlCommandBuilder.DeriveParameters(probe);
+            foreach (MySqlParameter p in probe.Parameters)
+            {
+                if (_cmd.Parameters.IndexOf(p.ParameterName.TrimStart('@')) < 0 && _cmd.Parameters.IndexOf(p.ParameterName) < 0)
+                    _cmd.Parameters.AddWithValue(p.ParameterName, DBNull.Value);
+            }
 
-            SqlDataAdapter da = new SqlDataAdapter(_cmd);
+            MySqlDataAdapter da = new MySqlDataAdapter(_cmd);
             result = new DataTable();
 
             da.Fill(result);

@@ -7,6 +7,8 @@ DELIMITER //
 --       Section, Present, Absent, Leave, WorkingDays (days marked), Percentage, counted over the attendance
 --       months Month to ToMonth (calendar month numbers, taken in the order of the financial year April-March;
 --       ToMonth defaults to Month). TD is the date the link was made (dd-MM-yyyy), not used in the figures.
+--   FollowUpList  (FD = MM/yyyy) the follow-ups with the schools served in that month, oldest first:
+--       FollowDate (dd/MM/yyyy), SchoolCode, SchoolName, Module, ContactPerson, ContactNo, Feedback
 CREATE PROCEDURE USP_GetReportsData(
     IN Identity VARCHAR(100),
     IN FY VARCHAR(20),
@@ -15,7 +17,8 @@ CREATE PROCEDURE USP_GetReportsData(
     IN BranchID VARCHAR(20),
     IN Month VARCHAR(10),
     IN ToMonth VARCHAR(10),
-    IN TD VARCHAR(20)
+    IN TD VARCHAR(20),
+    IN FD VARCHAR(20)
 )
 BEGIN
     -- Position of a month in the financial year: April = 0 .. March = 11.
@@ -70,6 +73,14 @@ BEGIN
             GROUP BY a.ID, a.AdmissionNo, a.StudentName, c.Class, s.FullName, c.OrderID
         ) t
         ORDER BY t.OrderID, t.Class, t.Section, t.StudentName, t.ID;
+
+    ELSEIF Identity = 'FollowUpList' THEN
+        SELECT DATE_FORMAT(f.FollowDate, '%d/%m/%Y') AS FollowDate, c.SchoolCode, c.SchoolName, f.Module,
+               f.ContactPerson, f.ContactNo, f.Feedback
+        FROM tblClientFollowUp f
+        JOIN mstClient c ON c.ID = f.ClientID
+        WHERE DATE_FORMAT(f.FollowDate, '%m/%Y') = FD
+        ORDER BY f.FollowDate, f.ID;
     END IF;
 END //
 DELIMITER ;

@@ -1,13 +1,18 @@
 DROP PROCEDURE IF EXISTS USP_mstAssignClassTeacher;
 DELIMITER //
 -- Class teachers, chosen by Identity (an empty BranchID means every branch):
---   BindBranch       ([FY]) the branches: ID, FullName
+--   BindBranch       ([FY]) the branches: ID, FullName, shortCode
 --   mstBindClassReg  (BranchID) the branch's classes: ID, Class
 --   mstBindSection   (TableName = 'Section', BranchID[, FY]) the sections: ID, FullName
 --   BindTeacher      (BranchID) the branch's staff: ID, EmpFullName
 --   Update           (FY, BranchID, EmpID, ClassID, SectionID, ISCT, Isincharge) saves the teacher's assignment
 --                    for the year (adds it or changes the year's one); changes nothing without an EmpID
 --   GetData          (ID = assignment) ID (the teacher's EmpID), BranchID, Isct, ClassID, SectionID, IsIncharge
+--   GridBind         (FY, BranchID, EmpID, ClassID, Isincharge; empty or '0' = any; PageNumber) the year's
+--                    assignments, 10 a page: ID, EmpID, EmpFullName, Branch, Class, Section, IsCT, IsIncharge,
+--                    count (all that match)
+--   DeleteClassSec   (ID, FY) removes the assignment
+--   DeleteINcharge   (ID, FY) the teacher is no longer incharge (IsIncharge 'No')
 CREATE PROCEDURE USP_mstAssignClassTeacher(
     IN Identity VARCHAR(50),
     IN BranchID VARCHAR(20),
@@ -18,11 +23,13 @@ CREATE PROCEDURE USP_mstAssignClassTeacher(
     IN ClassID VARCHAR(20),
     IN SectionID VARCHAR(20),
     IN ISCT VARCHAR(10),
-    IN Isincharge VARCHAR(10)
+    IN Isincharge VARCHAR(10),
+    IN PageNumber INT
 )
 BEGIN
+    DECLARE vOffset INT DEFAULT 0;
     IF Identity = 'BindBranch' THEN
-        SELECT b.ID, b.FullName
+        SELECT b.ID, b.FullName, b.ShortCode AS shortCode
         FROM mstBranch b
         ORDER BY b.ID;
 
@@ -45,7 +52,7 @@ BEGIN
         ORDER BY e.EmpFullName, e.ID;
 
     ELSEIF Identity = 'Update' THEN
-        IF NULLIF(EmpID, '') IS NOT NULL AND NULLIF(FY, '') IS NOT NULL THEN
+        IF NULLIF(NULLIF(EmpID, ''), '0') IS NOT NULL AND NULLIF(FY, '') IS NOT NULL THEN
             IF EXISTS (SELECT 1 FROM mstAssignClassTeacher x WHERE x.FY = FY AND x.EmpID = EmpID) THEN
                 UPDATE mstAssignClassTeacher a
                 SET a.BranchID = NULLIF(BranchID, ''),
@@ -64,6 +71,32 @@ BEGIN
         SELECT a.EmpID AS ID, a.BranchID, a.IsCT AS Isct, a.ClassID, a.SectionID, a.IsIncharge
         FROM mstAssignClassTeacher a
         WHERE a.ID = ID;
+
+    ELSEIF Identity = 'GridBind' THEN
+        SET vOffset = (GREATEST(COALESCE(PageNumber, 1), 1) - 1) * 10;
+        SELECT a.ID, a.EmpID, e.EmpFullName, b.ShortCode AS Branch, c.Class, s.FullName AS Section,
+               a.IsCT, a.IsIncharge, COUNT(*) OVER () AS count
+        FROM mstAssignClassTeacher a
+        LEFT JOIN mstEmployee e ON e.ID = a.EmpID
+        LEFT JOIN mstBranch b ON b.ID = a.BranchID
+        LEFT JOIN mstClass c ON c.ID = a.ClassID
+        LEFT JOIN mstMasters s ON s.ID = a.SectionID
+        WHERE a.FY = FY
+          AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR a.BranchID = BranchID)
+          AND (NULLIF(NULLIF(EmpID, ''), '0') IS NULL OR a.EmpID = EmpID)
+          AND (NULLIF(NULLIF(ClassID, ''), '0') IS NULL OR a.ClassID = ClassID)
+          AND (NULLIF(NULLIF(Isincharge, ''), '0') IS NULL OR a.IsIncharge = Isincharge)
+        ORDER BY e.EmpFullName, a.ID
+        LIMIT 10 OFFSET vOffset;
+
+    ELSEIF Identity = 'DeleteClassSec' THEN
+        DELETE a FROM mstAssignClassTeacher a
+        WHERE a.ID = ID AND a.FY = FY;
+
+    ELSEIF Identity = 'DeleteINcharge' THEN
+        UPDATE mstAssignClassTeacher a
+        SET a.IsIncharge = 'No'
+        WHERE a.ID = ID AND a.FY = FY AND a.IsIncharge = 'Yes';
     END IF;
 END //
 DELIMITER ;

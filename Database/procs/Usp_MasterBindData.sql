@@ -8,13 +8,61 @@ DELIMITER //
 --   GetBranchType    BranchType of the first branch ('School' or 'College')
 --   SearchAllStudent (FY, Search = admission no. or name, SearchMob = mobile or father's name[, Userid])
 --                    the year's students that match: ID, AdmissionNo, StudentName, FatherName, FMobileNo, Class, Section
+--   BindBranch       (UserID, FY) the branches: ID, ShortCode, FullName
+--   mstBindBranch    (FY) the branches: ID, ShortCode, FullName, BranchType
+--   mstBindSymbol    the attendance symbols: ID, ShortCode (the symbol's code), Description
+--   mstBindDD        (TableName[, droppick]) the masters kept under TableName (droppick: only those whose
+--                    ShortName is it, e.g. a route's pick/drop mode): ID, ShortName, FullName
+--   mstBindClass     (BranchID) the branch's classes: ID, Class
+--   SectionClassWise (ClassID, FY) the sections the class has in the year (its students' and class teachers'):
+--                    ID, Section
+--   BindSubjectTitle the exam subjects (not indicators): ID, SubjectName (BindSubjectDatesheet: the same)
+--   DDLStudent       (FY, BranchID, ClassID, SectionID) the class-section's current students:
+--                    AdmissionID, StudentName, AdmissionNo
+--   DDLStudentwithLeaving  the same, left students included (cancelled ones not)
+--   bindclassstudent (FY, BranchID) the classes that have students in the year: ID, class
+--   BindExamSubject  (ClassID) the subjects of the exam groups the class is in: ID, SubjectName
+--   BindQBExamTitle  (ClassID, SubjectID) the question bank chapters: ID, TitleName, Questions
+--   mstbindarea      the transport areas: ID, AreaName
+--   GetEmpSms        (BranchID, TableName = 'All', 'Birthday' (EnterDate dd/MM/yyyy) or a ServiceType such as
+--                    'Teaching') the branch's staff: ID, EmpCode, EmpFullName, EmpMobileNo1, ServiceType
+--   GetDataForSMS    (FY, BranchID, ClassID/SectionID = comma lists or '' for all, Flag[, EnterDate dd/MM/yyyy,
+--                    RouteID, AdmissionCategoryID]) the current students to send an SMS to: FMobileNo, MMobileNo,
+--                    StudentName, AdmissionNo, ID, Class, Section, FatherName. Flag 'All'/'Home Work': all;
+--                    'Absent Student'/'Present Student'/'Late Student': marked A / P / a symbol described
+--                    'Late...' on EnterDate; 'Birthday': born on EnterDate's day; 'Transport Students', 'Club',
+--                    'House', 'AREA': those with a route / club / house / area, the one RouteID names unless
+--                    it is '0'; 'Admission Category': of AdmissionCategoryID when given
+--   mstbinddept      (TableName = 'Department'[, departmentID]) the departments (that one only when given): ID, FullName
+--   GetEmpSms        takes Deptid too: only that department's staff unless it is '0' or empty
+--   GetDataForSMS    (Communication/sms.aspx) Flag 'NewAdm': current students in their first year (no admission
+--                    of the same number in an earlier year); 'NOTINSTALL': current students without the parents'
+--                    app (no TokenID); 'Gender' (Gender = Male/Female/other, none: all); 'Dropout' / 'Leaving':
+--                    the year's dropped-out / left students; 'BloodGroup' (BloodGroupID), 'Concession'
+--                    (ConcessionID), 'Caste' / 'Stream' (RouteID): those of that master unless it is '0';
+--                    'NewReg': the year's registrations (tblRegistration), AdmissionNo = registration number
 -- A current student is one not cancelled, dropped out or left.
 CREATE PROCEDURE Usp_MasterBindData(
     IN Identity VARCHAR(50),
     IN FY VARCHAR(20),
     IN Search VARCHAR(200),
     IN SearchMob VARCHAR(200),
-    IN Userid VARCHAR(20)
+    IN Userid VARCHAR(20),
+    IN TableName VARCHAR(100),
+    IN droppick VARCHAR(50),
+    IN BranchID VARCHAR(20),
+    IN ClassID VARCHAR(4000),
+    IN SectionID VARCHAR(4000),
+    IN SubjectID VARCHAR(20),
+    IN EnterDate VARCHAR(30),
+    IN Flag VARCHAR(50),
+    IN RouteID VARCHAR(20),
+    IN AdmissionCategoryID VARCHAR(20),
+    IN Gender VARCHAR(20),
+    IN BloodGroupID VARCHAR(20),
+    IN ConcessionID VARCHAR(20),
+    IN Deptid VARCHAR(20),
+    IN departmentID VARCHAR(20)
 )
 BEGIN
     IF Identity = 'AdmissioCount' THEN
@@ -95,6 +143,186 @@ BEGIN
                OR a.FMobileNo LIKE CONCAT('%', SearchMob, '%')
                OR a.FatherName LIKE CONCAT('%', SearchMob, '%'))
         ORDER BY a.StudentName, a.ID;
+    ELSEIF Identity = 'BindBranch' THEN
+        SELECT b.ID, b.ShortCode, b.FullName
+        FROM mstBranch b
+        ORDER BY b.ID;
+
+    ELSEIF Identity = 'mstBindBranch' THEN
+        SELECT b.ID, b.ShortCode, b.FullName, b.BranchType
+        FROM mstBranch b
+        ORDER BY b.ID;
+
+    ELSEIF Identity = 'mstBindSymbol' THEN
+        SELECT sy.ID, sy.Code AS ShortCode, sy.Description
+        FROM mstAttSymbol sy
+        ORDER BY sy.OrderID, sy.ID;
+
+    ELSEIF Identity = 'mstBindDD' THEN
+        SELECT m.ID, m.ShortName, m.FullName
+        FROM mstMasters m
+        WHERE m.TableName = TableName
+          AND (NULLIF(droppick, '') IS NULL OR m.ShortName = droppick)
+        ORDER BY m.FullName, m.ID;
+
+    ELSEIF Identity = 'SectionClassWise' THEN
+        SELECT s.ID, s.FullName AS Section
+        FROM mstMasters s
+        WHERE s.TableName = 'Section'
+          AND (EXISTS (SELECT 1 FROM tblAdmission a
+                       WHERE a.AdmitSectionID = s.ID AND a.AdmitClassID = ClassID AND a.FY = FY)
+               OR EXISTS (SELECT 1 FROM mstAssignClassTeacher ct
+                          WHERE ct.SectionID = s.ID AND ct.ClassID = ClassID AND ct.FY = FY))
+        ORDER BY s.FullName, s.ID;
+
+    ELSEIF Identity = 'mstBindClass' THEN
+        SELECT c.ID, c.Class
+        FROM mstClass c
+        WHERE NULLIF(BranchID, '') IS NULL OR c.BranchID = BranchID
+        ORDER BY c.OrderID, c.ID;
+
+    ELSEIF Identity IN ('BindSubjectTitle', 'BindSubjectDatesheet') THEN
+        SELECT s.ID, s.SubjectName
+        FROM mstExamSubject s
+        LEFT JOIN mstExamSubjectGroup g ON g.ID = s.SubjectGroupID
+        WHERE COALESCE(g.SubjectOrIndicator, 'Subject') = 'Subject'
+        ORDER BY s.OrderID, s.SubjectName;
+
+    ELSEIF Identity IN ('DDLStudent', 'DDLStudentwithLeaving') THEN
+        SELECT a.ID AS AdmissionID, a.StudentName, a.AdmissionNo
+        FROM tblAdmission a
+        WHERE a.FY = FY
+          AND (NULLIF(BranchID, '') IS NULL OR a.BranchID IS NULL OR a.BranchID = BranchID)
+          AND a.AdmitClassID = ClassID AND a.AdmitSectionID = SectionID
+          AND a.Cancel = FALSE
+          AND (Identity = 'DDLStudentwithLeaving' OR (a.DropOut = FALSE AND a.Leaving = FALSE))
+        ORDER BY a.StudentName, a.ID;
+
+    ELSEIF Identity = 'bindclassstudent' THEN
+        SELECT c.ID, c.Class AS class
+        FROM mstClass c
+        WHERE (NULLIF(BranchID, '') IS NULL OR c.BranchID IS NULL OR c.BranchID = BranchID)
+          AND EXISTS (SELECT 1 FROM tblAdmission a
+                      WHERE a.AdmitClassID = c.ID AND a.FY = FY AND a.Cancel = FALSE)
+        ORDER BY c.OrderID, c.ID;
+
+    ELSEIF Identity = 'BindExamSubject' THEN
+        SELECT DISTINCT s.ID, s.SubjectName, s.OrderID
+        FROM mstExamClassGroup cg
+        JOIN mstExamClassSubject cs ON cs.ExamClassGroupID = cg.ExamGroupID AND cs.FY = cg.FY
+        JOIN mstExamSubject s ON s.ID = cs.SubjectID
+        WHERE cg.ClassID = ClassID
+        ORDER BY s.OrderID, s.SubjectName;
+
+    ELSEIF Identity = 'BindQBExamTitle' THEN
+        SELECT t.ID, t.TitleName,
+               (SELECT COUNT(*) FROM tblExamQuestionBank q WHERE q.TitleID = t.ID) AS Questions
+        FROM tblExamQBTitle t
+        WHERE t.ClassID = ClassID AND t.SubjectID = SubjectID
+        ORDER BY t.TitleName, t.ID;
+
+    ELSEIF Identity = 'mstbindarea' THEN
+        SELECT ar.ID, ar.AreaName
+        FROM mstArea ar
+        ORDER BY ar.AreaName, ar.ID;
+
+    ELSEIF Identity = 'GetEmpSms' THEN
+        SELECT e.ID, e.EmpCode, e.EmpFullName, e.EmpMobileNo1, e.ServiceType
+        FROM mstEmployee e
+        WHERE (NULLIF(BranchID, '') IS NULL OR e.BranchID IS NULL OR e.BranchID = BranchID)
+          AND (NULLIF(NULLIF(Deptid, ''), '0') IS NULL OR e.DepartmentID = Deptid)
+          AND (TableName = 'All'
+               OR (TableName = 'Birthday'
+                   AND DAY(e.DateBirth) = DAY(STR_TO_DATE(EnterDate, '%d/%m/%Y'))
+                   AND MONTH(e.DateBirth) = MONTH(STR_TO_DATE(EnterDate, '%d/%m/%Y')))
+               OR e.ServiceType = TableName)
+        ORDER BY e.EmpFullName, e.ID;
+
+    ELSEIF Identity = 'mstbinddept' THEN
+        SELECT m.ID, m.FullName
+        FROM mstMasters m
+        WHERE m.TableName = TableName
+          AND (NULLIF(departmentID, '') IS NULL OR m.ID = departmentID)
+        ORDER BY m.FullName, m.ID;
+
+    ELSEIF Identity = 'GetDataForSMS' AND Flag = 'NewReg' THEN
+        SELECT r.FMobileNo, r.MMobileNo, r.StudentName, r.RegnNo AS AdmissionNo, r.ID, c.Class,
+               '' AS Section, r.FatherName
+        FROM tblRegistration r
+        LEFT JOIN mstClass c ON c.ID = r.ClassID
+        WHERE r.FY = FY
+          AND (NULLIF(BranchID, '') IS NULL OR r.BranchID IS NULL OR r.BranchID = BranchID)
+          AND (NULLIF(ClassID, '') IS NULL OR FIND_IN_SET(r.ClassID, ClassID) > 0)
+        ORDER BY c.OrderID, c.ID, r.StudentName, r.ID;
+
+    ELSEIF Identity = 'GetDataForSMS'
+           AND Flag IN ('NewAdm', 'NOTINSTALL', 'Gender', 'Dropout', 'Leaving', 'BloodGroup', 'Concession',
+                        'Caste', 'Stream') THEN
+        SELECT a.FMobileNo, a.MMobileNo, a.StudentName, a.AdmissionNo, a.ID, c.Class,
+               s.FullName AS Section, a.FatherName
+        FROM tblAdmission a
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+        WHERE a.FY = FY
+          AND a.Cancel = FALSE
+          AND (CASE Flag WHEN 'Dropout' THEN a.DropOut = TRUE
+                         WHEN 'Leaving' THEN a.Leaving = TRUE
+                         ELSE a.DropOut = FALSE AND a.Leaving = FALSE END)
+          AND (NULLIF(BranchID, '') IS NULL OR a.BranchID IS NULL OR a.BranchID = BranchID)
+          AND (NULLIF(ClassID, '') IS NULL OR FIND_IN_SET(a.AdmitClassID, ClassID) > 0)
+          AND (NULLIF(SectionID, '') IS NULL OR FIND_IN_SET(a.AdmitSectionID, SectionID) > 0)
+          AND (Flag IN ('Dropout', 'Leaving')
+               OR (Flag = 'NewAdm' AND NOT EXISTS (SELECT 1 FROM tblAdmission p
+                                                   WHERE p.AdmissionNo = a.AdmissionNo AND p.FY < a.FY))
+               OR (Flag = 'NOTINSTALL' AND COALESCE(a.TokenID, '') = '')
+               OR (Flag = 'Gender' AND (NULLIF(Gender, '') IS NULL OR a.Gender = Gender))
+               OR (Flag = 'BloodGroup' AND a.BloodGroupID > 0
+                   AND (NULLIF(BloodGroupID, '0') IS NULL OR a.BloodGroupID = BloodGroupID))
+               OR (Flag = 'Concession' AND a.ConcessionID > 0
+                   AND (NULLIF(ConcessionID, '0') IS NULL OR a.ConcessionID = ConcessionID))
+               OR (Flag = 'Caste' AND a.CasteID > 0 AND (NULLIF(RouteID, '0') IS NULL OR a.CasteID = RouteID))
+               OR (Flag = 'Stream' AND a.StreamID > 0 AND (NULLIF(RouteID, '0') IS NULL OR a.StreamID = RouteID)))
+        ORDER BY c.OrderID, c.ID, s.FullName, a.StudentName, a.ID;
+
+    ELSEIF Identity = 'GetDataForSMS' THEN
+        BEGIN
+            DECLARE vDate DATE DEFAULT STR_TO_DATE(EnterDate, '%d/%m/%Y');
+            SELECT a.FMobileNo, a.MMobileNo, a.StudentName, a.AdmissionNo, a.ID, c.Class,
+                   s.FullName AS Section, a.FatherName
+            FROM tblAdmission a
+            LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+            LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+            LEFT JOIN tblStudentAttendance sa
+                   ON sa.AdmissionID = a.ID AND sa.FY = a.FY AND sa.MonthID = MONTH(vDate)
+            WHERE a.FY = FY
+              AND a.Cancel = FALSE AND a.DropOut = FALSE AND a.Leaving = FALSE
+              AND (NULLIF(BranchID, '') IS NULL OR a.BranchID IS NULL OR a.BranchID = BranchID)
+              AND (NULLIF(ClassID, '') IS NULL OR FIND_IN_SET(a.AdmitClassID, ClassID) > 0)
+              AND (NULLIF(SectionID, '') IS NULL OR FIND_IN_SET(a.AdmitSectionID, SectionID) > 0)
+              AND (Flag IN ('All', 'Home Work')
+                   OR (Flag = 'Absent Student' AND ELT(DAY(vDate), sa.`1`, sa.`2`, sa.`3`, sa.`4`, sa.`5`, sa.`6`,
+                        sa.`7`, sa.`8`, sa.`9`, sa.`10`, sa.`11`, sa.`12`, sa.`13`, sa.`14`, sa.`15`, sa.`16`,
+                        sa.`17`, sa.`18`, sa.`19`, sa.`20`, sa.`21`, sa.`22`, sa.`23`, sa.`24`, sa.`25`, sa.`26`,
+                        sa.`27`, sa.`28`, sa.`29`, sa.`30`, sa.`31`) = 'A')
+                   OR (Flag = 'Present Student' AND ELT(DAY(vDate), sa.`1`, sa.`2`, sa.`3`, sa.`4`, sa.`5`, sa.`6`,
+                        sa.`7`, sa.`8`, sa.`9`, sa.`10`, sa.`11`, sa.`12`, sa.`13`, sa.`14`, sa.`15`, sa.`16`,
+                        sa.`17`, sa.`18`, sa.`19`, sa.`20`, sa.`21`, sa.`22`, sa.`23`, sa.`24`, sa.`25`, sa.`26`,
+                        sa.`27`, sa.`28`, sa.`29`, sa.`30`, sa.`31`) = 'P')
+                   OR (Flag = 'Late Student' AND ELT(DAY(vDate), sa.`1`, sa.`2`, sa.`3`, sa.`4`, sa.`5`, sa.`6`,
+                        sa.`7`, sa.`8`, sa.`9`, sa.`10`, sa.`11`, sa.`12`, sa.`13`, sa.`14`, sa.`15`, sa.`16`,
+                        sa.`17`, sa.`18`, sa.`19`, sa.`20`, sa.`21`, sa.`22`, sa.`23`, sa.`24`, sa.`25`, sa.`26`,
+                        sa.`27`, sa.`28`, sa.`29`, sa.`30`, sa.`31`)
+                        IN (SELECT sy.Code FROM mstAttSymbol sy WHERE sy.Description LIKE 'Late%'))
+                   OR (Flag = 'Birthday' AND DAY(a.DOB) = DAY(vDate) AND MONTH(a.DOB) = MONTH(vDate))
+                   OR (Flag = 'Transport Students' AND a.RouteID > 0
+                       AND (NULLIF(RouteID, '0') IS NULL OR a.RouteID = RouteID))
+                   OR (Flag = 'Club' AND a.ClubID > 0 AND (NULLIF(RouteID, '0') IS NULL OR a.ClubID = RouteID))
+                   OR (Flag = 'House' AND a.HouseID > 0 AND (NULLIF(RouteID, '0') IS NULL OR a.HouseID = RouteID))
+                   OR (Flag = 'AREA' AND a.AreaID > 0 AND (NULLIF(RouteID, '0') IS NULL OR a.AreaID = RouteID))
+                   OR (Flag = 'Admission Category'
+                       AND (NULLIF(AdmissionCategoryID, '') IS NULL OR a.AdmissionCategoryID = AdmissionCategoryID)))
+            ORDER BY c.OrderID, c.ID, s.FullName, a.StudentName, a.ID;
+        END;
     END IF;
 END //
 DELIMITER ;

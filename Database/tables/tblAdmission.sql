@@ -16,5 +16,27 @@ CREATE TABLE tblAdmission (
     DropOut BOOLEAN NOT NULL DEFAULT FALSE,
     Leaving BOOLEAN NOT NULL DEFAULT FALSE,
     TokenID VARCHAR(500) NULL,
+    -- Roll number in the class-section (USP_tblExamIndicatorEntry BindRollno, GetDataByRollno).
+    RollNo INT NULL,
+    -- Mother's mobile, birth date, and the route, admission category, club, house (mstMasters) and transport
+    -- area (mstArea) of the student (Usp_MasterBindData GetDataForSMS).
+    MMobileNo VARCHAR(20) NULL,
+    DOB DATE NULL,
+    RouteID INT NULL,
+    AdmissionCategoryID INT NULL,
+    ClubID INT NULL,
+    HouseID INT NULL,
+    AreaID INT NULL,
+    -- Gender ('Male', 'Female', 'Other') and the blood group, concession category, caste and stream (mstMasters)
+    -- of the student (Usp_MasterBindData GetDataForSMS, Communication/sms.aspx).
+    Gender VARCHAR(20) NULL,
+    BloodGroupID INT NULL,
+    ConcessionID INT NULL,
+    CasteID INT NULL,
+    StreamID INT NULL,
+    -- The student's own mobile, e-mail and photo address (USP_libTblBookIssue SearchStudAdmNo).
+    SMobileNo VARCHAR(20) NULL,
+    SEmailAddress VARCHAR(200) NULL,
+    SPhotoURl VARCHAR(500) NULL,
     KEY IX_tblAdmission_FY (FY)
 );

@@ -9,6 +9,7 @@ namespace AjaxControlToolkit
         public string TargetControlID { get; set; }
         public string Format { get; set; }
         public string PopupButtonID { get; set; }
+        public System.DateTime? StartDate { get; set; }
 
         protected override void Render(System.Web.UI.HtmlTextWriter writer) { }
     }

@@ -210,7 +210,7 @@ namespace BusinessLayer.BusinessImplementation
                 _cmd.CommandTimeout = 200000;
                 foreach (string str in collection)
                 {
-                    _cmd.Parameters.AddWithValue(str, values[str]);
+                    _cmd.Parameters.AddWithValue(str, values[str] is DataTable ? TableAsJson((DataTable)values[str]) : values[str]);
                 }
                 // Returns the rows affected as counted by SQL Server, which is -1 when the
                 // procedure sets NOCOUNT ON.
@@ -231,6 +231,25 @@ namespace BusinessLayer.BusinessImplementation
                 // Resets the shared field to 0 after the return value has been taken.
                 result = 0;
             }
+        }
+
+        /// <summary>
+        /// A table-valued parameter (SQL Server's user-defined table type) goes to MariaDB as a JSON array of
+        /// its rows, {"Column": value, ...}, which the procedure reads with JSON_TABLE.
+        /// </summary>
+        private static string TableAsJson(DataTable table)
+        {
+            List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();
+            foreach (DataRow row in table.Rows)
+            {
+                Dictionary<string, object> item = new Dictionary<string, object>();
+                foreach (DataColumn column in table.Columns)
+                {
+                    item[column.ColumnName] = row[column] == DBNull.Value ? null : row[column];
+                }
+                rows.Add(item);
+            }
+            return new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(rows);
         }
 
         /// <summary>

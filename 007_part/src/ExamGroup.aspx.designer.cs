@@ -1,0 +1,25 @@
+// Control fields of the page's markup (Web/Exam/ExamGroup.aspx), as the code-behind uses them.
+public partial class Exam_ExamGroup
+{
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl AllContent;
+    protected global::System.Web.UI.WebControls.Button btnCOPY;
+    protected global::System.Web.UI.WebControls.Button btnCOPY1;
+    protected global::System.Web.UI.WebControls.Button btnSave;
+    protected global::System.Web.UI.WebControls.DropDownList ddlBran;
+    protected global::System.Web.UI.WebControls.DropDownList ddlBranch;
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl fade;
+    protected global::System.Web.UI.WebControls.GridView grdMaster;
+    protected global::System.Web.UI.WebControls.HiddenField hddID;
+    protected global::System.Web.UI.WebControls.Label lblContentMessage;
+    protected global::System.Web.UI.WebControls.Label lblMessage;
+    protected global::System.Web.UI.WebControls.Label lblPageName;
+    protected global::System.Web.UI.WebControls.Label lblRecordCount;
+    protected global::System.Web.UI.WebControls.Label lblfy;
+    protected global::System.Web.UI.WebControls.Label lblfy1;
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl light;
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl light1;
+    protected global::System.Web.UI.WebControls.TextBox txtPageNo;
+    protected global::System.Web.UI.WebControls.TextBox txtSearch;
+    protected global::System.Web.UI.WebControls.TextBox txtfullname;
+    protected global::System.Web.UI.WebControls.TextBox txtshortName;
+}

@@ -1,0 +1,84 @@
+DROP PROCEDURE IF EXISTS USP_mstMessageTemplate;
+DELIMITER //
+-- SMS message templates (table mstMessageTemplate), chosen by Identity:
+--   GridBind  (PageNumber[, Search = part of the code, name or text]) ten templates a page: ID, ShortCode,
+--             MessageName, MessageMatter, PID, TID, count (all matching rows)
+--   Insert    (ShortCode, MessageName, MessageMatter, PID, TID) adds a template unless its code is taken
+--   Update    (ID, ShortCode, MessageName, MessageMatter, PID, TID) unless the code is another's
+--   GetData   (ID) ShortCode, MessageName, MessageMatter, PID, TID
+--   Delete    (ID)
+--   GetDataForBindingOnSMS  every template for a drop-down: ShortCode, MessageName
+--   GetTemplate (ShortCode) the template's MessageMatter, and its PID as peid, TID as templateid and
+--             MessageName as TemplateName
+--   GetAPI    ([Branchid]) the SMS gateway settings in force (mstSmsAPI, newest row): URL, BalanceURL, MobCount,
+--             Active, USERNAME, PASSWORD, SENDERID, Emailid, Emailpassword, WhatsappType, CountryCode
+CREATE PROCEDURE USP_mstMessageTemplate(
+    IN Identity VARCHAR(50),
+    IN ID INT,
+    IN ShortCode VARCHAR(100),
+    IN MessageName VARCHAR(200),
+    IN MessageMatter TEXT,
+    IN PID VARCHAR(100),
+    IN TID VARCHAR(100),
+    IN PageNumber INT,
+    IN Search VARCHAR(200),
+    IN Branchid VARCHAR(20)
+)
+BEGIN
+    DECLARE vOffset INT DEFAULT 0;
+    SET vOffset = (GREATEST(COALESCE(PageNumber, 1), 1) - 1) * 10;
+
+    IF Identity = 'GridBind' THEN
+        SELECT t.ID, t.ShortCode, t.MessageName, t.MessageMatter, t.PID, t.TID,
+               COUNT(*) OVER () AS count
+        FROM mstMessageTemplate t
+        WHERE NULLIF(Search, '') IS NULL
+           OR t.ShortCode LIKE CONCAT('%', Search, '%')
+           OR t.MessageName LIKE CONCAT('%', Search, '%')
+           OR t.MessageMatter LIKE CONCAT('%', Search, '%')
+        ORDER BY t.ShortCode, t.ID
+        LIMIT 10 OFFSET vOffset;
+
+    ELSEIF Identity = 'Insert' THEN
+        INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter, PID, TID)
+        SELECT ShortCode, MessageName, MessageMatter, PID, TID FROM DUAL
+        WHERE NULLIF(TRIM(ShortCode), '') IS NOT NULL
+          AND NOT EXISTS (SELECT 1 FROM mstMessageTemplate x WHERE x.ShortCode = ShortCode);
+
+    ELSEIF Identity = 'Update' THEN
+        UPDATE mstMessageTemplate t
+        SET t.ShortCode = ShortCode, t.MessageName = MessageName, t.MessageMatter = MessageMatter,
+            t.PID = PID, t.TID = TID
+        WHERE t.ID = ID
+          AND NULLIF(TRIM(ShortCode), '') IS NOT NULL
+          AND NOT EXISTS (SELECT 1 FROM (SELECT x.ID, x.ShortCode FROM mstMessageTemplate x) o
+                          WHERE o.ShortCode = ShortCode AND o.ID <> ID);
+
+    ELSEIF Identity = 'GetData' THEN
+        SELECT t.ID, t.ShortCode, t.MessageName, t.MessageMatter, t.PID, t.TID
+        FROM mstMessageTemplate t
+        WHERE t.ID = ID;
+
+    ELSEIF Identity = 'Delete' THEN
+        DELETE t FROM mstMessageTemplate t
+        WHERE t.ID = ID;
+
+    ELSEIF Identity = 'GetDataForBindingOnSMS' THEN
+        SELECT t.ShortCode, t.MessageName
+        FROM mstMessageTemplate t
+        ORDER BY t.MessageName, t.ID;
+
+    ELSEIF Identity = 'GetTemplate' THEN
+        SELECT t.MessageMatter, t.PID AS peid, t.TID AS templateid, t.MessageName AS TemplateName
+        FROM mstMessageTemplate t
+        WHERE t.ShortCode = ShortCode;
+
+    ELSEIF Identity = 'GetAPI' THEN
+        SELECT s.URL, s.BalanceURL, s.MobCount, s.Active, s.USERNAME, s.PASSWORD, s.SENDERID,
+               s.Emailid, s.Emailpassword, s.WhatsappType, s.CountryCode
+        FROM mstSmsAPI s
+        ORDER BY s.ID DESC
+        LIMIT 1;
+    END IF;
+END //
+DELIMITER ;

@@ -1,0 +1,100 @@
+DROP PROCEDURE IF EXISTS USP_tblStudentGatePass;
+DELIMITER //
+-- Notes on students' records (tblStudentGatePass) and messages posted to the parents' app (tblHomeWork),
+-- chosen by Identity (Date is the text dd/MM/yyyy):
+--   InsertAbsentSms  (FY, AdmissionNo, UserID, Date, Description, GPRCANType, MobileNo, Subject) notes the
+--                    absence SMS sent for the year's student with that admission number
+--   InsertHomeWork   (FY, Classid, Sectionid, UserID, Date, HomeWork, Type, Subject) posts the message to the
+--                    class-section unless the same message of that type is already there for that date
+--                    (no row then)
+--   InsertForMobileApp (FY, UserID, Date, Description, Subject 'Student'/'Staff', Type 'SMS'/'ESMS') posts the
+--                    message to the app for everyone (no class-section) unless the same message of that type is
+--                    already there for that date (no row then)
+--   InsertWebSms     (FY, AdmissionNo, UserID, Date, Description, Subject, Type) notes the message on the record
+--                    of the year's student with that admission number (Subject 'Student') or of the staff member
+--                    with that ID (PersonName), then returns the recipient's app token: TokenID, Tittle, Message
+CREATE PROCEDURE USP_tblStudentGatePass(
+    IN Identity VARCHAR(50),
+    IN ID INT,
+    IN FY VARCHAR(20),
+    IN AdmissionID INT,
+    IN AdmissionNo VARCHAR(50),
+    IN UserID INT,
+    IN Date VARCHAR(30),
+    IN Description TEXT,
+    IN GPRCANType VARCHAR(50),
+    IN MobileNo VARCHAR(500),
+    IN PersonName VARCHAR(200),
+    IN Subject VARCHAR(200),
+    IN FeeID VARCHAR(50),
+    IN ShortCode VARCHAR(100),
+    IN Outtime VARCHAR(30),
+    IN AuthorizedPersonNActionTaken TEXT,
+    IN RCStatus VARCHAR(50),
+    IN Photo LONGTEXT,
+    IN DOJ VARCHAR(30),
+    IN PageNumber INT,
+    IN Search VARCHAR(200),
+    IN Type VARCHAR(50),
+    IN ClassID VARCHAR(20),
+    IN SectionID VARCHAR(20),
+    IN HomeWork TEXT,
+    IN Att1 VARCHAR(500),
+    IN IP2 VARCHAR(500),
+    IN IP3 VARCHAR(500),
+    IN IP4 VARCHAR(500),
+    IN IP5 VARCHAR(500),
+    IN VP1 VARCHAR(500),
+    IN MaxMarks VARCHAR(20),
+    IN Mode VARCHAR(50),
+    IN Submissiondate VARCHAR(30),
+    IN docname VARCHAR(500)
+)
+BEGIN
+    IF Identity = 'InsertAbsentSms' THEN
+        INSERT INTO tblStudentGatePass (FY, AdmissionID, Date, Description, GPRCANType, MobileNo, Subject, UserID)
+        SELECT FY, a.ID, STR_TO_DATE(Date, '%d/%m/%Y'), Description, GPRCANType, MobileNo, Subject, UserID
+        FROM tblAdmission a
+        WHERE a.FY = FY AND a.AdmissionNo = AdmissionNo
+        LIMIT 1;
+
+    ELSEIF Identity = 'InsertHomeWork' THEN
+        INSERT INTO tblHomeWork (FY, ClassID, SectionID, Date, HomeWork, Type, Subject, UserID)
+        SELECT FY, ClassID, SectionID, STR_TO_DATE(Date, '%d/%m/%Y'), HomeWork, Type, Subject, UserID
+        FROM DUAL
+        WHERE NOT EXISTS (SELECT 1 FROM tblHomeWork h
+                          WHERE h.FY = FY AND h.ClassID = ClassID AND h.SectionID = SectionID
+                            AND h.Date = STR_TO_DATE(Date, '%d/%m/%Y') AND h.Type = Type
+                            AND h.HomeWork = HomeWork);
+
+    ELSEIF Identity = 'InsertForMobileApp' THEN
+        INSERT INTO tblHomeWork (FY, ClassID, SectionID, Date, HomeWork, Type, Subject, UserID)
+        SELECT FY, NULL, NULL, STR_TO_DATE(Date, '%d/%m/%Y'), Description, Type, Subject, UserID
+        FROM DUAL
+        WHERE NOT EXISTS (SELECT 1 FROM tblHomeWork h
+                          WHERE h.FY = FY AND h.ClassID IS NULL AND h.SectionID IS NULL
+                            AND h.Date <=> STR_TO_DATE(Date, '%d/%m/%Y') AND h.Type = Type
+                            AND h.Subject = Subject AND h.HomeWork = Description);
+
+    ELSEIF Identity = 'InsertWebSms' THEN
+        IF Subject = 'Student' THEN
+            INSERT INTO tblStudentGatePass (FY, AdmissionID, Date, Description, GPRCANType, Subject, UserID)
+            SELECT FY, a.ID, STR_TO_DATE(Date, '%d/%m/%Y'), Description, 'WebSms', Subject, UserID
+            FROM tblAdmission a
+            WHERE a.FY = FY AND a.AdmissionNo = AdmissionNo
+            LIMIT 1;
+            SELECT a.TokenID, Subject AS Tittle, Description AS Message
+            FROM tblAdmission a
+            WHERE a.FY = FY AND a.AdmissionNo = AdmissionNo AND COALESCE(a.TokenID, '') <> '';
+        ELSE
+            INSERT INTO tblStudentGatePass (FY, Date, Description, GPRCANType, PersonName, Subject, UserID)
+            SELECT FY, STR_TO_DATE(Date, '%d/%m/%Y'), Description, 'WebSms', e.EmpFullName, Subject, UserID
+            FROM mstEmployee e
+            WHERE e.ID = AdmissionNo;
+            SELECT e.TokenID, Subject AS Tittle, Description AS Message
+            FROM mstEmployee e
+            WHERE e.ID = AdmissionNo AND COALESCE(e.TokenID, '') <> '';
+        END IF;
+    END IF;
+END //
+DELIMITER ;

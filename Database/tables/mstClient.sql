@@ -1,0 +1,32 @@
+-- The schools served (Student_ClientInfo, Usp_mstClient): codes, payment-gateway settings, contacts, whether the
+-- school is shown a payment alert (ShowAlertMsg 0 = paid, 1 = unpaid) with AlertMsg, and ExpiredOn.
+CREATE TABLE mstClient (
+    ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    SchoolCode VARCHAR(50) NOT NULL,
+    DBName VARCHAR(200) NULL,
+    SchoolName VARCHAR(200) NOT NULL,
+    SchoolLogo VARCHAR(500) NULL,
+    ShowAlertMsg VARCHAR(10) NULL,
+    AlertMsg VARCHAR(1000) NULL,
+    ExpiredOn DATE NULL,
+    BranchID INT NULL,
+    MerchantId VARCHAR(200) NULL,
+    Username VARCHAR(200) NULL,
+    Password VARCHAR(200) NULL,
+    APIkey VARCHAR(500) NULL,
+    Private_Key VARCHAR(500) NULL,
+    SUCCESS_URL VARCHAR(500) NULL,
+    ContactNo VARCHAR(50) NULL,
+    Email VARCHAR(200) NULL,
+    OwnerName VARCHAR(200) NULL,
+    OwnerContact VARCHAR(50) NULL,
+    PrincipalName VARCHAR(200) NULL,
+    PrincipalContact VARCHAR(50) NULL,
+    AccountUser VARCHAR(200) NULL,
+    AccountContact VARCHAR(50) NULL,
+    User1 VARCHAR(200) NULL,
+    User1contact VARCHAR(50) NULL,
+    User2 VARCHAR(200) NULL,
+    User2Contact VARCHAR(50) NULL,
+    EntryDate DATETIME NULL
+);

@@ -1,0 +1,16 @@
+-- Notes kept on a student's record, told apart by GPRCANType (USP_tblStudentGatePass): e.g. 'AbsentSms', the
+-- absence SMS sent to the parents from Communication/test_sms.aspx (InsertAbsentSms).
+CREATE TABLE tblStudentGatePass (
+    ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    FY VARCHAR(20) NULL,
+    AdmissionID INT NULL,
+    Date DATE NULL,
+    Description TEXT NULL,
+    GPRCANType VARCHAR(50) NULL,
+    MobileNo VARCHAR(500) NULL,
+    PersonName VARCHAR(200) NULL,
+    Subject VARCHAR(200) NULL,
+    UserID INT NULL,
+    EntryDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    KEY IX_tblStudentGatePass_Adm (AdmissionID)
+);

@@ -1,0 +1,218 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>Database reads for the checks of 020_part's tests.</summary>
+static class Part020Db
+{
+    public static object Scalar(string sql, params (string, object)[] values)
+    {
+        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
+        con.Open();
+        using var cmd = new MySqlCommand(sql, con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        return cmd.ExecuteScalar();
+    }
+
+    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
+
+    public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
+}
+
+public class Part020ClassTests
+{
+    [Fact]
+    public void ClassSavesInItsGroupAndShowsInTheList()
+    {
+        string group = Part020Db.Unique("P020 Group"), name = Part020Db.Unique("P020 Class");
+        Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('ClassGroup', 'P020', @g)", ("@g", group));
+        try
+        {
+            long groupId = Part020Db.Count("SELECT ID FROM mstMasters WHERE FullName = @g", ("@g", group));
+            var site = Site.SignIn().Get("/Class.aspx");
+            Assert.Contains(group, site.Html);
+            site.Click("btnAddNew")
+                .Set("ddlClassGroup", groupId.ToString()).Set("txtClass", name).Set("txtClassinWord", "Twelve").Set("txtOrderID", "12")
+                .Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Contains(name, site.Html);
+            Assert.Equal(1, Part020Db.Count("SELECT COUNT(*) FROM mstClass WHERE Class = @c AND BranchID = 1 AND ClassGroupID = @g AND ClassInWords = 'Twelve' AND OrderID = 12",
+                ("@c", name), ("@g", groupId)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstClass WHERE Class = @c", ("@c", name));
+            Site.Sql("DELETE FROM mstMasters WHERE FullName = @g", ("@g", group));
+        }
+    }
+
+    [Fact]
+    public void ClassNameTheBranchHasAlreadyIsRefused()
+    {
+        string group = Part020Db.Unique("P020 Group"), name = Part020Db.Unique("P020 Class");
+        Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('ClassGroup', 'P020', @g)", ("@g", group));
+        Site.Sql("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", name));
+        try
+        {
+            long groupId = Part020Db.Count("SELECT ID FROM mstMasters WHERE FullName = @g", ("@g", group));
+            var site = Site.SignIn().Get("/Class.aspx").Click("btnAddNew")
+                .Set("ddlClassGroup", groupId.ToString()).Set("txtClass", name).Set("txtClassinWord", "Again").Set("txtOrderID", "2")
+                .Click("btnSave");
+            Assert.Contains("Record Already Exists !!", site.Html);
+            Assert.Equal(1, Part020Db.Count("SELECT COUNT(*) FROM mstClass WHERE Class = @c", ("@c", name)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstClass WHERE Class = @c", ("@c", name));
+            Site.Sql("DELETE FROM mstMasters WHERE FullName = @g", ("@g", group));
+        }
+    }
+}
+
+public class Part020AssignDeptHeadTests
+{
+    [Fact]
+    public void DepartmentGetsItsHeadAndShowsInTheList()
+    {
+        string dept = Part020Db.Unique("P020 Dept"), emp = Part020Db.Unique("P020 Head");
+        Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Department', 'P020', @d)", ("@d", dept));
+        Site.Sql("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", emp));
+        long deptId = Part020Db.Count("SELECT ID FROM mstMasters WHERE FullName = @d", ("@d", dept));
+        long empId = Part020Db.Count("SELECT ID FROM mstEmployee WHERE EmpFullName = @e", ("@e", emp));
+        try
+        {
+            var site = Site.SignIn().Get("/AssignDeptHead.aspx").Click("btnAddNew")
+                .Set("ddlDept", deptId.ToString()).Set("ddlEmployee", empId.ToString())
+                .Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Contains(emp, site.Html);
+            Assert.Equal(1, Part020Db.Count("SELECT COUNT(*) FROM mstDepartmentHead WHERE BranchID = 1 AND DepartmentID = @d AND EmpID = @e", ("@d", deptId), ("@e", empId)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstDepartmentHead WHERE DepartmentID = @d", ("@d", deptId));
+            Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", empId));
+            Site.Sql("DELETE FROM mstMasters WHERE ID = @d", ("@d", deptId));
+        }
+    }
+
+    [Fact]
+    public void SecondHeadForTheSameDepartmentIsRefused()
+    {
+        string dept = Part020Db.Unique("P020 Dept"), emp = Part020Db.Unique("P020 Head");
+        Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Department', 'P020', @d)", ("@d", dept));
+        Site.Sql("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", emp));
+        long deptId = Part020Db.Count("SELECT ID FROM mstMasters WHERE FullName = @d", ("@d", dept));
+        long empId = Part020Db.Count("SELECT ID FROM mstEmployee WHERE EmpFullName = @e", ("@e", emp));
+        Site.Sql("INSERT INTO mstDepartmentHead (BranchID, DepartmentID, EmpID) VALUES (1, @d, @e)", ("@d", deptId), ("@e", empId));
+        try
+        {
+            var site = Site.SignIn().Get("/AssignDeptHead.aspx").Click("btnAddNew")
+                .Set("ddlDept", deptId.ToString()).Set("ddlEmployee", empId.ToString())
+                .Click("btnSave");
+            Assert.Contains("Record Already Exists !!", site.Html);
+            Assert.Equal(1, Part020Db.Count("SELECT COUNT(*) FROM mstDepartmentHead WHERE DepartmentID = @d", ("@d", deptId)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstDepartmentHead WHERE DepartmentID = @d", ("@d", deptId));
+            Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", empId));
+            Site.Sql("DELETE FROM mstMasters WHERE ID = @d", ("@d", deptId));
+        }
+    }
+}
+
+public class Part020RouteTests
+{
+    [Fact]
+    public void RouteSavesAndShowsInTheList()
+    {
+        string route = Part020Db.Unique("P020 Route");
+        try
+        {
+            var site = Site.SignIn().Get("/MasterRoute.aspx?value=Route")
+                .Set("ddldroppick", "PICK").Set("txtFullName", route).Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Contains(route, site.Html);
+            Assert.Equal(1, Part020Db.Count("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'Route' AND ShortName = 'PICK' AND FullName = @r", ("@r", route)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstMasters WHERE TableName = 'Route' AND FullName = @r", ("@r", route));
+        }
+    }
+
+    [Fact]
+    public void RouteNameInUseIsRefused()
+    {
+        string route = Part020Db.Unique("P020 Route");
+        Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Route', 'DROP', @r)", ("@r", route));
+        try
+        {
+            var site = Site.SignIn().Get("/MasterRoute.aspx?value=Route")
+                .Set("ddldroppick", "PICK").Set("txtFullName", route).Click("btnSave");
+            Assert.Contains("Duplicate Record !!", site.Html);
+            Assert.Equal(1, Part020Db.Count("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'Route' AND FullName = @r", ("@r", route)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstMasters WHERE TableName = 'Route' AND FullName = @r", ("@r", route));
+        }
+    }
+}
+
+public class Part020AreaPointTests
+{
+    [Fact]
+    public void AreaPointSavesTheNextDistanceSlab()
+    {
+        var site = Site.SignIn().Get("/Masters/AreaPoint.aspx").Click("btnAddNew");
+        int from = int.Parse(site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtFromDistance"))]);
+        decimal points = 900 + Random.Shared.Next(1, 99);
+        try
+        {
+            site.Set("txtToDistance", (from + 3).ToString()).Set("txtPoint", points.ToString()).Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part020Db.Count("SELECT COUNT(*) FROM mstAreaPoints WHERE BranchID = 1 AND FY = '2025-2026' AND FromDistance = @f AND ToDistance = @t AND Points = @p",
+                ("@f", from), ("@t", from + 3), ("@p", points)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstAreaPoints WHERE BranchID = 1 AND FY = '2025-2026' AND FromDistance = @f AND Points = @p", ("@f", from), ("@p", points));
+        }
+    }
+
+    [Fact]
+    public void SlabEndingBelowItsStartIsRefused()
+    {
+        var site = Site.SignIn().Get("/Masters/AreaPoint.aspx").Click("btnAddNew");
+        int from = int.Parse(site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtFromDistance"))]);
+        site.Set("txtToDistance", from.ToString()).Set("txtPoint", "5").Click("btnSave");
+        Assert.Contains("Please Enter correct values", site.Html);
+        Assert.Equal(0, Part020Db.Count("SELECT COUNT(*) FROM mstAreaPoints WHERE BranchID = 1 AND FY = '2025-2026' AND FromDistance = @f", ("@f", from)));
+    }
+}
+
+public class Part020NoticeBoardTests
+{
+    [Fact]
+    public void NoticeBoardIsRefusedWhenTheInstallationIsNotTheDemoSchool()
+    {
+        Site.Sql("INSERT INTO mstLicense (ID, LicenceTo) VALUES (920, 'P020 Other School')");
+        try
+        {
+            var site = Site.SignIn().Get("/Masters/NoticeBoard.aspx");
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+            Assert.Contains("Permission Denied...You can't see the Page!", site.Html);
+            Assert.DoesNotContain("btnAddnew", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstLicense WHERE ID = 920");
+        }
+    }
+}

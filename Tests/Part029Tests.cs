@@ -1,0 +1,268 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>Database reads and page helpers for 029_part's tests.</summary>
+static class Part029Db
+{
+    public static object Scalar(string sql, params (string, object)[] values)
+    {
+        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
+        con.Open();
+        using var cmd = new MySqlCommand(sql, con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        return cmd.ExecuteScalar();
+    }
+
+    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
+
+    public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
+
+    /// <summary>The value of the list option whose text is the given one.</summary>
+    public static string Option(Site site, string text) =>
+        Regex.Matches(site.Html, "<option[^>]*value=\"([^\"]*)\"[^>]*>([^<]*)</option>").Last(m => WebUtility.HtmlDecode(m.Groups[2].Value) == text).Groups[1].Value;
+
+    /// <summary>Ticks the check box of the given id in the grid row that shows the given text.</summary>
+    public static Site Tick(Site site, string text, string box)
+    {
+        string row = Regex.Matches(site.Html, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline).Select(m => m.Groups[1].Value)
+            .First(r => r.Contains(text) && r.Contains(box));
+        site.Fields[Regex.Match(row, "name=\"([^\"]*" + box + ")\"").Groups[1].Value] = "on";
+        return site;
+    }
+}
+
+public class Part029TermTests
+{
+    [Fact]
+    public void TermSavesWithItsSettingsAndShowsInTheList()
+    {
+        string term = Part029Db.Unique("P029 Term");
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/Term.aspx").Click("btnADD")
+                .Set("txtName", term).Set("ddlRoundMark", "YES").Set("ddlPerDecimal", "1").Set("ddlpaiduptomonth", "6").Set("txtAlert", "Pay the fees")
+                .Click("btnSaveTerm");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Contains(term, site.Html);
+            Assert.Equal(1, Part029Db.Count("SELECT COUNT(*) FROM mstExamTerm WHERE TermName = @t AND Round = 'YES' AND PercentageRound = '1' AND FeePaiduptoMonth = 6 AND AlertMessage = 'Pay the fees'", ("@t", term)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstExamTerm WHERE TermName = @t", ("@t", term));
+        }
+    }
+
+    [Fact]
+    public void TermNameThatExistsIsNotSavedAgain()
+    {
+        string term = Part029Db.Unique("P029 Term");
+        Site.Sql("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 90)", ("@t", term));
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/Term.aspx").Click("btnADD").Set("txtName", term).Click("btnSaveTerm");
+            Assert.Contains("Record Not Saved !!", site.Html);
+            Assert.Equal(1, Part029Db.Count("SELECT COUNT(*) FROM mstExamTerm WHERE TermName = @t", ("@t", term)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstExamTerm WHERE TermName = @t", ("@t", term));
+        }
+    }
+}
+
+public class Part029AssesmentTests
+{
+    [Fact]
+    public void AssesmentSavesForTheGroupsTermAndShowsInTheList()
+    {
+        string group = Part029Db.Unique("P029 Group"), term = Part029Db.Unique("P029 Term"), report = Part029Db.Unique("Formative");
+        Site.Sql("INSERT INTO mstExamGroup (TableName, BranchID, ShortName, FullName, FY) VALUES ('ExamClassGroup', 1, 'P029', @g, '2025-2026')", ("@g", group));
+        Site.Sql("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 90)", ("@t", term));
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/Assesment.aspx").Click("btnADD");
+            site.Set("ddlCla", Part029Db.Option(site, group)).Event("ddlCla");
+            site.Set("ddlTerm", Part029Db.Option(site, term)).Event("ddlTerm");
+            site.Set("ddlassesment", "FA2").Set("txtReportName", report).Set("txtPassPercent", "33").Set("txtOrder", "2").Set("txtAnnualWtg", "10")
+                .Click("BtnAddAssesment");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Contains(report, site.Html);
+            Assert.Equal(1, Part029Db.Count("SELECT COUNT(*) FROM mstExamAssesment a JOIN mstExamGroup g ON g.ID = a.ExamClassGroupID JOIN mstExamTerm t ON t.ID = a.TermID WHERE g.FullName = @g AND t.TermName = @t AND a.AssesmentName = 'FA2' AND a.ReportName = @r AND a.SubjectPassingPercent = 33 AND a.FY = '2025-2026'",
+                ("@g", group), ("@t", term), ("@r", report)));
+        }
+        finally
+        {
+            Site.Sql("DELETE a FROM mstExamAssesment a JOIN mstExamGroup g ON g.ID = a.ExamClassGroupID WHERE g.FullName = @g", ("@g", group));
+            Site.Sql("DELETE FROM mstExamGroup WHERE FullName = @g", ("@g", group));
+            Site.Sql("DELETE FROM mstExamTerm WHERE TermName = @t", ("@t", term));
+        }
+    }
+
+    [Fact]
+    public void GoingToABlankPageNumberIsRefused()
+    {
+        var site = Site.SignIn().Get("/Exam/Assesment.aspx").Set("txtPageNo", "").Click("btnGrdGO");
+        Assert.Contains("go by Zero(0) or blank text.", site.Html);
+    }
+}
+
+public class Part029AttGradingTests
+{
+    [Fact]
+    public void AttendanceGradeSavesForTheYearAndShowsInTheList()
+    {
+        string grade = "G" + Guid.NewGuid().ToString("N")[..6];
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/AttGrading.aspx").Click("btnADD")
+                .Set("txtFrom", "90").Set("txtTo", "100").Set("txtGrade", grade).Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Contains(grade, site.Html);
+            Assert.Equal(1, Part029Db.Count("SELECT COUNT(*) FROM mstExamAttGrade WHERE Grade = @g AND FY = '2025-2026' AND FromPer = 90 AND ToPer = 100", ("@g", grade)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstExamAttGrade WHERE Grade = @g", ("@g", grade));
+        }
+    }
+
+    [Fact]
+    public void FromPercentNotBelowToPercentIsRefused()
+    {
+        string grade = "G" + Guid.NewGuid().ToString("N")[..6];
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/AttGrading.aspx").Click("btnADD")
+                .Set("txtFrom", "80").Set("txtTo", "70").Set("txtGrade", grade).Click("btnSave");
+            Assert.Contains("To Percent must be greater than For Percent", site.Html);
+            Assert.Equal(0, Part029Db.Count("SELECT COUNT(*) FROM mstExamAttGrade WHERE Grade = @g", ("@g", grade)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstExamAttGrade WHERE Grade = @g", ("@g", grade));
+        }
+    }
+}
+
+public class Part029SubjectIndicatorTests
+{
+    static void Setup(string group, string subject)
+    {
+        Site.Sql("INSERT INTO mstExamSubjectGroup (Name, OrderID, SubjectOrIndicator) VALUES (@g, 90, 'Indicator')", ("@g", group));
+        Site.Sql("INSERT INTO mstExamSubject (SubjectGroupID, SubjectName, Display, OrderID) SELECT ID, @s, 'YES', 1 FROM mstExamSubjectGroup WHERE Name = @g", ("@s", subject), ("@g", group));
+    }
+
+    static void Cleanup(string group, string subject)
+    {
+        Site.Sql("DELETE i FROM mstExamSubjectIndicators i JOIN mstExamSubject s ON s.ID = i.SubjectID WHERE s.SubjectName = @s", ("@s", subject));
+        Site.Sql("DELETE FROM mstExamSubject WHERE SubjectName = @s", ("@s", subject));
+        Site.Sql("DELETE FROM mstExamSubjectGroup WHERE Name = @g", ("@g", group));
+    }
+
+    [Fact]
+    public void IndicatorSavesForTheGroupsSubjectAndShowsInTheList()
+    {
+        string group = Part029Db.Unique("P029 IGroup"), subject = Part029Db.Unique("P029 ISubject"), text = Part029Db.Unique("Reads fluently");
+        Setup(group, subject);
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/SubjectIndicator.aspx").Click("btnADD");
+            site.Set("ddlindgroup", Part029Db.Option(site, group)).Event("ddlindgroup");
+            site.Set("ddlSubject", Part029Db.Option(site, subject)).Set("txtIndicatorCode", "A+").Set("txtIndicatorDesc", text).Set("txtWeightage", "5")
+                .Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Contains(text, site.Html);
+            Assert.Equal(1, Part029Db.Count("SELECT COUNT(*) FROM mstExamSubjectIndicators i JOIN mstExamSubject s ON s.ID = i.SubjectID WHERE s.SubjectName = @s AND i.SubjectGroupID = s.SubjectGroupID AND i.Code = 'A+' AND i.IndicatorDescription = @d AND i.Weightage = 5 AND i.FY = '2025-2026'",
+                ("@s", subject), ("@d", text)));
+        }
+        finally
+        {
+            Cleanup(group, subject);
+        }
+    }
+
+    [Fact]
+    public void IndicatorWithoutASubjectIsNotSaved()
+    {
+        string group = Part029Db.Unique("P029 IGroup"), subject = Part029Db.Unique("P029 ISubject"), text = Part029Db.Unique("No subject");
+        Setup(group, subject);
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/SubjectIndicator.aspx").Click("btnADD");
+            site.Set("ddlindgroup", Part029Db.Option(site, group)).Event("ddlindgroup");
+            site.Set("ddlSubject", "0").Set("txtIndicatorDesc", text).Set("txtWeightage", "0").Click("btnSave");
+            Assert.Contains("Record Not Saved !!", site.Html);
+            Assert.Equal(0, Part029Db.Count("SELECT COUNT(*) FROM mstExamSubjectIndicators WHERE IndicatorDescription = @d", ("@d", text)));
+        }
+        finally
+        {
+            Cleanup(group, subject);
+        }
+    }
+}
+
+public class Part029TeacherTeachingTests
+{
+    sealed class Data : IDisposable
+    {
+        public readonly string Teacher = Part029Db.Unique("P029 Teacher"), Class = Part029Db.Unique("P029 Class"),
+            Section = Part029Db.Unique("P029 Sec"), Subject = Part029Db.Unique("P029 Subject"), Group = Part029Db.Unique("P029 Group");
+
+        public Data()
+        {
+            Site.Sql("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", Teacher));
+            Site.Sql("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 90)", ("@c", Class));
+            Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P029', @s)", ("@s", Section));
+            Site.Sql("INSERT INTO mstExamSubject (SubjectName, Display, OrderID) VALUES (@s, 'YES', 1)", ("@s", Subject));
+            Site.Sql("INSERT INTO mstExamGroup (TableName, BranchID, ShortName, FullName, FY) VALUES ('ExamClassGroup', 1, 'P029', @g, '2025-2026')", ("@g", Group));
+            Site.Sql("INSERT INTO mstExamClassGroup (FY, BranchID, ExamGroupID, ClassID, SectionID) SELECT '2025-2026', 1, g.ID, c.ID, s.ID FROM mstExamGroup g, mstClass c, mstMasters s WHERE g.FullName = @g AND c.Class = @c AND s.FullName = @s",
+                ("@g", Group), ("@c", Class), ("@s", Section));
+            Site.Sql("INSERT INTO mstExamClassSubject (FY, ExamClassGroupID, SubjectID) SELECT '2025-2026', g.ID, s.ID FROM mstExamGroup g, mstExamSubject s WHERE g.FullName = @g AND s.SubjectName = @s",
+                ("@g", Group), ("@s", Subject));
+        }
+
+        public void Dispose()
+        {
+            Site.Sql("DELETE ts FROM mstExamTeacherSubject ts JOIN mstEmployee e ON e.ID = ts.EmpID WHERE e.EmpFullName = @e", ("@e", Teacher));
+            Site.Sql("DELETE cs FROM mstExamClassSubject cs JOIN mstExamGroup g ON g.ID = cs.ExamClassGroupID WHERE g.FullName = @g", ("@g", Group));
+            Site.Sql("DELETE cg FROM mstExamClassGroup cg JOIN mstExamGroup g ON g.ID = cg.ExamGroupID WHERE g.FullName = @g", ("@g", Group));
+            Site.Sql("DELETE FROM mstExamGroup WHERE FullName = @g", ("@g", Group));
+            Site.Sql("DELETE FROM mstExamSubject WHERE SubjectName = @s", ("@s", Subject));
+            Site.Sql("DELETE FROM mstMasters WHERE FullName = @s", ("@s", Section));
+            Site.Sql("DELETE FROM mstClass WHERE Class = @c", ("@c", Class));
+            Site.Sql("DELETE FROM mstEmployee WHERE EmpFullName = @e", ("@e", Teacher));
+        }
+    }
+
+    [Fact]
+    public void TeacherGetsTheTickedSubjectsOfTheTickedClasses()
+    {
+        using var data = new Data();
+        var site = Site.SignIn().Get("/Exam/TeacherTeaching_Clg.aspx?Page=Result");
+        site.Set("ddlTeacher", Part029Db.Option(site, data.Teacher)).Event("ddlTeacher");
+        Part029Db.Tick(site, data.Class, "chkChildClass").Click("btnGO");
+        Part029Db.Tick(Part029Db.Tick(site, data.Class, "chkChildClass"), data.Subject, "chkChildSubject").Click("btnAdd");
+        Assert.Contains("Record Saved Successfully", site.Html);
+        Assert.Contains("Records:1", site.Html);
+        Assert.Equal(1, Part029Db.Count("SELECT COUNT(*) FROM mstExamTeacherSubject ts JOIN mstEmployee e ON e.ID = ts.EmpID JOIN mstClass c ON c.ID = ts.ClassID JOIN mstExamSubject s ON s.ID = ts.SubjectID WHERE e.EmpFullName = @e AND c.Class = @c AND s.SubjectName = @s AND ts.FY = '2025-2026'",
+            ("@e", data.Teacher), ("@c", data.Class), ("@s", data.Subject)));
+    }
+
+    [Fact]
+    public void AddWithNoClassTickedIsRefused()
+    {
+        using var data = new Data();
+        var site = Site.SignIn().Get("/Exam/TeacherTeaching_Clg.aspx?Page=Result");
+        site.Set("ddlTeacher", Part029Db.Option(site, data.Teacher)).Event("ddlTeacher");
+        Part029Db.Tick(site, data.Class, "chkChildClass").Click("btnGO");
+        site.Click("btnAdd");
+        Assert.Contains("Atleast one Class must be selected", site.Html);
+        Assert.Equal(0, Part029Db.Count("SELECT COUNT(*) FROM mstExamTeacherSubject ts JOIN mstEmployee e ON e.ID = ts.EmpID WHERE e.EmpFullName = @e", ("@e", data.Teacher)));
+    }
+}

@@ -1,0 +1,165 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>
+/// Communication/sms.aspx (Communication_sms, 046_part): messages to the ticked students or staff through the
+/// gateway set on Masters/SMS_API.aspx (here the local stand-in sms-gateway.axd), the message log
+/// (USP_TblMessageLog), notes on the recipients' records and app posts (USP_tblStudentGatePass).
+/// </summary>
+public class Part046SmsTests
+{
+    const string Page = "/Communication/sms.aspx";
+    const int Id = 946001;
+
+    /// <summary>A class and section of their own with one student, one staff member, a template and a gateway
+    /// setting (the newest row, so the page uses it).</summary>
+    static string Setup(string active = "Yes")
+    {
+        Cleanup();
+        string marker = "p046" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        Site.Sql("INSERT INTO mstClass (ID, BranchID, Class, OrderID) VALUES (@id, 1, 'P046 Class', 999)", ("@id", Id));
+        Site.Sql("INSERT INTO mstMasters (ID, TableName, ShortName, FullName) VALUES (@id, 'Section', 'P', 'P046 Sec')", ("@id", Id));
+        Site.Sql("INSERT INTO tblAdmission (ID, FY, BranchID, AdmissionNo, StudentName, FMobileNo, AdmitClassID, AdmitSectionID) " +
+                 "VALUES (@id, '2025-2026', 1, 'P046-1', 'P046 Asha', '9460460001', @id, @id)", ("@id", Id));
+        Site.Sql("INSERT INTO mstEmployee (ID, BranchID, EmpFullName, EmpCode, EmpMobileNo1, ServiceType) " +
+                 "VALUES (@id, 1, 'P046 Ravi', 'P046E', '9460460002', 'Teaching')", ("@id", Id));
+        Site.Sql("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) " +
+                 "VALUES ('P046T', 'P046 Closure', 'Dear parent of [SNAME], school is closed tomorrow.')");
+        Site.Sql("INSERT INTO mstSmsAPI (USERNAME, MobCount, URL, Active, WhatsappType) " +
+                 "VALUES (@u, 10, 'http://127.0.0.1:18080/sms-gateway.axd?mobile=[mob]&msg=[msg]', @act, 'N')",
+            ("@u", marker), ("@act", active));
+        return marker;
+    }
+
+    static void Cleanup(string marker = null)
+    {
+        if (marker != null) Site.Sql("DELETE FROM mstSmsAPI WHERE USERNAME = @u", ("@u", marker));
+        Site.Sql("DELETE FROM tblMessageLog WHERE AdmissionNo = 'P046-1'");
+        Site.Sql("DELETE FROM tblStudentGatePass WHERE AdmissionID = @id OR PersonName = 'P046 Ravi'", ("@id", Id));
+        Site.Sql("DELETE FROM tblHomeWork WHERE HomeWork LIKE 'P046%'");
+        Site.Sql("DELETE FROM mstMessageTemplate WHERE ShortCode = 'P046T'");
+        Site.Sql("DELETE FROM tblAdmission WHERE ID = @id", ("@id", Id));
+        Site.Sql("DELETE FROM mstEmployee WHERE ID = @id", ("@id", Id));
+        Site.Sql("DELETE FROM mstMasters WHERE ID = @id", ("@id", Id));
+        Site.Sql("DELETE FROM mstClass WHERE ID = @id", ("@id", Id));
+    }
+
+    /// <summary>Ticks the check box <paramref name="box"/> in the row (of any grid) that shows <paramref name="label"/>.</summary>
+    static Site Tick(Site site, string box, string label)
+    {
+        foreach (Match row in Regex.Matches(site.Html, @"<tr\b(?:(?!<tr\b).)*?</tr>", RegexOptions.Singleline))
+        {
+            if (!row.Value.Contains(">" + label + "<")) continue;
+            var name = Regex.Match(row.Value, @"name=""([^""]*\$" + box + @")""");
+            if (name.Success) return site.Set(name.Groups[1].Value, "on");
+        }
+        throw new Exception("no row " + label + " with " + box);
+    }
+
+    static string Alert(Site site) => Regex.Match(site.Html, @"alert\('([^']*)'\)").Groups[1].Value;
+
+    static string Response(Site site) =>
+        Regex.Match(site.Html, @"<textarea[^>]*txtResponse[^>]*>(.*?)</textarea>", RegexOptions.Singleline).Groups[1].Value;
+
+    static long Count(string sql, params (string, object)[] values)
+    {
+        using var con = new MySqlConnector.MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
+        con.Open();
+        using var cmd = new MySqlConnector.MySqlCommand(sql, con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        return Convert.ToInt64(cmd.ExecuteScalar());
+    }
+
+    /// <summary>Signs in, opens the page, lists the class's students and picks the template.</summary>
+    static Site StudentsWithTemplate()
+    {
+        var site = Tick(Site.SignIn().Get(Page), "chkChild", "P046 Class").Click("btnGo");
+        Assert.Contains("P046 Asha", site.Html);
+        return site.Set("ddlTemplate", "P046T").Event("ddlTemplate");
+    }
+
+    [Fact]
+    public void SendTextsTheTickedStudentWithHerNameAndLogsIt()
+    {
+        string marker = Setup();
+        try
+        {
+            var site = Tick(StudentsWithTemplate(), "chkGrdDataChild", "P046-1")
+                .Set("txtMessageBody", "Dear parent of [SNAME], school is closed tomorrow.").Click("btnSend");
+
+            Assert.Contains("9460460001", Response(site));
+            Assert.Contains("submitted", Response(site));
+            Assert.Equal(1, Count("SELECT COUNT(*) FROM tblMessageLog WHERE AdmissionNo = 'P046-1' AND MobileNo = '9460460001' " +
+                                  "AND Type = 'P046 Closure' AND Message = 'Dear parent of P046 Asha, school is closed tomorrow.'"));
+            Assert.Equal(1, Count("SELECT COUNT(*) FROM tblStudentGatePass WHERE AdmissionID = @id AND GPRCANType = 'WebSms'", ("@id", Id)));
+        }
+        finally { Cleanup(marker); }
+    }
+
+    [Fact]
+    public void SendTextsTheTickedStaffMember()
+    {
+        string marker = Setup();
+        try
+        {
+            var site = Site.SignIn().Get(Page).Pick("rbStaff").Event("rbStaff");
+            Assert.Contains("P046 Ravi", site.Html);
+            site = Tick(site, "chkGrdEmpChild", "P046E").Set("txtMessageBody", "P046 staff meeting at noon").Click("btnSend");
+
+            Assert.Contains("9460460002", Response(site));
+            Assert.Contains("submitted", Response(site));
+            Assert.Equal(1, Count("SELECT COUNT(*) FROM tblStudentGatePass WHERE PersonName = 'P046 Ravi' AND Subject = 'Staff' " +
+                                  "AND Description = 'P046+staff+meeting+at+noon'"));
+        }
+        finally { Cleanup(marker); }
+    }
+
+    [Fact]
+    public void AppModePostsTheMessageOnceAndRefusesItAgain()
+    {
+        string marker = Setup();
+        try
+        {
+            var site = Site.SignIn().Get(Page).Set("txtMessageBody", "P046 sports day on Friday").Pick("rbApp").Click("btnSend");
+            Assert.Equal("Successfully sent!", Alert(site));
+            Assert.Equal(1, Count("SELECT COUNT(*) FROM tblHomeWork WHERE HomeWork = 'P046 sports day on Friday' AND Subject = 'Student' AND Type = 'SMS'"));
+
+            site = site.Set("txtMessageBody", "P046 sports day on Friday").Pick("rbApp").Click("btnSend");
+            Assert.Equal("Error Occour! Duplicate Message..", Alert(site));
+            Assert.Equal(1, Count("SELECT COUNT(*) FROM tblHomeWork WHERE HomeWork = 'P046 sports day on Friday'"));
+        }
+        finally { Cleanup(marker); }
+    }
+
+    [Fact]
+    public void AnEmptyMessageIsNotSent()
+    {
+        string marker = Setup();
+        try
+        {
+            var site = Tick(StudentsWithTemplate(), "chkGrdDataChild", "P046-1").Set("txtMessageBody", "").Click("btnSend");
+
+            Assert.Equal("Please write a message to send OR Select a template", Alert(site));
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM tblMessageLog WHERE AdmissionNo = 'P046-1'"));
+        }
+        finally { Cleanup(marker); }
+    }
+
+    [Fact]
+    public void NothingIsSentWhileTheSmsApiIsInactive()
+    {
+        string marker = Setup(active: "No");
+        try
+        {
+            var site = Tick(StudentsWithTemplate(), "chkGrdDataChild", "P046-1")
+                .Set("txtMessageBody", "Dear parent of [SNAME], school is closed tomorrow.").Click("btnSend");
+
+            Assert.Equal("Your SMS API is not Active. Please go to Admin/SMS Api to activate it.", Alert(site));
+            Assert.Equal(0, Count("SELECT COUNT(*) FROM tblMessageLog WHERE AdmissionNo = 'P046-1'"));
+        }
+        finally { Cleanup(marker); }
+    }
+}

@@ -1,0 +1,72 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TERM_WEIGHTAGE" MasterPageFile="~/ResultHome.master" Title="Term Weightage" %>
+<asp:Content ID="Content2" ContentPlaceHolderID="head" runat="server">
+    <style type="text/css">
+        .black_overlay { display: none; position: fixed; top: 0; left: 0; width: 100%; height: 100%; background: rgba(0,0,0,.5); z-index: 10; }
+        .white_content { display: none; position: fixed; top: 10%; left: 20%; width: 60%; padding: 12px; background: #fff; border: 1px solid #888; z-index: 11; }
+    </style>
+</asp:Content>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <asp:Label ID="lblContentMessage" runat="server"></asp:Label>
+    <div id="AllContent" runat="server" visible="false">
+        <h3><asp:Label ID="lblPageName" runat="server" Text="Term Weightage"></asp:Label></h3>
+        <div>
+            Branch: <asp:DropDownList ID="ddlBran" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlBran_SelectedIndexChanged"></asp:DropDownList>
+            Exam group: <asp:DropDownList ID="ddlClassGroupIDs" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlClassGroupIDs_SelectedIndexChanged"></asp:DropDownList>
+            <asp:Button ID="btnADD" runat="server" Text="Add New" OnClick="btnADD_Click" CausesValidation="false" />
+        </div>
+        <asp:Label ID="LblErrorMsg" runat="server"></asp:Label>
+        <asp:GridView ID="GridTermWeightage" runat="server" AutoGenerateColumns="false" OnRowCommand="GridTermWeightage_RowCommand" EmptyDataText="No records">
+            <Columns>
+                <asp:BoundField DataField="ClassGroup" HeaderText="Exam group" />
+                <asp:BoundField DataField="TermName" HeaderText="Term" />
+                <asp:BoundField DataField="Weightage" HeaderText="Weightage" />
+                <asp:TemplateField HeaderText="Action">
+                    <ItemTemplate>
+                        <asp:LinkButton ID="lnkEdit" runat="server" CommandName="Edits" CommandArgument='<%# Eval("ID") %>' CausesValidation="false">Edit</asp:LinkButton>
+                        <asp:LinkButton ID="lnkDelete" runat="server" CommandName="Deletes" CommandArgument='<%# Eval("ID") %>' CausesValidation="false" OnClientClick="return confirm('Delete this record?');">Delete</asp:LinkButton>
+                    </ItemTemplate>
+                </asp:TemplateField>
+            </Columns>
+        </asp:GridView>
+        <div>
+            Records: <asp:Label ID="lblRecordCount" runat="server" Text="0"></asp:Label>
+            <asp:ImageButton ID="btnPrev" runat="server" ImageUrl="~/images/prev.svg" AlternateText="Previous" OnClick="btnPrev_Click" CausesValidation="false" />
+            <asp:ImageButton ID="btnNext" runat="server" ImageUrl="~/images/next.svg" AlternateText="Next" OnClick="btnNext_Click" CausesValidation="false" />
+            Page: <asp:TextBox ID="txtPageNo" runat="server" Width="40px"></asp:TextBox>
+            <asp:Button ID="btnGrdGO" runat="server" Text="Go" OnClick="btnGrdGO_Click" CausesValidation="false" />
+        </div>
+    </div>
+
+    <div id="fade" runat="server" class="black_overlay"></div>
+    <div id="light" runat="server" class="white_content">
+        <asp:ImageButton ID="imgClose" runat="server" ImageUrl="~/images/close.svg" AlternateText="Close" OnClick="imgClose_Click" CausesValidation="false" />
+        <h4>Term weightage</h4>
+        <asp:Label ID="lblID" runat="server" style="display:none"></asp:Label>
+        <table>
+            <tr>
+                <td><asp:Label ID="lblBranch" runat="server" Text="Branch"></asp:Label></td>
+                <td><asp:DropDownList ID="ddlBranch" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlBranch_SelectedIndexChanged"></asp:DropDownList></td>
+            </tr>
+            <tr>
+                <td><asp:Label ID="LblClassGroupID" runat="server" Text="Exam group"></asp:Label></td>
+                <td><asp:DropDownList ID="ddlClassGroupID" runat="server"></asp:DropDownList></td>
+            </tr>
+            <tr>
+                <td><asp:Label ID="lblTerm" runat="server" Text="Term"></asp:Label></td>
+                <td><asp:DropDownList ID="ddlTerm" runat="server"></asp:DropDownList></td>
+            </tr>
+            <tr>
+                <td><asp:Label ID="LblWeightage" runat="server" Text="Weightage"></asp:Label></td>
+                <td><asp:TextBox ID="txtWeightage" runat="server"></asp:TextBox></td>
+            </tr>
+            <tr>
+                <td></td>
+                <td>
+                    <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
+                    <asp:Button ID="btnReset" runat="server" Text="Reset" OnClick="btnReset_Click" CausesValidation="false" />
+                </td>
+            </tr>
+        </table>
+        <asp:Label ID="lblmsg" runat="server"></asp:Label>
+    </div>
+</asp:Content>

@@ -1,0 +1,7 @@
+// Stands in for namespaces a page's code imports but never uses (Communication_sms, 046_part):
+// ASP, which ASP.NET's Web Site compiler generates for page classes compiled together with their code
+// files, and BusLogic and Entity, the original solution's business-logic and entity libraries, which
+// were not shipped. Nothing is called from them, so they are declared empty.
+namespace ASP { }
+namespace BusLogic { }
+namespace Entity { }
