@@ -261,6 +261,7 @@ public class Part029TeacherTeachingTests
         var site = Site.SignIn().Get("/Exam/TeacherTeaching_Clg.aspx?Page=Result");
         site.Set("ddlTeacher", Part029Db.Option(site, data.Teacher)).Event("ddlTeacher");
         Part029Db.Tick(site, data.Class, "chkChildClass").Click("btnGO");
+        foreach (var box in site.Fields.Keys.Where(k => k.EndsWith("chkChildClass")).ToList()) site.Fields.Remove(box);
         site.Click("btnAdd");
         Assert.Contains("Atleast one Class must be selected", site.Html);
         Assert.Equal(0, Part029Db.Count("SELECT COUNT(*) FROM mstExamTeacherSubject ts JOIN mstEmployee e ON e.ID = ts.EmpID WHERE e.EmpFullName = @e", ("@e", data.Teacher)));

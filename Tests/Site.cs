@@ -97,7 +97,8 @@ public class Site
             string tag = m.Value, name = Attr(tag, "name"), type = Attr(tag, "type").ToLowerInvariant();
             if (name == "" || type == "submit" || type == "image" || type == "button") continue;
             if ((type == "radio" || type == "checkbox") && !Regex.IsMatch(tag, @"\schecked\b", RegexOptions.IgnoreCase)) continue;
-            Fields[name] = WebUtility.HtmlDecode(Attr(tag, "value"));
+            string value = WebUtility.HtmlDecode(Attr(tag, "value"));
+            Fields[name] = type == "checkbox" && value == "" ? "on" : value;
         }
         foreach (Match m in Regex.Matches(Html, @"<select\b([^>]*)>(.*?)</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
         {

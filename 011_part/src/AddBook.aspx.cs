@@ -9,7 +9,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using WebService;
 
-public partial class Library_AddBook : System.Web.UI.Page
+public partial class Library_ReturnBook : System.Web.UI.Page
 {
     int pageSize = 10;
     protected void Page_Load(object sender, EventArgs e)

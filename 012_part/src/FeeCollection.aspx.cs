@@ -13,7 +13,7 @@ using System.Linq;
 using System.Collections;
 using System.Data;
 using System.Configuration;
-using System.Data.SqlClient;
+using MySqlConnector;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 
@@ -2734,18 +2734,28 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
         {
             string conStr = ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString;
 
-            _con = new SqlConnection(conStr);
+            _con = new MySqlConnection(conStr);
 
             ICollection key = values.Keys;
-            _cmd = new SqlCommand(qry, _con);
+            _cmd = new MySqlCommand(qry, _con);
             _con.Open();
             _cmd.CommandType = CommandType.StoredProcedure;
             _cmd.CommandTimeout = 14000;
             foreach (string k1 in key)
             {
-                _cmd.Parameters.AddWithValue(k1, values[k1]);
+                // A table-valued parameter goes to MariaDB as a JSON array of its rows (read with JSON_TABLE).
+                _cmd.Parameters.AddWithValue(k1, values[k1] is DataTable ? TableAsJson((DataTable)values[k1]) : values[k1]);
             }
-            SqlDataAdapter adapt = new SqlDataAdapter(_cmd);
+            // Parameters of the procedure this call leaves out go as NULL, as SQL Server's "= NULL" defaults did.
+            MySqlCommand probe = new MySqlCommand(qry, _con);
+            probe.CommandType = CommandType.StoredProcedure;
+            MySqlCommandBuilder.DeriveParameters(probe);
+            foreach (MySqlParameter p in probe.Parameters)
+            {
+                if (_cmd.Parameters.IndexOf(p.ParameterName.TrimStart('@')) < 0 && _cmd.Parameters.IndexOf(p.ParameterName) < 0)
+                    _cmd.Parameters.AddWithValue(p.ParameterName, DBNull.Value);
+            }
+            MySqlDataAdapter adapt = new MySqlDataAdapter(_cmd);
 
             result = new DataTable();
             adapt.Fill(result);
@@ -2767,9 +2777,27 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
         }
     }
 
+    /// <summary>
+    /// The rows of a table-valued parameter as a JSON array of {"Column": value, ...}.
+    /// </summary>
+    private static string TableAsJson(DataTable table)
+    {
+        List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();
+        foreach (DataRow row in table.Rows)
+        {
+            Dictionary<string, object> item = new Dictionary<string, object>();
+            foreach (DataColumn column in table.Columns)
+            {
+                item[column.ColumnName] = row[column] == DBNull.Value ? null : row[column];
+            }
+            rows.Add(item);
+        }
+        return new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(rows);
+    }
+
     //METHOD TO EXECUTE Sql QUERY
-    private SqlCommand _cmd = null;
-    private SqlConnection _con = null;
+    private MySqlCommand _cmd = null;
+    private MySqlConnection _con = null;
     private DataTable result = null;
 
 

@@ -312,7 +312,7 @@ public partial class Payroll_GradePayLevel : System.Web.UI.Page
         Hashtable param = new Hashtable();
         param.Add("ID", ID);
         param.Add("Identity", "Delete");
-        int result = client.GetExecuteQuery("USP_MstPayHeads", param);
+        int result = client.GetExecuteQuery("Usp_mstPaySalaryLevel", param);
         if (result > 0)
         {
             lblErrormsg.Text = "<div class='overlay1'><div id='fadeandscale' class='well'><h4>Record Deleted Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";

@@ -521,7 +521,7 @@ public partial class AtomPay_FundTransferSuccess : System.Web.UI.Page
 
       
 
-        Response.Redirect("~/parent/Login.aspx", false);
+        Response.Redirect("~/Parent/Login.aspx", false);
     }
     protected void btnPrint_Click(object sender, EventArgs e)
     {

@@ -12,7 +12,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
 using WebService;
 
-public partial class Library_AddBook : System.Web.UI.Page
+public partial class Library_ReserveBook : System.Web.UI.Page
 {
     private string TableName;
     private int pageSize = 10;

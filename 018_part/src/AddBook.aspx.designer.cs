@@ -1,4 +1,4 @@
-public partial class Library_AddBook
+public partial class Library_ReserveBook
 {
     protected global::System.Web.UI.ScriptManager ScriptManager1;
     protected global::System.Web.UI.WebControls.Label lblPageName;

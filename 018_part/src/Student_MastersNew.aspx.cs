@@ -9,7 +9,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 
-public partial class Student_MastersNew : System.Web.UI.Page
+public partial class Library_MastersNew : System.Web.UI.Page
 {
     string TableName;
 

@@ -12,7 +12,7 @@ using System.Threading.Tasks;
 using System.Text.RegularExpressions;
 using WebService;
 
-public partial class login : System.Web.UI.Page
+public partial class Parent_Login : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -224,7 +224,7 @@ public partial class login : System.Web.UI.Page
                         {
                             if (txtpwd.Text.ToString().Trim() == Session["OTP"].ToString().Trim())
                             {
-                                Response.Redirect("../parent/passwordchange.aspx", false);
+                                Response.Redirect("../Parent/passwordchange.aspx", false);
                             }
                             else
                             { ShowMessagePS("OTP not match!"); }
@@ -388,7 +388,7 @@ public partial class login : System.Web.UI.Page
                 {
                     try
                     {
-                        var result = await whatsapp.SendMessageAsync("http://web.messaging.example/api/wpbox/sendtemplatemessage", "YOUR_WHATSAPP_API_TOKEN", "eduapp", "91" + mobile.ToString(), param);
+                        var result = await whatsapp.SendMessageAsync(System.Configuration.ConfigurationManager.AppSettings["WhatsappTemplateUrl"], "YOUR_WHATSAPP_API_TOKEN", "eduapp", "91" + mobile.ToString(), param);
                     }
                     catch (Exception ex)
                     {

@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 using System.Collections;
 using System.Data;
 
-public partial class Parent_forgetpassword : System.Web.UI.Page
+public partial class Parent_passwordchange : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {

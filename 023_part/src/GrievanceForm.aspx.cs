@@ -165,7 +165,8 @@ public class GrievanceForm : System.Web.UI.Page
         return (int)(BitConverter.ToUInt32(bytes, 0) % (uint)maxValue);
     }
 
-    private async void SendSMS(string MobileNo)
+    // A Task, waited for by the caller: under Mono a fault in an async void method ends the whole site's process.
+    private async System.Threading.Tasks.Task SendSMS(string MobileNo)
     {
         GetAPI();
         GenerateOTP();
@@ -345,7 +346,7 @@ public class GrievanceForm : System.Web.UI.Page
                         if (btnSendOtp.Text == "Send OTP")
                         {
                             divOtp.Visible = true;
-                            SendSMS(txtmob.Text.ToString().Trim());
+                            SendSMS(txtmob.Text.ToString().Trim()).Wait();
                             btnSendOtp.Text = "Verify";
                         }
                         else if (btnSendOtp.Text == "Verify")

@@ -761,7 +761,7 @@ string TransactionDateTime, string CustVar, string HesReq, string RedirectUrl)
                 byte[] clientbyteArray = Encoding.UTF8.GetBytes(ClientCode);
                 test = Convert.ToBase64String(clientbyteArray);
                 string encClientCode = HttpUtility.UrlEncode(test);
-                postdata = "https://payment.atomtech.in/paynetz/epi/fts?login=[MerchantLogin]pass=[MerchantPass]ttype=[TransactionType]prodid=[ProductID]amt=[TransactionAmount]txncurr=[TransactionCurrency]txnscamt=[TransactionServiceCharge]clientcode=[ClientCode]txnid=[TransactionID]date=[TransactionDateTime]custacc=[CustomerAccountNo]udf9=[CustomVar]ru=[ru]signature=[signature]";
+                postdata = System.Configuration.ConfigurationManager.AppSettings["AtomPaymentUrl"] + "?login=[MerchantLogin]pass=[MerchantPass]ttype=[TransactionType]prodid=[ProductID]amt=[TransactionAmount]txncurr=[TransactionCurrency]txnscamt=[TransactionServiceCharge]clientcode=[ClientCode]txnid=[TransactionID]date=[TransactionDateTime]custacc=[CustomerAccountNo]udf9=[CustomVar]ru=[ru]signature=[signature]";
                 postdata = postdata.Replace("[MerchantLogin]", MerchantLogin + "&");
                 postdata = postdata.Replace("[MerchantPass]", MerchantPass + "&");
                 postdata = postdata.Replace("[TransactionType]", TransactionType + "&");

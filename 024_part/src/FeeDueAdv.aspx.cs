@@ -9,7 +9,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 
-public partial class Masters_FeeDueAdv : System.Web.UI.Page
+public partial class Masters_PaymentVoucher : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {

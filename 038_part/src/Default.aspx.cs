@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
-using System.Data.SqlClient;
+using MySqlConnector;
 using System.Linq;
 using System.Web;
 using System.Web.UI;
@@ -14,9 +14,9 @@ public partial class Parent_Default : System.Web.UI.Page
     #region [Global Variables]
     string Branchtype = string.Empty;
     private object _cmd;
-    SqlConnection _con;
-    SqlCommand _cmdd;
-    SqlConnection _conn;
+    MySqlConnection _con;
+    MySqlCommand _cmdd;
+    MySqlConnection _conn;
     DataTable result;
     #endregion [Global Variables]
 
@@ -30,7 +30,7 @@ public partial class Parent_Default : System.Web.UI.Page
                 if (!IsPostBack)
                 {
                     lblStudentName.Text = Session["firstname"].ToString();
-                    lblSchoolName.Text = Session["BranchName"].ToString();
+                    lblSchoolName.Text = Convert.ToString(Session["BranchName"]);
 
                     BindFeedGroup();
 
@@ -50,12 +50,12 @@ public partial class Parent_Default : System.Web.UI.Page
             }
             else
             {
-                Response.Redirect("../Parent/login.aspx", false);
+                Response.Redirect("../Parent/Login.aspx", false);
             }
         }
         catch
         {
-            Response.Redirect("../Parent/login.aspx", false);
+            Response.Redirect("../Parent/Login.aspx", false);
         }
     }
     #endregion [PageLoad]
@@ -235,7 +235,7 @@ public partial class Parent_Default : System.Web.UI.Page
                         string msg = Server.HtmlEncode(cc.Rows[0]["msg"].ToString());
                         string script = "<script type='text/javascript'>" +
                                         "alert('" + msg + "'); " +
-                                        "window.location.href = '/parent/feedbackform.aspx';" +
+                                        "window.location.href = '/Parent/feedbackform.aspx';" +
                                         "</script>";
                         ClientScript.RegisterStartupScript(this.GetType(), "AlertRedirect", script);
                     }
@@ -262,19 +262,29 @@ public partial class Parent_Default : System.Web.UI.Page
         try
         {
             string conn = System.Configuration.ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString;
-            _conn = new SqlConnection(conn);
+            _conn = new MySqlConnection(conn);
 
             System.Collections.ICollection keyColl;
             keyColl = values.Keys;
-            _cmdd = new SqlCommand(qry, _conn);
+            _cmdd = new MySqlCommand(qry, _conn);
             _conn.Open();
             _cmdd.CommandType = CommandType.StoredProcedure;
             _cmdd.CommandTimeout = 14000;
             foreach (string key in keyColl)
             {
-                _cmdd.Parameters.AddWithValue(key, values[key]);
+                // A table-valued parameter goes to MariaDB as a JSON array of its rows (read with JSON_TABLE).
+                _cmdd.Parameters.AddWithValue(key, values[key] is DataTable ? TableAsJson((DataTable)values[key]) : values[key]);
             }
-            SqlDataAdapter dataAdapter = new SqlDataAdapter(_cmdd);
+            // Parameters of the procedure this call leaves out go as NULL, as SQL Server's "= NULL" defaults did.
+            MySqlCommand probe = new MySqlCommand(qry, _conn);
+            probe.CommandType = CommandType.StoredProcedure;
+            MySqlCommandBuilder.DeriveParameters(probe);
+            foreach (MySqlParameter p in probe.Parameters)
+            {
+                if (_cmdd.Parameters.IndexOf(p.ParameterName.TrimStart('@')) < 0 && _cmdd.Parameters.IndexOf(p.ParameterName) < 0)
+                    _cmdd.Parameters.AddWithValue(p.ParameterName, DBNull.Value);
+            }
+            MySqlDataAdapter dataAdapter = new MySqlDataAdapter(_cmdd);
             result = new DataTable();
             dataAdapter.Fill(result);
             _conn.Close();
@@ -293,6 +303,24 @@ public partial class Parent_Default : System.Web.UI.Page
             _cmdd.Dispose();
             result = null;
         }
+    }
+
+    /// <summary>
+    /// The rows of a table-valued parameter as a JSON array of {"Column": value, ...}.
+    /// </summary>
+    private static string TableAsJson(DataTable table)
+    {
+        List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();
+        foreach (DataRow row in table.Rows)
+        {
+            Dictionary<string, object> item = new Dictionary<string, object>();
+            foreach (DataColumn column in table.Columns)
+            {
+                item[column.ColumnName] = row[column] == DBNull.Value ? null : row[column];
+            }
+            rows.Add(item);
+        }
+        return new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(rows);
     }
     #endregion [SubmitButtonClickMethods]
 

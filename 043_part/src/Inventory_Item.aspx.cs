@@ -7,7 +7,7 @@ using System.Web.SessionState;
 using WebService;
 using System.Data;
 using System.Data.SqlClient;
-public partial class Inventory_Item : System.Web.UI.Page
+public partial class Inventory_Vendor : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -1,4 +1,4 @@
-public partial class Inventory_Item
+public partial class Inventory_Vendor
 {
     protected global::System.Web.UI.ScriptManager ScriptManager1;
     protected global::System.Web.UI.UpdateProgress UpdateProgress2;

@@ -9,7 +9,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using WebService;
 using System.Data.SqlClient;
-public partial class Parent_Default : System.Web.UI.Page
+public partial class Parent_ICard : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {

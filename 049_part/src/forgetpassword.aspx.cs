@@ -10,7 +10,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using WebService;
 using System.Collections;
-using System.Data.SqlClient;
+using MySqlConnector;
 using System.Net;
 using System.Text;
 using System.IO;
@@ -31,11 +31,11 @@ public partial class Parent_forgetpassword : System.Web.UI.Page
     {
         GetAPI();
         string adNo = TextBox1.Text;
-        SqlConnection con = new SqlConnection(conn);
+        MySqlConnection con = new MySqlConnection(conn);
         con.Open();
-        SqlCommand cmd = new SqlCommand("select SMSALERT,SPassword,StudentName from PELDERIX_tbladmission where AdmissionNo=@AdmissionNo", con);
+        MySqlCommand cmd = new MySqlCommand("select SMSALERT,SPassword,StudentName from PELDERIX_tbladmission where AdmissionNo=@AdmissionNo", con);
         cmd.Parameters.AddWithValue("@AdmissionNo", adNo);
-        SqlDataAdapter sda = new SqlDataAdapter(cmd);
+        MySqlDataAdapter sda = new MySqlDataAdapter(cmd);
         DataTable dt = new DataTable();
         sda.Fill(dt);
         if (dt.Rows.Count > 0)

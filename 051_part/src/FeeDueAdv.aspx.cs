@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 using System.Collections;
 using System.Configuration;
 using System.Data;
-using System.Data.SqlClient;
+using MySqlConnector;
 using System.Web.Profile;
 
 
@@ -789,12 +789,12 @@ public partial class Masters_FeeDueAdv :System.Web.UI.Page
     {
         DataTable dt = new DataTable();
 
-        using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
+        using (MySqlConnection con = new MySqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
         {
             try
             {
                 string StoreProcedureName = "USP_masterBindData";
-                using (SqlCommand cmd = new SqlCommand(StoreProcedureName, con))
+                using (MySqlCommand cmd = new MySqlCommand(StoreProcedureName, con))
                 {
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("@Identity", "SearchAllStudent");
@@ -808,7 +808,16 @@ public partial class Masters_FeeDueAdv :System.Web.UI.Page
                         cmd.Parameters.AddWithValue("SearchMob", txtMF.Text);
                     }
                     con.Open();
-                    using (SqlDataAdapter da = new SqlDataAdapter(cmd))
+                    // Parameters of the procedure this call leaves out go as NULL, as SQL Server's "= NULL" defaults did.
+                    MySqlCommand probe = new MySqlCommand(StoreProcedureName, con);
+                    probe.CommandType = CommandType.StoredProcedure;
+                    MySqlCommandBuilder.DeriveParameters(probe);
+                    foreach (MySqlParameter p in probe.Parameters)
+                    {
+                        if (cmd.Parameters.IndexOf(p.ParameterName.TrimStart('@')) < 0 && cmd.Parameters.IndexOf(p.ParameterName) < 0)
+                            cmd.Parameters.AddWithValue(p.ParameterName, DBNull.Value);
+                    }
+                    using (MySqlDataAdapter da = new MySqlDataAdapter(cmd))
                     {
                         da.Fill(dt);
                     }

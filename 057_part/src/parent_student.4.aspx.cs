@@ -250,8 +250,8 @@ public partial class parent_student : System.Web.UI.Page
                                 {
                                     
                                     im.ImageUrl = "data:image/" + s.Replace('.', ' ').Trim() + ";base64," + Convert.ToBase64String(mem.ToArray(), 0, mem.ToArray().Length);
-                                    im.Width = Unit.Pixel(120);
-                                    im.Height = Unit.Pixel(120);
+                                    im.Width = System.Web.UI.WebControls.Unit.Pixel(120);
+                                    im.Height = System.Web.UI.WebControls.Unit.Pixel(120);
                                     im.Style.Add("padding", "5px");
                                     im.Style.Add("border", "Grey");
                                     im.Click += new ImageClickEventHandler(imggallery_Click);

@@ -35,7 +35,6 @@ public partial class parent_student : System.Web.UI.Page
     
     object pageSize = null;
 
-    string Branchtype;
 
     protected void Page_Load(object sender, EventArgs e)
     {

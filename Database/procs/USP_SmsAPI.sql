@@ -6,6 +6,8 @@ DELIMITER //
 --   Insert    a new row from the page's fields (Registration -> RegistrationSMS)
 --   Update    row ID from the page's fields
 --   Delete    row ID
+--   GetSmsOTPApi  the parent portal's OTP message (Parent/Login.aspx): table 0 the gateway in force (newest row): URL;
+--                 table 1 the message template with ShortCode 'OTP': MessageMatter ([OTP] marks the code)
 CREATE PROCEDURE USP_SmsAPI(
     IN Identity VARCHAR(50),
     IN ID INT,
@@ -69,6 +71,9 @@ BEGIN
         WHERE s.ID = ID;
     ELSEIF Identity = 'Delete' THEN
         DELETE FROM mstSmsAPI WHERE mstSmsAPI.ID = ID;
+    ELSEIF Identity = 'GetSmsOTPApi' THEN
+        SELECT s.URL FROM mstSmsAPI s ORDER BY s.ID DESC LIMIT 1;
+        SELECT t.MessageMatter FROM mstMessageTemplate t WHERE t.ShortCode = 'OTP' ORDER BY t.ID DESC LIMIT 1;
     END IF;
 END //
 DELIMITER ;

@@ -171,6 +171,100 @@ BEGIN
         DELETE b FROM libMstBook b
         WHERE b.ID = ID
           AND NOT EXISTS (SELECT 1 FROM libTblBookIssue bi WHERE bi.BookID = b.ID);
+    -- Reserve page (Library/ReserveBook.aspx, 018_part); reservations in libTblBookReserve, the one in force not
+    -- cancelled and not past its AvailableDate:
+    --   GridBindReserved (search = title, access no. or bar code; CoAuthors = author; Status; PageNumber, PageSize)
+    --                    and GridViewBookShow (all, first page): ID, BookTitle, AccessNO, AuthorName, PublisherName,
+    --                    Status, Reserved ('Yes'/'No'), AvailableDate, ReserveRemarks, count
+    --   GetDataBookRecord (ID) BookName, AuthorName, PublisherName, id, and the reservation in force: AvailableDate
+    --                    (dd/MM/yyyy), Remarks
+    --   TeacherReserve   (ID, Cancel '0' reserve / '1' cancel, AvailableDate dd/MM/yyyy, Remarks) reserves the copy
+    --                    unless a reservation is in force, or cancels the one in force
+    ELSEIF Identity IN ('GridBindReserved', 'GridViewBookShow') THEN
+        SELECT b.ID, t.FullName AS BookTitle, b.AccessNO, au.FullName AS AuthorName, pu.FullName AS PublisherName,
+               b.Status, IF(r.ID IS NULL, 'No', 'Yes') AS Reserved,
+               DATE_FORMAT(r.AvailableDate, '%d/%m/%Y') AS AvailableDate, r.Remarks AS ReserveRemarks,
+               COUNT(*) OVER () AS count
+        FROM libMstBook b
+        LEFT JOIN libMstMasters t ON t.ID = b.BookTitleID
+        LEFT JOIN libMstMasters au ON au.ID = b.AuthorID
+        LEFT JOIN libMstMasters pu ON pu.ID = b.PublisherID
+        LEFT JOIN libTblBookReserve r ON r.ID = (SELECT MAX(x.ID) FROM libTblBookReserve x
+                                                 WHERE x.BookID = b.ID AND x.Cancel = FALSE
+                                                   AND (x.AvailableDate IS NULL OR x.AvailableDate >= CURDATE()))
+        WHERE (Identity = 'GridViewBookShow'
+               OR ((NULLIF(search, '') IS NULL
+                    OR t.FullName LIKE CONCAT('%', search, '%')
+                    OR b.AccessNO LIKE CONCAT('%', search, '%')
+                    OR b.BarCodeNo LIKE CONCAT('%', search, '%'))
+                   AND (NULLIF(CoAuthors, '') IS NULL
+                        OR au.FullName LIKE CONCAT('%', CoAuthors, '%')
+                        OR b.CoAuthors LIKE CONCAT('%', CoAuthors, '%'))
+                   AND (NULLIF(Status, '') IS NULL OR b.Status = Status)))
+        ORDER BY b.ID DESC
+        LIMIT vSize OFFSET vOffset;
+
+    ELSEIF Identity = 'GetDataBookRecord' THEN
+        SELECT b.ID AS id, t.FullName AS BookName, au.FullName AS AuthorName, pu.FullName AS PublisherName,
+               DATE_FORMAT(r.AvailableDate, '%d/%m/%Y') AS AvailableDate, r.Remarks
+        FROM libMstBook b
+        LEFT JOIN libMstMasters t ON t.ID = b.BookTitleID
+        LEFT JOIN libMstMasters au ON au.ID = b.AuthorID
+        LEFT JOIN libMstMasters pu ON pu.ID = b.PublisherID
+        LEFT JOIN libTblBookReserve r ON r.ID = (SELECT MAX(x.ID) FROM libTblBookReserve x
+                                                 WHERE x.BookID = b.ID AND x.Cancel = FALSE
+                                                   AND (x.AvailableDate IS NULL OR x.AvailableDate >= CURDATE()))
+        WHERE b.ID = ID;
+
+    ELSEIF Identity = 'TeacherReserve' AND COALESCE(Cancel, '0') <> '0' THEN
+        UPDATE libTblBookReserve r
+        SET r.Cancel = TRUE, r.Remarks = COALESCE(NULLIF(Remarks, ''), r.Remarks)
+        WHERE r.BookID = ID AND r.Cancel = FALSE
+          AND (r.AvailableDate IS NULL OR r.AvailableDate >= CURDATE());
+
+    ELSEIF Identity = 'TeacherReserve' THEN
+        INSERT INTO libTblBookReserve (BookID, AvailableDate, Remarks, Cancel, EntryDate)
+        SELECT b.ID, STR_TO_DATE(NULLIF(TRIM(AvailableDate), ''), '%d/%m/%Y'), Remarks, FALSE, NOW()
+        FROM libMstBook b
+        WHERE b.ID = ID
+          AND NOT EXISTS (SELECT 1 FROM libTblBookReserve x
+                          WHERE x.BookID = b.ID AND x.Cancel = FALSE
+                            AND (x.AvailableDate IS NULL OR x.AvailableDate >= CURDATE()));
+
+    -- Parent portal (057_part parent_student):
+    --   Reserve          (BookTitle[, AuthorName, PublisherName], AdmissionID) reserves for the student the first copy of
+    --                    that title that has no reservation in force, unless the student already holds one of it
+    --   GridViewBookReserved (AdmissionID) the student's reservations in force: ID, BookTitle, AccessNO, AuthorName,
+    --                    PublisherName, ReserveDate
+    ELSEIF Identity = 'Reserve' THEN
+        INSERT INTO libTblBookReserve (BookID, AvailableDate, Remarks, Cancel, EntryDate, AdmissionID)
+        SELECT b.ID, NULL, 'Parent portal', FALSE, NOW(), AdmissionID
+        FROM libMstBook b
+        JOIN libMstMasters t ON t.ID = b.BookTitleID
+        LEFT JOIN libMstMasters au ON au.ID = b.AuthorID
+        LEFT JOIN libMstMasters pu ON pu.ID = b.PublisherID
+        WHERE t.FullName = BookTitle
+          AND (NULLIF(AuthorName, '') IS NULL OR au.FullName = AuthorName)
+          AND (NULLIF(PublisherName, '') IS NULL OR pu.FullName = PublisherName)
+          AND NOT EXISTS (SELECT 1 FROM libTblBookReserve x
+                          WHERE x.BookID = b.ID AND x.Cancel = FALSE
+                            AND (x.AvailableDate IS NULL OR x.AvailableDate >= CURDATE()))
+          AND NOT EXISTS (SELECT 1 FROM libTblBookReserve y
+                          JOIN libMstBook yb ON yb.ID = y.BookID
+                          WHERE y.AdmissionID = AdmissionID AND y.Cancel = FALSE AND yb.BookTitleID = b.BookTitleID)
+        ORDER BY b.ID
+        LIMIT 1;
+
+    ELSEIF Identity = 'GridViewBookReserved' THEN
+        SELECT r.ID, t.FullName AS BookTitle, b.AccessNO, au.FullName AS AuthorName, pu.FullName AS PublisherName,
+               DATE_FORMAT(r.EntryDate, '%d/%m/%Y') AS ReserveDate
+        FROM libTblBookReserve r
+        JOIN libMstBook b ON b.ID = r.BookID
+        LEFT JOIN libMstMasters t ON t.ID = b.BookTitleID
+        LEFT JOIN libMstMasters au ON au.ID = b.AuthorID
+        LEFT JOIN libMstMasters pu ON pu.ID = b.PublisherID
+        WHERE r.AdmissionID = AdmissionID AND r.Cancel = FALSE
+        ORDER BY r.ID DESC;
     END IF;
 END //
 DELIMITER ;

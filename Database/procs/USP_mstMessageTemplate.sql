@@ -79,6 +79,26 @@ BEGIN
         FROM mstSmsAPI s
         ORDER BY s.ID DESC
         LIMIT 1;
+    ELSEIF Identity = 'GetDataForMessageSendingOnFee' THEN
+        -- (ShortCode) the template of the SMS sent when a fee is received: MessageMatter, and the gateway addresses in
+        -- force (mstSmsAPI, newest row): URL (SMS) and WhatsappUrl (its BalanceURL, the WhatsApp address).
+        SELECT t.MessageMatter,
+               (SELECT s.URL FROM mstSmsAPI s ORDER BY s.ID DESC LIMIT 1) AS URL,
+               (SELECT s.BalanceURL FROM mstSmsAPI s ORDER BY s.ID DESC LIMIT 1) AS WhatsappUrl
+        FROM mstMessageTemplate t
+        WHERE t.ShortCode = ShortCode
+        ORDER BY t.ID DESC
+        LIMIT 1;
+
+    ELSEIF Identity = 'GetOtp' THEN
+        -- (ShortCode) the OTP template and the gateway in force (mstSmsAPI, newest row) it goes out through: MessageMatter
+        -- (with [OTP]), BalanceURL (the gateway address with [mob]/[msg]); no row without both.
+        SELECT t.MessageMatter, s.BalanceURL
+        FROM mstMessageTemplate t
+        JOIN (SELECT x.BalanceURL FROM mstSmsAPI x ORDER BY x.ID DESC LIMIT 1) s
+        WHERE t.ShortCode = ShortCode
+        ORDER BY t.ID DESC
+        LIMIT 1;
     END IF;
 END //
 DELIMITER ;

@@ -13,6 +13,16 @@ DELIMITER //
 --   InsertWebSms     (FY, AdmissionNo, UserID, Date, Description, Subject, Type) notes the message on the record
 --                    of the year's student with that admission number (Subject 'Student') or of the staff member
 --                    with that ID (PersonName), then returns the recipient's app token: TokenID, Tittle, Message
+-- The parent portal (057_part parent_student):
+--   PPGridBind (FY, AdmissionID, GPRCANType) the student's notes of that type ('SMS' also lists the SMS sent):
+--                    ID, Date, PersonName, Subject, Description;  ptm_attendanceGridBind the same for 'PTM'
+--   pphomework (AdmissionID) the homework of the student's class-section: Date, Subject, HomeWork, Type
+--   trsprtGridBind (AdmissionID) the student's transport: Transportmode, Route, Area (no row: none)
+--   Insert     (FY, UserID, AdmissionID, Date, GPRCANType, PersonName, Subject, Description) a parent's request or complaint
+--              (GrievanceForm.aspx: also MobileNo; no FY: the student's admission year)
+--   BindAssignmentnew (AdmissionID, PageNumber[, Type, Subject, Date]) the assignments of the student's class-section,
+--                    10 a page: ID, Date, Subject, HomeWork, Type, Submissiondate, Attachment, Mode, Submited_status, count
+--   GetImage (ID) the assignment's attachment: img1;  BindVideo (ClassID, SectionID) the class-section's videos
 CREATE PROCEDURE USP_tblStudentGatePass(
     IN Identity VARCHAR(50),
     IN ID INT,
@@ -95,6 +105,69 @@ BEGIN
             FROM mstEmployee e
             WHERE e.ID = AdmissionNo AND COALESCE(e.TokenID, '') <> '';
         END IF;
+
+    ELSEIF Identity = 'PPGridBind' THEN
+        SELECT g.ID, DATE_FORMAT(g.Date, '%d/%m/%Y') AS Date, g.PersonName, g.Subject, g.Description
+        FROM tblStudentGatePass g
+        WHERE g.AdmissionID = AdmissionID AND (FY IS NULL OR g.FY = FY)
+          AND (g.GPRCANType = GPRCANType OR (GPRCANType = 'SMS' AND g.GPRCANType IN ('WebSms', 'AbsentSms')))
+        ORDER BY g.Date DESC, g.ID DESC;
+
+    ELSEIF Identity = 'ptm_attendanceGridBind' THEN
+        SELECT g.ID, DATE_FORMAT(g.Date, '%d/%m/%Y') AS Date, g.PersonName, g.Subject, g.Description
+        FROM tblStudentGatePass g
+        WHERE g.AdmissionID = AdmissionID AND (FY IS NULL OR g.FY = FY) AND g.GPRCANType = 'PTM'
+        ORDER BY g.Date DESC, g.ID DESC;
+
+    ELSEIF Identity = 'pphomework' THEN
+        SELECT DATE_FORMAT(h.Date, '%d/%m/%Y') AS Date, h.Subject, h.HomeWork, h.Type
+        FROM tblHomeWork h
+        JOIN tblAdmission a ON a.ID = AdmissionID
+        WHERE h.FY = a.FY AND h.ClassID = a.AdmitClassID AND h.SectionID = a.AdmitSectionID
+        ORDER BY h.Date DESC, h.ID DESC;
+
+    ELSEIF Identity = 'trsprtGridBind' THEN
+        SELECT a.Transportmode, r.FullName AS Route, ar.AreaName AS Area
+        FROM tblAdmission a
+        LEFT JOIN mstMasters r ON r.ID = a.RouteID
+        LEFT JOIN mstArea ar ON ar.ID = a.AreaID
+        WHERE a.ID = AdmissionID AND (a.RouteID IS NOT NULL OR a.AreaID IS NOT NULL);
+
+    ELSEIF Identity = 'Insert' THEN
+        INSERT INTO tblStudentGatePass (FY, AdmissionID, Date, Description, GPRCANType, MobileNo, PersonName, Subject, UserID)
+        VALUES (COALESCE(FY, (SELECT a.FY FROM tblAdmission a WHERE a.ID = AdmissionID)), AdmissionID,
+                STR_TO_DATE(Date, '%d/%m/%Y'), Description, GPRCANType, MobileNo, PersonName, Subject, UserID);
+
+    ELSEIF Identity = 'BindAssignmentnew' THEN
+        BEGIN
+            DECLARE vOffset INT DEFAULT (GREATEST(COALESCE(PageNumber, 1), 1) - 1) * 10;
+            SELECT h.ID, DATE_FORMAT(h.Date, '%d/%m/%Y') AS Date, h.Subject, h.HomeWork, h.Type,
+                   DATE_FORMAT(h.Submissiondate, '%d/%m/%Y') AS Submissiondate,
+                   COALESCE(NULLIF(h.Att1, ''), '/Media/Others/noimage.png') AS Attachment,
+                   COALESCE(h.Mode, '') AS Mode,
+                   (SELECT COUNT(*) FROM tblAssignmentSubmission x
+                    WHERE x.AssignmentID = h.ID AND x.AdmissionID = a.ID) AS Submited_status,
+                   COUNT(*) OVER () AS count
+            FROM tblHomeWork h
+            JOIN tblAdmission a ON a.ID = AdmissionID
+            WHERE h.FY = a.FY AND h.ClassID = a.AdmitClassID AND h.SectionID = a.AdmitSectionID
+              AND (NULLIF(Type, '') IS NULL OR h.Type = Type)
+              AND (NULLIF(Subject, '') IS NULL OR h.Subject LIKE CONCAT('%', Subject, '%'))
+              AND (NULLIF(Date, '') IS NULL OR h.Date = STR_TO_DATE(Date, '%d/%m/%Y'))
+            ORDER BY h.Date DESC, h.ID DESC
+            LIMIT 10 OFFSET vOffset;
+        END;
+
+    ELSEIF Identity = 'GetImage' THEN
+        SELECT h.Att1 AS img1
+        FROM tblHomeWork h
+        WHERE h.ID = ID;
+
+    ELSEIF Identity = 'BindVideo' THEN
+        SELECT DATE_FORMAT(h.Date, '%d/%m/%Y') AS Date, h.Subject, h.HomeWork AS Description, h.Att1 AS Video
+        FROM tblHomeWork h
+        WHERE h.ClassID = ClassID AND h.SectionID = SectionID AND h.Type LIKE '%Video%'
+        ORDER BY h.Date DESC, h.ID DESC;
     END IF;
 END //
 DELIMITER ;

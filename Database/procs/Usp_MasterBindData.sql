@@ -323,6 +323,12 @@ BEGIN
                        AND (NULLIF(AdmissionCategoryID, '') IS NULL OR a.AdmissionCategoryID = AdmissionCategoryID)))
             ORDER BY c.OrderID, c.ID, s.FullName, a.StudentName, a.ID;
         END;
+    ELSEIF Identity = 'mstAssignment' THEN
+        -- The kinds of assignment (mstMasters 'Assignment'): ID, FullName.
+        SELECT m.ID, m.FullName
+        FROM mstMasters m
+        WHERE m.TableName = 'Assignment'
+        ORDER BY m.FullName;
     END IF;
 END //
 DELIMITER ;

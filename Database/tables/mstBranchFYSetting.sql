@@ -19,5 +19,16 @@ CREATE TABLE mstBranchFYSetting (
     AgeOnDate DATE NULL,
     LateChargePerDay INT NOT NULL DEFAULT 0,
     ChequeBounceCharges INT NOT NULL DEFAULT 0,
-    UNIQUE KEY UQ_mstBranchFYSetting_Branch_FY (BranchID, FY)
+    -- The registration fee paid online with the online admission form (USP_tblRegistrationOnline GetREGISTRATIONamount).
+    RegistrationCharge INT NOT NULL DEFAULT 0,
+    UNIQUE KEY UQ_mstBranchFYSetting_Branch_FY (BranchID, FY),
+    -- The parent portal's settings for the year (Masters_Branch): report card and unit marks shown to parents (Rcvpp),
+    -- online fee payment (OnlineFee), fees of the last year payable online (AllowLastYearFee), a check of the last
+    -- year's unpaid fees before paying (PrevPayment), all 'YES'/'NO', and the month (1-12) fees must be paid up to
+    -- before live classes open (OnlineClassFeeMonthId; USP_Parent GetDetails, CheckLastYearFee).
+    Rcvpp VARCHAR(10) NULL,
+    OnlineFee VARCHAR(10) NULL,
+    AllowLastYearFee VARCHAR(10) NULL,
+    PrevPayment VARCHAR(10) NULL,
+    OnlineClassFeeMonthId INT NULL
 );

@@ -4,5 +4,9 @@ CREATE TABLE mstMasters (
     TableName VARCHAR(100) NOT NULL,
     ShortName VARCHAR(100) NULL,
     FullName VARCHAR(200) NOT NULL,
+    -- Fee groups (TableName 'FeeGroup', Masters_FeeGroup / Usp_MstFeeGroup) belong to a branch and a year.
+    BranchID INT NULL,
+    FY VARCHAR(20) NULL,
+    FYID INT NULL,
     KEY IX_mstMasters_TableName (TableName)
 );

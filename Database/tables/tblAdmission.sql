@@ -38,5 +38,17 @@ CREATE TABLE tblAdmission (
     SMobileNo VARCHAR(20) NULL,
     SEmailAddress VARCHAR(200) NULL,
     SPhotoURl VARCHAR(500) NULL,
+    -- Parent portal (USP_Parent): the parents' password, the mobile that gets the SMS alerts, the mother's name,
+    -- the home address, the parents' photos, how the student comes to school and the semester (colleges).
+    SPassword VARCHAR(100) NULL,
+    SMSALERT VARCHAR(20) NULL,
+    MotherName VARCHAR(200) NULL,
+    PAddress VARCHAR(500) NULL,
+    FPhoto LONGBLOB NULL,
+    MPhoto LONGBLOB NULL,
+    Transportmode VARCHAR(50) NULL,
+    SemesterID INT NULL,
+    -- The student's fee group (mstMasters 'FeeGroup'): the fee structure it pays (Usp_tblfeesGet, USP_Parent).
+    FeeGroupID INT NULL,
     KEY IX_tblAdmission_FY (FY)
 );

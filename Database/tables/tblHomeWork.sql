@@ -11,5 +11,11 @@ CREATE TABLE tblHomeWork (
     Subject VARCHAR(200) NULL,
     UserID INT NULL,
     EntryDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
-    KEY IX_tblHomeWork_Class (ClassID, SectionID)
+    KEY IX_tblHomeWork_Class (ClassID, SectionID),
+    -- An assignment's attachment (FTP path), maximum marks, mode ('Online': answered on the parent portal) and the
+    -- last day to submit (USP_tblStudentGatePass InsertHomeWork, BindAssignmentnew, GetImage).
+    Att1 VARCHAR(500) NULL,
+    MaxMarks VARCHAR(20) NULL,
+    Mode VARCHAR(50) NULL,
+    Submissiondate DATE NULL
 );

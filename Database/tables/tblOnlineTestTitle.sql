@@ -7,5 +7,7 @@ CREATE TABLE tblOnlineTestTitle (
     SubjectID INT NULL,
     TimeLimit INT NULL,
     IsActive BOOLEAN NOT NULL DEFAULT TRUE,
-    CreatedID INT NULL
+    CreatedID INT NULL,
+    -- The day the test is held (USP_OnlineStudentTest TodayTestnotification).
+    TestDate DATE NULL
 );

@@ -11,5 +11,16 @@ CREATE TABLE tblRegistration (
     FMobileNo VARCHAR(20) NULL,
     MMobileNo VARCHAR(20) NULL,
     ClassID INT NULL,
+    -- Online admission (Student/OnlineAdm.aspx, USP_tblRegistrationOnline Insert): the student's first and last name,
+    -- gender, birth date, category, admission category and blood group (mstMasters), contact mobile and e-mail.
+    SFirstName VARCHAR(100) NULL,
+    SLastName VARCHAR(100) NULL,
+    Gender VARCHAR(20) NULL,
+    DOB DATE NULL,
+    CategoryID INT NULL,
+    AdmissionCategoryID INT NULL,
+    BloodGroupID INT NULL,
+    ContactNo VARCHAR(20) NULL,
+    SEmailAddreses VARCHAR(200) NULL,
     KEY IX_tblRegistration_FY (FY)
 );

@@ -5,3 +5,5 @@
 namespace ASP { }
 namespace BusLogic { }
 namespace Entity { }
+// X2JS (parent_login, 038_part): an XML-to-JSON helper library's namespace, imported and never used.
+namespace X2JS { }

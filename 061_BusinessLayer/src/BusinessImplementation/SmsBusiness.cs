@@ -41,6 +41,8 @@ namespace BusinessLayer.BusinessImplementation
         /// </summary>
         private void AddOmittedParameters()
         {
+            // A name quoted as SQL Server quotes it ("[USP_X]") is called and looked up without its brackets.
+            _cmd.CommandText = _cmd.CommandText.Replace("[", "").Replace("]", "");
             MySqlCommand probe = new MySqlCommand(_cmd.CommandText, _con);
             probe.CommandType = CommandType.StoredProcedure;
             MySqlCommandBuilder.DeriveParameters(probe);

@@ -1,0 +1,4 @@
+public partial class Fees_OnlineFees
+{
+    protected global::System.Web.UI.WebControls.FileUpload FileUpload1;
+}

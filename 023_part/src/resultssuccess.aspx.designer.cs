@@ -1,0 +1,5 @@
+public partial class resultssuccess
+{
+    protected global::System.Web.UI.WebControls.Image imgSuccess;
+    protected global::System.Web.UI.WebControls.Label lblTransactionNo;
+}

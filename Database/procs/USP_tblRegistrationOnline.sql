@@ -1,0 +1,191 @@
+DROP PROCEDURE IF EXISTS USP_tblRegistrationOnline;
+DELIMITER //
+-- Registration for admission online (tblRegistration; the public pages Student/OnlineAdm.aspx and
+-- Student/AdmissionEnq.aspx), chosen by Identity (parameters: every key the registration pages pass):
+--   GetFY / Getfy          the year open for registration (the newest financial year): FY
+--   BindBranch             the branches: ID, FullName
+--   mstBindClassReg        (BranchID) the branch's classes (all when no branch): ID, Class
+--   GetREGISTRATIONamount  (BranchID, fy = the year's ID or text) the registration fee of the branch for that year:
+--                          RegistrationCharge (0 when none is set)
+--   Insert                 (FY, BranchID, SFirstName, SLastName, StudentName, Gender, DOB dd/MM/yyyy, CategoryID, ClassID,
+--                          AdmissionCategoryID, BloodGroupID, ContactNo, SEmailAddreses) registers the student under the
+--                          branch's next registration number of the year and returns that number; -1 (nothing saved)
+--                          when the same student (name, birth date, contact number) is already registered that year
+CREATE PROCEDURE USP_tblRegistrationOnline(
+    IN Identity VARCHAR(50),
+    IN Address VARCHAR(500),
+    IN AdmissionCategoryID VARCHAR(500),
+    IN AdmitSectionID VARCHAR(500),
+    IN AfterTenQualification VARCHAR(500),
+    IN Area VARCHAR(500),
+    IN BloodGroupID VARCHAR(500),
+    IN BranchID VARCHAR(500),
+    IN CategoryID VARCHAR(500),
+    IN CityID VARCHAR(500),
+    IN ClassID VARCHAR(500),
+    IN ClasssID VARCHAR(500),
+    IN ClassType VARCHAR(500),
+    IN ContactNo VARCHAR(500),
+    IN D10url VARCHAR(2000),
+    IN D11url VARCHAR(2000),
+    IN D12url VARCHAR(2000),
+    IN D13url VARCHAR(2000),
+    IN D1url VARCHAR(2000),
+    IN D2url VARCHAR(2000),
+    IN D3url VARCHAR(2000),
+    IN D4url VARCHAR(2000),
+    IN D5url VARCHAR(2000),
+    IN D6url VARCHAR(2000),
+    IN D7url VARCHAR(2000),
+    IN D8url VARCHAR(2000),
+    IN D9url VARCHAR(2000),
+    IN Diploma VARCHAR(500),
+    IN DiplomaResultStatus VARCHAR(500),
+    IN Distance VARCHAR(500),
+    IN DOB VARCHAR(500),
+    IN Dplboard VARCHAR(500),
+    IN DplCgpa VARCHAR(500),
+    IN DplCountry VARCHAR(500),
+    IN DplDegree VARCHAR(500),
+    IN DplMarksOb VARCHAR(500),
+    IN DplResultSta VARCHAR(500),
+    IN DplRollN VARCHAR(500),
+    IN DplTotalM VARCHAR(500),
+    IN DplYop VARCHAR(500),
+    IN DpMarkingScheme VARCHAR(500),
+    IN FAadharNo VARCHAR(500),
+    IN FatherEmp VARCHAR(500),
+    IN FatherName VARCHAR(500),
+    IN FDesignation VARCHAR(500),
+    IN FEmailAddress VARCHAR(500),
+    IN FMobileNo VARCHAR(500),
+    IN FOccupation VARCHAR(500),
+    IN FPhotoUrl VARCHAR(2000),
+    IN Fsalute VARCHAR(500),
+    IN FY VARCHAR(500),
+    IN Gender VARCHAR(500),
+    IN GPhotoUrl VARCHAR(2000),
+    IN GrBoard VARCHAR(500),
+    IN GrCGPA VARCHAR(500),
+    IN GRCollege VARCHAR(500),
+    IN GRCountry VARCHAR(500),
+    IN GRDegree VARCHAR(500),
+    IN GrMarkingScheme VARCHAR(500),
+    IN GRMarksObt VARCHAR(500),
+    IN GRRollN VARCHAR(500),
+    IN GRTotalM VARCHAR(500),
+    IN GRYearop VARCHAR(500),
+    IN Hostel VARCHAR(500),
+    IN ID VARCHAR(500),
+    IN MAadharNo VARCHAR(500),
+    IN MDesignation VARCHAR(500),
+    IN MEmailAddress VARCHAR(500),
+    IN MMobileNo VARCHAR(500),
+    IN MOccupation VARCHAR(500),
+    IN MotherEmp VARCHAR(500),
+    IN MotherName VARCHAR(500),
+    IN MPhotoUrl VARCHAR(2000),
+    IN Msalute VARCHAR(500),
+    IN OTBoard VARCHAR(500),
+    IN OTCGPA VARCHAR(500),
+    IN OTCountry VARCHAR(500),
+    IN OTDegree VARCHAR(500),
+    IN OTMarkingScheme VARCHAR(500),
+    IN OTMarksObt VARCHAR(500),
+    IN OTResultS VARCHAR(500),
+    IN OTRollN VARCHAR(500),
+    IN OTSchool VARCHAR(500),
+    IN OTTotalMarks VARCHAR(500),
+    IN OTYearOP VARCHAR(500),
+    IN PAddress VARCHAR(500),
+    IN PageNumber INT,
+    IN PCity VARCHAR(500),
+    IN PinCode VARCHAR(500),
+    IN PPin VARCHAR(500),
+    IN PState VARCHAR(500),
+    IN RegnCharge VARCHAR(500),
+    IN RegNo VARCHAR(500),
+    IN ReligionID VARCHAR(500),
+    IN ResultS VARCHAR(500),
+    IN S10thBoard VARCHAR(500),
+    IN S10thCountry VARCHAR(500),
+    IN S10thDegree VARCHAR(500),
+    IN S10thMarkingScheme VARCHAR(500),
+    IN S10thMarksObtained VARCHAR(500),
+    IN S10thPercentageCGPA VARCHAR(500),
+    IN S10thResultStatus VARCHAR(500),
+    IN S10thRollNo VARCHAR(500),
+    IN S10thSchool VARCHAR(500),
+    IN S10thTotalMarks VARCHAR(500),
+    IN S10thYearOfPass VARCHAR(500),
+    IN S12thBoard VARCHAR(500),
+    IN S12thCGPA VARCHAR(500),
+    IN S12thCountry VARCHAR(500),
+    IN S12thDegree VARCHAR(500),
+    IN S12thMarkingScheme VARCHAR(500),
+    IN S12thMarksObtain VARCHAR(500),
+    IN S12thResultSta VARCHAR(500),
+    IN S12thRollNo VARCHAR(500),
+    IN S12thSchool VARCHAR(500),
+    IN S12thTotalMarks VARCHAR(500),
+    IN S12thYearOfP VARCHAR(500),
+    IN SAadharNo VARCHAR(500),
+    IN search VARCHAR(500),
+    IN SEmailAddreses VARCHAR(500),
+    IN SFirstName VARCHAR(500),
+    IN SingleParent VARCHAR(500),
+    IN SLastName VARCHAR(500),
+    IN SMSALERT VARCHAR(500),
+    IN SPhotoUrl VARCHAR(2000),
+    IN StateID VARCHAR(500),
+    IN StreamID VARCHAR(500),
+    IN StudentName VARCHAR(500),
+    IN Transport VARCHAR(500),
+    IN TwelveResultStatus VARCHAR(500)
+)
+BEGIN
+    DECLARE vRegnNo INT DEFAULT 0;
+
+    IF Identity = 'GetFY' THEN
+        SELECT f.FY
+        FROM mstFinancialYear f
+        ORDER BY f.FY DESC
+        LIMIT 1;
+
+    ELSEIF Identity = 'BindBranch' THEN
+        SELECT b.ID, b.FullName
+        FROM mstBranch b
+        ORDER BY b.ID;
+
+    ELSEIF Identity = 'mstBindClassReg' THEN
+        SELECT c.ID, c.Class
+        FROM mstClass c
+        WHERE NULLIF(BranchID, '') IS NULL OR c.BranchID = BranchID
+        ORDER BY c.OrderID, c.ID;
+
+    ELSEIF Identity = 'GetREGISTRATIONamount' THEN
+        SELECT COALESCE((SELECT s.RegistrationCharge
+                         FROM mstBranchFYSetting s
+                         LEFT JOIN mstFinancialYear f ON f.FY = s.FY
+                         WHERE s.BranchID = BranchID AND (s.FY = FY OR CAST(f.ID AS CHAR) = FY)
+                         LIMIT 1), 0) AS RegistrationCharge;
+
+    ELSEIF Identity = 'Insert' THEN
+        IF EXISTS (SELECT 1 FROM tblRegistration r
+                   WHERE r.FY = FY AND r.StudentName = StudentName
+                     AND r.DOB <=> STR_TO_DATE(DOB, '%d/%m/%Y') AND r.ContactNo <=> ContactNo) THEN
+            SELECT -1 AS RegnNo;
+        ELSE
+            SELECT COALESCE(MAX(CAST(r.RegnNo AS UNSIGNED)), 0) + 1 INTO vRegnNo
+            FROM tblRegistration r
+            WHERE r.FY = FY AND r.BranchID <=> NULLIF(BranchID, '');
+            INSERT INTO tblRegistration (FY, BranchID, RegnNo, RegDate, StudentName, SFirstName, SLastName, Gender, DOB,
+                                         CategoryID, ClassID, AdmissionCategoryID, BloodGroupID, ContactNo, SEmailAddreses)
+            VALUES (FY, NULLIF(BranchID, ''), vRegnNo, CURDATE(), StudentName, SFirstName, SLastName, Gender,
+                    STR_TO_DATE(DOB, '%d/%m/%Y'), NULLIF(CategoryID, '0'), NULLIF(ClassID, '0'),
+                    NULLIF(AdmissionCategoryID, '0'), NULLIF(BloodGroupID, '0'), ContactNo, SEmailAddreses);
+            SELECT vRegnNo AS RegnNo;
+        END IF;
+    END IF;
+END //
+DELIMITER ;

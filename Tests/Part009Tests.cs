@@ -1,0 +1,154 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>Test data and database reads of 009_part's tests (elsaTec/InventoryReportWizard.aspx).</summary>
+static class Part009Db
+{
+    public const string FY = "2025-2026";
+
+    public static long Insert(string sql, params (string, object)[] values)
+    {
+        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
+        con.Open();
+        using var cmd = new MySqlCommand(sql + "; SELECT LAST_INSERT_ID()", con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        return Convert.ToInt64(cmd.ExecuteScalar());
+    }
+
+    public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
+
+    /// <summary>The form name of the check box in the grid row that shows the given text.</summary>
+    public static string RowCheckBox(string html, string box, string text)
+    {
+        var row = Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline | RegexOptions.IgnoreCase).Select(m => m.Value)
+            .First(r => r.Contains(text));
+        return Regex.Match(row, "name=\"([^\"]*\\$" + box + ")\"").Groups[1].Value;
+    }
+
+    /// <summary>Signs in to the inventory module and opens the wizard from the dashboard's menu.</summary>
+    public static Site OpenWizard()
+    {
+        var site = Site.SignIn(module: "RbInventory");
+        Assert.Equal("/InventoryDashboard.aspx", site.Location);
+        Assert.Contains("elsaTec/InventoryReportWizard.aspx", site.Html);
+        return site.Get("/elsaTec/InventoryReportWizard.aspx");
+    }
+}
+
+/// <summary>Sales bills of two classes and two item categories, dated in June 2025.</summary>
+sealed class Part009Sales : IDisposable
+{
+    public long ClassA, ClassB, Section, StudentA, StudentB, CatA, CatB, ItemA, ItemB;
+    public string ClassAName = Part009Db.Unique("P009 Class"), CatAName = Part009Db.Unique("P009 Cat");
+    readonly System.Collections.Generic.List<long> sales = new();
+
+    public Part009Sales()
+    {
+        ClassA = Part009Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", ClassAName));
+        ClassB = Part009Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", Part009Db.Unique("P009 Class")));
+        Section = Part009Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P009', @s)", ("@s", Part009Db.Unique("P009 Sec")));
+        StudentA = Part009Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID) VALUES (@fy, 1, @n, 'P009 Student A', @c, @s)",
+            ("@fy", Part009Db.FY), ("@n", Part009Db.Unique("P009")), ("@c", ClassA), ("@s", Section));
+        StudentB = Part009Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID) VALUES (@fy, 1, @n, 'P009 Student B', @c, @s)",
+            ("@fy", Part009Db.FY), ("@n", Part009Db.Unique("P009")), ("@c", ClassB), ("@s", Section));
+        CatA = Part009Db.Insert("INSERT INTO stkMstItemCategory (ItemCategory) VALUES (@c)", ("@c", CatAName));
+        CatB = Part009Db.Insert("INSERT INTO stkMstItemCategory (ItemCategory) VALUES (@c)", ("@c", Part009Db.Unique("P009 Cat")));
+        ItemA = Part009Db.Insert("INSERT INTO stkMstItem (ItemCategoryID, ItemName, SaleRate) VALUES (@c, 'P009 Book', 40)", ("@c", CatA));
+        ItemB = Part009Db.Insert("INSERT INTO stkMstItem (ItemCategoryID, ItemName, SaleRate) VALUES (@c, 'P009 Pen', 10)", ("@c", CatB));
+    }
+
+    /// <summary>A bill of the student for one item, with what is still due on it; returns its bill number.</summary>
+    public string Sale(long student, long item, int qty, int rate, int due)
+    {
+        string bill = "P9-" + Guid.NewGuid().ToString("N")[..8];
+        long id = Part009Db.Insert("INSERT INTO stkSale (FY, BranchID, AdmissionID, PersonName, SaleBillNo, SaleDate, SaleAmount, PaidAmount, DueAmount) " +
+            "VALUES (@fy, 1, @a, 'P009 Buyer', @b, '2025-06-15', @amt, @amt - @due, @due)",
+            ("@fy", Part009Db.FY), ("@a", student), ("@b", bill), ("@amt", qty * rate), ("@due", due));
+        sales.Add(id);
+        Site.Sql("INSERT INTO stkSaleDetails (SaleID, ItemID, Qty, SaleRate, Amount) VALUES (@s, @i, @q, @r, @q * @r)",
+            ("@s", id), ("@i", item), ("@q", qty), ("@r", rate));
+        return bill;
+    }
+
+    public void Dispose()
+    {
+        foreach (long id in sales)
+        {
+            Site.Sql("DELETE FROM stkSaleDetails WHERE SaleID = @s", ("@s", id));
+            Site.Sql("DELETE FROM stkSale WHERE ID = @s", ("@s", id));
+        }
+        Site.Sql("DELETE FROM stkMstItem WHERE ID IN (@a, @b)", ("@a", ItemA), ("@b", ItemB));
+        Site.Sql("DELETE FROM stkMstItemCategory WHERE ID IN (@a, @b)", ("@a", CatA), ("@b", CatB));
+        Site.Sql("DELETE FROM tblAdmission WHERE ID IN (@a, @b)", ("@a", StudentA), ("@b", StudentB));
+        Site.Sql("DELETE FROM mstMasters WHERE ID = @s", ("@s", Section));
+        Site.Sql("DELETE FROM mstClass WHERE ID IN (@a, @b)", ("@a", ClassA), ("@b", ClassB));
+    }
+}
+
+public class Part009InventoryReportWizardTests
+{
+    [Fact]
+    public void SaleListShowsTheBillsOfTheCheckedClassForTheChosenCategory()
+    {
+        using var data = new Part009Sales();
+        string wanted = data.Sale(data.StudentA, data.ItemA, 2, 40, 0);
+        string otherCategory = data.Sale(data.StudentA, data.ItemB, 3, 10, 0);
+        string otherClass = data.Sale(data.StudentB, data.ItemA, 1, 40, 0);
+
+        var site = Part009Db.OpenWizard();
+        site.Set("txtFromDate", "01/06/2025").Set("txtToDate", "30/06/2025").Set("ddlItemCate", data.CatA.ToString())
+            .Set(Part009Db.RowCheckBox(site.Html, "chkChild", data.ClassAName), "on")
+            .Click("btnView");
+
+        Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
+        Assert.Contains(wanted, site.Html);
+        Assert.Contains(data.ClassAName, site.Html);
+        Assert.DoesNotContain(otherCategory, site.Html);
+        Assert.DoesNotContain(otherClass, site.Html);
+    }
+
+    [Fact]
+    public void DueListShowsOnlyBillsWithSomethingStillDue()
+    {
+        using var data = new Part009Sales();
+        string due = data.Sale(data.StudentA, data.ItemA, 2, 40, 30);
+        string paid = data.Sale(data.StudentA, data.ItemA, 1, 40, 0);
+
+        var site = Part009Db.OpenWizard();
+        site.Pick("rbDueList").Event("rbDueList");
+        site.Set("txtFromDate", "01/06/2025").Set("txtToDate", "30/06/2025").Click("btnView");
+
+        Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
+        Assert.Contains("InventoryDueList", site.Html);
+        Assert.Contains(due, site.Html);
+        Assert.DoesNotContain(paid, site.Html);
+    }
+}
+
+public class Part009InventoryReportWizardRuleTests
+{
+    [Fact]
+    public void UserWithoutViewRightOnTheWizardIsRefused()
+    {
+        Site.Sql("INSERT INTO mstUser (ID, EmpID, UserName, Password, UserType, RoleID, Active) VALUES (9009, 9009, 'p009clerk', 'p009pw', 'User', 9009, TRUE)");
+        Site.Sql("INSERT INTO mstModulePermission (UserID, Inventory) VALUES (9009, TRUE)");
+        try
+        {
+            var site = Site.SignIn("p009clerk", "p009pw", "RbInventory");
+            Assert.Equal("/InventoryDashboard.aspx", site.Location);
+            site.Get("/elsaTec/InventoryReportWizard.aspx");
+            Assert.Contains("Permission Denied...You can&#39;t see the Page!", site.Html.Replace("'", "&#39;"));
+            Assert.DoesNotContain("btnView", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstModulePermission WHERE UserID = 9009");
+            Site.Sql("DELETE FROM mstUser WHERE ID = 9009");
+        }
+    }
+}

@@ -1,0 +1,378 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>Database reads, test data and page look-ups for the checks of 016_part's tests.</summary>
+static class Part016Db
+{
+    public static object Scalar(string sql, params (string, object)[] values)
+    {
+        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
+        con.Open();
+        using var cmd = new MySqlCommand(sql, con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        return cmd.ExecuteScalar();
+    }
+
+    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
+
+    /// <summary>Runs an INSERT and gives the new row's id.</summary>
+    public static string Insert(string sql, params (string, object)[] values) =>
+        Convert.ToString(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
+
+    public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpperInvariant();
+
+    /// <summary>The field name of the input (its id ending with box) in the grid row that shows the text.</summary>
+    public static string RowField(string html, string text, string box)
+    {
+        int at = html.IndexOf(text, StringComparison.Ordinal);
+        Assert.True(at > 0, text + " is not on the page");
+        return Regex.Matches(html[at..], "name=\"([^\"]*\\$" + box + ")\"").First().Groups[1].Value;
+    }
+
+    /// <summary>The postback target of the link with the given id in the grid row that shows the text.</summary>
+    public static string RowLink(string html, string rowText, string linkId)
+    {
+        foreach (Match row in Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline))
+            if (row.Value.Contains(rowText))
+            {
+                var m = Regex.Match(row.Value.Replace("&#39;", "'").Replace("&quot;", "\""), @"__doPostBack\('([^']*\$" + linkId + @")'");
+                if (m.Success) return m.Groups[1].Value;
+            }
+        throw new InvalidOperationException("no " + linkId + " in the row showing " + rowText);
+    }
+
+    /// <summary>A branch of the test's own with one employee: (branch id, employee id).</summary>
+    public static (string Branch, string Emp) BranchWithEmployee(string name)
+    {
+        string branch = Insert("INSERT INTO mstBranch (ShortCode, FullName) VALUES (@c, @c)", ("@c", name));
+        string emp = Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (@b, @n, @c)", ("@b", branch), ("@n", name + " Emp"), ("@c", name));
+        return (branch, emp);
+    }
+
+    public static void DropBranch((string Branch, string Emp) b)
+    {
+        Site.Sql("DELETE FROM tblAttStaffPunchDetails WHERE EmpID = @e", ("@e", b.Emp));
+        Site.Sql("DELETE FROM tblAttStaffMonthly WHERE EmpID = @e", ("@e", b.Emp));
+        Site.Sql("DELETE FROM tblDeduction WHERE EmpID = @e", ("@e", b.Emp));
+        Site.Sql("DELETE FROM mstPayStructure WHERE EmpID = @e", ("@e", b.Emp));
+        Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", b.Emp));
+        Site.Sql("DELETE FROM mstBranch WHERE ID = @b", ("@b", b.Branch));
+    }
+
+    public static string PayHead(string code, string headType, string payType, string isSlab = "No") =>
+        Insert("INSERT INTO mstPayHeads (PayCode, PayDesc, HeadType, PayType, IsSlab) VALUES (@c, @d, @h, @p, @s)",
+            ("@c", code), ("@d", code + " head"), ("@h", headType), ("@p", payType), ("@s", isSlab));
+
+    public static void DropPayHead(string id)
+    {
+        Site.Sql("DELETE FROM mstPayHeadSlab WHERE PayHeadID = @h", ("@h", id));
+        Site.Sql("DELETE FROM tblDeduction WHERE PayHeadID = @h", ("@h", id));
+        Site.Sql("DELETE FROM mstPayStructure WHERE PayHeadID = @h", ("@h", id));
+        Site.Sql("DELETE FROM mstPayHeads WHERE ID = @h", ("@h", id));
+    }
+
+    /// <summary>The month the attendance pages open on (the one before this) and its date in the seeded year 2025-2026.</summary>
+    public static DateTime OpeningMonthDay(int day)
+    {
+        int month = DateTime.Today.AddMonths(-1).Month;
+        return new DateTime(2025 + (month < 4 ? 1 : 0), month, day);
+    }
+}
+
+public class Part016PayHeadTests
+{
+    [Fact]
+    public void PayHeadSavesAndShowsInTheList()
+    {
+        string code = Part016Db.Unique("P16H");
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/mstPayHead.aspx").Click("btnAddnew")
+                .Set("TxtCode", code).Set("Txtdescription", code + " allowance").Set("DDLType", "Earning")
+                .Set("ddlPayHeadType", "F").Set("ddlSlab", "Yes").Set("TxtPOIP", "3").Click("Btnsave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Contains(code + " allowance", site.Html);
+            Assert.Equal(1, Part016Db.Count("SELECT COUNT(*) FROM mstPayHeads WHERE PayCode = @c AND PayType = 'Earning' AND HeadType = 'F' AND IsSlab = 'Yes' AND PrintOrderInPaySlip = 3", ("@c", code)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstPayHeads WHERE PayCode = @c", ("@c", code));
+        }
+    }
+
+    [Fact]
+    public void PayHeadWithoutCodeIsRefused()
+    {
+        string desc = Part016Db.Unique("P16 no code ");
+        var site = Site.SignIn().Get("/Payroll/mstPayHead.aspx").Click("btnAddnew")
+            .Set("Txtdescription", desc).Set("DDLType", "Earning").Set("TxtPOIP", "1").Click("Btnsave");
+        Assert.Contains("Please Enter Code!", site.Html);
+        Assert.Equal(0, Part016Db.Count("SELECT COUNT(*) FROM mstPayHeads WHERE PayDesc = @d", ("@d", desc)));
+    }
+
+    [Fact]
+    public void PayHeadInUseIsNotDeleted()
+    {
+        string code = Part016Db.Unique("P16U");
+        string head = Part016Db.PayHead(code, "F", "Earning", "Yes");
+        Site.Sql("INSERT INTO mstPayHeadSlab (PayHeadID, FromAmount, ToAmount, SlabPercent) VALUES (@h, 0, 100, 1)", ("@h", head));
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/mstPayHead.aspx").Set("TxtSearch", code).Click("BtnGO");
+            site.Event(Part016Db.RowLink(site.Html, code, "lnkDelete"));
+            Assert.Contains("Record in Used Can&#39;t Delete!", site.Html.Replace("'", "&#39;"));
+            Assert.Equal(1, Part016Db.Count("SELECT COUNT(*) FROM mstPayHeads WHERE ID = @h", ("@h", head)));
+        }
+        finally
+        {
+            Part016Db.DropPayHead(head);
+        }
+    }
+}
+
+public class Part016PayHeadSlabTests
+{
+    [Fact]
+    public void SlabSavesForASlabHead()
+    {
+        string head = Part016Db.PayHead(Part016Db.Unique("P16S"), "V", "Deduction", "Yes");
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/PayHeadSlab.aspx").Click("btnADD")
+                .Set("ddlPayHead", head).Set("txtFrom", "0").Set("txtTo", "15000").Set("txtPercent", "1.5").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part016Db.Count("SELECT COUNT(*) FROM mstPayHeadSlab WHERE PayHeadID = @h AND FromAmount = 0 AND ToAmount = 15000 AND SlabPercent = 1.5", ("@h", head)));
+        }
+        finally
+        {
+            Part016Db.DropPayHead(head);
+        }
+    }
+
+    [Fact]
+    public void SlabWhoseToIsNotAboveFromIsRefused()
+    {
+        string head = Part016Db.PayHead(Part016Db.Unique("P16R"), "V", "Deduction", "Yes");
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/PayHeadSlab.aspx").Click("btnADD")
+                .Set("ddlPayHead", head).Set("txtFrom", "5000").Set("txtTo", "1000").Set("txtPercent", "2").Click("btnSave");
+            Assert.Contains("To Amount must be greater than For Percent!", site.Html);
+            Assert.Equal(0, Part016Db.Count("SELECT COUNT(*) FROM mstPayHeadSlab WHERE PayHeadID = @h", ("@h", head)));
+        }
+        finally
+        {
+            Part016Db.DropPayHead(head);
+        }
+    }
+}
+
+public class Part016PayStructureTests
+{
+    [Fact]
+    public void PayStructureSavesAndTotalsTheEmployeesPay()
+    {
+        string name = Part016Db.Unique("P16P");
+        var b = Part016Db.BranchWithEmployee(name);
+        string basic = Part016Db.PayHead(name + "B", "F", "Earning");
+        string da = Part016Db.PayHead(name + "DA", "V", "Earning");
+        Site.Sql("INSERT INTO mstPayStructure (EmpID, PayHeadID, EffectiveDate, PayEquation, TxtForEquation, Active) VALUES (@e, @h, '2025-04-01', @q, @q, TRUE)",
+            ("@e", b.Emp), ("@h", da), ("@q", name + "B*40/100"));
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/PayHead.aspx").Click("btnADD")
+                .Set("ddlEmployee", b.Emp).Event("ddlEmployee")
+                .Set("DDLPayCode", basic).Event("DDLPayCode")
+                .Set("Txtcalender", "01/04/2025").Set("TxtPayEquation", "15000").Set("ddlInclude", "True").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part016Db.Count("SELECT COUNT(*) FROM mstPayStructure WHERE EmpID = @e AND PayHeadID = @h AND EffectiveDate = '2025-04-01' AND PayEquation = '15000' AND Active", ("@e", b.Emp), ("@h", basic)));
+
+            site.Set("ddlBranchID", b.Branch).Event("ddlBranchID").Set("ddlPayGroup", b.Emp).Event("ddlPayGroup");
+            Assert.Matches("lblTotalSalary\"[^>]*>21000(\\.00)?<", site.Html);
+        }
+        finally
+        {
+            Part016Db.DropBranch(b);
+            Part016Db.DropPayHead(basic);
+            Part016Db.DropPayHead(da);
+        }
+    }
+
+    [Fact]
+    public void GoingToABlankPageIsRefused()
+    {
+        var site = Site.SignIn().Get("/Payroll/PayHead.aspx").Set("txtPageNo", "").Click("btnGrdGO");
+        Assert.Contains("Can&#39;t go by Zero(0) or blank text.", site.Html.Replace("'", "&#39;"));
+    }
+}
+
+public class Part016GradePayLevelTests
+{
+    [Fact]
+    public void GradeLevelSavesItsFirstStepAndTheNext()
+    {
+        string code = Part016Db.Unique("P16G");
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/GradePayLevel.aspx").Click("btnAddnew")
+                .Set("TxtCode", code).Set("Txtdescription", code + " level").Set("txtBasicSalary", "10000")
+                .Set("txtNextIncrement", "3").Set("ddlIncrementRound", "100").Click("Btnsave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal("10300", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtBasicSalary"))]);
+
+            site.Click("Btnsave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Contains("10000, 10300", site.Html);
+            Assert.Equal(2, Part016Db.Count("SELECT COUNT(*) FROM mstPaySalaryLevelBasic b JOIN mstPaySalaryLevel l ON l.ID = b.SalaryLevelID WHERE l.ShortName = @c AND b.BasicSalary IN (10000, 10300) AND b.IncrementRound = 100", ("@c", code)));
+        }
+        finally
+        {
+            Site.Sql("DELETE b FROM mstPaySalaryLevelBasic b JOIN mstPaySalaryLevel l ON l.ID = b.SalaryLevelID WHERE l.ShortName = @c", ("@c", code));
+            Site.Sql("DELETE FROM mstPaySalaryLevel WHERE ShortName = @c", ("@c", code));
+        }
+    }
+
+    [Fact]
+    public void GradeLevelWithoutCodeIsRefused()
+    {
+        string desc = Part016Db.Unique("P16 no code ");
+        var site = Site.SignIn().Get("/Payroll/GradePayLevel.aspx").Click("btnAddnew")
+            .Set("Txtdescription", desc).Set("txtBasicSalary", "10000").Set("txtNextIncrement", "3").Click("Btnsave");
+        Assert.Contains("Please Enter Code!", site.Html);
+        Assert.Equal(0, Part016Db.Count("SELECT COUNT(*) FROM mstPaySalaryLevel WHERE FullName = @d", ("@d", desc)));
+    }
+
+    [Fact]
+    public void GradeLevelDeletedFromTheListGoesWithItsSteps()
+    {
+        string code = Part016Db.Unique("P16D");
+        string level = Part016Db.Insert("INSERT INTO mstPaySalaryLevel (ShortName, FullName) VALUES (@c, @c)", ("@c", code));
+        Site.Sql("INSERT INTO mstPaySalaryLevelBasic (SalaryLevelID, BasicSalary, IncrementPer, IncrementRound) VALUES (@l, 20000, 3, 100)", ("@l", level));
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/GradePayLevel.aspx").Set("TxtSearch", code).Click("BtnGO");
+            site.Event(Part016Db.RowLink(site.Html, code, "lnkDelete"));
+            Assert.Contains("Record Deleted Successfully", site.Html);
+            Assert.Equal(0, Part016Db.Count("SELECT COUNT(*) FROM mstPaySalaryLevel WHERE ID = @l", ("@l", level)));
+            Assert.Equal(0, Part016Db.Count("SELECT COUNT(*) FROM mstPaySalaryLevelBasic WHERE SalaryLevelID = @l", ("@l", level)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstPaySalaryLevelBasic WHERE SalaryLevelID = @l", ("@l", level));
+            Site.Sql("DELETE FROM mstPaySalaryLevel WHERE ID = @l", ("@l", level));
+        }
+    }
+}
+
+public class Part016DeductionTests
+{
+    [Fact]
+    public void DeductionAmountSavesForTheMonth()
+    {
+        string name = Part016Db.Unique("P16E");
+        var b = Part016Db.BranchWithEmployee(name);
+        string head = Part016Db.PayHead(name + "X", "F", "Deduction");
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/Deduction.aspx?value=Deduction")
+                .Set("ddlBranchId", b.Branch).Event("ddlBranchId")
+                .Set("DDLPayheadId", head).Event("DDLPayheadId");
+            Assert.Contains(name + " Emp", site.Html);
+            site.Set(Part016Db.RowField(site.Html, name + " Emp", "txtamount"), "750").Click("Btnmarkattendance");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            int month = DateTime.Today.AddMonths(-1).Month;
+            Assert.Equal(1, Part016Db.Count("SELECT COUNT(*) FROM tblDeduction WHERE EmpID = @e AND PayHeadID = @h AND MonthID = @m AND FY = '2025-2026' AND Amount = 750",
+                ("@e", b.Emp), ("@h", head), ("@m", month)));
+        }
+        finally
+        {
+            Part016Db.DropBranch(b);
+            Part016Db.DropPayHead(head);
+        }
+    }
+
+    [Fact]
+    public void GoingToABlankPageIsRefused()
+    {
+        var site = Site.SignIn().Get("/Payroll/Deduction.aspx?value=Deduction").Set("txtPageNo", "").Click("btnGrdGO");
+        Assert.Contains("Can&#39;t go by Zero(0) or blank text.", site.Html.Replace("'", "&#39;"));
+    }
+}
+
+public class Part016MonthlyAttendanceTests
+{
+    [Fact]
+    public void SheetShowsTheDaysAStaffMemberPunched()
+    {
+        string name = Part016Db.Unique("P16A");
+        var b = Part016Db.BranchWithEmployee(name);
+        Site.Sql("INSERT INTO tblAttStaffPunchDetails (EmpID, AttendanceDate, PunchIn, PunchOut, InSource, OutSource) VALUES (@e, @d, '09:00', '17:00', 'B', 'B')",
+            ("@e", b.Emp), ("@d", Part016Db.OpeningMonthDay(2)));
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/MonthlyAttendanceSheet.aspx").Set("ddlBranch", b.Branch).Event("ddlBranch");
+            // The row's cells: EmpID, EmpCode, EmployeeName, the days 1..31, WorkingDays, PresentDays, AbsentDays, Generated.
+            var row = Regex.Matches(site.Html, "<tr\\b.*?</tr>", RegexOptions.Singleline).Select(m => m.Value).First(r => r.Contains(name + " Emp"));
+            var cells = Regex.Matches(row, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline).Select(m => m.Groups[1].Value.Trim()).ToList();
+            Assert.Equal("P", cells[4]);
+            Assert.Equal("1", cells[35]);
+        }
+        finally
+        {
+            Part016Db.DropBranch(b);
+        }
+    }
+
+    [Fact]
+    public void SheetOpenedWithoutSigningInGoesToSignIn()
+    {
+        Assert.Equal("/Login.aspx", new Site().Get("/Exam/MonthlyAttendanceSheet.aspx").Location);
+    }
+}
+
+public class Part016MonthlyPunchDetailsTests
+{
+    [Fact]
+    public void GenerateKeepsTheMonthsAttendance()
+    {
+        string name = Part016Db.Unique("P16M");
+        var b = Part016Db.BranchWithEmployee(name);
+        Site.Sql("INSERT INTO tblAttStaffPunchDetails (EmpID, AttendanceDate, PunchIn, PunchOut) VALUES (@e, @d1, '09:00', '17:00'), (@e, @d2, '09:30', NULL)",
+            ("@e", b.Emp), ("@d1", Part016Db.OpeningMonthDay(5)), ("@d2", Part016Db.OpeningMonthDay(6)));
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/MonthlyPunchDetails.aspx").Set("ddlBranch", b.Branch).Event("ddlBranch").Click("btnGenerate");
+            Assert.Contains("Generated successfully..", site.Html);
+            int month = DateTime.Today.AddMonths(-1).Month;
+            Assert.Equal(1, Part016Db.Count("SELECT COUNT(*) FROM tblAttStaffMonthly WHERE EmpID = @e AND AttMonthID = @m AND FY = '2025-2026' AND PresentDays = 2 AND WorkingDays > 0 AND AbsentDays = WorkingDays - 2",
+                ("@e", b.Emp), ("@m", month)));
+        }
+        finally
+        {
+            Part016Db.DropBranch(b);
+        }
+    }
+
+    [Fact]
+    public void UserWithoutTheMenuRightIsRefusedThePage()
+    {
+        Site.Sql("INSERT INTO mstUser (ID, EmpID, UserName, Password, UserType, Active) VALUES (16016, 16016, 'p016clerk', 'clerk16', 'User', TRUE)");
+        Site.Sql("INSERT INTO mstModulePermission (UserID, Attendance) VALUES (16016, TRUE)");
+        try
+        {
+            var site = Site.SignIn("p016clerk", "clerk16", "RbAttendance").Get("/Exam/MonthlyPunchDetails.aspx");
+            Assert.Contains("Permission Denied...You can&#39;t see the Page!", site.Html.Replace("'", "&#39;"));
+            Assert.DoesNotContain("btnGenerate", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstModulePermission WHERE UserID = 16016");
+            Site.Sql("DELETE FROM mstUser WHERE ID = 16016");
+        }
+    }
+}

@@ -1,0 +1,314 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>Test data and database reads of 045_part's tests.</summary>
+static class Part045Db
+{
+    public const string FY = "2025-2026";
+
+    public static object Scalar(string sql, params (string, object)[] values)
+    {
+        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
+        con.Open();
+        using var cmd = new MySqlCommand(sql, con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        return cmd.ExecuteScalar();
+    }
+
+    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
+
+    /// <summary>Runs an INSERT and returns the new row's ID.</summary>
+    public static long Insert(string sql, params (string, object)[] values) => Count(sql + "; SELECT LAST_INSERT_ID()", values);
+
+    public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
+
+    /// <summary>The form name of the check box in the grid row that shows all the given texts.</summary>
+    public static string RowCheckBox(string html, string box, params string[] texts)
+    {
+        var row = Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline | RegexOptions.IgnoreCase).Select(m => m.Value)
+            .First(r => texts.All(t => r.Contains(t)));
+        return Regex.Match(row, "name=\"([^\"]*\\$" + box + ")\"").Groups[1].Value;
+    }
+
+    /// <summary>A class of branch 1 and a section of the masters, for the class-section pages.</summary>
+    public static (long cls, long sec, string className, string section) ClassSection()
+    {
+        string className = Unique("P045 Class"), section = Unique("P045 Sec");
+        long cls = Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", className));
+        long sec = Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P045', @s)", ("@s", section));
+        return (cls, sec, className, section);
+    }
+
+    public static void DropClassSection(long cls, long sec)
+    {
+        Site.Sql("DELETE FROM mstClass WHERE ID = @c", ("@c", cls));
+        Site.Sql("DELETE FROM mstMasters WHERE ID = @s", ("@s", sec));
+    }
+}
+
+public class Part045ExamShowDisplayTests
+{
+    [Fact]
+    public void MarkingCodeSavesWithItsMaxMarksChoice()
+    {
+        string code = "Q" + Guid.NewGuid().ToString("N")[..6].ToUpper(), name = Part045Db.Unique("P045 Marking");
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/ExamShowDisplay.aspx").Click("btnADD")
+                .Set("txtCode", code).Set("txtName", name).Set("ddlMaxMarksInclude", "No").Click("BtnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part045Db.Count("SELECT COUNT(*) FROM mstExamABMLNA WHERE Code = @c AND Name = @n AND MaxMarksInclude = 'No'",
+                ("@c", code), ("@n", name)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstExamABMLNA WHERE Code = @c", ("@c", code));
+        }
+    }
+
+    [Fact]
+    public void GoingToABlankPageIsRefused()
+    {
+        var site = Site.SignIn().Get("/Exam/ExamShowDisplay.aspx").Set("txtPageNo", "").Click("btnGrdGO");
+        Assert.Contains("Can't go by Zero(0) or blank text.", site.Html);
+    }
+}
+
+public class Part045SubjectGroupTests
+{
+    [Fact]
+    public void GroupSavesAndShowsInTheSearch()
+    {
+        string name = Part045Db.Unique("P045 Group");
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/SubjectGroup.aspx").Click("btnADD")
+                .Set("txtSearchSubGroupName", name).Set("txtGroups", name).Set("txtOrders", "7").Set("ddlType", "Subject")
+                .Click("btnSaveGroup");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Contains(name, site.Html);
+            Assert.Equal(1, Part045Db.Count("SELECT COUNT(*) FROM mstExamSubjectGroup WHERE Name = @n AND OrderID = 7 AND SubjectOrIndicator = 'Subject'",
+                ("@n", name)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstExamSubjectGroup WHERE Name = @n", ("@n", name));
+        }
+    }
+
+    [Fact]
+    public void GoingToPageZeroIsRefused()
+    {
+        var site = Site.SignIn().Get("/Exam/SubjectGroup.aspx").Set("txtPageNo", "0").Click("btnGrdGO");
+        Assert.Contains("Can't go by Zero(0) or blank text.", site.Html);
+    }
+}
+
+public class Part045UnitTests
+{
+    [Fact]
+    public void UnitSavesForTheGroupTermAndAssessment()
+    {
+        string group = Part045Db.Unique("P045 Group"), term = Part045Db.Unique("P045 Term"), report = Part045Db.Unique("P045 Unit");
+        long groupId = Part045Db.Insert("INSERT INTO mstExamGroup (TableName, BranchID, ShortName, FullName, FY) VALUES ('ExamClassGroup', 1, 'P045', @g, @fy)",
+            ("@g", group), ("@fy", Part045Db.FY));
+        long termId = Part045Db.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", term));
+        long assessId = Part045Db.Insert("INSERT INTO mstExamAssesment (FY, ExamClassGroupID, TermID, AssesmentName, ReportName, OrderID) VALUES (@fy, @g, @t, 'FA1', @r, 1)",
+            ("@fy", Part045Db.FY), ("@g", groupId), ("@t", termId), ("@r", report));
+        try
+        {
+            var site = Site.SignIn().Get("/Unit.aspx").Click("btnADD")
+                .Set("ddlBranch", "1").Set("ddlExamClassGroupID", groupId.ToString()).Event("ddlExamClassGroupID")
+                .Set("ddlTerm", termId.ToString()).Event("ddlTerm")
+                .Set("ddlAssesment", assessId.ToString()).Event("ddlAssesment");
+            Assert.Equal(report, site.Fields.First(f => f.Key.EndsWith("$txtUnit")).Value);
+            site.Set("ddlAddTotal", "Y").Set("ddlRoundMark", "Yes").Set("ddlRoundPlace", "1").Set("txtOrder", "3")
+                .Set("ddlfeepaiduptomonth", "6").Set("txtpubDate", "15/03/2026").Click("btnSaveUnit");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part045Db.Count(
+                "SELECT COUNT(*) FROM mstExamUnit WHERE FY = @fy AND ExamClassGroupID = @g AND TermID = @t AND AssesmentID = @a AND UnitName = @u " +
+                "AND OrderID = 3 AND RoundPlace = 1 AND FeePaidUpToMonth = 6 AND PublishDate = '2026-03-15'",
+                ("@fy", Part045Db.FY), ("@g", groupId), ("@t", termId), ("@a", assessId), ("@u", report)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstExamUnit WHERE ExamClassGroupID = @g", ("@g", groupId));
+            Site.Sql("DELETE FROM mstExamAssesment WHERE ID = @a", ("@a", assessId));
+            Site.Sql("DELETE FROM mstExamTerm WHERE ID = @t", ("@t", termId));
+            Site.Sql("DELETE FROM mstExamGroup WHERE ID = @g", ("@g", groupId));
+        }
+    }
+
+    [Fact]
+    public void GoingToABlankPageIsRefused()
+    {
+        var site = Site.SignIn().Get("/Unit.aspx").Set("txtPageNo", "").Click("btnGrdGO");
+        Assert.Contains("Can't go by Zero(0) or blank text.", site.Html);
+    }
+}
+
+public class Part045MarksEntryTests
+{
+    /// <summary>A student of a new class-section in a new exam group with one unit and one planned subject, and a
+    /// teacher of the branch (the teacher list, and the class list after it, are filled only when the branch has staff).</summary>
+    static (long cls, long sec, long group, long unit, long subject, long student, long teacher) Plan(decimal theoryMax, decimal practicalMax)
+    {
+        var (cls, sec, _, _) = Part045Db.ClassSection();
+        long teacher = Part045Db.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", Part045Db.Unique("P045 Teacher")));
+        long group = Part045Db.Insert("INSERT INTO mstExamGroup (TableName, BranchID, ShortName, FullName, FY) VALUES ('ExamClassGroup', 1, 'P045', @g, @fy)",
+            ("@g", Part045Db.Unique("P045 Group")), ("@fy", Part045Db.FY));
+        Site.Sql("INSERT INTO mstExamClassGroup (FY, FYID, BranchID, ExamGroupID, ClassID, SectionID) VALUES (@fy, 1, 1, @g, @c, @s)",
+            ("@fy", Part045Db.FY), ("@g", group), ("@c", cls), ("@s", sec));
+        long unit = Part045Db.Insert("INSERT INTO mstExamUnit (FY, FYID, ExamClassGroupID, UnitName, OrderID) VALUES (@fy, 1, @g, @u, 1)",
+            ("@fy", Part045Db.FY), ("@g", group), ("@u", Part045Db.Unique("P045 Unit")));
+        long subject = Part045Db.Insert("INSERT INTO mstExamSubject (SubjectName, Display, OrderID) VALUES (@n, 'YES', 1)", ("@n", Part045Db.Unique("P045 Subject")));
+        Site.Sql("INSERT INTO mstExamPlan (FY, FYID, ExamClassGroupID, UnitID, SubjectID, EnterMode, CTheoryMaxMarks, CPracticalMaxMarks) VALUES (@fy, 1, @g, @u, @s, 'M', @t, @p)",
+            ("@fy", Part045Db.FY), ("@g", group), ("@u", unit), ("@s", subject), ("@t", theoryMax), ("@p", practicalMax));
+        long student = Part045Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID, RollNo) VALUES (@fy, 1, 'P045', @n, @c, @s, 1)",
+            ("@fy", Part045Db.FY), ("@n", Part045Db.Unique("P045 Student")), ("@c", cls), ("@s", sec));
+        return (cls, sec, group, unit, subject, student, teacher);
+    }
+
+    static void Drop((long cls, long sec, long group, long unit, long subject, long student, long teacher) p)
+    {
+        Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", p.teacher));
+        Site.Sql("DELETE FROM tblExamMarksEntry WHERE AdmissionID = @a", ("@a", p.student));
+        Site.Sql("DELETE FROM tblAdmission WHERE ID = @a", ("@a", p.student));
+        Site.Sql("DELETE FROM mstExamPlan WHERE ExamClassGroupID = @g", ("@g", p.group));
+        Site.Sql("DELETE FROM mstExamSubject WHERE ID = @s", ("@s", p.subject));
+        Site.Sql("DELETE FROM mstExamUnit WHERE ID = @u", ("@u", p.unit));
+        Site.Sql("DELETE FROM mstExamClassGroup WHERE ExamGroupID = @g", ("@g", p.group));
+        Site.Sql("DELETE FROM mstExamGroup WHERE ID = @g", ("@g", p.group));
+        Part045Db.DropClassSection(p.cls, p.sec);
+    }
+
+    /// <summary>Signs in and picks the class-section, unit and subject of the plan.</summary>
+    static Site Open((long cls, long sec, long group, long unit, long subject, long student, long teacher) p) =>
+        Site.SignIn().Get("/Exam/MarksEntry.aspx")
+            .Set("ddlTeacher", "0").Set("ddlClass", p.cls + "-" + p.sec).Event("ddlClass")
+            .Set("ddlClassGroup", p.group.ToString()).Set("ddlUnit", p.unit.ToString()).Event("ddlUnit")
+            .Set("ddlSubject", p.subject.ToString()).Event("ddlSubject");
+
+    [Fact]
+    public void MarksOfTheStudentSave()
+    {
+        var p = Plan(80, 20);
+        try
+        {
+            var site = Open(p);
+            Assert.Contains(">80<", site.Html);
+            site.Set("lblThMarks", "67").Set("lblPrMarks", "15").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part045Db.Count("SELECT COUNT(*) FROM tblExamMarksEntry WHERE FY = @fy AND AdmissionID = @a AND SubjectID = @s AND UnitID = @u AND TMarks = '67' AND PMarks = '15'",
+                ("@fy", Part045Db.FY), ("@a", p.student), ("@s", p.subject), ("@u", p.unit)));
+        }
+        finally
+        {
+            Drop(p);
+        }
+    }
+
+    [Fact]
+    public void SubjectWithoutPlannedMarksAsksForThePlan()
+    {
+        var p = Plan(0, 0);
+        try
+        {
+            var site = Open(p);
+            Assert.Contains("Please make exam plan first..!", site.Html);
+            Assert.Matches("<input[^>]*name=\"[^\"]*\\$btnSave\"[^>]*disabled", site.Html);
+        }
+        finally
+        {
+            Drop(p);
+        }
+    }
+}
+
+public class Part045ResultPublishClassWiseTests
+{
+    [Fact]
+    public void CheckedClassIsPublishedForTheTerm()
+    {
+        var (cls, sec, className, section) = Part045Db.ClassSection();
+        long termId = Part045Db.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", Part045Db.Unique("P045 Term")));
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/ResultPublishClassWise.aspx").Set("ddlBranch", "1").Set("ddlterm", termId.ToString()).Event("ddlterm");
+            site.Set(Part045Db.RowCheckBox(site.Html, "ChkChild", className, section), "on").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part045Db.Count("SELECT COUNT(*) FROM mstExamPublishDate WHERE FY = @fy AND BranchID = 1 AND TermID = @t AND ClassID = @c AND SectionID = @s",
+                ("@fy", Part045Db.FY), ("@t", termId), ("@c", cls), ("@s", sec)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstExamPublishDate WHERE TermID = @t", ("@t", termId));
+            Site.Sql("DELETE FROM mstExamTerm WHERE ID = @t", ("@t", termId));
+            Part045Db.DropClassSection(cls, sec);
+        }
+    }
+
+    [Fact]
+    public void SavingWithNoClassCheckedIsRefused()
+    {
+        long termId = Part045Db.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", Part045Db.Unique("P045 Term")));
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/ResultPublishClassWise.aspx").Set("ddlterm", termId.ToString()).Event("ddlterm").Click("btnSave");
+            Assert.Contains("Atleast one Class must be selected", site.Html);
+            Assert.Equal(0, Part045Db.Count("SELECT COUNT(*) FROM mstExamPublishDate WHERE TermID = @t", ("@t", termId)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstExamTerm WHERE ID = @t", ("@t", termId));
+        }
+    }
+}
+
+public class Part045SetClassInchargeTests
+{
+    [Fact]
+    public void CheckedClassGetsTheStaffAsIncharge()
+    {
+        var (cls, sec, className, section) = Part045Db.ClassSection();
+        string emp = Part045Db.Unique("P045 Staff");
+        long empId = Part045Db.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", emp));
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/SetClassIncharge.aspx").Set("ddlExamClass", empId.ToString()).Event("ddlExamClass");
+            site.Set(Part045Db.RowCheckBox(site.Html, "ChkChild", className, section), "on").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Contains(emp, site.Html);
+            Assert.Equal(1, Part045Db.Count("SELECT COUNT(*) FROM mstClassIncharge WHERE FY = @fy AND BranchID = 1 AND EmpID = @e AND ClassID = @c AND SectionID = @s",
+                ("@fy", Part045Db.FY), ("@e", empId), ("@c", cls), ("@s", sec)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstClassIncharge WHERE EmpID = @e", ("@e", empId));
+            Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", empId));
+            Part045Db.DropClassSection(cls, sec);
+        }
+    }
+
+    [Fact]
+    public void SavingWithNoClassCheckedIsRefused()
+    {
+        string emp = Part045Db.Unique("P045 Staff");
+        long empId = Part045Db.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", emp));
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/SetClassIncharge.aspx").Set("ddlExamClass", empId.ToString()).Event("ddlExamClass").Click("btnSave");
+            Assert.Contains("Atleast one Class must be selected", site.Html);
+            Assert.Equal(0, Part045Db.Count("SELECT COUNT(*) FROM mstClassIncharge WHERE EmpID = @e", ("@e", empId)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", empId));
+        }
+    }
+}
