@@ -107,7 +107,7 @@ public class Site
             Fields[Attr(m.Groups[1].Value, "name")] = chosen == null ? "" : WebUtility.HtmlDecode(Attr(chosen, "value"));
         }
         foreach (Match m in Regex.Matches(Html, @"<textarea\b([^>]*)>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
-            Fields[Attr(m.Groups[1].Value, "name")] = WebUtility.HtmlDecode(m.Groups[2].Value);
+            Fields[Attr(m.Groups[1].Value, "name")] = WebUtility.HtmlDecode(Regex.Replace(m.Groups[2].Value, @"^\r?\n", ""));
     }
 
     static string Attr(string tag, string name)

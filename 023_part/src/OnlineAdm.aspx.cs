@@ -789,12 +789,13 @@ string TransactionDateTime, string CustVar, string HesReq, string RedirectUrl)
                 signature = byteToHexString(hmacBytes512).ToLower();
 
                 postdata = postdata.Replace("[signature]", signature);
-                string parampath = "C:\\\\logs";
+                // The site's own log folder (C:\\logs, a Windows folder, cannot be made on this server).
+                string parampath = HttpContext.Current.Server.MapPath("~/App_Data/logs");
                 if (!System.IO.Directory.Exists(parampath))
                 {
                     System.IO.Directory.CreateDirectory(parampath);
                 }
-                parampath = parampath + "\\" + DateTime.Today.ToString("dd-MM-yy") + ".txt";
+                parampath = Path.Combine(parampath, DateTime.Today.ToString("dd-MM-yy") + ".txt");
                 if (!File.Exists(parampath))
                 {
                     File.Create(parampath).Dispose();

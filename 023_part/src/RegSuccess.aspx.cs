@@ -133,14 +133,15 @@ public partial class RegSuccess : System.Web.UI.Page
             url = url.Replace("[signature]", signature);
 
 
-            string logpath = @"C:\\logs";
+            // The site's own log folder (C:\\logs, a Windows folder, cannot be made on this server).
+            string logpath = HttpContext.Current.Server.MapPath("~/App_Data/logs");
 
             if (!Directory.Exists(logpath))
             {
                 Directory.CreateDirectory(logpath);
             }
             // There is one log file per day, named by day, month and two-digit year.
-            logpath = logpath + "\\" + DateTime.Today.ToString("dd-MM-yy") + ".txt";
+            logpath = Path.Combine(logpath, DateTime.Today.ToString("dd-MM-yy") + ".txt");
             if (!File.Exists(logpath))
             {
                 File.Create(logpath).Dispose();

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using System.Data.SqlClient;
+using MySqlConnector;
 using System.Configuration;
 using System.Data.OleDb;
 using System.Data;
@@ -23,9 +23,9 @@ public partial class Fees_OnlineFExcelExport : System.Web.UI.Page
     private void BindGridview()
     {
         string constr = ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString;
-        using (SqlConnection con = new SqlConnection(constr))
+        using (MySqlConnection con = new MySqlConnection(constr))
         {
-            SqlCommand cmd = new SqlCommand("spGetAllEmployee", con);
+            MySqlCommand cmd = new MySqlCommand("spGetAllEmployee", con);
             cmd.CommandType = CommandType.StoredProcedure;
             con.Open();
             GridView1.DataSource = cmd.ExecuteReader();
@@ -38,7 +38,7 @@ public partial class Fees_OnlineFExcelExport : System.Web.UI.Page
         {
             try
             {
-                string baseFolder = "\\\\203.0.113.10\\Media\\";
+                string baseFolder = ConfigurationManager.AppSettings["MediaFolder"];
                 string fileName = Path.GetFileName(FileUpload1.FileName);
                 string path = Path.GetFullPath(Path.Combine(baseFolder, fileName));
                 if (string.IsNullOrEmpty(fileName) || !path.StartsWith(baseFolder, StringComparison.OrdinalIgnoreCase))
@@ -56,7 +56,7 @@ public partial class Fees_OnlineFExcelExport : System.Web.UI.Page
                     DbDataReader dr = cmd.ExecuteReader();
 
                     string consString = ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString;
-                    SqlBulkCopy sqlBulkCopy = new SqlBulkCopy(consString);
+                    MySqlBulkCopy sqlBulkCopy = new MySqlBulkCopy(new MySqlConnection(consString));
                     sqlBulkCopy.DestinationTableName = "pelderix_tblonlinefees";
 
                     sqlBulkCopy.WriteToServer(dr);

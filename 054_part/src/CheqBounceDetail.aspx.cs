@@ -9,7 +9,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
 
-public partial class Fees_CheqBounceDetail : System.Web.UI.Page
+public partial class Fees_ChequeClear : System.Web.UI.Page
 {
     string Branchtype = string.Empty;
 

@@ -10,7 +10,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using WebService;
 
-public partial class Masters_FeeDueAdv : System.Web.UI.Page
+public partial class Masters_StudentFeeDueAdv : System.Web.UI.Page
 {
     private string Branchtype = string.Empty;
     protected global::System.Web.Profile.DefaultProfile Profile
@@ -714,12 +714,12 @@ public partial class Masters_FeeDueAdv : System.Web.UI.Page
     private void BindgrdShowAllStudent()
     {
         DataTable dt = new DataTable();
-        using (System.Data.SqlClient.SqlConnection sqlCon = new System.Data.SqlClient.SqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
+        using (MySqlConnector.MySqlConnection sqlCon = new MySqlConnector.MySqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
         {
             try
             {
                 String query = "USP_masterBindData";
-                using (System.Data.SqlClient.SqlCommand sqlCmd = new System.Data.SqlClient.SqlCommand(query, sqlCon))
+                using (MySqlConnector.MySqlCommand sqlCmd = new MySqlConnector.MySqlCommand(query, sqlCon))
                 {
                     sqlCmd.CommandType = CommandType.StoredProcedure;
 
@@ -735,7 +735,16 @@ public partial class Masters_FeeDueAdv : System.Web.UI.Page
                         sqlCmd.Parameters.AddWithValue("SearchMob", txtSarchFatherName.Text);
                     }
                     sqlCon.Open();
-                    using (System.Data.SqlClient.SqlDataAdapter adapt = new System.Data.SqlClient.SqlDataAdapter(sqlCmd))
+                    // Parameters of the procedure this call leaves out go as NULL, as SQL Server's "= NULL" defaults did.
+                    MySqlConnector.MySqlCommand probe = new MySqlConnector.MySqlCommand(query, sqlCon);
+                    probe.CommandType = CommandType.StoredProcedure;
+                    MySqlConnector.MySqlCommandBuilder.DeriveParameters(probe);
+                    foreach (MySqlConnector.MySqlParameter p in probe.Parameters)
+                    {
+                        if (sqlCmd.Parameters.IndexOf(p.ParameterName.TrimStart('@')) < 0 && sqlCmd.Parameters.IndexOf(p.ParameterName) < 0)
+                            sqlCmd.Parameters.AddWithValue(p.ParameterName, DBNull.Value);
+                    }
+                    using (MySqlConnector.MySqlDataAdapter adapt = new MySqlConnector.MySqlDataAdapter(sqlCmd))
                     {
                         adapt.Fill(dt);
                     }

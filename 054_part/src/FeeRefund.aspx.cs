@@ -1,7 +1,7 @@
 using System;
 using System.Configuration;
 using System.Data;
-using System.Data.SqlClient;
+using MySqlConnector;
 using System.Net;
 using System.IO;
 using System.Collections;
@@ -65,8 +65,8 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
     Label lblGToPayAmount;
     TextBox txtPaidAmount;
     Double ConcAmount, ToPayAmount, paid, Adv, Due, Fees;
-    SqlCommand _cmd = null;
-    SqlConnection _con = null;
+    MySqlCommand _cmd = null;
+    MySqlConnection _con = null;
     System.Data.DataTable result = null;
 
     List<SortFeegrid> sortFeegridList = null;
@@ -628,12 +628,12 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
     private void BindLastFeeReceiptDetail()
     {
         System.Data.DataTable dt = new System.Data.DataTable();
-        using (SqlConnection connection = new SqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
+        using (MySqlConnection connection = new MySqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
         {
             try
             {
                 string namequery = "USP_tblFee";
-                using (SqlCommand cmd = new SqlCommand(namequery, connection))
+                using (MySqlCommand cmd = new MySqlCommand(namequery, connection))
                 {
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("@FY", Session["FY"]);
@@ -641,7 +641,8 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                     cmd.Parameters.AddWithValue("@AdmissionID", lblAdmissionID.Text);
                     cmd.Parameters.AddWithValue("@Identity", "LastReceiptDetail");
                     connection.Open();
-                    using (SqlDataAdapter sda = new SqlDataAdapter(cmd))
+                    AddOmittedParameters(cmd);
+                    using (MySqlDataAdapter sda = new MySqlDataAdapter(cmd))
                     {
                         sda.Fill(dt);
                     }
@@ -668,18 +669,19 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
     private void GetRptCode()
     {
         System.Data.DataTable dt = new System.Data.DataTable();
-        using (SqlConnection connection = new SqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
+        using (MySqlConnection connection = new MySqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
         {
             try
             {
                 string name = "USP_tblFee";
-                using (SqlCommand cmd = new SqlCommand(name, connection))
+                using (MySqlCommand cmd = new MySqlCommand(name, connection))
                 {
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("@BranchID", lblBranchID.Text);
                     cmd.Parameters.AddWithValue("@Identity", "GetRptCode");
                     connection.Open();
-                    using (SqlDataAdapter sda = new SqlDataAdapter(cmd))
+                    AddOmittedParameters(cmd);
+                    using (MySqlDataAdapter sda = new MySqlDataAdapter(cmd))
                     {
                         sda.Fill(dt);
                     }
@@ -699,12 +701,12 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
     private void BindStudentInfo(string ADMNO)
     {
         System.Data.DataTable dt = new System.Data.DataTable();
-        using (SqlConnection connection = new SqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
+        using (MySqlConnection connection = new MySqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
         {
             try
             {
                 string namequery = "USP_SearchAdmission";
-                using (SqlCommand cmd = new SqlCommand(namequery, connection))
+                using (MySqlCommand cmd = new MySqlCommand(namequery, connection))
                 {
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("@AdmissionNo", ADMNO);
@@ -712,7 +714,8 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                     cmd.Parameters.AddWithValue("@Userid", Session["Userid"]);
                     cmd.Parameters.AddWithValue("@Identity", "SearchAddmission");
                     connection.Open();
-                    using (SqlDataAdapter sda = new SqlDataAdapter(cmd))
+                    AddOmittedParameters(cmd);
+                    using (MySqlDataAdapter sda = new MySqlDataAdapter(cmd))
                     {
                         sda.Fill(dt);
                     }
@@ -798,12 +801,12 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
     private void BindgrdShowAllStudent()
     {
         System.Data.DataTable dt = new System.Data.DataTable();
-        using (SqlConnection connection = new SqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
+        using (MySqlConnection connection = new MySqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
         {
             try
             {
                 string namequery = "USP_masterBindData";
-                using (SqlCommand cmd = new SqlCommand(namequery, connection))
+                using (MySqlCommand cmd = new MySqlCommand(namequery, connection))
                 {
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("@Identity", "SearchAllStudent");
@@ -818,7 +821,8 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                         cmd.Parameters.AddWithValue("SearchMob", txtSarchFatherName.Text);
                     }
                     connection.Open();
-                    using (SqlDataAdapter sda = new SqlDataAdapter(cmd))
+                    AddOmittedParameters(cmd);
+                    using (MySqlDataAdapter sda = new MySqlDataAdapter(cmd))
                     {
                         sda.Fill(dt);
                     }
@@ -873,8 +877,8 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
     }
     private async void SendSMS(int FeeID, string StuName, string MobileNo)
     {
-        SqlCommand _cmd = null;
-        SqlConnection _con = new SqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString);
+        MySqlCommand _cmd = null;
+        MySqlConnection _con = new MySqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString);
         HttpWebResponse res = null;
         int status = 0;
         FcmService fcmService = null;
@@ -887,7 +891,7 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
             fcmService = new FcmService();
             wt = new WhatsappWeb();
             string namequery = "USP_mstMessageTemplate";
-            using (_cmd = new SqlCommand(namequery, _con))
+            using (_cmd = new MySqlCommand(namequery, _con))
             {
                 _cmd.CommandType = CommandType.StoredProcedure;
                 _cmd.Parameters.AddWithValue("@Identity", "GetDataForMessageSendingOnFee");
@@ -902,7 +906,8 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                 _cmd.Parameters.AddWithValue("@FeeID", FeeID);
                 _cmd.Parameters.AddWithValue("@FY", Session["FY"]);
                 _con.Open();
-                using (SqlDataAdapter sda = new SqlDataAdapter(_cmd))
+                AddOmittedParameters(_cmd);
+                using (MySqlDataAdapter sda = new MySqlDataAdapter(_cmd))
                 {
                     sda.Fill(ds);
                 }
@@ -1757,20 +1762,21 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
     private void BindStudentLastfee(string ADMNO)
     {
         System.Data.DataTable dt = new System.Data.DataTable();
-        using (SqlConnection connection = new SqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
+        using (MySqlConnection connection = new MySqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
         {
             try
             {
 
                 string namequery = "USP_tblFee";
-                using (SqlCommand cmd = new SqlCommand(namequery, connection))
+                using (MySqlCommand cmd = new MySqlCommand(namequery, connection))
                 {
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("@FY", Session["FY"]);
                     cmd.Parameters.AddWithValue("@AdmissionNo ", ADMNO);
                     cmd.Parameters.AddWithValue("@Identity", "LastFyDue");
                     connection.Open();
-                    using (SqlDataAdapter sda = new SqlDataAdapter(cmd))
+                    AddOmittedParameters(cmd);
+                    using (MySqlDataAdapter sda = new MySqlDataAdapter(cmd))
                     {
                         sda.Fill(dt);
                     }
@@ -1885,19 +1891,20 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
     private void GetData(int AID)
     {
         System.Data.DataTable dt = new System.Data.DataTable();
-        using (SqlConnection connection = new SqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
+        using (MySqlConnection connection = new MySqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
         {
             try
             {
 
                 string namequery = "USP_tblFeeRefund";
-                using (SqlCommand cmd = new SqlCommand(namequery, connection))
+                using (MySqlCommand cmd = new MySqlCommand(namequery, connection))
                 {
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("@Identity", "EditData");
                     cmd.Parameters.AddWithValue("@ID", AID);
                     connection.Open();
-                    using (SqlDataAdapter sda = new SqlDataAdapter(cmd))
+                    AddOmittedParameters(cmd);
+                    using (MySqlDataAdapter sda = new MySqlDataAdapter(cmd))
                     {
                         sda.Fill(dt);
                     }
@@ -2057,17 +2064,19 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
         try
         {
             string DbConn = ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString;
-            _con = new SqlConnection(DbConn);
+            _con = new MySqlConnection(DbConn);
             ICollection key = values.Keys;
-            _cmd = new SqlCommand(qry, _con);
+            _cmd = new MySqlCommand(qry, _con);
             _con.Open();
             _cmd.CommandType = CommandType.StoredProcedure;
             _cmd.CommandTimeout = 14000;
             foreach (string k in key)
             {
-                _cmd.Parameters.AddWithValue(k, values[k]);
+                // A table-valued parameter goes to MariaDB as a JSON array of its rows (read with JSON_TABLE).
+                _cmd.Parameters.AddWithValue(k, values[k] is System.Data.DataTable ? TableAsJson((System.Data.DataTable)values[k]) : values[k]);
             }
-            SqlDataAdapter sda = new SqlDataAdapter(_cmd);
+            AddOmittedParameters(_cmd);
+            MySqlDataAdapter sda = new MySqlDataAdapter(_cmd);
             result = new System.Data.DataTable();
             sda.Fill(result);
             _con.Close();
@@ -2086,6 +2095,40 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
             _cmd.Dispose();
             result = null;
         }
+    }
+    /// <summary>
+    /// Sends each parameter that the procedure declares and the call leaves out as NULL, as SQL Server's
+    /// "= NULL" defaults did; MySqlConnector refuses a call that lacks one.
+    /// </summary>
+    private static void AddOmittedParameters(MySqlCommand cmd)
+    {
+        MySqlCommand probe = new MySqlCommand(cmd.CommandText, cmd.Connection);
+        probe.CommandType = CommandType.StoredProcedure;
+        MySqlCommandBuilder.DeriveParameters(probe);
+        foreach (MySqlParameter p in probe.Parameters)
+        {
+            string name = p.ParameterName.TrimStart('@');
+            if (cmd.Parameters.IndexOf(name) < 0 && cmd.Parameters.IndexOf("@" + name) < 0)
+                cmd.Parameters.AddWithValue("@" + name, DBNull.Value);
+        }
+    }
+
+    /// <summary>
+    /// The rows of a table-valued parameter as a JSON array of {"Column": value, ...}.
+    /// </summary>
+    private static string TableAsJson(System.Data.DataTable table)
+    {
+        List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();
+        foreach (DataRow row in table.Rows)
+        {
+            Dictionary<string, object> item = new Dictionary<string, object>();
+            foreach (DataColumn column in table.Columns)
+            {
+                item[column.ColumnName] = row[column] == DBNull.Value ? null : row[column];
+            }
+            rows.Add(item);
+        }
+        return new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(rows);
     }
     private void UpdateStudent()
     {

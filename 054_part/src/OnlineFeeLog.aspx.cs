@@ -4,7 +4,7 @@ using System.Configuration;
 using System.Data;
 using System.Linq;
 using System.Collections.Generic;
-using System.Data.SqlClient;
+using MySqlConnector;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
@@ -414,7 +414,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
         //Setting SSL Enabled HTTP      
         System.Net.ServicePointManager.Expect100Continue = true;
         System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3 | System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
-        System.Net.HttpWebRequest _azampHttpWebRequest = (System.Net.HttpWebRequest)(System.Net.WebRequest.Create("https://payment.atomtech.in/paynetz/vfts"));
+        System.Net.HttpWebRequest _azampHttpWebRequest = (System.Net.HttpWebRequest)(System.Net.WebRequest.Create(new Uri(Request.Url, ConfigurationManager.AppSettings["AtomVerifyUrl"])));
 
         string _azampData = "merchantid=" + System.Uri.EscapeDataString(merchandid.ToString());
         _azampData += "&merchanttxnid=" + System.Uri.EscapeDataString(transactionid.ToString());
@@ -604,7 +604,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                 //Setting SSL Enabled HTTP      
                 System.Net.ServicePointManager.Expect100Continue = true;
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Ssl3 | System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
-                System.Net.HttpWebRequest _azampHttpWebRequest = (System.Net.HttpWebRequest)(System.Net.WebRequest.Create("https://payment.atomtech.in/paynetz/vfts"));
+                System.Net.HttpWebRequest _azampHttpWebRequest = (System.Net.HttpWebRequest)(System.Net.WebRequest.Create(new Uri(Request.Url, ConfigurationManager.AppSettings["AtomVerifyUrl"])));
 
                 string _azampData = "merchantid=" + System.Uri.EscapeDataString(MerchandID.ToString());
                 _azampData += "&merchanttxnid=" + System.Uri.EscapeDataString(TransactionID.ToString());
@@ -740,7 +740,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
         if (e.CommandName == "Import")
         {
             string id = e.CommandArgument.ToString();
-            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
+            using (MySqlConnection con = new MySqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
             {
                 Monthvalidationcheck();
 
@@ -778,59 +778,68 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                 ObjDALData = null;
                 htable = null;
                 dt = null;
-                SqlCommand cmd = new SqlCommand("select * from PELDERIX_tblFee where  fy=@FY and admissionid=@AdmissionID and TxnId = @TxnId ", con);
+                MySqlCommand cmd = new MySqlCommand("select * from PELDERIX_tblFee where  fy=@FY and admissionid=@AdmissionID and TxnId = @TxnId ", con);
                 cmd.Parameters.AddWithValue("@FY", FY);
                 cmd.Parameters.AddWithValue("@AdmissionID", admissionid);
                 cmd.Parameters.AddWithValue("@TxnId", txnid);
-                SqlDataAdapter ad = new SqlDataAdapter(cmd);
+                MySqlDataAdapter ad = new MySqlDataAdapter(cmd);
                 DataSet ds = new DataSet();
                 ad.Fill(ds);
                 DataTable dt1 = new DataTable();
                 dt1 = ds.Tables[0];
                 if (ds.Tables[0].Rows.Count == 0)
                 {
-                    SqlCommand cmd1 = new SqlCommand(string.Empty, con);
+                    MySqlCommand cmd1 = new MySqlCommand(string.Empty, con);
                     cmd1.CommandText = "select * from PELDERIX_tblFeeReceiptMonth where  feetype='Regular' and fy=@FY and admissionid=@AdmissionID and  FeeMonthID IN (" + AddMonthParameters(cmd1, months) + ")";
                     cmd1.Parameters.AddWithValue("@FY", FY);
                     cmd1.Parameters.AddWithValue("@AdmissionID", admissionid);
-                    SqlDataAdapter ad1 = new SqlDataAdapter(cmd1);
+                    MySqlDataAdapter ad1 = new MySqlDataAdapter(cmd1);
                     DataSet ds1 = new DataSet();
                     ad1.Fill(ds1);
                     DataTable dt2 = new DataTable();
                     dt2 = ds1.Tables[0];
                     if (ds1.Tables[0].Rows.Count == 0)
                     {
-                        SqlCommand cmd2 = new SqlCommand("USP_Parent", con);
+                        MySqlCommand cmd2 = new MySqlCommand("USP_Parent", con);
                         try
                         {
                             cmd2.CommandType = System.Data.CommandType.StoredProcedure;
-                            cmd2.Parameters.Add(new SqlParameter("FY", FY));
-                            cmd2.Parameters.Add(new SqlParameter("BranchID", branch));
-                            cmd2.Parameters.Add(new SqlParameter("AdmissionID", admissionid));
-                            cmd2.Parameters.Add(new SqlParameter("PayMonth", months));
+                            cmd2.Parameters.Add(new MySqlParameter("FY", FY));
+                            cmd2.Parameters.Add(new MySqlParameter("BranchID", branch));
+                            cmd2.Parameters.Add(new MySqlParameter("AdmissionID", admissionid));
+                            cmd2.Parameters.Add(new MySqlParameter("PayMonth", months));
                             DateTime dt3 = Convert.ToDateTime(Reciptdate);
-                            cmd2.Parameters.Add(new SqlParameter("ReceiptDate", dt3.ToString("dd-MM-yyyy")));
-                            cmd2.Parameters.Add(new SqlParameter("PayableAmount", Amount));
-                            cmd2.Parameters.Add(new SqlParameter("Months", months));
-                            cmd2.Parameters.Add(new SqlParameter("Identity", "FeeSave"));
-                            cmd2.Parameters.Add(new SqlParameter("FeeType", "Regular"));
-                            cmd2.Parameters.Add(new SqlParameter("mihpayid", Mihpayid));
-                            cmd2.Parameters.Add(new SqlParameter("mode", "Online"));
-                            cmd2.Parameters.Add(new SqlParameter("status", "SUCCESS"));
-                            cmd2.Parameters.Add(new SqlParameter("txnid", txnid));
-                            cmd2.Parameters.Add(new SqlParameter("amount", Amount));
-                            cmd2.Parameters.Add(new SqlParameter("Error", "-"));
-                            cmd2.Parameters.Add(new SqlParameter("PG_TYPE", "-"));
-                            cmd2.Parameters.Add(new SqlParameter("bank_ref_num", "Ok"));
-                            cmd2.Parameters.Add(new SqlParameter("unmappedstatus", "-"));
-                            cmd2.Parameters.Add(new SqlParameter("bankcode", "-"));
-                            cmd2.Parameters.Add(new SqlParameter("Paystatus", "SUCCESS"));
-                            cmd2.Parameters.Add(new SqlParameter("MonthIDs", months));
-                            cmd2.Parameters.Add(new SqlParameter("MerchantId", merchantid));
-                            cmd2.Parameters.Add(new SqlParameter("PrivateKey", ""));
-                            bool flag1 = con.State == ConnectionState.Open;
+                            cmd2.Parameters.Add(new MySqlParameter("ReceiptDate", dt3.ToString("dd-MM-yyyy")));
+                            cmd2.Parameters.Add(new MySqlParameter("PayableAmount", Amount));
+                            cmd2.Parameters.Add(new MySqlParameter("Months", months));
+                            cmd2.Parameters.Add(new MySqlParameter("Identity", "FeeSave"));
+                            cmd2.Parameters.Add(new MySqlParameter("FeeType", "Regular"));
+                            cmd2.Parameters.Add(new MySqlParameter("mihpayid", Mihpayid));
+                            cmd2.Parameters.Add(new MySqlParameter("mode", "Online"));
+                            cmd2.Parameters.Add(new MySqlParameter("status", "SUCCESS"));
+                            cmd2.Parameters.Add(new MySqlParameter("txnid", txnid));
+                            cmd2.Parameters.Add(new MySqlParameter("amount", Amount));
+                            cmd2.Parameters.Add(new MySqlParameter("Error", "-"));
+                            cmd2.Parameters.Add(new MySqlParameter("PG_TYPE", "-"));
+                            cmd2.Parameters.Add(new MySqlParameter("bank_ref_num", "Ok"));
+                            cmd2.Parameters.Add(new MySqlParameter("unmappedstatus", "-"));
+                            cmd2.Parameters.Add(new MySqlParameter("bankcode", "-"));
+                            cmd2.Parameters.Add(new MySqlParameter("Paystatus", "SUCCESS"));
+                            cmd2.Parameters.Add(new MySqlParameter("MonthIDs", months));
+                            cmd2.Parameters.Add(new MySqlParameter("MerchantId", merchantid));
+                            cmd2.Parameters.Add(new MySqlParameter("PrivateKey", ""));
+bool flag1 = con.State == ConnectionState.Open;
                             if (!flag1)
                                 con.Open();
+                            // Parameters of USP_Parent this call leaves out go as NULL, as SQL Server's "= NULL" defaults did.
+                            MySqlCommand probe = new MySqlCommand("USP_Parent", con);
+                            probe.CommandType = System.Data.CommandType.StoredProcedure;
+                            MySqlCommandBuilder.DeriveParameters(probe);
+                            foreach (MySqlParameter p in probe.Parameters)
+                            {
+                                if (cmd2.Parameters.IndexOf(p.ParameterName.TrimStart('@')) < 0 && cmd2.Parameters.IndexOf(p.ParameterName) < 0)
+                                    cmd2.Parameters.AddWithValue(p.ParameterName, DBNull.Value);
+                            }
                             object obj = cmd2.ExecuteNonQuery();
                             if (flag1)
                                 con.Close();
@@ -848,7 +857,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                             }
                         }
 
-                        SqlCommand cmd3 = new SqlCommand("Update pelderix_tblonlinefeelog Set Status='SUCCESS' where ID= @ID ", con);
+                        MySqlCommand cmd3 = new MySqlCommand("Update pelderix_tblonlinefeelog Set Status='SUCCESS' where ID= @ID ", con);
                         cmd3.Parameters.AddWithValue("@ID", id);
                         bool flag2 = con.State == ConnectionState.Open;
                         if (!flag2)
@@ -1167,7 +1176,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
     {
         try
         {
-            using (SqlConnection con = new SqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
+            using (MySqlConnection con = new MySqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
             {
                 string branch = string.Empty;
                 string FY = string.Empty;
@@ -1203,22 +1212,22 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                 ObjDALData = null;
                 htable = null;
                 dt = null;
-                SqlCommand cmd = new SqlCommand("select * from PELDERIX_tblFee where  fy=@FY and admissionid=@AdmissionID and TxnId = @TxnId ", con);
+                MySqlCommand cmd = new MySqlCommand("select * from PELDERIX_tblFee where  fy=@FY and admissionid=@AdmissionID and TxnId = @TxnId ", con);
                 cmd.Parameters.AddWithValue("@FY", FY);
                 cmd.Parameters.AddWithValue("@AdmissionID", admissionid);
                 cmd.Parameters.AddWithValue("@TxnId", txnid);
-                SqlDataAdapter ad = new SqlDataAdapter(cmd);
+                MySqlDataAdapter ad = new MySqlDataAdapter(cmd);
                 DataSet ds = new DataSet();
                 ad.Fill(ds);
                 DataTable dt1 = new DataTable();
                 dt1 = ds.Tables[0];
                 if (ds.Tables[0].Rows.Count == 0)
                 {
-                    SqlCommand cmd1 = new SqlCommand(string.Empty, con);
+                    MySqlCommand cmd1 = new MySqlCommand(string.Empty, con);
                     cmd1.CommandText = "select * from PELDERIX_tblFeeReceiptMonth where  feetype='Regular' and fy=@FY and admissionid=@AdmissionID and FeeMonthID IN (" + AddMonthParameters(cmd1, months) + ")";
                     cmd1.Parameters.AddWithValue("@FY", FY);
                     cmd1.Parameters.AddWithValue("@AdmissionID", admissionid);
-                    SqlDataAdapter ad1 = new SqlDataAdapter(cmd1);
+                    MySqlDataAdapter ad1 = new MySqlDataAdapter(cmd1);
                     DataSet ds1 = new DataSet();
                     ad1.Fill(ds1);
                     DataTable dt2 = new DataTable();
@@ -1226,38 +1235,47 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                     if (ds1.Tables[0].Rows.Count == 0)
                     {
 
-                        SqlCommand cmd2 = new SqlCommand("USP_Parent", con);
+                        MySqlCommand cmd2 = new MySqlCommand("USP_Parent", con);
                         try
                         {
 
                             cmd2.CommandType = System.Data.CommandType.StoredProcedure;
-                            cmd2.Parameters.Add(new SqlParameter("FY", FY));
-                            cmd2.Parameters.Add(new SqlParameter("BranchID", branch));
-                            cmd2.Parameters.Add(new SqlParameter("AdmissionID", admissionid));
-                            cmd2.Parameters.Add(new SqlParameter("PayMonth", months));
+                            cmd2.Parameters.Add(new MySqlParameter("FY", FY));
+                            cmd2.Parameters.Add(new MySqlParameter("BranchID", branch));
+                            cmd2.Parameters.Add(new MySqlParameter("AdmissionID", admissionid));
+                            cmd2.Parameters.Add(new MySqlParameter("PayMonth", months));
                             DateTime dt3 = Convert.ToDateTime(Reciptdate);
-                            cmd2.Parameters.Add(new SqlParameter("ReceiptDate", dt3.ToString("dd-MM-yyyy")));
-                            cmd2.Parameters.Add(new SqlParameter("PayableAmount", Amount));
-                            cmd2.Parameters.Add(new SqlParameter("Months", months));
-                            cmd2.Parameters.Add(new SqlParameter("Identity", "FeeSave"));
-                            cmd2.Parameters.Add(new SqlParameter("FeeType", "Regular"));
-                            cmd2.Parameters.Add(new SqlParameter("mihpayid", Mihpayid));
-                            cmd2.Parameters.Add(new SqlParameter("mode", "Online"));
-                            cmd2.Parameters.Add(new SqlParameter("status", "SUCCESS"));
-                            cmd2.Parameters.Add(new SqlParameter("txnid", txnid));
-                            cmd2.Parameters.Add(new SqlParameter("amount", Amount));
-                            cmd2.Parameters.Add(new SqlParameter("Error", "-"));
-                            cmd2.Parameters.Add(new SqlParameter("PG_TYPE", "-"));
-                            cmd2.Parameters.Add(new SqlParameter("bank_ref_num", "Ok"));
-                            cmd2.Parameters.Add(new SqlParameter("unmappedstatus", "-"));
-                            cmd2.Parameters.Add(new SqlParameter("bankcode", "-"));
-                            cmd2.Parameters.Add(new SqlParameter("Paystatus", "SUCCESS"));
-                            cmd2.Parameters.Add(new SqlParameter("MonthIDs", months));
-                            cmd2.Parameters.Add(new SqlParameter("MerchantId", merchantid));
-                            cmd2.Parameters.Add(new SqlParameter("PrivateKey", ""));
-                            bool flag = con.State == System.Data.ConnectionState.Open;
+                            cmd2.Parameters.Add(new MySqlParameter("ReceiptDate", dt3.ToString("dd-MM-yyyy")));
+                            cmd2.Parameters.Add(new MySqlParameter("PayableAmount", Amount));
+                            cmd2.Parameters.Add(new MySqlParameter("Months", months));
+                            cmd2.Parameters.Add(new MySqlParameter("Identity", "FeeSave"));
+                            cmd2.Parameters.Add(new MySqlParameter("FeeType", "Regular"));
+                            cmd2.Parameters.Add(new MySqlParameter("mihpayid", Mihpayid));
+                            cmd2.Parameters.Add(new MySqlParameter("mode", "Online"));
+                            cmd2.Parameters.Add(new MySqlParameter("status", "SUCCESS"));
+                            cmd2.Parameters.Add(new MySqlParameter("txnid", txnid));
+                            cmd2.Parameters.Add(new MySqlParameter("amount", Amount));
+                            cmd2.Parameters.Add(new MySqlParameter("Error", "-"));
+                            cmd2.Parameters.Add(new MySqlParameter("PG_TYPE", "-"));
+                            cmd2.Parameters.Add(new MySqlParameter("bank_ref_num", "Ok"));
+                            cmd2.Parameters.Add(new MySqlParameter("unmappedstatus", "-"));
+                            cmd2.Parameters.Add(new MySqlParameter("bankcode", "-"));
+                            cmd2.Parameters.Add(new MySqlParameter("Paystatus", "SUCCESS"));
+                            cmd2.Parameters.Add(new MySqlParameter("MonthIDs", months));
+                            cmd2.Parameters.Add(new MySqlParameter("MerchantId", merchantid));
+                            cmd2.Parameters.Add(new MySqlParameter("PrivateKey", ""));
+bool flag = con.State == System.Data.ConnectionState.Open;
                             if (!flag)
                                 con.Open();
+                            // Parameters of USP_Parent this call leaves out go as NULL, as SQL Server's "= NULL" defaults did.
+                            MySqlCommand probe = new MySqlCommand("USP_Parent", con);
+                            probe.CommandType = System.Data.CommandType.StoredProcedure;
+                            MySqlCommandBuilder.DeriveParameters(probe);
+                            foreach (MySqlParameter p in probe.Parameters)
+                            {
+                                if (cmd2.Parameters.IndexOf(p.ParameterName.TrimStart('@')) < 0 && cmd2.Parameters.IndexOf(p.ParameterName) < 0)
+                                    cmd2.Parameters.AddWithValue(p.ParameterName, DBNull.Value);
+                            }
                             object obj = cmd2.ExecuteNonQuery();
                             if (flag)
                                 con.Close();
@@ -1276,7 +1294,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                             }
                         }
 
-                        SqlCommand cmd3 = new SqlCommand("Update pelderix_tblonlinefeelog Set Status='SUCCESS' where ID= @ID ", con);
+                        MySqlCommand cmd3 = new MySqlCommand("Update pelderix_tblonlinefeelog Set Status='SUCCESS' where ID= @ID ", con);
                         cmd3.Parameters.AddWithValue("@ID", Convert.ToString(this.ViewState["ID"]));
                         bool flag1 = con.State == ConnectionState.Open;
                         if (!flag1)
@@ -1308,7 +1326,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
         }
     }
 
-    private static string AddMonthParameters(SqlCommand cmd, string months)
+    private static string AddMonthParameters(MySqlCommand cmd, string months)
     {
         List<string> names = new List<string>();
         foreach (string month in (months ?? string.Empty).Split(','))

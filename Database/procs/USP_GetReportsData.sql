@@ -49,6 +49,9 @@ DELIMITER //
 --   OnlineReceiptReg  (RegnNo = the registration's ID; with ReportType 'Online': its number, of the year FY) the
 --       registration's online fee: the Reginfo columns and (both reports), of its newest payment log, ReceiptDate
 --       (dd/MM/yyyy), PayableAmount, TxnId, Status (empty: no answer from the gateway)
+--   TptFeeReceiptPrint / TFeeReceiptPrint  (FeeID or FeesID = tblFee.ID) a fee receipt of Fees_FeeCollection in ten
+--       tables: branch, branch print lines, class, fee heads, student, the student's year (ClassID, SectionID),
+--       receipt (ReceiptNo, ReceiptDate, FeeMonths, amounts, mode, cheque), its heads' amounts, section, bank
 --   LedgerVoucher  (VoucherID) the receipt / payment voucher (tblVoucher): VoucherNo, VoucherType, Voucherdate
 --       (dd/MM/yyyy), Amountgivento, AdmissionNo, Class, Section, Ledger, Amount, Paymentmode, Bank, Chequeno,
 --       Chequedate, Description
@@ -77,7 +80,8 @@ CREATE PROCEDURE USP_GetReportsData(
     IN TermID VARCHAR(100),
     IN RegnNo VARCHAR(50),
     IN ReportType VARCHAR(50),
-    IN VoucherID VARCHAR(20)
+    IN VoucherID VARCHAR(20),
+    IN FeesID VARCHAR(20)
 )
 BEGIN
     -- Position of a month in the financial year: April = 0 .. March = 11.
@@ -370,6 +374,38 @@ BEGIN
         LEFT JOIN mstMasters l ON l.ID = v.Vendorid
         LEFT JOIN mstMasters bk ON bk.ID = v.Bankid
         WHERE v.ID = VoucherID;
+    ELSEIF Identity IN ('TptFeeReceiptPrint', 'TFeeReceiptPrint') THEN
+        -- Fees_FeeCollection's receipt: the receipt FeeID (or FeesID, the viewer's link) in ten tables: its branch,
+        -- the branch's print lines, the student's class, the receipt's fee heads, the student, the student's year,
+        -- the receipt, its heads' amounts, the student's section and the cheque's bank.
+        SET @vFee = COALESCE(NULLIF(FeeID, ''), NULLIF(FeesID, ''));
+        SELECT b.ID, b.ShortCode, b.FullName, b.Email, b.ContactNos, b.WebSite
+        FROM tblFee f JOIN mstBranch b ON b.ID = f.BranchID WHERE f.ID = @vFee;
+        SELECT p.BranchID, p.Type, p.Address1, p.Address2, p.Address3
+        FROM tblFee f JOIN mstBranchPrintDetails p ON p.BranchID = f.BranchID WHERE f.ID = @vFee;
+        SELECT c.ID, c.Class
+        FROM tblFee f JOIN tblAdmission a ON a.ID = f.AdmissionID JOIN mstClass c ON c.ID = a.AdmitClassID
+        WHERE f.ID = @vFee;
+        SELECT h.ID, COALESCE(h.FeeHeaderName, 'Transport') AS FeeHeaderName, h.FeeHeaderCode
+        FROM tblFeeDetails d LEFT JOIN mstFeeHeader h ON h.ID = d.FeeHeaderID WHERE d.FeeID = @vFee;
+        SELECT a.ID, a.AdmissionNo, a.StudentName, a.FatherName, a.MotherName, a.FMobileNo, a.Transportmode,
+               a.TransportType
+        FROM tblFee f JOIN tblAdmission a ON a.ID = f.AdmissionID WHERE f.ID = @vFee;
+        SELECT a.ID AS AdmissionID, a.FY, a.AdmitClassID AS ClassID, a.AdmitSectionID AS SectionID, a.RollNo
+        FROM tblFee f JOIN tblAdmission a ON a.ID = f.AdmissionID WHERE f.ID = @vFee;
+        SELECT f.ID, f.ReceiptNo, DATE_FORMAT(f.ReceiptDate, '%d/%m/%Y') AS ReceiptDate, f.FeeType, f.Months AS FeeMonths,
+               f.TotalAmount AS PayableAmount, f.PaidAmount, f.DueAmount, f.AdvAmount, f.ConcessionAmount,
+               f.PayMode AS PaymentMode, f.ChequeNo, DATE_FORMAT(f.CheqDate, '%d/%m/%Y') AS CheqDate, f.BankBranch,
+               f.AnyFeeRemarks
+        FROM tblFee f WHERE f.ID = @vFee;
+        SELECT d.FeeID, d.FeeHeaderID, d.PrevBalance, d.PrevAdvance, d.Fees, d.ConcessionAmount, d.FeeToPay, d.FeePaid,
+               d.Balance, d.Advance
+        FROM tblFeeDetails d WHERE d.FeeID = @vFee;
+        SELECT s.ID, s.FullName AS Section
+        FROM tblFee f JOIN tblAdmission a ON a.ID = f.AdmissionID JOIN mstMasters s ON s.ID = a.AdmitSectionID
+        WHERE f.ID = @vFee;
+        SELECT bk.ID, bk.ShortName, bk.FullName AS Bank
+        FROM tblFee f JOIN mstMasters bk ON bk.ID = f.BankID WHERE f.ID = @vFee;
     END IF;
 END //
 DELIMITER ;

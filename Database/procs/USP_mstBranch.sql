@@ -1,8 +1,8 @@
 DROP PROCEDURE IF EXISTS USP_mstBranch;
 DELIMITER //
 -- Branches, chosen by Identity:
---   CheckTranFeeType (fy) how the year's transport fee is taken (mstBranchFYSetting TransportType; 'C': with the
---                    regular fee): TransportFeeType
+--   CheckTranFeeType (fy) how the year's transport fee is taken (mstBranchFYSetting TransportFeeType; 'C': with the
+--                    regular fee, 'I': on its own): TransportFeeType
 CREATE PROCEDURE USP_mstBranch(
     IN Identity VARCHAR(50),
     IN ID INT,
@@ -10,11 +10,11 @@ CREATE PROCEDURE USP_mstBranch(
 )
 BEGIN
     IF Identity = 'CheckTranFeeType' THEN
-        SELECT COALESCE(s.TransportType, '') AS TransportFeeType
-        FROM mstBranchFYSetting s
-        WHERE s.FY = fy
-        ORDER BY s.BranchID
-        LIMIT 1;
+        -- TransportFeeType is its own setting ('C' common: with the regular fee; 'I' individual: on Fees_FeeCollection),
+        -- 'I' while the year has none; TransportType is the charge basis ('Area Wise' / 'RS').
+        SELECT COALESCE((SELECT s.TransportFeeType FROM mstBranchFYSetting s
+                         WHERE s.FY = fy AND s.TransportFeeType IS NOT NULL
+                         ORDER BY s.BranchID LIMIT 1), 'I') AS TransportFeeType;
     END IF;
 END //
 DELIMITER ;

@@ -152,6 +152,11 @@ BEGIN
             LEFT JOIN mstBranchFYSetting s ON s.BranchID = b.ID AND s.FY = LFY
             WHERE b.ID = BranchID;
         END IF;
+    ELSEIF Identity = 'ReceiptEdit' THEN
+        -- Fees_FeeCollection: the branches' year settings (ID, BranchID, FY); the receipt date stays editable.
+        SELECT s.ID, s.BranchID, s.FY
+        FROM mstBranchFYSetting s
+        ORDER BY s.BranchID, s.FY;
     END IF;
 END //
 DELIMITER ;

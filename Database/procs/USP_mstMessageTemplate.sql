@@ -22,7 +22,8 @@ CREATE PROCEDURE USP_mstMessageTemplate(
     IN TID VARCHAR(100),
     IN PageNumber INT,
     IN Search VARCHAR(200),
-    IN Branchid VARCHAR(20)
+    IN Branchid VARCHAR(20),
+    IN FeeID INT
 )
 BEGIN
     DECLARE vOffset INT DEFAULT 0;
@@ -82,13 +83,24 @@ BEGIN
     ELSEIF Identity = 'GetDataForMessageSendingOnFee' THEN
         -- (ShortCode) the template of the SMS sent when a fee is received: MessageMatter, and the gateway addresses in
         -- force (mstSmsAPI, newest row): URL (SMS) and WhatsappUrl (its BalanceURL, the WhatsApp address).
+        -- Fees_FeeCollection also reads whether fee receipts send an SMS (FeeReceiptSMS 'Yes'), the template's PID as
+        -- peid and TID as templateid, and (FeeID) a second table: the receipt's ReceiptNo, ChequeNo and the cheque's
+        -- bank code (ShortName).
         SELECT t.MessageMatter,
                (SELECT s.URL FROM mstSmsAPI s ORDER BY s.ID DESC LIMIT 1) AS URL,
-               (SELECT s.BalanceURL FROM mstSmsAPI s ORDER BY s.ID DESC LIMIT 1) AS WhatsappUrl
+               (SELECT s.BalanceURL FROM mstSmsAPI s ORDER BY s.ID DESC LIMIT 1) AS WhatsappUrl,
+               (SELECT s.FeeReceiptSMS FROM mstSmsAPI s ORDER BY s.ID DESC LIMIT 1) AS FeeReceiptSMS,
+               t.PID AS peid, t.TID AS templateid
         FROM mstMessageTemplate t
         WHERE t.ShortCode = ShortCode
         ORDER BY t.ID DESC
         LIMIT 1;
+        IF FeeID IS NOT NULL THEN
+            SELECT f.ReceiptNo, f.ChequeNo, bk.ShortName
+            FROM tblFee f
+            LEFT JOIN mstMasters bk ON bk.ID = f.BankID
+            WHERE f.ID = FeeID;
+        END IF;
 
     ELSEIF Identity = 'GetOtp' THEN
         -- (ShortCode) the OTP template and the gateway in force (mstSmsAPI, newest row) it goes out through: MessageMatter

@@ -221,6 +221,12 @@ BEGIN
         WHERE t.ClassID = ClassID AND t.SubjectID = SubjectID
         ORDER BY t.TitleName, t.ID;
 
+    ELSEIF Identity = 'mstBindMonth' THEN
+        -- the twelve months of the year from April: ID (calendar month 1-12), MonthName (Fees_FeeCollection)
+        SELECT m.seq AS ID, DATE_FORMAT(MAKEDATE(2000, 1) + INTERVAL (m.seq - 1) MONTH, '%M') AS MonthName
+        FROM seq_1_to_12 m
+        ORDER BY (m.seq + 8) % 12;
+
     ELSEIF Identity = 'mstbindarea' THEN
         SELECT ar.ID, ar.AreaName
         FROM mstArea ar

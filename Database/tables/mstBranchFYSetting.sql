@@ -21,6 +21,9 @@ CREATE TABLE mstBranchFYSetting (
     ChequeBounceCharges INT NOT NULL DEFAULT 0,
     -- The registration fee paid online with the online admission form (USP_tblRegistrationOnline GetREGISTRATIONamount).
     RegistrationCharge INT NOT NULL DEFAULT 0,
+    -- How the year's transport fee is taken (USP_mstBranch CheckTranFeeType): 'C' with the regular fee, 'I' on its own
+    -- (Fees_FeeCollection); none: 'I'.
+    TransportFeeType CHAR(1) NULL,
     UNIQUE KEY UQ_mstBranchFYSetting_Branch_FY (BranchID, FY),
     -- The parent portal's settings for the year (Masters_Branch): report card and unit marks shown to parents (Rcvpp),
     -- online fee payment (OnlineFee), fees of the last year payable online (AllowLastYearFee), a check of the last

@@ -50,5 +50,10 @@ CREATE TABLE tblAdmission (
     SemesterID INT NULL,
     -- The student's fee group (mstMasters 'FeeGroup'): the fee structure it pays (Usp_tblfeesGet, USP_Parent).
     FeeGroupID INT NULL,
+    -- Fees_FeeCollection: the student type (New/Old), which ways the school transport carries the student
+    -- (Both / Pick / Drop) and the months (calendar month numbers, comma separated) it is used.
+    AdmissionType VARCHAR(20) NULL,
+    TransportType VARCHAR(20) NULL,
+    TransportMonthID VARCHAR(100) NULL,
     KEY IX_tblAdmission_FY (FY)
 );

@@ -14,5 +14,21 @@ CREATE TABLE tblFee (
     PayMode VARCHAR(50) NULL,
     TxnId VARCHAR(100) NULL,
     Cancel BOOLEAN NOT NULL DEFAULT FALSE,
+    -- Fees_FeeCollection (Usp_tblfeesSave, USP_tblFee): the months paid (FeeMonthIDs: calendar month numbers, comma
+    -- separated; Months holds their names), TotalAmount the amount payable, the due / advance / concession of the
+    -- receipt, the cheque or draft (PayMode not 'Cash'), remarks, who took it and who cancelled it.
+    FeeMonthIDs VARCHAR(200) NULL,
+    DueAmount DECIMAL(12,2) NOT NULL DEFAULT 0,
+    AdvAmount DECIMAL(12,2) NOT NULL DEFAULT 0,
+    ConcessionAmount DECIMAL(12,2) NOT NULL DEFAULT 0,
+    ChequeNo VARCHAR(50) NULL,
+    BankID INT NULL,
+    CheqDate DATE NULL,
+    BankBranch VARCHAR(200) NULL,
+    AnyFeeRemarks VARCHAR(500) NULL,
+    ChequeBounce BOOLEAN NOT NULL DEFAULT FALSE,
+    UserID INT NULL,
+    CancelUserID INT NULL,
+    CancelDate DATETIME NULL,
     KEY IX_tblFee_Admission (AdmissionID, FY)
 );

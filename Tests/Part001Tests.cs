@@ -1,0 +1,18 @@
+using Xunit;
+
+namespace Tests;
+
+public class Part001ParentMasterTests
+{
+    [Fact]
+    public void SignOutEndsTheParentsSession()
+    {
+        using var student = new Part038Student();
+        var site = student.SignIn().Get("/Parent/StudentInfo.aspx");
+        Assert.Contains(">Feedback</a>", site.Html);
+
+        site.Click("btnLogOut");
+        Assert.Equal("/Parent/Login.aspx", site.Location);
+        Assert.Equal("/Parent/Login.aspx", site.Get("/Parent/StudentInfo.aspx").Location);
+    }
+}

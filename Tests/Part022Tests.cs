@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+namespace Tests;
+
+public class Part022ParentSignInTests
+{
+    [Fact]
+    public void SignsInWithTheParentsPassword()
+    {
+        using var student = new Part038Student();
+        var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", student.AdmissionNo).Click("btnLogin");
+        Assert.Equal("Password", Part038Db.Label(site.Html, "lblPassword"));
+
+        site.Set("txtpwd", "pw038").Click("btnLogin");
+        Assert.Equal("/Parent/Student.aspx", site.Location);
+        site.Get("/Parent/StudentInfo.aspx");
+        Assert.Equal(student.Name, Part038Db.Label(site.Html, "lblStudentName"));
+    }
+
+    [Fact]
+    public void RefusesAWrongPassword()
+    {
+        using var student = new Part038Student();
+        var site = student.SignIn("wrong");
+        Assert.Contains("Admissionno and Password not Found. Or Deactived User!", site.Html);
+        Assert.Equal("/Parent/Login.aspx", new Site().Get("/Parent/StudentInfo.aspx").Location);
+    }
+
+    [Fact]
+    public void RefusesAnAdmissionNoNotAdmittedThatYear()
+    {
+        var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", "P038-NONE").Click("btnLogin");
+        Assert.Contains("Admission No. not Found & pls check financial year.", site.Html);
+    }
+}
+
+public class Part022OtpTests
+{
+    static string SmsLog()
+    {
+        var dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "Web", "App_Data")))
+            dir = dir.Parent;
+        string path = Path.Combine(dir!.FullName, "Web", "App_Data", "sms-sent.log");
+        return File.Exists(path) ? File.ReadAllText(path) : "";
+    }
+
+    [Fact]
+    public void FirstSignInSendsAnOtpAndLetsTheParentSetAPassword()
+    {
+        string mobile = "98" + new Random().Next(10000000, 99999999);
+        using var student = new Part038Student(null, mobile);
+        long api = Part038Db.Insert("INSERT INTO mstSmsAPI (URL, Active) VALUES ('http://127.0.0.1:18080/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes')");
+        long template = Part038Db.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('OTP', 'P038 OTP', 'Your OTP for PELRORIA is {[OTP]}')");
+        try
+        {
+            var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", student.AdmissionNo).Click("btnLogin");
+            Assert.Contains("value=\"Request OTP\"", site.Html);
+
+            site.Set("txtMobile", mobile).Click("btnLogin");
+            Assert.Equal("OTP", Part038Db.Label(site.Html, "lblPassword"));
+
+            string otp = "";
+            for (int i = 0; i < 40 && otp == ""; i++)
+            {
+                otp = Regex.Match(SmsLog(), "\"phone\":\"91" + mobile + "\".*?\"text\":\"(\\d{4})\"").Groups[1].Value;
+                if (otp == "") Thread.Sleep(250);
+            }
+            Assert.NotEqual("", otp);
+
+            site.Set("txtpwd", otp).Click("btnLogin");
+            Assert.Equal("/Parent/passwordchange.aspx", site.Location);
+            site.Set("txtnewpass", "first038").Set("txtnewconfirmpass", "first038").Click("btnenter");
+            Assert.Equal("first038", Part038Db.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstSmsAPI WHERE ID = @id", ("@id", api));
+            Site.Sql("DELETE FROM mstMessageTemplate WHERE ID = @id", ("@id", template));
+        }
+    }
+
+    [Fact]
+    public void RefusesAShortMobileNo()
+    {
+        using var student = new Part038Student(null);
+        var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", student.AdmissionNo).Click("btnLogin");
+        site.Set("txtMobile", "98765").Click("btnLogin");
+        Assert.Contains("Please enter Correct Mobile no. ", site.Html);
+        Assert.Contains("value=\"Request OTP\"", site.Html);
+    }
+
+    [Fact]
+    public void RefusesAWrongOtp()
+    {
+        using var student = new Part038Student(null);
+        var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", student.AdmissionNo).Click("btnLogin");
+        site.Set("txtMobile", "9876543210").Click("btnLogin");
+        site.Set("txtpwd", "x").Click("btnLogin");
+        Assert.Contains("OTP not match!", site.Html);
+    }
+}
+
+public class Part022PasswordChangeTests
+{
+    [Fact]
+    public void SetsANewPassword()
+    {
+        using var student = new Part038Student();
+        var site = student.SignIn().Get("/Parent/passwordchange.aspx");
+        site.Set("txtnewpass", "set038").Set("txtnewconfirmpass", "set038").Click("btnenter");
+        Assert.Equal("/Parent/FySellection.aspx", site.Location);
+        Assert.Equal("set038", Part038Db.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+    }
+
+    [Fact]
+    public void RefusesAConfirmationThatDiffers()
+    {
+        using var student = new Part038Student();
+        var site = student.SignIn().Get("/Parent/passwordchange.aspx");
+        site.Set("txtnewpass", "set038").Set("txtnewconfirmpass", "other").Click("btnenter");
+        Assert.Equal("Password and Re-Password not matched...!", Part038Db.Label(site.Html, "Label1"));
+        Assert.Equal("pw038", Part038Db.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+    }
+
+    [Fact]
+    public void SendsAVisitorWithoutSignInToTheParentSignIn()
+    {
+        Assert.Equal("/Parent/Login.aspx", new Site().Get("/Parent/passwordchange.aspx").Location);
+    }
+}

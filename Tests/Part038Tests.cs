@@ -1,0 +1,216 @@
+using System;
+using System.Net;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>A student of the parent portal (its own tblAdmission row) and the portal's sign-in, for the tests of
+/// 038_part, 001_part, 022_part and 049_part.</summary>
+sealed class Part038Student : IDisposable
+{
+    public readonly long ID;
+    public readonly string AdmissionNo = "P038" + Guid.NewGuid().ToString("N")[..8].ToUpper();
+    public readonly string Name = "P038 Student " + Guid.NewGuid().ToString("N")[..6];
+    public readonly string Father = "P038 Father " + Guid.NewGuid().ToString("N")[..6];
+    public readonly string FY;
+
+    /// <summary>Admits a student, with the parents' password (none when null), in the year the sign-in pages list first.</summary>
+    public Part038Student(string password = "pw038", string mobile = "9876543210")
+    {
+        FY = FirstYear();
+        ID = Part038Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, MotherName, SPassword, SMSALERT, DOB, Transportmode) " +
+            "VALUES (@fy, 1, @no, @name, @father, 'P038 Mother', @pw, @mob, '2015-05-01', 'Self')",
+            ("@fy", FY), ("@no", AdmissionNo), ("@name", Name), ("@father", Father), ("@pw", password), ("@mob", mobile));
+    }
+
+    /// <summary>The year the sign-in pages select first (the latest).</summary>
+    public static string FirstYear() => Convert.ToString(Part038Db.Scalar("SELECT FY FROM mstFinancialYear ORDER BY FY DESC LIMIT 1"));
+
+    /// <summary>Signs in on the parent portal's sign-in page: admission no., then the password.</summary>
+    public Site SignIn(string password = "pw038")
+    {
+        var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", AdmissionNo).Click("btnLogin");
+        return site.Set("txtpwd", password).Click("btnLogin");
+    }
+
+    public void Dispose()
+    {
+        Site.Sql("DELETE FROM tblAdmission WHERE ID = @id", ("@id", ID));
+    }
+}
+
+static class Part038Db
+{
+    public static object Scalar(string sql, params (string, object)[] values)
+    {
+        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
+        con.Open();
+        using var cmd = new MySqlCommand(sql, con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        return cmd.ExecuteScalar();
+    }
+
+    public static long Insert(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
+
+    /// <summary>The text shown in a label of the page.</summary>
+    public static string Label(string html, string id) =>
+        WebUtility.HtmlDecode(Regex.Match(html, "id=\"[^\"]*" + id + "\"[^>]*>([^<]*)<").Groups[1].Value);
+}
+
+public class Part038StudentInfoTests
+{
+    [Fact]
+    public void ShowsTheSignedInStudentsDetails()
+    {
+        using var student = new Part038Student();
+        var site = student.SignIn().Get("/Parent/StudentInfo.aspx");
+        Assert.Equal(student.Name, Part038Db.Label(site.Html, "lblStudentName"));
+        Assert.Equal(student.AdmissionNo, Part038Db.Label(site.Html, "lblAdmNo"));
+        Assert.Equal("01/05/2015", Part038Db.Label(site.Html, "lblDOB"));
+        Assert.Equal(student.Father + " , P038 Mother", Part038Db.Label(site.Html, "lblParents"));
+    }
+
+    [Fact]
+    public void ChangesThePassword()
+    {
+        using var student = new Part038Student();
+        var site = student.SignIn().Get("/Parent/StudentInfo.aspx").Event("lblChangePwd");
+        site.Set("oldpswrd", "pw038").Set("newpswrd", "new038").Set("newpswrd1", "new038").Click("btnpswrdsave");
+        Assert.Equal("Password Changed...!", Part038Db.Label(site.Html, "Lblpswrd"));
+        Assert.Equal("new038", Part038Db.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+    }
+
+    [Fact]
+    public void RefusesANewPasswordThatDiffersFromItsRepeat()
+    {
+        using var student = new Part038Student();
+        var site = student.SignIn().Get("/Parent/StudentInfo.aspx").Event("lblChangePwd");
+        site.Set("oldpswrd", "pw038").Set("newpswrd", "new038").Set("newpswrd1", "other038").Click("btnpswrdsave");
+        Assert.Equal("Password and Re-Password not matched...!", Part038Db.Label(site.Html, "Lblpswrd"));
+        Assert.Equal("pw038", Part038Db.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+    }
+
+    [Fact]
+    public void RefusesAWrongOldPassword()
+    {
+        using var student = new Part038Student();
+        var site = student.SignIn().Get("/Parent/StudentInfo.aspx").Event("lblChangePwd");
+        site.Set("oldpswrd", "wrong").Set("newpswrd", "new038").Set("newpswrd1", "new038").Click("btnpswrdsave");
+        Assert.Equal("Please enter correct password", Part038Db.Label(site.Html, "Lblpswrd"));
+        Assert.Equal("pw038", Part038Db.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+    }
+
+    [Fact]
+    public void PaidFeesListTheReceiptsAndPrintOne()
+    {
+        using var student = new Part038Student();
+        string receipt = "R038" + Guid.NewGuid().ToString("N")[..6];
+        long fee = Part038Db.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, PayMode) " +
+            "VALUES (@fy, 1, @a, @r, '2025-06-10', 'Regular', 'April,May', 1500, 1500, 'Online')", ("@fy", student.FY), ("@a", student.ID), ("@r", receipt));
+        try
+        {
+            var site = student.SignIn().Get("/Parent/StudentInfo.aspx").Event("lnkbtnPaidFees");
+            Assert.Contains(receipt, site.Html);
+            Assert.Contains("10/06/2025", site.Html);
+
+            site.Event("lnkPrint");
+            Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
+            Assert.Contains("<td>" + receipt + "</td>", site.Html);
+            Assert.Contains("<td>" + student.Name + "</td>", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblFee WHERE ID = @id", ("@id", fee));
+        }
+    }
+
+    [Fact]
+    public void SendsAVisitorWithoutSignInToTheParentSignIn()
+    {
+        var site = new Site().Get("/Parent/StudentInfo.aspx");
+        Assert.Equal("/Parent/Login.aspx", site.Location);
+    }
+}
+
+public class Part038FeedbackTests
+{
+    /// <summary>A feedback group with one descriptive, one rating and one yes/no question.</summary>
+    sealed class Group : IDisposable
+    {
+        public readonly long ID;
+        public readonly string Name = "P038 Group " + Guid.NewGuid().ToString("N")[..6];
+        public readonly long Descriptive, Rating, YesNo;
+
+        public Group()
+        {
+            ID = Part038Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('FeedBackGroup', 'P038', @n)", ("@n", Name));
+            Descriptive = Part038Db.Insert("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType, QuesOrder) VALUES (@g, 'P038 What do you like?', 'D', 1)", ("@g", ID));
+            Rating = Part038Db.Insert("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType, Option1, Option2, Option3, Option4, Option5, QuesOrder) " +
+                "VALUES (@g, 'P038 Rate the teaching', 'R', 'Poor', 'Fair', 'Good', 'Very good', 'Excellent', 2)", ("@g", ID));
+            YesNo = Part038Db.Insert("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType, QuesOrder) VALUES (@g, 'P038 Is the bus on time?', 'T', 3)", ("@g", ID));
+        }
+
+        public void Dispose()
+        {
+            Site.Sql("DELETE d FROM tblFeedbackDetails d JOIN tblFeedback f ON f.ID = d.FeedbackID WHERE f.GroupID = @g", ("@g", ID));
+            Site.Sql("DELETE FROM tblFeedback WHERE GroupID = @g", ("@g", ID));
+            Site.Sql("DELETE FROM mstFeedbackQuestion WHERE GroupID = @g", ("@g", ID));
+            Site.Sql("DELETE FROM mstMasters WHERE ID = @g", ("@g", ID));
+        }
+    }
+
+    /// <summary>Signs in, opens the student's details (which keep the name for the form) and answers the group's questions.</summary>
+    static Site Answer(Part038Student student, Group group)
+    {
+        var site = student.SignIn().Get("/Parent/StudentInfo.aspx").Get("/Parent/Default.aspx");
+        site.Set("ddlFeedGroup", group.ID.ToString()).Event("ddlFeedGroup");
+        Assert.Contains("P038 Rate the teaching", site.Html);
+        return site.Set("txtDescription", "Kind teachers").Pick("Radiobutton4").Pick("rdEventShowrdyes").Set("txtDes", "mostly").Click("btnsubmit");
+    }
+
+    [Fact]
+    public void SavesTheAnswersOfAFeedbackGroup()
+    {
+        using var student = new Part038Student();
+        using var group = new Group();
+        var site = Answer(student, group);
+        Assert.Contains("Feedback submitted successfully..!", site.Html);
+
+        long feedback = Convert.ToInt64(Part038Db.Scalar("SELECT ID FROM tblFeedback WHERE UserID = @a AND GroupID = @g AND UserType = 'P'", ("@a", student.ID), ("@g", group.ID)));
+        Assert.Equal("Kind teachers", Part038Db.Scalar("SELECT FeedBack FROM tblFeedbackDetails WHERE FeedbackID = @f AND QuestionID = @q", ("@f", feedback), ("@q", group.Descriptive)));
+        Assert.Equal("Very good", Part038Db.Scalar("SELECT FeedBack FROM tblFeedbackDetails WHERE FeedbackID = @f AND QuestionID = @q", ("@f", feedback), ("@q", group.Rating)));
+        Assert.Equal("Yes, mostly", Part038Db.Scalar("SELECT FeedBack FROM tblFeedbackDetails WHERE FeedbackID = @f AND QuestionID = @q", ("@f", feedback), ("@q", group.YesNo)));
+    }
+
+    [Fact]
+    public void RefusesASecondFeedbackOfTheSameGroup()
+    {
+        using var student = new Part038Student();
+        using var group = new Group();
+        Answer(student, group);
+        var site = Answer(student, group);
+        Assert.Contains("Feedback already submitted..!", site.Html);
+        Assert.Equal(1L, Convert.ToInt64(Part038Db.Scalar("SELECT COUNT(*) FROM tblFeedback WHERE UserID = @a AND GroupID = @g", ("@a", student.ID), ("@g", group.ID))));
+    }
+}
+
+public class Part038IdentityCardSignInTests
+{
+    [Fact]
+    public void OpensTheCardOfAnAdmittedStudent()
+    {
+        using var student = new Part038Student();
+        var site = new Site().Get("/parent_login.aspx").Set("txtAdmissionno", student.AdmissionNo).Click("btnLogin");
+        Assert.Equal("/Parent/ICard.aspx", site.Location);
+        Assert.Equal(student.Name, Part038Db.Label(site.Html, "lblStudentName"));
+    }
+
+    [Fact]
+    public void RefusesAnUnknownAdmissionNo()
+    {
+        var site = new Site().Get("/parent_login.aspx").Set("txtAdmissionno", "P038-NONE").Click("btnLogin");
+        Assert.Contains("Password Incorrect Or Deactivate User...!", site.Html);
+    }
+}

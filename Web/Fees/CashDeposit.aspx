@@ -1,0 +1,87 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Fees_CashDeposit" MasterPageFile="~/All.master" Title="Cash Deposit" %>
+<asp:Content ID="Content2" ContentPlaceHolderID="head" runat="server">
+    <style type="text/css">
+        .black_overlay { display: none; position: fixed; top: 0; left: 0; width: 100%; height: 100%; background: rgba(0,0,0,.5); z-index: 10; }
+        .white_content { display: none; position: fixed; top: 10%; left: 20%; width: 60%; padding: 12px; background: #fff; border: 1px solid #888; z-index: 11; }
+    </style>
+</asp:Content>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <asp:Label ID="lblContentMessage" runat="server"></asp:Label>
+    <asp:Label ID="lblErrormsg" runat="server"></asp:Label>
+    <div id="AllContent" runat="server" visible="false">
+        <h3>Cash Deposit</h3>
+        <div>
+            Branch: <asp:DropDownList ID="ddlSerachBranch" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlSerachBranch_SelectedIndexChanged"></asp:DropDownList>
+            Search: <asp:TextBox ID="txtSearch" runat="server"></asp:TextBox>
+            <asp:ImageButton ID="imgbtnSearch" runat="server" ImageUrl="~/images/search.svg" AlternateText="Search" OnClick="imgbtnSearch_Click" CausesValidation="false" />
+            <asp:Button ID="btnAddnew" runat="server" Text="Add New" OnClick="btnAddnew_Click" CausesValidation="false" />
+        </div>
+        <asp:GridView ID="grdShowAll" runat="server" AutoGenerateColumns="false" OnRowCommand="grdShowAllGatePassStudent_RowCommand" EmptyDataText="No records">
+            <Columns>
+                <asp:BoundField DataField="Branch" HeaderText="Branch" />
+                <asp:BoundField DataField="DepositDate" HeaderText="Date" />
+                <asp:BoundField DataField="DepositAmount" HeaderText="Deposit Amount" />
+                <asp:BoundField DataField="DepositBy" HeaderText="Deposit By" />
+                <asp:BoundField DataField="Remarks" HeaderText="Remarks" />
+                <asp:TemplateField HeaderText="Action">
+                    <ItemTemplate>
+                        <asp:LinkButton ID="lnkEdit" runat="server" CommandName="Edits" CommandArgument='<%# Eval("ID") %>' CausesValidation="false">Edit</asp:LinkButton>
+                        <asp:LinkButton ID="lnkDelete" runat="server" CommandName="Deletes" CommandArgument='<%# Eval("ID") %>' CausesValidation="false" OnClientClick="return confirm('Delete this record?');">Delete</asp:LinkButton>
+                    </ItemTemplate>
+                </asp:TemplateField>
+            </Columns>
+        </asp:GridView>
+        <div>
+            Records: <asp:Label ID="lblRecordCount" runat="server" Text="0"></asp:Label>
+            <asp:ImageButton ID="imgPrev" runat="server" ImageUrl="~/images/prev.svg" AlternateText="Previous" OnClick="imgPrev_Click" CausesValidation="false" />
+            <asp:ImageButton ID="imgNext" runat="server" ImageUrl="~/images/next.svg" AlternateText="Next" OnClick="imgNext_Click" CausesValidation="false" />
+            Page: <asp:TextBox ID="txtPageNo" runat="server" Width="40px"></asp:TextBox>
+            <asp:Button ID="btnGo" runat="server" Text="Go" OnClick="btnGo_Click" CausesValidation="false" />
+        </div>
+    </div>
+
+    <div id="fade" runat="server" class="black_overlay"></div>
+    <div id="light" runat="server" class="white_content">
+        <asp:ImageButton ID="imgClose" runat="server" ImageUrl="~/images/close.svg" AlternateText="Close" OnClick="imgClose_Click" CausesValidation="false" />
+        <h4>Cash Deposit</h4>
+        <table>
+            <tr>
+                <td>Branch</td>
+                <td><asp:DropDownList ID="ddlBranchIDs" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlBranchIDs_SelectedIndexChanged"></asp:DropDownList></td>
+            </tr>
+            <tr>
+                <td>Date (dd/MM/yyyy)</td>
+                <td><asp:TextBox ID="txtDate" runat="server" AutoPostBack="true" OnTextChanged="txtDate_TextChanged"></asp:TextBox></td>
+            </tr>
+            <tr>
+                <td>Cash Received</td>
+                <td><asp:Label ID="lblCashRecived" runat="server" Text="0"></asp:Label></td>
+            </tr>
+            <tr>
+                <td>Deposit Amount</td>
+                <td><asp:TextBox ID="txtDepositAmount" runat="server"></asp:TextBox></td>
+            </tr>
+            <tr>
+                <td>Expense Amount</td>
+                <td><asp:TextBox ID="txtExpenseAmount" runat="server"></asp:TextBox></td>
+            </tr>
+            <tr>
+                <td>Deposit By</td>
+                <td><asp:TextBox ID="txtDepositBY" runat="server"></asp:TextBox></td>
+            </tr>
+            <tr>
+                <td>Remarks</td>
+                <td><asp:TextBox ID="txtRemarks" runat="server" TextMode="MultiLine"></asp:TextBox></td>
+            </tr>
+            <tr>
+                <td></td>
+                <td>
+                    <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
+                    <asp:Button ID="btnReset" runat="server" Text="Reset" OnClick="btnReset_Click" CausesValidation="false" />
+                    <asp:Button ID="btnPrint" runat="server" Text="Print" OnClick="btnPrint_Click" CausesValidation="false" />
+                </td>
+            </tr>
+        </table>
+        <asp:Label ID="lblShowMsg" runat="server"></asp:Label>
+    </div>
+</asp:Content>
