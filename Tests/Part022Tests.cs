@@ -43,7 +43,7 @@ public class Part022OtpTests
     static string SmsLog()
     {
         var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "Web", "App_Data")))
+        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "Web")))
             dir = dir.Parent;
         string path = Path.Combine(dir!.FullName, "Web", "App_Data", "sms-sent.log");
         return File.Exists(path) ? File.ReadAllText(path) : "";
