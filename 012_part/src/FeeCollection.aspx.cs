@@ -2090,10 +2090,10 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
                     string reportpath1 = "/elsaTec/ReportViewer.aspx?value=TFeeReceiptPrint&FeesID=" + ViewState["FeesID"].ToString() + "&AdmissionID=" + lblAdmissionID.Text + "&RptCode=" + lblRptCode.Text + "&BranchID=" + lblBranchID.Text + "&CRPName=" + lblRptName.Text;
                     ScriptManager.RegisterStartupScript(this, this.GetType(), "CallMyFunction", "Redirecttoviewer('" + reportpath1 + "')", true);
                 }
-            }
-            else
-            {
-                lblSearchMeassage.Text = "<div class='overlay1'><div id='fadeandscale_Error1' class='well'><h4>Permission Denied...</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>" + "Close" + "</a></div></div>";
+                else
+                {
+                    lblSearchMeassage.Text = "<div class='overlay1'><div id='fadeandscale_Error1' class='well'><h4>Permission Denied...</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>" + "Close" + "</a></div></div>";
+                }
             }
         }
         catch (Exception ex)

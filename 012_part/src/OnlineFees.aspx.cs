@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data.OleDb;
 using System.Data.SqlClient;
+using MySqlConnector;
 using System.Data;
 using System.Configuration;
 using System.IO;
@@ -12,7 +13,7 @@ public partial class Fees_OnlineFees : System.Web.UI.Page
 {
     //Adding the Excel Connection
     OleDbConnection Econ;
-    SqlConnection con;
+    MySqlConnection con;
     string constr, Query, sqlconn;
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -29,7 +30,7 @@ public partial class Fees_OnlineFees : System.Web.UI.Page
     private void connection()
     {
         sqlconn = ConfigurationManager.ConnectionStrings["SqlCom"].ConnectionString;
-        con = new SqlConnection(sqlconn);
+        con = new MySqlConnection(sqlconn);
     }
 
     private void InsertExcelRecords(string FilePath)
@@ -76,7 +77,7 @@ public partial class Fees_OnlineFees : System.Web.UI.Page
         objbulk.ColumnMappings.Add("TxnStatus", "TxnStatus");
         objbulk.ColumnMappings.Add("ReconStatus", "ReconStatus");
         objbulk.ColumnMappings.Add("BankRefNo", "BankRefNo");
-        objbulk.ColumnMappings.Add("AuthNo", "AuthNo");
+        objbulk.ColumnMappings.Add("AuthNo.", "AuthNo");
         objbulk.ColumnMappings.Add("CustomerAcc.No.", "CustomerAcc.No.");
         objbulk.ColumnMappings.Add("IFSCCode", "IFSCCode");
         objbulk.ColumnMappings.Add("SettlementDate", "SettlementDate");

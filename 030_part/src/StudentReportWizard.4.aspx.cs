@@ -229,4 +229,274 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
         chkLeavingDatewise.Visible = false;
 
     }
+
+    /// <summary>
+    /// Report flags sent to the viewer ("1"/"0") and the service base address; set by the buttons'
+    /// handlers before the report links are built.
+    /// </summary>
+    string Cancel, Dropout, Leaving, Studying, ReportType, ApiBaseUrl;
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (Session["UserID"] != null)
+        {
+            if (!IsPostBack)
+            {
+                if (Session["UserType"].ToString().ToUpper() == "ADMIN")
+                {
+                    ViewState["UADD"] = "True";
+                    ViewState["UDELETE"] = "True";
+                    ViewState["UEDIT"] = "True";
+                    ViewState["UPRINT"] = "True";
+                    ViewState["UVIEW"] = "True";
+                    AllContent.Visible = true;
+                    BindPage();
+                }
+                else if (Session["UserType"].ToString().ToUpper() == "USER")
+                {
+                    CheckPermission();
+                    if (ViewState["UVIEW"].ToString() == "True")
+                    {
+                        AllContent.Visible = true;
+                        BindPage();
+                    }
+                    else
+                    {
+                        lblContentMessage.ForeColor = System.Drawing.Color.Red;
+                        lblContentMessage.Text = "Permission Denied...You can't see the Page!";
+                    }
+                }
+            }
+        }
+        else Response.Redirect("~/Login.aspx", false);
+    }
+
+    /// <summary>
+    /// First load: the branch first (the classes and staff are the branch's), then the other lists and
+    /// today's date in both date boxes.
+    /// </summary>
+    private void BindPage()
+    {
+        BindBranch();
+        BindClass();
+        BindSection();
+        BindClassGroup();
+        BindEmpName();
+        BindSubjects();
+        BindFields();
+        txtFromDate.Text = DateTime.Now.ToString("dd/MM/yyyy");
+        txtToDate.Text = DateTime.Now.ToString("dd/MM/yyyy");
+    }
+
+    private void CheckPermission()
+    {
+        try
+        {
+            SmsServicesClient objDb = new SmsServicesClient();
+            Hashtable htIn = new Hashtable();
+            DataTable dt = new DataTable();
+            htIn.Add("Identity", "CheckPermission");
+            htIn.Add("UserName", Session["UserName"]);
+            htIn.Add("Password", Session["Password"]);
+            htIn.Add("MenuName", "Student Reports");
+            dt = objDb.GetTable("USP_login", htIn);
+            if (dt.Rows.Count > 0)
+            {
+                ViewState["UADD"] = dt.Rows[0]["UADD"].ToString();
+                ViewState["UDELETE"] = dt.Rows[0]["UDELETE"].ToString();
+                ViewState["UEDIT"] = dt.Rows[0]["UEDIT"].ToString();
+                ViewState["UPRINT"] = dt.Rows[0]["UPRINT"].ToString();
+                ViewState["UVIEW"] = dt.Rows[0]["UVIEW"].ToString();
+            }
+            else
+            {
+                ViewState["UADD"] = "False";
+                ViewState["UDELETE"] = "False";
+                ViewState["UEDIT"] = "False";
+                ViewState["UPRINT"] = "False";
+                ViewState["UVIEW"] = "False";
+            }
+            objDb = null;
+            htIn = null;
+            dt = null;
+        }
+        catch (Exception ex)
+        {
+            lblMsg.Text = ex.Message;
+        }
+    }
+
+    private void BindBranch()
+    {
+        SmsServicesClient objDb = new SmsServicesClient();
+        Hashtable htIn = new Hashtable();
+        htIn.Add("Identity", "BindBranch");
+        htIn.Add("UserID", Session["UserID"].ToString());
+        htIn.Add("FY", Session["FY"].ToString());
+        DataTable dt = objDb.GetTable("Usp_MasterBindData", htIn);
+        ddlBranch.DataTextField = "ShortCode";
+        ddlBranch.DataValueField = "ID";
+        ddlBranch.DataSource = dt;
+        ddlBranch.DataBind();
+    }
+
+    /// <summary>The selected branch's classes, each with its check box.</summary>
+    private void BindClass()
+    {
+        SmsServicesClient objDb = new SmsServicesClient();
+        Hashtable htIn = new Hashtable();
+        htIn.Add("Identity", "mstBindClass");
+        htIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        grdClass.DataSource = objDb.GetTable("Usp_MasterBindData", htIn);
+        grdClass.DataBind();
+    }
+
+    private void BindSection()
+    {
+        SmsServicesClient objDb = new SmsServicesClient();
+        Hashtable htIn = new Hashtable();
+        htIn.Add("Identity", "mstBindDD");
+        htIn.Add("TableName", "Section");
+        grdSection.DataSource = objDb.GetTable("Usp_MasterBindData", htIn);
+        grdSection.DataBind();
+    }
+
+    private void BindClassGroup()
+    {
+        SmsServicesClient objDb = new SmsServicesClient();
+        Hashtable htIn = new Hashtable();
+        htIn.Add("Identity", "mstBindDD");
+        htIn.Add("TableName", "ClassGroup");
+        DataTable dt = objDb.GetTable("Usp_MasterBindData", htIn);
+        DataRow dr = dt.NewRow();
+        dr["FullName"] = "Select";
+        dr["ID"] = 0;
+        dt.Rows.InsertAt(dr, 0);
+        ddlClassGroup.DataTextField = "FullName";
+        ddlClassGroup.DataValueField = "ID";
+        ddlClassGroup.DataSource = dt;
+        ddlClassGroup.DataBind();
+    }
+
+    /// <summary>The selected branch's staff, with "Select" (0) first.</summary>
+    private void BindEmpName()
+    {
+        SmsServicesClient objDb = new SmsServicesClient();
+        Hashtable htIn = new Hashtable();
+        htIn.Add("Identity", "MstBindEmployee");
+        htIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        DataTable dt = objDb.GetTable("Usp_MasterBindData", htIn);
+        DataRow dr = dt.NewRow();
+        dr["EmpFullName"] = "Select";
+        dr["ID"] = 0;
+        dt.Rows.InsertAt(dr, 0);
+        ddlEmployee.DataTextField = "EmpFullName";
+        ddlEmployee.DataValueField = "ID";
+        ddlEmployee.DataSource = dt;
+        ddlEmployee.DataBind();
+    }
+
+    private void BindSubjects()
+    {
+        SmsServicesClient objDb = new SmsServicesClient();
+        Hashtable htIn = new Hashtable();
+        htIn.Add("Identity", "BindSubjectTitle");
+        DataTable dt = objDb.GetTable("Usp_MasterBindData", htIn);
+        ddlSubjects.DataTextField = "SubjectName";
+        ddlSubjects.DataValueField = "ID";
+        ddlSubjects.DataSource = dt;
+        ddlSubjects.DataBind();
+    }
+
+    /// <summary>
+    /// The columns the Excel export of the chosen list (ddlSelectFields) can hold: FieldName is the
+    /// heading, AliasName the data column.
+    /// </summary>
+    private void BindFields()
+    {
+        SmsServicesClient objDb = new SmsServicesClient();
+        Hashtable htIn = new Hashtable();
+        htIn.Add("Identity", "BindFields");
+        htIn.Add("SelectFields", ddlSelectFields.SelectedItem.Text);
+        grdFields.DataSource = objDb.GetTable("USP_mstExcelExport", htIn);
+        grdFields.DataBind();
+    }
+
+    protected void ddlSelectFields_SelectedIndexChanged(object sender, EventArgs e)
+    {
+        BindFields();
+    }
+
+    /// <summary>Filter values of the chosen criterion (the masters kept under its name), "Select" (0) first.</summary>
+    protected void ddlCriteria1_SelectedIndexChanged(object sender, EventArgs e)
+    {
+        SmsServicesClient objDb = new SmsServicesClient();
+        Hashtable htIn = new Hashtable();
+        htIn.Add("Identity", "mstBindDD");
+        htIn.Add("TableName", ddlCriteria1.SelectedValue.ToString());
+        DataTable dt = objDb.GetTable("Usp_MasterBindData", htIn);
+        DataRow dr = dt.NewRow();
+        dr["FullName"] = "Select";
+        dr["ID"] = 0;
+        dt.Rows.InsertAt(dr, 0);
+        ddlFilter1.DataTextField = "FullName";
+        ddlFilter1.DataValueField = "ID";
+        ddlFilter1.DataSource = dt;
+        ddlFilter1.DataBind();
+    }
+
+    /// <summary>The IDs of the ticked classes, comma separated (empty when none is ticked).</summary>
+    private void IsSelectedClassBind()
+    {
+        IsCheckedClassesVal = CheckedIDs(grdClass);
+    }
+
+    /// <summary>The IDs of the ticked sections, comma separated (empty when none is ticked).</summary>
+    private void IsSelectedSectionBind()
+    {
+        IsCheckedSectionVal = CheckedIDs(grdSection);
+    }
+
+    /// <summary>Every section's ID, comma separated: the sections the ticked classes are taken in when none is ticked.</summary>
+    private void IsSelectedSectionClassConditionBind()
+    {
+        string ids = string.Empty;
+        for (int i = 0; i < grdSection.Rows.Count; i++)
+        {
+            ids = ids + (ids == string.Empty ? "" : ",") + grdSection.DataKeys[i].Value.ToString();
+        }
+        IsCheckedSectionClassWiseVal = ids;
+    }
+
+    private string CheckedIDs(GridView grid)
+    {
+        string ids = string.Empty;
+        for (int i = 0; i < grid.Rows.Count; i++)
+        {
+            CheckBox chk = (CheckBox)grid.Rows[i].FindControl("chkChild");
+            if (chk != null && chk.Checked)
+            {
+                ids = ids + (ids == string.Empty ? "" : ",") + grid.DataKeys[i].Value.ToString();
+            }
+        }
+        return ids;
+    }
+
+    /// <summary>Appends a line to today's log of the page's errors (App_Data/OnlineLog).</summary>
+    private void WriteOnlineLog(string message)
+    {
+        try
+        {
+            string path = Server.MapPath("~/App_Data/OnlineLog");
+            if (!System.IO.Directory.Exists(path))
+            {
+                System.IO.Directory.CreateDirectory(path);
+            }
+            path = System.IO.Path.Combine(path, DateTime.Today.ToString("dd-MM-yy") + ".txt");
+            System.IO.File.AppendAllText(path, DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + " " + message + Environment.NewLine);
+        }
+        catch (Exception)
+        {
+        }
+    }
 }

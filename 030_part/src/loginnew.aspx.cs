@@ -109,31 +109,31 @@ public partial class elsaTec_loginnew : System.Web.UI.Page
                 {
                     if (RbSchool.Checked == true)
                     {
-                        Response.Redirect("Dashboard.aspx", false);
+                        Response.Redirect("~/Dashboard.aspx", false);
                     }
                     else if (RbResult.Checked == true)
                     {
-                        Response.Redirect("ResultDashboard.aspx", false);
+                        Response.Redirect("~/ResultDashboard.aspx", false);
                     }
                     else if (RbLibrary.Checked == true)
                     {
-                        Response.Redirect("LibraryDashboard.aspx", false);
+                        Response.Redirect("~/LibraryDashboard.aspx", false);
                     }
                     else if (RbPayroll.Checked == true)
                     {
-                        Response.Redirect("PayrollDashboard.aspx", false);
+                        Response.Redirect("~/PayrollDashboard.aspx", false);
                     }
                     else if (RbAttendance.Checked == true)
                     {
-                        Response.Redirect("AttendanceDashboard.aspx", false);
+                        Response.Redirect("~/AttendanceDashboard.aspx", false);
                     }
                     else if (RbInventory.Checked == true)
                     {
-                        Response.Redirect("InventoryDashboard.aspx", false);
+                        Response.Redirect("~/InventoryDashboard.aspx", false);
                     }
                     else if (RbTimeTable.Checked == true)
                     {
-                        Response.Redirect("TimeTableDashboard.aspx", false);
+                        Response.Redirect("~/TimeTableDashboard.aspx", false);
                     }
                 }
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
@@ -143,31 +143,31 @@ public partial class elsaTec_loginnew : System.Web.UI.Page
                     {
                         if (RbSchool.Checked == true && ViewState["FrontDesk"].ToString() == "True")
                         {
-                            Response.Redirect("Dashboard.aspx", false);
+                            Response.Redirect("~/Dashboard.aspx", false);
                         }
                         else if (RbResult.Checked == true && ViewState["Result"].ToString() == "True")
                         {
-                            Response.Redirect("ResultDashboard.aspx", false);
+                            Response.Redirect("~/ResultDashboard.aspx", false);
                         }
                         else if (RbLibrary.Checked == true && ViewState["Library"].ToString() == "True")
                         {
-                            Response.Redirect("LibraryDashboard.aspx", false);
+                            Response.Redirect("~/LibraryDashboard.aspx", false);
                         }
                         else if (RbPayroll.Checked == true && ViewState["Payroll"].ToString() == "True")
                         {
-                            Response.Redirect("PayrollDashboard.aspx", false);
+                            Response.Redirect("~/PayrollDashboard.aspx", false);
                         }
                         else if (RbAttendance.Checked == true && ViewState["Attendance"].ToString() == "True")
                         {
-                            Response.Redirect("AttendanceDashboard.aspx", false);
+                            Response.Redirect("~/AttendanceDashboard.aspx", false);
                         }
                         else if (RbInventory.Checked == true && ViewState["Inventory"].ToString() == "True")
                         {
-                            Response.Redirect("InventoryDashboard.aspx", false);
+                            Response.Redirect("~/InventoryDashboard.aspx", false);
                         }
                         else if (RbTimeTable.Checked == true && ViewState["TimeTable"].ToString() == "True")
                         {
-                            Response.Redirect("TimeTableDashboard.aspx", false);
+                            Response.Redirect("~/TimeTableDashboard.aspx", false);
                         }
                         else
                         {

@@ -19,23 +19,6 @@ using CrystalDecisions.Shared;
 using CrystalDecisions.CrystalReports.Engine;
 public partial class Student_Admission : System.Web.UI.Page
 {
-    protected DropDownList ddlBranchID;
-    protected TextBox txtDateOfBirth;
-    protected FileUpload file_upload;
-    protected FileUpload FFile;
-    protected FileUpload MFile;
-    protected FileUpload GFile;
-    protected FileUpload file_Doc1;
-    protected FileUpload file_Doc2;
-    protected FileUpload file_Doc3;
-    protected FileUpload file_Doc4;
-    protected FileUpload file_Doc5;
-    protected FileUpload file_Doc6;
-    protected FileUpload file_Doc7;
-    protected FileUpload file_Doc8;
-    protected FileUpload file_Doc9;
-    protected FileUpload file_Doc10;
-    protected FileUpload UploadCertificate;
     protected string FTPUpload(string Phototype)
     {
         string FtpUrl = ConfigurationManager.AppSettings["FtpUrl"];

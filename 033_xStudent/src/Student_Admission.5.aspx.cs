@@ -10,26 +10,6 @@ using System.Web.UI.HtmlControls;
 
 public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
-    protected DropDownList ddlSerachBranch;
-    protected RadioButton rbCancel;
-    protected RadioButton rbDropout;
-    protected RadioButton rbLeaving;
-    protected RadioButton rbAll;
-    protected Label lblSearchMeassage;
-    protected DropDownList ddlBranchID;
-    protected DropDownList ddlFeeGroup;
-    protected DropDownList ddlCurFeeGroup;
-    protected Image imgStudent;
-    protected Image imgFather;
-    protected Image imgMother;
-    protected Image imgGaurdian;
-    protected Label lblMessage;
-    protected Button btnReAdmit;
-    protected Button btnDropout;
-    protected Button btnCancel;
-    protected HtmlGenericControl light;
-    protected HtmlGenericControl fade;
-    protected HiddenField lblInstututeType;
 
     /// <summary>
     /// Loads the messaging settings into ViewState so later postbacks can read them without another

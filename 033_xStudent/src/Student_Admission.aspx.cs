@@ -538,8 +538,9 @@ public partial class Student_Admission : System.Web.UI.Page
         if (!IsPostBack)
         {
             // The body is empty on purpose, so only the missing-key case acts. Presence of the key
-            // is all that is tested; its stored value is never read.
-            if (Session["IsLogin"] != null)
+            // is all that is tested; its stored value is never read. The sign-in keeps the signed-in
+            // user under "UserID".
+            if (Session["UserID"] != null)
             {
 
             }
@@ -547,15 +548,17 @@ public partial class Student_Admission : System.Web.UI.Page
             {
                 // The path is relative to this page's folder, so it reaches Login.aspx one level
                 // above Pages. Response.Redirect with only a URL ends the response here, so when
-                // this runs the CompanyID check below is never reached.
+                // this runs the FY check below is never reached.
                 Response.Redirect("../Login.aspx");
             }
-            // Checked separately from IsLogin, so a signed-in session with no organisation
-            // selected is also sent to sign in. With both keys present the page renders normally.
-            if (Session["CompanyID"] == null)
+            // Checked separately from UserID, so a signed-in session with no year chosen at sign-in
+            // (Session["FY"], which every piece of this page reads) is also sent to sign in. With
+            // both keys present the page's first request is loaded.
+            if (Session["FY"] == null)
             {
                 Response.Redirect("../Login.aspx");
             }
+            LoadAdmissionPage();
         }
     }
 }

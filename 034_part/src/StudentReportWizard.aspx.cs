@@ -9,7 +9,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Drawing;
 
-public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
+public partial class Reports_Account_AccountReportWizard : System.Web.UI.Page
 {
     private string IsCheckedClassesVal = string.Empty;
     private string IsCheckedSectionVal = string.Empty;

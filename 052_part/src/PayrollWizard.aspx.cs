@@ -10,7 +10,7 @@ using System.Web.UI.WebControls.WebParts;
 using WebService;
 using System.Security.Cryptography;
 
-public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
+public partial class Reports_Payroll_EmployeeWizard : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -1,4 +1,4 @@
-public partial class Reports_Payroll_PayrollWizard
+public partial class Reports_Payroll_EmployeeWizard
 {
     protected global::System.Web.UI.ScriptManager ScriptManager1;
     protected global::System.Web.UI.UpdateProgress UpdateProgress2;

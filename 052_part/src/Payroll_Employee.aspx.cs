@@ -1451,7 +1451,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
             {
                 ddlQualification.SelectedValue = Ds.Tables[0].Rows[0]["QualID"].ToString();
                 txtboard.Text = Ds.Tables[0].Rows[0]["QualFrom"].ToString();
-                txtYearofpass.Text = Ds.Tables[0].Rows[0]["QualID"].ToString();
+                txtYearofpass.Text = Ds.Tables[0].Rows[0]["QualYear"].ToString();
                 txtSubjects.Text = Ds.Tables[0].Rows[0]["Subject"].ToString();
                 txtMarks.Text = Ds.Tables[0].Rows[0]["Percentage"].ToString();
                 btnAddQual.Text = "Update";
@@ -2526,7 +2526,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
 
             string id = e.CommandArgument.ToString();
             DDLPayCodePS.Enabled = false;
-            ViewState["ID"] = id;
+            ViewState["PSID"] = id;
             GetDataPS(Convert.ToInt32(id));
             light.Style.Add("display", "block");
             fade.Style.Add("display", "block");
@@ -2538,7 +2538,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
             if (ViewState["UDELETE"].ToString() == "True")
             {
                 string id = e.CommandArgument.ToString();
-                Delete(Convert.ToInt32(id));
+                DeletePS(Convert.ToInt32(id));
                 GridBind("Name");
 
             }

@@ -9,7 +9,7 @@ using System.Data.SqlClient;
 using System.Collections;
 using WebService;
 
-public partial class Payroll_Holiday : System.Web.UI.Page
+public partial class Payroll_StaffHoliday : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {

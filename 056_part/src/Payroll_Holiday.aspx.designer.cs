@@ -1,4 +1,4 @@
-public partial class Payroll_Holiday
+public partial class Payroll_StaffHoliday
 {
     protected global::System.Web.UI.ScriptManager ScriptManager1;
     protected global::System.Web.UI.UpdateProgress UpdateProgress2;

@@ -597,6 +597,7 @@ public partial class parent_student : System.Web.UI.Page, System.Web.SessionStat
             MessageMatter = MessageMatter.Replace("[Name]", Session["firstname"].ToString());
             MessageMatter = MessageMatter.Replace("[Amount]", amt);
             MessageMatter = MessageMatter.Replace("[Dated]", Session["Date"].ToString());
+            api = Convert.ToString(ViewState["API"]);
             api = api.Replace("[mob]", Session["MobileNo"].ToString());
             api = api.Replace("[msg]", MessageMatter);
 

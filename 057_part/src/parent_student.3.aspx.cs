@@ -255,14 +255,15 @@ public partial class parent_student : System.Web.UI.Page
     {
         try
         {
-            String filepath = "C:\\\\logs";
+            // The site's own log folder (C:\\logs, a Windows folder, cannot be made on this server).
+            String filepath = HttpContext.Current.Server.MapPath("~/App_Data/logs");
 
             if (!Directory.Exists(filepath))
             {
                 Directory.CreateDirectory(filepath);
             }
 
-            filepath = filepath + "\\" + DateTime.Today.ToString("dd-MM-yy") + ".txt";
+            filepath = Path.Combine(filepath, DateTime.Today.ToString("dd-MM-yy") + ".txt");
             if (!File.Exists(filepath))
             {
                 File.Create(filepath).Dispose();
@@ -431,14 +432,15 @@ public partial class parent_student : System.Web.UI.Page
             strRedirectURL = strRedirectURL.Replace("[signature]", strHashValue);
 
 
-            String filepath = "C:\\\\logs";
+            // The site's own log folder (C:\\logs, a Windows folder, cannot be made on this server).
+            String filepath = HttpContext.Current.Server.MapPath("~/App_Data/logs");
 
             if (!Directory.Exists(filepath))
             {
                 Directory.CreateDirectory(filepath);
             }
 
-            filepath = filepath + "\\" + DateTime.Today.ToString("dd-MM-yy") + ".txt";
+            filepath = Path.Combine(filepath, DateTime.Today.ToString("dd-MM-yy") + ".txt");
             if (!File.Exists(filepath))
             {
                 File.Create(filepath).Dispose();

@@ -49,7 +49,8 @@ DELIMITER //
 --   OnlineReceiptReg  (RegnNo = the registration's ID; with ReportType 'Online': its number, of the year FY) the
 --       registration's online fee: the Reginfo columns and (both reports), of its newest payment log, ReceiptDate
 --       (dd/MM/yyyy), PayableAmount, TxnId, Status (empty: no answer from the gateway)
---   TptFeeReceiptPrint / TFeeReceiptPrint  (FeeID or FeesID = tblFee.ID) a fee receipt of Fees_FeeCollection in ten
+--   TptFeeReceiptPrint / TFeeReceiptPrint / FeeReceiptPrint / RefundReceiptPrint (Fees_FeeRefund: a refund is a
+--       tblFee row too)  (FeeID or FeesID = tblFee.ID) a fee receipt of Fees_FeeCollection in ten
 --       tables: branch, branch print lines, class, fee heads, student, the student's year (ClassID, SectionID),
 --       receipt (ReceiptNo, ReceiptDate, FeeMonths, amounts, mode, cheque), its heads' amounts, section, bank
 --   LedgerVoucher  (VoucherID) the receipt / payment voucher (tblVoucher): VoucherNo, VoucherType, Voucherdate
@@ -81,7 +82,34 @@ CREATE PROCEDURE USP_GetReportsData(
     IN RegnNo VARCHAR(50),
     IN ReportType VARCHAR(50),
     IN VoucherID VARCHAR(20),
-    IN FeesID VARCHAR(20)
+    IN FeesID VARCHAR(20),
+    -- 030/034_part report wizards (payroll, student, time table, account reports)
+    IN EmpID VARCHAR(20),
+    IN EmpName VARCHAR(200),
+    IN MonthName VARCHAR(50),
+    IN Department VARCHAR(20),
+    IN Dept VARCHAR(200),
+    IN Orderby VARCHAR(50),
+    IN Format VARCHAR(20),
+    IN Types VARCHAR(20),
+    IN SICardType VARCHAR(20),
+    IN Criteria1 VARCHAR(100),
+    IN Filter1 VARCHAR(20),
+    IN frname VARCHAR(200),
+    IN Normal VARCHAR(5),
+    IN Dropout VARCHAR(5),
+    IN Leaving VARCHAR(5),
+    IN Cancel VARCHAR(5),
+    IN List VARCHAR(10),
+    IN DLC VARCHAR(20),
+    IN OFY VARCHAR(10),
+    IN Type VARCHAR(10),
+    IN StuAdmnNo VARCHAR(50),
+    IN StuToAdmnNo VARCHAR(50),
+    IN RSN VARCHAR(10),
+    IN TeacherID VARCHAR(20),
+    IN Mode VARCHAR(20),
+    IN Ledger VARCHAR(20)
 )
 BEGIN
     -- Position of a month in the financial year: April = 0 .. March = 11.
@@ -374,7 +402,7 @@ BEGIN
         LEFT JOIN mstMasters l ON l.ID = v.Vendorid
         LEFT JOIN mstMasters bk ON bk.ID = v.Bankid
         WHERE v.ID = VoucherID;
-    ELSEIF Identity IN ('TptFeeReceiptPrint', 'TFeeReceiptPrint') THEN
+    ELSEIF Identity IN ('TptFeeReceiptPrint', 'TFeeReceiptPrint', 'FeeReceiptPrint', 'RefundReceiptPrint') THEN
         -- Fees_FeeCollection's receipt: the receipt FeeID (or FeesID, the viewer's link) in ten tables: its branch,
         -- the branch's print lines, the student's class, the receipt's fee heads, the student, the student's year,
         -- the receipt, its heads' amounts, the student's section and the cheque's bank.
@@ -406,6 +434,489 @@ BEGIN
         WHERE f.ID = @vFee;
         SELECT bk.ID, bk.ShortName, bk.FullName AS Bank
         FROM tblFee f JOIN mstMasters bk ON bk.ID = f.BankID WHERE f.ID = @vFee;
+    ELSEIF Identity IN ('StudentList', 'ClassSecList', 'HouseWiseList', 'ListForRemark', 'RepeaterList', 'SiblingList',
+                        'StudentSummary', 'CSD', 'StudentDisabilityList', 'StudentDisabilityType', 'BirthDayList',
+                        'AgeClassWise', 'AdmnRegister1', 'AdmnRegister2', 'AdmnSummary', 'DocNotSubmitted',
+                        'DocNotSubmittedCurrent', 'AttendanceSummary', 'MailLabel') THEN
+        -- Student report wizard (Reports/Student/StudentReportWizard.aspx): the year's students of the branch, the
+        -- ticked classes and sections (comma lists, empty: all), of the statuses asked for (Normal / Dropout /
+        -- Leaving '1': studying / dropped out / left; no flags: studying; cancelled admissions never) and of the
+        -- criterion's value (Criteria1 = a master's TableName, Filter1 = its ID; empty or '0': all).
+        SET vFD = STR_TO_DATE(NULLIF(FD, ''), '%d/%m/%Y');
+        SET vTD = STR_TO_DATE(NULLIF(TD, ''), '%d/%m/%Y');
+        DROP TEMPORARY TABLE IF EXISTS tmpRptStudent;
+        CREATE TEMPORARY TABLE tmpRptStudent AS
+        SELECT a.ID, a.AdmissionNo, a.SSrno, a.AdmissionDate, a.StudentName, a.FatherName, a.MotherName, a.FMobileNo,
+               a.Gender, a.DOB, a.PAddress, a.RollNo, a.AdmitClassID, a.AdmitSectionID, a.HouseID, a.CasteID,
+               a.AdmissionType, a.Disablityid, c.Class, c.OrderID AS ClassOrder, s.FullName AS Section,
+               CASE WHEN a.Leaving THEN 'Leaving' WHEN a.DropOut THEN 'Dropout' ELSE 'Studying' END AS Status
+        FROM tblAdmission a
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+        WHERE a.FY = FY
+          AND a.Cancel = FALSE
+          AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR a.BranchID = BranchID)
+          AND (NULLIF(ClassID, '') IS NULL OR FIND_IN_SET(a.AdmitClassID, ClassID) > 0)
+          AND (NULLIF(SectionID, '') IS NULL OR FIND_IN_SET(a.AdmitSectionID, SectionID) > 0)
+          AND ((COALESCE(NULLIF(Normal, ''), IF(COALESCE(Dropout, '') = '1' OR COALESCE(Leaving, '') = '1', '0', '1')) = '1'
+                    AND a.DropOut = FALSE AND a.Leaving = FALSE)
+               OR (Dropout = '1' AND a.DropOut = TRUE)
+               OR (Leaving = '1' AND a.Leaving = TRUE))
+          AND (NULLIF(NULLIF(Filter1, ''), '0') IS NULL
+               OR (Criteria1 = 'House' AND a.HouseID = Filter1)
+               OR (Criteria1 = 'Club' AND a.ClubID = Filter1)
+               OR (Criteria1 = 'Caste' AND a.CasteID = Filter1)
+               OR (Criteria1 = 'Stream' AND a.StreamID = Filter1)
+               OR (Criteria1 = 'AdmissionCategory' AND a.AdmissionCategoryID = Filter1)
+               OR (Criteria1 = 'BloodGroup' AND a.BloodGroupID = Filter1)
+               OR (Criteria1 = 'Route' AND a.RouteID = Filter1));
+
+        IF Identity IN ('StudentList', 'ClassSecList', 'MailLabel') THEN
+            -- StudentList / ClassSecList: one row a student, by class, section and roll no.; MailLabel the same
+            -- students' names and addresses.
+            SELECT t.AdmissionNo, t.RollNo, t.StudentName, t.FatherName, t.MotherName, t.Class, t.Section, t.Gender,
+                   DATE_FORMAT(t.DOB, '%d/%m/%Y') AS DOB, t.FMobileNo, t.PAddress AS Address, t.Status
+            FROM tmpRptStudent t
+            ORDER BY t.ClassOrder, t.Class, t.Section, t.RollNo, t.StudentName, t.ID;
+        ELSEIF Identity = 'HouseWiseList' THEN
+            SELECT COALESCE(h.FullName, '') AS House, t.AdmissionNo, t.StudentName, t.FatherName, t.Class, t.Section,
+                   t.Gender, t.FMobileNo
+            FROM tmpRptStudent t
+            LEFT JOIN mstMasters h ON h.ID = t.HouseID
+            ORDER BY h.FullName, t.ClassOrder, t.Class, t.Section, t.StudentName, t.ID;
+        ELSEIF Identity = 'ListForRemark' THEN
+            SELECT t.Class, t.Section, t.RollNo, t.AdmissionNo, t.StudentName, t.FatherName, '' AS Remark
+            FROM tmpRptStudent t
+            ORDER BY t.ClassOrder, t.Class, t.Section, t.RollNo, t.StudentName, t.ID;
+        ELSEIF Identity = 'RepeaterList' THEN
+            -- Students admitted to the same class in an earlier year under the same admission no.
+            SELECT t.AdmissionNo, t.StudentName, t.FatherName, t.Class, t.Section, p.FY AS PreviousYear
+            FROM tmpRptStudent t
+            JOIN tblAdmission p ON p.AdmissionNo = t.AdmissionNo AND p.FY < FY AND p.AdmitClassID = t.AdmitClassID
+            ORDER BY t.ClassOrder, t.Class, t.Section, t.StudentName, t.ID;
+        ELSEIF Identity = 'SiblingList' THEN
+            -- Students who share their father's mobile no. with another of the year's students (siblings).
+            SELECT t.FMobileNo, t.FatherName, t.AdmissionNo, t.StudentName, t.Class, t.Section
+            FROM tmpRptStudent t
+            WHERE NULLIF(t.FMobileNo, '') IS NOT NULL
+              AND EXISTS (SELECT 1 FROM tblAdmission o
+                          WHERE o.FMobileNo = t.FMobileNo AND o.FY = FY AND o.ID <> t.ID AND o.Cancel = FALSE)
+            ORDER BY t.FMobileNo, t.ClassOrder, t.StudentName, t.ID;
+        ELSEIF Identity = 'StudentSummary' THEN
+            SELECT t.Class, t.Section, SUM(t.Gender = 'Male') AS Boys, SUM(t.Gender = 'Female') AS Girls, COUNT(*) AS Total
+            FROM tmpRptStudent t
+            GROUP BY t.ClassOrder, t.Class, t.Section
+            ORDER BY t.ClassOrder, t.Class, t.Section;
+        ELSEIF Identity = 'CSD' THEN
+            -- Class strength detail: new and old students (AdmissionType) and boys and girls of each class-section.
+            SELECT t.Class, t.Section, SUM(t.AdmissionType = 'New') AS NewStudents,
+                   SUM(COALESCE(t.AdmissionType, '') <> 'New') AS OldStudents,
+                   SUM(t.Gender = 'Male') AS Boys, SUM(t.Gender = 'Female') AS Girls, COUNT(*) AS Total
+            FROM tmpRptStudent t
+            GROUP BY t.ClassOrder, t.Class, t.Section
+            ORDER BY t.ClassOrder, t.Class, t.Section;
+        ELSEIF Identity = 'StudentDisabilityList' THEN
+            SELECT t.AdmissionNo, t.StudentName, t.FatherName, t.Class, t.Section, d.FullName AS Disability
+            FROM tmpRptStudent t
+            JOIN mstMasters d ON d.TableName = 'Disability' AND FIND_IN_SET(d.ID, REPLACE(t.Disablityid, ' ', '')) > 0
+            ORDER BY t.ClassOrder, t.Class, t.Section, t.StudentName, d.FullName;
+        ELSEIF Identity = 'StudentDisabilityType' THEN
+            SELECT d.FullName AS Disability, COUNT(*) AS Students
+            FROM tmpRptStudent t
+            JOIN mstMasters d ON d.TableName = 'Disability' AND FIND_IN_SET(d.ID, REPLACE(t.Disablityid, ' ', '')) > 0
+            GROUP BY d.FullName
+            ORDER BY d.FullName;
+        ELSEIF Identity = 'BirthDayList' THEN
+            -- Birthdays (day and month) from FD to TD.
+            SELECT t.AdmissionNo, t.StudentName, t.Class, t.Section, DATE_FORMAT(t.DOB, '%d/%m/%Y') AS DOB, t.FMobileNo
+            FROM tmpRptStudent t
+            WHERE t.DOB IS NOT NULL
+              AND (vFD IS NULL OR vTD IS NULL
+                   OR (DATE_FORMAT(vFD, '%m%d') <= DATE_FORMAT(vTD, '%m%d')
+                       AND DATE_FORMAT(t.DOB, '%m%d') BETWEEN DATE_FORMAT(vFD, '%m%d') AND DATE_FORMAT(vTD, '%m%d'))
+                   OR (DATE_FORMAT(vFD, '%m%d') > DATE_FORMAT(vTD, '%m%d')
+                       AND (DATE_FORMAT(t.DOB, '%m%d') >= DATE_FORMAT(vFD, '%m%d') OR DATE_FORMAT(t.DOB, '%m%d') <= DATE_FORMAT(vTD, '%m%d'))))
+            ORDER BY DATE_FORMAT(t.DOB, '%m%d'), t.StudentName, t.ID;
+        ELSEIF Identity = 'AgeClassWise' THEN
+            -- Each class's students by their age in whole years on TD (today when none).
+            SELECT t.Class, TIMESTAMPDIFF(YEAR, t.DOB, COALESCE(vTD, CURDATE())) AS Age,
+                   SUM(t.Gender = 'Male') AS Boys, SUM(t.Gender = 'Female') AS Girls, COUNT(*) AS Total
+            FROM tmpRptStudent t
+            WHERE t.DOB IS NOT NULL
+            GROUP BY t.ClassOrder, t.Class, TIMESTAMPDIFF(YEAR, t.DOB, COALESCE(vTD, CURDATE()))
+            ORDER BY t.ClassOrder, t.Class, Age;
+        ELSEIF Identity IN ('AdmnRegister1', 'AdmnRegister2') THEN
+            -- The admission register: the students admitted from FD to TD.
+            SELECT t.AdmissionNo, t.SSrno, DATE_FORMAT(t.AdmissionDate, '%d/%m/%Y') AS AdmissionDate, t.StudentName,
+                   t.FatherName, t.MotherName, DATE_FORMAT(t.DOB, '%d/%m/%Y') AS DOB, t.Gender, t.Class, t.Section,
+                   ca.FullName AS Caste, t.PAddress AS Address, t.FMobileNo, t.Status
+            FROM tmpRptStudent t
+            LEFT JOIN mstMasters ca ON ca.ID = t.CasteID
+            WHERE (vFD IS NULL OR t.AdmissionDate >= vFD) AND (vTD IS NULL OR t.AdmissionDate <= vTD)
+            ORDER BY t.AdmissionDate, t.AdmissionNo, t.ID;
+        ELSEIF Identity = 'AdmnSummary' THEN
+            SELECT t.Class, t.Section, COUNT(*) AS Admissions, SUM(t.Gender = 'Male') AS Boys, SUM(t.Gender = 'Female') AS Girls
+            FROM tmpRptStudent t
+            WHERE (vFD IS NULL OR t.AdmissionDate >= vFD) AND (vTD IS NULL OR t.AdmissionDate <= vTD)
+            GROUP BY t.ClassOrder, t.Class, t.Section
+            ORDER BY t.ClassOrder, t.Class, t.Section;
+        ELSEIF Identity IN ('DocNotSubmitted', 'DocNotSubmittedCurrent') THEN
+            -- Students with documents (1-10) not uploaded; DocNotSubmittedCurrent: only the year's new students
+            -- (no admission of the same no. in an earlier year).
+            SELECT t.AdmissionNo, t.StudentName, t.Class, t.Section, COUNT(dc.ID) AS Submitted, 10 - COUNT(dc.ID) AS NotSubmitted
+            FROM tmpRptStudent t
+            LEFT JOIN tblAdmissionDocument dc ON dc.AdmissionID = t.ID
+            WHERE Identity = 'DocNotSubmitted'
+               OR NOT EXISTS (SELECT 1 FROM tblAdmission p WHERE p.AdmissionNo = t.AdmissionNo AND p.FY < FY)
+            GROUP BY t.ID, t.AdmissionNo, t.StudentName, t.ClassOrder, t.Class, t.Section
+            HAVING COUNT(dc.ID) < 10
+            ORDER BY t.ClassOrder, t.Class, t.Section, t.StudentName, t.ID;
+        ELSEIF Identity = 'AttendanceSummary' THEN
+            -- Days marked present ('P'), absent ('A') and on leave ('L') in the attendance months from FD's to TD's.
+            SET vFrom = (MONTH(COALESCE(vFD, CURDATE())) + 8) % 12;
+            SET vTo = (MONTH(COALESCE(vTD, vFD, CURDATE())) + 8) % 12;
+            SELECT t.AdmissionNo, t.StudentName, t.Class, t.Section,
+                   COALESCE(SUM((sa.`1` <=> 'P') + (sa.`2` <=> 'P') + (sa.`3` <=> 'P') + (sa.`4` <=> 'P') + (sa.`5` <=> 'P') + (sa.`6` <=> 'P') +
+                       (sa.`7` <=> 'P') + (sa.`8` <=> 'P') + (sa.`9` <=> 'P') + (sa.`10` <=> 'P') + (sa.`11` <=> 'P') + (sa.`12` <=> 'P') +
+                       (sa.`13` <=> 'P') + (sa.`14` <=> 'P') + (sa.`15` <=> 'P') + (sa.`16` <=> 'P') + (sa.`17` <=> 'P') + (sa.`18` <=> 'P') +
+                       (sa.`19` <=> 'P') + (sa.`20` <=> 'P') + (sa.`21` <=> 'P') + (sa.`22` <=> 'P') + (sa.`23` <=> 'P') + (sa.`24` <=> 'P') +
+                       (sa.`25` <=> 'P') + (sa.`26` <=> 'P') + (sa.`27` <=> 'P') + (sa.`28` <=> 'P') + (sa.`29` <=> 'P') + (sa.`30` <=> 'P') +
+                       (sa.`31` <=> 'P')), 0) AS Present,
+                   COALESCE(SUM((sa.`1` <=> 'A') + (sa.`2` <=> 'A') + (sa.`3` <=> 'A') + (sa.`4` <=> 'A') + (sa.`5` <=> 'A') + (sa.`6` <=> 'A') +
+                       (sa.`7` <=> 'A') + (sa.`8` <=> 'A') + (sa.`9` <=> 'A') + (sa.`10` <=> 'A') + (sa.`11` <=> 'A') + (sa.`12` <=> 'A') +
+                       (sa.`13` <=> 'A') + (sa.`14` <=> 'A') + (sa.`15` <=> 'A') + (sa.`16` <=> 'A') + (sa.`17` <=> 'A') + (sa.`18` <=> 'A') +
+                       (sa.`19` <=> 'A') + (sa.`20` <=> 'A') + (sa.`21` <=> 'A') + (sa.`22` <=> 'A') + (sa.`23` <=> 'A') + (sa.`24` <=> 'A') +
+                       (sa.`25` <=> 'A') + (sa.`26` <=> 'A') + (sa.`27` <=> 'A') + (sa.`28` <=> 'A') + (sa.`29` <=> 'A') + (sa.`30` <=> 'A') +
+                       (sa.`31` <=> 'A')), 0) AS Absent,
+                   COALESCE(SUM((sa.`1` <=> 'L') + (sa.`2` <=> 'L') + (sa.`3` <=> 'L') + (sa.`4` <=> 'L') + (sa.`5` <=> 'L') + (sa.`6` <=> 'L') +
+                       (sa.`7` <=> 'L') + (sa.`8` <=> 'L') + (sa.`9` <=> 'L') + (sa.`10` <=> 'L') + (sa.`11` <=> 'L') + (sa.`12` <=> 'L') +
+                       (sa.`13` <=> 'L') + (sa.`14` <=> 'L') + (sa.`15` <=> 'L') + (sa.`16` <=> 'L') + (sa.`17` <=> 'L') + (sa.`18` <=> 'L') +
+                       (sa.`19` <=> 'L') + (sa.`20` <=> 'L') + (sa.`21` <=> 'L') + (sa.`22` <=> 'L') + (sa.`23` <=> 'L') + (sa.`24` <=> 'L') +
+                       (sa.`25` <=> 'L') + (sa.`26` <=> 'L') + (sa.`27` <=> 'L') + (sa.`28` <=> 'L') + (sa.`29` <=> 'L') + (sa.`30` <=> 'L') +
+                       (sa.`31` <=> 'L')), 0) AS `Leave`
+            FROM tmpRptStudent t
+            LEFT JOIN tblStudentAttendance sa
+                   ON sa.AdmissionID = t.ID AND sa.FY = FY AND (sa.MonthID + 8) % 12 BETWEEN vFrom AND vTo
+            GROUP BY t.ID, t.AdmissionNo, t.StudentName, t.ClassOrder, t.Class, t.Section
+            ORDER BY t.ClassOrder, t.Class, t.Section, t.StudentName, t.ID;
+        END IF;
+        DROP TEMPORARY TABLE IF EXISTS tmpRptStudent;
+
+    ELSEIF Identity IN ('Cancel', 'Dropout', 'Leaving') THEN
+        -- The branch's cancelled admissions / dropped-out / left students (the classes and sections ticked; empty:
+        -- all) whose date (CancelDate / DropOutDate / LeavingDate; none: the admission date) falls from FD to TD;
+        -- of the year, and for Leaving with OFY other than 'True' of every year.
+        SET vFD = STR_TO_DATE(NULLIF(FD, ''), '%d/%m/%Y');
+        SET vTD = STR_TO_DATE(NULLIF(TD, ''), '%d/%m/%Y');
+        SELECT a.FY, a.AdmissionNo, a.StudentName, a.FatherName, c.Class, s.FullName AS Section,
+               DATE_FORMAT(a.AdmissionDate, '%d/%m/%Y') AS AdmissionDate,
+               DATE_FORMAT(CASE Identity WHEN 'Cancel' THEN a.CancelDate WHEN 'Dropout' THEN a.DropOutDate ELSE a.LeavingDate END,
+                           '%d/%m/%Y') AS StatusDate
+        FROM tblAdmission a
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+        WHERE (a.FY = FY OR (Identity = 'Leaving' AND COALESCE(OFY, '') <> 'True'))
+          AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR a.BranchID = BranchID)
+          AND (NULLIF(ClassID, '') IS NULL OR FIND_IN_SET(a.AdmitClassID, ClassID) > 0)
+          AND (NULLIF(SectionID, '') IS NULL OR FIND_IN_SET(a.AdmitSectionID, SectionID) > 0)
+          AND ((Identity = 'Cancel' AND a.Cancel = TRUE)
+               OR (Identity = 'Dropout' AND a.DropOut = TRUE AND a.Cancel = FALSE)
+               OR (Identity = 'Leaving' AND a.Leaving = TRUE AND a.Cancel = FALSE))
+          AND (vFD IS NULL OR COALESCE(CASE Identity WHEN 'Cancel' THEN a.CancelDate WHEN 'Dropout' THEN a.DropOutDate
+                                        ELSE a.LeavingDate END, a.AdmissionDate) >= vFD)
+          AND (vTD IS NULL OR COALESCE(CASE Identity WHEN 'Cancel' THEN a.CancelDate WHEN 'Dropout' THEN a.DropOutDate
+                                        ELSE a.LeavingDate END, a.AdmissionDate) <= vTD)
+        ORDER BY a.FY, c.OrderID, c.Class, s.FullName, a.StudentName, a.ID;
+
+    ELSEIF Identity = 'StudentNotPro' THEN
+        -- Students of the year before FY (its text one year back) of the branch and classes ticked (their class
+        -- then) who have no admission in FY under the same admission no.
+        SELECT a.AdmissionNo, a.StudentName, a.FatherName, c.Class, s.FullName AS Section, a.FY
+        FROM tblAdmission a
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+        WHERE a.FY = CONCAT(CAST(LEFT(FY, 4) AS SIGNED) - 1, '-', LEFT(FY, 4))
+          AND a.Cancel = FALSE AND a.DropOut = FALSE AND a.Leaving = FALSE
+          AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR a.BranchID = BranchID)
+          AND (NULLIF(ClassID, '') IS NULL OR FIND_IN_SET(a.AdmitClassID, ClassID) > 0)
+          AND (NULLIF(SectionID, '') IS NULL OR FIND_IN_SET(a.AdmitSectionID, SectionID) > 0)
+          AND NOT EXISTS (SELECT 1 FROM tblAdmission n WHERE n.AdmissionNo = a.AdmissionNo AND n.FY = FY)
+        ORDER BY c.OrderID, c.Class, s.FullName, a.StudentName, a.ID;
+
+    ELSEIF Identity = 'StudentHistory' THEN
+        -- Every year's admission of the admission no. StuAdmnNo.
+        SELECT a.FY, a.AdmissionNo, a.StudentName, a.FatherName, c.Class, s.FullName AS Section,
+               DATE_FORMAT(a.AdmissionDate, '%d/%m/%Y') AS AdmissionDate,
+               CASE WHEN a.Cancel THEN 'Cancelled' WHEN a.Leaving THEN 'Leaving' WHEN a.DropOut THEN 'Dropout' ELSE 'Studying' END AS Status
+        FROM tblAdmission a
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+        WHERE a.AdmissionNo = StuAdmnNo
+          AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR a.BranchID = BranchID)
+        ORDER BY a.FY, a.ID;
+
+    ELSEIF Identity IN ('SICard', 'SICardQR') THEN
+        -- Identity cards of the year's studying students: the admission nos. from StuAdmnNo to StuToAdmnNo (one
+        -- when only StuAdmnNo is given), else the classes and sections ticked; SICardType the side printed.
+        SELECT a.AdmissionNo, a.StudentName, a.FatherName, c.Class, s.FullName AS Section,
+               DATE_FORMAT(a.DOB, '%d/%m/%Y') AS DOB, a.FMobileNo, a.PAddress AS Address, a.SPhotoURl AS Photo,
+               b.FullName AS BranchName, COALESCE(NULLIF(SICardType, ''), 'FRONT') AS CardSide, a.FY
+        FROM tblAdmission a
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+        LEFT JOIN mstBranch b ON b.ID = a.BranchID
+        WHERE a.FY = FY
+          AND a.Cancel = FALSE AND a.DropOut = FALSE AND a.Leaving = FALSE
+          AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR a.BranchID = BranchID)
+          AND (NULLIF(StuAdmnNo, '') IS NULL
+               OR (NULLIF(StuToAdmnNo, '') IS NULL AND a.AdmissionNo = StuAdmnNo)
+               OR (NULLIF(StuToAdmnNo, '') IS NOT NULL AND a.AdmissionNo BETWEEN StuAdmnNo AND StuToAdmnNo))
+          AND (NULLIF(StuAdmnNo, '') IS NOT NULL OR NULLIF(ClassID, '') IS NULL OR FIND_IN_SET(a.AdmitClassID, ClassID) > 0)
+          AND (NULLIF(StuAdmnNo, '') IS NOT NULL OR NULLIF(SectionID, '') IS NULL OR FIND_IN_SET(a.AdmitSectionID, SectionID) > 0)
+        ORDER BY c.OrderID, c.Class, s.FullName, a.AdmissionNo, a.ID;
+
+    ELSEIF Identity IN ('CharacterCertificate', 'BonafideCertificate', 'ProvisionalCertificate') THEN
+        -- The certificate of the student of the year whose admission no. is StuAdmnNo (RSN: CC character, BC bonafide).
+        SELECT a.AdmissionNo, a.SSrno, a.StudentName, a.FatherName, a.MotherName, DATE_FORMAT(a.DOB, '%d/%m/%Y') AS DOB,
+               a.Gender, c.Class, s.FullName AS Section, DATE_FORMAT(a.AdmissionDate, '%d/%m/%Y') AS AdmissionDate,
+               a.PAddress AS Address, b.FullName AS BranchName, a.FY, RSN AS Certificate,
+               DATE_FORMAT(CURDATE(), '%d/%m/%Y') AS IssueDate
+        FROM tblAdmission a
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+        LEFT JOIN mstBranch b ON b.ID = a.BranchID
+        WHERE a.FY = FY AND a.AdmissionNo = StuAdmnNo AND a.Cancel = FALSE
+          AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR a.BranchID = BranchID);
+
+    ELSEIF Identity IN ('RegistrationList', 'RegistrationPoints', 'RegistrationSummary') THEN
+        -- Registrations for admission of the year and branch dated FD to TD, of the classes ticked (empty: all):
+        -- one row each (RegistrationPoints: with the branch's admission criteria points they can be given), or
+        -- (RegistrationSummary) their count by class.
+        SET vFD = STR_TO_DATE(NULLIF(FD, ''), '%d/%m/%Y');
+        SET vTD = STR_TO_DATE(NULLIF(TD, ''), '%d/%m/%Y');
+        IF Identity = 'RegistrationSummary' THEN
+            SELECT c.Class, COUNT(*) AS Registrations
+            FROM tblRegistration r
+            LEFT JOIN mstClass c ON c.ID = r.ClassID
+            WHERE r.FY = FY
+              AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR r.BranchID = BranchID)
+              AND (NULLIF(ClassID, '') IS NULL OR FIND_IN_SET(r.ClassID, ClassID) > 0)
+              AND (vFD IS NULL OR r.RegDate >= vFD) AND (vTD IS NULL OR r.RegDate <= vTD)
+            GROUP BY c.OrderID, c.Class
+            ORDER BY c.OrderID, c.Class;
+        ELSE
+            SELECT r.RegnNo, DATE_FORMAT(r.RegDate, '%d/%m/%Y') AS RegDate, r.StudentName, r.FatherName, c.Class,
+                   r.Gender, DATE_FORMAT(r.DOB, '%d/%m/%Y') AS DOB, r.FMobileNo
+            FROM tblRegistration r
+            LEFT JOIN mstClass c ON c.ID = r.ClassID
+            WHERE r.FY = FY
+              AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR r.BranchID = BranchID)
+              AND (NULLIF(ClassID, '') IS NULL OR FIND_IN_SET(r.ClassID, ClassID) > 0)
+              AND (vFD IS NULL OR r.RegDate >= vFD) AND (vTD IS NULL OR r.RegDate <= vTD)
+            ORDER BY r.RegDate, r.RegnNo, r.ID;
+        END IF;
+
+    ELSEIF Identity IN ('AdmEnquiry', 'Enquiry') THEN
+        -- Admission enquiries left from FD to TD.
+        SET vFD = STR_TO_DATE(NULLIF(FD, ''), '%d/%m/%Y');
+        SET vTD = STR_TO_DATE(NULLIF(TD, ''), '%d/%m/%Y');
+        SELECT DATE_FORMAT(e.EnquiryDate, '%d/%m/%Y') AS EnquiryDate, e.StudentName, e.Class, e.FatherName, e.MobileNO,
+               e.Address, e.CurrentSchoolName, e.ReferenceBY, e.DateofBirth
+        FROM tblAdmissionEnquiry e
+        WHERE (vFD IS NULL OR COALESCE(e.EnquiryDate, DATE(e.EntryDate)) >= vFD)
+          AND (vTD IS NULL OR COALESCE(e.EnquiryDate, DATE(e.EntryDate)) <= vTD)
+        ORDER BY COALESCE(e.EnquiryDate, DATE(e.EntryDate)), e.ID;
+
+    ELSEIF Identity IN ('SmsHistory', 'SmsHistorySummary') THEN
+        -- Messages sent from FD to TD to the year's students of the branch (the admission no. StuAdmnNo only when
+        -- given): each message, or (SmsHistorySummary) their count a student.
+        SET vFD = STR_TO_DATE(NULLIF(FD, ''), '%d/%m/%Y');
+        SET vTD = STR_TO_DATE(NULLIF(TD, ''), '%d/%m/%Y');
+        IF Identity = 'SmsHistorySummary' THEN
+            SELECT a.AdmissionNo, a.StudentName, c.Class, s.FullName AS Section, COUNT(*) AS Messages
+            FROM tblMessageLog m
+            JOIN tblAdmission a ON a.AdmissionNo = m.AdmissionNo AND a.FY = FY
+            LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+            LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+            WHERE (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR a.BranchID = BranchID)
+              AND (NULLIF(StuAdmnNo, '') IS NULL OR m.AdmissionNo = StuAdmnNo)
+              AND (vFD IS NULL OR DATE(m.SendDate) >= vFD) AND (vTD IS NULL OR DATE(m.SendDate) <= vTD)
+            GROUP BY a.ID, a.AdmissionNo, a.StudentName, c.Class, s.FullName
+            ORDER BY a.StudentName, a.ID;
+        ELSE
+            SELECT DATE_FORMAT(m.SendDate, '%d/%m/%Y %H:%i') AS SendDate, a.AdmissionNo, a.StudentName, c.Class,
+                   s.FullName AS Section, m.MobileNo, m.Message, m.Type
+            FROM tblMessageLog m
+            JOIN tblAdmission a ON a.AdmissionNo = m.AdmissionNo AND a.FY = FY
+            LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+            LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+            WHERE (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR a.BranchID = BranchID)
+              AND (NULLIF(StuAdmnNo, '') IS NULL OR m.AdmissionNo = StuAdmnNo)
+              AND (vFD IS NULL OR DATE(m.SendDate) >= vFD) AND (vTD IS NULL OR DATE(m.SendDate) <= vTD)
+            ORDER BY m.SendDate, m.ID;
+        END IF;
+
+    ELSEIF Identity IN ('StudentGatePassList', 'ParentRequest', 'ParentComplaint', 'PTMAttendanceSummary') THEN
+        -- Student notes (tblStudentGatePass) dated FD to TD of the year's students of the branch (classes and
+        -- sections ticked; empty: all): gate passes ('SGATEPASS'), parents' requests ('REQUEST') and complaints
+        -- ('COMPLAINT') one row each; PTMAttendanceSummary the parents met at PTMs ('PTM') by class-section.
+        SET vFD = STR_TO_DATE(NULLIF(FD, ''), '%d/%m/%Y');
+        SET vTD = STR_TO_DATE(NULLIF(TD, ''), '%d/%m/%Y');
+        IF Identity = 'PTMAttendanceSummary' THEN
+            SELECT c.Class, s.FullName AS Section, COUNT(DISTINCT a.ID) AS Students,
+                   COUNT(DISTINCT g.AdmissionID) AS Attended, COUNT(DISTINCT a.ID) - COUNT(DISTINCT g.AdmissionID) AS NotAttended
+            FROM tblAdmission a
+            LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+            LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+            LEFT JOIN tblStudentGatePass g ON g.AdmissionID = a.ID AND g.GPRCANType = 'PTM'
+                  AND (vFD IS NULL OR g.Date >= vFD) AND (vTD IS NULL OR g.Date <= vTD)
+            WHERE a.FY = FY AND a.Cancel = FALSE AND a.DropOut = FALSE AND a.Leaving = FALSE
+              AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR a.BranchID = BranchID)
+            GROUP BY c.OrderID, c.Class, s.FullName
+            ORDER BY c.OrderID, c.Class, s.FullName;
+        ELSE
+            SELECT DATE_FORMAT(g.Date, '%d/%m/%Y') AS `Date`, a.AdmissionNo, a.StudentName, c.Class, s.FullName AS Section,
+                   g.PersonName, g.MobileNo, g.Subject, g.Description
+            FROM tblStudentGatePass g
+            JOIN tblAdmission a ON a.ID = g.AdmissionID
+            LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+            LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+            WHERE g.GPRCANType = CASE Identity WHEN 'StudentGatePassList' THEN 'SGATEPASS' WHEN 'ParentRequest' THEN 'REQUEST'
+                                 ELSE 'COMPLAINT' END
+              AND a.FY = FY
+              AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR a.BranchID = BranchID)
+              AND (NULLIF(ClassID, '') IS NULL OR FIND_IN_SET(a.AdmitClassID, ClassID) > 0)
+              AND (NULLIF(SectionID, '') IS NULL OR FIND_IN_SET(a.AdmitSectionID, SectionID) > 0)
+              AND (vFD IS NULL OR g.Date >= vFD) AND (vTD IS NULL OR g.Date <= vTD)
+            ORDER BY g.Date, g.ID;
+        END IF;
+
+    ELSEIF Identity = 'ExpiredCertificate' THEN
+        -- Documents (tblAdmissionDocument) of the year's students of the branch (classes and sections ticked) uploaded
+        -- on or before FD ("expired till date").
+        SET vFD = STR_TO_DATE(NULLIF(FD, ''), '%d/%m/%Y');
+        SELECT a.AdmissionNo, a.StudentName, c.Class, s.FullName AS Section, dc.DocNo,
+               DATE_FORMAT(dc.EntryDate, '%d/%m/%Y') AS UploadedOn
+        FROM tblAdmissionDocument dc
+        JOIN tblAdmission a ON a.ID = dc.AdmissionID
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+        WHERE a.FY = FY
+          AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR a.BranchID = BranchID)
+          AND (NULLIF(ClassID, '') IS NULL OR FIND_IN_SET(a.AdmitClassID, ClassID) > 0)
+          AND (NULLIF(SectionID, '') IS NULL OR FIND_IN_SET(a.AdmitSectionID, SectionID) > 0)
+          AND (vFD IS NULL OR DATE(dc.EntryDate) <= vFD)
+        ORDER BY c.OrderID, c.Class, s.FullName, a.StudentName, dc.DocNo;
+
+    ELSEIF Identity IN ('EmployeeList', 'EmpIcard') THEN
+        -- Payroll report wizard: the branch's staff (EmpID / Department '0' or empty: all), by code or name (Orderby
+        -- 'EmpName'); EmpIcard with the branch's name and the card's side (SICardType).
+        SELECT e.EmpCode, e.EmpFullName, d.FullName AS Department, e.ServiceType, e.EmpMobileNo1,
+               DATE_FORMAT(e.DateBirth, '%d/%m/%Y') AS DateBirth, b.FullName AS BranchName,
+               COALESCE(NULLIF(SICardType, ''), 'FRONT') AS CardSide
+        FROM mstEmployee e
+        LEFT JOIN mstMasters d ON d.ID = e.DepartmentID
+        LEFT JOIN mstBranch b ON b.ID = e.BranchID
+        WHERE (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR e.BranchID IS NULL OR e.BranchID = BranchID)
+          AND (NULLIF(NULLIF(EmpID, ''), '0') IS NULL OR e.ID = EmpID)
+          AND (NULLIF(NULLIF(Department, ''), '0') IS NULL OR e.DepartmentID = Department)
+        ORDER BY CASE WHEN Orderby = 'EmpName' THEN e.EmpFullName ELSE e.EmpCode END, e.EmpFullName, e.ID;
+
+    ELSEIF Identity = 'PayStructure' THEN
+        -- Each of the staff's active pay heads in force (the newest effective date of each head), Earning heads
+        -- first (Types 'WihtoutDed': the same heads).
+        SELECT e.EmpCode, e.EmpFullName, d.FullName AS Department, h.PayCode, h.PayDesc, h.PayType,
+               COALESCE(NULLIF(ps.PayEquation, ''), h.PayEquation) AS PayEquation,
+               DATE_FORMAT(ps.EffectiveDate, '%d/%m/%Y') AS EffectiveDate
+        FROM mstPayStructure ps
+        JOIN mstEmployee e ON e.ID = ps.EmpID
+        JOIN mstPayHeads h ON h.ID = ps.PayHeadID
+        LEFT JOIN mstMasters d ON d.ID = e.DepartmentID
+        WHERE ps.Active = TRUE AND h.Active = TRUE
+          AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR e.BranchID IS NULL OR e.BranchID = BranchID)
+          AND (NULLIF(NULLIF(EmpID, ''), '0') IS NULL OR e.ID = EmpID)
+          AND (NULLIF(NULLIF(Department, ''), '0') IS NULL OR e.DepartmentID = Department)
+          AND NOT EXISTS (SELECT 1 FROM mstPayStructure n
+                          WHERE n.EmpID = ps.EmpID AND n.PayHeadID = ps.PayHeadID AND n.Active = TRUE
+                            AND COALESCE(n.EffectiveDate, '1900-01-01') > COALESCE(ps.EffectiveDate, '1900-01-01'))
+        ORDER BY CASE WHEN Orderby = 'EmpName' THEN e.EmpFullName ELSE e.EmpCode END, e.ID,
+                 h.PayType = 'Deduction', h.PrintOrderInPaySlip, h.PayCode;
+
+    ELSEIF Identity IN ('TeacherList', 'TTSubjectList') THEN
+        -- Time table reports (elsaTec/TimeTableReportWizard.aspx): the teachers (TeacherID '0' or empty: all) with
+        -- the class-section they are class teacher of and their subject; TTSubjectList the subjects.
+        IF Identity = 'TeacherList' THEN
+            SELECT t.TeacherCode, t.TeacherName, IF(t.ClassTeacher = 1, CONCAT(c.ClassCode, '-', s.Section), '') AS ClassTeacherOf,
+                   sb.SubjectName
+            FROM TTmstTeacher t
+            LEFT JOIN TTmstClass c ON c.ID = t.ClassID
+            LEFT JOIN TTmstSection s ON s.ID = t.SectionID
+            LEFT JOIN TTmstSubject sb ON sb.ID = t.SubjectID
+            WHERE NULLIF(NULLIF(TeacherID, ''), '0') IS NULL OR t.ID = TeacherID
+            ORDER BY t.TeacherCode, t.ID;
+        ELSE
+            SELECT sb.SubjectCode, sb.SubjectName
+            FROM TTmstSubject sb
+            ORDER BY sb.SubjectName, sb.ID;
+        END IF;
+
+    ELSEIF Identity IN ('ClassTimeTable', 'TeacherTimeTable') THEN
+        -- The week's time table, a row a period, a column a day: of a class-section (ClassID, SectionID; '0': all
+        -- sections / classes) each cell the subject and teacher; of a teacher (TeacherID) the class-section and subject.
+        SELECT p.ClassCode, p.Section, p.TeacherCode, p.Period,
+               GROUP_CONCAT(IF(p.Day = 'Mon', p.Cell, NULL) SEPARATOR ', ') AS Mon,
+               GROUP_CONCAT(IF(p.Day = 'Tue', p.Cell, NULL) SEPARATOR ', ') AS Tue,
+               GROUP_CONCAT(IF(p.Day = 'Wed', p.Cell, NULL) SEPARATOR ', ') AS Wed,
+               GROUP_CONCAT(IF(p.Day = 'Thu', p.Cell, NULL) SEPARATOR ', ') AS Thu,
+               GROUP_CONCAT(IF(p.Day = 'Fri', p.Cell, NULL) SEPARATOR ', ') AS Fri,
+               GROUP_CONCAT(IF(p.Day = 'Sat', p.Cell, NULL) SEPARATOR ', ') AS Sat,
+               GROUP_CONCAT(IF(p.Day = 'Sun', p.Cell, NULL) SEPARATOR ', ') AS Sun
+        FROM (
+            SELECT IF(Identity = 'ClassTimeTable', c.ClassCode, '') AS ClassCode, IF(Identity = 'ClassTimeTable', s.Section, '') AS Section,
+                   IF(Identity = 'TeacherTimeTable', t.TeacherCode, '') AS TeacherCode, al.Day, al.Period,
+                   IF(Identity = 'ClassTimeTable', CONCAT(COALESCE(sb.SubjectName, ''), ' (', t.TeacherCode, ')'),
+                      CONCAT(c.ClassCode, '-', s.Section, ' ', COALESCE(sb.SubjectName, ''))) AS Cell
+            FROM TTtblAllocation al
+            JOIN TTmstClass c ON c.ID = al.ClassID
+            JOIN TTmstSection s ON s.ID = al.SectionID
+            JOIN TTmstTeacher t ON t.ID = al.TeacherID
+            LEFT JOIN TTmstSubject sb ON sb.ID = al.SubjectID
+            WHERE (Identity = 'ClassTimeTable'
+                   AND (NULLIF(NULLIF(ClassID, ''), '0') IS NULL OR al.ClassID = ClassID)
+                   AND (NULLIF(NULLIF(SectionID, ''), '0') IS NULL OR al.SectionID = SectionID))
+               OR (Identity = 'TeacherTimeTable' AND (NULLIF(NULLIF(TeacherID, ''), '0') IS NULL OR al.TeacherID = TeacherID))
+        ) p
+        GROUP BY p.ClassCode, p.Section, p.TeacherCode, p.Period
+        ORDER BY p.ClassCode, p.Section, p.TeacherCode, p.Period;
+
+    ELSEIF Identity = 'FreePeriod' THEN
+        -- Each teacher's (TeacherID '0' or empty: all) periods allotted and free in the week, the week being every
+        -- day-period the time table uses.
+        SELECT t.TeacherCode, t.TeacherName,
+               (SELECT COUNT(*) FROM (SELECT DISTINCT x.Day, x.Period FROM TTtblAllocation x) w) AS WeekPeriods,
+               (SELECT COUNT(DISTINCT y.Day, y.Period) FROM TTtblAllocation y WHERE y.TeacherID = t.ID) AS Allotted,
+               (SELECT COUNT(*) FROM (SELECT DISTINCT x.Day, x.Period FROM TTtblAllocation x) w)
+                 - (SELECT COUNT(DISTINCT y.Day, y.Period) FROM TTtblAllocation y WHERE y.TeacherID = t.ID) AS FreePeriods
+        FROM TTmstTeacher t
+        WHERE NULLIF(NULLIF(TeacherID, ''), '0') IS NULL OR t.ID = TeacherID
+        ORDER BY t.TeacherCode, t.ID;
+
+    ELSEIF Identity = 'AccList' THEN
+        -- Account reports (Reports/Account/AccountReportWizard.aspx): the year's payment (Types 'P') or receipt ('R')
+        -- vouchers dated FD to TD, of the mode (Mode 'All': any) and ledger (Ledger '0' or empty: any).
+        SET vFD = STR_TO_DATE(NULLIF(FD, ''), '%d/%m/%Y');
+        SET vTD = STR_TO_DATE(NULLIF(TD, ''), '%d/%m/%Y');
+        SELECT v.VoucherNo, DATE_FORMAT(v.Voucherdate, '%d/%m/%Y') AS Voucherdate, v.Amountgivento, l.FullName AS LedgerName,
+               v.Amount, v.Paymentmode, bk.FullName AS Bank, v.Chequeno, v.Description
+        FROM tblVoucher v
+        LEFT JOIN mstMasters l ON l.ID = v.Vendorid
+        LEFT JOIN mstMasters bk ON bk.ID = v.Bankid
+        WHERE v.FY = FY
+          AND v.Type = Types
+          AND (vFD IS NULL OR v.Voucherdate >= vFD) AND (vTD IS NULL OR v.Voucherdate <= vTD)
+          AND (NULLIF(Mode, '') IS NULL OR Mode = 'All' OR v.Paymentmode = Mode)
+          AND (NULLIF(NULLIF(Ledger, ''), '0') IS NULL OR v.Vendorid = Ledger)
+        ORDER BY v.Voucherdate, v.VoucherNo, v.ID;
     END IF;
 END //
 DELIMITER ;

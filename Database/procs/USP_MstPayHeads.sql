@@ -87,6 +87,16 @@ BEGIN
           AND NOT EXISTS (SELECT 1 FROM tblDeduction d WHERE d.PayHeadID = h.ID)
           AND NOT EXISTS (SELECT 1 FROM mstPayHeadSlab sl WHERE sl.PayHeadID = h.ID);
 
+    ELSEIF Identity = 'Gridviewbind' THEN
+        -- Payroll_Employee's list of the heads an equation can use: two tables, the heads' codes (PayCode); the
+        -- heads: ID, PayCode, PayDesc
+        SELECT h.PayCode
+        FROM mstPayHeads h
+        ORDER BY h.PrintOrderInPaySlip, h.ID;
+        SELECT h.ID, h.PayCode, h.PayDesc
+        FROM mstPayHeads h
+        ORDER BY h.PrintOrderInPaySlip, h.ID;
+
     ELSEIF Identity = 'Gridviewbindnew' THEN
         SELECT h.PayCode
         FROM mstPayHeads h

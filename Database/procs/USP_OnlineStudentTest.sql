@@ -21,8 +21,7 @@ BEGIN
         FROM tblOnlineTestTitle t
         LEFT JOIN mstExamSubject s ON s.ID = t.SubjectID
         WHERE t.IsActive = TRUE AND t.ClassID = ClassID AND (t.SectionID IS NULL OR t.SectionID = SectionID)
-        ORDER BY t.ID DESC
-        LIMIT 1000 OFFSET 0;
+        ORDER BY t.ID DESC;
 
     ELSEIF Identity = 'TestCount' THEN
         SELECT COUNT(*) AS Answers

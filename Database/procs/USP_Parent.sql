@@ -23,6 +23,8 @@ DELIMITER //
 --   SaveLog            (the payment's fields, PrivateKey; no AdmissionID: the one logged for that mihpayid) logs it in tblOnlineFeeLog: ID;  LogStatus (AdmissionID, mihpayid, txnid): status
 --   FeeSave            (the payment's fields, Paystatus 'SUCCESS') posts the receipt in tblFee: ID (0: nothing posted)
 --   GetOnlineCredentials (FeeType) the school's payment gateway account (tblNoticeBoard)
+--   GetData            (ID) a logged online payment and its months (Fees_OnlineFeeLog);  UpdateGetData (ID, onlinemonths)
+--                      sets the months it is for. FeeSave takes ReceiptDate as dd/MM/yyyy or dd-MM-yyyy.
 --   CheckLastYearFee   (AdmissionID) AllowLastYearFee of the student's branch and year (no row: not set)
 --   GetAttendance      (AdmissionID, FY, subjectid) the subject (SubjectName, subjectid), then the marked days: Dates, AllDaysValues
 --   UpdateDocument     (AdmissionID, D1url..D10url) keeps the uploaded documents;  image (AdmissionID) ten tables of DPhoto
@@ -225,10 +227,32 @@ BEGIN
                             PayMode, TxnId)
         SELECT FY, BranchID, AdmissionID,
                CONCAT('OL-', (SELECT COUNT(*) + 1 FROM tblFee f WHERE f.FY = FY AND f.PayMode = 'Online')),
-               STR_TO_DATE(ReceiptDate, '%d/%m/%Y'), FeeType, Months, PayableAmount, PayableAmount, 'Online', txnid
+               STR_TO_DATE(REPLACE(ReceiptDate, '-', '/'), '%d/%m/%Y'), FeeType, Months, PayableAmount, PayableAmount,
+               'Online', txnid
         FROM DUAL
         WHERE Paystatus = 'SUCCESS';
         SELECT IF(ROW_COUNT() > 0, LAST_INSERT_ID(), 0) AS ID;
+
+    ELSEIF Identity = 'GetData' THEN
+        -- Fees_OnlineFeeLog: one logged online payment (ID): txnid, status, MerchantId, Mihpayid, PrivateKey, BranchiD,
+        -- FY, Admissionid, Reciptdate (dd/MM/yyyy), Months, Amount; table 1: the twelve months from April (MonthID,
+        -- MonthName) and whether the payment is for it (IsChecked).
+        SELECT l.txnid, l.status, l.MerchantId, l.mihpayid AS Mihpayid, l.PrivateKey, l.BranchID AS BranchiD, l.FY,
+               l.AdmissionID AS Admissionid, DATE_FORMAT(COALESCE(l.ReceiptDate, l.EntryDate), '%d/%m/%Y') AS Reciptdate,
+               l.Months, COALESCE(NULLIF(l.amount, ''), l.PayableAmount) AS Amount
+        FROM tblOnlineFeeLog l
+        WHERE l.ID = ID;
+        SELECT m.seq AS MonthID, DATE_FORMAT(MAKEDATE(2000, 1) + INTERVAL (m.seq - 1) MONTH, '%M') AS MonthName,
+               COALESCE((SELECT FIND_IN_SET(m.seq, REPLACE(COALESCE(NULLIF(l.MonthIDs, ''), l.Months), ' ', '')) > 0
+                         FROM tblOnlineFeeLog l WHERE l.ID = ID), FALSE) AS IsChecked
+        FROM seq_1_to_12 m
+        ORDER BY (m.seq + 8) % 12;
+
+    ELSEIF Identity = 'UpdateGetData' THEN
+        -- Fees_OnlineFeeLog: the months (numbers, comma separated) a logged payment is for.
+        UPDATE tblOnlineFeeLog l
+        SET l.Months = onlinemonths, l.MonthIDs = onlinemonths
+        WHERE l.ID = ID;
 
     ELSEIF Identity = 'GetOnlineCredentials' THEN
         -- The school's payment gateway account is kept on the notice board (Masters_UserCredentials).

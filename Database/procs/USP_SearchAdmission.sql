@@ -4,7 +4,8 @@ DELIMITER //
 --   SearchAddmission / SearchStudent  (FY, AdmissionNo) the year's admission of that number: ID, AdmissionNo,
 --                     StudentName, FatherName, Class, Section, Stream, BranchID, ContactNo (father's mobile), MotherName,
 --                     FeeGroup, AdmnCatgoery, Concession, AdmissionType, TransportMode, AreaName, SMSALERT, DropOut,
---                     Leaving, Cancel
+--                     Leaving, Cancel, Ssrno, Sibling ('Yes'/'No'), tokenID, FullName (the stream)
+--   SearchAddmission1 (FY, AdmissionNo, EmpId) the same (Masters_StudentFeeDueAdv)
 CREATE PROCEDURE USP_SearchAdmission(
     IN Identity VARCHAR(50),
     IN FY VARCHAR(20),
@@ -14,12 +15,18 @@ CREATE PROCEDURE USP_SearchAdmission(
     IN Admissionid VARCHAR(20)
 )
 BEGIN
-    IF Identity IN ('SearchAddmission', 'SearchStudent') THEN
+    IF Identity IN ('SearchAddmission', 'SearchStudent', 'SearchAddmission1') THEN
         SELECT a.ID, a.AdmissionNo, a.StudentName, a.FatherName, c.Class, s.FullName AS Section, st.FullName AS Stream,
                a.BranchID, a.FMobileNo AS ContactNo,
                -- Fees_FeeCollection: the student's fee details and status
                a.MotherName, fg.FullName AS FeeGroup, ac.FullName AS AdmnCatgoery, cc.FullName AS Concession,
                a.AdmissionType, a.Transportmode AS TransportMode, ar.AreaName, a.SMSALERT, a.DropOut, a.Leaving, a.Cancel
+               -- Fees_FeeRefund: the register no., whether a brother or sister studies here (the father's mobile), the
+               -- app token; Masters_StudentFeeDueAdv: the stream as FullName
+               , a.SSrno AS Ssrno,
+               CASE WHEN EXISTS (SELECT 1 FROM tblAdmission o WHERE o.FY = a.FY AND o.ID <> a.ID AND o.Cancel = FALSE
+                                 AND COALESCE(a.FMobileNo, '') <> '' AND o.FMobileNo = a.FMobileNo) THEN 'Yes' ELSE 'No' END AS Sibling,
+               a.TokenID AS tokenID, st.FullName
         FROM tblAdmission a
         LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
         LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID

@@ -5,6 +5,7 @@ DELIMITER //
 --            BranchID, count (all matching rows); PageNumber gives that page of 10, without it every row
 --   Insert   (FY[, BranchID], HolidayName, FromDate, ToDate) a new holiday (nothing saved when a date is not one)
 --   Update   (ID, HolidayName, FromDate, ToDate) changes it (its FY and branch stay)
+--            with Type 'R' a second table: Total, the days those holidays cover
 --   GetData  (ID) HolidayName, FromDate, ToDate, BranchID
 --   Delete   (ID) removes it
 CREATE PROCEDURE USP_mstAttHoliday(
@@ -23,9 +24,13 @@ BEGIN
     DECLARE vFrom DATE;
     DECLARE vTo DATE;
     DECLARE vOffset INT;
+    -- A date with a time after it is the text of a date read back by GetData (MM/dd/yyyy HH:mm:ss, the
+    -- site's invariant culture), as Payroll_StaffHoliday shows it for editing.
     SET vFrom = COALESCE(STR_TO_DATE(NULLIF(TRIM(FromDate), ''), '%Y-%m-%d'),
+                         CASE WHEN TRIM(FromDate) LIKE '% %:%' THEN STR_TO_DATE(TRIM(FromDate), '%m/%d/%Y %H:%i:%s') END,
                          STR_TO_DATE(NULLIF(TRIM(FromDate), ''), '%d/%m/%Y'));
     SET vTo = COALESCE(STR_TO_DATE(NULLIF(TRIM(ToDate), ''), '%Y-%m-%d'),
+                       CASE WHEN TRIM(ToDate) LIKE '% %:%' THEN STR_TO_DATE(TRIM(ToDate), '%m/%d/%Y %H:%i:%s') END,
                        STR_TO_DATE(NULLIF(TRIM(ToDate), ''), '%d/%m/%Y'));
 
     IF Identity = 'GridBind' THEN
@@ -45,6 +50,14 @@ BEGIN
               AND (Search IS NULL OR Search = '' OR h.HolidayName LIKE CONCAT('%', Search, '%'))
             ORDER BY h.FromDate, h.ID
             LIMIT 10 OFFSET vOffset;
+        END IF;
+        IF Type = 'R' THEN
+            -- Payroll_StaffHoliday's totals: the days the matching holidays cover.
+            SELECT COALESCE(SUM(DATEDIFF(h.ToDate, h.FromDate) + 1), 0) AS Total
+            FROM mstAttHoliday h
+            WHERE h.FY = FY
+              AND (BranchID IS NULL OR BranchID = 0 OR h.BranchID = BranchID)
+              AND (Search IS NULL OR Search = '' OR h.HolidayName LIKE CONCAT('%', Search, '%'));
         END IF;
 
     ELSEIF Identity = 'Insert' THEN

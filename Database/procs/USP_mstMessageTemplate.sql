@@ -12,6 +12,8 @@ DELIMITER //
 --             MessageName as TemplateName
 --   GetAPI    ([Branchid]) the SMS gateway settings in force (mstSmsAPI, newest row): URL, BalanceURL, MobCount,
 --             Active, USERNAME, PASSWORD, SENDERID, Emailid, Emailpassword, WhatsappType, CountryCode
+--   GetDataForMessageSendingOnFeeEmail (ShortCode, FeeID, AdmissionID), GetAPIEmail, GetFeeUrl (FeeID, AdmissionID):
+--             the fee receipt e-mail (Fees_FeeRefund), see their branches
 CREATE PROCEDURE USP_mstMessageTemplate(
     IN Identity VARCHAR(50),
     IN ID INT,
@@ -23,7 +25,9 @@ CREATE PROCEDURE USP_mstMessageTemplate(
     IN PageNumber INT,
     IN Search VARCHAR(200),
     IN Branchid VARCHAR(20),
-    IN FeeID INT
+    IN FeeID INT,
+    IN AdmissionID INT,
+    IN FY VARCHAR(20)
 )
 BEGIN
     DECLARE vOffset INT DEFAULT 0;
@@ -90,7 +94,11 @@ BEGIN
                (SELECT s.URL FROM mstSmsAPI s ORDER BY s.ID DESC LIMIT 1) AS URL,
                (SELECT s.BalanceURL FROM mstSmsAPI s ORDER BY s.ID DESC LIMIT 1) AS WhatsappUrl,
                (SELECT s.FeeReceiptSMS FROM mstSmsAPI s ORDER BY s.ID DESC LIMIT 1) AS FeeReceiptSMS,
-               t.PID AS peid, t.TID AS templateid
+               t.PID AS peid, t.TID AS templateid,
+               -- Fees_FeeRefund: the WhatsApp gateway's token, the mobile prefix and the kind of WhatsApp gateway
+               (SELECT s.SENDERID FROM mstSmsAPI s ORDER BY s.ID DESC LIMIT 1) AS TokenID,
+               (SELECT s.CountryCode FROM mstSmsAPI s ORDER BY s.ID DESC LIMIT 1) AS CountryCode,
+               (SELECT s.WhatsappType FROM mstSmsAPI s ORDER BY s.ID DESC LIMIT 1) AS WhatsappType
         FROM mstMessageTemplate t
         WHERE t.ShortCode = ShortCode
         ORDER BY t.ID DESC
@@ -101,6 +109,36 @@ BEGIN
             LEFT JOIN mstMasters bk ON bk.ID = f.BankID
             WHERE f.ID = FeeID;
         END IF;
+
+    ELSEIF Identity = 'GetDataForMessageSendingOnFeeEmail' THEN
+        -- (ShortCode, FeeID, AdmissionID) the fee receipt e-mail (Fees_FeeRefund): the template's MessageMatter, PID as
+        -- peid, TID as templateid, whether receipts go by e-mail (EFeeReceiptSMS 'Yes') and the mail account
+        -- (Emailid, Emailpassword) and SMS address (URL) in force (mstSmsAPI, newest row), the student's SEmailAddress;
+        -- a second table: the receipt's ReceiptNo, ChequeNo and the cheque's bank code (ShortName).
+        SELECT t.MessageMatter, t.PID AS peid, t.TID AS templateid, s.EFeeReceiptSMS, s.Emailid, s.Emailpassword, s.URL,
+               (SELECT a.SEmailAddress FROM tblAdmission a WHERE a.ID = AdmissionID) AS SEmailAddress
+        FROM mstMessageTemplate t
+        JOIN (SELECT x.EFeeReceiptSMS, x.Emailid, x.Emailpassword, x.URL FROM mstSmsAPI x ORDER BY x.ID DESC LIMIT 1) s
+        WHERE t.ShortCode = ShortCode
+        ORDER BY t.ID DESC
+        LIMIT 1;
+        SELECT f.ReceiptNo, f.ChequeNo, bk.ShortName
+        FROM tblFee f
+        LEFT JOIN mstMasters bk ON bk.ID = f.BankID
+        WHERE f.ID = FeeID;
+
+    ELSEIF Identity = 'GetAPIEmail' THEN
+        -- The gateway settings in force (mstSmsAPI, newest row) with whether e-mails are sent (SendEmail).
+        SELECT s.URL, s.BalanceURL, s.MobCount, s.Active, s.SendEmail, s.CountryCode, s.SENDERID, s.WhatsappType
+        FROM mstSmsAPI s
+        ORDER BY s.ID DESC
+        LIMIT 1;
+
+    ELSEIF Identity = 'GetFeeUrl' THEN
+        -- (FeeID, AdmissionID) the receipt when it is that student's (its print-out is asked of the school's web API).
+        SELECT f.ID, f.ReceiptNo
+        FROM tblFee f
+        WHERE f.ID = FeeID AND f.AdmissionID = AdmissionID;
 
     ELSEIF Identity = 'GetOtp' THEN
         -- (ShortCode) the OTP template and the gateway in force (mstSmsAPI, newest row) it goes out through: MessageMatter

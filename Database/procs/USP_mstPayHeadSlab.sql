@@ -10,6 +10,15 @@ DELIMITER //
 --               overlaps one of the head's slabs (then nothing is saved)
 --   Update      (ID and the same) changes the slab, with the same rule
 --   Delete      (ID) removes the slab
+-- Sealings of pay heads (mstPayHeadSealing; Payroll_Sealing; Wef dd/MM/yyyy):
+--   GridBindPFSealing the sealings: ID, PayHeadID, PayCode, PayDesc, MaxAmount, PayEquation, Wef, count
+--   BindSlabPayHead   the deduction heads (the ones a sealing caps): ID, PayDesc
+--   InsertPfSelling   (PayHeadID, FromAmount = the most, PayEquation, Wef, Userid) adds the sealing unless no head is
+--                     chosen, the most is not above 0, Wef is not a date or the head has a sealing from that date
+--                     already (then nothing is saved)
+--   UpdatePf          (ID and the same) changes the sealing, with the same rules
+--   GetPfData         (ID) the sealing: ID, PayHeadID, MaxAmount, PayEquation, Wef
+--   DeletePf          (ID) removes the sealing
 CREATE PROCEDURE USP_mstPayHeadSlab(
     IN Identity VARCHAR(50),
     IN ID VARCHAR(20),
@@ -73,6 +82,48 @@ BEGIN
     ELSEIF Identity = 'Delete' THEN
         DELETE s FROM mstPayHeadSlab s
         WHERE s.ID = ID;
+
+    ELSEIF Identity = 'GridBindPFSealing' THEN
+        SELECT sl.ID, sl.PayHeadID, h.PayCode, h.PayDesc, sl.MaxAmount, sl.PayEquation,
+               DATE_FORMAT(sl.Wef, '%d/%m/%Y') AS Wef, COUNT(*) OVER () AS `count`
+        FROM mstPayHeadSealing sl
+        JOIN mstPayHeads h ON h.ID = sl.PayHeadID
+        ORDER BY h.PayDesc, sl.Wef;
+
+    ELSEIF Identity = 'BindSlabPayHead' THEN
+        SELECT h.ID, h.PayDesc
+        FROM mstPayHeads h
+        WHERE h.PayType = 'Deduction' AND h.Active
+        ORDER BY h.PayDesc;
+
+    ELSEIF Identity = 'InsertPfSelling' THEN
+        INSERT INTO mstPayHeadSealing (PayHeadID, MaxAmount, PayEquation, Wef, UserID)
+        SELECT PayHeadID, FromAmount, NULLIF(TRIM(PayEquation), ''), STR_TO_DATE(NULLIF(TRIM(Wef), ''), '%d/%m/%Y'), NULLIF(Userid, '')
+        FROM DUAL
+        WHERE EXISTS (SELECT 1 FROM mstPayHeads h WHERE h.ID = PayHeadID)
+          AND FromAmount > 0 AND STR_TO_DATE(NULLIF(TRIM(Wef), ''), '%d/%m/%Y') IS NOT NULL
+          AND NOT EXISTS (SELECT 1 FROM mstPayHeadSealing o
+                          WHERE o.PayHeadID = PayHeadID AND o.Wef = STR_TO_DATE(NULLIF(TRIM(Wef), ''), '%d/%m/%Y'));
+
+    ELSEIF Identity = 'UpdatePf' THEN
+        UPDATE mstPayHeadSealing sl
+        SET sl.PayHeadID = PayHeadID, sl.MaxAmount = FromAmount, sl.PayEquation = NULLIF(TRIM(PayEquation), ''),
+            sl.Wef = STR_TO_DATE(NULLIF(TRIM(Wef), ''), '%d/%m/%Y'), sl.UserID = NULLIF(Userid, '')
+        WHERE sl.ID = ID
+          AND EXISTS (SELECT 1 FROM mstPayHeads h WHERE h.ID = PayHeadID)
+          AND FromAmount > 0 AND STR_TO_DATE(NULLIF(TRIM(Wef), ''), '%d/%m/%Y') IS NOT NULL
+          AND NOT EXISTS (SELECT 1 FROM (SELECT * FROM mstPayHeadSealing) o
+                          WHERE o.ID <> ID AND o.PayHeadID = PayHeadID
+                            AND o.Wef = STR_TO_DATE(NULLIF(TRIM(Wef), ''), '%d/%m/%Y'));
+
+    ELSEIF Identity = 'GetPfData' THEN
+        SELECT sl.ID, sl.PayHeadID, sl.MaxAmount, sl.PayEquation, DATE_FORMAT(sl.Wef, '%d/%m/%Y') AS Wef
+        FROM mstPayHeadSealing sl
+        WHERE sl.ID = ID;
+
+    ELSEIF Identity = 'DeletePf' THEN
+        DELETE sl FROM mstPayHeadSealing sl
+        WHERE sl.ID = ID;
     END IF;
 END //
 DELIMITER ;

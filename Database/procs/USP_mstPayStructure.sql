@@ -17,6 +17,8 @@ DELIMITER //
 --                          employee has the head from that date already (then nothing is saved)
 --   Update                 (ID and the same) changes the row, with the same rule
 --   Delete                 (ID) removes the row
+--   GridBindI              (PayGroupID) the pay group's rows (see the branch); Insert / Update also keep a row
+--                          common to a pay group (EmpID '0' with PayGroupID); Update keeps PayGroupID when none is sent
 CREATE PROCEDURE USP_mstPayStructure(
     IN Identity VARCHAR(50),
     IN ID VARCHAR(20),
@@ -80,6 +82,17 @@ BEGIN
         FROM tmpPayAmount a;
         DROP TEMPORARY TABLE IF EXISTS tmpPayAmount;
 
+    ELSEIF Identity = 'GridBindI' THEN
+        -- (PayGroupID) the pay group's structure rows (Payroll_Employee; EmpID 0 = common to the group): ID, EmpID,
+        -- EmpFullName, PayHeadID, PayCode, PayDesc, EffectiveDate (dd/MM/yyyy), PayEquation, Active
+        SELECT s.ID, s.EmpID, COALESCE(e.EmpFullName, 'Common') AS EmpFullName, s.PayHeadID, h.PayCode, h.PayDesc,
+               DATE_FORMAT(s.EffectiveDate, '%d/%m/%Y') AS EffectiveDate, s.PayEquation, s.Active
+        FROM mstPayStructure s
+        JOIN mstPayHeads h ON h.ID = s.PayHeadID
+        LEFT JOIN mstEmployee e ON e.ID = s.EmpID
+        WHERE s.PayGroupID = PayGroupID
+        ORDER BY s.EmpID, h.PrintOrderInPaySlip, h.ID, s.EffectiveDate;
+
     ELSEIF Identity = 'GetEmployeePayHeadData' THEN
         SELECT s.ID, s.EmpID, s.PayGroupID, s.PayHeadID, DATE_FORMAT(s.EffectiveDate, '%d/%m/%Y') AS EffectiveDate,
                s.PayEquation, s.TxtForEquation, s.Active
@@ -92,7 +105,8 @@ BEGIN
         SELECT NULLIF(PayGroupID, ''), EmpID, PayHeadID, vDate, PayEquation, TxtForEquation,
                COALESCE(Active, 'True') IN ('True', '1', 'Yes')
         FROM DUAL
-        WHERE EXISTS (SELECT 1 FROM mstEmployee e WHERE e.ID = EmpID)
+        WHERE (EXISTS (SELECT 1 FROM mstEmployee e WHERE e.ID = EmpID)
+               OR (EmpID = '0' AND COALESCE(NULLIF(PayGroupID, ''), '0') <> '0'))
           AND EXISTS (SELECT 1 FROM mstPayHeads h WHERE h.ID = PayHeadID)
           AND NOT EXISTS (SELECT 1 FROM mstPayStructure s
                           WHERE s.EmpID = EmpID AND s.PayHeadID = PayHeadID AND s.EffectiveDate <=> vDate);
@@ -100,11 +114,11 @@ BEGIN
     ELSEIF Identity = 'Update' THEN
         SET vDate = STR_TO_DATE(NULLIF(EffectiveDate, ''), '%d/%m/%Y');
         UPDATE mstPayStructure s
-        SET s.PayGroupID = NULLIF(PayGroupID, ''), s.EmpID = EmpID, s.PayHeadID = PayHeadID, s.EffectiveDate = vDate,
+        SET s.PayGroupID = IF(PayGroupID IS NULL, s.PayGroupID, NULLIF(PayGroupID, '')), s.EmpID = EmpID, s.PayHeadID = PayHeadID, s.EffectiveDate = vDate,
             s.PayEquation = PayEquation, s.TxtForEquation = TxtForEquation,
             s.Active = COALESCE(Active, 'True') IN ('True', '1', 'Yes')
         WHERE s.ID = ID
-          AND EXISTS (SELECT 1 FROM mstEmployee e WHERE e.ID = EmpID)
+          AND (EXISTS (SELECT 1 FROM mstEmployee e WHERE e.ID = EmpID) OR (EmpID = '0' AND s.PayGroupID IS NOT NULL))
           AND EXISTS (SELECT 1 FROM mstPayHeads h WHERE h.ID = PayHeadID)
           AND NOT EXISTS (SELECT 1 FROM (SELECT * FROM mstPayStructure) o
                           WHERE o.ID <> ID AND o.EmpID = EmpID AND o.PayHeadID = PayHeadID

@@ -124,6 +124,72 @@ BEGIN
             FROM DUAL
             WHERE vStart IS NOT NULL AND EXISTS (SELECT 1 FROM mstEmployee e WHERE e.ID = EmpID);
         END IF;
+    ELSEIF Identity IN ('GridBindAttPunchDetails', 'GridBindAttEmpID', 'Insert', 'Delete') THEN
+        -- Daily punches by hand (Exam/StaffPunchDetails; AttendanceDate dd/MM/yyyy, times HH:mm):
+        --   GridBindAttPunchDetails (BranchID, DeptId ('0': all), AttendanceDate, PunchType 'All', 'BM' (a machine
+        --       punch), 'M' (a punch by hand), 'MA' (a punch missing), OrderBy 'Code' / 'Name') the branch's current
+        --       staff with the day's punches: EmpID, EmpCode, EmpName, PunchIn, PunchOut, InSource, OutSource
+        --       (EmpID is not used: the date-wise list shows every employee)
+        --   GridBindAttEmpID (BranchID, EmpID, AttendanceDate) the employee's days of that date's month: AttendanceDate,
+        --       DayName, PunchIn, PunchOut, InSource, OutSource, ShiftID (the day's shift, else the employee's)
+        --   Insert (EmpID, AttendanceDate, PunchIn, PunchOut[, ShiftID]) keeps the day's times (a time that changes
+        --       becomes 'M', by hand); nothing is saved when neither time is sent
+        --   Delete (EmpID, AttendanceDate) removes the day's punches
+        BEGIN
+            DECLARE vDate DATE DEFAULT STR_TO_DATE(NULLIF(TRIM(AttendanceDate), ''), '%d/%m/%Y');
+            DECLARE vIn TIME DEFAULT CAST(NULLIF(TRIM(PunchIn), '') AS TIME);
+            DECLARE vOut TIME DEFAULT CAST(NULLIF(TRIM(PunchOut), '') AS TIME);
+
+            IF Identity = 'GridBindAttPunchDetails' THEN
+                SELECT e.ID AS EmpID, e.EmpCode, e.EmpFullName AS EmpName, TIME_FORMAT(p.PunchIn, '%H:%i') AS PunchIn,
+                       TIME_FORMAT(p.PunchOut, '%H:%i') AS PunchOut, COALESCE(p.InSource, '') AS InSource,
+                       COALESCE(p.OutSource, '') AS OutSource
+                FROM mstEmployee e
+                LEFT JOIN tblAttStaffPunchDetails p ON p.EmpID = e.ID AND p.AttendanceDate = vDate
+                WHERE e.BranchID = BranchID AND e.DateLeaving IS NULL AND vDate IS NOT NULL
+                  AND (COALESCE(NULLIF(DeptId, ''), '0') = '0' OR e.DepartmentID = DeptId)
+                  AND (COALESCE(PunchType, 'All') = 'All'
+                       OR (PunchType = 'BM' AND (p.InSource = 'B' OR p.OutSource = 'B'))
+                       OR (PunchType = 'M' AND (p.InSource = 'M' OR p.OutSource = 'M'))
+                       OR (PunchType = 'MA' AND (p.PunchIn IS NULL OR p.PunchOut IS NULL)))
+                ORDER BY CASE WHEN OrderBy = 'Code' THEN LPAD(e.EmpCode, 50, '0') ELSE e.EmpFullName END, e.ID;
+
+            ELSEIF Identity = 'GridBindAttEmpID' THEN
+                SELECT DATE_FORMAT(d.dt, '%d/%m/%Y') AS AttendanceDate, DAYNAME(d.dt) AS DayName,
+                       TIME_FORMAT(p.PunchIn, '%H:%i') AS PunchIn, TIME_FORMAT(p.PunchOut, '%H:%i') AS PunchOut,
+                       COALESCE(p.InSource, '') AS InSource, COALESCE(p.OutSource, '') AS OutSource,
+                       COALESCE(p.ShiftID, e.ShiftID, 0) AS ShiftID
+                FROM mstEmployee e
+                JOIN (WITH RECURSIVE days (dt) AS (SELECT vDate - INTERVAL (DAY(vDate) - 1) DAY
+                                                   UNION ALL SELECT days.dt + INTERVAL 1 DAY FROM days
+                                                   WHERE days.dt < LAST_DAY(vDate))
+                      SELECT days.dt FROM days) d
+                LEFT JOIN tblAttStaffPunchDetails p ON p.EmpID = e.ID AND p.AttendanceDate = d.dt
+                WHERE e.ID = EmpID AND e.BranchID = BranchID AND vDate IS NOT NULL
+                ORDER BY d.dt;
+
+            ELSEIF Identity = 'Insert' THEN
+                IF vDate IS NOT NULL AND (vIn IS NOT NULL OR vOut IS NOT NULL)
+                   AND EXISTS (SELECT 1 FROM mstEmployee e WHERE e.ID = EmpID) THEN
+                    IF EXISTS (SELECT 1 FROM tblAttStaffPunchDetails p WHERE p.EmpID = EmpID AND p.AttendanceDate = vDate) THEN
+                        UPDATE tblAttStaffPunchDetails p
+                        SET p.InSource = IF(p.PunchIn <=> vIn, p.InSource, IF(vIn IS NULL, NULL, 'M')),
+                            p.OutSource = IF(p.PunchOut <=> vOut, p.OutSource, IF(vOut IS NULL, NULL, 'M')),
+                            p.PunchIn = vIn, p.PunchOut = vOut,
+                            p.ShiftID = COALESCE(NULLIF(NULLIF(ShiftID, ''), '0'), p.ShiftID)
+                        WHERE p.EmpID = EmpID AND p.AttendanceDate = vDate;
+                    ELSE
+                        INSERT INTO tblAttStaffPunchDetails (EmpID, AttendanceDate, PunchIn, PunchOut, InSource, OutSource, ShiftID)
+                        VALUES (EmpID, vDate, vIn, vOut, IF(vIn IS NULL, NULL, 'M'), IF(vOut IS NULL, NULL, 'M'),
+                                NULLIF(NULLIF(ShiftID, ''), '0'));
+                    END IF;
+                END IF;
+
+            ELSE
+                DELETE p FROM tblAttStaffPunchDetails p
+                WHERE p.EmpID = EmpID AND p.AttendanceDate = vDate;
+            END IF;
+        END;
     END IF;
 END //
 DELIMITER ;

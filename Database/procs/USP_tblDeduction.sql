@@ -1,7 +1,7 @@
 DROP PROCEDURE IF EXISTS USP_tblDeduction;
 DELIMITER //
 -- Monthly pay-head amounts of employees (tblDeduction), chosen by Identity:
---   DDLBind  (PayType) the pay heads of that type: ID, PayDesc
+--   DDLBind  (PayType) the pay heads of that type (PayType 'SetAllowance', Payroll_SetAllowance: every head): ID, PayDesc
 --   select   (MonthID, FY, PayheadID, Branchid[, Orderby 'Code'/'Name', PageNumber]) the amounts saved for the
 --            branch's employees: ID, EmpID, EmpCode, EmpFullName, Amount, count (all rows); a page of 10
 --   GridBind (the same) the branch's employees, to enter amounts for: ID (empty), EmpID, EmpCode, EmpFullName,
@@ -34,7 +34,7 @@ BEGIN
     IF Identity = 'DDLBind' THEN
         SELECT h.ID, h.PayDesc
         FROM mstPayHeads h
-        WHERE h.PayType = PayType AND h.Active
+        WHERE (h.PayType = PayType OR PayType = 'SetAllowance') AND h.Active
         ORDER BY h.PrintOrderInPaySlip, h.PayDesc;
 
     ELSEIF Identity = 'select' THEN

@@ -14,6 +14,9 @@ DELIMITER //
 --   Update         (ID, ReceiptDate, PaymentMode, AnyFeeRemarks, ChequeNo, BankID, CheqDate, BankBranch)
 --   LastFyDue      (FY, AdmissionNo) a row when the student's last receipt of an earlier year left a due: ID, DueAmount
 --   getfeeid1      (ID) table 0: feeid, Admissionid, BranchID; table 1: ShortName, CRPName
+--   LastReceiptDetail (FY, AdmissionID[, BranchID]) the student's receipts of the year (refunds too), newest first: ID,
+--                  ReceiptNo, ReceiptDate, FeeType, FeeMonths, PaidAmount, PaymentMode (Fees_FeeRefund)
+--   GetRptCode     (BranchID) ShortName, CRPName of the fee receipt print-out;  getfeeid (ID) as getfeeid1, for it
 --   EditData       (ID) the receipt's heads with the receipt: FeeHeaderID, FeeHeaderCode, FeeHeaderName, PAdvance, PDue,
 --                  FeeAmount, ConcAmount, ToPayAmount, paid, Due, Adv, ReceiptDate, ReceiptNo, FeeType, AdmissionNo,
 --                  PaymentMode, ChequeNo, BankID, CheqDate, BankBranch, PayableAmount, PaidAmount, AdvAmount, DueAmount
@@ -107,6 +110,29 @@ BEGIN
               ORDER BY f.FY DESC, f.ID DESC
               LIMIT 1) x
         WHERE x.DueAmount > 0;
+
+    ELSEIF Identity = 'LastReceiptDetail' THEN
+        -- Fees_FeeRefund: the student's receipts and refunds of the year, newest first.
+        SELECT f.ID, f.ReceiptNo, DATE_FORMAT(f.ReceiptDate, '%d/%m/%Y') AS ReceiptDate, f.FeeType, f.Months AS FeeMonths,
+               CAST(f.PaidAmount AS SIGNED) AS PaidAmount, f.PayMode AS PaymentMode
+        FROM tblFee f
+        WHERE f.AdmissionID = AdmissionID AND f.FY = FY AND f.Cancel = FALSE
+          AND (NULLIF(BranchID, '') IS NULL OR f.BranchID = BranchID)
+        ORDER BY f.ID DESC;
+
+    ELSEIF Identity = 'GetRptCode' THEN
+        SELECT b.ShortCode AS ShortName, 'FeeReceiptPrint.rpt' AS CRPName
+        FROM mstBranch b
+        WHERE b.ID = BranchID;
+
+    ELSEIF Identity = 'getfeeid' THEN
+        SELECT f.ID AS feeid, f.AdmissionID AS Admissionid, f.BranchID
+        FROM tblFee f
+        WHERE f.ID = ID;
+        SELECT b.ShortCode AS ShortName, 'FeeReceiptPrint.rpt' AS CRPName
+        FROM tblFee f
+        JOIN mstBranch b ON b.ID = f.BranchID
+        WHERE f.ID = ID;
 
     ELSEIF Identity = 'getfeeid1' THEN
         SELECT f.ID AS feeid, f.AdmissionID AS Admissionid, f.BranchID

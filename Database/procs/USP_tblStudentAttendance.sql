@@ -5,6 +5,7 @@ DELIMITER //
 --   BindAttSubject (FY, AdmissionID, MonthIDatt = months, comma separated) two tables: 0 the subjects taught to the
 --                  student's class-section (mstExamTeacherSubject) with the student's days in those months:
 --                  subjectid, SubjectName, Present, Absent, Total; 1 the totals: Present, Absent, Total, Per
+--   BindMonth      the twelve months from April: ID (1-12), MonthName
 CREATE PROCEDURE USP_tblStudentAttendance(
     IN Identity VARCHAR(50),
     IN FY VARCHAR(20),
@@ -34,6 +35,11 @@ BEGIN
                IF(x.Present + x.Absent = 0, 0, ROUND(x.Present * 100 / (x.Present + x.Absent), 2)) AS Per
         FROM tmpAttTotal x;
         DROP TEMPORARY TABLE IF EXISTS tmpAttTotal;
+    ELSEIF Identity = 'BindMonth' THEN
+        -- The twelve months from April: ID (calendar month 1-12), MonthName.
+        SELECT m.seq AS ID, DATE_FORMAT(MAKEDATE(2000, 1) + INTERVAL (m.seq - 1) MONTH, '%M') AS MonthName
+        FROM seq_1_to_12 m
+        ORDER BY (m.seq + 8) % 12;
     END IF;
 END //
 DELIMITER ;

@@ -18,7 +18,8 @@ DELIMITER //
 --                    ID, Date, PersonName, Subject, Description;  ptm_attendanceGridBind the same for 'PTM'
 --   pphomework (AdmissionID) the homework of the student's class-section: Date, Subject, HomeWork, Type
 --   trsprtGridBind (AdmissionID) the student's transport: Transportmode, Route, Area (no row: none)
---   Insert     (FY, UserID, AdmissionID, Date, GPRCANType, PersonName, Subject, Description) a parent's request or complaint
+--   Insert     (FY, UserID, AdmissionID, Date, GPRCANType, PersonName, Subject, Description[, Outtime,
+--              AuthorizedPersonNActionTaken]) a parent's request or complaint, or a staff gate pass
 --              (GrievanceForm.aspx: also MobileNo; no FY: the student's admission year)
 --   BindAssignmentnew (AdmissionID, PageNumber[, Type, Subject, Date]) the assignments of the student's class-section,
 --                    10 a page: ID, Date, Subject, HomeWork, Type, Submissiondate, Attachment, Mode, Submited_status, count
@@ -134,9 +135,11 @@ BEGIN
         WHERE a.ID = AdmissionID AND (a.RouteID IS NOT NULL OR a.AreaID IS NOT NULL);
 
     ELSEIF Identity = 'Insert' THEN
-        INSERT INTO tblStudentGatePass (FY, AdmissionID, Date, Description, GPRCANType, MobileNo, PersonName, Subject, UserID)
+        INSERT INTO tblStudentGatePass (FY, AdmissionID, Date, Description, GPRCANType, MobileNo, PersonName, Subject, UserID,
+                                        Outtime, AuthorizedPersonNActionTaken)
         VALUES (COALESCE(FY, (SELECT a.FY FROM tblAdmission a WHERE a.ID = AdmissionID)), AdmissionID,
-                STR_TO_DATE(Date, '%d/%m/%Y'), Description, GPRCANType, MobileNo, PersonName, Subject, UserID);
+                STR_TO_DATE(Date, '%d/%m/%Y'), Description, GPRCANType, MobileNo, PersonName, Subject, UserID,
+                Outtime, AuthorizedPersonNActionTaken);
 
     ELSEIF Identity = 'BindAssignmentnew' THEN
         BEGIN
@@ -168,6 +171,45 @@ BEGIN
         FROM tblHomeWork h
         WHERE h.ClassID = ClassID AND h.SectionID = SectionID AND h.Type LIKE '%Video%'
         ORDER BY h.Date DESC, h.ID DESC;
+    -- Staff gate passes (033_xStudent Staff_StaffGatePass; GPRCANType 'EGATEPASS', AdmissionID = the employee's ID):
+    --   BindEmp     the staff: ID, Employee (name and code)
+    --   GridBindEmp (FY, GPRCANType, PageNumber[, search = part of the name or code]) ten passes a page: ID, EmpId,
+    --               Employee, GatePassDate, Outtime, Description, AuthorizedPersonNActionTaken, count (all matching)
+    --   GetDataEmp  (ID, GPRCANType) EmpId, GatePassDate, Outtime, Description, AuthorizedPersonNActionTaken
+    --   Update      (ID, Date, Outtime, Description, AuthorizedPersonNActionTaken);  Delete (ID)
+    ELSEIF Identity = 'BindEmp' THEN
+        SELECT e.ID, CONCAT(e.EmpFullName, IF(COALESCE(e.EmpCode, '') = '', '', CONCAT(' (', e.EmpCode, ')'))) AS Employee
+        FROM mstEmployee e
+        ORDER BY e.EmpFullName, e.ID;
+
+    ELSEIF Identity = 'GridBindEmp' THEN
+        BEGIN
+            DECLARE vOffset INT DEFAULT (GREATEST(COALESCE(PageNumber, 1), 1) - 1) * 10;
+            SELECT g.ID, g.AdmissionID AS EmpId, e.EmpFullName AS Employee, DATE_FORMAT(g.Date, '%d/%m/%Y') AS GatePassDate,
+                   g.Outtime, g.Description, g.AuthorizedPersonNActionTaken, COUNT(*) OVER () AS count
+            FROM tblStudentGatePass g
+            JOIN mstEmployee e ON e.ID = g.AdmissionID
+            WHERE g.GPRCANType = GPRCANType AND g.FY = FY
+              AND (NULLIF(Search, '') IS NULL OR e.EmpFullName LIKE CONCAT('%', Search, '%') OR e.EmpCode LIKE CONCAT('%', Search, '%'))
+            ORDER BY g.Date DESC, g.ID DESC
+            LIMIT 10 OFFSET vOffset;
+        END;
+
+    ELSEIF Identity = 'GetDataEmp' THEN
+        SELECT g.AdmissionID AS EmpId, DATE_FORMAT(g.Date, '%d/%m/%Y') AS GatePassDate, g.Outtime, g.Description,
+               g.AuthorizedPersonNActionTaken
+        FROM tblStudentGatePass g
+        WHERE g.ID = ID AND g.GPRCANType = GPRCANType;
+
+    ELSEIF Identity = 'Update' THEN
+        UPDATE tblStudentGatePass g
+        SET g.Date = STR_TO_DATE(Date, '%d/%m/%Y'), g.Outtime = Outtime, g.Description = Description,
+            g.AuthorizedPersonNActionTaken = AuthorizedPersonNActionTaken
+        WHERE g.ID = ID;
+
+    ELSEIF Identity = 'Delete' THEN
+        DELETE g FROM tblStudentGatePass g
+        WHERE g.ID = ID;
     END IF;
 END //
 DELIMITER ;

@@ -9,6 +9,7 @@ DELIMITER //
 --   Update           (ID, ..., ResponseDate, ComplaintStatus, ReopenReason) the answer and status of a complaint
 --   GetData, GetImage (ID) one complaint / its two attachment paths
 --   GetSupportSMSApi, GetSupportTemplate (ComplaintStatus) the WhatsApp gateway and the message for a status
+--   mstBindDD        the payment modes: ID, FullName (Cash, Cheque, DD, Online)
 CREATE PROCEDURE USP_tblSupport(
     IN Identity VARCHAR(50),
     IN customerName VARCHAR(200),
@@ -108,6 +109,13 @@ BEGIN
         FROM tblSupportSMSApi a
         ORDER BY a.ID
         LIMIT 1;
+
+    ELSEIF Identity = 'mstBindDD' THEN
+        -- The ways a fee is paid or paid back (Fees_FeeRefund's payment modes): ID, FullName.
+        SELECT m.ID, m.FullName
+        FROM (SELECT 1 AS ID, 'Cash' AS FullName UNION ALL SELECT 2, 'Cheque' UNION ALL SELECT 3, 'DD'
+              UNION ALL SELECT 4, 'Online') m
+        ORDER BY m.ID;
 
     ELSEIF Identity = 'GetSupportTemplate' THEN
         SELECT t.MessageMatter, t.ShortCode, t.MessageName, a.GSSPLCONTACT

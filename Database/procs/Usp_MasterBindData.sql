@@ -7,7 +7,9 @@ DELIMITER //
 --   CurrentAtt       (FY) today's attendance by class and section: Class, Section, Students, Present, Absent, Leave
 --   GetBranchType    BranchType of the first branch ('School' or 'College')
 --   SearchAllStudent (FY, Search = admission no. or name, SearchMob = mobile or father's name[, Userid])
---                    the year's students that match: ID, AdmissionNo, StudentName, FatherName, FMobileNo, Class, Section
+--                    the year's students that match: ID, AdmissionNo, StudentName, FatherName, FMobileNo, Class, Section,
+--                    BranchID
+--   mstBindFeeHeader (BranchID) the branch's fee heads: ID, FeeHeaderName
 --   BindBranch       (UserID, FY) the branches: ID, ShortCode, FullName
 --   mstBindBranch    (FY) the branches: ID, ShortCode, FullName, BranchType
 --   mstBindSymbol    the attendance symbols: ID, ShortCode (the symbol's code), Description
@@ -62,7 +64,9 @@ CREATE PROCEDURE Usp_MasterBindData(
     IN BloodGroupID VARCHAR(20),
     IN ConcessionID VARCHAR(20),
     IN Deptid VARCHAR(20),
-    IN departmentID VARCHAR(20)
+    IN departmentID VARCHAR(20),
+    IN StateID VARCHAR(20),
+    IN ClassGroupID VARCHAR(20)
 )
 BEGIN
     IF Identity = 'AdmissioCount' THEN
@@ -131,7 +135,7 @@ BEGIN
         LIMIT 1;
 
     ELSEIF Identity = 'SearchAllStudent' THEN
-        SELECT a.ID, a.AdmissionNo, a.StudentName, a.FatherName, a.FMobileNo, c.Class, s.FullName AS Section
+        SELECT a.ID, a.AdmissionNo, a.StudentName, a.FatherName, a.FMobileNo, c.Class, s.FullName AS Section, a.BranchID
         FROM tblAdmission a
         LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
         LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
@@ -329,12 +333,66 @@ BEGIN
                        AND (NULLIF(AdmissionCategoryID, '') IS NULL OR a.AdmissionCategoryID = AdmissionCategoryID)))
             ORDER BY c.OrderID, c.ID, s.FullName, a.StudentName, a.ID;
         END;
+    ELSEIF Identity = 'mstBindFeeHeader' THEN
+        -- Student_OptionalFees: the branch's fee heads (ID, FeeHeaderName).
+        SELECT h.ID, h.FeeHeaderName
+        FROM mstFeeHeader h
+        WHERE NULLIF(BranchID, '') IS NULL OR h.BranchID IS NULL OR h.BranchID = BranchID
+        ORDER BY h.OrderID, h.FeeHeaderName;
     ELSEIF Identity = 'mstAssignment' THEN
         -- The kinds of assignment (mstMasters 'Assignment'): ID, FullName.
         SELECT m.ID, m.FullName
         FROM mstMasters m
         WHERE m.TableName = 'Assignment'
         ORDER BY m.FullName;
+    ELSEIF Identity = 'MstBindEmployee' THEN
+        -- The branch's staff (all staff without a branch): ID, EmpFullName (payroll and student report wizards).
+        SELECT e.ID, e.EmpFullName
+        FROM mstEmployee e
+        WHERE NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR e.BranchID IS NULL OR e.BranchID = BranchID
+        ORDER BY e.EmpFullName, e.ID;
+    ELSEIF Identity = 'mstBindClassGroupWise' THEN
+        -- (BranchID, ClassGroupID) the branch's classes of the class group (mstMasters 'ClassGroup'): ID, Class.
+        SELECT c.ID, c.Class
+        FROM mstClass c
+        WHERE (NULLIF(BranchID, '') IS NULL OR c.BranchID IS NULL OR c.BranchID = BranchID)
+          AND c.ClassGroupID = ClassGroupID
+        ORDER BY c.OrderID, c.ID;
+    ELSEIF Identity = 'mstBindLedger' THEN
+        -- The ledgers (mstMasters under TableName, 'Ledger'): ID, FullName (Reports/Account/AccountReportWizard).
+        SELECT m.ID, m.FullName
+        FROM mstMasters m
+        WHERE m.TableName = TableName
+        ORDER BY m.FullName, m.ID;
+    ELSEIF Identity = 'MstBindEmployeeDeptWise' THEN
+        -- (BranchID, Deptid) the branch's staff of the department ('0' or empty: all): ID, EmpFullName
+        -- (Exam/StaffPunchDetails).
+        SELECT e.ID, e.EmpFullName
+        FROM mstEmployee e
+        WHERE (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR e.BranchID = BranchID)
+          AND (COALESCE(NULLIF(Deptid, ''), '0') = '0' OR e.DepartmentID = Deptid)
+        ORDER BY e.EmpFullName, e.ID;
+    ELSEIF Identity IN ('ServiceType', 'BindDesignation') THEN
+        -- (BranchID) the service types / designations (mstMasters 'ServiceType' / 'Designation', those of no
+        -- branch or of this one): ID, FullName (Payroll report wizards).
+        SELECT m.ID, m.FullName
+        FROM mstMasters m
+        WHERE m.TableName = IF(Identity = 'ServiceType', 'ServiceType', 'Designation')
+          AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR m.BranchID IS NULL OR m.BranchID = BranchID)
+        ORDER BY m.FullName, m.ID;
+    ELSEIF Identity = 'mstBranchPay' THEN
+        -- The pay groups kept for the branches (mstMasters 'BranchPay'): ID, FullName; any row makes
+        -- Payroll_Employee take an employee's pay group from the record instead of the grade list.
+        SELECT m.ID, m.FullName
+        FROM mstMasters m
+        WHERE m.TableName = 'BranchPay'
+        ORDER BY m.FullName, m.ID;
+    ELSEIF Identity = 'mstBindDDStateWise' THEN
+        -- (StateID, TableName = 'City') the masters under TableName that lie in the state: ID, ShortName, FullName.
+        SELECT m.ID, m.ShortName, m.FullName
+        FROM mstMasters m
+        WHERE m.TableName = TableName AND m.StateID = StateID
+        ORDER BY m.FullName, m.ID;
     END IF;
 END //
 DELIMITER ;

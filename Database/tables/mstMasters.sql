@@ -8,5 +8,7 @@ CREATE TABLE mstMasters (
     BranchID INT NULL,
     FY VARCHAR(20) NULL,
     FYID INT NULL,
+    -- The state (TableName 'State') a city (TableName 'City') lies in (Usp_MasterBindData mstBindDDStateWise).
+    StateID INT NULL,
     KEY IX_mstMasters_TableName (TableName)
 );

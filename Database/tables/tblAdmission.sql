@@ -55,5 +55,14 @@ CREATE TABLE tblAdmission (
     AdmissionType VARCHAR(20) NULL,
     TransportType VARCHAR(20) NULL,
     TransportMonthID VARCHAR(100) NULL,
+    -- The student's register (SR) no. (the admission form's SSrno; USP_SearchAdmission for Fees_FeeRefund).
+    SSrno VARCHAR(50) NULL,
+    -- When the admission was cancelled, the student dropped out or left (the admission form's CancelDate,
+    -- DropOutDate, LeavingDate) and the student's disabilities (Disablityid: mstMasters 'Disability' IDs, comma
+    -- separated) (the student report wizard's cancelled / dropout / leaving and disability lists).
+    CancelDate DATE NULL,
+    DropOutDate DATE NULL,
+    LeavingDate DATE NULL,
+    Disablityid VARCHAR(200) NULL,
     KEY IX_tblAdmission_FY (FY)
 );

@@ -30,5 +30,9 @@ CREATE TABLE tblFee (
     UserID INT NULL,
     CancelUserID INT NULL,
     CancelDate DATETIME NULL,
+    -- Fees_ChequeClear (Usp_CheqClearDetails): when a cheque / draft receipt's payment cleared and the amount cleared
+    -- (no date: pending).
+    ChequeClearDate DATE NULL,
+    ChequeClearAmount DECIMAL(12,2) NULL,
     KEY IX_tblFee_Admission (AdmissionID, FY)
 );

@@ -11,6 +11,10 @@ CREATE TABLE tblStudentGatePass (
     PersonName VARCHAR(200) NULL,
     Subject VARCHAR(200) NULL,
     UserID INT NULL,
+    -- Staff gate passes (Staff_StaffGatePass, GPRCANType 'EGATEPASS'; AdmissionID is then the employee's mstEmployee ID):
+    -- the time the person went out and who allowed it / the action taken.
+    Outtime VARCHAR(30) NULL,
+    AuthorizedPersonNActionTaken TEXT NULL,
     EntryDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
     KEY IX_tblStudentGatePass_Adm (AdmissionID)
 );

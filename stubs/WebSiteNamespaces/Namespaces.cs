@@ -7,3 +7,5 @@ namespace BusLogic { }
 namespace Entity { }
 // X2JS (parent_login, 038_part): an XML-to-JSON helper library's namespace, imported and never used.
 namespace X2JS { }
+// CustomDataClint (Reports_Student_StudentReportWizard, 030_part): a data client library's namespace, imported and never used.
+namespace CustomDataClint { }

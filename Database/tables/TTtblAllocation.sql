@@ -1,0 +1,14 @@
+-- The periods of the week allotted in the time table (custom / auto allocation): one row a period a class-section
+-- is taught on a day (Day 'Mon'..'Sun', Period 1..n) by a teacher in a subject. The time table reports
+-- (USP_GetReportsData ClassTimeTable, TeacherTimeTable, FreePeriod) read it.
+CREATE TABLE TTtblAllocation (
+    ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    TeacherID INT NOT NULL,
+    ClassID INT NOT NULL,
+    SectionID INT NOT NULL,
+    SubjectID INT NULL,
+    Day VARCHAR(3) NOT NULL,
+    Period INT NOT NULL,
+    KEY IX_TTtblAllocation_Teacher (TeacherID),
+    KEY IX_TTtblAllocation_Class (ClassID, SectionID)
+);

@@ -1,0 +1,266 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>Database helpers of the 023_part tests (the public online pages).</summary>
+static class Part023Db
+{
+    public static object Scalar(string sql, params (string, object)[] values)
+    {
+        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
+        con.Open();
+        using var cmd = new MySqlCommand(sql, con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        return cmd.ExecuteScalar();
+    }
+
+    public static long Insert(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
+
+    public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpper();
+
+    /// <summary>The year the public pages work in (the newest).</summary>
+    public static string FirstYear() => Convert.ToString(Scalar("SELECT FY FROM mstFinancialYear ORDER BY FY DESC LIMIT 1"));
+
+    /// <summary>The value of an input of the page.</summary>
+    public static string Value(string html, string id)
+    {
+        var tag = Regex.Match(html, "<input[^>]*id=\"" + id + "\"[^>]*>").Value;
+        return WebUtility.HtmlDecode(Regex.Match(tag, "value=\"([^\"]*)\"").Groups[1].Value);
+    }
+}
+
+public class Part023OnlineAdmissionTests
+{
+    [Fact]
+    public void RegistersTheStudentAndSendsThemToThePaymentGateway()
+    {
+        string fy = Part023Db.FirstYear();
+        long classId = Part023Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part023Db.Unique("P023 Class ")));
+        long board = Part023Db.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
+            "VALUES ('P023M', 'P023U', 'P023P', 'P023K', 'P023PK', 'http://127.0.0.1:18080/resultssuccess.aspx', 'Yes', 'ATOM')");
+        object oldCharge = Part023Db.Scalar("SELECT RegistrationCharge FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", fy));
+        Site.Sql("INSERT INTO mstBranchFYSetting (BranchID, FY, RegistrationCharge) VALUES (1, @fy, 150) ON DUPLICATE KEY UPDATE RegistrationCharge = 150", ("@fy", fy));
+        string first = Part023Db.Unique("P023F");
+        try
+        {
+            var site = new Site().Get("/Student/OnlineAdm.aspx");
+            Assert.Contains("value=\"" + classId + "\"", site.Html);
+            site.Set("txtDateOfBirth", "2018-06-05").Event("txtDateOfBirth");
+            Assert.Equal("Fifth June Two Thousand Eighteen", Part023Db.Value(site.Html, "hfDOBInWords"));
+
+            site.Set("txtFirstName", first).Set("txtLastName", "Kumar").Set("ddlClass", classId.ToString())
+                .Set("txtContactNo", "9123400023").Set("txtEmail", "p023@example.com").Pick("rbFemale").Click("btnpayFee");
+
+            Assert.Equal("/AtomStandIn/fts.ashx", site.Location);
+            Assert.Contains("unpaid", site.Html);
+            long regId = Convert.ToInt64(Part023Db.Scalar("SELECT ID FROM tblRegistration WHERE StudentName = @n AND FY = @fy AND BranchID = 1 " +
+                "AND DOB = '2018-06-05' AND Gender = 'Female' AND ClassID = @c AND ContactNo = '9123400023'",
+                ("@n", first + " Kumar"), ("@fy", fy), ("@c", classId)));
+            Assert.Equal(150m, Convert.ToDecimal(Part023Db.Scalar("SELECT PayableAmount FROM tblOnlineRegLog WHERE RegID = @r AND Mihpayid LIKE @t AND MerchantId = 'P023M'",
+                ("@r", regId), ("@t", "REGNO_" + regId + "_%"))));
+
+            // The registration's fee receipt, from the page the registration ends on.
+            site.Get("/RegSuccess.aspx").Click("btnPrint");
+            Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
+            Assert.Contains(first + " Kumar", site.Html);
+            Assert.Contains("150", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblOnlineRegLog WHERE RegID IN (SELECT ID FROM tblRegistration WHERE StudentName = @n)", ("@n", first + " Kumar"));
+            Site.Sql("DELETE FROM tblRegistration WHERE StudentName = @n", ("@n", first + " Kumar"));
+            Site.Sql("DELETE FROM tblNoticeBoard WHERE ID = @id", ("@id", board));
+            Site.Sql("DELETE FROM mstClass WHERE ID = @id", ("@id", classId));
+            if (oldCharge == null)
+                Site.Sql("DELETE FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", fy));
+            else
+                Site.Sql("UPDATE mstBranchFYSetting SET RegistrationCharge = @c WHERE BranchID = 1 AND FY = @fy", ("@c", oldCharge), ("@fy", fy));
+        }
+    }
+
+    [Fact]
+    public void RefusesAStudentAlreadyRegisteredThatYear()
+    {
+        string fy = Part023Db.FirstYear();
+        string first = Part023Db.Unique("P023D");
+        Site.Sql("INSERT INTO tblRegistration (FY, BranchID, RegnNo, StudentName, DOB, ContactNo) VALUES (@fy, 1, '1', @n, '2017-01-02', '9123400024')",
+            ("@fy", fy), ("@n", first + " Das"));
+        try
+        {
+            var site = new Site().Get("/Student/OnlineAdm.aspx")
+                .Set("txtFirstName", first).Set("txtLastName", "Das").Set("txtDateOfBirth", "2017-01-02")
+                .Set("txtContactNo", "9123400024").Click("btnpayFee");
+            Assert.Contains("alert('Registration Already Exists');", site.Html);
+            Assert.Equal(1L, Convert.ToInt64(Part023Db.Scalar("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", first + " Das"))));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblRegistration WHERE StudentName = @n", ("@n", first + " Das"));
+        }
+    }
+
+    [Fact]
+    public void RegistrationInfoReportShowsTheRegistration()
+    {
+        string fy = Part023Db.FirstYear();
+        string name = Part023Db.Unique("P023R");
+        Site.Sql("INSERT INTO tblRegistration (FY, BranchID, RegnNo, RegDate, StudentName, ContactNo) VALUES (@fy, 1, '9023', CURDATE(), @n, '9123400025')",
+            ("@fy", fy), ("@n", name));
+        try
+        {
+            var site = new Site().Get("/elsaTec/ReportViewer.aspx?value=Reginfo&RegnNo=9023&FY=" + fy + "&ReportType=Online");
+            Assert.Contains(name, site.Html);
+            Assert.Contains("9123400025", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblRegistration WHERE StudentName = @n", ("@n", name));
+        }
+    }
+}
+
+public class Part023AdmissionEnquiryTests
+{
+    [Fact]
+    public void SavesTheEnquiry()
+    {
+        long classId = Part023Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part023Db.Unique("P023 Class ")));
+        string name = Part023Db.Unique("P023E");
+        try
+        {
+            var site = new Site().Get("/Student/AdmissionEnq.aspx")
+                .Set("txtStuName", name).Set("ddlClasss", classId.ToString()).Set("txtDateOfBirth", "03/04/2016")
+                .Set("txtCurSchool", "P023 School").Set("txtFatherName", "P023 Father").Set("txtEaddress", "P023 Street")
+                .Set("txtSMSALERT", "9123400026").Set("txtRefBy", "P023 Friend").Click("btnSave");
+            Assert.Contains("alert('Form Submitted Successfully');window.location='AdmissionEnq.aspx';", site.Html);
+            string cls = Convert.ToString(Part023Db.Scalar("SELECT Class FROM mstClass WHERE ID = @id", ("@id", classId)));
+            Assert.Equal(1L, Convert.ToInt64(Part023Db.Scalar("SELECT COUNT(*) FROM tblAdmissionEnquiry WHERE StudentName = @n AND Class = @c " +
+                "AND FatherName = 'P023 Father' AND MobileNO = '9123400026' AND DateofBirth = '03/04/2016' AND EnquiryDate = CURDATE()",
+                ("@n", name), ("@c", cls))));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblAdmissionEnquiry WHERE StudentName = @n", ("@n", name));
+            Site.Sql("DELETE FROM mstClass WHERE ID = @id", ("@id", classId));
+        }
+    }
+}
+
+public class Part023GrievanceTests
+{
+    static string SmsLog()
+    {
+        var dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "Web", "App_Data")))
+            dir = dir.Parent;
+        string path = dir == null ? "" : Path.Combine(dir.FullName, "Web", "App_Data", "sms-sent.log");
+        return File.Exists(path) ? File.ReadAllText(path) : "";
+    }
+
+    [Fact]
+    public void SendsAnOtpShowsTheStudentAndSavesTheGrievance()
+    {
+        string fy = Part023Db.FirstYear();
+        string admNo = Part023Db.Unique("P023G");
+        string mobile = "97" + new Random().Next(10000000, 99999999);
+        long adm = Part023Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, MotherName, SMSALERT, RollNo) " +
+            "VALUES (@fy, 1, @no, 'P023 Grievance Student', 'P023 Mother', @mob, 7)", ("@fy", fy), ("@no", admNo), ("@mob", mobile));
+        long api = Part023Db.Insert("INSERT INTO mstSmsAPI (URL, BalanceURL, Active, WhatsappType, CountryCode) " +
+            "VALUES ('http://127.0.0.1:18080/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'http://127.0.0.1:18080/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes', 'S', '')");
+        long template = Part023Db.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('eduapp', 'P023 OTP', 'P023 grievance OTP is [OTP]')");
+        try
+        {
+            var site = new Site().Get("/GrievanceForm.aspx").Set("txtUNameEmail", admNo).Set("txtmob", mobile).Click("btnSendOtp");
+            Assert.Equal("Verify", Part023Db.Value(site.Html, "btnSendOtp"));
+
+            string otp = Regex.Match(Uri.UnescapeDataString(SmsLog()).Replace('+', ' '), "mobile=" + mobile + "&msg=P023 grievance OTP is (\\d{4})").Groups[1].Value;
+            Assert.Matches("^\\d{4}$", otp);
+
+            site.Set("txtotp", otp).Click("btnSendOtp");
+            Assert.Equal("P023 Grievance Student", Part023Db.Value(site.Html, "lblnamevalue"));
+            Assert.Equal("P023 Mother", Part023Db.Value(site.Html, "lblDepartmentValue"));
+            Assert.Equal("7", Part023Db.Value(site.Html, "lblRollnoValue"));
+
+            site.Set("txttitle", "P023 Bus timing").Set("txtmsg", "P023 The bus comes late.").Click("ButtonSave");
+            Assert.Contains("alert('Form Submitted Successfully');window.location='GrievanceForm.aspx';", site.Html);
+            Assert.Equal(1L, Convert.ToInt64(Part023Db.Scalar("SELECT COUNT(*) FROM tblStudentGatePass WHERE AdmissionID = @a AND GPRCANType = 'REQUEST' " +
+                "AND Subject = 'P023 Bus timing' AND Description = 'P023 The bus comes late.' AND MobileNo = @mob AND FY = @fy " +
+                "AND PersonName = 'P023 Grievance Student' AND Date = CURDATE()", ("@a", adm), ("@mob", mobile), ("@fy", fy))));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblStudentGatePass WHERE AdmissionID = @a", ("@a", adm));
+            Site.Sql("DELETE FROM tblAdmission WHERE ID = @a", ("@a", adm));
+            Site.Sql("DELETE FROM mstSmsAPI WHERE ID = @id", ("@id", api));
+            Site.Sql("DELETE FROM mstMessageTemplate WHERE ID = @id", ("@id", template));
+        }
+    }
+
+    [Fact]
+    public void RefusesAMobileNoThatIsNotTenDigits()
+    {
+        var site = new Site().Get("/GrievanceForm.aspx").Set("txtUNameEmail", "P023-ANY").Set("txtmob", "98765").Click("btnSendOtp");
+        Assert.Contains("alert('Invalid Mobile No.!');", site.Html);
+        Assert.Equal("Send OTP", Part023Db.Value(site.Html, "btnSendOtp"));
+    }
+}
+
+public class Part023ResultTests
+{
+    [Fact]
+    public void ShowsTheStudentsTestAnswers()
+    {
+        long title = Part023Db.Insert("INSERT INTO tblOnlineTestTitle (ExamTitle) VALUES (@t)", ("@t", Part023Db.Unique("P023 Test ")));
+        long question = Part023Db.Insert("INSERT INTO tblOnlineTestQuestion (ExamTitleID, QuestionDesc, CorrectAns, Marks) VALUES (@t, 'P023 What is 2+2?', '4', 2)", ("@t", title));
+        long admissionId = 9_023_000 + new Random().Next(1, 999);
+        Site.Sql("INSERT INTO tblOnlineTestAnswer (ExamTitleID, QuestionID, AdmissionID, Answer, Marks, AnsDate) VALUES (@t, @q, @a, 'P023 four', 2, NOW())",
+            ("@t", title), ("@q", question), ("@a", admissionId));
+        try
+        {
+            var site = new Site().Get("/Result.aspx?AdmissionID=" + admissionId);
+            Assert.Contains("P023 What is 2+2?", site.Html);
+            Assert.Contains("P023 four", site.Html);
+            Assert.DoesNotContain("No answers found.", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblOnlineTestAnswer WHERE ExamTitleID = @t", ("@t", title));
+            Site.Sql("DELETE FROM tblOnlineTestQuestion WHERE ID = @q", ("@q", question));
+            Site.Sql("DELETE FROM tblOnlineTestTitle WHERE ID = @t", ("@t", title));
+        }
+    }
+}
+
+public class Part023PageTests
+{
+    [Fact]
+    public void EachOnlinePageOpensFromTheFrontDeskMenu()
+    {
+        var pages = new[] {
+            ("Student/OnlineAdm.aspx", "Online admission"), ("Student/AdmissionEnq.aspx", "Admission enquiry"),
+            ("GrievanceForm.aspx", "Grievance form"), ("RegSuccess.aspx", "Registration"), ("Result.aspx", "Online test result"),
+            ("resultssuccess.aspx", "Payment result"), ("OnlineAppUrl/Login.aspx", "Online services") };
+        var site = Site.SignIn().Get("/Dashboard.aspx");
+        string menu = site.Html;
+        foreach (var (page, title) in pages)
+        {
+            Assert.Contains("href=\"" + page + "\"", menu);
+            site.Get("/" + page);
+            Assert.Equal(HttpStatusCode.OK, site.Status);
+            Assert.Matches("<title>\\s*" + title + "\\s*</title>", site.Html);
+        }
+    }
+
+    [Fact]
+    public void PaymentResultClosesToTheParentSignIn()
+    {
+        var site = new Site().Get("/resultssuccess.aspx").Click("btnClose");
+        Assert.Equal("/parent/Login.aspx", site.Location);
+        Assert.Contains("txtUName", site.Html);
+    }
+}

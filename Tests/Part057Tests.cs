@@ -1,0 +1,310 @@
+using System;
+using System.Net;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>A student of the parent portal for the tests of 057_part: its own branch (with the year's portal settings),
+/// class, section, fee group and tblAdmission row, signed in through the parent sign-in.</summary>
+sealed class Part057Student : IDisposable
+{
+    public readonly string Tag = Guid.NewGuid().ToString("N")[..8].ToUpper();
+    public readonly string AdmissionNo, Name, FY;
+    public readonly long ID, BranchID, ClassID, SectionID, FeeGroupID;
+
+    public Part057Student(string onlineFee = "YES")
+    {
+        AdmissionNo = "P057" + Tag;
+        Name = "P057 Student " + Tag;
+        FY = Part057Db.Text("SELECT FY FROM mstFinancialYear ORDER BY FY DESC LIMIT 1");
+        BranchID = Part057Db.Insert("INSERT INTO mstBranch (ShortCode, FullName, BranchType) VALUES (@c, @n, 'School')", ("@c", "B" + Tag), ("@n", "P057 Branch " + Tag));
+        Part057Db.Insert("INSERT INTO mstBranchFYSetting (BranchID, FY, Rcvpp, OnlineFee, AllowLastYearFee, PrevPayment) VALUES (@b, @fy, 'YES', @o, 'YES', 'NO')",
+            ("@b", BranchID), ("@fy", FY), ("@o", onlineFee));
+        ClassID = Part057Db.Insert("INSERT INTO mstClass (BranchID, Class, ClassInWords) VALUES (@b, @c, @w)", ("@b", BranchID), ("@c", "C" + Tag), ("@w", "Class " + Tag));
+        SectionID = Part057Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P057', @n)", ("@n", "S" + Tag));
+        FeeGroupID = Part057Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('FeeGroup', 'P057', @n)", ("@n", "G" + Tag));
+        ID = Part057Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, MotherName, SPassword, SMSALERT, DOB, " +
+            "Transportmode, AdmitClassID, AdmitSectionID, FeeGroupID) VALUES (@fy, @b, @no, @name, 'P057 Father', 'P057 Mother', 'pw057', '9876500057', " +
+            "'2015-05-01', 'Self', @c, @s, @g)",
+            ("@fy", FY), ("@b", BranchID), ("@no", AdmissionNo), ("@name", Name), ("@c", ClassID), ("@s", SectionID), ("@g", FeeGroupID));
+    }
+
+    /// <summary>Signs in on the parent sign-in (admission no., then the password); it leads to the student page.</summary>
+    public Site SignIn()
+    {
+        var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", AdmissionNo).Click("btnLogin");
+        return site.Set("txtpwd", "pw057").Click("btnLogin");
+    }
+
+    public void Dispose()
+    {
+        Site.Sql("DELETE FROM tblStudentGatePass WHERE AdmissionID = @a", ("@a", ID));
+        Site.Sql("DELETE FROM tblOnlineFeeLog WHERE AdmissionID = @a", ("@a", ID));
+        Site.Sql("DELETE FROM tblOnlineTempAmount WHERE AdmissionID = @a", ("@a", ID));
+        Site.Sql("DELETE FROM tblFee WHERE AdmissionID = @a", ("@a", ID));
+        Site.Sql("DELETE FROM tblExamMarksEntry WHERE AdmissionID = @a", ("@a", ID));
+        Site.Sql("DELETE FROM mstFeeStructure WHERE FeeGroupID = @g", ("@g", FeeGroupID));
+        Site.Sql("DELETE FROM tblAdmission WHERE ID = @a", ("@a", ID));
+        Site.Sql("DELETE FROM mstMasters WHERE ID IN (@s, @g)", ("@s", SectionID), ("@g", FeeGroupID));
+        Site.Sql("DELETE FROM mstClass WHERE ID = @c", ("@c", ClassID));
+        Site.Sql("DELETE FROM mstBranchFYSetting WHERE BranchID = @b", ("@b", BranchID));
+        Site.Sql("DELETE FROM mstBranch WHERE ID = @b", ("@b", BranchID));
+    }
+}
+
+static class Part057Db
+{
+    public static object Scalar(string sql, params (string, object)[] values)
+    {
+        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
+        con.Open();
+        using var cmd = new MySqlCommand(sql, con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        return cmd.ExecuteScalar();
+    }
+
+    public static string Text(string sql, params (string, object)[] values) => Convert.ToString(Scalar(sql, values));
+
+    public static long Insert(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
+
+    /// <summary>The text shown in a label (span) of the page.</summary>
+    public static string Label(string html, string id) =>
+        WebUtility.HtmlDecode(Regex.Match(html, "<span id=\"[^\"]*" + id + "\"[^>]*>(.*?)</span>", RegexOptions.Singleline).Groups[1].Value);
+}
+
+public class Part057StudentPageTests
+{
+    [Fact]
+    public void OpensFromTheMenuAfterSignInWithTheStudentsDetails()
+    {
+        using var student = new Part057Student();
+        var site = student.SignIn();
+        Assert.Equal("/Parent/Student.aspx", site.Location);
+        Assert.Contains("<a href=\"Student.aspx\">", site.Html);
+        site.Get("/Parent/Student.aspx");
+        Assert.Equal(student.Name, Part057Db.Label(site.Html, "lblStudentName"));
+        Assert.Equal(student.AdmissionNo, Part057Db.Label(site.Html, "lblAdmNo"));
+        Assert.Equal("Class " + student.Tag, Part057Db.Label(site.Html, "lblClass"));
+        Assert.Equal("P057 Branch " + student.Tag, Part057Db.Label(site.Html, "lblSchoolName"));
+        Assert.Equal("P057 Father , P057 Mother", Part057Db.Label(site.Html, "lblParents"));
+    }
+
+    [Fact]
+    public void SavesAParentsRequest()
+    {
+        using var student = new Part057Student();
+        var site = student.SignIn().Event("lnkbtnParentRequest").Click("btnAddnew");
+        site.Set("txtreceiverPerson", "Class teacher").Set("txtSubject", "Leave " + student.Tag).Set("txtdescription", "Two days of leave").Click("Btnrequestsave");
+        Assert.Equal("record  saved", Part057Db.Label(site.Html, "lblShowMsg"));
+        Assert.Contains("Leave " + student.Tag, site.Html);
+        Assert.Equal("Two days of leave", Part057Db.Text("SELECT Description FROM tblStudentGatePass WHERE AdmissionID = @a AND GPRCANType = 'REQUEST' AND Subject = @s",
+            ("@a", student.ID), ("@s", "Leave " + student.Tag)));
+    }
+
+    [Fact]
+    public void RefusesANewPasswordThatDiffersFromItsRepeat()
+    {
+        using var student = new Part057Student();
+        var site = student.SignIn().Event("lblChangePwd");
+        site.Set("oldpswrd", "pw057").Set("newpswrd", "new057").Set("newpswrd1", "other057").Click("btnpswrdsave");
+        Assert.Equal("Password and Re-Password not matched...!", Part057Db.Label(site.Html, "Lblpswrd"));
+        Assert.Equal("pw057", Part057Db.Text("SELECT SPassword FROM tblAdmission WHERE ID = @a", ("@a", student.ID)));
+    }
+
+    [Fact]
+    public void PrintsAPaidFeesReceiptThroughTheReportViewer()
+    {
+        using var student = new Part057Student();
+        string receipt = "R057" + student.Tag;
+        Part057Db.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, PayMode) " +
+            "VALUES (@fy, @b, @a, @r, '2025-06-10', 'Regular', '4,5', 2000, 2000, 'Cash')", ("@fy", student.FY), ("@b", student.BranchID), ("@a", student.ID), ("@r", receipt));
+        var site = student.SignIn().Event("lnkbtnPaidFees");
+        Assert.Contains(receipt, site.Html);
+        site.Event("lnkReceipt");
+        Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
+        Assert.Contains(receipt, site.Html);
+        Assert.Contains(student.Name, site.Html);
+    }
+}
+
+public class Part057FeePaymentTests
+{
+    /// <summary>A fee head charging 1000 a month all year to the student's fee group, and the school's gateway account.</summary>
+    sealed class Fees : IDisposable
+    {
+        readonly long header, account;
+
+        public Fees(Part057Student student)
+        {
+            header = Part057Db.Insert("INSERT INTO mstFeeHeader (FeeHeaderName, FeeHeaderCode, OrderID) VALUES (@n, 'P057', 1)", ("@n", "Tuition " + student.Tag));
+            for (int month = 1; month <= 12; month++)
+                Part057Db.Insert("INSERT INTO mstFeeStructure (FY, BranchID, FeeGroupID, FeeHeaderID, MonthSemesterID, FeeAmount) VALUES (@fy, @b, @g, @h, @m, 1000)",
+                    ("@fy", student.FY), ("@b", student.BranchID), ("@g", student.FeeGroupID), ("@h", header), ("@m", month));
+            account = Part057Db.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
+                "VALUES ('M057', 'U057', 'W057', 'K057', 'PK057', '/AtomPay/FundTransferSuccess.aspx', 'YES', 'ATOM')");
+        }
+
+        public void Dispose()
+        {
+            Site.Sql("DELETE FROM tblNoticeBoard WHERE ID = @id", ("@id", account));
+            Site.Sql("DELETE FROM mstFeeHeader WHERE ID = @id", ("@id", header));
+        }
+    }
+
+    [Fact]
+    public void PaysTheChosenMonthsAtTheGatewayWhichAnswersUnpaid()
+    {
+        using var student = new Part057Student();
+        using var fees = new Fees(student);
+        var site = student.SignIn().Event("lnkbtnPayFee");
+        Assert.Contains(">Apr-Jun</option>", site.Html);
+        Assert.Equal("1000.00", Part057Db.Label(site.Html, "lblAmnt"));
+
+        site.Set("ddlSelMonth", "3").Event("ddlSelMonth");
+        Assert.Equal("3000.00", Part057Db.Label(site.Html, "lblAmnt"));
+        Assert.Contains("Tuition " + student.Tag, site.Html);
+
+        // An unticked check box is not among the posted fields, so it is named in full.
+        const string box = "ctl00$ctl00$ContentPlaceHolder1$ContentPlaceHolder1$CheckBox1";
+        site.Set(box, "on").Event(box).Click("btnProPay");
+        Assert.Equal("/AtomStandIn/fts.ashx", site.Location);
+        Assert.Contains("unpaid", site.Html);
+        Assert.Equal("4,5,6", Part057Db.Text("SELECT Months FROM tblOnlineFeeLog WHERE AdmissionID = @a", ("@a", student.ID)));
+        Assert.Equal(3000m, Convert.ToDecimal(Part057Db.Scalar("SELECT PayableAmount FROM tblOnlineFeeLog WHERE AdmissionID = @a", ("@a", student.ID))));
+        Assert.Equal(3000m, Convert.ToDecimal(Part057Db.Scalar("SELECT Amount FROM tblOnlineTempAmount WHERE AdmissionID = @a", ("@a", student.ID))));
+        Assert.Equal(0L, Convert.ToInt64(Part057Db.Scalar("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", student.ID))));
+    }
+
+    [Fact]
+    public void RefusesToPayWhenNoFeeIsPending()
+    {
+        using var student = new Part057Student();
+        using var fees = new Fees(student);
+        Part057Db.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, PayMode) " +
+            "VALUES (@fy, @b, @a, 'R057', '2025-04-10', 'Regular', '4,5,6,7,8,9,10,11,12,1,2,3', 12000, 12000, 'Cash')",
+            ("@fy", student.FY), ("@b", student.BranchID), ("@a", student.ID));
+        var site = student.SignIn().Event("lnkbtnPayFee");
+        Assert.Contains("No Fee Pending..!", site.Html);
+        Assert.DoesNotContain("btnProPay", site.Html);
+    }
+}
+
+public class Part057SignOutTests
+{
+    [Fact]
+    public void SignOutFromTheMenuEndsTheParentsSession()
+    {
+        using var student = new Part057Student();
+        var site = student.SignIn();
+        Assert.Contains("<a href=\"Logout.aspx\">", site.Html);
+        site.Get("/Parent/Logout.aspx");
+        Assert.Equal("/Parent/Login.aspx", site.Location);
+        Assert.Equal("/Parent/Login.aspx", site.Get("/Parent/Student.aspx").Location);
+    }
+}
+
+public class Part057LibraryTests
+{
+    /// <summary>A copy of a book of the student's own title.</summary>
+    sealed class Book : IDisposable
+    {
+        public readonly long ID, TitleID;
+        public readonly string Title = "P057 Book " + Guid.NewGuid().ToString("N")[..8], AccessNo = "A057" + Guid.NewGuid().ToString("N")[..8];
+
+        public Book()
+        {
+            TitleID = Part057Db.Insert("INSERT INTO libMstMasters (TableName, FullName) VALUES ('BookTitle', @t)", ("@t", Title));
+            ID = Part057Db.Insert("INSERT INTO libMstBook (AccessNO, BookTitleID, Status) VALUES (@a, @t, 'Available')", ("@a", AccessNo), ("@t", TitleID));
+        }
+
+        public void Dispose()
+        {
+            Site.Sql("DELETE FROM libTblBookReserve WHERE BookID = @b", ("@b", ID));
+            Site.Sql("DELETE FROM libMstBook WHERE ID = @b", ("@b", ID));
+            Site.Sql("DELETE FROM libMstMasters WHERE ID = @t", ("@t", TitleID));
+        }
+    }
+
+    [Fact]
+    public void ReservesABookForTheStudent()
+    {
+        using var student = new Part057Student();
+        using var book = new Book();
+        var site = student.SignIn().Event("lnkbtnOpac").Set("txtBookname", book.Title).Click("btnReserve");
+        Assert.Contains("Record Saved Successfully", site.Html);
+        Assert.Contains(book.AccessNo, site.Html);
+        Assert.Equal(student.ID, Convert.ToInt64(Part057Db.Scalar("SELECT AdmissionID FROM libTblBookReserve WHERE BookID = @b", ("@b", book.ID))));
+    }
+
+    [Fact]
+    public void RefusesABookAlreadyReserved()
+    {
+        using var student = new Part057Student();
+        using var book = new Book();
+        var site = student.SignIn().Event("lnkbtnOpac").Set("txtBookname", book.Title).Click("btnReserve");
+        site.Set("txtBookname", book.Title).Click("btnReserve");
+        Assert.Contains("Book Already Reserved !!", site.Html);
+        Assert.Equal(1L, Convert.ToInt64(Part057Db.Scalar("SELECT COUNT(*) FROM libTblBookReserve WHERE BookID = @b", ("@b", book.ID))));
+    }
+}
+
+public class Part057ReportCardTests
+{
+    /// <summary>A term (listed first) whose results are out and need fees paid up to a month, a unit of it with the
+    /// student's marks in a subject, and a receipt of the student's April fee.</summary>
+    sealed class Term : IDisposable
+    {
+        public readonly long ID, Subject, Unit;
+        public readonly string Name = "T057" + Guid.NewGuid().ToString("N")[..8], SubjectName = "P057 Science " + Guid.NewGuid().ToString("N")[..6];
+
+        public Term(Part057Student student, int feePaidUpToMonth)
+        {
+            ID = Part057Db.Insert("INSERT INTO mstExamTerm (TermName, OrderID, FeePaiduptoMonth, AlertMessage) VALUES (@n, -1000, @m, 'P057 fees are due')",
+                ("@n", Name), ("@m", feePaidUpToMonth));
+            Part057Db.Insert("INSERT INTO mstExamTermResultPublish (FY, BranchID, ClassID, TermName, ResultPublishDate) VALUES (@fy, @b, @c, @n, CURDATE() - INTERVAL 1 DAY)",
+                ("@fy", student.FY), ("@b", student.BranchID), ("@c", student.ClassID), ("@n", Name));
+            Subject = Part057Db.Insert("INSERT INTO mstExamSubject (SubjectName) VALUES (@s)", ("@s", SubjectName));
+            Unit = Part057Db.Insert("INSERT INTO mstExamUnit (FY, ExamClassGroupID, UnitName, TermID) VALUES (@fy, 0, 'P057 Unit', @t)", ("@fy", student.FY), ("@t", ID));
+            Part057Db.Insert("INSERT INTO tblExamMarksEntry (FY, AdmissionID, SubjectID, UnitID, TMarks, PMarks) VALUES (@fy, @a, @s, @u, '50', '42')",
+                ("@fy", student.FY), ("@a", student.ID), ("@s", Subject), ("@u", Unit));
+            Part057Db.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, PayMode) " +
+                "VALUES (@fy, @b, @a, 'R057', '2025-04-10', 'Regular', '4', 1000, 1000, 'Cash')", ("@fy", student.FY), ("@b", student.BranchID), ("@a", student.ID));
+        }
+
+        public void Dispose()
+        {
+            Site.Sql("DELETE FROM tblExamMarksEntry WHERE UnitID = @u", ("@u", Unit));
+            Site.Sql("DELETE FROM mstExamUnit WHERE ID = @u", ("@u", Unit));
+            Site.Sql("DELETE FROM mstExamSubject WHERE ID = @s", ("@s", Subject));
+            Site.Sql("DELETE FROM mstExamTermResultPublish WHERE TermName = @n", ("@n", Name));
+            Site.Sql("DELETE FROM mstExamTerm WHERE ID = @t", ("@t", ID));
+        }
+    }
+
+    [Fact]
+    public void PrintsTheTermsReportCardThroughTheReportViewer()
+    {
+        using var student = new Part057Student();
+        using var term = new Term(student, 4);
+        var site = student.SignIn().Event("lnkrptcard");
+        site.Set("ddlTerm", term.ID.ToString()).Click("btnprintReportCard");
+        Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
+        Assert.Contains(term.SubjectName, site.Html);
+        Assert.Contains("42", site.Html);
+    }
+
+    [Fact]
+    public void RefusesTheReportCardWhileFeesAreNotPaidFarEnough()
+    {
+        using var student = new Part057Student();
+        using var term = new Term(student, 6);
+        var site = student.SignIn().Event("lnkrptcard");
+        site.Set("ddlTerm", term.ID.ToString()).Click("btnprintReportCard");
+        Assert.Equal("/Parent/Student.aspx", site.Location);
+        Assert.Contains("P057 fees are due", site.Html);
+        Assert.DoesNotContain("btnprintReportCard", site.Html);
+    }
+}
+
