@@ -12,7 +12,7 @@ public class Part010SmsApiTests
     static string Unique() => "t010" + Guid.NewGuid().ToString("N").Substring(0, 10);
 
     static void AddRow(string user) =>
-        Site.Sql("INSERT INTO mstSmsAPI (USERNAME, PASSWORD, SENDERID, MobCount, URL, Active, NewAdmSMS, RegistrationSMS) VALUES (@u, 'pw', 'SCHOOL', 5, 'http://127.0.0.1:18080/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes', 'Yes', 'No')",
+        Site.Sql("INSERT INTO mstSmsAPI (USERNAME, PASSWORD, SENDERID, MobCount, URL, Active, NewAdmSMS, RegistrationSMS) VALUES (@u, 'pw', 'SCHOOL', 5, '" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes', 'Yes', 'No')",
             ("@u", user));
 
     static void Remove(string user) => Site.Sql("DELETE FROM mstSmsAPI WHERE USERNAME = @u", ("@u", user));
@@ -34,7 +34,7 @@ public class Part010SmsApiTests
         {
             var site = Site.SignIn().Get("/Masters/SMS_API.aspx").Click("btnAddNew")
                 .Set("txtUserID", user).Set("txtPassword", "secret").Set("txtSenderID", "SCHOOL").Set("txtCount", "50")
-                .Set("txtAPI", "http://127.0.0.1:18080/sms-gateway.axd?mobile=[mob]&msg=[msg]")
+                .Set("txtAPI", Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]")
                 .Set("ddlRegistration", "No").Set("txtEmailid", "office@example.org").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(">" + user + "<", site.Html);

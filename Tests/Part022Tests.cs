@@ -54,7 +54,7 @@ public class Part022OtpTests
     {
         string mobile = "98" + new Random().Next(10000000, 99999999);
         using var student = new Part038Student(null, mobile);
-        long api = Part038Db.Insert("INSERT INTO mstSmsAPI (URL, Active) VALUES ('http://127.0.0.1:18080/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes')");
+        long api = Part038Db.Insert("INSERT INTO mstSmsAPI (URL, Active) VALUES ('" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes')");
         long template = Part038Db.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('OTP', 'P038 OTP', 'Your OTP for PELRORIA is {[OTP]}')");
         try
         {

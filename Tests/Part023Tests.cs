@@ -42,7 +42,7 @@ public class Part023OnlineAdmissionTests
         string fy = Part023Db.FirstYear();
         long classId = Part023Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part023Db.Unique("P023 Class ")));
         long board = Part023Db.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
-            "VALUES ('P023M', 'P023U', 'P023P', 'P023K', 'P023PK', 'http://127.0.0.1:18080/resultssuccess.aspx', 'Yes', 'ATOM')");
+            "VALUES ('P023M', 'P023U', 'P023P', 'P023K', 'P023PK', '" + Site.Url + "/resultssuccess.aspx', 'Yes', 'ATOM')");
         object oldCharge = Part023Db.Scalar("SELECT RegistrationCharge FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", fy));
         Site.Sql("INSERT INTO mstBranchFYSetting (BranchID, FY, RegistrationCharge) VALUES (1, @fy, 150) ON DUPLICATE KEY UPDATE RegistrationCharge = 150", ("@fy", fy));
         string first = Part023Db.Unique("P023F");
@@ -171,7 +171,7 @@ public class Part023GrievanceTests
         long adm = Part023Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, MotherName, SMSALERT, RollNo) " +
             "VALUES (@fy, 1, @no, 'P023 Grievance Student', 'P023 Mother', @mob, 7)", ("@fy", fy), ("@no", admNo), ("@mob", mobile));
         long api = Part023Db.Insert("INSERT INTO mstSmsAPI (URL, BalanceURL, Active, WhatsappType, CountryCode) " +
-            "VALUES ('http://127.0.0.1:18080/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'http://127.0.0.1:18080/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes', 'S', '')");
+            "VALUES ('" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', '" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes', 'S', '')");
         long template = Part023Db.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('eduapp', 'P023 OTP', 'P023 grievance OTP is [OTP]')");
         try
         {

@@ -26,7 +26,7 @@ public class Part025TestSmsTests
                  "(@a, '2025-2026', 1, 'T025-1', 'T025 Meera', '9876525001', '9876525002', @id, @id), " +
                  "(@b, '2025-2026', 1, 'T025-2', 'T025 Kabir', '9876525003', NULL, @id, @id)",
             ("@a", Id), ("@b", Id + 1), ("@id", Id));
-        Site.Sql("INSERT INTO mstSmsAPI (USERNAME, MobCount, URL, Active) VALUES (@u, 100, 'http://127.0.0.1:18080/sms-gateway.axd?mobile=[mob]&msg=[msg]', @act)",
+        Site.Sql("INSERT INTO mstSmsAPI (USERNAME, MobCount, URL, Active) VALUES (@u, 100, '" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', @act)",
             ("@u", marker), ("@act", active));
         return marker;
     }

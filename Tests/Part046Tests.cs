@@ -29,7 +29,7 @@ public class Part046SmsTests
         Site.Sql("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) " +
                  "VALUES ('P046T', 'P046 Closure', 'Dear parent of [SNAME], school is closed tomorrow.')");
         Site.Sql("INSERT INTO mstSmsAPI (USERNAME, MobCount, URL, Active, WhatsappType) " +
-                 "VALUES (@u, 10, 'http://127.0.0.1:18080/sms-gateway.axd?mobile=[mob]&msg=[msg]', @act, 'N')",
+                 "VALUES (@u, 10, '" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', @act, 'N')",
             ("@u", marker), ("@act", active));
         return marker;
     }

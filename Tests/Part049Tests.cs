@@ -32,7 +32,7 @@ public class Part049ForgotPasswordTests
     {
         string mobile = "97" + new Random().Next(10000000, 99999999);
         using var student = new Part038Student("pw049", mobile);
-        long api = Part038Db.Insert("INSERT INTO mstSmsAPI (URL, Active) VALUES ('http://127.0.0.1:18080/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes')");
+        long api = Part038Db.Insert("INSERT INTO mstSmsAPI (URL, Active) VALUES ('" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes')");
         try
         {
             var site = new Site().Get("/Parent/forgetpassword.aspx").Set("TextBox1", student.AdmissionNo).Click("Button1");
@@ -47,7 +47,7 @@ public class Part049ForgotPasswordTests
     [Fact]
     public void SendsNothingForAnUnknownAdmissionNo()
     {
-        long api = Part038Db.Insert("INSERT INTO mstSmsAPI (URL, Active) VALUES ('http://127.0.0.1:18080/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes')");
+        long api = Part038Db.Insert("INSERT INTO mstSmsAPI (URL, Active) VALUES ('" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes')");
         try
         {
             var site = new Site().Get("/Parent/forgetpassword.aspx").Set("TextBox1", "P049-NONE").Click("Button1");
