@@ -7,7 +7,7 @@ using WebService;
 using System.Collections;
 using System.Drawing;
 
-public partial class Fees_FeeCollection : System.Web.UI.Page
+public partial class Masters_CustomReport : System.Web.UI.Page
 {
     #region PageLoad
 

@@ -1221,7 +1221,7 @@ public partial class Student_OnlineReg2 : System.Web.UI.Page
                 data = System.Text.Encoding.UTF8.GetBytes(ClientCode);
                 urlencodedauth = Convert.ToBase64String(data);
                 encodedUrl2 = System.Web.HttpUtility.UrlEncode(urlencodedauth);
-                url = "https://payment.atomtech.in/paynetz/epi/fts?login=[MerchantLogin]"
+                url = System.Configuration.ConfigurationManager.AppSettings["AtomPaymentUrl"] + "?login=[MerchantLogin]"
                           + "pass=[MerchantPass]"
                           + "ttype=[TransactionType]"
                           + "prodid=[ProductID]"
@@ -1264,12 +1264,13 @@ public partial class Student_OnlineReg2 : System.Web.UI.Page
 
 
                 string dir;
-                dir = "C:\\\\logs";
+                // The site's own log folder (C:\\logs, a Windows folder, cannot be made on this server).
+                dir = HttpContext.Current.Server.MapPath("~/App_Data/logs");
                 if (!Directory.Exists(dir))
                 {
                     Directory.CreateDirectory(dir);
                 }
-                dir = dir + "\\" + DateTime.Today.ToString("dd-MM-yy") + ".txt";
+                dir = Path.Combine(dir, DateTime.Today.ToString("dd-MM-yy") + ".txt");
                 if (!File.Exists(dir))
                 {
                     File.Create(dir).Dispose();

@@ -9,6 +9,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
+using MySqlConnector;
 using AjaxControlToolkit;
 using System.IO;
 using System.Net;
@@ -1329,21 +1330,21 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
             DataSet ds = new DataSet();
             FcmService fcmService = new FcmService();
 
-            using (SqlConnection myConnection = new SqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
+            using (MySqlConnection myConnection = new MySqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
             {
 
                 WhatsappWeb whatsappWebService = new WhatsappWeb();
 
                 // Fetch Absent template
                 string cmdText = "USP_mstMessageTemplate";
-                using (SqlCommand cmd = new SqlCommand(cmdText, myConnection))
+                using (MySqlCommand cmd = new MySqlCommand(cmdText, myConnection))
                 {
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("@Identity", "GetSMSTemplate");
                     cmd.Parameters.AddWithValue("@ShortCode", "ABSENT");
                     myConnection.Open();
 
-                    using (SqlDataAdapter da = new SqlDataAdapter(cmd))
+                    using (MySqlDataAdapter da = new MySqlDataAdapter(cmd))
                     {
                         da.Fill(ds);
                     }

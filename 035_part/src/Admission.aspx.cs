@@ -12,7 +12,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-public partial class Student_Admission : System.Web.UI.Page
+public partial class Admission : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {

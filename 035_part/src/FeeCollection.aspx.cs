@@ -6,7 +6,7 @@ using System.Collections;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-public partial class Fees_FeeCollection : System.Web.UI.Page
+public partial class Student_UpdateDetails : System.Web.UI.Page
 {
     /// <summary>
     /// Holds the student ID of the row being updated. It is overwritten for each checked row in

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-public partial class Fees_FeeCollection {
+public partial class Student_UpdateDetails {
     
     /// <summary>
     /// ScriptManager1 control.

@@ -9,7 +9,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using System.Data.SqlClient;
+using MySqlConnector;
 using System.Text;
 using System.IO;
 using System.Net;
@@ -722,18 +722,18 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
         HttpWebResponse response = null;
         int check = 0;
         DataSet ds = new DataSet();
-        SqlConnection Conn = new SqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString);
+        MySqlConnection Conn = new MySqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString);
         try
         {
             string SqlCmd = "USP_mstMessageTemplate";
-            SqlCommand myCommand = new SqlCommand(SqlCmd, Conn);
+            MySqlCommand myCommand = new MySqlCommand(SqlCmd, Conn);
             myCommand.CommandType = CommandType.StoredProcedure;
             myCommand.Parameters.AddWithValue("@Identity", "GetSMSTemplate");
 
             myCommand.Parameters.AddWithValue("@ShortCode", "ABSENT");
 
             Conn.Open();
-            SqlDataAdapter myAdapter = new SqlDataAdapter(myCommand);
+            MySqlDataAdapter myAdapter = new MySqlDataAdapter(myCommand);
             myAdapter.Fill(ds);
             Conn.Close();
 

@@ -136,7 +136,7 @@ public partial class Student_UploadPic : System.Web.UI.Page
                         }
                         
                         ht.Add("Identity", "InsertSImage");
-                        string res = objSMS.GetExecuteQuery("USP_mstPic", ht);
+                        int res = objSMS.GetExecuteQuery("USP_mstPic", ht);
                         lblMessage.Style.Add("display", "block");
                         lblMessage.Text = @"<div class='overlay2'><div id='fadeandscale' class='well'><h4>Student Images Uploaded Successfully</h4><button class='popupclose2 btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                     }
@@ -208,7 +208,7 @@ public partial class Student_UploadPic : System.Web.UI.Page
                             ht.Add("Admissionid", uploadfilename.Remove(uploadfilename.LastIndexOf(".")));
                         }
                         ht.Add("Identity", "InsertFImage");
-                        string res = objSMS.GetExecuteQuery("USP_mstPic", ht);
+                        int res = objSMS.GetExecuteQuery("USP_mstPic", ht);
                         lblMessage.Style.Add("display", "block");
                         lblMessage.Text = @"<div class='overlay2'><div id='fadeandscale' class='well'><h4>Father Images Uploaded Successfully</h4><button class='popupclose2 btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                     }
@@ -281,7 +281,7 @@ public partial class Student_UploadPic : System.Web.UI.Page
                             ht.Add("Admissionid", uploadfilename.Remove(uploadfilename.LastIndexOf(".")));
                         }
                         ht.Add("Identity", "InsertMImage");
-                        string res = objSMS.GetExecuteQuery("USP_mstPic", ht);
+                        int res = objSMS.GetExecuteQuery("USP_mstPic", ht);
                         lblMessage.Style.Add("display", "block");
                         lblMessage.Text = @"<div class='overlay2'><div id='fadeandscale' class='well'><h4>Mother Images Uploaded Successfully</h4><button class='popupclose2 btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                     }
@@ -356,7 +356,7 @@ public partial class Student_UploadPic : System.Web.UI.Page
                         }
 
                         ht.Add("Identity", "InsertGImage");
-                        string res = objSMS.GetExecuteQuery("USP_mstPic", ht);
+                        int res = objSMS.GetExecuteQuery("USP_mstPic", ht);
                         lblMessage.Style.Add("display", "block");
                         lblMessage.Text = @"<div class='overlay2'><div id='fadeandscale' class='well'><h4>Gaurdian Images Uploaded Successfully</h4><button class='popupclose2 btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                     }
@@ -462,7 +462,7 @@ public partial class Student_UploadPic : System.Web.UI.Page
                             ht.Add("Admissionid", uploadfilename.Remove(uploadfilename.LastIndexOf("_")));
                         }
                         ht.Add("Identity", "InsertDImage");
-                        string res = objSMS.GetExecuteQuery("USP_mstPic", ht);
+                        int res = objSMS.GetExecuteQuery("USP_mstPic", ht);
                         lblMessage.Style.Add("display", "block");
                         lblMessage.Text = @"<div class='overlay2'><div id='fadeandscale' class='well'><h4>Document Images Uploaded Successfully</h4><button class='popupclose2 btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                     }

@@ -830,8 +830,8 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
     }
     protected void btnView_Click(object sender, EventArgs e)
     {
-        btnPrint.Visible = true;
         BindSetAllowanceGrid();
+        btnPrint.Visible = true;
     }
     protected void btnPrint_Click(object sender, EventArgs e)
     {

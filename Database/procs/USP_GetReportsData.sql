@@ -56,6 +56,8 @@ DELIMITER //
 --   LedgerVoucher  (VoucherID) the receipt / payment voucher (tblVoucher): VoucherNo, VoucherType, Voucherdate
 --       (dd/MM/yyyy), Amountgivento, AdmissionNo, Class, Section, Ledger, Amount, Paymentmode, Bank, Chequeno,
 --       Chequedate, Description
+--   Report wizards' reports (030/034_part: Reports/Student/StudentReportWizard, Reports/Payroll/PayrollWizard,
+--       elsaTec/TimeTableReportWizard, Reports/Account/AccountReportWizard): see the comments at their branches.
 CREATE PROCEDURE USP_GetReportsData(
     IN Identity VARCHAR(100),
     IN FY VARCHAR(20),
@@ -109,7 +111,10 @@ CREATE PROCEDURE USP_GetReportsData(
     IN RSN VARCHAR(10),
     IN TeacherID VARCHAR(20),
     IN Mode VARCHAR(20),
-    IN Ledger VARCHAR(20)
+    IN Ledger VARCHAR(20),
+    -- 052_part employee report wizard
+    IN ServiceType VARCHAR(20),
+    IN Designation VARCHAR(20)
 )
 BEGIN
     -- Position of a month in the financial year: April = 0 .. March = 11.
@@ -808,6 +813,70 @@ BEGIN
           AND (vFD IS NULL OR DATE(dc.EntryDate) <= vFD)
         ORDER BY c.OrderID, c.Class, s.FullName, a.StudentName, dc.DocNo;
 
+    ELSEIF Identity IN ('SalaryRegister', 'SalaryDetail', 'SalarySlip', 'SalarySummary', 'SalaryForBank', 'GrandSummary',
+                        'PayRegisterGrandSummary') THEN
+        -- Payroll report wizard's salary reports: the salaries generated (tblSalary, tblSalaryDetails) of the year FY
+        -- for the month Month (its number, or its name as GrandSummary and PayRegisterGrandSummary send it) of the
+        -- branch's staff (EmpID / Department '0' or empty: all), by code or name (Orderby 'EmpName'):
+        --   SalaryRegister  table 0 a row an employee (days, earnings, deductions, net pay); table 1 their pay heads
+        --   SalaryDetail    a row an employee's pay head
+        --   SalarySlip      table 0 each employee's slip heading with the salary account; table 1 the slips' heads
+        --   SalarySummary   a row a department: employees, earnings, deductions, net pay
+        --   SalaryForBank   the net pay to each employee's bank account
+        --   GrandSummary    a row a pay head: its total; PayRegisterGrandSummary the same by department
+        SET vFrom = IF(Month REGEXP '^[0-9]+$', CAST(Month AS SIGNED),
+                       MONTH(STR_TO_DATE(CONCAT('1 ', Month, ' 2000'), '%d %M %Y')));
+        DROP TEMPORARY TABLE IF EXISTS tmpRptSalary;
+        CREATE TEMPORARY TABLE tmpRptSalary AS
+        SELECT sl.EmpID, sl.PayMonth, sl.FY, e.EmpCode, e.EmpFullName, d.FullName AS Department, dg.FullName AS Designation,
+               bk.FullName AS Bank, e.BankAccountNo, sl.MonthDays, sl.PaidDays, sl.Earnings, sl.Deductions, sl.NetPay,
+               DATE_FORMAT(MAKEDATE(2000, 1) + INTERVAL (sl.PayMonth - 1) MONTH, '%M') AS MonthName,
+               CASE WHEN Orderby = 'EmpName' THEN e.EmpFullName ELSE e.EmpCode END AS SortKey
+        FROM tblSalary sl
+        JOIN mstEmployee e ON e.ID = sl.EmpID
+        LEFT JOIN mstMasters d ON d.ID = e.DepartmentID
+        LEFT JOIN mstMasters dg ON dg.ID = e.DesignationID
+        LEFT JOIN mstMasters bk ON bk.ID = e.Bank
+        WHERE sl.FY = FY AND sl.PayMonth = vFrom
+          AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR COALESCE(sl.BranchID, e.BranchID) IS NULL
+               OR COALESCE(sl.BranchID, e.BranchID) = BranchID)
+          AND (NULLIF(NULLIF(EmpID, ''), '0') IS NULL OR sl.EmpID = EmpID)
+          AND (NULLIF(NULLIF(Department, ''), '0') IS NULL OR e.DepartmentID = Department);
+
+        IF Identity IN ('SalaryRegister', 'SalarySlip') THEN
+            SELECT t.EmpCode, t.EmpFullName, t.Department, t.Designation, t.Bank, t.BankAccountNo, t.MonthName,
+                   t.MonthDays, t.PaidDays, t.Earnings, t.Deductions, t.NetPay
+            FROM tmpRptSalary t
+            ORDER BY t.SortKey, t.EmpFullName, t.EmpID;
+        END IF;
+        IF Identity IN ('SalaryRegister', 'SalaryDetail', 'SalarySlip') THEN
+            SELECT t.EmpCode, t.EmpFullName, t.Department, t.MonthName, h.PayCode, h.PayDesc, sd.PayType, sd.Amount
+            FROM tmpRptSalary t
+            JOIN tblSalaryDetails sd ON sd.EmpID = t.EmpID AND sd.PayMonth = t.PayMonth AND sd.FY = t.FY
+            JOIN mstPayHeads h ON h.ID = sd.PayHeadID
+            ORDER BY t.SortKey, t.EmpFullName, t.EmpID, sd.PayType = 'Deduction', h.PrintOrderInPaySlip, h.PayCode;
+        ELSEIF Identity = 'SalarySummary' THEN
+            SELECT COALESCE(t.Department, '') AS Department, COUNT(*) AS Employees, SUM(t.Earnings) AS Earnings,
+                   SUM(t.Deductions) AS Deductions, SUM(t.NetPay) AS NetPay
+            FROM tmpRptSalary t
+            GROUP BY t.Department
+            ORDER BY t.Department;
+        ELSEIF Identity = 'SalaryForBank' THEN
+            SELECT t.EmpCode, t.EmpFullName, t.Bank, t.BankAccountNo, t.NetPay, t.MonthName
+            FROM tmpRptSalary t
+            ORDER BY t.SortKey, t.EmpFullName, t.EmpID;
+        ELSEIF Identity IN ('GrandSummary', 'PayRegisterGrandSummary') THEN
+            SELECT IF(Identity = 'PayRegisterGrandSummary', COALESCE(t.Department, ''), '') AS Department,
+                   h.PayCode, h.PayDesc, sd.PayType, SUM(sd.Amount) AS Amount, COUNT(DISTINCT t.EmpID) AS Employees
+            FROM tmpRptSalary t
+            JOIN tblSalaryDetails sd ON sd.EmpID = t.EmpID AND sd.PayMonth = t.PayMonth AND sd.FY = t.FY
+            JOIN mstPayHeads h ON h.ID = sd.PayHeadID
+            GROUP BY IF(Identity = 'PayRegisterGrandSummary', COALESCE(t.Department, ''), ''), h.ID, h.PayCode, h.PayDesc,
+                     sd.PayType, h.PrintOrderInPaySlip
+            ORDER BY Department, sd.PayType = 'Deduction', h.PrintOrderInPaySlip, h.PayCode;
+        END IF;
+        DROP TEMPORARY TABLE IF EXISTS tmpRptSalary;
+
     ELSEIF Identity IN ('EmployeeList', 'EmpIcard') THEN
         -- Payroll report wizard: the branch's staff (EmpID / Department '0' or empty: all), by code or name (Orderby
         -- 'EmpName'); EmpIcard with the branch's name and the card's side (SICardType).
@@ -820,6 +889,7 @@ BEGIN
         WHERE (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR e.BranchID IS NULL OR e.BranchID = BranchID)
           AND (NULLIF(NULLIF(EmpID, ''), '0') IS NULL OR e.ID = EmpID)
           AND (NULLIF(NULLIF(Department, ''), '0') IS NULL OR e.DepartmentID = Department)
+          AND (NULLIF(NULLIF(Designation, ''), '0') IS NULL OR e.DesignationID = Designation)
         ORDER BY CASE WHEN Orderby = 'EmpName' THEN e.EmpFullName ELSE e.EmpCode END, e.EmpFullName, e.ID;
 
     ELSEIF Identity = 'PayStructure' THEN
@@ -917,6 +987,168 @@ BEGIN
           AND (NULLIF(Mode, '') IS NULL OR Mode = 'All' OR v.Paymentmode = Mode)
           AND (NULLIF(NULLIF(Ledger, ''), '0') IS NULL OR v.Vendorid = Ledger)
         ORDER BY v.Voucherdate, v.VoucherNo, v.ID;
+    ELSEIF Identity IN ('EmpAttendancePunchDetails', 'AttendanceDetails', 'EmpAttendanceSummary', 'Attreport') THEN
+        -- Staff attendance from the punches (Reports/Payroll/EmployeeWizard; 052_part): the days FD..TD (dd/MM/yyyy) of
+        -- EmpAttendancePunchDetails, else the month FD (1-12; Attreport: the month's name in Month) of the year FY. The
+        -- branch's staff (EmpID, Department, ServiceType '0' or empty: all; not left before the first day), by code
+        -- (Orderby 'EmpCode') or name. A day's Status: 'P' punched, 'S' Sunday, 'H' holiday (mstAttHoliday), 'A'
+        -- absent, '' for days to come.
+        --   EmpAttendancePunchDetails / AttendanceDetails  a row a day: EmpCode, EmpFullName, Department, AttendanceDate,
+        --       DayName, PunchIn, PunchOut, Status (Criteria1 'Present' / 'Absent': only those days)
+        --   EmpAttendanceSummary  a row an employee: EmpCode, EmpFullName, Department, Month, WorkingDays, PresentDays,
+        --       AbsentDays
+        --   Attreport  a row an employee: EmpCode, EmpFullName, Department, Month, the days "1".."31", PresentDays,
+        --       AbsentDays
+        BEGIN
+            DECLARE vStart DATE DEFAULT NULL;
+            DECLARE vEnd DATE DEFAULT NULL;
+            DECLARE vMonth INT DEFAULT NULL;
+            IF Identity = 'EmpAttendancePunchDetails' THEN
+                SET vStart = STR_TO_DATE(NULLIF(FD, ''), '%d/%m/%Y');
+                SET vEnd = STR_TO_DATE(NULLIF(TD, ''), '%d/%m/%Y');
+            ELSE
+                SET vMonth = IF(Identity = 'Attreport', MONTH(STR_TO_DATE(CONCAT('1 ', Month, ' 2000'), '%d %M %Y')),
+                                CAST(NULLIF(FD, '') AS INT));
+                IF vMonth BETWEEN 1 AND 12 THEN
+                    SET vStart = MAKEDATE(CAST(LEFT(FY, 4) AS INT) + IF(vMonth < 4, 1, 0), 1) + INTERVAL (vMonth - 1) MONTH;
+                    SET vEnd = LAST_DAY(vStart);
+                END IF;
+            END IF;
+
+            DROP TEMPORARY TABLE IF EXISTS tmpRptAtt;
+            CREATE TEMPORARY TABLE tmpRptAtt AS
+            WITH RECURSIVE days (dt) AS (SELECT vStart UNION ALL SELECT days.dt + INTERVAL 1 DAY FROM days
+                                         WHERE days.dt < vEnd AND days.dt < vStart + INTERVAL 400 DAY)
+            SELECT e.ID AS EmpID, e.EmpCode, e.EmpFullName, dp.FullName AS Department, days.dt,
+                   TIME_FORMAT(p.PunchIn, '%H:%i') AS PunchIn, TIME_FORMAT(p.PunchOut, '%H:%i') AS PunchOut,
+                   CASE WHEN p.PunchIn IS NOT NULL OR p.PunchOut IS NOT NULL THEN 'P'
+                        WHEN DAYOFWEEK(days.dt) = 1 THEN 'S'
+                        WHEN EXISTS (SELECT 1 FROM mstAttHoliday h
+                                     WHERE days.dt BETWEEN h.FromDate AND h.ToDate
+                                       AND (h.BranchID IS NULL OR h.BranchID = e.BranchID)) THEN 'H'
+                        WHEN days.dt > CURDATE() THEN ''
+                        ELSE 'A' END AS Status,
+                   DAYOFWEEK(days.dt) <> 1
+                   AND NOT EXISTS (SELECT 1 FROM mstAttHoliday h
+                                   WHERE days.dt BETWEEN h.FromDate AND h.ToDate
+                                     AND (h.BranchID IS NULL OR h.BranchID = e.BranchID)) AS Working
+            FROM mstEmployee e
+            CROSS JOIN days
+            LEFT JOIN mstMasters dp ON dp.ID = e.DepartmentID
+            LEFT JOIN tblAttStaffPunchDetails p ON p.EmpID = e.ID AND p.AttendanceDate = days.dt
+            WHERE vStart IS NOT NULL AND vEnd IS NOT NULL
+              AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR e.BranchID = BranchID)
+              AND (NULLIF(NULLIF(EmpID, ''), '0') IS NULL OR e.ID = EmpID)
+              AND (NULLIF(NULLIF(Department, ''), '0') IS NULL OR e.DepartmentID = Department)
+              AND (NULLIF(NULLIF(ServiceType, ''), '0') IS NULL OR e.ServiceTypeID = ServiceType)
+              AND (e.DateLeaving IS NULL OR e.DateLeaving >= vStart);
+
+            IF Identity IN ('EmpAttendancePunchDetails', 'AttendanceDetails') THEN
+                SELECT x.EmpCode, x.EmpFullName, x.Department, DATE_FORMAT(x.dt, '%d/%m/%Y') AS AttendanceDate,
+                       DAYNAME(x.dt) AS DayName, x.PunchIn, x.PunchOut, x.Status
+                FROM tmpRptAtt x
+                WHERE Identity = 'AttendanceDetails' OR COALESCE(Criteria1, 'All') NOT IN ('Present', 'Absent')
+                   OR (Criteria1 = 'Present' AND x.Status = 'P') OR (Criteria1 = 'Absent' AND x.Status = 'A')
+                ORDER BY CASE WHEN Orderby = 'EmpCode' THEN LPAD(x.EmpCode, 50, '0') ELSE x.EmpFullName END, x.EmpID, x.dt;
+            ELSEIF Identity = 'EmpAttendanceSummary' THEN
+                SELECT x.EmpCode, x.EmpFullName, x.Department, DATE_FORMAT(MIN(x.dt), '%M %Y') AS Month,
+                       SUM(x.Working) AS WorkingDays, SUM(x.Status = 'P') AS PresentDays, SUM(x.Status = 'A') AS AbsentDays
+                FROM tmpRptAtt x
+                GROUP BY x.EmpID, x.EmpCode, x.EmpFullName, x.Department
+                ORDER BY CASE WHEN Orderby = 'EmpCode' THEN LPAD(x.EmpCode, 50, '0') ELSE x.EmpFullName END, x.EmpID;
+            ELSE
+                SELECT x.EmpCode, x.EmpFullName, x.Department, DATE_FORMAT(MIN(x.dt), '%M %Y') AS Month,
+                       MAX(CASE WHEN DAY(x.dt) = 1 THEN x.Status END) AS "1",
+                       MAX(CASE WHEN DAY(x.dt) = 2 THEN x.Status END) AS "2",
+                       MAX(CASE WHEN DAY(x.dt) = 3 THEN x.Status END) AS "3",
+                       MAX(CASE WHEN DAY(x.dt) = 4 THEN x.Status END) AS "4",
+                       MAX(CASE WHEN DAY(x.dt) = 5 THEN x.Status END) AS "5",
+                       MAX(CASE WHEN DAY(x.dt) = 6 THEN x.Status END) AS "6",
+                       MAX(CASE WHEN DAY(x.dt) = 7 THEN x.Status END) AS "7",
+                       MAX(CASE WHEN DAY(x.dt) = 8 THEN x.Status END) AS "8",
+                       MAX(CASE WHEN DAY(x.dt) = 9 THEN x.Status END) AS "9",
+                       MAX(CASE WHEN DAY(x.dt) = 10 THEN x.Status END) AS "10",
+                       MAX(CASE WHEN DAY(x.dt) = 11 THEN x.Status END) AS "11",
+                       MAX(CASE WHEN DAY(x.dt) = 12 THEN x.Status END) AS "12",
+                       MAX(CASE WHEN DAY(x.dt) = 13 THEN x.Status END) AS "13",
+                       MAX(CASE WHEN DAY(x.dt) = 14 THEN x.Status END) AS "14",
+                       MAX(CASE WHEN DAY(x.dt) = 15 THEN x.Status END) AS "15",
+                       MAX(CASE WHEN DAY(x.dt) = 16 THEN x.Status END) AS "16",
+                       MAX(CASE WHEN DAY(x.dt) = 17 THEN x.Status END) AS "17",
+                       MAX(CASE WHEN DAY(x.dt) = 18 THEN x.Status END) AS "18",
+                       MAX(CASE WHEN DAY(x.dt) = 19 THEN x.Status END) AS "19",
+                       MAX(CASE WHEN DAY(x.dt) = 20 THEN x.Status END) AS "20",
+                       MAX(CASE WHEN DAY(x.dt) = 21 THEN x.Status END) AS "21",
+                       MAX(CASE WHEN DAY(x.dt) = 22 THEN x.Status END) AS "22",
+                       MAX(CASE WHEN DAY(x.dt) = 23 THEN x.Status END) AS "23",
+                       MAX(CASE WHEN DAY(x.dt) = 24 THEN x.Status END) AS "24",
+                       MAX(CASE WHEN DAY(x.dt) = 25 THEN x.Status END) AS "25",
+                       MAX(CASE WHEN DAY(x.dt) = 26 THEN x.Status END) AS "26",
+                       MAX(CASE WHEN DAY(x.dt) = 27 THEN x.Status END) AS "27",
+                       MAX(CASE WHEN DAY(x.dt) = 28 THEN x.Status END) AS "28",
+                       MAX(CASE WHEN DAY(x.dt) = 29 THEN x.Status END) AS "29",
+                       MAX(CASE WHEN DAY(x.dt) = 30 THEN x.Status END) AS "30",
+                       MAX(CASE WHEN DAY(x.dt) = 31 THEN x.Status END) AS "31",
+                       SUM(x.Status = 'P') AS PresentDays, SUM(x.Status = 'A') AS AbsentDays
+                FROM tmpRptAtt x
+                GROUP BY x.EmpID, x.EmpCode, x.EmpFullName, x.Department
+                ORDER BY CASE WHEN Orderby = 'EmpCode' THEN LPAD(x.EmpCode, 50, '0') ELSE x.EmpFullName END, x.EmpID;
+            END IF;
+            DROP TEMPORARY TABLE IF EXISTS tmpRptAtt;
+        END;
+
+    ELSEIF Identity = 'StaffGatePassList' THEN
+        -- The staff gate passes (tblStudentGatePass 'EGATEPASS') dated FD..TD (dd/MM/yyyy) of the branch's staff
+        -- (EmpID '0' or empty: all): EmpCode, EmpFullName, Date, Outtime, Description, AuthorizedPersonNActionTaken
+        SELECT e.EmpCode, e.EmpFullName, DATE_FORMAT(g.Date, '%d/%m/%Y') AS Date, g.Outtime, g.Description,
+               g.AuthorizedPersonNActionTaken
+        FROM tblStudentGatePass g
+        JOIN mstEmployee e ON e.ID = g.AdmissionID
+        WHERE g.GPRCANType = 'EGATEPASS'
+          AND g.Date BETWEEN STR_TO_DATE(FD, '%d/%m/%Y') AND STR_TO_DATE(TD, '%d/%m/%Y')
+          AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR e.BranchID = BranchID)
+          AND (NULLIF(NULLIF(EmpID, ''), '0') IS NULL OR e.ID = EmpID)
+        ORDER BY g.Date, CASE WHEN Orderby = 'EmpCode' THEN LPAD(e.EmpCode, 50, '0') ELSE e.EmpFullName END, g.ID;
+
+    ELSEIF Identity = 'ClassAllocation' THEN
+        -- The year's class teachers and incharges (mstAssignClassTeacher) of the branch: Class, Section, EmpCode,
+        -- EmpFullName, IsCT, IsIncharge
+        SELECT c.Class, s.FullName AS Section, e.EmpCode, e.EmpFullName, t.IsCT, t.IsIncharge
+        FROM mstAssignClassTeacher t
+        JOIN mstEmployee e ON e.ID = t.EmpID
+        LEFT JOIN mstClass c ON c.ID = t.ClassID
+        LEFT JOIN mstMasters s ON s.ID = t.SectionID
+        WHERE t.FY = FY
+          AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR COALESCE(t.BranchID, e.BranchID) = BranchID)
+        ORDER BY c.OrderID, c.Class, s.FullName,
+                 CASE WHEN Orderby = 'EmpCode' THEN LPAD(e.EmpCode, 50, '0') ELSE e.EmpFullName END;
+
+    ELSEIF Identity = 'EmployeeForm' THEN
+        -- Payroll_Employee's print of one employee (EmpID): the record with the names of its masters
+        SELECT e.EmpCode, e.OldEmpCode, e.BMMachineCode, e.EmpFullName, e.FName, e.MName, e.SName, e.Gender,
+               e.MaritalStatus, e.EmpEmail, e.EmpMobileNo1, e.SpouseMobileNumber, e.EmeContactPerson,
+               e.EmergencyContactNum, b.FullName AS BranchName, dp.FullName AS Department, dg.FullName AS Designation,
+               gr.FullName AS Grade, sh.FullName AS Shift, e.ServiceType, e.Qualification,
+               DATE_FORMAT(e.DateBirth, '%d/%m/%Y') AS DateBirth, DATE_FORMAT(e.DateJoining, '%d/%m/%Y') AS DateJoining,
+               DATE_FORMAT(e.DateLeaving, '%d/%m/%Y') AS DateLeaving, bg.FullName AS BloodGroup,
+               rl.FullName AS Religion, cm.FullName AS Community, e.CAddress, cc.FullName AS CCity,
+               cs.FullName AS CState, e.CPinCode, e.PAddress, pc.FullName AS PCity, ps.FullName AS PState, e.PPinCode,
+               e.PFNo, e.PANNo, e.ESINo, e.Uan, e.AadharNo, bk.FullName AS Bank, e.BankAccountNo, e.UserType
+        FROM mstEmployee e
+        LEFT JOIN mstBranch b ON b.ID = e.BranchID
+        LEFT JOIN mstMasters dp ON dp.ID = e.DepartmentID
+        LEFT JOIN mstMasters dg ON dg.ID = e.DesignationID
+        LEFT JOIN mstMasters gr ON gr.ID = e.GradeID
+        LEFT JOIN mstMasters sh ON sh.ID = e.ShiftID
+        LEFT JOIN mstMasters bg ON bg.ID = e.BloodGroup
+        LEFT JOIN mstMasters rl ON rl.ID = e.Religion
+        LEFT JOIN mstMasters cm ON cm.ID = e.Community
+        LEFT JOIN mstMasters cc ON cc.ID = e.CCityID
+        LEFT JOIN mstMasters cs ON cs.ID = e.CStateID
+        LEFT JOIN mstMasters pc ON pc.ID = e.PCityID
+        LEFT JOIN mstMasters ps ON ps.ID = e.PStateID
+        LEFT JOIN mstMasters bk ON bk.ID = e.Bank
+        WHERE e.ID = EmpID;
     END IF;
 END //
 DELIMITER ;

@@ -28,6 +28,7 @@ DELIMITER //
 --   CheckLastYearFee   (AdmissionID) AllowLastYearFee of the student's branch and year (no row: not set)
 --   GetAttendance      (AdmissionID, FY, subjectid) the subject (SubjectName, subjectid), then the marked days: Dates, AllDaysValues
 --   UpdateDocument     (AdmissionID, D1url..D10url) keeps the uploaded documents;  image (AdmissionID) ten tables of DPhoto
+--   DeleteUser         (SchoolCode, Mobileno, Pin) removes that user of the school's mobile app: Response (no row: none)
 -- A student counts while not cancelled, dropped out or left.
 CREATE PROCEDURE USP_Parent(
     IN Identity VARCHAR(50),
@@ -333,6 +334,18 @@ BEGIN
         SELECT d.DPhoto FROM tblAdmissionDocument d WHERE d.AdmissionID = AdmissionID AND d.DocNo = 8;
         SELECT d.DPhoto FROM tblAdmissionDocument d WHERE d.AdmissionID = AdmissionID AND d.DocNo = 9;
         SELECT d.DPhoto FROM tblAdmissionDocument d WHERE d.AdmissionID = AdmissionID AND d.DocNo = 10;
+
+    ELSEIF Identity = 'DeleteUser' THEN
+        -- (SchoolCode = the branch's short code, Mobileno (or Username), Pin) removes that user of the school's mobile
+        -- app (tblGenerateAppPin, AppServices/UserDelete.aspx): Response; no row when no such user.
+        SET @DeletedAppUsers = 0;
+        DELETE p FROM tblGenerateAppPin p
+        JOIN mstBranch b ON b.ID = p.BranchID
+        WHERE p.MobileNo = COALESCE(Mobileno, Username) AND p.PIN = Pin COLLATE utf8mb4_bin AND b.ShortCode = SchoolCode;
+        SET @DeletedAppUsers = ROW_COUNT();
+        SELECT 'Your app account has been deleted.' AS Response
+        FROM (SELECT 1 AS One) x
+        WHERE @DeletedAppUsers > 0;
     END IF;
 END //
 DELIMITER ;

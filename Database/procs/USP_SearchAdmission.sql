@@ -6,6 +6,10 @@ DELIMITER //
 --                     FeeGroup, AdmnCatgoery, Concession, AdmissionType, TransportMode, AreaName, SMSALERT, DropOut,
 --                     Leaving, Cancel, Ssrno, Sibling ('Yes'/'No'), tokenID, FullName (the stream)
 --   SearchAddmission1 (FY, AdmissionNo, EmpId) the same (Masters_StudentFeeDueAdv)
+--   (also admitclass, RollNo, ClassInWords, SubjectsStudied; SearchStudent a second table: FeeMonths, the months the
+--   year's last receipt paid)
+--   BindClass   (FY, Admissionid) the classes of the student's branch: ID, class
+--   OLDFEEGROUP (FY) the year's fee groups: ID, FullName
 CREATE PROCEDURE USP_SearchAdmission(
     IN Identity VARCHAR(50),
     IN FY VARCHAR(20),
@@ -27,6 +31,11 @@ BEGIN
                CASE WHEN EXISTS (SELECT 1 FROM tblAdmission o WHERE o.FY = a.FY AND o.ID <> a.ID AND o.Cancel = FALSE
                                  AND COALESCE(a.FMobileNo, '') <> '' AND o.FMobileNo = a.FMobileNo) THEN 'Yes' ELSE 'No' END AS Sibling,
                a.TokenID AS tokenID, st.FullName
+               -- Student_StudentLeavi (033_xStudent): the class admitted to, the roll no., the class in words and the
+               -- subjects studied
+               , a.AdmitClassID AS admitclass, a.RollNo, c.ClassInWords, a.SubjectsStudied
+               -- Masters_FeeConcession (004_part): the student's fee group
+               , a.FeeGroupID AS feegroupid
         FROM tblAdmission a
         LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
         LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
@@ -38,6 +47,28 @@ BEGIN
         WHERE a.FY = FY AND a.AdmissionNo = TRIM(AdmissionNo) AND a.Cancel = FALSE
         ORDER BY a.ID DESC
         LIMIT 1;
+        IF Identity = 'SearchStudent' THEN
+            -- Student_StudentLeavi: a second table, the months of the year the student's last receipt paid (FeeMonths).
+            SELECT f.Months AS FeeMonths
+            FROM tblFee f
+            JOIN tblAdmission a ON a.ID = f.AdmissionID
+            WHERE a.FY = FY AND a.AdmissionNo = TRIM(AdmissionNo) AND f.FY = FY AND f.Cancel = FALSE
+            ORDER BY f.ID DESC
+            LIMIT 1;
+        END IF;
+    ELSEIF Identity = 'BindClass' THEN
+        -- (FY, Admissionid) the classes of the student's branch (Student_StudentLeavi's class admitted to): ID, class
+        SELECT c.ID, c.Class AS class
+        FROM mstClass c
+        WHERE NULLIF(Admissionid, '') IS NULL
+           OR c.BranchID IS NULL OR c.BranchID = (SELECT x.BranchID FROM tblAdmission x WHERE x.ID = Admissionid)
+        ORDER BY c.OrderID, c.ID;
+    ELSEIF Identity = 'OLDFEEGROUP' THEN
+        -- (FY) the fee groups of the year (Student_StudentPermosition, Student_CopyDefaulterAmount): ID, FullName
+        SELECT m.ID, m.FullName
+        FROM mstMasters m
+        WHERE m.TableName = 'FeeGroup' AND (m.FY IS NULL OR m.FY = FY)
+        ORDER BY m.FullName;
     END IF;
 END //
 DELIMITER ;

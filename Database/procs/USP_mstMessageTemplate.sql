@@ -14,6 +14,8 @@ DELIMITER //
 --             Active, USERNAME, PASSWORD, SENDERID, Emailid, Emailpassword, WhatsappType, CountryCode
 --   GetDataForMessageSendingOnFeeEmail (ShortCode, FeeID, AdmissionID), GetAPIEmail, GetFeeUrl (FeeID, AdmissionID):
 --             the fee receipt e-mail (Fees_FeeRefund), see their branches
+--   GetDataForMessageSendingCB / GetDataForMessageSendingCBEmail (ShortCode, FeeID): the bounced cheque SMS / e-mail
+--             (Fees_CheqBounceDetail), see their branch
 CREATE PROCEDURE USP_mstMessageTemplate(
     IN Identity VARCHAR(50),
     IN ID INT,
@@ -27,7 +29,8 @@ CREATE PROCEDURE USP_mstMessageTemplate(
     IN Branchid VARCHAR(20),
     IN FeeID INT,
     IN AdmissionID INT,
-    IN FY VARCHAR(20)
+    IN FY VARCHAR(20),
+    IN RegID INT
 )
 BEGIN
     DECLARE vOffset INT DEFAULT 0;
@@ -127,6 +130,31 @@ BEGIN
         LEFT JOIN mstMasters bk ON bk.ID = f.BankID
         WHERE f.ID = FeeID;
 
+    ELSEIF Identity IN ('GetDataForMessageSendingCB', 'GetDataForMessageSendingCBEmail') THEN
+        -- (ShortCode, FeeID) the bounced cheque SMS / e-mail (Fees_CheqBounceDetail): table 0 the template's
+        -- MessageMatter, PID as peid, TID as templateid and the gateway in force (mstSmsAPI, newest row): whether a
+        -- bounce sends an SMS (ChqBounceSMS) / an e-mail (EChqBounceSMS) 'Yes', URL, WhatsappUrl (its BalanceURL), the
+        -- mail account (Emailid, Emailpassword); table 1 the receipt's student's SEmailAddress; table 2 the student:
+        -- StudentName, Class, Section, AdmissionNo.
+        SELECT t.MessageMatter, t.PID AS peid, t.TID AS templateid, s.ChqBounceSMS, s.EChqBounceSMS, s.URL,
+               s.BalanceURL AS WhatsappUrl, s.Emailid, s.Emailpassword
+        FROM mstMessageTemplate t
+        JOIN (SELECT x.ChqBounceSMS, x.EChqBounceSMS, x.URL, x.BalanceURL, x.Emailid, x.Emailpassword
+              FROM mstSmsAPI x ORDER BY x.ID DESC LIMIT 1) s
+        WHERE t.ShortCode = ShortCode
+        ORDER BY t.ID DESC
+        LIMIT 1;
+        SELECT a.SEmailAddress
+        FROM tblFee f
+        JOIN tblAdmission a ON a.ID = f.AdmissionID
+        WHERE f.ID = FeeID;
+        SELECT a.StudentName, c.Class, sc.FullName AS Section, a.AdmissionNo
+        FROM tblFee f
+        JOIN tblAdmission a ON a.ID = f.AdmissionID
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        LEFT JOIN mstMasters sc ON sc.ID = a.AdmitSectionID
+        WHERE f.ID = FeeID;
+
     ELSEIF Identity = 'GetAPIEmail' THEN
         -- The gateway settings in force (mstSmsAPI, newest row) with whether e-mails are sent (SendEmail).
         SELECT s.URL, s.BalanceURL, s.MobCount, s.Active, s.SendEmail, s.CountryCode, s.SENDERID, s.WhatsappType
@@ -146,6 +174,56 @@ BEGIN
         SELECT t.MessageMatter, s.BalanceURL
         FROM mstMessageTemplate t
         JOIN (SELECT x.BalanceURL FROM mstSmsAPI x ORDER BY x.ID DESC LIMIT 1) s
+        WHERE t.ShortCode = ShortCode
+        ORDER BY t.ID DESC
+        LIMIT 1;
+    -- 035_part (gate passes, enquiries, the alumni form, transport attendance):
+    --   GetDataForMessageSendingONGatepass (ShortCode = the note's kind, e.g. 'GATEPASS'; FY, AdmissionID) table 0: the
+    --             template's MessageMatter, PID as peid, TID as templateid, and from the gateway settings in force
+    --             (mstSmsAPI, newest row) whether it is sent (NewAdmSMS 'Yes') and URL; table 1: the student's AdmnNo, Class
+    --   GetDataForMessageSendingONGatepassEmail (ShortCode, FY, AdmissionID) EGatepass ('Yes': e-mailed), MessageMatter,
+    --             Emailid, Emailpassword, the student's SEmailAddress
+    --   GetDataForMessageSending (ShortCode[, FY, RegID]) table 0: MessageMatter, peid, templateid, URL, WhatsappUrl (the
+    --             BalanceURL), EnquirySms, RegistrationSMS; table 1: the registration's RegnNo, Class (RegID)
+    --   GetSMSTemplate (ShortCode) MessageMatter, peid, templateid, URL
+    ELSEIF Identity = 'GetDataForMessageSendingONGatepass' THEN
+        SELECT t.MessageMatter, t.PID AS peid, t.TID AS templateid, x.NewAdmSMS, x.URL
+        FROM mstMessageTemplate t
+        JOIN (SELECT a.NewAdmSMS, a.URL FROM mstSmsAPI a ORDER BY a.ID DESC LIMIT 1) x
+        WHERE t.ShortCode = ShortCode
+        ORDER BY t.ID DESC
+        LIMIT 1;
+        SELECT a.AdmissionNo AS AdmnNo, c.Class
+        FROM tblAdmission a
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        WHERE a.ID = AdmissionID;
+
+    ELSEIF Identity = 'GetDataForMessageSendingONGatepassEmail' THEN
+        SELECT x.EGatepass, t.MessageMatter, x.Emailid, x.Emailpassword,
+               (SELECT a.SEmailAddress FROM tblAdmission a WHERE a.ID = AdmissionID) AS SEmailAddress
+        FROM mstMessageTemplate t
+        JOIN (SELECT a.EGatepass, a.Emailid, a.Emailpassword FROM mstSmsAPI a ORDER BY a.ID DESC LIMIT 1) x
+        WHERE t.ShortCode = ShortCode
+        ORDER BY t.ID DESC
+        LIMIT 1;
+
+    ELSEIF Identity = 'GetDataForMessageSending' THEN
+        SELECT t.MessageMatter, t.PID AS peid, t.TID AS templateid, x.URL, x.BalanceURL AS WhatsappUrl, x.EnquirySms,
+               x.RegistrationSMS
+        FROM mstMessageTemplate t
+        JOIN (SELECT a.URL, a.BalanceURL, a.EnquirySms, a.RegistrationSMS FROM mstSmsAPI a ORDER BY a.ID DESC LIMIT 1) x
+        WHERE t.ShortCode = ShortCode
+        ORDER BY t.ID DESC
+        LIMIT 1;
+        SELECT r.RegnNo, c.Class
+        FROM tblRegistration r
+        LEFT JOIN mstClass c ON c.ID = r.ClassID
+        WHERE r.ID = RegID;
+
+    ELSEIF Identity = 'GetSMSTemplate' THEN
+        SELECT t.MessageMatter, t.PID AS peid, t.TID AS templateid,
+               (SELECT a.URL FROM mstSmsAPI a ORDER BY a.ID DESC LIMIT 1) AS URL
+        FROM mstMessageTemplate t
         WHERE t.ShortCode = ShortCode
         ORDER BY t.ID DESC
         LIMIT 1;

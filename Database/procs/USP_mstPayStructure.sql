@@ -19,6 +19,10 @@ DELIMITER //
 --   Delete                 (ID) removes the row
 --   GridBindI              (PayGroupID) the pay group's rows (see the branch); Insert / Update also keep a row
 --                          common to a pay group (EmpID '0' with PayGroupID); Update keeps PayGroupID when none is sent
+--   GetPayHeadWiseEmp      (PayheadID, Branchid, DeptId; 0 or empty: all) Payroll_SetAllowance's two tables: the
+--                          branch's (department's) staff with their latest row of the head: ID (the row, empty
+--                          without one), EmpID, EmpCode, EmpFullName, Amount (its equation, '/100' shown as '%'),
+--                          isChecked ('1' with a row, else '0'), count; then the head: HeadType, PayEquation
 CREATE PROCEDURE USP_mstPayStructure(
     IN Identity VARCHAR(50),
     IN ID VARCHAR(20),
@@ -127,6 +131,22 @@ BEGIN
     ELSEIF Identity = 'Delete' THEN
         DELETE s FROM mstPayStructure s
         WHERE s.ID = ID;
+
+    ELSEIF Identity = 'GetPayHeadWiseEmp' THEN
+        SELECT s.ID, e.ID AS EmpID, e.EmpCode, e.EmpFullName, REPLACE(s.PayEquation, '/100', '%') AS Amount,
+               CASE WHEN s.ID IS NULL THEN '0' ELSE '1' END AS isChecked, COUNT(*) OVER () AS `count`
+        FROM mstEmployee e
+        LEFT JOIN mstPayStructure s ON s.ID = (SELECT l.ID FROM mstPayStructure l
+                                               WHERE l.EmpID = e.ID AND l.PayHeadID = PayHeadID
+                                               ORDER BY COALESCE(l.EffectiveDate, '1900-01-01') DESC, l.ID DESC
+                                               LIMIT 1)
+        WHERE NULLIF(PayHeadID, '') IS NOT NULL
+          AND (COALESCE(NULLIF(Branchid, ''), '0') = '0' OR e.BranchID = Branchid)
+          AND (COALESCE(NULLIF(DeptId, ''), '0') = '0' OR e.DepartmentID = DeptId)
+        ORDER BY e.EmpFullName, e.ID;
+        SELECT h.HeadType, h.PayEquation
+        FROM mstPayHeads h
+        WHERE h.ID = PayHeadID;
     END IF;
 END //
 DELIMITER ;

@@ -31,7 +31,7 @@ DELIMITER //
 --                   the allocation unless no leave type or no department / employee is chosen, a date is not one,
 --                   ToDate is before FromDate, Days is not above 0 or the same type is allocated to the same
 --                   department / employee for days of that period already (then nothing is saved)
---   UpdateLeaveDetails  (ID and the same) changes the allocation, with the same rules
+--   UpdateLeaveDetails  (ID and the same; without LeaveID the type stays) changes the allocation, with the same rules
 --   GetLeaveData    (ID) the allocation: ID, LeaveTypeID, DeptID, Empid, FromDate, ToDate, Days
 --   DeleteLeave     (ID) removes the allocation
 CREATE PROCEDURE USP_tblEmpLeave(
@@ -201,18 +201,18 @@ BEGIN
 
     ELSEIF Identity = 'UpdateLeaveDetails' THEN
         UPDATE mstLeaveAllocation a
-        SET a.LeaveTypeID = LeaveID, a.DeptID = COALESCE(NULLIF(DeptID, ''), 0), a.EmpID = COALESCE(NULLIF(EmpID, ''), 0),
+        SET a.LeaveTypeID = COALESCE(NULLIF(LeaveID, ''), a.LeaveTypeID), a.DeptID = COALESCE(NULLIF(DeptID, ''), 0), a.EmpID = COALESCE(NULLIF(EmpID, ''), 0),
             a.FromDate = vFrom, a.ToDate = vTo, a.Days = CAST(Days AS DECIMAL(6,1)), a.UserID = NULLIF(UserID, '')
         WHERE a.ID = ID
           AND vFrom IS NOT NULL AND vTo IS NOT NULL AND vTo >= vFrom
           AND CAST(COALESCE(NULLIF(TRIM(Days), ''), '0') AS DECIMAL(6,1)) > 0
-          AND EXISTS (SELECT 1 FROM mstMasters m WHERE m.ID = LeaveID AND m.TableName = 'LeaveType')
+          AND EXISTS (SELECT 1 FROM mstMasters m WHERE m.ID = COALESCE(NULLIF(LeaveID, ''), a.LeaveTypeID) AND m.TableName = 'LeaveType')
           AND ((COALESCE(NULLIF(EmpID, ''), '0') = '0'
                 AND EXISTS (SELECT 1 FROM mstMasters d WHERE d.ID = DeptID AND d.TableName = 'Department'))
                OR (COALESCE(NULLIF(DeptID, ''), '0') = '0'
                    AND EXISTS (SELECT 1 FROM mstEmployee e WHERE e.ID = EmpID)))
           AND NOT EXISTS (SELECT 1 FROM (SELECT * FROM mstLeaveAllocation) o
-                          WHERE o.ID <> a.ID AND o.LeaveTypeID = LeaveID AND o.DeptID = COALESCE(NULLIF(DeptID, ''), 0)
+                          WHERE o.ID <> a.ID AND o.LeaveTypeID = COALESCE(NULLIF(LeaveID, ''), a.LeaveTypeID) AND o.DeptID = COALESCE(NULLIF(DeptID, ''), 0)
                             AND o.EmpID = COALESCE(NULLIF(EmpID, ''), 0) AND o.FromDate <= vTo AND o.ToDate >= vFrom);
 
     ELSEIF Identity = 'GetLeaveData' THEN

@@ -10,7 +10,18 @@ DELIMITER //
 --   Insert                 (FY, BranchID, SFirstName, SLastName, StudentName, Gender, DOB dd/MM/yyyy, CategoryID, ClassID,
 --                          AdmissionCategoryID, BloodGroupID, ContactNo, SEmailAddreses) registers the student under the
 --                          branch's next registration number of the year and returns that number; -1 (nothing saved)
---                          when the same student (name, birth date, contact number) is already registered that year
+--                          when the same student (name, birth date, contact number) is already registered that year;
+--                          the front desk's registration (Student/StudentReg.aspx) also gives ReligionID, SingleParent,
+--                          Address, CityID, StateID, PinCode, SAadharNo, Fsalute, FatherName, FMobileNo, FEmailAddress,
+--                          FAadharNo, FatherEmp / MotherEmp ('True' / 'False'), Msalute, MotherName, MMobileNo,
+--                          MEmailAddress, MAadharNo and RegnCharge, which it keeps too
+--   GridBind               (FY, BranchID, PageNumber, search = part of the name, the registration no. or a mobile) the
+--                          year's registrations, ten a page: ID, RegnNo, RegDate (dd/MM/yyyy), StudentName, FatherName,
+--                          Class, ContactNo, FMobileNo, count (all that match)
+--   GetData                (ID) the registration's fields as Insert takes them (DOB dd/MM/yyyy, AdmitClassID the class,
+--                          master IDs 0 when none, ISFatherEmployee / ISMotherEmployee), ID and RegnNo
+--   Update                 (ID and the Insert values) saves them
+--   Delete                 (ID)
 CREATE PROCEDURE USP_tblRegistrationOnline(
     IN Identity VARCHAR(50),
     IN Address VARCHAR(500),
@@ -145,6 +156,7 @@ CREATE PROCEDURE USP_tblRegistrationOnline(
 )
 BEGIN
     DECLARE vRegnNo INT DEFAULT 0;
+    DECLARE vOffset INT DEFAULT (GREATEST(COALESCE(PageNumber, 1), 1) - 1) * 10;
 
     IF Identity = 'GetFY' THEN
         SELECT f.FY
@@ -180,12 +192,61 @@ BEGIN
             FROM tblRegistration r
             WHERE r.FY = FY AND r.BranchID <=> NULLIF(BranchID, '');
             INSERT INTO tblRegistration (FY, BranchID, RegnNo, RegDate, StudentName, SFirstName, SLastName, Gender, DOB,
-                                         CategoryID, ClassID, AdmissionCategoryID, BloodGroupID, ContactNo, SEmailAddreses)
+                                         CategoryID, ClassID, AdmissionCategoryID, BloodGroupID, ContactNo, SEmailAddreses,
+                                         ReligionID, SingleParent, Address, CityID, StateID, PinCode, SAadharNo, Fsalute,
+                                         FatherName, FMobileNo, FEmailAddress, FAadharNo, ISFatherEmployee, Msalute,
+                                         MotherName, MMobileNo, MEmailAddress, MAadharNo, ISMotherEmployee, RegnCharge)
             VALUES (FY, NULLIF(BranchID, ''), vRegnNo, CURDATE(), StudentName, SFirstName, SLastName, Gender,
                     STR_TO_DATE(DOB, '%d/%m/%Y'), NULLIF(CategoryID, '0'), NULLIF(ClassID, '0'),
-                    NULLIF(AdmissionCategoryID, '0'), NULLIF(BloodGroupID, '0'), ContactNo, SEmailAddreses);
+                    NULLIF(AdmissionCategoryID, '0'), NULLIF(BloodGroupID, '0'), ContactNo, SEmailAddreses,
+                    NULLIF(ReligionID, '0'), SingleParent, Address, NULLIF(CityID, '0'), NULLIF(StateID, '0'), PinCode,
+                    SAadharNo, NULLIF(Fsalute, '0'), FatherName, FMobileNo, FEmailAddress, FAadharNo,
+                    IF(FatherEmp IS NULL, NULL, FatherEmp = 'True'), NULLIF(Msalute, '0'), MotherName, MMobileNo,
+                    MEmailAddress, MAadharNo, IF(MotherEmp IS NULL, NULL, MotherEmp = 'True'), NULLIF(RegnCharge, ''));
             SELECT vRegnNo AS RegnNo;
         END IF;
+
+    ELSEIF Identity = 'GridBind' THEN
+        SELECT r.ID, r.RegnNo, DATE_FORMAT(r.RegDate, '%d/%m/%Y') AS RegDate, r.StudentName, r.FatherName, c.Class,
+               r.ContactNo, r.FMobileNo, COUNT(*) OVER () AS count
+        FROM tblRegistration r
+        LEFT JOIN mstClass c ON c.ID = r.ClassID
+        WHERE r.FY = FY
+          AND (NULLIF(BranchID, '') IS NULL OR r.BranchID = BranchID)
+          AND (NULLIF(search, '') IS NULL OR r.StudentName LIKE CONCAT('%', search, '%') OR r.RegnNo = search
+               OR r.ContactNo = search OR r.FMobileNo = search OR r.MMobileNo = search)
+        ORDER BY CAST(r.RegnNo AS UNSIGNED) DESC, r.ID DESC
+        LIMIT 10 OFFSET vOffset;
+
+    ELSEIF Identity = 'GetData' THEN
+        SELECT r.ID, r.RegnNo, r.BranchID, r.SFirstName, r.SLastName, r.Gender, DATE_FORMAT(r.DOB, '%d/%m/%Y') AS DOB,
+               COALESCE(r.CategoryID, 0) AS CategoryID, COALESCE(r.ReligionID, 0) AS ReligionID,
+               COALESCE(r.ClassID, 0) AS AdmitClassID, COALESCE(r.AdmissionCategoryID, 0) AS AdmissionCategoryID,
+               COALESCE(r.BloodGroupID, 0) AS BloodGroupID, COALESCE(r.SingleParent, 'No') AS SingleParent,
+               r.ContactNo, r.SEmailAddreses, r.Address, COALESCE(r.CityID, 0) AS CityID, COALESCE(r.StateID, 0) AS StateID,
+               r.PinCode, r.SAadharNo, COALESCE(r.Fsalute, 0) AS Fsalute, r.FatherName, r.FMobileNo, r.FEmailAddress,
+               r.FAadharNo, r.RegnCharge, COALESCE(r.Msalute, 0) AS Msalute, r.MotherName, r.MMobileNo, r.MEmailAddress,
+               r.MAadharNo, r.ISFatherEmployee, r.ISMotherEmployee
+        FROM tblRegistration r
+        WHERE r.ID = ID;
+
+    ELSEIF Identity = 'Update' THEN
+        UPDATE tblRegistration r
+        SET r.BranchID = NULLIF(BranchID, ''), r.StudentName = StudentName, r.SFirstName = SFirstName,
+            r.SLastName = SLastName, r.Gender = Gender, r.DOB = STR_TO_DATE(DOB, '%d/%m/%Y'),
+            r.CategoryID = NULLIF(CategoryID, '0'), r.ReligionID = NULLIF(ReligionID, '0'), r.ClassID = NULLIF(ClassID, '0'),
+            r.AdmissionCategoryID = NULLIF(AdmissionCategoryID, '0'), r.BloodGroupID = NULLIF(BloodGroupID, '0'),
+            r.SingleParent = SingleParent, r.ContactNo = ContactNo, r.SEmailAddreses = SEmailAddreses,
+            r.Address = Address, r.CityID = NULLIF(CityID, '0'), r.StateID = NULLIF(StateID, '0'), r.PinCode = PinCode,
+            r.SAadharNo = SAadharNo, r.Fsalute = NULLIF(Fsalute, '0'), r.FatherName = FatherName,
+            r.FMobileNo = FMobileNo, r.FEmailAddress = FEmailAddress, r.FAadharNo = FAadharNo,
+            r.ISFatherEmployee = (FatherEmp = 'True'), r.Msalute = NULLIF(Msalute, '0'), r.MotherName = MotherName,
+            r.MMobileNo = MMobileNo, r.MEmailAddress = MEmailAddress, r.MAadharNo = MAadharNo,
+            r.ISMotherEmployee = (MotherEmp = 'True'), r.RegnCharge = NULLIF(RegnCharge, '')
+        WHERE r.ID = ID;
+
+    ELSEIF Identity = 'Delete' THEN
+        DELETE FROM tblRegistration WHERE tblRegistration.ID = ID;
     END IF;
 END //
 DELIMITER ;

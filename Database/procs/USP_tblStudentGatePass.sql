@@ -42,7 +42,7 @@ CREATE PROCEDURE USP_tblStudentGatePass(
     IN Outtime VARCHAR(30),
     IN AuthorizedPersonNActionTaken TEXT,
     IN RCStatus VARCHAR(50),
-    IN Photo LONGTEXT,
+    IN Photo LONGBLOB,
     IN DOJ VARCHAR(30),
     IN PageNumber INT,
     IN Search VARCHAR(200),
@@ -136,10 +136,10 @@ BEGIN
 
     ELSEIF Identity = 'Insert' THEN
         INSERT INTO tblStudentGatePass (FY, AdmissionID, Date, Description, GPRCANType, MobileNo, PersonName, Subject, UserID,
-                                        Outtime, AuthorizedPersonNActionTaken)
+                                        Outtime, AuthorizedPersonNActionTaken, RCStatus, Photo)
         VALUES (COALESCE(FY, (SELECT a.FY FROM tblAdmission a WHERE a.ID = AdmissionID)), AdmissionID,
                 STR_TO_DATE(Date, '%d/%m/%Y'), Description, GPRCANType, MobileNo, PersonName, Subject, UserID,
-                Outtime, AuthorizedPersonNActionTaken);
+                Outtime, AuthorizedPersonNActionTaken, RCStatus, Photo);
 
     ELSEIF Identity = 'BindAssignmentnew' THEN
         BEGIN
@@ -204,12 +204,51 @@ BEGIN
     ELSEIF Identity = 'Update' THEN
         UPDATE tblStudentGatePass g
         SET g.Date = STR_TO_DATE(Date, '%d/%m/%Y'), g.Outtime = Outtime, g.Description = Description,
-            g.AuthorizedPersonNActionTaken = AuthorizedPersonNActionTaken
+            g.AuthorizedPersonNActionTaken = AuthorizedPersonNActionTaken,
+            -- 035_part Student_StudentGatePass also sends these (a value left out keeps the note's own)
+            g.PersonName = COALESCE(PersonName, g.PersonName), g.MobileNo = COALESCE(MobileNo, g.MobileNo),
+            g.Subject = COALESCE(Subject, g.Subject), g.RCStatus = COALESCE(RCStatus, g.RCStatus),
+            g.Photo = COALESCE(Photo, g.Photo)
         WHERE g.ID = ID;
 
     ELSEIF Identity = 'Delete' THEN
         DELETE g FROM tblStudentGatePass g
         WHERE g.ID = ID;
+    -- Students' gate passes, parents' requests, complaints, notices, achievements (035_part Student_StudentGatePass;
+    -- GPRCANType 'SGATEPASS', 'REQUEST', 'COMPLAINT', 'NOTICE', 'ACHIEVEMENT'; Insert and Update above also keep
+    -- RCStatus, the request's or complaint's status, and Photo, the receiver's picture):
+    --   GridBind (FY, GPRCANType, PageNumber[, search = part of the student's name or admission no.]) ten a page:
+    --            ID, AdmissionID, AdmissionNo, StudentName, Class, Section, GatePassDate, Outtime, PersonName,
+    --            MobileNo, Subject, Description, RCStatus, count (all matching rows)
+    --   GetData  (ID, GPRCANType) AdmissionID, AdmissionNo, StudentName, Class, Section, Stream, GatePassDate (dd/MM/yyyy),
+    --            Outtime, PersonName, MobileNo, Description, Subject, AuthorizedPersonNActionTaken, RCStatus, Photo
+    ELSEIF Identity = 'GridBind' THEN
+        BEGIN
+            DECLARE vOffset INT DEFAULT (GREATEST(COALESCE(PageNumber, 1), 1) - 1) * 10;
+            SELECT g.ID, g.AdmissionID, a.AdmissionNo, a.StudentName, c.Class, s.FullName AS Section,
+                   DATE_FORMAT(g.Date, '%d/%m/%Y') AS GatePassDate, g.Outtime, g.PersonName, g.MobileNo, g.Subject,
+                   g.Description, g.RCStatus, COUNT(*) OVER () AS count
+            FROM tblStudentGatePass g
+            JOIN tblAdmission a ON a.ID = g.AdmissionID
+            LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+            LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+            WHERE g.GPRCANType = GPRCANType AND g.FY = FY
+              AND (NULLIF(Search, '') IS NULL OR a.StudentName LIKE CONCAT('%', Search, '%')
+                   OR a.AdmissionNo LIKE CONCAT('%', Search, '%'))
+            ORDER BY g.Date DESC, g.ID DESC
+            LIMIT 10 OFFSET vOffset;
+        END;
+
+    ELSEIF Identity = 'GetData' THEN
+        SELECT g.AdmissionID, a.AdmissionNo, a.StudentName, c.Class, s.FullName AS Section, st.FullName AS Stream,
+               DATE_FORMAT(g.Date, '%d/%m/%Y') AS GatePassDate, g.Outtime, g.PersonName, g.MobileNo, g.Description,
+               g.Subject, g.AuthorizedPersonNActionTaken, g.RCStatus, g.Photo
+        FROM tblStudentGatePass g
+        JOIN tblAdmission a ON a.ID = g.AdmissionID
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+        LEFT JOIN mstMasters st ON st.ID = a.StreamID
+        WHERE g.ID = ID AND g.GPRCANType = GPRCANType;
     END IF;
 END //
 DELIMITER ;

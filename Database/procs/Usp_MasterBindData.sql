@@ -66,7 +66,10 @@ CREATE PROCEDURE Usp_MasterBindData(
     IN Deptid VARCHAR(20),
     IN departmentID VARCHAR(20),
     IN StateID VARCHAR(20),
-    IN ClassGroupID VARCHAR(20)
+    IN ClassGroupID VARCHAR(20),
+    IN StandId VARCHAR(20),
+    IN OrderBy VARCHAR(20),
+    IN NFY VARCHAR(20)
 )
 BEGIN
     IF Identity = 'AdmissioCount' THEN
@@ -162,10 +165,18 @@ BEGIN
         FROM mstAttSymbol sy
         ORDER BY sy.OrderID, sy.ID;
 
-    ELSEIF Identity = 'mstBindDD' THEN
+    ELSEIF Identity = 'mstBindDDGeneral' THEN
+        -- (TableName) the masters kept under TableName, as mstBindDD (Student/StudentReg.aspx: 'AdmissionCategory').
         SELECT m.ID, m.ShortName, m.FullName
         FROM mstMasters m
         WHERE m.TableName = TableName
+        ORDER BY m.FullName, m.ID;
+
+    ELSEIF Identity = 'mstBindDD' THEN
+        -- TableName 'Routeatt' (035_part transport attendance, route staff): the routes (TableName 'Route').
+        SELECT m.ID, m.ShortName, m.FullName
+        FROM mstMasters m
+        WHERE m.TableName = IF(TableName = 'Routeatt', 'Route', TableName)
           AND (NULLIF(droppick, '') IS NULL OR m.ShortName = droppick)
         ORDER BY m.FullName, m.ID;
 
@@ -352,11 +363,12 @@ BEGIN
         WHERE NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR e.BranchID IS NULL OR e.BranchID = BranchID
         ORDER BY e.EmpFullName, e.ID;
     ELSEIF Identity = 'mstBindClassGroupWise' THEN
-        -- (BranchID, ClassGroupID) the branch's classes of the class group (mstMasters 'ClassGroup'): ID, Class.
+        -- (BranchID, ClassGroupID) the branch's classes of the class group (mstMasters 'ClassGroup'; '0' or empty:
+        -- all the branch's classes): ID, Class.
         SELECT c.ID, c.Class
         FROM mstClass c
         WHERE (NULLIF(BranchID, '') IS NULL OR c.BranchID IS NULL OR c.BranchID = BranchID)
-          AND c.ClassGroupID = ClassGroupID
+          AND (COALESCE(NULLIF(ClassGroupID, ''), '0') = '0' OR c.ClassGroupID = ClassGroupID)
         ORDER BY c.OrderID, c.ID;
     ELSEIF Identity = 'mstBindLedger' THEN
         -- The ledgers (mstMasters under TableName, 'Ledger'): ID, FullName (Reports/Account/AccountReportWizard).
@@ -388,10 +400,74 @@ BEGIN
         WHERE m.TableName = 'BranchPay'
         ORDER BY m.FullName, m.ID;
     ELSEIF Identity = 'mstBindDDStateWise' THEN
-        -- (StateID, TableName = 'City') the masters under TableName that lie in the state: ID, ShortName, FullName.
+        -- (StateID, TableName = 'City') the masters under TableName that lie in the state ('0' or empty: all of
+        -- them): ID, ShortName, FullName.
         SELECT m.ID, m.ShortName, m.FullName
         FROM mstMasters m
-        WHERE m.TableName = TableName AND m.StateID = StateID
+        WHERE m.TableName = TableName AND (COALESCE(NULLIF(StateID, ''), '0') = '0' OR m.StateID = StateID)
+        ORDER BY m.FullName, m.ID;
+    -- 033_xStudent (admission form, promotion):
+    --   BindCopyBranch (BranchID) the other branches a student can be copied to: ID, ShortCode
+    --   BindStandWiseRoute (StandId, Fy) the routes (mstMasters 'Route') that stop at the bus stop in the year: ID, FullName
+    --   PickArrivalTime (FY, RouteID, StandID) the route's time at the stop: ArrivalTime, EmpName (the route's driver:
+    --                  routes record none, so empty)
+    --   mstBindClassPromote (BranchID) the classes students can be promoted to: ID, Class
+    --   BindFromPromotionGrid (FY, NFY, ClassID, SectionID, OrderBy 'rollno'/'AdmNo'/'StdName'/'Category') the
+    --                  class-section's current students of FY not yet in year NFY: ID, AdmissionNo, StudentName,
+    --                  FatherName, RollNo, AdmissionCategory, FeeGroupID, count
+    --   BindPromotionGrid (FY, ClassID, SectionID) the class-section's students of year FY: the same columns, Count
+    ELSEIF Identity = 'BindCopyBranch' THEN
+        SELECT b.ID, b.ShortCode
+        FROM mstBranch b
+        WHERE b.ID <> COALESCE(NULLIF(BranchID, ''), 0)
+        ORDER BY b.ID;
+    ELSEIF Identity = 'BindStandWiseRoute' THEN
+        SELECT r.ID, r.FullName
+        FROM mstMasters r
+        WHERE r.TableName = 'Route'
+          AND EXISTS (SELECT 1 FROM mstRouteDetails d
+                      WHERE d.RouteID = r.ID AND d.StandID = StandId AND (d.FY IS NULL OR d.FY = FY))
+        ORDER BY r.FullName, r.ID;
+    ELSEIF Identity = 'PickArrivalTime' THEN
+        SELECT d.ArrivalTime, '' AS EmpName
+        FROM mstRouteDetails d
+        WHERE d.RouteID = RouteID AND d.StandID = StandId AND (d.FY IS NULL OR d.FY = FY)
+        ORDER BY d.ID DESC
+        LIMIT 1;
+    ELSEIF Identity = 'mstBindClassPromote' THEN
+        SELECT c.ID, c.Class
+        FROM mstClass c
+        WHERE NULLIF(BranchID, '') IS NULL OR c.BranchID = BranchID
+        ORDER BY c.OrderID, c.ID;
+    ELSEIF Identity IN ('BindFromPromotionGrid', 'BindPromotionGrid') THEN
+        SELECT a.ID, a.AdmissionNo, a.StudentName, a.FatherName, a.RollNo, ac.FullName AS AdmissionCategory, a.FeeGroupID,
+               COUNT(*) OVER () AS count,
+               -- 035_part Student_StudentRevert binds the same grid from these names too
+               a.ID AS AdmissionID, ac.FullName AS Category
+        FROM tblAdmission a
+        LEFT JOIN mstMasters ac ON ac.ID = a.AdmissionCategoryID
+        WHERE a.FY = FY AND a.AdmitClassID = ClassID AND (COALESCE(NULLIF(SectionID, ''), '0') = '0' OR a.AdmitSectionID = SectionID)
+          AND a.Cancel = FALSE AND a.DropOut = FALSE AND a.Leaving = FALSE
+          AND (Identity = 'BindPromotionGrid'
+               OR NOT EXISTS (SELECT 1 FROM tblAdmission n
+                              WHERE n.FY = NFY AND n.AdmissionNo = a.AdmissionNo AND n.BranchID <=> a.BranchID))
+        ORDER BY CASE OrderBy WHEN 'AdmNo' THEN a.AdmissionNo WHEN 'StdName' THEN a.StudentName
+                              WHEN 'Category' THEN ac.FullName ELSE NULL END,
+                 a.RollNo, a.StudentName;
+    -- 035_part (transport, update of student details):
+    --   BindRouteWiseStand (RouteID, FY) the bus stops (mstMasters 'Busstop') of the route in the year: ID, FullName
+    --   MINORITY (TableName) the minority categories (mstMasters of that TableName): ID, Name
+    ELSEIF Identity = 'BindRouteWiseStand' THEN
+        SELECT b.ID, b.FullName
+        FROM mstMasters b
+        WHERE b.TableName = 'Busstop'
+          AND EXISTS (SELECT 1 FROM mstRouteDetails d
+                      WHERE d.StandID = b.ID AND d.RouteID = RouteID AND (d.FY IS NULL OR d.FY = FY))
+        ORDER BY b.FullName, b.ID;
+    ELSEIF Identity = 'MINORITY' THEN
+        SELECT m.ID, m.FullName AS Name
+        FROM mstMasters m
+        WHERE m.TableName = TableName
         ORDER BY m.FullName, m.ID;
     END IF;
 END //

@@ -22,5 +22,26 @@ CREATE TABLE tblRegistration (
     BloodGroupID INT NULL,
     ContactNo VARCHAR(20) NULL,
     SEmailAddreses VARCHAR(200) NULL,
+    -- Registration at the front desk (Student/StudentReg.aspx, USP_tblRegistrationOnline Insert/Update/GetData):
+    -- religion, single parent ('Yes'/'No'), present address (CityID, StateID: mstMasters), Aadhaar numbers, the
+    -- parents' salutations (mstMasters 'Salute'), e-mails and whether they work at the school, the mother's name and
+    -- the registration charge.
+    ReligionID INT NULL,
+    SingleParent VARCHAR(20) NULL,
+    Address VARCHAR(500) NULL,
+    CityID INT NULL,
+    StateID INT NULL,
+    PinCode VARCHAR(20) NULL,
+    SAadharNo VARCHAR(50) NULL,
+    Fsalute INT NULL,
+    FEmailAddress VARCHAR(200) NULL,
+    FAadharNo VARCHAR(50) NULL,
+    ISFatherEmployee BOOLEAN NULL,
+    Msalute INT NULL,
+    MotherName VARCHAR(200) NULL,
+    MEmailAddress VARCHAR(200) NULL,
+    MAadharNo VARCHAR(50) NULL,
+    ISMotherEmployee BOOLEAN NULL,
+    RegnCharge DECIMAL(12,2) NULL,
     KEY IX_tblRegistration_FY (FY)
 );

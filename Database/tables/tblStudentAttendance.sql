@@ -36,5 +36,15 @@ CREATE TABLE tblStudentAttendance (
     `29` VARCHAR(5) NULL,
     `30` VARCHAR(5) NULL,
     `31` VARCHAR(5) NULL,
-    UNIQUE KEY UQ_tblStudentAttendance_FY_Adm_Month (FY, AdmissionID, MonthID)
+    -- Class attendance (033_xStudent Student_StudentAttendance, USP_tblStudentAttendance Insert): colleges mark it by
+    -- subject (LectureSubjectID), lecture (AttendanceLectureID, mstMasters 'Lecture') and group (GroupID, mstMasters
+    -- 'Group'); schools leave them 0. The class-section marked in, the month's working days and who marked it.
+    LectureSubjectID INT NOT NULL DEFAULT 0,
+    AttendanceLectureID INT NOT NULL DEFAULT 0,
+    GroupID INT NOT NULL DEFAULT 0,
+    AdmitClassID INT NULL,
+    AdmitSectionID INT NULL,
+    TotalworkingDays INT NULL,
+    UserID INT NULL,
+    UNIQUE KEY UQ_tblStudentAttendance_FY_Adm_Month (FY, AdmissionID, MonthID, LectureSubjectID, AttendanceLectureID, GroupID)
 );

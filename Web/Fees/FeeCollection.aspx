@@ -305,7 +305,7 @@
             <Columns>
                 <asp:TemplateField>
                     <HeaderTemplate><asp:CheckBox ID="chkMonthParent" runat="server" /></HeaderTemplate>
-                    <ItemTemplate><asp:CheckBox ID="chkMonthChild" runat="server" /></ItemTemplate>
+                    <ItemTemplate><asp:CheckBox ID="chkMonthChild" runat="server" Checked='<%# ((System.Data.DataRowView)Container.DataItem).Row.Table.Columns.Contains("Selected") && Convert.ToInt32(Eval("Selected")) == 1 %>' /></ItemTemplate>
                 </asp:TemplateField>
                 <asp:BoundField DataField="MonthName" HeaderText="Transport month" />
             </Columns>

@@ -80,25 +80,25 @@ namespace Microsoft.Office.Interop.Excel
                     + "<Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/>"
                     + "<Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/>"
                     + "<Override PartName=\"/xl/styles.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.styles+xml\"/>"
-                    + "</Types>", Encoding.UTF8);
+                    + "</Types>", new UTF8Encoding(false));
                 zip.AddEntry("_rels/.rels", head
                     + "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\">"
-                    + "<Relationship Id=\"rId1\" Type=\"" + rel + "/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>", Encoding.UTF8);
+                    + "<Relationship Id=\"rId1\" Type=\"" + rel + "/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>", new UTF8Encoding(false));
                 zip.AddEntry("xl/workbook.xml", head
                     + "<workbook xmlns=\"" + main + "\" xmlns:r=\"" + rel + "\"><sheets><sheet name=\""
-                    + SecurityElement.Escape(sheet.Name) + "\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>", Encoding.UTF8);
+                    + SecurityElement.Escape(sheet.Name) + "\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>", new UTF8Encoding(false));
                 zip.AddEntry("xl/_rels/workbook.xml.rels", head
                     + "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\">"
                     + "<Relationship Id=\"rId1\" Type=\"" + rel + "/worksheet\" Target=\"worksheets/sheet1.xml\"/>"
-                    + "<Relationship Id=\"rId2\" Type=\"" + rel + "/styles\" Target=\"styles.xml\"/></Relationships>", Encoding.UTF8);
+                    + "<Relationship Id=\"rId2\" Type=\"" + rel + "/styles\" Target=\"styles.xml\"/></Relationships>", new UTF8Encoding(false));
                 zip.AddEntry("xl/styles.xml", head
                     + "<styleSheet xmlns=\"" + main + "\"><fonts count=\"" + fonts.Count + "\">" + string.Concat(fonts) + "</fonts>"
                     + "<fills count=\"2\"><fill><patternFill patternType=\"none\"/></fill><fill><patternFill patternType=\"gray125\"/></fill></fills>"
                     + "<borders count=\"1\"><border><left/><right/><top/><bottom/><diagonal/></border></borders>"
                     + "<cellStyleXfs count=\"1\"><xf numFmtId=\"0\" fontId=\"0\" fillId=\"0\" borderId=\"0\"/></cellStyleXfs>"
-                    + "<cellXfs count=\"" + fonts.Count + "\">" + cellXfs + "</cellXfs></styleSheet>", Encoding.UTF8);
+                    + "<cellXfs count=\"" + fonts.Count + "\">" + cellXfs + "</cellXfs></styleSheet>", new UTF8Encoding(false));
                 zip.AddEntry("xl/worksheets/sheet1.xml", head
-                    + "<worksheet xmlns=\"" + main + "\" xmlns:r=\"" + rel + "\"><sheetData>" + data + "</sheetData>" + merges + "</worksheet>", Encoding.UTF8);
+                    + "<worksheet xmlns=\"" + main + "\" xmlns:r=\"" + rel + "\"><sheetData>" + data + "</sheetData>" + merges + "</worksheet>", new UTF8Encoding(false));
                 zip.Save(fileName);
             }
         }

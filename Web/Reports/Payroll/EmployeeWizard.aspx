@@ -50,7 +50,7 @@
                         <td><asp:Label ID="lblDesignation" runat="server" Text="Designation"></asp:Label></td>
                         <td><asp:DropDownList ID="ddlDesignation" runat="server"></asp:DropDownList></td>
                         <td><asp:Label ID="Label9" runat="server" Text="Order by"></asp:Label></td>
-                        <td><asp:DropDownList ID="ddlOrderby" runat="server"><asp:ListItem>Name</asp:ListItem><asp:ListItem>Code</asp:ListItem></asp:DropDownList></td>
+                        <td><asp:DropDownList ID="ddlOrderby" runat="server"><asp:ListItem Value="EmpName">Name</asp:ListItem><asp:ListItem Value="EmpCode">Code</asp:ListItem></asp:DropDownList></td>
                     </tr>
                 </table>
                 <asp:Button ID="btnPreview" runat="server" Text="Preview" OnClick="btnPreview_Click" />

@@ -1,0 +1,213 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>Database reads and test data of 052_part's tests.</summary>
+static class Part052Db
+{
+    public static object Scalar(string sql, params (string, object)[] values)
+    {
+        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
+        con.Open();
+        using var cmd = new MySqlCommand(sql, con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        return cmd.ExecuteScalar();
+    }
+
+    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
+
+    /// <summary>Runs an INSERT and gives the new row's id.</summary>
+    public static string Insert(string sql, params (string, object)[] values) =>
+        Convert.ToString(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
+
+    public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpperInvariant();
+
+    public static string Master(string table, string name, object state = null) =>
+        Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, StateID) VALUES (@t, @n, @n, @s)",
+            ("@t", table), ("@n", name), ("@s", state ?? DBNull.Value));
+
+    /// <summary>A branch of the test's own with one employee: (branch id, employee id, employee code).</summary>
+    public static (string Branch, string Emp, string Code) BranchWithEmployee()
+    {
+        string code = Unique("P52");
+        string branch = Insert("INSERT INTO mstBranch (ShortCode, FullName) VALUES (@c, @c)", ("@c", code));
+        string emp = Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (@b, @n, @c)",
+            ("@b", branch), ("@n", code + " Staff"), ("@c", code));
+        return (branch, emp, code);
+    }
+
+    public static void DropBranch((string Branch, string Emp, string Code) b)
+    {
+        Site.Sql("DELETE FROM tblAttStaffPunchDetails WHERE EmpID = @e", ("@e", b.Emp));
+        Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", b.Emp));
+        Site.Sql("DELETE FROM mstBranch WHERE ID = @b", ("@b", b.Branch));
+    }
+
+    /// <summary>The field name of the input (its id ending with box) in the grid row that shows the text.</summary>
+    public static string RowField(string html, string text, string box)
+    {
+        int at = html.IndexOf(text, StringComparison.Ordinal);
+        Assert.True(at > 0, text + " is not on the page");
+        return Regex.Matches(html[at..], "name=\"([^\"]*\\$" + box + ")\"").First().Groups[1].Value;
+    }
+}
+
+public class Part052EmployeeTests
+{
+    /// <summary>Opens the add form and fills every field the page requires, with the test's own masters.</summary>
+    static Site FilledForm(string code, string name, string[] masters)
+    {
+        var site = Site.SignIn().Get("/Payroll/Employee.aspx?Page=Payroll").Click("btnADD");
+        site.Set("TxtCode", code).Set("Txtfname", name).Set("DDLGender", "Male").Set("TxtMobile", "98" + code[^8..])
+            .Set("DDLdepartment", masters[0]).Set("DDLdesignation", masters[1])
+            .Set("Txtaddress", "1 Current Street").Set("Txtpaddress", "2 Home Street")
+            .Set("Txtdob", "01/02/1990").Set("Txtdoj", "01/06/2020").Set("txtQualification", "M.Sc");
+        // A state's cities are listed once the state is picked (an auto-postback).
+        site.Set("DDLcstate", masters[2]).Event("DDLcstate").Set("DDLccity", masters[3]);
+        site.Set("DDLstate", masters[2]).Event("DDLstate").Set("ddlCity", masters[3]);
+        return site;
+    }
+
+    static string[] Masters(string tag)
+    {
+        string state = Part052Db.Master("State", tag + " State");
+        return new[] { Part052Db.Master("Department", tag + " Dept"), Part052Db.Master("Designation", tag + " Desig"),
+                       state, Part052Db.Master("City", tag + " City", state) };
+    }
+
+    static void Drop(string code, string[] masters)
+    {
+        Site.Sql("DELETE FROM mstEmployee WHERE EmpCode = @c", ("@c", code));
+        foreach (var id in masters) Site.Sql("DELETE FROM mstMasters WHERE ID = @i", ("@i", id));
+    }
+
+    [Fact]
+    public void SavesANewEmployee()
+    {
+        string code = Part052Db.Unique("E52");
+        var masters = Masters(code);
+        try
+        {
+            var site = FilledForm(code, code + " Teacher", masters).Click("Btnsave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part052Db.Count(
+                "SELECT COUNT(*) FROM mstEmployee WHERE EmpCode = @c AND EmpFullName = @n AND DepartmentID = @d AND DesignationID = @g " +
+                "AND CCityID = @city AND PStateID = @st AND DateJoining = '2020-06-01' AND Gender = 'Male'",
+                ("@c", code), ("@n", (code + " Teacher").ToUpperInvariant()), ("@d", masters[0]), ("@g", masters[1]),
+                ("@city", masters[3]), ("@st", masters[2])));
+            // The list under the form shows the new employee.
+            Assert.Contains((code + " Teacher").ToUpperInvariant(), site.Html);
+        }
+        finally
+        {
+            Drop(code, masters);
+        }
+    }
+
+    [Fact]
+    public void RefusesAnEmployeeWithoutName()
+    {
+        string code = Part052Db.Unique("E52");
+        var masters = Masters(code);
+        try
+        {
+            var site = FilledForm(code, "", masters).Click("Btnsave");
+            Assert.Contains("Enter Employee Name !!", site.Html);
+            Assert.Equal(0, Part052Db.Count("SELECT COUNT(*) FROM mstEmployee WHERE EmpCode = @c", ("@c", code)));
+        }
+        finally
+        {
+            Drop(code, masters);
+        }
+    }
+}
+
+public class Part052StaffPunchTests
+{
+    static Site DayOfBranch((string Branch, string Emp, string Code) b) =>
+        Site.SignIn().Get("/Exam/StaffPunchDetails.aspx").Set("ddlBranch", b.Branch).Set("txtDate", "10/06/2025").Event("ddlBranch");
+
+    [Fact]
+    public void SavesTheDaysPunchesByHand()
+    {
+        var b = Part052Db.BranchWithEmployee();
+        try
+        {
+            var site = DayOfBranch(b);
+            site.Set(Part052Db.RowField(site.Html, b.Code + " Staff", "txtPunchIn"), "09:05")
+                .Set(Part052Db.RowField(site.Html, b.Code + " Staff", "txtPunchOut"), "16:30")
+                .Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part052Db.Count(
+                "SELECT COUNT(*) FROM tblAttStaffPunchDetails WHERE EmpID = @e AND AttendanceDate = '2025-06-10' " +
+                "AND PunchIn = '09:05:00' AND PunchOut = '16:30:00' AND InSource = 'M' AND OutSource = 'M'", ("@e", b.Emp)));
+        }
+        finally
+        {
+            Part052Db.DropBranch(b);
+        }
+    }
+
+    [Fact]
+    public void SavesNothingWhenNoTimeIsEntered()
+    {
+        var b = Part052Db.BranchWithEmployee();
+        try
+        {
+            var site = DayOfBranch(b).Click("btnSave");
+            Assert.Contains("Record Not Saved !!", site.Html);
+            Assert.Equal(0, Part052Db.Count("SELECT COUNT(*) FROM tblAttStaffPunchDetails WHERE EmpID = @e", ("@e", b.Emp)));
+        }
+        finally
+        {
+            Part052Db.DropBranch(b);
+        }
+    }
+}
+
+public class Part052EmployeeWizardTests
+{
+    [Fact]
+    public void PunchDetailsReportShowsTheDaysPunches()
+    {
+        var b = Part052Db.BranchWithEmployee();
+        Site.Sql("INSERT INTO tblAttStaffPunchDetails (EmpID, AttendanceDate, PunchIn, PunchOut, InSource, OutSource) " +
+                 "VALUES (@e, '2025-06-10', '08:47', '15:12', 'B', 'B')", ("@e", b.Emp));
+        try
+        {
+            var site = Site.SignIn().Get("/Reports/Payroll/EmployeeWizard.aspx").Set("ddlBranch", b.Branch).Event("ddlBranch");
+            site.Pick("rbAttendance").Event("rbAttendance")
+                .Set("txtFromDate", "09/06/2025").Set("txtToDate", "10/06/2025").Click("btnPreview");
+            Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
+            Assert.Contains(b.Code + " Staff", site.Html);
+            Assert.Contains("08:47", site.Html);
+            Assert.Contains("15:12", site.Html);
+        }
+        finally
+        {
+            Part052Db.DropBranch(b);
+        }
+    }
+
+    [Fact]
+    public void UserWithoutTheMenuRightIsRefusedThePage()
+    {
+        Site.Sql("INSERT INTO mstUser (ID, EmpID, UserName, Password, UserType, Active) VALUES (52052, 52052, 'p052clerk', 'clerk52', 'User', TRUE)");
+        Site.Sql("INSERT INTO mstModulePermission (UserID, Payroll) VALUES (52052, TRUE)");
+        try
+        {
+            var site = Site.SignIn("p052clerk", "clerk52", "RbPayroll").Get("/Reports/Payroll/EmployeeWizard.aspx");
+            Assert.Contains("Permission Denied...You can&#39;t see the Page!", site.Html.Replace("'", "&#39;"));
+            Assert.DoesNotContain("btnPreview", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstModulePermission WHERE UserID = 52052");
+            Site.Sql("DELETE FROM mstUser WHERE ID = 52052");
+        }
+    }
+}

@@ -1,0 +1,561 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>Database reads, test data and page look-ups for the checks of 056_part's tests.</summary>
+static class Part056Db
+{
+    public static object Scalar(string sql, params (string, object)[] values)
+    {
+        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
+        con.Open();
+        using var cmd = new MySqlCommand(sql, con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        return cmd.ExecuteScalar();
+    }
+
+    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
+
+    public static decimal Number(string sql, params (string, object)[] values) => Convert.ToDecimal(Scalar(sql, values));
+
+    /// <summary>Runs an INSERT and gives the new row's id.</summary>
+    public static string Insert(string sql, params (string, object)[] values) =>
+        Convert.ToString(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
+
+    public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpperInvariant();
+
+    /// <summary>The postback target of the link with the given id in the grid row that shows the text.</summary>
+    public static string RowLink(string html, string rowText, string linkId)
+    {
+        foreach (Match row in Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline))
+            if (row.Value.Contains(rowText))
+            {
+                var m = Regex.Match(row.Value.Replace("&#39;", "'").Replace("&quot;", "\""), @"__doPostBack\('([^']*\$" + linkId + @")'");
+                if (m.Success) return m.Groups[1].Value;
+            }
+        throw new InvalidOperationException("no " + linkId + " in the row showing " + rowText);
+    }
+
+    /// <summary>The field name of the input (its id ending with box) in the grid row that shows the text.</summary>
+    public static string RowField(string html, string text, string box)
+    {
+        int at = html.IndexOf(text, StringComparison.Ordinal);
+        Assert.True(at > 0, text + " is not on the page");
+        return Regex.Match(html[at..], "name=\"([^\"]*\\$" + box + ")\"").Groups[1].Value;
+    }
+
+    /// <summary>A branch of the test's own with one employee: (branch id, employee id).</summary>
+    public static (string Branch, string Emp) BranchWithEmployee(string name)
+    {
+        string branch = Insert("INSERT INTO mstBranch (ShortCode, FullName) VALUES (@c, @c)", ("@c", name));
+        string emp = Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (@b, @n, @c)", ("@b", branch), ("@n", name + " Emp"), ("@c", name));
+        return (branch, emp);
+    }
+
+    /// <summary>An employee of the seeded branch (the one the leave page lists staff of).</summary>
+    public static string MainEmployee(string code) =>
+        Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @c)", ("@n", code + " Emp"), ("@c", code));
+
+    public static string Master(string table, string name) =>
+        Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES (@t, @n, @n)", ("@t", table), ("@n", name));
+
+    public static string PayHead(string code, string headType, string payType, string presence = "No") =>
+        Insert("INSERT INTO mstPayHeads (PayCode, PayDesc, HeadType, PayType, PresenceDependent) VALUES (@c, @d, @h, @p, @r)",
+            ("@c", code), ("@d", code + " head"), ("@h", headType), ("@p", payType), ("@r", presence));
+
+    public static void DropEmployee(string emp)
+    {
+        foreach (var table in new[] { "tblEmpLeave", "mstLeaveAllocation", "tblAttStaffPunchDetails", "tblMarkAttendance", "tblSalaryDetails", "tblSalary", "tblDeduction", "mstPayStructure" })
+            Site.Sql("DELETE FROM " + table + " WHERE EmpID = @e", ("@e", emp));
+        Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", emp));
+    }
+
+    public static void DropBranch((string Branch, string Emp) b)
+    {
+        DropEmployee(b.Emp);
+        Site.Sql("DELETE FROM mstBranch WHERE ID = @b", ("@b", b.Branch));
+    }
+
+    public static void DropPayHead(string id)
+    {
+        Site.Sql("DELETE FROM mstPayHeadSealing WHERE PayHeadID = @h", ("@h", id));
+        Site.Sql("DELETE FROM tblDeduction WHERE PayHeadID = @h", ("@h", id));
+        Site.Sql("DELETE FROM mstPayStructure WHERE PayHeadID = @h", ("@h", id));
+        Site.Sql("DELETE FROM mstPayHeads WHERE ID = @h", ("@h", id));
+    }
+
+    /// <summary>The month the attendance and salary pages open on: the one before this.</summary>
+    public static DateTime OpeningMonth => new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-1);
+}
+
+public class Part056LeaveTests
+{
+    [Fact]
+    public void LeaveRequestSavesForAnAllocatedLeave()
+    {
+        string code = Part056Db.Unique("P56L");
+        string type = Part056Db.Master("LeaveType", code + " Casual");
+        string emp = Part056Db.MainEmployee(code);
+        Site.Sql("INSERT INTO mstLeaveAllocation (LeaveTypeID, DeptID, EmpID, FromDate, ToDate, Days) VALUES (@t, 0, @e, CURDATE() - INTERVAL 1000 DAY, CURDATE() + INTERVAL 1000 DAY, 10)",
+            ("@t", type), ("@e", emp));
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/EmpLeave.aspx").Click("btnAddNew")
+                .Set("ddlEmpID", emp).Event("ddlEmpID")
+                .Set("ddlLeaveID", type).Set("txtFromDate", "04/05/2026").Set("txtToDate", "06/05/2026").Event("txtToDate");
+            Assert.Equal("3.0", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtLeaveDays"))]);
+            site.Set("txtLeaveReason", "family function").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM tblEmpLeave WHERE EmpID = @e AND LeaveID = @t AND FromDate = '2026-05-04' AND ToDate = '2026-05-06' AND LeaveDays = 3 AND HalfDay = 'FD' AND HrApprove IS NULL",
+                ("@e", emp), ("@t", type)));
+            Assert.Contains(code + " Casual (7)", site.Html);
+        }
+        finally
+        {
+            Part056Db.DropEmployee(emp);
+            Site.Sql("DELETE FROM mstMasters WHERE ID = @t", ("@t", type));
+        }
+    }
+
+    [Fact]
+    public void LeaveRequestIsApprovedOnce()
+    {
+        string code = Part056Db.Unique("P56R");
+        string type = Part056Db.Master("LeaveType", code + " Sick");
+        string emp = Part056Db.MainEmployee(code);
+        Site.Sql("INSERT INTO tblEmpLeave (FY, EmpID, LeaveID, FromDate, ToDate, LeaveDays, HalfDay, LeaveReason) VALUES ('2025-2026', @e, @t, '2025-06-02', '2025-06-03', 2, 'FD', 'fever')",
+            ("@e", emp), ("@t", type));
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/EmpLeave.aspx").Set("TxtSearch", code).Click("ImageButton1");
+            site.Event(Part056Db.RowLink(site.Html, code, "lnkEdit"))
+                .Set("ddlStatus", "Approved").Set("txtResponseRemarks", "get well").Click("btnStatus");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM tblEmpLeave WHERE EmpID = @e AND HrApprove = 'Approved' AND HrRemarks = 'get well' AND ApprovedBy IS NOT NULL", ("@e", emp)));
+
+            site.Set("ddlStatus", "Rejected").Click("btnStatus");
+            Assert.Contains("Status Already Updated", site.Html);
+            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM tblEmpLeave WHERE EmpID = @e AND HrApprove = 'Approved'", ("@e", emp)));
+        }
+        finally
+        {
+            Part056Db.DropEmployee(emp);
+            Site.Sql("DELETE FROM mstMasters WHERE ID = @t", ("@t", type));
+        }
+    }
+
+    [Fact]
+    public void LeaveStatusWithoutAResponseIsRefused()
+    {
+        string code = Part056Db.Unique("P56N");
+        string type = Part056Db.Master("LeaveType", code + " Sick");
+        string emp = Part056Db.MainEmployee(code);
+        Site.Sql("INSERT INTO tblEmpLeave (FY, EmpID, LeaveID, FromDate, ToDate, LeaveDays, HalfDay) VALUES ('2025-2026', @e, @t, '2025-06-02', '2025-06-02', 1, 'FD')",
+            ("@e", emp), ("@t", type));
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/EmpLeave.aspx").Set("TxtSearch", code).Click("ImageButton1");
+            site.Event(Part056Db.RowLink(site.Html, code, "lnkEdit")).Click("btnStatus");
+            Assert.Contains("Please Select Response", site.Html);
+            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM tblEmpLeave WHERE EmpID = @e AND HrApprove IS NULL", ("@e", emp)));
+        }
+        finally
+        {
+            Part056Db.DropEmployee(emp);
+            Site.Sql("DELETE FROM mstMasters WHERE ID = @t", ("@t", type));
+        }
+    }
+}
+
+public class Part056LeaveAllocationTests
+{
+    [Fact]
+    public void DepartmentAllocationSavesAndShowsInTheList()
+    {
+        string code = Part056Db.Unique("P56A");
+        string type = Part056Db.Master("LeaveType", code + " Earned");
+        string dept = Part056Db.Master("Department", code + " Dept");
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/LeaveAllocation.aspx").Click("btnADD")
+                .Set("ddlDept", dept).Set("ddlLeaveType", type)
+                .Set("txtFromDate", "01/04/2025").Set("txtToDate", "31/03/2026").Set("txtDays", "12").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Contains(code + " Earned", site.Html);
+            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM mstLeaveAllocation WHERE LeaveTypeID = @t AND DeptID = @d AND EmpID = 0 AND FromDate = '2025-04-01' AND ToDate = '2026-03-31' AND Days = 12",
+                ("@t", type), ("@d", dept)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstLeaveAllocation WHERE LeaveTypeID = @t", ("@t", type));
+            Site.Sql("DELETE FROM mstMasters WHERE ID IN (@t, @d)", ("@t", type), ("@d", dept));
+        }
+    }
+
+    [Fact]
+    public void AllocationOfNoDaysIsRefused()
+    {
+        string code = Part056Db.Unique("P56Z");
+        string type = Part056Db.Master("LeaveType", code + " Earned");
+        string dept = Part056Db.Master("Department", code + " Dept");
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/LeaveAllocation.aspx").Click("btnADD")
+                .Set("ddlDept", dept).Set("ddlLeaveType", type)
+                .Set("txtFromDate", "01/04/2025").Set("txtToDate", "31/03/2026").Set("txtDays", "0").Click("btnSave");
+            Assert.Contains("Record Not Saved !!", site.Html);
+            Assert.Equal(0, Part056Db.Count("SELECT COUNT(*) FROM mstLeaveAllocation WHERE LeaveTypeID = @t", ("@t", type)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstLeaveAllocation WHERE LeaveTypeID = @t", ("@t", type));
+            Site.Sql("DELETE FROM mstMasters WHERE ID IN (@t, @d)", ("@t", type), ("@d", dept));
+        }
+    }
+}
+
+public class Part056ShiftTimingTests
+{
+    [Fact]
+    public void ShiftTimingSavesForTheBranch()
+    {
+        string name = Part056Db.Unique("P56 Shift ");
+        string shift = Part056Db.Master("Shift", name);
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/ShiftTimings.aspx").Click("btnAddNew")
+                .Set("ddlBranch", "1").Set("ddlShift", shift).Set("txtWEF", "01/04/2025")
+                .Set("txtInTime", "09:00").Set("txtOutTime", "15:30").Set("txtGraceTime", "10")
+                .Set("txtWorkingDuration", "6.5").Set("txtTreatThen", "4").Set("txtLateCount1", "3").Set("txtCutSalary1", "0.5")
+                .Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Contains(name, site.Html);
+            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM mstAttShiftTimings WHERE ShiftID = @s AND BranchID = 1 AND DateFrom = '2025-04-01' AND InTime = '09:00' AND OutTime = '15:30' AND GraceTime = 10 AND WorkingDuration = 6.5 AND FDelseHDduration = 4 AND LateCountAbsent1 = 3 AND LateCutSalary1 = 0.5",
+                ("@s", shift)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstAttShiftTimings WHERE ShiftID = @s", ("@s", shift));
+            Site.Sql("DELETE FROM mstMasters WHERE ID = @s", ("@s", shift));
+        }
+    }
+
+    [Fact]
+    public void ShiftTimingWithoutAShiftIsRefused()
+    {
+        string shift = Part056Db.Master("Shift", Part056Db.Unique("P56 Shift "));
+        long before = Part056Db.Count("SELECT COUNT(*) FROM mstAttShiftTimings");
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/ShiftTimings.aspx?Page=Payroll").Click("btnAddNew")
+                .Set("ddlBranch", "1").Set("ddlShift", "0").Set("txtWEF", "01/04/2025").Set("txtInTime", "09:00").Set("txtOutTime", "15:30").Click("btnSave");
+            Assert.Contains("Record Not Saved !!", site.Html);
+            Assert.Equal(before, Part056Db.Count("SELECT COUNT(*) FROM mstAttShiftTimings"));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstMasters WHERE ID = @s", ("@s", shift));
+        }
+    }
+}
+
+public class Part056StaffHolidayTests
+{
+    [Fact]
+    public void HolidaySavesForTheBranch()
+    {
+        string name = Part056Db.Unique("P56 Holiday ");
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/StaffHoliday.aspx").Click("btnAddNew")
+                .Set("ddlBranchID", "1").Set("TxtHolidayName", name)
+                .Set("TxtCalendarFromDate", "14/03/2026").Set("TxtCalendarToDate", "15/03/2026").Click("BtnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM mstAttHoliday WHERE HolidayName = @n AND FY = '2025-2026' AND BranchID = 1 AND FromDate = '2026-03-14' AND ToDate = '2026-03-15'", ("@n", name)));
+            Assert.Contains(name, site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstAttHoliday WHERE HolidayName = @n", ("@n", name));
+        }
+    }
+
+    [Fact]
+    public void HolidayWithoutANameIsRefused()
+    {
+        long before = Part056Db.Count("SELECT COUNT(*) FROM mstAttHoliday");
+        var site = Site.SignIn().Get("/Payroll/StaffHoliday.aspx").Click("btnAddNew")
+            .Set("TxtCalendarFromDate", "14/03/2026").Set("TxtCalendarToDate", "15/03/2026").Click("BtnSave");
+        Assert.Contains("Please Enter Name!", site.Html);
+        Assert.Equal(before, Part056Db.Count("SELECT COUNT(*) FROM mstAttHoliday"));
+    }
+}
+
+public class Part056IncrementTests
+{
+    [Fact]
+    public void IncrementAmountSavesForTheMonth()
+    {
+        string name = Part056Db.Unique("P56I");
+        var b = Part056Db.BranchWithEmployee(name);
+        string head = Part056Db.PayHead(name + "INC", "F", "Earning");
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/Increment.aspx?value=Earning")
+                .Set("ddlBranchId", b.Branch).Event("ddlBranchId").Set("DDLPayheadId", head).Event("DDLPayheadId");
+            site.Set(Part056Db.RowField(site.Html, name, "txtamount"), "750").Click("Btnmarkattendance");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM tblDeduction WHERE EmpID = @e AND PayHeadID = @h AND MonthID = @m AND FY = '2025-2026' AND Amount = 750",
+                ("@e", b.Emp), ("@h", head), ("@m", DateTime.Today.Month)));
+        }
+        finally
+        {
+            Part056Db.DropBranch(b);
+            Part056Db.DropPayHead(head);
+        }
+    }
+
+    [Fact]
+    public void IncrementSavedTwiceIsRefused()
+    {
+        string name = Part056Db.Unique("P56J");
+        var b = Part056Db.BranchWithEmployee(name);
+        string head = Part056Db.PayHead(name + "INC", "F", "Earning");
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/Increment.aspx?value=Earning")
+                .Set("ddlBranchId", b.Branch).Event("ddlBranchId").Set("DDLPayheadId", head).Event("DDLPayheadId");
+            site.Set(Part056Db.RowField(site.Html, name, "txtamount"), "500").Click("Btnmarkattendance");
+            site.Click("Btnmarkattendance");
+            Assert.Contains("Record Exist!", site.Html);
+            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM tblDeduction WHERE EmpID = @e AND PayHeadID = @h", ("@e", b.Emp), ("@h", head)));
+        }
+        finally
+        {
+            Part056Db.DropBranch(b);
+            Part056Db.DropPayHead(head);
+        }
+    }
+}
+
+public class Part056SealingTests
+{
+    [Fact]
+    public void SealingSavesForADeductionHead()
+    {
+        string head = Part056Db.PayHead(Part056Db.Unique("P56PF"), "V", "Deduction");
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/Sealing.aspx").Click("btnADD")
+                .Set("ddlPayHead", head).Set("txtFrom", "1800").Set("TxtPayEquation", "15000*12/100").Set("Txtcalender", "01/04/2025")
+                .Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM mstPayHeadSealing WHERE PayHeadID = @h AND MaxAmount = 1800 AND PayEquation = '15000*12/100' AND Wef = '2025-04-01'", ("@h", head)));
+        }
+        finally
+        {
+            Part056Db.DropPayHead(head);
+        }
+    }
+
+    [Fact]
+    public void SealingWithoutAnAmountIsRefused()
+    {
+        string head = Part056Db.PayHead(Part056Db.Unique("P56PG"), "V", "Deduction");
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/Sealing.aspx").Click("btnADD")
+                .Set("ddlPayHead", head).Set("Txtcalender", "01/04/2025").Click("btnSave");
+            Assert.Contains("Record Not Saved !!", site.Html);
+            Assert.Equal(0, Part056Db.Count("SELECT COUNT(*) FROM mstPayHeadSealing WHERE PayHeadID = @h", ("@h", head)));
+        }
+        finally
+        {
+            Part056Db.DropPayHead(head);
+        }
+    }
+}
+
+public class Part056MarkAttendanceTests
+{
+    [Fact]
+    public void MonthsAttendanceIsWorkedOutFromThePunchesAndSaved()
+    {
+        string name = Part056Db.Unique("P56M");
+        var b = Part056Db.BranchWithEmployee(name);
+        string head = Part056Db.PayHead(name + "B", "F", "Earning", "Yes");
+        Site.Sql("INSERT INTO mstPayStructure (EmpID, PayHeadID, EffectiveDate, PayEquation, TxtForEquation, Active) VALUES (@e, @h, '2025-04-01', '30000', '30000', TRUE)",
+            ("@e", b.Emp), ("@h", head));
+        DateTime month = Part056Db.OpeningMonth;
+        DateTime monday = month.AddDays(((int)DayOfWeek.Monday - (int)month.DayOfWeek + 7) % 7);
+        Site.Sql("INSERT INTO tblAttStaffPunchDetails (EmpID, AttendanceDate, PunchIn, PunchOut) VALUES (@e, @d1, '09:00', '15:00'), (@e, @d2, '09:00', '15:00')",
+            ("@e", b.Emp), ("@d1", monday), ("@d2", monday.AddDays(1)));
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/MarkAttendance.aspx?Page=Payroll");
+            Assert.Equal(month.ToString("MM-yyyy"), site.Fields[site.Fields.Keys.First(k => k.EndsWith("$TxtCalendar"))]);
+            site.Set("ddlBranch", b.Branch).Click("BtnGenerate");
+            Assert.Contains("Record Generated Successfully", site.Html);
+            site.Click("Btnmarkattendance");
+            Assert.Contains("Record Saved Successfully", site.Html);
+
+            int days = DateTime.DaysInMonth(month.Year, month.Month);
+            decimal working = Part056Db.Number("SELECT WorkingDays FROM tblMarkAttendance WHERE EmpID = @e AND AttMonth = @m AND FY = '2025-2026'", ("@e", b.Emp), ("@m", month.Month));
+            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM tblMarkAttendance WHERE EmpID = @e AND AttMonth = @m AND Year = @y AND MonthDays = @days AND Absent = @w - 2 AND Present = 2 AND PaidDays = @days - (@w - 2)",
+                ("@e", b.Emp), ("@m", month.Month), ("@y", month.Year), ("@days", days), ("@w", working)));
+        }
+        finally
+        {
+            Part056Db.DropBranch(b);
+            Part056Db.DropPayHead(head);
+        }
+    }
+
+    [Fact]
+    public void AttendanceOfAnEmployeeWithoutPayStructureIsRefused()
+    {
+        string name = Part056Db.Unique("P56X");
+        var b = Part056Db.BranchWithEmployee(name);
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/MarkAttendance.aspx").Set("ddlBranch", b.Branch).Click("BtnGenerate");
+            site.Click("Btnmarkattendance");
+            Assert.Contains("Record Exist or Employee Payhead Not Defined!", site.Html);
+            Assert.Equal(0, Part056Db.Count("SELECT COUNT(*) FROM tblMarkAttendance WHERE EmpID = @e", ("@e", b.Emp)));
+        }
+        finally
+        {
+            Part056Db.DropBranch(b);
+        }
+    }
+}
+
+public class Part056SalaryTests
+{
+    [Fact]
+    public void SalaryIsGeneratedForTheDaysPaidWithTheSealedDeduction()
+    {
+        string name = Part056Db.Unique("P56S");
+        var b = Part056Db.BranchWithEmployee(name);
+        string basic = Part056Db.PayHead(name + "B", "F", "Earning", "Yes");
+        string pf = Part056Db.PayHead(name + "PF", "V", "Deduction");
+        Site.Sql("INSERT INTO mstPayStructure (EmpID, PayHeadID, EffectiveDate, PayEquation, TxtForEquation, Active) VALUES (@e, @b, '2025-04-01', '30000', '30000', TRUE), (@e, @p, '2025-04-01', @q, @q, TRUE)",
+            ("@e", b.Emp), ("@b", basic), ("@p", pf), ("@q", name + "B*12/100"));
+        Site.Sql("INSERT INTO mstPayHeadSealing (PayHeadID, MaxAmount, PayEquation, Wef) VALUES (@p, 1800, '15000*12/100', '2025-04-01')", ("@p", pf));
+        DateTime month = Part056Db.OpeningMonth;
+        Site.Sql("INSERT INTO tblMarkAttendance (EmpID, AttMonth, Year, FY, MonthDays, WorkingDays, Present, Absent, PaidDays) VALUES (@e, @m, @y, '2025-2026', 30, 25, 10, 15, 15)",
+            ("@e", b.Emp), ("@m", month.Month), ("@y", month.Year));
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/Salary.aspx").Set("ddlBranch", b.Branch).Event("ddlBranch").Click("BtnGenerate");
+            Assert.Contains("Salary Generated Please View.!", site.Html);
+            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM tblSalary WHERE EmpID = @e AND PayMonth = @m AND FY = '2025-2026' AND PaidDays = 15 AND Earnings = 15000 AND Deductions = 1800 AND NetPay = 13200",
+                ("@e", b.Emp), ("@m", month.Month)));
+
+            site.Click("BtnView");
+            Assert.Contains(name + " Emp", site.Html);
+            Assert.Contains("13200.00", site.Html);
+        }
+        finally
+        {
+            Part056Db.DropBranch(b);
+            Part056Db.DropPayHead(basic);
+            Part056Db.DropPayHead(pf);
+        }
+    }
+
+    [Fact]
+    public void SalaryWithoutTheMonthsAttendanceIsRefused()
+    {
+        string name = Part056Db.Unique("P56T");
+        var b = Part056Db.BranchWithEmployee(name);
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/Salary.aspx").Set("ddlBranch", b.Branch).Event("ddlBranch").Click("BtnGenerate");
+            Assert.Contains("Attendance not Generated for Selected month.!", site.Html);
+            Assert.Equal(0, Part056Db.Count("SELECT COUNT(*) FROM tblSalary WHERE EmpID = @e", ("@e", b.Emp)));
+        }
+        finally
+        {
+            Part056Db.DropBranch(b);
+        }
+    }
+}
+
+public class Part056SetAllowanceTests
+{
+    [Fact]
+    public void AllowanceEquationIsSetForTheBranchsStaff()
+    {
+        string name = Part056Db.Unique("P56H");
+        var b = Part056Db.BranchWithEmployee(name);
+        string head = Part056Db.PayHead(name + "HRA", "V", "Earning");
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/SetAllowance.aspx?value=SetAllowance")
+                .Set("ddlBranchId", b.Branch).Event("ddlBranchId").Set("DDLPayheadId", head).Event("DDLPayheadId")
+                .Set("txtPayEquation", "BASIC*10%").Click("btnApplyAll");
+            Assert.Equal("BASIC*10%", site.Fields[Part056Db.RowField(site.Html, name, "txtamount")]);
+            site.Click("Btnmarkattendance");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM mstPayStructure WHERE EmpID = @e AND PayHeadID = @h AND EffectiveDate = @d AND PayEquation = 'BASIC*10/100' AND TxtForEquation = 'BASIC*(10)/(100)' AND Active",
+                ("@e", b.Emp), ("@h", head), ("@d", new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1))));
+        }
+        finally
+        {
+            Part056Db.DropBranch(b);
+            Part056Db.DropPayHead(head);
+        }
+    }
+
+    [Fact]
+    public void AllowanceSetTwiceFromTheSameDateIsRefused()
+    {
+        string name = Part056Db.Unique("P56E");
+        var b = Part056Db.BranchWithEmployee(name);
+        string head = Part056Db.PayHead(name + "TA", "F", "Earning");
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/SetAllowance.aspx?value=SetAllowance")
+                .Set("ddlBranchId", b.Branch).Event("ddlBranchId").Set("DDLPayheadId", head).Event("DDLPayheadId");
+            site.Set(Part056Db.RowField(site.Html, name, "txtamount"), "1200").Click("Btnmarkattendance");
+            site.Click("Btnmarkattendance");
+            Assert.Contains("Record Exist!", site.Html);
+            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM mstPayStructure WHERE EmpID = @e AND PayHeadID = @h", ("@e", b.Emp), ("@h", head)));
+        }
+        finally
+        {
+            Part056Db.DropBranch(b);
+            Part056Db.DropPayHead(head);
+        }
+    }
+
+    [Fact]
+    public void AllowancesShowAndPrintThroughTheReportViewer()
+    {
+        string name = Part056Db.Unique("P56V");
+        var b = Part056Db.BranchWithEmployee(name);
+        string head = Part056Db.PayHead(name + "DA", "F", "Earning");
+        Site.Sql("INSERT INTO mstPayStructure (EmpID, PayHeadID, EffectiveDate, PayEquation, TxtForEquation, Active) VALUES (@e, @h, '2025-04-01', '2500', '2500', TRUE)",
+            ("@e", b.Emp), ("@h", head));
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/SetAllowance.aspx?value=SetAllowance").Click("btnViewAllowance");
+            string row = Regex.Matches(site.Html, @"<tr\b.*?</tr>", RegexOptions.Singleline).Select(m => m.Value).First(r => r.Contains(name + " Emp"));
+            Assert.Single(Regex.Matches(row, @">\s*1\s*</td>"));
+            site.Click("btnPrint");
+            Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
+            Assert.Contains(name + " Emp", site.Html);
+            Assert.Contains(name + "DA", site.Html);
+        }
+        finally
+        {
+            Part056Db.DropBranch(b);
+            Part056Db.DropPayHead(head);
+        }
+    }
+}
