@@ -6,7 +6,7 @@ using System.Web.UI.HtmlControls;
 using System.Data;
 using System.Collections;
 
-public class Masters_Event : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
+public class Masters_SchoolEvent : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
     protected ScriptManager ScriptManager1;
     protected UpdateProgress UpdateProgress2;

@@ -306,8 +306,8 @@ public partial class SchoolOnline_OnlineTestSetQuestion : System.Web.UI.Page
         if (dt.Rows.Count > 0)
         {
             txtDate.Text = dt.Rows[0]["EventDate"].ToString();
-            txtEventTime.Text = dt.Rows[0]["EventTime"].ToString();
-            txtEventTitle.Text = dt.Rows[0]["EventTitle"].ToString();
+            txtTotminute.Text = dt.Rows[0]["EventTime"].ToString();
+            txtExamTitle.Text = dt.Rows[0]["EventTitle"].ToString();
             ddlIsActive.Text = dt.Rows[0]["EventDesc"].ToString();
 
 

@@ -698,7 +698,7 @@ public partial class Student_OnlineReg : System.Web.UI.Page
         HT.Add("BloodGroupID", Convert.ToInt32(ddlBloodGroupID.SelectedValue));
         HT.Add("ContactNo", txtContactNo.Text.Trim());
         HT.Add("SEmailAddreses", Convert.ToString(txtEmail.Text.Trim()));
-        HT.Add("Address", txtpaddress.Text.Trim());
+        HT.Add("Address", txtPresentaddress.Text.Trim());
         HT.Add("CityID", Convert.ToInt32(ddlCity.SelectedValue));
         HT.Add("StateID", Convert.ToInt32(ddlState.SelectedValue));
         HT.Add("ClasssID", Convert.ToInt32(ddlClasss.SelectedValue));

@@ -11,7 +11,7 @@ using System.Web.UI.WebControls.Expressions;
 using WebService;
 using System.Drawing;
 
-public partial class Masters_NoticeBoard : System.Web.UI.Page
+public partial class Masters_AdmissionCategory : System.Web.UI.Page
 {
     string TableName;
 

@@ -114,7 +114,12 @@ CREATE PROCEDURE USP_GetReportsData(
     IN Ledger VARCHAR(20),
     -- 052_part employee report wizard
     IN ServiceType VARCHAR(20),
-    IN Designation VARCHAR(20)
+    IN Designation VARCHAR(20),
+    -- 035_part: the gate pass's date (dd/MM/yyyy) and a transport route
+    IN GatePassDate VARCHAR(20),
+    IN RouteID VARCHAR(20),
+    IN SubjectID VARCHAR(20),
+    IN LectureID VARCHAR(20)
 )
 BEGIN
     -- Position of a month in the financial year: April = 0 .. March = 11.
@@ -1149,6 +1154,153 @@ BEGIN
         LEFT JOIN mstMasters ps ON ps.ID = e.PStateID
         LEFT JOIN mstMasters bk ON bk.ID = e.Bank
         WHERE e.ID = EmpID;
+
+    -- 035_part (front desk, transport):
+    ELSEIF Identity = 'PTMAttendance' THEN
+        -- Student_PTMAttendance's print: the class-section's current students of the year and their attendance at the
+        -- parent-teacher meeting of ToMonth (the meeting's date, dd/MM/yyyy).
+        SELECT a.RollNo, a.AdmissionNo, a.StudentName, c.Class, s.FullName AS Section, ToMonth AS PtmDate,
+               COALESCE(p.Attendance, '') AS Attendance, p.TeacherRemarks, p.ParentRemarks
+        FROM tblAdmission a
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+        LEFT JOIN tblPTM p ON p.AdmissionID = a.ID AND p.PtmDate = STR_TO_DATE(ToMonth, '%d/%m/%Y')
+        WHERE a.FY = FY AND a.AdmitClassID = ClassID AND a.AdmitSectionID = SectionID
+          AND a.Cancel = FALSE AND a.DropOut = FALSE AND a.Leaving = FALSE
+          AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR a.BranchID IS NULL OR a.BranchID = BranchID)
+        ORDER BY a.RollNo, a.StudentName, a.ID;
+
+    ELSEIF Identity = 'StudentGatePass' THEN
+        -- Student_StudentGatePass's print: the student's gate passes of GatePassDate (dd/MM/yyyy).
+        SELECT a.AdmissionNo, a.StudentName, c.Class, s.FullName AS Section, a.FatherName,
+               DATE_FORMAT(g.Date, '%d/%m/%Y') AS GatePassDate, g.Outtime, g.PersonName, g.MobileNo, g.Description,
+               g.AuthorizedPersonNActionTaken
+        FROM tblStudentGatePass g
+        JOIN tblAdmission a ON a.ID = g.AdmissionID
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+        WHERE g.AdmissionID = AdmissionID AND g.GPRCANType = 'SGATEPASS'
+          AND (NULLIF(GatePassDate, '') IS NULL OR g.Date = STR_TO_DATE(GatePassDate, '%d/%m/%Y'))
+        ORDER BY g.Date, g.ID;
+
+    ELSEIF Identity = 'EnquiryForm' THEN
+        -- Student_Enquiry's print of one enquiry (ID).
+        SELECT DATE_FORMAT(e.Date, '%d/%m/%Y') AS `Date`, e.EnquiryBy, e.MobileNo, e.Subject, e.Description, e.Address
+        FROM tblEnquiry e
+        WHERE e.ID = ID;
+
+    ELSEIF Identity = 'TransportAttendance' THEN
+        -- Student_StudentTransportAttendance's print: the month's (Month, calendar 1-12) marks of the students of the route
+        -- (RouteID) in the mode (Mode PICK / DROP: the students whose pick / drop route it is).
+        SELECT a.AdmissionNo, a.StudentName, c.Class, sc.FullName AS Section, r.FullName AS Route, t.`1` AS D1, t.`2` AS D2, t.`3` AS D3, t.`4` AS D4, t.`5` AS D5, t.`6` AS D6, t.`7` AS D7, t.`8` AS D8, t.`9` AS D9, t.`10` AS D10, t.`11` AS D11, t.`12` AS D12, t.`13` AS D13, t.`14` AS D14, t.`15` AS D15, t.`16` AS D16, t.`17` AS D17, t.`18` AS D18, t.`19` AS D19, t.`20` AS D20, t.`21` AS D21, t.`22` AS D22, t.`23` AS D23, t.`24` AS D24, t.`25` AS D25, t.`26` AS D26, t.`27` AS D27, t.`28` AS D28, t.`29` AS D29, t.`30` AS D30, t.`31` AS D31,
+               COALESCE(t.Present, 0) AS Present, COALESCE(t.Absent, 0) AS Absent, COALESCE(t.Percentage, 0) AS Percentage
+        FROM tblAdmission a
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        LEFT JOIN mstMasters sc ON sc.ID = a.AdmitSectionID
+        LEFT JOIN mstMasters r ON r.ID = RouteID
+        LEFT JOIN tblTransportAttendance t ON t.FY = a.FY AND t.AdmissionID = a.ID AND t.MonthID = Month AND t.RouteID = RouteID
+        WHERE a.FY = FY AND a.Cancel = FALSE
+          AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR a.BranchID IS NULL OR a.BranchID = BranchID)
+          AND IF(Mode = 'DROP', a.DropRouteID, a.PickRouteID) = RouteID
+        ORDER BY c.OrderID, a.RollNo, a.StudentName, a.ID;
+
+    ELSEIF Identity IN ('RouteWiseAttendancepick', 'RouteWiseAttendance') THEN
+        -- The month's (Month) transport attendance by route (RouteID '0': every route) for pick-up
+        -- (RouteWiseAttendancepick) or drop: Route, Students, Present, Absent, Percentage (the marks counted over the month).
+        SELECT r.FullName AS Route, COUNT(DISTINCT a.ID) AS Students, COALESCE(SUM(t.Present), 0) AS Present,
+               COALESCE(SUM(t.Absent), 0) AS Absent,
+               IF(COALESCE(SUM(t.Present), 0) + COALESCE(SUM(t.Absent), 0) = 0, 0,
+                  ROUND(SUM(t.Present) * 100 / (SUM(t.Present) + SUM(t.Absent)), 2)) AS Percentage
+        FROM tblAdmission a
+        JOIN mstMasters r ON r.ID = IF(Identity = 'RouteWiseAttendancepick', a.PickRouteID, a.DropRouteID)
+        LEFT JOIN tblTransportAttendance t ON t.FY = a.FY AND t.AdmissionID = a.ID AND t.MonthID = Month AND t.RouteID = r.ID
+        WHERE a.FY = FY AND a.Cancel = FALSE
+          AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR a.BranchID IS NULL OR a.BranchID = BranchID)
+          AND (COALESCE(NULLIF(RouteID, ''), '0') = '0' OR r.ID = RouteID)
+        GROUP BY r.ID, r.FullName
+        ORDER BY r.FullName;
+    -- 033_xStudent:
+    --   StaffGatePass  (AdmissionID = the employee, GatePassDate dd/MM/yyyy) the employee's gate passes of that day:
+    --       EmpCode, Employee, GatePassDate, Outtime, Description, AuthorizedPersonNActionTaken
+    --   AdmissionForm / AdmissionInfo (BranchID, StuAdmnNo) / AdmissionForm2 (StuAdmnNo) the admission form of the
+    --       year's (else the newest) admission of that number: table 0 the student (AdmissionNo, AdmissionDate, StudentName,
+    --       Gender, DOB, DOBinWords, FatherName, MotherName, FMobileNo, MMobileNo, SMSALERT, Address, PAddress, Class,
+    --       Section, Stream, RollNo, AdmissionCategory, Category, Religion, Nationality, BloodGroup, House, Club, FeeGroup,
+    --       TransportMode, SAadharNo, SSrno, FY), table 1 the branch (ShortCode, FullName, ContactNos, Email, WebSite)
+    --   StudentAttendance (ClassID, SectionID, BranchID, SubjectID, LectureID, ToMonth = the calendar month) /
+    --   StudentFullAttendance (BranchID, ToMonth[, ClassID, SectionID; '0' or empty: all]) /
+    --   StudentSubjectAttendance (ClassID, SectionID, BranchID, ToMonth, SubjectId) the month's attendance sheet of the
+    --       year's current students: AdmissionNo, StudentName, RollNo, Class, Section, `1`..`31`, Present, Absent, Leave
+    --   StudentAbsent (ClassID, SectionID, BranchID, TD = the day dd/MM/yyyy) the students marked absent that day:
+    --       AdmissionNo, StudentName, FatherName, SMSALERT, Class, Section
+    ELSEIF Identity = 'StaffGatePass' THEN
+        SELECT e.EmpCode, e.EmpFullName AS Employee, DATE_FORMAT(g.Date, '%d/%m/%Y') AS GatePassDate, g.Outtime, g.Description,
+               g.AuthorizedPersonNActionTaken
+        FROM tblStudentGatePass g
+        JOIN mstEmployee e ON e.ID = g.AdmissionID
+        WHERE g.GPRCANType = 'EGATEPASS' AND g.AdmissionID = AdmissionID
+          AND (STR_TO_DATE(NULLIF(GatePassDate, ''), '%d/%m/%Y') IS NULL OR g.Date = STR_TO_DATE(GatePassDate, '%d/%m/%Y'))
+        ORDER BY g.Date, g.ID;
+
+    ELSEIF Identity IN ('AdmissionForm', 'AdmissionInfo', 'AdmissionForm2') THEN
+        BEGIN
+            DECLARE vAdm INT DEFAULT (SELECT x.ID FROM tblAdmission x
+                                      WHERE x.AdmissionNo = TRIM(StuAdmnNo) AND (NULLIF(BranchID, '') IS NULL OR x.BranchID = BranchID)
+                                      ORDER BY x.FY = FY DESC, x.FY DESC, x.ID DESC LIMIT 1);
+            SELECT a.AdmissionNo, DATE_FORMAT(a.AdmissionDate, '%d/%m/%Y') AS AdmissionDate, a.StudentName, a.Gender,
+                   DATE_FORMAT(a.DOB, '%d/%m/%Y') AS DOB, a.DOBinWords, a.FatherName, a.MotherName, a.FMobileNo, a.MMobileNo,
+                   a.SMSALERT, a.Address, a.PAddress, c.Class, s.FullName AS Section, st.FullName AS Stream, a.RollNo,
+                   ac.FullName AS AdmissionCategory, ct.FullName AS Category, rl.FullName AS Religion, nt.FullName AS Nationality,
+                   bg.FullName AS BloodGroup, hs.FullName AS House, cb.FullName AS Club, fg.FullName AS FeeGroup,
+                   a.Transportmode AS TransportMode, a.SAadharNo, a.SSrno, a.FY
+            FROM tblAdmission a
+            LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+            LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+            LEFT JOIN mstMasters st ON st.ID = a.StreamID
+            LEFT JOIN mstMasters ac ON ac.ID = a.AdmissionCategoryID
+            LEFT JOIN mstMasters ct ON ct.ID = a.CategoryID
+            LEFT JOIN mstMasters rl ON rl.ID = a.ReligionID
+            LEFT JOIN mstMasters nt ON nt.ID = a.NationalityID
+            LEFT JOIN mstMasters bg ON bg.ID = a.BloodGroupID
+            LEFT JOIN mstMasters hs ON hs.ID = a.HouseID
+            LEFT JOIN mstMasters cb ON cb.ID = a.ClubID
+            LEFT JOIN mstMasters fg ON fg.ID = a.FeeGroupID
+            WHERE a.ID = vAdm;
+            SELECT b.ShortCode, b.FullName, b.ContactNos, b.Email, b.WebSite
+            FROM tblAdmission a JOIN mstBranch b ON b.ID = a.BranchID
+            WHERE a.ID = vAdm;
+        END;
+
+    ELSEIF Identity IN ('StudentAttendance', 'StudentFullAttendance', 'StudentSubjectAttendance') THEN
+        SELECT a.AdmissionNo, a.StudentName, a.RollNo, c.Class, s.FullName AS Section, t.`1`, t.`2`, t.`3`, t.`4`, t.`5`, t.`6`, t.`7`, t.`8`, t.`9`, t.`10`, t.`11`, t.`12`, t.`13`, t.`14`, t.`15`, t.`16`, t.`17`, t.`18`, t.`19`, t.`20`, t.`21`, t.`22`, t.`23`, t.`24`, t.`25`, t.`26`, t.`27`, t.`28`, t.`29`, t.`30`, t.`31`,
+               ((t.`1` <=> 'P') + (t.`2` <=> 'P') + (t.`3` <=> 'P') + (t.`4` <=> 'P') + (t.`5` <=> 'P') + (t.`6` <=> 'P') + (t.`7` <=> 'P') + (t.`8` <=> 'P') + (t.`9` <=> 'P') + (t.`10` <=> 'P') + (t.`11` <=> 'P') + (t.`12` <=> 'P') + (t.`13` <=> 'P') + (t.`14` <=> 'P') + (t.`15` <=> 'P') + (t.`16` <=> 'P') + (t.`17` <=> 'P') + (t.`18` <=> 'P') + (t.`19` <=> 'P') + (t.`20` <=> 'P') + (t.`21` <=> 'P') + (t.`22` <=> 'P') + (t.`23` <=> 'P') + (t.`24` <=> 'P') + (t.`25` <=> 'P') + (t.`26` <=> 'P') + (t.`27` <=> 'P') + (t.`28` <=> 'P') + (t.`29` <=> 'P') + (t.`30` <=> 'P') + (t.`31` <=> 'P')) AS Present, ((t.`1` <=> 'A') + (t.`2` <=> 'A') + (t.`3` <=> 'A') + (t.`4` <=> 'A') + (t.`5` <=> 'A') + (t.`6` <=> 'A') + (t.`7` <=> 'A') + (t.`8` <=> 'A') + (t.`9` <=> 'A') + (t.`10` <=> 'A') + (t.`11` <=> 'A') + (t.`12` <=> 'A') + (t.`13` <=> 'A') + (t.`14` <=> 'A') + (t.`15` <=> 'A') + (t.`16` <=> 'A') + (t.`17` <=> 'A') + (t.`18` <=> 'A') + (t.`19` <=> 'A') + (t.`20` <=> 'A') + (t.`21` <=> 'A') + (t.`22` <=> 'A') + (t.`23` <=> 'A') + (t.`24` <=> 'A') + (t.`25` <=> 'A') + (t.`26` <=> 'A') + (t.`27` <=> 'A') + (t.`28` <=> 'A') + (t.`29` <=> 'A') + (t.`30` <=> 'A') + (t.`31` <=> 'A')) AS Absent, ((t.`1` <=> 'L') + (t.`2` <=> 'L') + (t.`3` <=> 'L') + (t.`4` <=> 'L') + (t.`5` <=> 'L') + (t.`6` <=> 'L') + (t.`7` <=> 'L') + (t.`8` <=> 'L') + (t.`9` <=> 'L') + (t.`10` <=> 'L') + (t.`11` <=> 'L') + (t.`12` <=> 'L') + (t.`13` <=> 'L') + (t.`14` <=> 'L') + (t.`15` <=> 'L') + (t.`16` <=> 'L') + (t.`17` <=> 'L') + (t.`18` <=> 'L') + (t.`19` <=> 'L') + (t.`20` <=> 'L') + (t.`21` <=> 'L') + (t.`22` <=> 'L') + (t.`23` <=> 'L') + (t.`24` <=> 'L') + (t.`25` <=> 'L') + (t.`26` <=> 'L') + (t.`27` <=> 'L') + (t.`28` <=> 'L') + (t.`29` <=> 'L') + (t.`30` <=> 'L') + (t.`31` <=> 'L')) AS `Leave`
+        FROM tblAdmission a
+        JOIN tblStudentAttendance t ON t.AdmissionID = a.ID AND t.FY = a.FY AND t.MonthID = ToMonth
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+        WHERE a.FY = FY AND a.Cancel = FALSE AND a.DropOut = FALSE AND a.Leaving = FALSE
+          AND (NULLIF(BranchID, '') IS NULL OR a.BranchID = BranchID)
+          AND (COALESCE(NULLIF(ClassID, ''), '0') = '0' OR a.AdmitClassID = ClassID)
+          AND (COALESCE(NULLIF(SectionID, ''), '0') = '0' OR a.AdmitSectionID = SectionID)
+          AND t.LectureSubjectID = IF(Identity = 'StudentFullAttendance', 0, COALESCE(NULLIF(SubjectID, ''), 0))
+          AND t.AttendanceLectureID = IF(Identity = 'StudentAttendance', COALESCE(NULLIF(LectureID, ''), 0), t.AttendanceLectureID)
+        ORDER BY c.OrderID, s.FullName, a.RollNo, a.StudentName;
+
+    ELSEIF Identity = 'StudentAbsent' THEN
+        BEGIN
+            DECLARE vDay INT DEFAULT DAY(STR_TO_DATE(NULLIF(TD, ''), '%d/%m/%Y'));
+            SELECT a.AdmissionNo, a.StudentName, a.FatherName, a.SMSALERT, c.Class, s.FullName AS Section
+            FROM tblAdmission a
+            JOIN tblStudentAttendance t ON t.AdmissionID = a.ID AND t.FY = a.FY
+                 AND t.MonthID = MONTH(STR_TO_DATE(NULLIF(TD, ''), '%d/%m/%Y')) AND t.LectureSubjectID = 0
+            LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+            LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+            WHERE a.FY = FY AND (NULLIF(BranchID, '') IS NULL OR a.BranchID = BranchID)
+              AND (COALESCE(NULLIF(ClassID, ''), '0') = '0' OR a.AdmitClassID = ClassID)
+              AND (COALESCE(NULLIF(SectionID, ''), '0') = '0' OR a.AdmitSectionID = SectionID)
+              AND ELT(vDay, t.`1`, t.`2`, t.`3`, t.`4`, t.`5`, t.`6`, t.`7`, t.`8`, t.`9`, t.`10`, t.`11`, t.`12`, t.`13`, t.`14`, t.`15`, t.`16`, t.`17`, t.`18`, t.`19`, t.`20`, t.`21`, t.`22`, t.`23`, t.`24`, t.`25`, t.`26`, t.`27`, t.`28`, t.`29`, t.`30`, t.`31`) = 'A'
+            ORDER BY c.OrderID, s.FullName, a.RollNo, a.StudentName;
+        END;
     END IF;
 END //
 DELIMITER ;

@@ -8,12 +8,16 @@ DELIMITER //
 --   TodayTestnotification  (ClassID) the class's active tests held today: Testdate, TitleName
 --   UserTestAnsRecordList  (AdmissionID) the student's answers (Result.aspx): TitleName, QuestionDesc, Answer, CorrectAns,
 --                          MaxMarks, Marks, AnsDate
+--   ExamTimeLimit          (ExamTitleID) the test's TitleName and TimeLimit (minutes) (Parent/Exam/TimeOut.aspx)
+--   BindPanel              (ID = the test) its number of questions: TotQues
+--   BindTestQuestion       (ID = the test) its questions: ID, QuesType, QuestionDesc, Option1 .. Option4, Marks
 CREATE PROCEDURE USP_OnlineStudentTest(
     IN Identity VARCHAR(50),
     IN ID INT,
     IN ClassID INT,
     IN SectionID INT,
-    IN AdmissionID INT
+    IN AdmissionID INT,
+    IN ExamTitleID INT
 )
 BEGIN
     IF Identity IN ('SelectActiveExamTitle', 'SelectActiveExamTitle1') THEN
@@ -43,6 +47,22 @@ BEGIN
         JOIN tblOnlineTestTitle t ON t.ID = an.ExamTitleID
         WHERE an.AdmissionID = AdmissionID
         ORDER BY t.ID DESC, q.ID;
+
+    ELSEIF Identity = 'ExamTimeLimit' THEN
+        SELECT t.ExamTitle AS TitleName, t.TimeLimit
+        FROM tblOnlineTestTitle t
+        WHERE t.ID = ExamTitleID;
+
+    ELSEIF Identity = 'BindPanel' THEN
+        SELECT COUNT(*) AS TotQues
+        FROM tblOnlineTestQuestion q
+        WHERE q.ExamTitleID = ID;
+
+    ELSEIF Identity = 'BindTestQuestion' THEN
+        SELECT q.ID, q.QuesType, q.QuestionDesc, q.Option1, q.Option2, q.Option3, q.Option4, q.Marks
+        FROM tblOnlineTestQuestion q
+        WHERE q.ExamTitleID = ID
+        ORDER BY q.ID;
     END IF;
 END //
 DELIMITER ;

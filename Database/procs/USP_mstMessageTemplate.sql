@@ -220,6 +220,29 @@ BEGIN
         LEFT JOIN mstClass c ON c.ID = r.ClassID
         WHERE r.ID = RegID;
 
+    -- 013_Exam (Student/OnlineReg2.aspx, the registration e-mail):
+    --   GetDataForMessageSendingRegEmail (ShortCode, FY, RegID = the registration number, BranchID) ERegistrationSMS
+    --             ('Yes': e-mailed), the template's MessageMatter, the sender's Emailid, Emailpassword and the
+    --             registration's SEmailAddreses
+    --   GetRegUrl (BranchID, FY, RegID = the registration number) a row (ID, RegnNo) when that registration exists
+    ELSEIF Identity = 'GetDataForMessageSendingRegEmail' THEN
+        SELECT x.ERegistrationSMS, t.MessageMatter, x.Emailid, x.Emailpassword,
+               (SELECT r.SEmailAddreses FROM tblRegistration r
+                WHERE r.RegnNo = RegID AND r.FY = FY AND (NULLIF(Branchid, '') IS NULL OR r.BranchID = Branchid)
+                ORDER BY r.ID DESC LIMIT 1) AS SEmailAddreses
+        FROM mstMessageTemplate t
+        JOIN (SELECT a.ERegistrationSMS, a.Emailid, a.Emailpassword FROM mstSmsAPI a ORDER BY a.ID DESC LIMIT 1) x
+        WHERE t.ShortCode = ShortCode
+        ORDER BY t.ID DESC
+        LIMIT 1;
+
+    ELSEIF Identity = 'GetRegUrl' THEN
+        SELECT r.ID, r.RegnNo
+        FROM tblRegistration r
+        WHERE r.RegnNo = RegID AND r.FY = FY AND (NULLIF(Branchid, '') IS NULL OR r.BranchID = Branchid)
+        ORDER BY r.ID DESC
+        LIMIT 1;
+
     ELSEIF Identity = 'GetSMSTemplate' THEN
         SELECT t.MessageMatter, t.PID AS peid, t.TID AS templateid,
                (SELECT a.URL FROM mstSmsAPI a ORDER BY a.ID DESC LIMIT 1) AS URL
@@ -227,6 +250,28 @@ BEGIN
         WHERE t.ShortCode = ShortCode
         ORDER BY t.ID DESC
         LIMIT 1;
+    -- 033_xStudent (Student_Admission, the admission message; InsertSMS.GetStudentByID reads table 1 only):
+    --   GetDataForMessageSendingONAdmission (ShortCode, AdmissionID) table 0 the template and the gateway in force
+    --             (mstSmsAPI, newest row): MessageMatter, peid, templateid, TemplateName, NewAdmSMS, Url, WhatsappUrl (its
+    --             BalanceURL), TokenID (SENDERID), CountryCode, WhatsappType; table 1 the admission: AdmnNo, Class
+    --   GetDataForMessageSendingONAdmissionEmail (ShortCode, AdmissionID) table 0: ENewAdmSMS ('Yes': e-mailed),
+    --             MessageMatter, Emailid, Emailpassword, TokenID, the student's SEmailAddress; table 1: AdmnNo, Class
+    ELSEIF Identity IN ('GetDataForMessageSendingONAdmission', 'GetDataForMessageSendingONAdmissionEmail') THEN
+        SELECT t.MessageMatter, t.PID AS peid, t.TID AS templateid, t.MessageName AS TemplateName, x.NewAdmSMS,
+               x.ENewAdmSMS, x.URL AS Url, x.BalanceURL AS WhatsappUrl, x.SENDERID AS TokenID, x.CountryCode,
+               x.WhatsappType, x.Emailid, x.Emailpassword,
+               (SELECT a.SEmailAddress FROM tblAdmission a WHERE a.ID = AdmissionID) AS SEmailAddress
+        FROM mstMessageTemplate t
+        JOIN (SELECT s.NewAdmSMS, s.ENewAdmSMS, s.URL, s.BalanceURL, s.SENDERID, s.CountryCode, s.WhatsappType, s.Emailid,
+                     s.Emailpassword
+              FROM mstSmsAPI s ORDER BY s.ID DESC LIMIT 1) x
+        WHERE t.ShortCode = ShortCode
+        ORDER BY t.ID DESC
+        LIMIT 1;
+        SELECT a.AdmissionNo AS AdmnNo, c.Class
+        FROM tblAdmission a
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        WHERE a.ID = AdmissionID;
     END IF;
 END //
 DELIMITER ;

@@ -37,6 +37,14 @@ BEGIN
         SELECT vAdm, COALESCE((SELECT MAX(d.DocNo) FROM tblAdmissionDocument d WHERE d.AdmissionID = vAdm), 0) + 1, DPhoto
         FROM (SELECT 1 AS One) x
         WHERE vAdm IS NOT NULL;
+    -- BindDocImages (AdmissionNo) the documents handed in for the admissions of that number (033_xStudent
+    -- Student_Admission's document list): ID, DocNo, DPhoto (tblAdmissionDocument)
+    ELSEIF Identity = 'BindDocImages' THEN
+        SELECT d.ID, d.DocNo, d.DPhoto
+        FROM tblAdmissionDocument d
+        JOIN tblAdmission a ON a.ID = d.AdmissionID
+        WHERE a.AdmissionNo = TRIM(AdmissionNo)
+        ORDER BY d.DocNo, d.ID;
     END IF;
 END //
 DELIMITER ;

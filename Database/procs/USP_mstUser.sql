@@ -8,6 +8,7 @@ DELIMITER //
 --   gridBind        (PageNumber, UserType2 = 'Admin' / 'User' ('0' or empty: both), RoleID ('0' or empty: any),
 --                   UserName (part of it), Active 'true' / 'false') the users, ten a page: ID, EmpID, UserName,
 --                   UserType, Role, EmpFullName, Active, Count (all that match)
+--   Search          (PageNumber, UserName (part of it)) the users, active or not, as gridBind lists them
 --   Insert          (EmpID, UserName, Pswd, UserType, RoleID ('0': none), Active, FrontDesk, Result, Library, Payroll,
 --                   Attendance, Inventory, TimeTable (1/0: the modules the user may open), BranchIDs (comma list))
 --                   adds the employee's user; nothing when the user name is taken or the employee has a user
@@ -75,6 +76,16 @@ BEGIN
           AND (NULLIF(NULLIF(RoleID, ''), '0') IS NULL OR u.RoleID = RoleID)
           AND (NULLIF(UserName, '') IS NULL OR u.UserName LIKE CONCAT('%', UserName, '%'))
           AND u.Active = (COALESCE(Active, 'true') = 'true')
+        ORDER BY u.UserName, u.ID
+        LIMIT 10 OFFSET vOffset;
+
+    ELSEIF Identity = 'Search' THEN
+        SELECT u.ID, u.EmpID, u.UserName, u.UserType, r.FullName AS Role, e.EmpFullName, u.Active,
+               COUNT(*) OVER () AS Count
+        FROM mstUser u
+        LEFT JOIN mstEmployee e ON e.ID = u.EmpID
+        LEFT JOIN mstMasters r ON r.ID = u.RoleID
+        WHERE NULLIF(UserName, '') IS NULL OR u.UserName LIKE CONCAT('%', UserName, '%')
         ORDER BY u.UserName, u.ID
         LIMIT 10 OFFSET vOffset;
 

@@ -640,7 +640,7 @@ BEGIN
     --   GridBindCertificate (ID = the admission) / GetCertificateData (ID = the certificate): ID, CertificateNo,
     --              AdmissionCategory, IssueDate, ValidTill, ReceivedDate, AnnualIncome, Remarks, DocUrl, OrderCount
     --   GetAdmissionCategoryData (ID = mstMasters 'AdmissionCategory') IsRequired (1: a certificate is needed: the
-    --              category's ShortName 'Y', 'Yes' or '1'), Validfor (its validity in months: FYID, 0 when none)
+    --              FY '1' as Masters_AdmissionCategory saves it, or ShortName 'Y', 'Yes', '1'), Validfor (its validity in months: FYID, 0 when none)
     --   BindStudentGroup (FY, BranchID, ClassID, SectionID, GroupID) the class-section's current students: AdmissionID,
     --              AdmissionNo, StudentName, FatherName, RollNo, IsOptional (in the group); DeleteGroup (FY, GroupID,
     --              ClassID, SectionID) takes them out of the group; InsertGroup (FY, FYID, GroupID, AdmissionID, ClassID,
@@ -700,7 +700,7 @@ BEGIN
             FROM tblAdmission a
             LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
             WHERE a.ID = vID;
-            SELECT m.ID, m.FullName, FIND_IN_SET(m.ID, REPLACE(a.DocumentID, ' ', '')) > 0 AS IsChecked
+            SELECT m.ID, m.FullName, COALESCE(FIND_IN_SET(m.ID, REPLACE(a.DocumentID, ' ', '')) > 0, 0) AS IsChecked
             FROM mstMasters m
             LEFT JOIN tblAdmission a ON a.ID = vID
             WHERE m.TableName = 'AdmissionDocument'
@@ -717,12 +717,12 @@ BEGIN
             ORDER BY f.FY, f.ID
             LIMIT 1;
             SELECT m.seq AS ID, DATE_FORMAT(MAKEDATE(2000, 1) + INTERVAL (m.seq - 1) MONTH, '%M') AS MonthName,
-                   FIND_IN_SET(m.seq, REPLACE(a.TransportMonthID, ' ', '')) > 0 AS IsChecked,
-                   FIND_IN_SET(m.seq, REPLACE(a.TransportMonthID, ' ', '')) > 0 AS Selected
+                   COALESCE(FIND_IN_SET(m.seq, REPLACE(a.TransportMonthID, ' ', '')) > 0, 0) AS IsChecked,
+                   COALESCE(FIND_IN_SET(m.seq, REPLACE(a.TransportMonthID, ' ', '')) > 0, 0) AS Selected
             FROM seq_1_to_12 m
             LEFT JOIN tblAdmission a ON a.ID = vID
             ORDER BY (m.seq + 8) % 12;
-            SELECT m.ID, m.FullName, FIND_IN_SET(m.ID, REPLACE(a.Disablityid, ' ', '')) > 0 AS IsChecked
+            SELECT m.ID, m.FullName, COALESCE(FIND_IN_SET(m.ID, REPLACE(a.Disablityid, ' ', '')) > 0, 0) AS IsChecked
             FROM mstMasters m
             LEFT JOIN tblAdmission a ON a.ID = vID
             WHERE m.TableName = 'Disability'
@@ -857,7 +857,7 @@ BEGIN
         ORDER BY t.ID;
 
     ELSEIF Identity = 'GetAdmissionCategoryData' THEN
-        SELECT IF(m.ShortName IN ('Y', 'Yes', '1'), 1, 0) AS IsRequired, COALESCE(m.FYID, 0) AS Validfor
+        SELECT IF(m.FY = '1' OR m.ShortName IN ('Y', 'Yes', '1'), 1, 0) AS IsRequired, COALESCE(m.FYID, 0) AS Validfor
         FROM mstMasters m
         WHERE m.ID = ID AND m.TableName = 'AdmissionCategory';
 

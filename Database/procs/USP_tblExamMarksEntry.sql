@@ -96,6 +96,33 @@ BEGIN
         DELETE FROM tblExamMarksEntry
         WHERE tblExamMarksEntry.FY = FY AND tblExamMarksEntry.AdmissionID = AdmissionID
           AND tblExamMarksEntry.SubjectID = SubjectID AND tblExamMarksEntry.UnitID = UnitID;
+    -- 033_xStudent Student_StudentAttendance (UserId = the signed-in user's EmpID; an Admin user gets every one):
+    --   BindClassAtt (FY, BranchID, UserId) the branch's classes the user teaches (mstExamTeacherSubject): ID, Class
+    --   BindSectionAtt (FY, BranchID, ClassID, UserId) the class's sections the user teaches: ID, Section
+    --   BindAttSubject (Fy, ClassID, SectionID, UserId) the subjects the user teaches the class-section: SubjectID,
+    --                SubjectName (an Admin: every subject taught to it)
+    ELSEIF Identity = 'BindClassAtt' THEN
+        SELECT c.ID, c.Class
+        FROM mstClass c
+        WHERE (NULLIF(BranchID, '') IS NULL OR c.BranchID IS NULL OR c.BranchID = BranchID)
+          AND (EXISTS (SELECT 1 FROM mstUser u WHERE u.EmpID = UserId AND u.UserType = 'Admin')
+               OR EXISTS (SELECT 1 FROM mstExamTeacherSubject ts WHERE ts.FY = FY AND ts.EmpID = UserId AND ts.ClassID = c.ID))
+        ORDER BY c.OrderID, c.ID;
+    ELSEIF Identity = 'BindSectionAtt' THEN
+        SELECT s.ID, s.FullName AS Section
+        FROM mstMasters s
+        WHERE s.TableName = 'Section'
+          AND (EXISTS (SELECT 1 FROM mstUser u WHERE u.EmpID = UserId AND u.UserType = 'Admin')
+               OR EXISTS (SELECT 1 FROM mstExamTeacherSubject ts
+                          WHERE ts.FY = FY AND ts.EmpID = UserId AND ts.ClassID = ClassID AND ts.SectionID = s.ID))
+        ORDER BY s.FullName, s.ID;
+    ELSEIF Identity = 'BindAttSubject' THEN
+        SELECT DISTINCT sb.ID AS SubjectID, sb.SubjectName
+        FROM mstExamTeacherSubject ts
+        JOIN mstExamSubject sb ON sb.ID = ts.SubjectID
+        WHERE ts.FY = FY AND ts.ClassID = ClassID AND ts.SectionID = SectionID
+          AND (ts.EmpID = UserId OR EXISTS (SELECT 1 FROM mstUser u WHERE u.EmpID = UserId AND u.UserType = 'Admin'))
+        ORDER BY sb.SubjectName;
     END IF;
 END //
 DELIMITER ;

@@ -167,6 +167,17 @@ BEGIN
         UPDATE tblFee f
         SET f.Cancel = TRUE, f.CancelUserID = NULLIF(CancelUserID, ''), f.CancelDate = NOW()
         WHERE f.ID = ID AND f.Cancel = FALSE AND vLater = 0;
+    -- GridFeesHistory (FY, BranchID, AdmissionNo) the year's receipts of the admission of that number (033_xStudent
+    -- Student_Admission's history): ReceiptNo, ReceiptDate (dd/MM/yyyy), FeeType, Months, TotalAmount, PaidAmount,
+    -- DueAmount, PayMode
+    ELSEIF Identity = 'GridFeesHistory' THEN
+        SELECT f.ReceiptNo, DATE_FORMAT(f.ReceiptDate, '%d/%m/%Y') AS ReceiptDate, f.FeeType, f.Months,
+               f.TotalAmount, f.PaidAmount, f.DueAmount, f.PayMode
+        FROM tblFee f
+        JOIN tblAdmission a ON a.ID = f.AdmissionID
+        WHERE f.FY = FY AND a.AdmissionNo = TRIM(AdmissionNo) AND f.Cancel = FALSE
+          AND (NULLIF(BranchID, '') IS NULL OR a.BranchID = BranchID)
+        ORDER BY f.ReceiptDate, f.ID;
     END IF;
 END //
 DELIMITER ;

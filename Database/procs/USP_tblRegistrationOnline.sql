@@ -5,6 +5,8 @@ DELIMITER //
 --   GetFY / Getfy          the year open for registration (the newest financial year): FY
 --   BindBranch             the branches: ID, FullName
 --   mstBindClassReg        (BranchID) the branch's classes (all when no branch): ID, Class
+--   mstBindStream          (ClassType) the streams (mstMasters 'Stream'): ID, FullName
+--   BindRegClass           (ClassType = a class's ID) the classes of that class's branch and class group: ID, Class
 --   GetREGISTRATIONamount  (BranchID, fy = the year's ID or text) the registration fee of the branch for that year:
 --                          RegistrationCharge (0 when none is set)
 --   Insert                 (FY, BranchID, SFirstName, SLastName, StudentName, Gender, DOB dd/MM/yyyy, CategoryID, ClassID,
@@ -15,6 +17,13 @@ DELIMITER //
 --                          Address, CityID, StateID, PinCode, SAadharNo, Fsalute, FatherName, FMobileNo, FEmailAddress,
 --                          FAadharNo, FatherEmp / MotherEmp ('True' / 'False'), Msalute, MotherName, MMobileNo,
 --                          MEmailAddress, MAadharNo and RegnCharge, which it keeps too
+--                          (and the online registration with documents, Student/OnlineReg2.aspx: Distance, FOccupation,
+--                          MOccupation, PAddress, PState, PCity, PPin, SPhotoUrl, FPhotoUrl, MPhotoUrl, GPhotoUrl, D1url ..
+--                          D13url)
+--                          (and the online registration with qualifications, OnlineReg.aspx: FDesignation,
+--                          MDesignation, StreamID, ClasssID, AdmitSectionID, Transport, Area, Hostel, SMSALERT, the 10th /
+--                          12th / diploma / graduation / other qualification fields (S10th..., S12th..., Dpl..., GR..., OT...),
+--                          their marking schemes, AfterTenQualification, DiplomaResultStatus or TwelveResultStatus)
 --   GridBind               (FY, BranchID, PageNumber, search = part of the name, the registration no. or a mobile) the
 --                          year's registrations, ten a page: ID, RegnNo, RegDate (dd/MM/yyyy), StudentName, FatherName,
 --                          Class, ContactNo, FMobileNo, count (all that match)
@@ -175,6 +184,21 @@ BEGIN
         WHERE NULLIF(BranchID, '') IS NULL OR c.BranchID = BranchID
         ORDER BY c.OrderID, c.ID;
 
+    ELSEIF Identity = 'mstBindStream' THEN
+        -- (ClassType = the class chosen) the streams (mstMasters 'Stream') a registration can take.
+        SELECT m.ID, m.FullName
+        FROM mstMasters m
+        WHERE m.TableName = 'Stream'
+        ORDER BY m.FullName, m.ID;
+
+    ELSEIF Identity = 'BindRegClass' THEN
+        -- (ClassType = the class chosen) the classes of its branch and class group, to apply for.
+        SELECT c.ID, c.Class
+        FROM mstClass c
+        JOIN mstClass k ON k.ID = ClassType
+        WHERE c.BranchID <=> k.BranchID AND c.ClassGroupID <=> k.ClassGroupID
+        ORDER BY c.OrderID, c.ID;
+
     ELSEIF Identity = 'GetREGISTRATIONamount' THEN
         SELECT COALESCE((SELECT s.RegistrationCharge
                          FROM mstBranchFYSetting s
@@ -195,14 +219,43 @@ BEGIN
                                          CategoryID, ClassID, AdmissionCategoryID, BloodGroupID, ContactNo, SEmailAddreses,
                                          ReligionID, SingleParent, Address, CityID, StateID, PinCode, SAadharNo, Fsalute,
                                          FatherName, FMobileNo, FEmailAddress, FAadharNo, ISFatherEmployee, Msalute,
-                                         MotherName, MMobileNo, MEmailAddress, MAadharNo, ISMotherEmployee, RegnCharge)
+                                         MotherName, MMobileNo, MEmailAddress, MAadharNo, ISMotherEmployee, RegnCharge,
+                                         Distance, FOccupation, MOccupation, PAddress, PState, PCity, PPin, SPhotoUrl,
+                                         FPhotoUrl, MPhotoUrl, GPhotoUrl, D1url, D2url, D3url, D4url, D5url, D6url, D7url,
+                                         D8url, D9url, D10url, D11url, D12url, D13url,
+                                         FDesignation, MDesignation, StreamID, ClasssID, AdmitSectionID, Transport,
+                                         Area, Hostel, SMSALERT, S10thSchool, S10thBoard, S10thRollNo, S10thDegree,
+                                         S10thYearOfPass, S10thTotalMarks, S10thMarksObtained, S10thPercentageCGPA,
+                                         S10thResultStatus, S10thCountry, S10thMarkingScheme, S12thSchool, S12thBoard,
+                                         S12thRollNo, S12thDegree, S12thYearOfP, S12thTotalMarks, S12thMarksObtain,
+                                         S12thCGPA, S12thResultSta, S12thCountry, S12thMarkingScheme, Diploma,
+                                         Dplboard, DplRollN, DplDegree, DplYop, DplTotalM, DplMarksOb, DplCgpa,
+                                         DplResultSta, DplCountry, DpMarkingScheme, GRCollege, GrBoard, GRRollN,
+                                         GRDegree, GRYearop, GRTotalM, GRMarksObt, GrCGPA, ResultS, GRCountry,
+                                         GrMarkingScheme, OTSchool, OTBoard, OTRollN, OTDegree, OTYearOP,
+                                         OTTotalMarks, OTMarksObt, OTCGPA, OTResultS, OTCountry, OTMarkingScheme,
+                                         AfterTenQualification, DiplomaResultStatus, TwelveResultStatus)
             VALUES (FY, NULLIF(BranchID, ''), vRegnNo, CURDATE(), StudentName, SFirstName, SLastName, Gender,
                     STR_TO_DATE(DOB, '%d/%m/%Y'), NULLIF(CategoryID, '0'), NULLIF(ClassID, '0'),
                     NULLIF(AdmissionCategoryID, '0'), NULLIF(BloodGroupID, '0'), ContactNo, SEmailAddreses,
                     NULLIF(ReligionID, '0'), SingleParent, Address, NULLIF(CityID, '0'), NULLIF(StateID, '0'), PinCode,
                     SAadharNo, NULLIF(Fsalute, '0'), FatherName, FMobileNo, FEmailAddress, FAadharNo,
                     IF(FatherEmp IS NULL, NULL, FatherEmp = 'True'), NULLIF(Msalute, '0'), MotherName, MMobileNo,
-                    MEmailAddress, MAadharNo, IF(MotherEmp IS NULL, NULL, MotherEmp = 'True'), NULLIF(RegnCharge, ''));
+                    MEmailAddress, MAadharNo, IF(MotherEmp IS NULL, NULL, MotherEmp = 'True'), NULLIF(RegnCharge, ''),
+                    Distance, NULLIF(FOccupation, '0'), NULLIF(MOccupation, '0'), PAddress, NULLIF(PState, '0'),
+                    NULLIF(PCity, '0'), PPin, SPhotoUrl, FPhotoUrl, MPhotoUrl, GPhotoUrl, D1url, D2url, D3url, D4url,
+                    D5url, D6url, D7url, D8url, D9url, D10url, D11url, D12url, D13url,
+                    NULLIF(FDesignation, '0'), NULLIF(MDesignation, '0'), NULLIF(StreamID, '0'),
+                    NULLIF(ClasssID, '0'), NULLIF(AdmitSectionID, '0'), Transport, NULLIF(Area, '0'), Hostel,
+                    SMSALERT, S10thSchool, S10thBoard, S10thRollNo, S10thDegree, S10thYearOfPass, S10thTotalMarks,
+                    S10thMarksObtained, S10thPercentageCGPA, S10thResultStatus, S10thCountry, S10thMarkingScheme,
+                    S12thSchool, S12thBoard, S12thRollNo, S12thDegree, S12thYearOfP, S12thTotalMarks,
+                    S12thMarksObtain, S12thCGPA, S12thResultSta, S12thCountry, S12thMarkingScheme, Diploma, Dplboard,
+                    DplRollN, DplDegree, DplYop, DplTotalM, DplMarksOb, DplCgpa, DplResultSta, DplCountry,
+                    DpMarkingScheme, GRCollege, GrBoard, GRRollN, GRDegree, GRYearop, GRTotalM, GRMarksObt, GrCGPA,
+                    ResultS, GRCountry, GrMarkingScheme, OTSchool, OTBoard, OTRollN, OTDegree, OTYearOP, OTTotalMarks,
+                    OTMarksObt, OTCGPA, OTResultS, OTCountry, OTMarkingScheme, AfterTenQualification,
+                    DiplomaResultStatus, TwelveResultStatus);
             SELECT vRegnNo AS RegnNo;
         END IF;
 
@@ -247,6 +300,29 @@ BEGIN
 
     ELSEIF Identity = 'Delete' THEN
         DELETE FROM tblRegistration WHERE tblRegistration.ID = ID;
+    -- GetDataForAdmission (FY, RegNo) the year's registration of that number for the admission form (033_xStudent
+    -- Student_Admission's fetch): SFirstName, SLastName, Address, FY, StreamID, BranchID, AdmitClassID, AdmitSectionID,
+    -- Gender, DOB (dd/MM/yyyy), the parents, mobiles and e-mails, ReligionID, CategoryID, ContactNo, PinCode, SingleParent,
+    -- CityID, StateID, PPin, BloodGroupID, AdmissioncategoryID, SMSALERT, SAadharNo, SEmailAddreses, FOccupation,
+    -- FDesignation, MOccupation, MDesignation, Classgroupid (the class's group), TransportMode, TransportArea,
+    -- ISFatherEmployee, ISMotherEmployee (IDs not given: 0)
+    ELSEIF Identity = 'GetDataForAdmission' THEN
+        SELECT r.SFirstName, r.SLastName, r.Address, r.FY, COALESCE(r.StreamID, 0) AS StreamID, r.BranchID,
+               COALESCE(r.ClassID, r.ClasssID, 0) AS AdmitClassID, COALESCE(r.AdmitSectionID, 0) AS AdmitSectionID,
+               r.Gender, DATE_FORMAT(r.DOB, '%d/%m/%Y') AS DOB, r.FatherName, r.MotherName, r.FMobileNo, r.MMobileNo,
+               COALESCE(r.ReligionID, 0) AS ReligionID, COALESCE(r.CategoryID, 0) AS CategoryID, r.ContactNo, r.PinCode,
+               COALESCE(r.SingleParent, 'No') AS SingleParent, COALESCE(r.CityID, 0) AS CityID, COALESCE(r.StateID, 0) AS StateID,
+               r.PPin, COALESCE(r.BloodGroupID, 0) AS BloodGroupID, COALESCE(r.AdmissionCategoryID, 0) AS AdmissioncategoryID,
+               r.FEmailAddress, r.SMSALERT, r.MEmailAddress, r.SAadharNo, r.SEmailAddreses,
+               COALESCE(NULLIF(r.FOccupation, ''), 0) AS FOccupation, COALESCE(NULLIF(r.FDesignation, ''), 0) AS FDesignation,
+               COALESCE(NULLIF(r.MOccupation, ''), 0) AS MOccupation, COALESCE(NULLIF(r.MDesignation, ''), 0) AS MDesignation,
+               COALESCE(c.ClassGroupID, 0) AS Classgroupid, IF(COALESCE(r.Transport, '') IN ('', 'No', '0'), 'Own', 'School') AS TransportMode,
+               COALESCE(NULLIF(r.Area, ''), 0) AS TransportArea, r.ISFatherEmployee, r.ISMotherEmployee
+        FROM tblRegistration r
+        LEFT JOIN mstClass c ON c.ID = COALESCE(r.ClassID, r.ClasssID)
+        WHERE r.FY = FY AND r.RegnNo = TRIM(RegNo)
+        ORDER BY r.ID DESC
+        LIMIT 1;
     END IF;
 END //
 DELIMITER ;

@@ -70,8 +70,10 @@ BEGIN
         LIMIT 1;
 
     ELSEIF Identity = 'InsertHomeWork' THEN
-        INSERT INTO tblHomeWork (FY, ClassID, SectionID, Date, HomeWork, Type, Subject, UserID)
-        SELECT FY, ClassID, SectionID, STR_TO_DATE(Date, '%d/%m/%Y'), HomeWork, Type, Subject, UserID
+        -- Att1, IP2..IP5 (the pictures' FTP paths) and VP1 (a video's path): SchoolOnline_Gallery.
+        INSERT INTO tblHomeWork (FY, ClassID, SectionID, Date, HomeWork, Type, Subject, UserID, Att1, IP2, IP3, IP4, IP5, VP1)
+        SELECT FY, ClassID, SectionID, STR_TO_DATE(Date, '%d/%m/%Y'), HomeWork, Type, Subject, UserID, NULLIF(Att1, ''),
+               NULLIF(IP2, ''), NULLIF(IP3, ''), NULLIF(IP4, ''), NULLIF(IP5, ''), NULLIF(VP1, '')
         FROM DUAL
         WHERE NOT EXISTS (SELECT 1 FROM tblHomeWork h
                           WHERE h.FY = FY AND h.ClassID = ClassID AND h.SectionID = SectionID
@@ -249,6 +251,40 @@ BEGIN
         LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
         LEFT JOIN mstMasters st ON st.ID = a.StreamID
         WHERE g.ID = ID AND g.GPRCANType = GPRCANType;
+    -- The school's gallery (SchoolOnline_Gallery; tblHomeWork rows of Type 'GALLERY', posted with InsertHomeWork):
+    --   inserttemp (docname) keeps a picture just uploaded (its FTP path) until the gallery is saved;
+    --   tempdata   the pictures kept: DocName (first column);  tempdelete forgets them
+    --   Bindgallerynew (PageNumber[, HomeWork = part of the title, Date dd/MM/yyyy]) the gallery, 10 a page: ID, Date,
+    --              Subject, HomeWork, Type, Pictures (how many), Attachment (the first picture's path,
+    --              '/Media/Others/noimage.png' when none), VP1, count
+    --   DeleteGallery (ID) removes a gallery entry (no row for anything else)
+    ELSEIF Identity = 'inserttemp' THEN
+        INSERT INTO tblTempUpload (DocName) VALUES (docname);
+
+    ELSEIF Identity = 'tempdata' THEN
+        SELECT t.DocName FROM tblTempUpload t ORDER BY t.ID;
+
+    ELSEIF Identity = 'tempdelete' THEN
+        DELETE FROM tblTempUpload;
+
+    ELSEIF Identity = 'Bindgallerynew' THEN
+        BEGIN
+            DECLARE vOffset INT DEFAULT (GREATEST(COALESCE(PageNumber, 1), 1) - 1) * 10;
+            SELECT h.ID, DATE_FORMAT(h.Date, '%d/%m/%Y') AS Date, h.Subject, h.HomeWork, h.Type,
+                   (h.Att1 IS NOT NULL) + (h.IP2 IS NOT NULL) + (h.IP3 IS NOT NULL) + (h.IP4 IS NOT NULL)
+                   + (h.IP5 IS NOT NULL) AS Pictures,
+                   COALESCE(NULLIF(h.Att1, ''), '/Media/Others/noimage.png') AS Attachment, h.VP1,
+                   COUNT(*) OVER () AS count
+            FROM tblHomeWork h
+            WHERE h.Type = 'GALLERY'
+              AND (NULLIF(HomeWork, '') IS NULL OR h.HomeWork LIKE CONCAT('%', HomeWork, '%'))
+              AND (NULLIF(Date, '') IS NULL OR h.Date = STR_TO_DATE(Date, '%d/%m/%Y'))
+            ORDER BY h.Date DESC, h.ID DESC
+            LIMIT 10 OFFSET vOffset;
+        END;
+
+    ELSEIF Identity = 'DeleteGallery' THEN
+        DELETE FROM tblHomeWork WHERE tblHomeWork.ID = ID AND tblHomeWork.Type = 'GALLERY';
     END IF;
 END //
 DELIMITER ;

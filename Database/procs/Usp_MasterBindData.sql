@@ -15,7 +15,7 @@ DELIMITER //
 --   mstBindSymbol    the attendance symbols: ID, ShortCode (the symbol's code), Description
 --   mstBindDD        (TableName[, droppick]) the masters kept under TableName (droppick: only those whose
 --                    ShortName is it, e.g. a route's pick/drop mode): ID, ShortName, FullName
---   mstBindClass     (BranchID) the branch's classes: ID, Class
+--   mstBindClass     (BranchID) the branch's classes: ID, Class (BindClass: the same)
 --   SectionClassWise (ClassID, FY) the sections the class has in the year (its students' and class teachers'):
 --                    ID, Section
 --   BindSubjectTitle the exam subjects (not indicators): ID, SubjectName (BindSubjectDatesheet: the same)
@@ -180,6 +180,14 @@ BEGIN
           AND (NULLIF(droppick, '') IS NULL OR m.ShortName = droppick)
         ORDER BY m.FullName, m.ID;
 
+    ELSEIF Identity = 'BindSection' THEN
+        -- (BranchID) the sections (mstMasters 'Section') of the branch or of none (OnlineReg.aspx): ID, FullName.
+        SELECT m.ID, m.FullName
+        FROM mstMasters m
+        WHERE m.TableName = 'Section'
+          AND (NULLIF(BranchID, '') IS NULL OR m.BranchID IS NULL OR m.BranchID = BranchID)
+        ORDER BY m.FullName, m.ID;
+
     ELSEIF Identity = 'SectionClassWise' THEN
         SELECT s.ID, s.FullName AS Section
         FROM mstMasters s
@@ -190,7 +198,8 @@ BEGIN
                           WHERE ct.SectionID = s.ID AND ct.ClassID = ClassID AND ct.FY = FY))
         ORDER BY s.FullName, s.ID;
 
-    ELSEIF Identity = 'mstBindClass' THEN
+    ELSEIF Identity IN ('mstBindClass', 'BindClass') THEN
+        -- BindClass (no branch: every class; SchoolOnline online tests and their questions).
         SELECT c.ID, c.Class
         FROM mstClass c
         WHERE NULLIF(BranchID, '') IS NULL OR c.BranchID = BranchID

@@ -11,7 +11,7 @@ CREATE PROCEDURE Usp_ParentLive(
 )
 BEGIN
     IF Identity = 'LiveClass' THEN
-        SELECT l.ID, s.SubjectName AS Subject, l.Topic, DATE_FORMAT(l.LiveDate, '%d/%m/%Y') AS LiveDate, l.LiveTime,
+        SELECT l.ID, COALESCE(s.SubjectName, l.SubjectName) AS Subject, l.Topic, DATE_FORMAT(l.LiveDate, '%d/%m/%Y') AS LiveDate, l.LiveTime,
                l.MeetingLink
         FROM tblLiveClass l
         LEFT JOIN mstExamSubject s ON s.ID = l.SubjectID

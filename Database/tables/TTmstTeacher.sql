@@ -9,5 +9,8 @@ CREATE TABLE TTmstTeacher (
     ClassTeacher INT NOT NULL DEFAULT 0,
     ClassID INT NULL,
     SectionID INT NULL,
-    SubjectID INT NULL
+    SubjectID INT NULL,
+    -- Whether the teacher takes substitute periods (TimeTable_Substitute) and at most how many a month.
+    IsSubstitution INT NOT NULL DEFAULT 0,
+    LimitSubstitution INT NULL
 );

@@ -8,6 +8,8 @@ CREATE TABLE mstMasters (
     BranchID INT NULL,
     FY VARCHAR(20) NULL,
     FYID INT NULL,
+    -- Admission categories (TableName 'AdmissionCategory', UPS_tblAdmissionCategory) keep in FY whether a certificate
+    -- is needed ('1'/'0') and in FYID its validity in months.
     -- The state (TableName 'State') a city (TableName 'City') lies in (Usp_MasterBindData mstBindDDStateWise).
     StateID INT NULL,
     KEY IX_mstMasters_TableName (TableName)

@@ -17,5 +17,12 @@ CREATE TABLE tblHomeWork (
     Att1 VARCHAR(500) NULL,
     MaxMarks VARCHAR(20) NULL,
     Mode VARCHAR(50) NULL,
-    Submissiondate DATE NULL
+    Submissiondate DATE NULL,
+    -- The school's gallery (Type 'GALLERY', SchoolOnline_Gallery): the second to fifth pictures' FTP paths (Att1
+    -- holds the first) and a video's path.
+    IP2 VARCHAR(500) NULL,
+    IP3 VARCHAR(500) NULL,
+    IP4 VARCHAR(500) NULL,
+    IP5 VARCHAR(500) NULL,
+    VP1 VARCHAR(500) NULL
 );

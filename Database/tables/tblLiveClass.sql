@@ -9,5 +9,10 @@ CREATE TABLE tblLiveClass (
     LiveDate DATE NULL,
     LiveTime VARCHAR(50) NULL,
     MeetingLink VARCHAR(500) NULL,
-    EmpID INT NULL
+    EmpID INT NULL,
+    -- SchoolOnline_LiveClass (USP_LiveClass): the year, the subject as typed (Usp_ParentLive shows it when no
+    -- SubjectID is set) and who set the class.
+    FY VARCHAR(20) NULL,
+    SubjectName VARCHAR(200) NULL,
+    UserID INT NULL
 );

@@ -1,0 +1,318 @@
+using System;
+using MySqlConnector;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>Test data of the 004_part tests: each test makes its own rows and removes them.</summary>
+static class Part004Db
+{
+    public const string FY = "2025-2026";
+    static string Cs => $"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms";
+
+    public static object Scalar(string sql, params (string, object)[] values)
+    {
+        using var con = new MySqlConnection(Cs);
+        con.Open();
+        using var cmd = new MySqlCommand(sql, con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        return cmd.ExecuteScalar();
+    }
+
+    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
+
+    /// <summary>Runs an INSERT and returns the new row's id.</summary>
+    public static long Insert(string sql, params (string, object)[] values) => Count(sql + "; SELECT LAST_INSERT_ID();", values);
+
+    public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+    public static long Master(string table, string name) =>
+        Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES (@t, @n, @n)", ("@t", table), ("@n", name));
+
+    public static long Student(string admissionNo, long feeGroupId = 0) =>
+        Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, FeeGroupID) " +
+               "VALUES (@fy, 1, @no, CONCAT('Student ', @no), 'Father', NULLIF(@g, 0))",
+               ("@fy", FY), ("@no", admissionNo), ("@g", feeGroupId));
+
+    /// <summary>A receipt of the student paid by the cheque of the bank.</summary>
+    public static long ChequeReceipt(long admissionId, string receiptNo, string chequeNo, long bankId) =>
+        Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, " +
+               "PayMode, ChequeNo, BankID, CheqDate) VALUES (@fy, 1, @a, @r, CURDATE(), 'Regular', 'April', 1200, 1200, 'Cheque', @c, @b, CURDATE())",
+               ("@fy", FY), ("@a", admissionId), ("@r", receiptNo), ("@c", chequeNo), ("@b", bankId));
+
+    public static void RemoveStudent(long id)
+    {
+        Site.Sql("DELETE b FROM tblChequeBounce b JOIN tblFee f ON f.ID = b.FeeID WHERE f.AdmissionID = @a", ("@a", id));
+        Site.Sql("DELETE FROM tblFee WHERE AdmissionID = @a", ("@a", id));
+        Site.Sql("DELETE FROM mstFeeConcession WHERE AdmissionID = @a", ("@a", id));
+        Site.Sql("DELETE FROM tblAdmission WHERE ID = @a", ("@a", id));
+    }
+
+    public static void RemoveMaster(long id) => Site.Sql("DELETE FROM mstMasters WHERE ID = @i", ("@i", id));
+}
+
+public class Part004ChequeBounceTests
+{
+    [Fact]
+    public void SaveBouncesTheTickedReceiptsChequeAndListsIt()
+    {
+        string adm = Part004Db.Unique("P004B");
+        string cheque = Part004Db.Unique("CQ");
+        long bank = Part004Db.Master("Bank", Part004Db.Unique("P004 Bank "));
+        long reason = Part004Db.Master("ChqBounceReason", Part004Db.Unique("P004 Funds "));
+        long student = Part004Db.Student(adm);
+        long fee = Part004Db.ChequeReceipt(student, adm + "-R1", cheque, bank);
+        try
+        {
+            var site = Site.SignIn().Get("/Fees/CheqBounceDetail.aspx").Click("btnAddNew");
+            site.Set("ddlBank", bank.ToString()).Set("txtChequeNo", cheque).Event("txtChequeNo");
+            Assert.Contains(adm + "-R1", site.Html);
+            site.Set("ctl00$ContentPlaceHolder1$grdCheqGridBind$ctl02$chk", "on")
+                .Set("txtChequeBounceDate", "05/01/2026").Set("ddlChequeBounceReasonID", reason.ToString()).Click("btnSave");
+            Assert.Contains("Cheque Bounce Successfully", site.Html);
+            Assert.Equal(1L, Part004Db.Count("SELECT COUNT(*) FROM tblFee WHERE ID = @f AND ChequeBounce = TRUE AND Cancel = TRUE", ("@f", fee)));
+            Assert.Equal(1L, Part004Db.Count("SELECT COUNT(*) FROM tblChequeBounce WHERE FeeID = @f AND ChequeBounceReasonID = @r AND ChequeBounceDate = '2026-01-05'",
+                ("@f", fee), ("@r", reason)));
+
+            site.Set("txtSearchStudentName", adm).Click("imgbtnSearch");
+            Assert.Contains("Student " + adm, site.Html);
+            Assert.Contains("05/01/2026", site.Html);
+        }
+        finally
+        {
+            Part004Db.RemoveStudent(student);
+            Part004Db.RemoveMaster(bank);
+            Part004Db.RemoveMaster(reason);
+        }
+    }
+
+    [Fact]
+    public void SaveWithNoReceiptTickedBouncesNothing()
+    {
+        string adm = Part004Db.Unique("P004N");
+        string cheque = Part004Db.Unique("CQ");
+        long bank = Part004Db.Master("Bank", Part004Db.Unique("P004 Bank "));
+        long reason = Part004Db.Master("ChqBounceReason", Part004Db.Unique("P004 Funds "));
+        long student = Part004Db.Student(adm);
+        long fee = Part004Db.ChequeReceipt(student, adm + "-R1", cheque, bank);
+        try
+        {
+            var site = Site.SignIn().Get("/Fees/CheqBounceDetail.aspx").Click("btnAddNew");
+            site.Set("ddlBank", bank.ToString()).Set("txtChequeNo", cheque).Event("txtChequeNo");
+            site.Set("txtChequeBounceDate", "05/01/2026").Set("ddlChequeBounceReasonID", reason.ToString()).Click("btnSave");
+            Assert.Contains("Record Not Saved", site.Html);
+            Assert.Equal(0L, Part004Db.Count("SELECT COUNT(*) FROM tblFee WHERE ID = @f AND (ChequeBounce OR Cancel)", ("@f", fee)));
+            Assert.Equal(0L, Part004Db.Count("SELECT COUNT(*) FROM tblChequeBounce WHERE FeeID = @f", ("@f", fee)));
+        }
+        finally
+        {
+            Part004Db.RemoveStudent(student);
+            Part004Db.RemoveMaster(bank);
+            Part004Db.RemoveMaster(reason);
+        }
+    }
+
+    [Fact]
+    public void DeleteTakesTheBounceBackAndTheReceiptCountsAgain()
+    {
+        string adm = Part004Db.Unique("P004D");
+        long bank = Part004Db.Master("Bank", Part004Db.Unique("P004 Bank "));
+        long student = Part004Db.Student(adm);
+        long fee = Part004Db.ChequeReceipt(student, adm + "-R1", Part004Db.Unique("CQ"), bank);
+        Site.Sql("UPDATE tblFee SET ChequeBounce = TRUE, Cancel = TRUE WHERE ID = @f", ("@f", fee));
+        Site.Sql("INSERT INTO tblChequeBounce (FY, BranchID, FeeID, ReceiptNo, ChequeBounceDate) VALUES (@fy, 1, @f, @r, '2026-01-05')",
+            ("@fy", Part004Db.FY), ("@f", fee), ("@r", adm + "-R1"));
+        try
+        {
+            var site = Site.SignIn().Get("/Fees/CheqBounceDetail.aspx").Set("txtSearchStudentName", adm).Click("imgbtnSearch");
+            Assert.Contains("Student " + adm, site.Html);
+            site.Event("lnkDelete");
+            Assert.Contains("Record Deleted Successfully", site.Html);
+            Assert.Equal(0L, Part004Db.Count("SELECT COUNT(*) FROM tblChequeBounce WHERE FeeID = @f", ("@f", fee)));
+            Assert.Equal(1L, Part004Db.Count("SELECT COUNT(*) FROM tblFee WHERE ID = @f AND ChequeBounce = FALSE AND Cancel = FALSE", ("@f", fee)));
+        }
+        finally
+        {
+            Part004Db.RemoveStudent(student);
+            Part004Db.RemoveMaster(bank);
+        }
+    }
+}
+
+public class Part004FeeConcessionTests
+{
+    static long FeeHead(string name) =>
+        Part004Db.Insert("INSERT INTO mstFeeHeader (FeeHeaderName, FeeHeaderCode, BranchID, FY, OrderID) VALUES (@n, @n, 1, @fy, 1)",
+            ("@n", name), ("@fy", Part004Db.FY));
+
+    [Fact]
+    public void SaveKeepsACommonConcessionOfACategoryOnAFeeHead()
+    {
+        long category = Part004Db.Master("ConcCategory", Part004Db.Unique("P004 Staff Ward "));
+        long head = FeeHead(Part004Db.Unique("P004 Tuition "));
+        try
+        {
+            var site = Site.SignIn().Get("/Masters/FeeConcession.aspx").Click("btnAddNew");
+            site.Set("ddlBranch", "1").Set("ddlConcession", category.ToString()).Set("ddlHeader", head.ToString())
+                .Set("ddlAmountType", "1").Set("txtAmount", "500").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1L, Part004Db.Count("SELECT COUNT(*) FROM mstFeeConcession WHERE ConcCategoryID = @c AND FeeHeaderID = @h AND AdmissionID IS NULL " +
+                "AND FY = @fy AND BranchID = 1 AND ConcessionAmount = 500 AND ConcessionPercent = 0",
+                ("@c", category), ("@h", head), ("@fy", Part004Db.FY)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstFeeConcession WHERE ConcCategoryID = @c", ("@c", category));
+            Site.Sql("DELETE FROM mstFeeHeader WHERE ID = @h", ("@h", head));
+            Part004Db.RemoveMaster(category);
+        }
+    }
+
+    [Fact]
+    public void EditChangesACommonConcessionToAPercent()
+    {
+        long category = Part004Db.Master("ConcCategory", Part004Db.Unique("P004 Sibling "));
+        string headName = Part004Db.Unique("P004 Lab ");
+        long head = FeeHead(headName);
+        long id = Part004Db.Insert("INSERT INTO mstFeeConcession (FY, BranchID, ConcCategoryID, FeeHeaderID, ConcessionAmount, ConcessionPercent) " +
+            "VALUES (@fy, 1, @c, @h, 300, 0)", ("@fy", Part004Db.FY), ("@c", category), ("@h", head));
+        try
+        {
+            var site = Site.SignIn().Get("/Masters/FeeConcession.aspx").Set("ddlSearch", category.ToString()).Event("ddlSearch");
+            Assert.Contains(headName, site.Html);
+            site.Event("lnkEdit");
+            Assert.Contains("value=\"300\"", site.Html);
+            site.Set("ddlAmountType", "2").Set("txtAmount", "15").Click("btnSave");
+            Assert.Contains("Record Updated Seccessfully", site.Html);
+            Assert.Equal(1L, Part004Db.Count("SELECT COUNT(*) FROM mstFeeConcession WHERE ID = @i AND ConcessionPercent = 15 AND ConcessionAmount = 0", ("@i", id)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstFeeConcession WHERE ConcCategoryID = @c", ("@c", category));
+            Site.Sql("DELETE FROM mstFeeHeader WHERE ID = @h", ("@h", head));
+            Part004Db.RemoveMaster(category);
+        }
+    }
+
+    /// <summary>A student of a fee group whose structure has the head, found by admission no. in the student dialog.</summary>
+    static Site StudentDialog(string adm, out long group, out long head, out long student)
+    {
+        group = Part004Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID, FY) VALUES ('FeeGroup', 'G', @g, 1, @fy)",
+            ("@g", Part004Db.Unique("P004 Group ")), ("@fy", Part004Db.FY));
+        head = FeeHead(Part004Db.Unique("P004 Bus "));
+        Site.Sql("INSERT INTO mstFeeStructure (FY, BranchID, FeeGroupID, FeeHeaderID, MonthSemesterID, FeeAmount) VALUES (@fy, 1, @g, @h, 4, 1000), (@fy, 1, @g, @h, 5, 1000)",
+            ("@fy", Part004Db.FY), ("@g", group), ("@h", head));
+        student = Part004Db.Student(adm, group);
+        var site = Site.SignIn().Get("/Masters/FeeConcession.aspx").Pick("rbindividual").Event("rbindividual").Click("btnAddNew");
+        return site.Set("txtAdmissionNo", adm).Click("imgbtnSearchOneAdmission");
+    }
+
+    static void RemoveStudentDialog(long group, long head, long student, long category)
+    {
+        Part004Db.RemoveStudent(student);
+        Site.Sql("DELETE FROM mstFeeStructure WHERE FeeGroupID = @g", ("@g", group));
+        Site.Sql("DELETE FROM mstFeeHeader WHERE ID = @h", ("@h", head));
+        Part004Db.RemoveMaster(group);
+        Part004Db.RemoveMaster(category);
+    }
+
+    [Fact]
+    public void SaveStudentKeepsTheStudentsConcessionOnTheTickedHead()
+    {
+        string adm = Part004Db.Unique("P004S");
+        long category = Part004Db.Master("ConcCategory", Part004Db.Unique("P004 Merit "));
+        var site = StudentDialog(adm, out long group, out long head, out long student);
+        try
+        {
+            Assert.Contains("Student " + adm, site.Html);
+            site.Set("ctl00$ContentPlaceHolder1$Gridviewmonth$ctl02$ChkChild", "on").Set("Gridviewmonth$ctl02$txtAmount", "250")
+                .Set("ddlConcession1", category.ToString()).Set("ddlAmt", "1").Click("btnSaveStudent");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1L, Part004Db.Count("SELECT COUNT(*) FROM mstFeeConcession WHERE AdmissionID = @a AND ConcCategoryID = @c AND FeeHeaderID = @h AND ConcessionAmount = 250",
+                ("@a", student), ("@c", category), ("@h", head)));
+        }
+        finally
+        {
+            RemoveStudentDialog(group, head, student, category);
+        }
+    }
+
+    [Fact]
+    public void SaveStudentWithoutACategoryIsRefused()
+    {
+        string adm = Part004Db.Unique("P004C");
+        long category = Part004Db.Master("ConcCategory", Part004Db.Unique("P004 Merit "));
+        var site = StudentDialog(adm, out long group, out long head, out long student);
+        try
+        {
+            site.Set("ctl00$ContentPlaceHolder1$Gridviewmonth$ctl02$ChkChild", "on").Set("Gridviewmonth$ctl02$txtAmount", "250")
+                .Set("ddlConcession1", "0").Set("ddlAmt", "1").Click("btnSaveStudent");
+            Assert.Contains("Please Select Category", site.Html);
+            Assert.Equal(0L, Part004Db.Count("SELECT COUNT(*) FROM mstFeeConcession WHERE AdmissionID = @a", ("@a", student)));
+        }
+        finally
+        {
+            RemoveStudentDialog(group, head, student, category);
+        }
+    }
+}
+
+public class Part004CustomReportTests
+{
+    [Fact]
+    public void SaveKeepsTheBranchsReportFile()
+    {
+        string code = Part004Db.Unique("R");
+        try
+        {
+            var site = Site.SignIn().Get("/Masters/CustomReport.aspx").Click("btnAddNew");
+            site.Set("ddlBranch", "1").Set("txtCode", code).Set("txtName", "Leaving Certificate").Set("txtRptName", "TC_Format2.rpt").Click("btnSave");
+            Assert.Contains("Record Save Successfully", site.Html);
+            Assert.Equal(1L, Part004Db.Count("SELECT COUNT(*) FROM mstCustomReports WHERE ShortName = @c AND BranchID = 1 AND ReportName = 'Leaving Certificate' AND CRPName = 'TC_Format2.rpt'",
+                ("@c", code)));
+            Assert.Contains("TC_Format2.rpt", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstCustomReports WHERE ShortName = @c", ("@c", code));
+        }
+    }
+
+    [Fact]
+    public void EditChangesTheReportFile()
+    {
+        string code = Part004Db.Unique("R");
+        long id = Part004Db.Insert("INSERT INTO mstCustomReports (BranchID, ShortName, ReportName, CRPName) VALUES (1, @c, 'Admission Form', 'Adm1.rpt')", ("@c", code));
+        try
+        {
+            var site = Site.SignIn().Get("/Masters/CustomReport.aspx").Set("SerachtxtRcptChqNo", code).Click("ImgSearch");
+            Assert.Contains("Adm1.rpt", site.Html);
+            site.Event("lnkEdit");
+            Assert.Contains("value=\"Adm1.rpt\"", site.Html);
+            site.Set("txtRptName", "Adm2.rpt").Click("btnSave");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal("Adm2.rpt", Part004Db.Scalar("SELECT CRPName FROM mstCustomReports WHERE ID = @i", ("@i", id)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstCustomReports WHERE ID = @i", ("@i", id));
+        }
+    }
+
+    [Fact]
+    public void SaveWithoutACodeIsRefused()
+    {
+        string name = Part004Db.Unique("P004 Report ");
+        try
+        {
+            var site = Site.SignIn().Get("/Masters/CustomReport.aspx").Click("btnAddNew");
+            site.Set("ddlBranch", "1").Set("txtCode", "").Set("txtName", name).Set("txtRptName", "X.rpt").Click("btnSave");
+            Assert.Contains("Record Not Saved", site.Html);
+            Assert.Equal(0L, Part004Db.Count("SELECT COUNT(*) FROM mstCustomReports WHERE ReportName = @n", ("@n", name)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstCustomReports WHERE ReportName = @n", ("@n", name));
+        }
+    }
+}

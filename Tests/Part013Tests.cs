@@ -1,0 +1,190 @@
+using System;
+using System.Net;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+using Xunit;
+
+namespace Tests;
+
+static class Part013Db
+{
+    public static object Scalar(string sql, params (string, object)[] values)
+    {
+        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
+        con.Open();
+        using var cmd = new MySqlCommand(sql, con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        return cmd.ExecuteScalar();
+    }
+
+    public static long Insert(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
+
+    public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpper();
+
+    /// <summary>The newest financial year (the one the registration and sign-in pages take first).</summary>
+    public static string FirstYear() => Convert.ToString(Scalar("SELECT FY FROM mstFinancialYear ORDER BY FY DESC LIMIT 1"));
+
+    public static string Label(string html, string id) =>
+        WebUtility.HtmlDecode(Regex.Match(html, "id=\"[^\"]*" + id + "\"[^>]*>([^<]*)<").Groups[1].Value);
+}
+
+/// <summary>What the online registration form needs: the salutations it preselects ("Mr.", "Mrs."), a class of the
+/// first branch, an occupation and a state; and the first branch's registration fee for the year, set to the given
+/// charge for the test and put back after.</summary>
+sealed class Part013RegForm : IDisposable
+{
+    public readonly string FY = Part013Db.FirstYear();
+    public readonly long ClassID, Mr, Mrs, Occupation, State;
+    public readonly string First = Part013Db.Unique("P013F");
+    readonly object oldCharge;
+
+    public Part013RegForm(int charge)
+    {
+        Mr = Part013Db.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('Salute', 'Mr.')");
+        Mrs = Part013Db.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('Salute', 'Mrs.')");
+        Occupation = Part013Db.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('Occupation', @n)", ("@n", Part013Db.Unique("P013 Occupation ")));
+        State = Part013Db.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('State', @n)", ("@n", Part013Db.Unique("P013 State ")));
+        ClassID = Part013Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part013Db.Unique("P013 Class ")));
+        oldCharge = Part013Db.Scalar("SELECT RegistrationCharge FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", FY));
+        Site.Sql("INSERT INTO mstBranchFYSetting (BranchID, FY, RegistrationCharge) VALUES (1, @fy, @c) ON DUPLICATE KEY UPDATE RegistrationCharge = @c",
+            ("@fy", FY), ("@c", charge));
+    }
+
+    /// <summary>Opens the form and fills in a student (not yet sent).</summary>
+    public Site Fill()
+    {
+        return new Site().Get("/Student/OnlineReg2.aspx")
+            .Set("txtFirstName", First).Set("txtLastName", "Sharma").Pick("rbFemale").Set("txtDateOfBirth", "05/06/2018")
+            .Set("ddlClass", ClassID.ToString()).Set("txtContactNo", "9123401013").Set("txtdistanctinkm", "4.5")
+            .Set("txtPresentaddress", "P013 Present Road").Set("txtpaddress", "P013 Home Lane").Set("ddlpState", State.ToString())
+            .Set("txtPpincode", "110013").Set("txtFatherName", "P013 Father").Set("txtFatherMobNo", "9123401014")
+            .Set("ddlOccupation", Occupation.ToString()).Set("txtMotherName", "P013 Mother");
+    }
+
+    public string Name => First + " Sharma";
+
+    public void Dispose()
+    {
+        Site.Sql("DELETE FROM tblOnlineRegLog WHERE RegID IN (SELECT ID FROM tblRegistration WHERE StudentName = @n)", ("@n", Name));
+        Site.Sql("DELETE FROM tblRegistration WHERE StudentName = @n", ("@n", Name));
+        Site.Sql("DELETE FROM mstClass WHERE ID = @id", ("@id", ClassID));
+        Site.Sql("DELETE FROM mstMasters WHERE ID IN (@a, @b, @c, @d)", ("@a", Mr), ("@b", Mrs), ("@c", Occupation), ("@d", State));
+        if (oldCharge == null)
+            Site.Sql("DELETE FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", FY));
+        else
+            Site.Sql("UPDATE mstBranchFYSetting SET RegistrationCharge = @c WHERE BranchID = 1 AND FY = @fy", ("@c", oldCharge), ("@fy", FY));
+    }
+}
+
+public class Part013OnlineRegistrationTests
+{
+    [Fact]
+    public void OpensFromTheFrontDeskMenu()
+    {
+        var site = Site.SignIn().Get("/Dashboard.aspx");
+        Assert.Contains("href=\"Student/OnlineReg2.aspx\"", site.Html);
+    }
+
+    [Fact]
+    public void RegistersTheStudentWhenTheDeclarationIsTicked()
+    {
+        using var form = new Part013RegForm(0);
+        var site = form.Fill().Set("chkDeclearation", "on").Click("btnpayFee");
+
+        Assert.Contains("alert('Registration Successful')", site.Html);
+        Assert.Contains("btnPrintInfo", site.Html);
+        Assert.Equal(1L, Convert.ToInt64(Part013Db.Scalar("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n AND FY = @fy AND BranchID = 1 " +
+            "AND SFirstName = @f AND Gender = 'Female' AND DOB = '2018-06-05' AND ClassID = @c AND ContactNo = '9123401013' AND Distance = '4.5' " +
+            "AND PAddress = 'P013 Home Lane' AND PState = @s AND PPin = '110013' AND FatherName = 'P013 Father' AND FMobileNo = '9123401014' " +
+            "AND FOccupation = @o AND Fsalute IN (SELECT m.ID FROM mstMasters m WHERE m.TableName = 'Salute' AND m.FullName = 'Mr.') " +
+            "AND Msalute IN (SELECT m.ID FROM mstMasters m WHERE m.TableName = 'Salute' AND m.FullName = 'Mrs.') AND MotherName = 'P013 Mother' AND RegnNo > 0",
+            ("@n", form.Name), ("@fy", form.FY), ("@f", form.First), ("@c", form.ClassID), ("@s", form.State), ("@o", form.Occupation))));
+    }
+
+    [Fact]
+    public void PrintsTheRegistrationReceipt()
+    {
+        using var form = new Part013RegForm(0);
+        var site = form.Fill().Set("chkDeclearation", "on").Click("btnpayFee").Click("btnPrintInfo");
+
+        Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
+        Assert.Contains(form.Name, site.Html);
+        Assert.Contains("9123401013", site.Html);
+    }
+
+    [Fact]
+    public void SendsTheApplicantToThePaymentGatewayWhenTheBranchChargesAFee()
+    {
+        using var form = new Part013RegForm(250);
+        long board = Part013Db.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
+            "VALUES ('P013M', 'P013U', 'P013P', 'P013K', 'P013PK', '" + Site.Url + "/resultssuccess.aspx', 'Yes', 'ATOM')");
+        try
+        {
+            var site = form.Fill().Set("chkDeclearation", "on").Click("btnpayFee");
+
+            Assert.Equal("/AtomStandIn/fts.ashx", site.Location);
+            Assert.Contains("unpaid", site.Html);
+            long regId = Convert.ToInt64(Part013Db.Scalar("SELECT ID FROM tblRegistration WHERE StudentName = @n", ("@n", form.Name)));
+            Assert.Equal(250m, Convert.ToDecimal(Part013Db.Scalar("SELECT PayableAmount FROM tblOnlineRegLog WHERE RegID = @r AND Mihpayid LIKE @t AND MerchantId = 'P013M'",
+                ("@r", regId), ("@t", "REGNO_" + regId + "_%"))));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblNoticeBoard WHERE ID = @id", ("@id", board));
+        }
+    }
+
+    [Fact]
+    public void RefusesARegistrationWithoutTheDeclaration()
+    {
+        using var form = new Part013RegForm(0);
+        var site = form.Fill().Click("btnpayFee");
+
+        Assert.Contains("alert('Please check declaration checkbox')", site.Html);
+        Assert.Equal(0L, Convert.ToInt64(Part013Db.Scalar("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", form.Name))));
+    }
+}
+
+public class Part013TimeOutTests
+{
+    /// <summary>Admits a student with the parents' password and signs in on the parent portal.</summary>
+    static Site SignInParent(out long admissionId)
+    {
+        string admNo = Part013Db.Unique("P013A");
+        admissionId = Part013Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, SPassword, DOB, Transportmode) " +
+            "VALUES (@fy, 1, @no, 'P013 Student', 'P013 Father', 'pw013', '2015-05-01', 'Self')", ("@fy", Part013Db.FirstYear()), ("@no", admNo));
+        var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", admNo).Click("btnLogin");
+        return site.Set("txtpwd", "pw013").Click("btnLogin");
+    }
+
+    [Fact]
+    public void ShowsTheTestAndRunsItsTimeLimit()
+    {
+        string title = Part013Db.Unique("P013 Test ");
+        long titleId = Part013Db.Insert("INSERT INTO tblOnlineTestTitle (ExamTitle, TimeLimit) VALUES (@t, 25)", ("@t", title));
+        long admissionId = 0;
+        try
+        {
+            var site = SignInParent(out admissionId);
+            Assert.Contains("href=\"Exam/TimeOut.aspx\"", site.Html);
+
+            site.Get("/Parent/Exam/TimeOut.aspx?TitleID=" + titleId);
+            Assert.Equal(HttpStatusCode.OK, site.Status);
+            Assert.Equal(title, Part013Db.Label(site.Html, "lblTestName"));
+            Assert.Contains("var left = 25 * 60", site.Html);
+            Assert.Contains("DisplaySessionTimeout()", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblOnlineTestTitle WHERE ID = @id", ("@id", titleId));
+            Site.Sql("DELETE FROM tblAdmission WHERE ID = @id", ("@id", admissionId));
+        }
+    }
+
+    [Fact]
+    public void SendsAVisitorWithoutSignInToTheParentSignIn()
+    {
+        var site = new Site().Get("/Parent/Exam/TimeOut.aspx?TitleID=1");
+        Assert.Equal("/Parent/Login.aspx", site.Location);
+    }
+}
