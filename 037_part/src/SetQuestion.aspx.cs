@@ -666,10 +666,10 @@ public class SchoolOnline_SetQuestion : System.Web.UI.Page, System.Web.SessionSt
             DtSessionMasterBal = objSessionMasterBal.GetTable("USP_OnlineCreateTestQuestion", HtSessionMasterBal);
             DataRow dr = DtSessionMasterBal.NewRow();
             dr["ExamTitle"] = "Select";
-            dr["SubjectID"] = "0";
+            dr["ID"] = "0";
             DtSessionMasterBal.Rows.InsertAt(dr, 0);
             ddlexamtitle.DataTextField = "ExamTitle";
-            ddlexamtitle.DataValueField = "SubjectID";
+            ddlexamtitle.DataValueField = "ID";
             ddlexamtitle.DataSource = DtSessionMasterBal;
             ddlexamtitle.DataBind();
             objSessionMasterBal = null;

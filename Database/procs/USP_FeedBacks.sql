@@ -11,6 +11,16 @@ DELIMITER //
 --   InsertFeedBackAns   (UserID, UserType, GroupID, SemesterID, SubjectID, TeacherID, UDT_FeedbackDetails = JSON rows
 --                       of QuestionID, FeedBack, AdmidEmpID) saves one feedback with its answers unless the same user
 --                       gave that group's feedback (for that teacher and subject) this year already: msg
+-- The feedback questions page (Masters_Event, Masters/Event.aspx):
+--   studentfeedback     (FY, ClassID, SectionID ('0' / '': all), PageNumber) ten questions a page, by group and order:
+--                       ID, GroupName, FeedbackQuestion, QuestionType, QuesOrder, Responses (its answers given this
+--                       year by the class-section's students), count
+--   Insert              (Question, GroupID, Option1..Option5, Order, Type 'R'/'D'/'T', UserID) adds the question unless
+--                       the group has it already (no row then)
+--   Update              (ID and the same) unless another question of the group is the same
+--   GetData             (ID) FeedbackQuestion, Option1..Option5, GroupID, QuesOrder, QuestionType
+--   Delete              (ID) the question, unless it has been answered
+--   feedbackdetail      (ID, FY) table 0: FeedbackID (the question); table 1: BranchID (the first branch)
 CREATE PROCEDURE USP_FeedBacks(
     IN Identity VARCHAR(50),
     IN ID INT,
@@ -40,6 +50,7 @@ BEGIN
     DECLARE vFY VARCHAR(20);
     DECLARE vBranchID INT;
     DECLARE vFeedbackID INT;
+    DECLARE vOffset INT DEFAULT (GREATEST(COALESCE(PageNumber, 1), 1) - 1) * 10;
 
     IF Identity = 'BindFeedBackGroup' THEN
         SELECT m.ID, m.FullName
@@ -95,6 +106,55 @@ BEGIN
                 AdmidEmpID INT PATH '$.AdmidEmpID')) j;
             SELECT 'Feedback submitted successfully..!' AS msg;
         END IF;
+
+    ELSEIF Identity = 'studentfeedback' THEN
+        SELECT q.ID, g.FullName AS GroupName, q.FeedbackQuestion, q.QuestionType, q.QuesOrder,
+               (SELECT COUNT(*) FROM tblFeedbackDetails fd
+                JOIN tblFeedback f ON f.ID = fd.FeedbackID
+                LEFT JOIN tblAdmission a ON f.UserType = 'P' AND a.ID = f.UserID
+                WHERE fd.QuestionID = q.ID AND f.FY <=> FY
+                  AND (NULLIF(NULLIF(ClassID, ''), '0') IS NULL OR a.AdmitClassID = ClassID)
+                  AND (NULLIF(NULLIF(SectionID, ''), '0') IS NULL OR a.AdmitSectionID = SectionID)) AS Responses,
+               COUNT(*) OVER () AS count
+        FROM mstFeedbackQuestion q
+        LEFT JOIN mstMasters g ON g.ID = q.GroupID
+        ORDER BY g.FullName, q.QuesOrder, q.ID
+        LIMIT 10 OFFSET vOffset;
+
+    ELSEIF Identity = 'Insert' THEN
+        INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType, Option1, Option2, Option3, Option4,
+                                         Option5, QuesOrder, UserID, CreatedDate)
+        SELECT CAST(GroupID AS SIGNED), Question, COALESCE(NULLIF(Type, ''), 'T'), Option1, Option2, Option3, Option4,
+               Option5, CAST(NULLIF(`Order`, '') AS SIGNED), CAST(NULLIF(UserID, '') AS SIGNED), NOW()
+        FROM DUAL
+        WHERE NULLIF(Question, '') IS NOT NULL
+          AND EXISTS (SELECT 1 FROM mstMasters m WHERE m.ID = GroupID AND m.TableName = 'FeedBackGroup')
+          AND NOT EXISTS (SELECT 1 FROM mstFeedbackQuestion q WHERE q.GroupID = GroupID AND q.FeedbackQuestion = Question);
+
+    ELSEIF Identity = 'Update' THEN
+        UPDATE mstFeedbackQuestion q
+        SET q.GroupID = CAST(GroupID AS SIGNED), q.FeedbackQuestion = Question, q.QuestionType = COALESCE(NULLIF(Type, ''), 'T'),
+            q.Option1 = Option1, q.Option2 = Option2, q.Option3 = Option3, q.Option4 = Option4, q.Option5 = Option5,
+            q.QuesOrder = CAST(NULLIF(`Order`, '') AS SIGNED)
+        WHERE q.ID = ID AND NULLIF(Question, '') IS NOT NULL
+          AND EXISTS (SELECT 1 FROM mstMasters m WHERE m.ID = GroupID AND m.TableName = 'FeedBackGroup')
+          AND NOT EXISTS (SELECT 1 FROM (SELECT x.ID, x.GroupID, x.FeedbackQuestion FROM mstFeedbackQuestion x) o
+                          WHERE o.GroupID = GroupID AND o.FeedbackQuestion = Question AND o.ID <> ID);
+
+    ELSEIF Identity = 'GetData' THEN
+        SELECT q.FeedbackQuestion, q.Option1, q.Option2, q.Option3, q.Option4, q.Option5, q.GroupID, q.QuesOrder,
+               q.QuestionType
+        FROM mstFeedbackQuestion q
+        WHERE q.ID = ID;
+
+    ELSEIF Identity = 'Delete' THEN
+        DELETE q FROM mstFeedbackQuestion q
+        WHERE q.ID = ID
+          AND NOT EXISTS (SELECT 1 FROM tblFeedbackDetails fd WHERE fd.QuestionID = q.ID);
+
+    ELSEIF Identity = 'feedbackdetail' THEN
+        SELECT q.ID AS FeedbackID FROM mstFeedbackQuestion q WHERE q.ID = ID;
+        SELECT b.ID AS BranchID FROM mstBranch b ORDER BY b.ID LIMIT 1;
     END IF;
 END //
 DELIMITER ;

@@ -119,7 +119,9 @@ CREATE PROCEDURE USP_GetReportsData(
     IN GatePassDate VARCHAR(20),
     IN RouteID VARCHAR(20),
     IN SubjectID VARCHAR(20),
-    IN LectureID VARCHAR(20)
+    IN LectureID VARCHAR(20),
+    -- 032_part: the feedback question of Masters/Event.aspx's print
+    IN FeedbackID VARCHAR(20)
 )
 BEGIN
     -- Position of a month in the financial year: April = 0 .. March = 11.
@@ -1301,6 +1303,64 @@ BEGIN
               AND ELT(vDay, t.`1`, t.`2`, t.`3`, t.`4`, t.`5`, t.`6`, t.`7`, t.`8`, t.`9`, t.`10`, t.`11`, t.`12`, t.`13`, t.`14`, t.`15`, t.`16`, t.`17`, t.`18`, t.`19`, t.`20`, t.`21`, t.`22`, t.`23`, t.`24`, t.`25`, t.`26`, t.`27`, t.`28`, t.`29`, t.`30`, t.`31`) = 'A'
             ORDER BY c.OrderID, s.FullName, a.RollNo, a.StudentName;
         END;
+    -- FeedbackSummary (037_part OnlineReports/PayrollWizard; FY, BranchID, EmpID = the teacher, SubjectID, ClassID,
+    --   SectionID, '0' or empty: all; Excel) the parents' feedback of the year (tblFeedback, given for the students'
+    --   class-sections), counted by answer: Class, Section, SubjectName, Teacher, GroupName, FeedbackQuestion,
+    --   QuestionType, FeedBack (the answer), Responses
+    ELSEIF Identity = 'FeedbackSummary' THEN
+        SELECT c.Class, s.FullName AS Section, sb.SubjectName, e.EmpFullName AS Teacher, g.FullName AS GroupName,
+               q.FeedbackQuestion, q.QuestionType, d.FeedBack, COUNT(*) AS Responses
+        FROM tblFeedback f
+        JOIN tblFeedbackDetails d ON d.FeedbackID = f.ID
+        JOIN mstFeedbackQuestion q ON q.ID = d.QuestionID
+        LEFT JOIN mstMasters g ON g.ID = f.GroupID
+        LEFT JOIN tblAdmission a ON a.ID = f.UserID AND f.UserType = 'P'
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+        LEFT JOIN mstExamSubject sb ON sb.ID = f.SubjectID
+        LEFT JOIN mstEmployee e ON e.ID = f.TeacherID
+        WHERE f.FY = FY
+          AND (COALESCE(NULLIF(BranchID, ''), '0') = '0' OR f.BranchID = BranchID)
+          AND (COALESCE(NULLIF(EmpID, ''), '0') = '0' OR f.TeacherID = EmpID)
+          AND (COALESCE(NULLIF(SubjectID, ''), '0') = '0' OR f.SubjectID = SubjectID)
+          AND (COALESCE(NULLIF(ClassID, ''), '0') = '0' OR a.AdmitClassID = ClassID)
+          AND (COALESCE(NULLIF(SectionID, ''), '0') = '0' OR a.AdmitSectionID = SectionID)
+        GROUP BY c.OrderID, c.Class, s.FullName, sb.SubjectName, e.EmpFullName, g.FullName, q.QuesOrder, q.ID,
+                 q.FeedbackQuestion, q.QuestionType, d.FeedBack
+        ORDER BY c.OrderID, c.Class, s.FullName, sb.SubjectName, e.EmpFullName, q.QuesOrder, q.ID, d.FeedBack;
+
+    -- SubstituteTT (031_part TimeTable/Substitute.aspx; ToMonth = the date dd/MM/yyyy, Types 'SubstituteTT1' by period,
+    --   'SubstituteTT2' by substitute teacher) the date's substitutes (TTtblSubstitute): Period, Class, Section, Subject,
+    --   AbsentTeacher, Substitute ('No Substitute' when none was found)
+    ELSEIF Identity = 'SubstituteTT' THEN
+        SELECT CONCAT('P', st.Period) AS Period, c.ClassCode AS Class, se.Section, sb.SubjectCode AS Subject,
+               ab.TeacherCode AS AbsentTeacher, COALESCE(t.TeacherCode, 'No Substitute') AS Substitute
+        FROM TTtblSubstitute st
+        JOIN TTmstClass c ON c.ID = st.ClassID
+        JOIN TTmstSection se ON se.ID = st.SectionID
+        JOIN TTmstTeacher ab ON ab.ID = st.AbsentTeacherID
+        LEFT JOIN TTmstTeacher t ON t.ID = st.TeacherID
+        LEFT JOIN TTmstSubject sb ON sb.ID = st.SubjectID
+        WHERE st.SubDate = STR_TO_DATE(NULLIF(ToMonth, ''), '%d/%m/%Y')
+        ORDER BY IF(Types = 'SubstituteTT2', COALESCE(t.TeacherCode, '~'), ''), st.Period, c.OrderID, c.ClassCode, se.Section;
+
+    -- FeedbackForm (032_part Masters/Event.aspx; FeedbackID = a feedback question, BranchID unused) the question with
+    --   the answers given to it (tblFeedbackDetails) in the year: GroupName, FeedbackQuestion, QuestionType, Option1..
+    --   Option5, FeedbackDate (dd/MM/yyyy), StudentName, Class, Section, FeedBack
+    ELSEIF Identity = 'FeedbackForm' THEN
+        SELECT g.FullName AS GroupName, q.FeedbackQuestion, q.QuestionType, q.Option1, q.Option2, q.Option3, q.Option4,
+               q.Option5, DATE_FORMAT(f.FeedbackDate, '%d/%m/%Y') AS FeedbackDate, a.StudentName, c.Class, s.FullName AS Section,
+               d.FeedBack
+        FROM mstFeedbackQuestion q
+        LEFT JOIN mstMasters g ON g.ID = q.GroupID
+        LEFT JOIN tblFeedbackDetails d ON d.QuestionID = q.ID
+             AND EXISTS (SELECT 1 FROM tblFeedback f2 WHERE f2.ID = d.FeedbackID AND f2.FY <=> FY)
+        LEFT JOIN tblFeedback f ON f.ID = d.FeedbackID
+        LEFT JOIN tblAdmission a ON f.UserType = 'P' AND a.ID = f.UserID
+        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+        LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+        WHERE q.ID = FeedbackID
+        ORDER BY c.OrderID, c.Class, s.FullName, a.StudentName, d.ID;
     END IF;
 END //
 DELIMITER ;

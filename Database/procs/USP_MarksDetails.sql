@@ -9,13 +9,18 @@ DELIMITER //
 --   TermPublishdate  (TermID, UnitID) the unit's result date (yyyy-mm-dd) and fee month: publishdate, feepaiduptomonth
 --   UnitMarks        (FY, AID) the units of the student's class-section: ID ('TermID-UnitID'), UnitTerm
 --   UnitmarksRecord  (FY, Aid, TermID, UnitID) the student's marks in the unit: SubjectName, TMarks, PMarks
+-- The feedback summary wizard (037_part OnlineReports/PayrollWizard):
+--   BindSubjectFeedback (FY, ClassID, SectionID) the subjects taught in the class-section in the year: ID, SubjectName
+--   FBTeacherSummary    (FY, ClassID, SectionID, SubjectID) their teachers of that subject: ID, Name
 CREATE PROCEDURE USP_MarksDetails(
     IN Identity VARCHAR(50),
     IN FY VARCHAR(20),
     IN Aid INT,
     IN TermID INT,
     IN UnitID INT,
-    IN ClassID VARCHAR(20)
+    IN ClassID VARCHAR(20),
+    IN SectionID VARCHAR(20),
+    IN SubjectID VARCHAR(20)
 )
 BEGIN
     IF Identity = 'Alertmessage' THEN
@@ -64,6 +69,18 @@ BEGIN
         JOIN mstExamUnit u ON u.ID = m.UnitID
         WHERE m.AdmissionID = Aid AND m.UnitID = UnitID AND u.TermID = TermID AND (FY IS NULL OR m.FY = FY)
         ORDER BY s.OrderID, s.SubjectName;
+    ELSEIF Identity = 'BindSubjectFeedback' THEN
+        SELECT DISTINCT sb.ID, sb.SubjectName, sb.OrderID
+        FROM mstExamTeacherSubject t
+        JOIN mstExamSubject sb ON sb.ID = t.SubjectID
+        WHERE t.FY = FY AND t.ClassID = ClassID AND t.SectionID = SectionID
+        ORDER BY sb.OrderID, sb.SubjectName;
+    ELSEIF Identity = 'FBTeacherSummary' THEN
+        SELECT DISTINCT e.ID, e.EmpFullName AS Name
+        FROM mstExamTeacherSubject t
+        JOIN mstEmployee e ON e.ID = t.EmpID
+        WHERE t.FY = FY AND t.ClassID = ClassID AND t.SectionID = SectionID AND t.SubjectID = SubjectID
+        ORDER BY e.EmpFullName;
     END IF;
 END //
 DELIMITER ;

@@ -71,14 +71,32 @@ BEGIN
 
     ELSEIF Identity = 'InsertHomeWork' THEN
         -- Att1, IP2..IP5 (the pictures' FTP paths) and VP1 (a video's path): SchoolOnline_Gallery.
-        INSERT INTO tblHomeWork (FY, ClassID, SectionID, Date, HomeWork, Type, Subject, UserID, Att1, IP2, IP3, IP4, IP5, VP1)
+        -- MaxMarks, Mode, Submissiondate (dd/MM/yyyy): an assignment's (037_part Assignment).
+        INSERT INTO tblHomeWork (FY, ClassID, SectionID, Date, HomeWork, Type, Subject, UserID, Att1, IP2, IP3, IP4, IP5, VP1,
+                                 MaxMarks, Mode, Submissiondate)
         SELECT FY, ClassID, SectionID, STR_TO_DATE(Date, '%d/%m/%Y'), HomeWork, Type, Subject, UserID, NULLIF(Att1, ''),
-               NULLIF(IP2, ''), NULLIF(IP3, ''), NULLIF(IP4, ''), NULLIF(IP5, ''), NULLIF(VP1, '')
+               NULLIF(IP2, ''), NULLIF(IP3, ''), NULLIF(IP4, ''), NULLIF(IP5, ''), NULLIF(VP1, ''),
+               NULLIF(MaxMarks, ''), NULLIF(Mode, ''), STR_TO_DATE(NULLIF(Submissiondate, ''), '%d/%m/%Y')
         FROM DUAL
         WHERE NOT EXISTS (SELECT 1 FROM tblHomeWork h
                           WHERE h.FY = FY AND h.ClassID = ClassID AND h.SectionID = SectionID
                             AND h.Date = STR_TO_DATE(Date, '%d/%m/%Y') AND h.Type = Type
                             AND h.HomeWork = HomeWork);
+        -- The assignment page (it sends Mode) reads the saved message back as the app notices to send: one row per
+        -- current student of the class-section with an app token (one row with TokenID '' when none has one); no
+        -- row when the message was there already.
+        IF Mode IS NOT NULL THEN
+            IF ROW_COUNT() > 0 THEN
+                SELECT COALESCE(a.TokenID, '') AS TokenID, Type AS Tittle, HomeWork AS Message
+                FROM (SELECT 1 AS One) o
+                LEFT JOIN tblAdmission a
+                       ON a.FY = FY AND a.AdmitClassID = ClassID AND a.AdmitSectionID = SectionID
+                      AND a.Cancel = FALSE AND a.DropOut = FALSE AND a.Leaving = FALSE
+                      AND COALESCE(a.TokenID, '') <> '';
+            ELSE
+                SELECT '' AS TokenID, '' AS Tittle, '' AS Message FROM DUAL WHERE FALSE;
+            END IF;
+        END IF;
 
     ELSEIF Identity = 'InsertForMobileApp' THEN
         INSERT INTO tblHomeWork (FY, ClassID, SectionID, Date, HomeWork, Type, Subject, UserID)
@@ -285,6 +303,67 @@ BEGIN
 
     ELSEIF Identity = 'DeleteGallery' THEN
         DELETE FROM tblHomeWork WHERE tblHomeWork.ID = ID AND tblHomeWork.Type = 'GALLERY';
+    -- 037_part (SchoolOnline/Assignment, SchoolOnline/ViewAssignment): the messages and assignments posted to
+    -- class-sections (tblHomeWork, posted with InsertHomeWork). An Admin user (mstUser.UserType of the employee
+    -- UserID) sees and removes everyone's, another user his own:
+    --   BindAssignment (PageNumber[, UserID, Type, Subject = part of the title, Date dd/MM/yyyy]) the posts (the
+    --              gallery's only when Type asks for them), 10 a page: ID, Date, Class, Section, Type, Subject,
+    --              HomeWork, Mode, MaxMarks, Submissiondate, Attachment ('/Media/Others/noimage.png' when none),
+    --              Pictures, Submissions, count
+    --   BindViewAssigments (UserID, PageNumber[, Type ('Select' or empty: all), Subject, Date]) the same posts as
+    --              BindAssignmentnew lists them: ID, Date, Subject, HomeWork, Type, Submissiondate, Attachment, Mode,
+    --              Submited_status (how many students submitted), count, Class, Section, MaxMarks
+    --   BindTeacher    the staff: ID, EmpFullName
+    --   grdsubject (FY, UserID) the subjects the user teaches in the year (all subjects for one who teaches none):
+    --              ID, SubjectName
+    --   DeleteAssignment (ID, UserID) removes the post and its submissions (no row when the user may not)
+    ELSEIF Identity IN ('BindAssignment', 'BindViewAssigments') THEN
+        BEGIN
+            DECLARE vOffset INT DEFAULT (GREATEST(COALESCE(PageNumber, 1), 1) - 1) * 10;
+            DECLARE vType VARCHAR(50) DEFAULT NULLIF(NULLIF(Type, ''), IF(Identity = 'BindViewAssigments', 'Select', ''));
+            DECLARE vAll BOOLEAN DEFAULT (UserID IS NULL
+                                          OR EXISTS (SELECT 1 FROM mstUser u WHERE u.EmpID = UserID AND u.UserType = 'Admin'));
+            SELECT h.ID, DATE_FORMAT(h.Date, '%d/%m/%Y') AS Date, h.Subject, h.HomeWork, h.Type,
+                   DATE_FORMAT(h.Submissiondate, '%d/%m/%Y') AS Submissiondate,
+                   COALESCE(NULLIF(h.Att1, ''), '/Media/Others/noimage.png') AS Attachment,
+                   COALESCE(h.Mode, '') AS Mode,
+                   (SELECT COUNT(*) FROM tblAssignmentSubmission x WHERE x.AssignmentID = h.ID) AS Submited_status,
+                   COUNT(*) OVER () AS count,
+                   c.Class, s.FullName AS Section, h.MaxMarks,
+                   (h.Att1 IS NOT NULL) + (h.IP2 IS NOT NULL) + (h.IP3 IS NOT NULL) + (h.IP4 IS NOT NULL)
+                   + (h.IP5 IS NOT NULL) AS Pictures,
+                   (SELECT COUNT(*) FROM tblAssignmentSubmission x WHERE x.AssignmentID = h.ID) AS Submissions
+            FROM tblHomeWork h
+            LEFT JOIN mstClass c ON c.ID = h.ClassID
+            LEFT JOIN mstMasters s ON s.ID = h.SectionID
+            WHERE (vAll OR h.UserID = UserID)
+              AND (vType IS NULL OR h.Type = vType)
+              AND (vType IS NOT NULL OR h.Type <> 'GALLERY')
+              AND (NULLIF(Subject, '') IS NULL OR h.Subject LIKE CONCAT('%', Subject, '%'))
+              AND (NULLIF(Date, '') IS NULL OR h.Date = STR_TO_DATE(Date, '%d/%m/%Y'))
+            ORDER BY h.Date DESC, h.ID DESC
+            LIMIT 10 OFFSET vOffset;
+        END;
+
+    ELSEIF Identity = 'BindTeacher' THEN
+        SELECT e.ID, e.EmpFullName
+        FROM mstEmployee e
+        WHERE e.DateLeaving IS NULL
+        ORDER BY e.EmpFullName, e.ID;
+
+    ELSEIF Identity = 'grdsubject' THEN
+        SELECT sb.ID, sb.SubjectName
+        FROM mstExamSubject sb
+        WHERE EXISTS (SELECT 1 FROM mstExamTeacherSubject t WHERE t.EmpID = UserID AND t.FY = FY AND t.SubjectID = sb.ID)
+           OR NOT EXISTS (SELECT 1 FROM mstExamTeacherSubject t WHERE t.EmpID = UserID AND t.FY = FY)
+        ORDER BY sb.OrderID, sb.SubjectName;
+
+    ELSEIF Identity = 'DeleteAssignment' THEN
+        DELETE h, x
+        FROM tblHomeWork h
+        LEFT JOIN tblAssignmentSubmission x ON x.AssignmentID = h.ID
+        WHERE h.ID = ID
+          AND (h.UserID = UserID OR EXISTS (SELECT 1 FROM mstUser u WHERE u.EmpID = UserID AND u.UserType = 'Admin'));
     END IF;
 END //
 DELIMITER ;

@@ -478,6 +478,64 @@ BEGIN
         FROM mstMasters m
         WHERE m.TableName = TableName
         ORDER BY m.FullName, m.ID;
+    -- 037_part (online school: assignments, notes, online test questions, feedback summary). A user "teaches" a
+    -- class-section in the year when mstExamTeacherSubject or mstAssignClassTeacher says so; an Admin user
+    -- (mstUser.UserType of the employee Userid) may post to every one:
+    --   mstBindClassAssigner (BranchID, FY, Userid) the branch's classes the user may post to: ID, Class
+    --   mstBindDDAssigner    (TableName = 'Section', BranchID, FY, Userid) the sections the user may post to: ID, FullName
+    --   BindFeedbackClass    (Userid, FY) the classes whose feedback the user may see: ClassID, FullName
+    --   BindFeedbackSection  (Userid, FY, ClassID) their sections (those with the class's students or teachers in the
+    --                        year): ID, FullName
+    --   BindSubjectCS        (ClassID, SectionID, FY) the subjects of the class-section's exam group and those taught
+    --                        there in the year: ID, SubjectName
+    --   ExamTitle            (SubjectID; '0': all) the online tests of the subject: ID, ExamTitle
+    ELSEIF Identity IN ('mstBindClassAssigner', 'BindFeedbackClass') THEN
+        SELECT c.ID, c.Class, c.ID AS ClassID, c.Class AS FullName
+        FROM mstClass c
+        WHERE (Identity = 'BindFeedbackClass' OR NULLIF(BranchID, '') IS NULL OR c.BranchID IS NULL OR c.BranchID = BranchID)
+          AND (EXISTS (SELECT 1 FROM mstUser u WHERE u.EmpID = Userid AND u.UserType = 'Admin')
+               OR EXISTS (SELECT 1 FROM mstExamTeacherSubject t WHERE t.EmpID = Userid AND t.FY = FY AND t.ClassID = c.ID)
+               OR EXISTS (SELECT 1 FROM mstAssignClassTeacher ct WHERE ct.EmpID = Userid AND ct.FY = FY AND ct.ClassID = c.ID))
+        ORDER BY c.OrderID, c.ID;
+    ELSEIF Identity = 'mstBindDDAssigner' THEN
+        SELECT m.ID, m.FullName
+        FROM mstMasters m
+        WHERE m.TableName = TableName
+          AND (NULLIF(BranchID, '') IS NULL OR m.BranchID IS NULL OR m.BranchID = BranchID)
+          AND (EXISTS (SELECT 1 FROM mstUser u WHERE u.EmpID = Userid AND u.UserType = 'Admin')
+               OR EXISTS (SELECT 1 FROM mstExamTeacherSubject t WHERE t.EmpID = Userid AND t.FY = FY AND t.SectionID = m.ID)
+               OR EXISTS (SELECT 1 FROM mstAssignClassTeacher ct WHERE ct.EmpID = Userid AND ct.FY = FY AND ct.SectionID = m.ID))
+        ORDER BY m.FullName, m.ID;
+    ELSEIF Identity = 'BindFeedbackSection' THEN
+        SELECT s.ID, s.FullName
+        FROM mstMasters s
+        WHERE s.TableName = 'Section'
+          AND ((EXISTS (SELECT 1 FROM mstUser u WHERE u.EmpID = Userid AND u.UserType = 'Admin')
+                AND (EXISTS (SELECT 1 FROM tblAdmission a
+                             WHERE a.AdmitSectionID = s.ID AND a.AdmitClassID = ClassID AND a.FY = FY)
+                     OR EXISTS (SELECT 1 FROM mstExamTeacherSubject t
+                                WHERE t.SectionID = s.ID AND t.ClassID = ClassID AND t.FY = FY)
+                     OR EXISTS (SELECT 1 FROM mstAssignClassTeacher ct
+                                WHERE ct.SectionID = s.ID AND ct.ClassID = ClassID AND ct.FY = FY)))
+               OR EXISTS (SELECT 1 FROM mstExamTeacherSubject t
+                          WHERE t.EmpID = Userid AND t.SectionID = s.ID AND t.ClassID = ClassID AND t.FY = FY)
+               OR EXISTS (SELECT 1 FROM mstAssignClassTeacher ct
+                          WHERE ct.EmpID = Userid AND ct.SectionID = s.ID AND ct.ClassID = ClassID AND ct.FY = FY))
+        ORDER BY s.FullName, s.ID;
+    ELSEIF Identity = 'BindSubjectCS' THEN
+        SELECT sb.ID, sb.SubjectName
+        FROM mstExamSubject sb
+        WHERE EXISTS (SELECT 1 FROM mstExamClassGroup cg
+                      JOIN mstExamClassSubject cs ON cs.ExamClassGroupID = cg.ExamGroupID AND cs.FY = cg.FY
+                      WHERE cg.ClassID = ClassID AND cg.SectionID = SectionID AND cg.FY = FY AND cs.SubjectID = sb.ID)
+           OR EXISTS (SELECT 1 FROM mstExamTeacherSubject t
+                      WHERE t.ClassID = ClassID AND t.SectionID = SectionID AND t.FY = FY AND t.SubjectID = sb.ID)
+        ORDER BY sb.OrderID, sb.SubjectName;
+    ELSEIF Identity = 'ExamTitle' THEN
+        SELECT t.ID, t.ExamTitle
+        FROM tblOnlineTestTitle t
+        WHERE COALESCE(NULLIF(SubjectID, ''), '0') = '0' OR t.SubjectID = SubjectID
+        ORDER BY t.ExamTitle, t.ID;
     END IF;
 END //
 DELIMITER ;

@@ -1,0 +1,19 @@
+#pragma warning disable 1591
+
+public partial class TimeTable_Subject
+{
+    protected global::System.Web.UI.WebControls.TextBox txtCode;
+    protected global::System.Web.UI.WebControls.TextBox txtName;
+    protected global::System.Web.UI.WebControls.TextBox txtSearch;
+    protected global::System.Web.UI.WebControls.TextBox txtPageNo;
+    protected global::System.Web.UI.WebControls.Label lblID;
+    protected global::System.Web.UI.WebControls.Label lblmsg;
+    protected global::System.Web.UI.WebControls.Label lblRecordCount;
+    protected global::System.Web.UI.WebControls.Button btnSave;
+    protected global::System.Web.UI.WebControls.Button btnReset;
+    protected global::System.Web.UI.WebControls.Button btnGo;
+    protected global::System.Web.UI.WebControls.Button btnGrdGO;
+    protected global::System.Web.UI.WebControls.ImageButton btnPrev;
+    protected global::System.Web.UI.WebControls.ImageButton btnNext;
+    protected global::System.Web.UI.WebControls.GridView grdSubject;
+}

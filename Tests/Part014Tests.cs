@@ -1,0 +1,201 @@
+using System;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>Reads values of the site's database for the tests of 014_part.</summary>
+static class Part014Db
+{
+    public static object Scalar(string sql, params (string, object)[] values)
+    {
+        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
+        con.Open();
+        using var cmd = new MySqlCommand(sql, con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        return cmd.ExecuteScalar();
+    }
+
+    public static long Insert(string sql, params (string, object)[] values) =>
+        Convert.ToInt64(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
+
+    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
+}
+
+/// <summary>A class with a section (branch 1) and a teacher of the test's own.</summary>
+sealed class Part014Class : IDisposable
+{
+    public readonly string Tag = Guid.NewGuid().ToString("N")[..8].ToUpper();
+    public readonly string Class, Section, Teacher;
+    public readonly long ClassID, SectionID, TeacherID;
+
+    public Part014Class()
+    {
+        Class = "C" + Tag;
+        Section = "S" + Tag;
+        Teacher = "P014 Teacher " + Tag;
+        ClassID = Part014Db.Insert("INSERT INTO mstClass (BranchID, Class) VALUES (1, @c)", ("@c", Class));
+        SectionID = Part014Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P014', @s)", ("@s", Section));
+        TeacherID = Part014Db.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @t)", ("@t", Teacher));
+    }
+
+    public void Dispose()
+    {
+        Site.Sql("DELETE FROM tblLiveClass WHERE ClassID = @c", ("@c", ClassID));
+        Site.Sql("DELETE FROM tblOnlineTestTitle WHERE ClassID = @c", ("@c", ClassID));
+        Site.Sql("DELETE FROM mstEmployee WHERE ID = @t", ("@t", TeacherID));
+        Site.Sql("DELETE FROM mstMasters WHERE ID = @s", ("@s", SectionID));
+        Site.Sql("DELETE FROM mstClass WHERE ID = @c", ("@c", ClassID));
+    }
+}
+
+public class Part014EventTests
+{
+    static Site OpenNewEvent() => Site.SignIn().Get("/Masters/SchoolEvent.aspx").Click("btnAddNew");
+
+    [Fact]
+    public void SavesAnEventAndListsIt()
+    {
+        string title = "P014 Event " + Guid.NewGuid().ToString("N")[..8];
+        try
+        {
+            var site = OpenNewEvent().Set("txtDate", "12/02/2031").Set("txtEventTitle", title).Set("txtEventTime", "09:00")
+                .Set("txtEventVenue", "Ground").Set("txtEventDesc", "Annual sports").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Contains(title, site.Html);
+            Assert.Equal(1L, Part014Db.Count("SELECT COUNT(*) FROM mstEvent WHERE EventTitle = @t AND EventDate = '2031-02-12' AND EventVenue = 'Ground'", ("@t", title)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstEvent WHERE EventTitle = @t", ("@t", title));
+        }
+    }
+
+    [Fact]
+    public void RefusesADateNotInDayMonthYear()
+    {
+        string title = "P014 Event " + Guid.NewGuid().ToString("N")[..8];
+        try
+        {
+            var site = OpenNewEvent().Set("txtDate", "2031-02-12").Set("txtEventTitle", title).Click("btnSave");
+            Assert.Contains("Please Check Date Format", site.Html);
+            Assert.Equal(0L, Part014Db.Count("SELECT COUNT(*) FROM mstEvent WHERE EventTitle = @t", ("@t", title)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstEvent WHERE EventTitle = @t", ("@t", title));
+        }
+    }
+}
+
+public class Part014LiveClassTests
+{
+    /// <summary>Opens the new live class form and fills it for the class-section of the test's own.</summary>
+    static Site FillLiveClass(Part014Class c)
+    {
+        var site = Site.SignIn().Get("/SchoolOnline/LiveClass.aspx").Click("btnAddNew");
+        string teacher = Regex.Match(site.Html, "<option value=\"(\\d+)\">" + Regex.Escape(c.Teacher) + "<").Groups[1].Value;
+        string row = Regex.Match(site.Html, "name=\"([^\"]*chkChild)\"[^>]*/>\\s*</td><td>\\s*<input[^>]*value=\"" + c.Class + "-" + c.Section + "\"").Groups[1].Value;
+        Assert.NotEqual("", row);
+        site.Fields[row] = "on";
+        return site.Set("ddlTeacher", teacher).Set("txtSubject", "Maths " + c.Tag).Set("txtClassTitle", "Fractions")
+            .Set("txtLink", "https://meet.example/" + c.Tag).Set("txtDate", "2030-01-05T10:30");
+    }
+
+    [Fact]
+    public void SetsALiveClassForTheCheckedClassSection()
+    {
+        using var c = new Part014Class();
+        var site = FillLiveClass(c).Click("btnSave");
+        Assert.Contains("Record Saved Successfully", site.Html);
+        Assert.Contains("Maths " + c.Tag, site.Html);
+        Assert.Equal(1L, Part014Db.Count("SELECT COUNT(*) FROM tblLiveClass WHERE ClassID = @c AND SectionID = @s AND EmpID = @t " +
+            "AND LiveDate = '2030-01-05' AND LiveTime = '10:30' AND MeetingLink = @l AND Topic = 'Fractions'",
+            ("@c", c.ClassID), ("@s", c.SectionID), ("@t", c.TeacherID), ("@l", "https://meet.example/" + c.Tag)));
+    }
+
+    [Fact]
+    public void RefusesTheSameLiveClassTwice()
+    {
+        using var c = new Part014Class();
+        var site = FillLiveClass(c).Click("btnSave");
+        Assert.Contains("Record Saved Successfully", site.Html);
+        site = FillLiveClass(c).Click("btnSave");
+        Assert.Contains("Record Already Exists", site.Html);
+        Assert.Equal(1L, Part014Db.Count("SELECT COUNT(*) FROM tblLiveClass WHERE ClassID = @c", ("@c", c.ClassID)));
+    }
+}
+
+public class Part014OnlineTestTests
+{
+    static Site FillTest(Part014Class c)
+    {
+        var site = Site.SignIn().Get("/SchoolOnline/OnlineTestSetQuestion.aspx").Click("btnAddNew");
+        string cls = Regex.Match(site.Html, "<option value=\"(\\d+)\">" + c.Class + "<").Groups[1].Value;
+        string sec = Regex.Match(site.Html, "<option value=\"(\\d+)\">" + c.Section + "<").Groups[1].Value;
+        return site.Set("ddlclass", cls).Set("ddlsection", sec).Set("txtExamTitle", "Unit Test " + c.Tag)
+            .Set("txtTotminute", "30").Set("ddlIsActive", "True");
+    }
+
+    [Fact]
+    public void SetsAnOnlineTestForAClassSection()
+    {
+        using var c = new Part014Class();
+        var site = FillTest(c).Click("btnSave");
+        Assert.Contains("Record Saved Successfully", site.Html);
+        Assert.Contains("Unit Test " + c.Tag, site.Html);
+        Assert.Equal(1L, Part014Db.Count("SELECT COUNT(*) FROM tblOnlineTestTitle WHERE ExamTitle = @t AND ClassID = @c " +
+            "AND SectionID = @s AND TimeLimit = 30 AND IsActive", ("@t", "Unit Test " + c.Tag), ("@c", c.ClassID), ("@s", c.SectionID)));
+    }
+
+    [Fact]
+    public void RefusesTheSameTestTwice()
+    {
+        using var c = new Part014Class();
+        Assert.Contains("Record Saved Successfully", FillTest(c).Click("btnSave").Html);
+        var site = FillTest(c).Click("btnSave");
+        Assert.Contains("Record Already Exists", site.Html);
+        Assert.Equal(1L, Part014Db.Count("SELECT COUNT(*) FROM tblOnlineTestTitle WHERE ClassID = @c", ("@c", c.ClassID)));
+    }
+}
+
+public class Part014GalleryTests
+{
+    [Fact]
+    public void SavesTheUploadedPictureAsAGalleryEntry()
+    {
+        string title = "P014 Gallery " + Guid.NewGuid().ToString("N")[..8];
+        string file = "p014" + Guid.NewGuid().ToString("N")[..8] + ".png";
+        try
+        {
+            var site = Site.SignIn().Get("/SchoolOnline/Gallery.aspx").Click("btnAddNew");
+            // The picture goes up as the upload control's own request does (to the page, with its context key).
+            using (var http = new HttpClient { BaseAddress = new Uri(Site.Url) })
+            using (var body = new MultipartFormDataContent())
+            {
+                body.Add(new ByteArrayContent(new byte[] { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3 }), "file", file);
+                var answer = http.PostAsync("/SchoolOnline/Gallery.aspx?contextKey={DA8BEDC8-B952-4d5d-8CC2-59FE922E2923}&controlID=AjaxFileUpload1", body).Result;
+                Assert.True(answer.IsSuccessStatusCode);
+            }
+            site = site.Set("txttype", title).Click("Btngallrysave");
+            Assert.Contains("Record Saved Sucessfully.", site.Html);
+            Assert.Equal(1L, Part014Db.Count("SELECT COUNT(*) FROM tblHomeWork WHERE HomeWork = @t AND Type = 'GALLERY' AND Att1 LIKE @f",
+                ("@t", title), ("@f", "uploads/%" + file)));
+            Assert.Contains(title, Site.SignIn().Get("/SchoolOnline/Gallery.aspx").Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblHomeWork WHERE HomeWork = @t", ("@t", title));
+            Site.Sql("DELETE FROM tblTempUpload WHERE DocName LIKE @f", ("@f", "%" + file));
+        }
+    }
+
+    [Fact]
+    public void RefusesToSaveWithoutATitle()
+    {
+        var site = Site.SignIn().Get("/SchoolOnline/Gallery.aspx").Click("btnAddNew").Set("txttype", "").Click("Btngallrysave");
+        Assert.Contains("Select Title", site.Html);
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using Xunit;
+
+namespace Tests;
+
+public class Part040UserDeleteTests
+{
+    static string SchoolCode() => Convert.ToString(Part044Db.Scalar("SELECT ShortCode FROM mstBranch WHERE ID = 1"));
+
+    [Fact]
+    public void AppUserIsDeletedWithTheSchoolCodeMobileAndPin()
+    {
+        string mobile = Part044Db.Mobile();
+        long id = Part044Db.Insert("INSERT INTO tblGenerateAppPin (UserType, MobileNo, PIN, BranchID) VALUES ('Parent', @m, '4455', 1)", ("@m", mobile));
+        try
+        {
+            var site = new Site().Get("/AppServices/UserDelete.aspx")
+                .Set("txtSchoolCode", SchoolCode()).Set("txtUserName", mobile).Set("txtPin", "4455").Click("btndlt");
+            Assert.Contains("Your app account has been deleted.", Part044Db.Alerts(site.Html));
+            Assert.Equal(0, Part044Db.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE ID = @id", ("@id", id)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblGenerateAppPin WHERE ID = @id", ("@id", id));
+        }
+    }
+
+    [Fact]
+    public void WrongPinIsRefused()
+    {
+        string mobile = Part044Db.Mobile();
+        long id = Part044Db.Insert("INSERT INTO tblGenerateAppPin (UserType, MobileNo, PIN, BranchID) VALUES ('Parent', @m, '4455', 1)", ("@m", mobile));
+        try
+        {
+            var site = new Site().Get("/AppServices/UserDelete.aspx")
+                .Set("txtSchoolCode", SchoolCode()).Set("txtUserName", mobile).Set("txtPin", "4456").Click("btndlt");
+            Assert.Contains("Invalid Credentials!", Part044Db.Alerts(site.Html));
+            Assert.Equal(1, Part044Db.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE ID = @id", ("@id", id)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblGenerateAppPin WHERE ID = @id", ("@id", id));
+        }
+    }
+}
