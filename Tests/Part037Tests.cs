@@ -1,0 +1,339 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>Test data of 037_part's tests: a class of the seeded branch, a section with one student (with an app
+/// token), a subject taught there, an assignment kind and an online test; all removed again by Dispose.</summary>
+public sealed class Part037Data : IDisposable
+{
+    public const string FY = "2025-2026";
+    public readonly string Tag = Guid.NewGuid().ToString("N")[..8];
+    public readonly long ClassID, SectionID, StudentID, SubjectID, KindID, TestID;
+    public string ClassName => "P037 Class " + Tag;
+    public string SectionName => "P037 Sec " + Tag;
+    public string SubjectName => "P037 Subj " + Tag;
+    public string KindName => "P037 Kind " + Tag;
+    public string TestName => "P037 Test " + Tag;
+
+    public Part037Data()
+    {
+        ClassID = Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @n, 9990)", ("@n", ClassName));
+        SectionID = Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P37', @n)", ("@n", SectionName));
+        KindID = Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Assignment', 'P37', @n)", ("@n", KindName));
+        StudentID = Insert("INSERT INTO tblAdmission (FY, StudentName, AdmissionNo, AdmitClassID, AdmitSectionID, BranchID, TokenID) " +
+                           "VALUES (@fy, @n, @no, @c, @s, 1, @t)",
+            ("@fy", FY), ("@n", "P037 Student " + Tag), ("@no", "P37" + Tag), ("@c", ClassID), ("@s", SectionID), ("@t", "p037-token-" + Tag));
+        SubjectID = Insert("INSERT INTO mstExamSubject (SubjectName, OrderID) VALUES (@n, 9990)", ("@n", SubjectName));
+        Insert("INSERT INTO mstExamTeacherSubject (FY, BranchID, EmpID, ClassID, SectionID, SubjectID) VALUES (@fy, 1, 1, @c, @s, @sb)",
+            ("@fy", FY), ("@c", ClassID), ("@s", SectionID), ("@sb", SubjectID));
+        TestID = Insert("INSERT INTO tblOnlineTestTitle (ExamTitle, ClassID, SectionID, SubjectID) VALUES (@n, @c, @s, @sb)",
+            ("@n", TestName), ("@c", ClassID), ("@s", SectionID), ("@sb", SubjectID));
+    }
+
+    public void Dispose()
+    {
+        Site.Sql("DELETE FROM tblAssignmentSubmission WHERE AssignmentID IN (SELECT ID FROM tblHomeWork WHERE ClassID = @c)", ("@c", ClassID));
+        Site.Sql("DELETE FROM tblHomeWork WHERE ClassID = @c", ("@c", ClassID));
+        Site.Sql("DELETE FROM mstUploadNotes WHERE ClassID = @c", ("@c", ClassID));
+        Site.Sql("DELETE FROM tblOnlineTestQuestion WHERE ExamTitleID = @t", ("@t", TestID));
+        Site.Sql("DELETE FROM tblOnlineTestTitle WHERE ID = @t", ("@t", TestID));
+        Site.Sql("DELETE d FROM tblFeedbackDetails d JOIN tblFeedback f ON f.ID = d.FeedbackID WHERE f.UserID = @a AND f.UserType = 'P'", ("@a", StudentID));
+        Site.Sql("DELETE FROM tblFeedback WHERE UserID = @a AND UserType = 'P'", ("@a", StudentID));
+        Site.Sql("DELETE FROM mstFeedbackQuestion WHERE FeedbackQuestion LIKE @q", ("@q", "P037 %" + Tag));
+        Site.Sql("DELETE FROM mstExamTeacherSubject WHERE ClassID = @c", ("@c", ClassID));
+        Site.Sql("DELETE FROM mstExamSubject WHERE ID = @s", ("@s", SubjectID));
+        Site.Sql("DELETE FROM tblAdmission WHERE ID = @a", ("@a", StudentID));
+        Site.Sql("DELETE FROM mstMasters WHERE ID IN (@s, @k)", ("@s", SectionID), ("@k", KindID));
+        Site.Sql("DELETE FROM mstClass WHERE ID = @c", ("@c", ClassID));
+    }
+
+    static MySqlConnection Open()
+    {
+        var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
+        con.Open();
+        return con;
+    }
+
+    public static long Insert(string sql, params (string, object)[] values)
+    {
+        using var con = Open();
+        using var cmd = new MySqlCommand(sql, con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        cmd.ExecuteNonQuery();
+        return cmd.LastInsertedId;
+    }
+
+    public static object Scalar(string sql, params (string, object)[] values)
+    {
+        using var con = Open();
+        using var cmd = new MySqlCommand(sql, con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        return cmd.ExecuteScalar();
+    }
+
+    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
+
+    /// <summary>The value of the list option showing the text.</summary>
+    public static string Option(Site site, string text) =>
+        Regex.Match(site.Html, @"<option[^>]*value=""([^""]*)""[^>]*>" + Regex.Escape(text) + "<").Groups[1].Value;
+
+    /// <summary>Ticks the check box (id ends with box) in the grid row that shows the text.</summary>
+    public static Site Tick(Site site, string grid, string text, string box)
+    {
+        string row = Regex.Matches(site.Html, @"<tr\b.*?</tr>", RegexOptions.Singleline).Select(m => m.Value)
+            .First(r => r.Contains(grid + "$") && r.Contains(text));
+        site.Fields[Regex.Match(row, @"name=""([^""]*\$" + box + @")""").Groups[1].Value] = "on";
+        return site;
+    }
+
+    /// <summary>The event target of the link (id ends with link) in the grid row that shows the text.</summary>
+    public static string RowLink(Site site, string text, string link) =>
+        Regex.Matches(site.Html, @"<tr\b.*?</tr>", RegexOptions.Singleline).Select(m => m.Value)
+            .Where(r => r.Contains(text)).Select(r => Regex.Match(r, @"__doPostBack\(&#39;([^&]*\$" + link + @")&#39;|__doPostBack\('([^']*\$" + link + @")'"))
+            .Where(m => m.Success).Select(m => m.Groups[1].Success && m.Groups[1].Length > 0 ? m.Groups[1].Value : m.Groups[2].Value).First();
+}
+
+public class Part037AssignmentTests : IClassFixture<Part037Data>
+{
+    readonly Part037Data d;
+    public Part037AssignmentTests(Part037Data data) { d = data; }
+
+    Site NewAssignment(string title, string message)
+    {
+        var site = Site.SignIn().Get("/SchoolOnline/Assignment.aspx").Click("btnAddNew");
+        Part037Data.Tick(site, "grdClass", d.ClassName, "chkChild");
+        Part037Data.Tick(site, "grdSection", d.SectionName, "chkSectionChild");
+        return site.Set("ddlSelect", Part037Data.Option(site, d.KindName)).Set("ddlmode", "Online").Set("txttype", title)
+            .Set("txtmaxmarks", "25").Set("txtSubmissionDate", "20/12/2025").Set("txtMessageBody", message);
+    }
+
+    [Fact]
+    public void Part037Assignment_SendPostsTheAssignmentToTheTickedClassSection()
+    {
+        string title = "Essay " + Guid.NewGuid().ToString("N")[..6];
+        var site = NewAssignment(title, "Write one page").Click("btnSend");
+
+        Assert.Contains("Record Saved Sucessfully.", site.Html);
+        Assert.Equal(1, Part037Data.Count(
+            "SELECT COUNT(*) FROM tblHomeWork WHERE ClassID = @c AND SectionID = @s AND Subject = @t AND Type = @k " +
+            "AND HomeWork = 'Write one page' AND Mode = 'Online' AND MaxMarks = '25' AND Submissiondate = '2025-12-20' AND UserID = 1",
+            ("@c", d.ClassID), ("@s", d.SectionID), ("@t", title), ("@k", d.KindName)));
+        Assert.Contains(title, site.Html);
+    }
+
+    [Fact]
+    public void Part037Assignment_SendWithoutMessageIsRefused()
+    {
+        string title = "Empty " + Guid.NewGuid().ToString("N")[..6];
+        var site = NewAssignment(title, "").Click("btnSend");
+
+        Assert.Contains("Please write a message to send.", site.Html);
+        Assert.Equal(0, Part037Data.Count("SELECT COUNT(*) FROM tblHomeWork WHERE ClassID = @c AND Subject = @t", ("@c", d.ClassID), ("@t", title)));
+    }
+
+    [Fact]
+    public void Part037Assignment_DeleteRemovesThePost()
+    {
+        string title = "Delete " + Guid.NewGuid().ToString("N")[..6];
+        var site = NewAssignment(title, "To be removed").Click("btnSend");
+        Assert.Contains(title, site.Html);
+
+        site.Event(Part037Data.RowLink(site, title, "lnkDelete"));
+
+        Assert.Contains("Record Deleted Successfully.", site.Html);
+        Assert.Equal(0, Part037Data.Count("SELECT COUNT(*) FROM tblHomeWork WHERE ClassID = @c AND Subject = @t", ("@c", d.ClassID), ("@t", title)));
+    }
+}
+
+public class Part037ViewAssignmentTests : IClassFixture<Part037Data>
+{
+    readonly Part037Data d;
+    public Part037ViewAssignmentTests(Part037Data data) { d = data; }
+
+    [Fact]
+    public void Part037ViewAssignment_SearchListsThePostedAssignment()
+    {
+        string title = "View " + Guid.NewGuid().ToString("N")[..6];
+        Part037Data.Insert("INSERT INTO tblHomeWork (FY, ClassID, SectionID, Date, HomeWork, Type, Subject, UserID, Mode, Submissiondate) " +
+                           "VALUES (@fy, @c, @s, '2025-12-01', 'Read chapter 3', @k, @t, 1, 'Online', '2025-12-10')",
+            ("@fy", Part037Data.FY), ("@c", d.ClassID), ("@s", d.SectionID), ("@k", d.KindName), ("@t", title));
+
+        var site = Site.SignIn().Get("/SchoolOnline/ViewAssignment.aspx").Set("txtTitle", title).Click("btnSearch");
+
+        Assert.Contains(title, site.Html);
+        Assert.Contains("Read chapter 3", site.Html);
+        Assert.Contains("10/12/2025", site.Html);
+    }
+
+    [Fact]
+    public void Part037ViewAssignment_GoToBlankPageIsRefused()
+    {
+        var site = Site.SignIn().Get("/SchoolOnline/ViewAssignment.aspx").Set("txtPageNo", "").Click("btnGo");
+
+        Assert.Contains("Can't go by Zero(0) or blank text.", site.Html);
+    }
+}
+
+public class Part037CreateNotesTests : IClassFixture<Part037Data>
+{
+    readonly Part037Data d;
+    public Part037CreateNotesTests(Part037Data data) { d = data; }
+
+    Site Notes(string title)
+    {
+        var site = Site.SignIn().Get("/CreateNotes.aspx").Click("btnAddNew");
+        site.Set("ddlClass", d.ClassID.ToString()).Event("ddlClass");
+        site.Set("ddlSection", d.SectionID.ToString()).Event("ddlSection");
+        return site.Set("ddlSubject", d.SubjectID.ToString()).Set("txtTitle", title).Set("txtUrl", "http://notes.invalid/" + d.Tag)
+            .Click("btnUploadDocuments");
+    }
+
+    [Fact]
+    public void Part037CreateNotes_SavePostsTheNotesToTheClassSection()
+    {
+        string title = "Notes " + Guid.NewGuid().ToString("N")[..6];
+        var site = Notes(title);
+
+        Assert.Contains("Record Saved Successfully", site.Html);
+        Assert.Equal(1, Part037Data.Count(
+            "SELECT COUNT(*) FROM mstUploadNotes WHERE FY = @fy AND ClassID = @c AND SectionID = @s AND SubjectID = @sb AND Title = @t AND FileUrl = @u",
+            ("@fy", Part037Data.FY), ("@c", d.ClassID), ("@s", d.SectionID), ("@sb", d.SubjectID), ("@t", title), ("@u", "http://notes.invalid/" + d.Tag)));
+        Assert.Contains(title, Site.SignIn().Get("/CreateNotes.aspx").Html);
+    }
+
+    [Fact]
+    public void Part037CreateNotes_SameTitleAgainIsRefused()
+    {
+        string title = "Twice " + Guid.NewGuid().ToString("N")[..6];
+        Notes(title);
+
+        var site = Notes(title);
+
+        Assert.Contains("Record Already Exists !!", site.Html);
+        Assert.Equal(1, Part037Data.Count("SELECT COUNT(*) FROM mstUploadNotes WHERE ClassID = @c AND Title = @t", ("@c", d.ClassID), ("@t", title)));
+    }
+}
+
+public class Part037SetQuestionTests : IClassFixture<Part037Data>
+{
+    readonly Part037Data d;
+    public Part037SetQuestionTests(Part037Data data) { d = data; }
+
+    Site Question(string text)
+    {
+        var site = Site.SignIn().Get("/SchoolOnline/SetQuestion.aspx").Click("btnAddNew");
+        site.Set("ddlclass", d.ClassID.ToString()).Set("ddlsection", d.SectionID.ToString())
+            .Set("ddlexamsubject", d.SubjectID.ToString()).Event("ddlexamsubject");
+        site.Set("ddlexamtitle", d.TestID.ToString()).Set("txtQsnDesc", text).Set("ddlQuesType", "Objective").Event("ddlQuesType");
+        site.Set("ddlOptions", "2").Event("ddlOptions");
+        var options = Regex.Matches(site.Html, @"name=""([^""]*GrdOptions[^""]*txtText)""").Select(m => m.Groups[1].Value).ToList();
+        site.Fields[options[0]] = "Four";
+        site.Fields[options[1]] = "Five";
+        return site.Pick("rbtnOpt1").Set("txtMarks", "2").Click("btnSave");
+    }
+
+    [Fact]
+    public void Part037SetQuestion_SaveAddsTheQuestionToTheTest()
+    {
+        string text = "What is 2+2? " + Guid.NewGuid().ToString("N")[..6];
+        var site = Question(text);
+
+        Assert.Contains("Record Saved Successfully", site.Html);
+        Assert.Equal(1, Part037Data.Count(
+            "SELECT COUNT(*) FROM tblOnlineTestQuestion WHERE ExamTitleID = @t AND QuestionDesc = @q AND QuesType = 'Objective' " +
+            "AND Option1 = 'Four' AND Option2 = 'Five' AND CorrectAns = '1' AND Marks = 2 AND ClassID = @c AND SectionID = @s AND SubjectID = @sb",
+            ("@t", d.TestID), ("@q", text), ("@c", d.ClassID), ("@s", d.SectionID), ("@sb", d.SubjectID)));
+    }
+
+    [Fact]
+    public void Part037SetQuestion_SameQuestionAgainIsRefused()
+    {
+        string text = "Twice asked " + Guid.NewGuid().ToString("N")[..6];
+        Question(text);
+
+        var site = Question(text);
+
+        Assert.Contains("Record Already Exists !!", site.Html);
+        Assert.Equal(1, Part037Data.Count("SELECT COUNT(*) FROM tblOnlineTestQuestion WHERE ExamTitleID = @t AND QuestionDesc = @q", ("@t", d.TestID), ("@q", text)));
+    }
+}
+
+public class Part037TitleQuestionTests : IClassFixture<Part037Data>
+{
+    readonly Part037Data d;
+    public Part037TitleQuestionTests(Part037Data data) { d = data; }
+
+    [Fact]
+    public void Part037TitleQuestion_SearchListsTheTestsQuestionsAndEditLoadsOne()
+    {
+        string text = "Capital of France? " + Guid.NewGuid().ToString("N")[..6];
+        Part037Data.Insert("INSERT INTO tblOnlineTestQuestion (ExamTitleID, ClassID, SectionID, SubjectID, QuesType, QuestionDesc, Marks, UserID) " +
+                           "VALUES (@t, @c, @s, @sb, 'Subjective', @q, 3, 1)",
+            ("@t", d.TestID), ("@c", d.ClassID), ("@s", d.SectionID), ("@sb", d.SubjectID), ("@q", text));
+
+        var site = Site.SignIn().Get("/SchoolOnline/TitleQuestion.aspx")
+            .Set("ddlSubjectsearch", d.SubjectID.ToString()).Set("ddlTypeSearch", "Subjective").Set("txtTitle", d.TestName).Click("ImgSearch");
+
+        Assert.Contains(text, site.Html);
+        Assert.Contains(d.TestName, site.Html);
+
+        site.Event(Part037Data.RowLink(site, text, "lnkEdit"));
+
+        Assert.Matches(new Regex(@"<textarea[^>]*txtQuestionDesc[^>]*>\s*" + Regex.Escape(text)), site.Html);
+        Assert.Matches(new Regex(@"selected=""selected"" value=""" + d.TestID + @""">"), site.Html);
+    }
+
+    [Fact]
+    public void Part037TitleQuestion_GoToBlankPageIsRefused()
+    {
+        var site = Site.SignIn().Get("/SchoolOnline/TitleQuestion.aspx").Set("txtPageNo", "").Click("btnGo");
+
+        Assert.Contains("Can't go by Zero(0) or blank text.", site.Html);
+    }
+}
+
+public class Part037FeedbackReportTests : IClassFixture<Part037Data>
+{
+    readonly Part037Data d;
+    public Part037FeedbackReportTests(Part037Data data) { d = data; }
+
+    [Fact]
+    public void Part037FeedbackReport_PreviewShowsTheClassSectionsFeedback()
+    {
+        long question = Part037Data.Insert("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType, Option1, Option2) " +
+                                           "VALUES (0, @q, 'R', 'Good', 'Poor')", ("@q", "P037 Is the teaching clear " + d.Tag));
+        for (int i = 0; i < 2; i++)
+        {
+            long feedback = Part037Data.Insert("INSERT INTO tblFeedback (FY, BranchID, UserID, UserType, GroupID, SubjectID, TeacherID, FeedbackDate) " +
+                                               "VALUES (@fy, 1, @a, 'P', 0, @sb, 1, NOW())", ("@fy", Part037Data.FY), ("@a", d.StudentID), ("@sb", d.SubjectID));
+            Part037Data.Insert("INSERT INTO tblFeedbackDetails (FeedbackID, QuestionID, FeedBack) VALUES (@f, @q, 'Good')", ("@f", feedback), ("@q", question));
+        }
+
+        var site = Site.SignIn().Get("/OnlineReports/PayrollWizard.aspx").Pick("rbFeedBackSummary");
+        site.Set("ddlClass", d.ClassID.ToString()).Event("ddlClass");
+        site.Set("ddlSection", d.SectionID.ToString()).Event("ddlSection");
+        site.Set("ddlSubject", d.SubjectID.ToString()).Event("ddlSubject");
+        site.Pick("rbFeedBackSummary").Click("btnPreview");
+
+        Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
+        var row = Regex.Matches(site.Html, @"<tr>.*?</tr>", RegexOptions.Singleline).Select(m => m.Value)
+            .Single(r => r.Contains("P037 Is the teaching clear " + d.Tag));
+        Assert.Contains(d.ClassName, row);
+        Assert.Contains(d.SubjectName, row);
+        Assert.Contains("<td>Good</td>", row);
+        Assert.Contains("<td>2</td>", row);
+    }
+
+    [Fact]
+    public void Part037FeedbackReport_PreviewWithoutChoosingTheReportStaysOnThePage()
+    {
+        var site = Site.SignIn().Get("/OnlineReports/PayrollWizard.aspx").Click("btnPreview");
+
+        Assert.DoesNotContain("ReportViewer", site.Location);
+        Assert.Contains("btnPreview", site.Html);
+    }
+}
