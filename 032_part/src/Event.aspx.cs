@@ -545,6 +545,7 @@ public partial class Masters_Event : System.Web.UI.Page
             {
 
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) - 1;
+                grdShowEventDetails();
             }
 
         }
@@ -566,6 +567,7 @@ public partial class Masters_Event : System.Web.UI.Page
             if (Results > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
+                grdShowEventDetails();
             }
 
         }

@@ -1,0 +1,529 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>Test data and database reads of 031_part's tests (the time table pages under TimeTable/).</summary>
+static class Part031Db
+{
+    public const string Prefix = "ctl00$ContentPlaceHolder1$";
+
+    static MySqlConnection Open()
+    {
+        var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
+        con.Open();
+        return con;
+    }
+
+    public static object Scalar(string sql, params (string, object)[] values)
+    {
+        using var con = Open();
+        using var cmd = new MySqlCommand(sql, con);
+        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
+        return cmd.ExecuteScalar();
+    }
+
+    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
+
+    public static long Insert(string sql, params (string, object)[] values) =>
+        Convert.ToInt64(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
+
+    /// <summary>A unique code of at most 14 characters.</summary>
+    public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
+
+    /// <summary>Runs a test that changes a one-row settings table (TTSetup, TTParameter) and puts its rows back after.</summary>
+    public static void KeepingRows(string table, Action test)
+    {
+        string copy = "p031_keep_" + Guid.NewGuid().ToString("N")[..8];
+        Site.Sql($"CREATE TABLE {copy} AS SELECT * FROM {table}");
+        try { test(); }
+        finally
+        {
+            Site.Sql($"DELETE FROM {table}");
+            Site.Sql($"INSERT INTO {table} SELECT * FROM {copy}");
+            Site.Sql($"DROP TABLE {copy}");
+        }
+    }
+
+    /// <summary>The postback target of the grid link (lnkEdit / lnkDelete) in the row showing the text.</summary>
+    public static string RowLink(string html, string text, string link)
+    {
+        var row = Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline | RegexOptions.IgnoreCase).Select(m => m.Value)
+            .Select(System.Net.WebUtility.HtmlDecode).First(r => r.Contains(text) && r.Contains("$" + link + "'"));
+        return Regex.Match(row, @"__doPostBack\('([^']*\$" + link + @")'").Groups[1].Value;
+    }
+
+    /// <summary>Calls one of a page's WebMethods (ASP.NET AJAX page method) and returns the JSON answer.</summary>
+    public static string PageMethod(string page, string method, string json)
+    {
+        using var http = new HttpClient { BaseAddress = new Uri(Site.Url) };
+        var answer = http.PostAsync(page + "/" + method, new StringContent(json, Encoding.UTF8, "application/json")).Result;
+        string body = answer.Content.ReadAsStringAsync().Result;
+        Assert.True(answer.IsSuccessStatusCode, body);
+        return body;
+    }
+}
+
+/// <summary>A class, two sections, a subject and two teachers of the time table of a test's own; Dispose takes them
+/// out with the distributions, periods, absences and substitutes that name them.</summary>
+sealed class Part031Data : IDisposable
+{
+    public string ClassCode = Part031Db.Unique("P031C"), SectionA = Part031Db.Unique("P031A"), SectionB = Part031Db.Unique("P031B"),
+        SubjectCode = Part031Db.Unique("P031S"), TeacherCode = Part031Db.Unique("P031T"), SubCode = Part031Db.Unique("P031U");
+    public long Class, SecA, SecB, Subject, Teacher, Sub;
+
+    public Part031Data()
+    {
+        Class = Part031Db.Insert("INSERT INTO TTmstClass (ClassCode, ClassName, OrderID) VALUES (@c, @c, 1)", ("@c", ClassCode));
+        SecA = Part031Db.Insert("INSERT INTO TTmstSection (Section) VALUES (@s)", ("@s", SectionA));
+        SecB = Part031Db.Insert("INSERT INTO TTmstSection (Section) VALUES (@s)", ("@s", SectionB));
+        Subject = Part031Db.Insert("INSERT INTO TTmstSubject (SubjectCode, SubjectName) VALUES (@s, @s)", ("@s", SubjectCode));
+        Teacher = Part031Db.Insert("INSERT INTO TTmstTeacher (TeacherCode, TeacherName) VALUES (@t, 'P031 Teacher')", ("@t", TeacherCode));
+        Sub = Part031Db.Insert("INSERT INTO TTmstTeacher (TeacherCode, TeacherName, IsSubstitution, LimitSubstitution) VALUES (@t, 'P031 Substitute', 1, 0)", ("@t", SubCode));
+    }
+
+    /// <summary>A distribution of the subject in the class and section for the teacher, its own group; returns the group.</summary>
+    public string Distribute(long section, int periods, string type = "I")
+    {
+        long id = Part031Db.Insert("INSERT INTO TTtblTeacherDistribution (TeacherID, ClassID, SectionID, SubjectID, Period, DistributionType) VALUES (@t, @c, @s, @sb, @p, @ty)",
+            ("@t", Teacher), ("@c", Class), ("@s", section), ("@sb", Subject), ("@p", periods), ("@ty", type));
+        string group = type + "-" + Teacher + "-" + id;
+        Site.Sql("UPDATE TTtblTeacherDistribution SET GroupID = @g WHERE ID = @id", ("@g", group), ("@id", id));
+        return group;
+    }
+
+    public void Dispose()
+    {
+        var t = ("@t", (object)Teacher);
+        var u = ("@u", (object)Sub);
+        var c = ("@c", (object)Class);
+        Site.Sql("DELETE FROM TTtblSubstitute WHERE AbsentTeacherID IN (@t, @u) OR TeacherID IN (@t, @u) OR ClassID = @c", t, u, c);
+        Site.Sql("DELETE FROM TTtblAbsent WHERE TeacherID IN (@t, @u)", t, u);
+        Site.Sql("DELETE FROM TTtblAllocation WHERE TeacherID IN (@t, @u) OR ClassID = @c", t, u, c);
+        Site.Sql("DELETE FROM TTtblTeacherDistribution WHERE TeacherID IN (@t, @u) OR ClassID = @c", t, u, c);
+        Site.Sql("DELETE FROM TTmstTeacher WHERE ID IN (@t, @u)", t, u);
+        Site.Sql("DELETE FROM TTmstSubject WHERE ID = @s", ("@s", Subject));
+        Site.Sql("DELETE FROM TTmstSection WHERE ID IN (@a, @b)", ("@a", SecA), ("@b", SecB));
+        Site.Sql("DELETE FROM TTmstClass WHERE ID = @c", c);
+    }
+}
+
+public class Part031MenuTests
+{
+    [Fact]
+    public void EveryTimeTablePageOpensFromTheTimeTableMenu()
+    {
+        var site = Site.SignIn().Get("/TimeTableDashboard.aspx");
+        string[] pages = { "WeeklyMatrix", "Parameter", "TimeTable", "ClassGroup", "Class", "Section", "Subject", "Teacher",
+            "TeacherDistribution", "SubjectDistribution", "ClassDistribution", "AutoAllocation", "CustomAllocation", "Substitute", "Vacate" };
+        string menu = site.Html;
+        foreach (string page in pages)
+        {
+            Assert.Contains("href=\"TimeTable/" + page + ".aspx\"", menu);
+            site.Get("/TimeTable/" + page + ".aspx");
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+            Assert.DoesNotContain("Server Error", site.Html);
+            Assert.DoesNotContain("txtUName", site.Html);
+            Assert.Contains("ddlSession", site.Html);
+        }
+    }
+}
+
+public class Part031SectionTests
+{
+    [Fact]
+    public void SectionSavesAndIsListed()
+    {
+        string name = Part031Db.Unique("P031Q");
+        try
+        {
+            var site = Site.SignIn().Get("/TimeTable/Section.aspx").Set("txtSection", name).Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTmstSection WHERE Section = @n", ("@n", name)));
+            site.Set("txtSearch", name).Click("btnGo");
+            Assert.Contains(name, site.Html);
+        }
+        finally { Site.Sql("DELETE FROM TTmstSection WHERE Section = @n", ("@n", name)); }
+    }
+
+    [Fact]
+    public void EmptySectionNameIsRefused()
+    {
+        long before = Part031Db.Count("SELECT COUNT(*) FROM TTmstSection");
+        var site = Site.SignIn().Get("/TimeTable/Section.aspx").Set("txtSection", "").Click("btnSave");
+        Assert.Contains("Please Enter Section Name!", site.Html);
+        Assert.Equal(before, Part031Db.Count("SELECT COUNT(*) FROM TTmstSection"));
+    }
+}
+
+public class Part031SubjectTests
+{
+    [Fact]
+    public void SubjectSavesAndIsListed()
+    {
+        string code = Part031Db.Unique("P031S"), name = Part031Db.Unique("P031 Subject ");
+        try
+        {
+            var site = Site.SignIn().Get("/TimeTable/Subject.aspx").Set("txtCode", code).Set("txtName", name).Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTmstSubject WHERE SubjectCode = @c AND SubjectName = @n", ("@c", code), ("@n", name)));
+            Assert.Contains(name, site.Set("txtSearch", code).Click("btnGo").Html);
+        }
+        finally { Site.Sql("DELETE FROM TTmstSubject WHERE SubjectCode = @c", ("@c", code)); }
+    }
+
+    [Fact]
+    public void SubjectOfAnExistingCodeIsRefused()
+    {
+        string code = Part031Db.Unique("P031S");
+        Site.Sql("INSERT INTO TTmstSubject (SubjectCode, SubjectName) VALUES (@c, @c)", ("@c", code));
+        try
+        {
+            var site = Site.SignIn().Get("/TimeTable/Subject.aspx").Set("txtCode", code).Set("txtName", Part031Db.Unique("P031 Other ")).Click("btnSave");
+            Assert.Contains("Record Already Exist !!", site.Html);
+            Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTmstSubject WHERE SubjectCode = @c", ("@c", code)));
+        }
+        finally { Site.Sql("DELETE FROM TTmstSubject WHERE SubjectCode = @c", ("@c", code)); }
+    }
+}
+
+public class Part031ClassGroupTests
+{
+    [Fact]
+    public void ClassGroupSavesAndUpdates()
+    {
+        string name = Part031Db.Unique("P031 Group "), renamed = Part031Db.Unique("P031 Group ");
+        try
+        {
+            var site = Site.SignIn().Get("/TimeTable/ClassGroup.aspx").Set("txtGroup", name).Set("txtOrder", "3").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(3L, Part031Db.Count("SELECT OrderID FROM TTmstClassGroup WHERE ClassGroupName = @n", ("@n", name)));
+            site.Event(Part031Db.RowLink(site.Html, name, "lnkEdit"));
+            Assert.Contains("value=\"Update\"", site.Html);
+            site.Set("txtGroup", renamed).Click("btnSave");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTmstClassGroup WHERE ClassGroupName = @n", ("@n", renamed)));
+        }
+        finally { Site.Sql("DELETE FROM TTmstClassGroup WHERE ClassGroupName IN (@n, @r)", ("@n", name), ("@r", renamed)); }
+    }
+
+    [Fact]
+    public void EmptyGroupIsRefused()
+    {
+        long before = Part031Db.Count("SELECT COUNT(*) FROM TTmstClassGroup");
+        var site = Site.SignIn().Get("/TimeTable/ClassGroup.aspx").Set("txtGroup", "").Click("btnSave");
+        Assert.Contains("Please Enter Group.!!", site.Html);
+        Assert.Equal(before, Part031Db.Count("SELECT COUNT(*) FROM TTmstClassGroup"));
+    }
+}
+
+public class Part031ClassTests
+{
+    [Fact]
+    public void ClassSavesAndTakesItsGroupOnUpdate()
+    {
+        string code = Part031Db.Unique("P031C"), group = Part031Db.Unique("P031 Group ");
+        long groupId = Part031Db.Insert("INSERT INTO TTmstClassGroup (ClassGroupName, OrderID) VALUES (@g, 1)", ("@g", group));
+        try
+        {
+            var site = Site.SignIn().Get("/TimeTable/Class.aspx").Set("txtCode", code).Set("txtClass", "P031 Class").Set("txtOrder", "2").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            site.Set("txtSearch", code).Click("btnGO");
+            site.Event(Part031Db.RowLink(site.Html, code, "lnkEdit"));
+            Assert.Contains("value=\"Update\"", site.Html);
+            site.Set("ddlGroup", groupId.ToString()).Set("txtClass", "P031 Class B").Click("btnSave");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal(groupId, Part031Db.Count("SELECT ClassGroupID FROM TTmstClass WHERE ClassCode = @c AND ClassName = 'P031 Class B' AND OrderID = 2", ("@c", code)));
+            Assert.Contains(group, site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM TTmstClass WHERE ClassCode = @c", ("@c", code));
+            Site.Sql("DELETE FROM TTmstClassGroup WHERE ID = @g", ("@g", groupId));
+        }
+    }
+
+    [Fact]
+    public void ClassWithoutANameIsRefused()
+    {
+        string code = Part031Db.Unique("P031C");
+        var site = Site.SignIn().Get("/TimeTable/Class.aspx").Set("txtCode", code).Set("txtClass", "").Click("btnSave");
+        Assert.Contains("Please Enter Class Name !!", site.Html);
+        Assert.Equal(0, Part031Db.Count("SELECT COUNT(*) FROM TTmstClass WHERE ClassCode = @c", ("@c", code)));
+    }
+}
+
+public class Part031TeacherTests
+{
+    [Fact]
+    public void TeacherSavesAndUpdatesAsSubstitute()
+    {
+        string code = Part031Db.Unique("P031T");
+        try
+        {
+            var site = Site.SignIn().Get("/TimeTable/Teacher.aspx").Click("btnAddnew").Set("txtCode", code).Set("txtName", "P031 Teacher").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTmstTeacher WHERE TeacherCode = @c AND TeacherName = 'P031 Teacher' AND IsSubstitution = 0", ("@c", code)));
+            site.Set("txtSearch", code).Click("imgbtnSearch");
+            site.Event(Part031Db.RowLink(site.Html, code, "lnkEdit"));
+            Assert.Contains("value=\"Update\"", site.Html);
+            site.Set(Part031Db.Prefix + "chkIsSubstitute", "on").Set("txtSubstituteLimit", "4").Click("btnSave");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal(4L, Part031Db.Count("SELECT LimitSubstitution FROM TTmstTeacher WHERE TeacherCode = @c AND IsSubstitution = 1", ("@c", code)));
+        }
+        finally { Site.Sql("DELETE FROM TTmstTeacher WHERE TeacherCode = @c", ("@c", code)); }
+    }
+
+    [Fact]
+    public void TeacherOfAnExistingCodeIsRefused()
+    {
+        string code = Part031Db.Unique("P031T");
+        Site.Sql("INSERT INTO TTmstTeacher (TeacherCode, TeacherName) VALUES (@c, 'P031 First')", ("@c", code));
+        try
+        {
+            var site = Site.SignIn().Get("/TimeTable/Teacher.aspx").Click("btnAddnew").Set("txtCode", code).Set("txtName", "P031 Second").Click("btnSave");
+            Assert.Contains("Record Already Exist !!", site.Html);
+            Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTmstTeacher WHERE TeacherCode = @c", ("@c", code)));
+        }
+        finally { Site.Sql("DELETE FROM TTmstTeacher WHERE TeacherCode = @c", ("@c", code)); }
+    }
+}
+
+public class Part031TimeTableTests
+{
+    [Fact]
+    public void TimeTableSavesAndBecomesTheDefault()
+    {
+        string name = Part031Db.Unique("P031 TT ");
+        try
+        {
+            var site = Site.SignIn().Get("/TimeTable/TimeTable.aspx").Set("txtTimeTable", name).Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(0, Part031Db.Count("SELECT DefaultTT FROM TTTimeTable WHERE TimeTable = @n", ("@n", name)));
+            site.Set("txtSearch", name).Click("btnGo").Click("ImgbtnDefault");
+            Assert.Contains("Default Time Table Set Successfully", site.Html);
+            Assert.Equal(1, Part031Db.Count("SELECT DefaultTT FROM TTTimeTable WHERE TimeTable = @n", ("@n", name)));
+            Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTTimeTable WHERE DefaultTT = TRUE"));
+        }
+        finally { Site.Sql("DELETE FROM TTTimeTable WHERE TimeTable = @n", ("@n", name)); }
+    }
+
+    [Fact]
+    public void EmptyTimeTableIsRefused()
+    {
+        long before = Part031Db.Count("SELECT COUNT(*) FROM TTTimeTable");
+        var site = Site.SignIn().Get("/TimeTable/TimeTable.aspx").Set("txtTimeTable", "").Click("btnSave");
+        Assert.Contains("Please Fill Time Table First", site.Html);
+        Assert.Equal(before, Part031Db.Count("SELECT COUNT(*) FROM TTTimeTable"));
+    }
+}
+
+public class Part031SettingsTests
+{
+    [Fact]
+    public void ParametersSaveAndShowAgain()
+    {
+        Part031Db.KeepingRows("TTParameter", () =>
+        {
+            var site = Site.SignIn().Get("/TimeTable/Parameter.aspx").Set("TxtPeriodLimit", "7").Set("TxtContinuousPeriod", "3")
+                .Set(Part031Db.Prefix + "ChkSameSubject", "on").Click("BtnSave");
+            Assert.Contains("Successfully", site.Html);
+            Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTParameter WHERE `Limit` = '7' AND ContinuousPeriod = '3' AND SS = 1 AND CGA = 0"));
+            site.Get("/TimeTable/Parameter.aspx");
+            Assert.Equal("7", site.Fields[Part031Db.Prefix + "TxtPeriodLimit"]);
+            Assert.Equal("on", site.Fields[Part031Db.Prefix + "ChkSameSubject"]);
+        });
+    }
+
+    [Fact]
+    public void WeeklyMatrixSavesTheDayPeriodsWithoutAClass()
+    {
+        Part031Db.KeepingRows("TTSetup", () =>
+        {
+            Site.Sql("DELETE FROM TTSetup");
+            var site = Site.SignIn().Get("/TimeTable/WeeklyMatrix.aspx").Click("Sat_P9");
+            Assert.Contains("value=\"NoClass\"", site.Html);
+            site.Click("Sun_P0").Set("txtTime0", "08:00").Set("ddlFirstBreak", "P3").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(68L, Part031Db.Count("SELECT TotalNoOfPeriods FROM TTSetup"));
+            Assert.Equal("Sat-P9+Sun-P0+", Part031Db.Scalar("SELECT NOCLASS FROM TTSetup"));
+            site.Get("/TimeTable/WeeklyMatrix.aspx");
+            Assert.Equal(2, Regex.Matches(site.Html, "value=\"NoClass\"").Count);
+            Assert.Equal("08:00", site.Fields[Part031Db.Prefix + "txtTime0"]);
+        });
+    }
+
+    [Fact]
+    public void WeeklyMatrixWithoutSignInGoesToTheSignIn()
+    {
+        var site = new Site().Get("/TimeTable/WeeklyMatrix.aspx");
+        Assert.Equal("/Login.aspx", site.Location);
+    }
+}
+
+public class Part031DistributionTests
+{
+    [Fact]
+    public void TeacherDistributionInsertsAndListsTheRow()
+    {
+        using var d = new Part031Data();
+        var site = Site.SignIn().Get("/TimeTable/TeacherDistribution.aspx").Set("DwnTeacher", d.Teacher.ToString()).Event("DwnTeacher");
+        Assert.Contains("Total Period=0", site.Html);
+        site.Set("InsertDwnClass", d.Class.ToString()).Set("InsertDwnSection", d.SecA.ToString())
+            .Set("InsertDwnSubject", d.Subject.ToString()).Set("InsertPeriod", "5").Click("LbInsert");
+        Assert.Contains("Distribution cannot maximise Weakly Matrix", site.Html);
+        Assert.Contains("Total Period=5", site.Html);
+        Assert.Contains(d.SectionA, site.Html);
+        Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTtblTeacherDistribution WHERE TeacherID = @t AND ClassID = @c AND SectionID = @s AND SubjectID = @sb AND Period = 5 AND DistributionType = 'I' AND GroupID LIKE 'I-%'",
+            ("@t", d.Teacher), ("@c", d.Class), ("@s", d.SecA), ("@sb", d.Subject)));
+    }
+
+    [Fact]
+    public void TheSameSubjectTwiceInAClassSectionIsRefused()
+    {
+        using var d = new Part031Data();
+        d.Distribute(d.SecA, 4);
+        var site = Site.SignIn().Get("/TimeTable/TeacherDistribution.aspx").Set("DwnTeacher", d.Teacher.ToString()).Event("DwnTeacher");
+        site.Set("InsertDwnClass", d.Class.ToString()).Set("InsertDwnSection", d.SecA.ToString())
+            .Set("InsertDwnSubject", d.Subject.ToString()).Set("InsertPeriod", "2").Click("LbInsert");
+        Assert.Contains("Duplicate Record Found", site.Html);
+        Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTtblTeacherDistribution WHERE TeacherID = @t", ("@t", d.Teacher)));
+    }
+
+    [Fact]
+    public void SubjectDistributionTotalsTheClassSectionsPeriods()
+    {
+        using var d = new Part031Data();
+        d.Distribute(d.SecA, 4);
+        var site = Site.SignIn().Get("/TimeTable/SubjectDistribution.aspx").Set("ddlClass1", d.Class.ToString()).Event("ddlClass1");
+        Assert.Contains(d.SectionA, site.Html);
+        site.Set("DwnSection1", d.SecA.ToString()).Click("btnGo1");
+        Assert.Contains(" Period : 4", site.Html);
+        Assert.Contains(d.SubjectCode, site.Html);
+    }
+
+    [Fact]
+    public void ClassDistributionShowsEachSectionsPeriods()
+    {
+        using var d = new Part031Data();
+        d.Distribute(d.SecA, 4);
+        d.Distribute(d.SecB, 3);
+        var site = Site.SignIn().Get("/TimeTable/ClassDistribution.aspx");
+        var row = Regex.Matches(site.Html, @"<tr\b.*?</tr>", RegexOptions.Singleline).Select(m => m.Value).First(r => r.Contains(d.ClassCode));
+        var cells = Regex.Matches(row, @"<td[^>]*>(.*?)</td>", RegexOptions.Singleline).Select(m => m.Groups[1].Value.Trim()).ToList();
+        var heads = Regex.Matches(site.Html, @"<th[^>]*>(.*?)</th>", RegexOptions.Singleline).Select(m => m.Groups[1].Value.Trim()).ToList();
+        Assert.Equal("4", cells[heads.IndexOf(d.SectionA)]);
+        Assert.Equal("3", cells[heads.IndexOf(d.SectionB)]);
+        Assert.Equal("7", cells[heads.IndexOf("Total")]);
+    }
+}
+
+public class Part031AllocationTests
+{
+    [Fact]
+    public void AutoGenerateAllotsEveryDistributedPeriod()
+    {
+        using var d = new Part031Data();
+        string group = d.Distribute(d.SecA, 3);
+        var site = Site.SignIn().Get("/TimeTable/AutoAllocation.aspx");
+        Assert.Contains(d.SectionA, site.Html);
+        site.Click("BtnAutoGenerate");
+        Assert.Equal(3, Part031Db.Count("SELECT COUNT(DISTINCT Day, Period) FROM TTtblAllocation WHERE GroupID = @g AND TeacherID = @t AND ClassID = @c AND SectionID = @s",
+            ("@g", group), ("@t", d.Teacher), ("@c", d.Class), ("@s", d.SecA)));
+        // Without the same subject twice a day (SS) the three periods fall on three days.
+        if (Part031Db.Count("SELECT COUNT(*) FROM TTParameter WHERE SS = 1") == 0)
+            Assert.Equal(3, Part031Db.Count("SELECT COUNT(DISTINCT Day) FROM TTtblAllocation WHERE GroupID = @g", ("@g", group)));
+        var row = Regex.Matches(site.Html, @"<tr\b.*?</tr>", RegexOptions.Singleline).Select(m => m.Value).First(r => r.Contains(d.SectionA));
+        Assert.Equal(new[] { d.ClassCode, d.SectionA, "3", "3", "0" },
+            Regex.Matches(row, @"<td[^>]*>(.*?)</td>", RegexOptions.Singleline).Select(m => m.Groups[1].Value.Trim()).ToArray());
+    }
+
+    [Fact]
+    public void CustomAllocationAllotsTheClickedDayPeriod()
+    {
+        using var d = new Part031Data();
+        string group = d.Distribute(d.SecA, 2);
+        var page = Site.SignIn().Get("/TimeTable/CustomAllocation.aspx");
+        Assert.Contains(">" + d.TeacherCode + "<", page.Html);
+        string json = Part031Db.PageMethod("/TimeTable/CustomAllocation.aspx", "CallJsons",
+            $"{{\"TeacherID\":\"{d.Teacher}\",\"TeacherType\":\"I\",\"GID\":\"{group}\",\"DayPeriods\":\"Tue-P4\"}}");
+        Assert.Contains("\"Sucess\"", json);
+        Assert.Contains("\"HavePeriod\"", json);
+        Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTtblAllocation WHERE GroupID = @g AND Day = 'Tue' AND Period = 4 AND IsCustom = 1 AND TeacherID = @t",
+            ("@g", group), ("@t", d.Teacher)));
+        string grid = Part031Db.PageMethod("/TimeTable/CustomAllocation.aspx", "ClassChange", $"{{\"ClassID\":{d.Class},\"SectionID\":{d.SecA}}}");
+        Assert.Contains("\"Tue\":\"" + d.SubjectCode + " (" + d.TeacherCode + ")\"", grid);
+    }
+
+    [Fact]
+    public void CustomAllocationRefusesADayPeriodTheTeacherIsBusy()
+    {
+        using var d = new Part031Data();
+        string first = d.Distribute(d.SecA, 2), second = d.Distribute(d.SecB, 2);
+        Part031Db.PageMethod("/TimeTable/CustomAllocation.aspx", "CallJsons",
+            $"{{\"TeacherID\":\"{d.Teacher}\",\"TeacherType\":\"I\",\"GID\":\"{first}\",\"DayPeriods\":\"Wed-P2\"}}");
+        string json = Part031Db.PageMethod("/TimeTable/CustomAllocation.aspx", "CallJsons",
+            $"{{\"TeacherID\":\"{d.Teacher}\",\"TeacherType\":\"I\",\"GID\":\"{second}\",\"DayPeriods\":\"Wed-P2\"}}");
+        Assert.Contains("\"DuplicateRecord\"", json);
+        Assert.Equal(0, Part031Db.Count("SELECT COUNT(*) FROM TTtblAllocation WHERE GroupID = @g", ("@g", second)));
+    }
+}
+
+public class Part031SubstituteTests
+{
+    static readonly string Monday = "06/01/2031";
+
+    [Fact]
+    public void AbsentTeachersPeriodGoesToASubstituteAndPrints()
+    {
+        using var d = new Part031Data();
+        string group = d.Distribute(d.SecA, 1);
+        Site.Sql("INSERT INTO TTtblAllocation (TeacherID, ClassID, SectionID, SubjectID, Day, Period, DistributionID, GroupID) " +
+                 "SELECT TeacherID, ClassID, SectionID, SubjectID, 'Mon', 2, ID, GroupID FROM TTtblTeacherDistribution WHERE GroupID = @g", ("@g", group));
+        var site = Site.SignIn().Get("/TimeTable/Substitute.aspx").Set("TxtDate", Monday).Set("DwnTeacher", d.Teacher.ToString())
+            .Set(Part031Db.Prefix + "ChklistType$1", "P2").Click("btnSave");
+        Assert.Contains(d.TeacherCode, site.Html);
+        Assert.Equal("P2", Part031Db.Scalar("SELECT Type FROM TTtblAbsent WHERE TeacherID = @t AND AbsentDate = '2031-01-06' AND AbsentType = 'AB'", ("@t", d.Teacher)));
+        site.Set("txtSubstituteDate", Monday).Click("btnGenerate");
+        Assert.NotNull(Part031Db.Scalar("SELECT TeacherID FROM TTtblSubstitute WHERE AbsentTeacherID = @t AND SubDate = '2031-01-06' AND Period = 2 AND ClassID = @c",
+            ("@t", d.Teacher), ("@c", d.Class)));
+        Assert.Contains(d.ClassCode, site.Html);
+        site.Click("btnPrint");
+        Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
+        Assert.Contains(d.ClassCode, site.Html);
+        Assert.Contains(d.TeacherCode, site.Html);
+    }
+}
+
+public class Part031VacateTests
+{
+    [Fact]
+    public void TeachersTimeTableIsVacated()
+    {
+        using var d = new Part031Data();
+        string group = d.Distribute(d.SecA, 1);
+        Site.Sql("INSERT INTO TTtblAllocation (TeacherID, ClassID, SectionID, SubjectID, Day, Period, DistributionID, GroupID) " +
+                 "SELECT TeacherID, ClassID, SectionID, SubjectID, 'Thu', 3, ID, GroupID FROM TTtblTeacherDistribution WHERE GroupID = @g", ("@g", group));
+        var site = Site.SignIn().Get("/TimeTable/Vacate.aspx").Pick("RbtnTeacherTimeTable").Set("DwnTeacher", d.Teacher.ToString()).Click("BtnDelete");
+        Assert.Contains("Time Table Deleted Successfully", site.Html);
+        Assert.Equal(0, Part031Db.Count("SELECT COUNT(*) FROM TTtblAllocation WHERE TeacherID = @t", ("@t", d.Teacher)));
+        Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTtblTeacherDistribution WHERE TeacherID = @t", ("@t", d.Teacher)));
+    }
+
+    [Fact]
+    public void ClassTimeTableWithoutAClassIsRefused()
+    {
+        using var d = new Part031Data();
+        string group = d.Distribute(d.SecA, 1);
+        Site.Sql("INSERT INTO TTtblAllocation (TeacherID, ClassID, SectionID, SubjectID, Day, Period, DistributionID, GroupID) " +
+                 "SELECT TeacherID, ClassID, SectionID, SubjectID, 'Fri', 1, ID, GroupID FROM TTtblTeacherDistribution WHERE GroupID = @g", ("@g", group));
+        var site = Site.SignIn().Get("/TimeTable/Vacate.aspx").Pick("RbtnClassTimeTable").Click("BtnDelete");
+        Assert.Contains("Select Class", site.Html);
+        Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTtblAllocation WHERE GroupID = @g", ("@g", group)));
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>A feedback group (mstMasters 'FeedBackGroup') of a test's own; Dispose takes it out with its questions.</summary>
+sealed class Part032Group : IDisposable
+{
+    public string Name = "P032 Group " + Guid.NewGuid().ToString("N")[..8];
+    public long ID;
+
+    public Part032Group()
+    {
+        ID = Part031Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('FeedBackGroup', 'P032', @n)", ("@n", Name));
+    }
+
+    public void Dispose()
+    {
+        Site.Sql("DELETE FROM mstFeedbackQuestion WHERE GroupID = @g", ("@g", ID));
+        Site.Sql("DELETE FROM mstMasters WHERE ID = @g", ("@g", ID));
+    }
+}
+
+public class Part032FeedbackQuestionTests
+{
+    [Fact]
+    public void QuestionSavesUpdatesAndPrints()
+    {
+        using var group = new Part032Group();
+        string question = "P032 How clear is the teaching? " + Guid.NewGuid().ToString("N")[..6];
+        var site = Site.SignIn().Get("/Masters/Event.aspx");
+        Assert.Contains(group.Name, site.Html);
+        site.Click("btnAddNew").Set("ddlGroup", group.ID.ToString()).Set("txtQuestion", question)
+            .Set("txtOpt1", "Very clear").Set("txtOpt2", "Clear").Set("txtOrder", "1").Click("btnSave");
+        Assert.Contains("Record Saved Successfully", site.Html);
+        Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM mstFeedbackQuestion WHERE GroupID = @g AND FeedbackQuestion = @q AND QuestionType = 'R' AND Option1 = 'Very clear' AND QuesOrder = 1",
+            ("@g", group.ID), ("@q", question)));
+        long id = Part031Db.Count("SELECT ID FROM mstFeedbackQuestion WHERE GroupID = @g", ("@g", group.ID));
+
+        site.Event(Part031Db.RowLink(site.Html, question, "lnkEdit"));
+        Assert.Contains("value=\"Update\"", site.Html);
+        site.Pick("rbDesc").Click("btnSave");
+        Assert.Contains("Record Updated Successfully", site.Html);
+        Assert.Equal("D", Part031Db.Scalar("SELECT QuestionType FROM mstFeedbackQuestion WHERE ID = @id", ("@id", id)));
+
+        var row = Regex.Matches(site.Html, @"<tr\b.*?</tr>", RegexOptions.Singleline).Select(m => m.Value).First(r => r.Contains(question) && r.Contains("btnPrint"));
+        site.Click(Regex.Match(row, "name=\"([^\"]*\\$btnPrint)\"").Groups[1].Value);
+        string url = Regex.Match(System.Net.WebUtility.HtmlDecode(site.Html), @"Redirecttoviewer\('([^']*)'\)").Groups[1].Value;
+        Assert.StartsWith("/elsaTec/ReportViewer.aspx?value=FeedbackForm&FeedbackID=" + id, url);
+        site.Get(url);
+        Assert.Contains(question, site.Html);
+        Assert.Contains(group.Name, site.Html);
+    }
+
+    [Fact]
+    public void TheSameQuestionTwiceInAGroupIsRefused()
+    {
+        using var group = new Part032Group();
+        string question = "P032 Is the homework useful? " + Guid.NewGuid().ToString("N")[..6];
+        Site.Sql("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType) VALUES (@g, @q, 'T')", ("@g", group.ID), ("@q", question));
+        var site = Site.SignIn().Get("/Masters/Event.aspx").Click("btnAddNew").Set("ddlGroup", group.ID.ToString())
+            .Set("txtQuestion", question).Click("btnSave");
+        Assert.Contains("Record Already Exists !!", site.Html);
+        Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM mstFeedbackQuestion WHERE GroupID = @g", ("@g", group.ID)));
+    }
+}
