@@ -2744,17 +2744,9 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
             foreach (string k1 in key)
             {
                 // A table-valued parameter goes to MariaDB as a JSON array of its rows (read with JSON_TABLE).
-                _cmd.Parameters.AddWithValue(k1, values[k1] is DataTable ? TableAsJson((DataTable)values[k1]) : values[k1]);
+                _cmd.Parameters.AddWithValue(k1, values[k1] is DataTable ? BusinessLayer.BusinessImplementation.SmsBusiness.TableAsJson((DataTable)values[k1]) : values[k1]);
             }
-            // Parameters of the procedure this call leaves out go as NULL, as SQL Server's "= NULL" defaults did.
-            MySqlCommand probe = new MySqlCommand(qry, _con);
-            probe.CommandType = CommandType.StoredProcedure;
-            MySqlCommandBuilder.DeriveParameters(probe);
-            foreach (MySqlParameter p in probe.Parameters)
-            {
-                if (_cmd.Parameters.IndexOf(p.ParameterName.TrimStart('@')) < 0 && _cmd.Parameters.IndexOf(p.ParameterName) < 0)
-                    _cmd.Parameters.AddWithValue(p.ParameterName, DBNull.Value);
-            }
+            BusinessLayer.BusinessImplementation.SmsBusiness.AddOmittedParameters(_cmd);
             MySqlDataAdapter adapt = new MySqlDataAdapter(_cmd);
 
             result = new DataTable();
@@ -2775,24 +2767,6 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
             _cmd.Dispose();
             result = null;
         }
-    }
-
-    /// <summary>
-    /// The rows of a table-valued parameter as a JSON array of {"Column": value, ...}.
-    /// </summary>
-    private static string TableAsJson(DataTable table)
-    {
-        List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();
-        foreach (DataRow row in table.Rows)
-        {
-            Dictionary<string, object> item = new Dictionary<string, object>();
-            foreach (DataColumn column in table.Columns)
-            {
-                item[column.ColumnName] = row[column] == DBNull.Value ? null : row[column];
-            }
-            rows.Add(item);
-        }
-        return new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(rows);
     }
 
     //METHOD TO EXECUTE Sql QUERY

@@ -1443,7 +1443,7 @@ public partial class Student_OnlineReg : System.Web.UI.Page
             api = Convert.ToBase64String(encData_byte);
             RequestEncdata = System.Web.HttpUtility.UrlEncode(api);
 
-            successful = "https://payment.atomtech.in/paynetz/epi/fts?login=[MerchantLogin]pass=[MerchantPass]ttype=[TransactionType]prodid=[ProductID]amt=[TransactionAmount]txncurr=[TransactionCurrency]txnscamt=[TransactionServiceCharge]clientcode=[ClientCode]txnid=[TransactionID]date=[TransactionDateTime]custacc=[CustomerAccountNo]udf9=[CustomVar]ru=[ru]signature=[signature]";
+            successful = System.Configuration.ConfigurationManager.AppSettings["AtomPaymentUrl"] + "?login=[MerchantLogin]pass=[MerchantPass]ttype=[TransactionType]prodid=[ProductID]amt=[TransactionAmount]txncurr=[TransactionCurrency]txnscamt=[TransactionServiceCharge]clientcode=[ClientCode]txnid=[TransactionID]date=[TransactionDateTime]custacc=[CustomerAccountNo]udf9=[CustomVar]ru=[ru]signature=[signature]";
             successful = successful.Replace("[MerchantLogin]", MerchantLogin + "&");
             successful = successful.Replace("[MerchantPass]", MerchantPass + "&");
             successful = successful.Replace("[TransactionType]", TransactionType + "&");

@@ -273,17 +273,9 @@ public partial class Parent_Default : System.Web.UI.Page
             foreach (string key in keyColl)
             {
                 // A table-valued parameter goes to MariaDB as a JSON array of its rows (read with JSON_TABLE).
-                _cmdd.Parameters.AddWithValue(key, values[key] is DataTable ? TableAsJson((DataTable)values[key]) : values[key]);
+                _cmdd.Parameters.AddWithValue(key, values[key] is DataTable ? BusinessLayer.BusinessImplementation.SmsBusiness.TableAsJson((DataTable)values[key]) : values[key]);
             }
-            // Parameters of the procedure this call leaves out go as NULL, as SQL Server's "= NULL" defaults did.
-            MySqlCommand probe = new MySqlCommand(qry, _conn);
-            probe.CommandType = CommandType.StoredProcedure;
-            MySqlCommandBuilder.DeriveParameters(probe);
-            foreach (MySqlParameter p in probe.Parameters)
-            {
-                if (_cmdd.Parameters.IndexOf(p.ParameterName.TrimStart('@')) < 0 && _cmdd.Parameters.IndexOf(p.ParameterName) < 0)
-                    _cmdd.Parameters.AddWithValue(p.ParameterName, DBNull.Value);
-            }
+            BusinessLayer.BusinessImplementation.SmsBusiness.AddOmittedParameters(_cmdd);
             MySqlDataAdapter dataAdapter = new MySqlDataAdapter(_cmdd);
             result = new DataTable();
             dataAdapter.Fill(result);
@@ -303,24 +295,6 @@ public partial class Parent_Default : System.Web.UI.Page
             _cmdd.Dispose();
             result = null;
         }
-    }
-
-    /// <summary>
-    /// The rows of a table-valued parameter as a JSON array of {"Column": value, ...}.
-    /// </summary>
-    private static string TableAsJson(DataTable table)
-    {
-        List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();
-        foreach (DataRow row in table.Rows)
-        {
-            Dictionary<string, object> item = new Dictionary<string, object>();
-            foreach (DataColumn column in table.Columns)
-            {
-                item[column.ColumnName] = row[column] == DBNull.Value ? null : row[column];
-            }
-            rows.Add(item);
-        }
-        return new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(rows);
     }
     #endregion [SubmitButtonClickMethods]
 

@@ -808,15 +808,7 @@ public partial class Masters_FeeDueAdv :System.Web.UI.Page
                         cmd.Parameters.AddWithValue("SearchMob", txtMF.Text);
                     }
                     con.Open();
-                    // Parameters of the procedure this call leaves out go as NULL, as SQL Server's "= NULL" defaults did.
-                    MySqlCommand probe = new MySqlCommand(StoreProcedureName, con);
-                    probe.CommandType = CommandType.StoredProcedure;
-                    MySqlCommandBuilder.DeriveParameters(probe);
-                    foreach (MySqlParameter p in probe.Parameters)
-                    {
-                        if (cmd.Parameters.IndexOf(p.ParameterName.TrimStart('@')) < 0 && cmd.Parameters.IndexOf(p.ParameterName) < 0)
-                            cmd.Parameters.AddWithValue(p.ParameterName, DBNull.Value);
-                    }
+                    BusinessLayer.BusinessImplementation.SmsBusiness.AddOmittedParameters(cmd);
                     using (MySqlDataAdapter da = new MySqlDataAdapter(cmd))
                     {
                         da.Fill(dt);

@@ -735,15 +735,7 @@ public partial class Masters_StudentFeeDueAdv : System.Web.UI.Page
                         sqlCmd.Parameters.AddWithValue("SearchMob", txtSarchFatherName.Text);
                     }
                     sqlCon.Open();
-                    // Parameters of the procedure this call leaves out go as NULL, as SQL Server's "= NULL" defaults did.
-                    MySqlConnector.MySqlCommand probe = new MySqlConnector.MySqlCommand(query, sqlCon);
-                    probe.CommandType = CommandType.StoredProcedure;
-                    MySqlConnector.MySqlCommandBuilder.DeriveParameters(probe);
-                    foreach (MySqlConnector.MySqlParameter p in probe.Parameters)
-                    {
-                        if (sqlCmd.Parameters.IndexOf(p.ParameterName.TrimStart('@')) < 0 && sqlCmd.Parameters.IndexOf(p.ParameterName) < 0)
-                            sqlCmd.Parameters.AddWithValue(p.ParameterName, DBNull.Value);
-                    }
+                    BusinessLayer.BusinessImplementation.SmsBusiness.AddOmittedParameters(sqlCmd);
                     using (MySqlConnector.MySqlDataAdapter adapt = new MySqlConnector.MySqlDataAdapter(sqlCmd))
                     {
                         adapt.Fill(dt);

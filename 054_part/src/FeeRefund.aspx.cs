@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.Data;
 using MySqlConnector;
+using static BusinessLayer.BusinessImplementation.SmsBusiness;
 using System.Net;
 using System.IO;
 using System.Collections;
@@ -2095,40 +2096,6 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
             _cmd.Dispose();
             result = null;
         }
-    }
-    /// <summary>
-    /// Sends each parameter that the procedure declares and the call leaves out as NULL, as SQL Server's
-    /// "= NULL" defaults did; MySqlConnector refuses a call that lacks one.
-    /// </summary>
-    private static void AddOmittedParameters(MySqlCommand cmd)
-    {
-        MySqlCommand probe = new MySqlCommand(cmd.CommandText, cmd.Connection);
-        probe.CommandType = CommandType.StoredProcedure;
-        MySqlCommandBuilder.DeriveParameters(probe);
-        foreach (MySqlParameter p in probe.Parameters)
-        {
-            string name = p.ParameterName.TrimStart('@');
-            if (cmd.Parameters.IndexOf(name) < 0 && cmd.Parameters.IndexOf("@" + name) < 0)
-                cmd.Parameters.AddWithValue("@" + name, DBNull.Value);
-        }
-    }
-
-    /// <summary>
-    /// The rows of a table-valued parameter as a JSON array of {"Column": value, ...}.
-    /// </summary>
-    private static string TableAsJson(System.Data.DataTable table)
-    {
-        List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();
-        foreach (DataRow row in table.Rows)
-        {
-            Dictionary<string, object> item = new Dictionary<string, object>();
-            foreach (DataColumn column in table.Columns)
-            {
-                item[column.ColumnName] = row[column] == DBNull.Value ? null : row[column];
-            }
-            rows.Add(item);
-        }
-        return new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(rows);
     }
     private void UpdateStudent()
     {

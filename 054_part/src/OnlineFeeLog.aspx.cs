@@ -831,15 +831,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
 bool flag1 = con.State == ConnectionState.Open;
                             if (!flag1)
                                 con.Open();
-                            // Parameters of USP_Parent this call leaves out go as NULL, as SQL Server's "= NULL" defaults did.
-                            MySqlCommand probe = new MySqlCommand("USP_Parent", con);
-                            probe.CommandType = System.Data.CommandType.StoredProcedure;
-                            MySqlCommandBuilder.DeriveParameters(probe);
-                            foreach (MySqlParameter p in probe.Parameters)
-                            {
-                                if (cmd2.Parameters.IndexOf(p.ParameterName.TrimStart('@')) < 0 && cmd2.Parameters.IndexOf(p.ParameterName) < 0)
-                                    cmd2.Parameters.AddWithValue(p.ParameterName, DBNull.Value);
-                            }
+                            BusinessLayer.BusinessImplementation.SmsBusiness.AddOmittedParameters(cmd2);
                             object obj = cmd2.ExecuteNonQuery();
                             if (flag1)
                                 con.Close();
@@ -1267,15 +1259,7 @@ bool flag1 = con.State == ConnectionState.Open;
 bool flag = con.State == System.Data.ConnectionState.Open;
                             if (!flag)
                                 con.Open();
-                            // Parameters of USP_Parent this call leaves out go as NULL, as SQL Server's "= NULL" defaults did.
-                            MySqlCommand probe = new MySqlCommand("USP_Parent", con);
-                            probe.CommandType = System.Data.CommandType.StoredProcedure;
-                            MySqlCommandBuilder.DeriveParameters(probe);
-                            foreach (MySqlParameter p in probe.Parameters)
-                            {
-                                if (cmd2.Parameters.IndexOf(p.ParameterName.TrimStart('@')) < 0 && cmd2.Parameters.IndexOf(p.ParameterName) < 0)
-                                    cmd2.Parameters.AddWithValue(p.ParameterName, DBNull.Value);
-                            }
+                            BusinessLayer.BusinessImplementation.SmsBusiness.AddOmittedParameters(cmd2);
                             object obj = cmd2.ExecuteNonQuery();
                             if (flag)
                                 con.Close();

@@ -1331,15 +1331,7 @@ public partial class Masters_Support : System.Web.UI.Page
             {
                 _cmd.Parameters.AddWithValue(variable, values[variable]);
             }
-            // Parameters of the procedure this call leaves out go as NULL, as SQL Server's "= NULL" defaults did.
-            MySqlCommand probe = new MySqlCommand(qry, _con);
-            probe.CommandType = CommandType.StoredProcedure;
-            MySqlCommandBuilder.DeriveParameters(probe);
-            foreach (MySqlParameter p in probe.Parameters)
-            {
-                if (_cmd.Parameters.IndexOf(p.ParameterName.TrimStart('@')) < 0 && _cmd.Parameters.IndexOf(p.ParameterName) < 0)
-                    _cmd.Parameters.AddWithValue(p.ParameterName, DBNull.Value);
-            }
+            BusinessLayer.BusinessImplementation.SmsBusiness.AddOmittedParameters(_cmd);
 
             MySqlDataAdapter da = new MySqlDataAdapter(_cmd);
             result = new DataTable();

@@ -312,7 +312,7 @@ public partial class parent_student : System.Web.UI.Page
             strTransactionDateTime = System.Convert.ToBase64String(bytes);
             strClientCode = HttpUtility.UrlEncode(strTransactionDateTime);
 
-            strRedirectURL = "https://payment.atomtech.in/paynetz/epi/fts?login=[MerchantLogin]"
+            strRedirectURL = System.Configuration.ConfigurationManager.AppSettings["AtomPaymentUrl"] + "?login=[MerchantLogin]"
             + "pass=[MerchantPass]"
             + "ttype=[TransactionType]"
             + "prodid=[ProductID]"

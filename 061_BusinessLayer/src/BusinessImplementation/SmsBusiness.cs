@@ -36,22 +36,23 @@ namespace BusinessLayer.BusinessImplementation
         }
 
         /// <summary>
-        /// Sends each parameter that the procedure declares and the caller left out as NULL, as the
-        /// procedures' "= NULL" defaults did; MySqlConnector refuses a call that lacks one.
+        /// Sends each parameter that the stored procedure of cmd declares and the caller left out as NULL, as
+        /// the procedures' "= NULL" defaults did; MySqlConnector refuses a call that lacks one. cmd.Connection
+        /// must be open. Shared with the pages that open their own connections.
         /// </summary>
-        private void AddOmittedParameters()
+        public static void AddOmittedParameters(MySqlCommand cmd)
         {
             // A name quoted as SQL Server quotes it ("[USP_X]") is called and looked up without its brackets.
-            _cmd.CommandText = _cmd.CommandText.Replace("[", "").Replace("]", "");
-            MySqlCommand probe = new MySqlCommand(_cmd.CommandText, _con);
+            cmd.CommandText = cmd.CommandText.Replace("[", "").Replace("]", "");
+            MySqlCommand probe = new MySqlCommand(cmd.CommandText, cmd.Connection);
             probe.CommandType = CommandType.StoredProcedure;
             MySqlCommandBuilder.DeriveParameters(probe);
             foreach (MySqlParameter p in probe.Parameters)
             {
                 string name = p.ParameterName.TrimStart('@');
-                if (_cmd.Parameters.IndexOf(name) < 0 && _cmd.Parameters.IndexOf("@" + name) < 0)
+                if (cmd.Parameters.IndexOf(name) < 0 && cmd.Parameters.IndexOf("@" + name) < 0)
                 {
-                    _cmd.Parameters.AddWithValue("@" + name, DBNull.Value);
+                    cmd.Parameters.AddWithValue("@" + name, DBNull.Value);
                 }
             }
         }
@@ -88,7 +89,7 @@ namespace BusinessLayer.BusinessImplementation
                     _cmd.Parameters.AddWithValue(str, values[str]);
                 }
 
-                AddOmittedParameters();
+                AddOmittedParameters(_cmd);
 
                 _da = new MySqlDataAdapter(_cmd);
                 _dt = new DataTable();
@@ -135,7 +136,7 @@ namespace BusinessLayer.BusinessImplementation
                     _cmd.Parameters.AddWithValue("@" + key, value);
                 }
 
-                AddOmittedParameters();
+                AddOmittedParameters(_cmd);
 
                 _da = new MySqlDataAdapter(_cmd);
                 _dt = new DataTable();
@@ -178,7 +179,7 @@ namespace BusinessLayer.BusinessImplementation
                 {
                     _cmd.Parameters.AddWithValue(str, values[str]);
                 }
-                AddOmittedParameters();
+                AddOmittedParameters(_cmd);
                 sid = Convert.ToString(_cmd.ExecuteScalar());
                 _con.Close();
                 return sid;
@@ -216,7 +217,7 @@ namespace BusinessLayer.BusinessImplementation
                 }
                 // Returns the rows affected as counted by SQL Server, which is -1 when the
                 // procedure sets NOCOUNT ON.
-                AddOmittedParameters();
+                AddOmittedParameters(_cmd);
                 result = _cmd.ExecuteNonQuery();
                 _con.Close();
                 return result;
@@ -239,7 +240,7 @@ namespace BusinessLayer.BusinessImplementation
         /// A table-valued parameter (SQL Server's user-defined table type) goes to MariaDB as a JSON array of
         /// its rows, {"Column": value, ...}, which the procedure reads with JSON_TABLE.
         /// </summary>
-        private static string TableAsJson(DataTable table)
+        public static string TableAsJson(DataTable table)
         {
             List<Dictionary<string, object>> rows = new List<Dictionary<string, object>>();
             foreach (DataRow row in table.Rows)
@@ -271,7 +272,7 @@ namespace BusinessLayer.BusinessImplementation
                 {
                     _cmd.Parameters.AddWithValue(str, values[str]);
                 }
-                AddOmittedParameters();
+                AddOmittedParameters(_cmd);
                 result = Convert.ToInt32(_cmd.ExecuteScalar());
                 _con.Close();
                 return result;
@@ -303,7 +304,7 @@ namespace BusinessLayer.BusinessImplementation
                 {
                     _cmd.Parameters.AddWithValue(str, values[str]);
                 }
-                AddOmittedParameters();
+                AddOmittedParameters(_cmd);
                 _da = new MySqlDataAdapter(_cmd);
                 _dt = new DataTable();
                 _ds = new DataSet();
@@ -364,7 +365,7 @@ namespace BusinessLayer.BusinessImplementation
                     
                 }
 
-                AddOmittedParameters();
+                AddOmittedParameters(_cmd);
 
                 _da = new MySqlDataAdapter(_cmd);
                 _dt = new DataTable();
@@ -437,7 +438,7 @@ namespace BusinessLayer.BusinessImplementation
                     }
                 }
 
-                AddOmittedParameters();
+                AddOmittedParameters(_cmd);
 
                 _da = new MySqlDataAdapter(_cmd);
                 _dt = new DataTable();
