@@ -1,5 +1,4 @@
 using System;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -8,35 +7,19 @@ namespace Tests;
 static class Part004Db
 {
     public const string FY = "2025-2026";
-    static string Cs => $"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms";
-
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection(Cs);
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-
-    /// <summary>Runs an INSERT and returns the new row's id.</summary>
-    public static long Insert(string sql, params (string, object)[] values) => Count(sql + "; SELECT LAST_INSERT_ID();", values);
-
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
 
     public static long Master(string table, string name) =>
-        Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES (@t, @n, @n)", ("@t", table), ("@n", name));
+        Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES (@t, @n, @n)", ("@t", table), ("@n", name));
 
     public static long Student(string admissionNo, long feeGroupId = 0) =>
-        Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, FeeGroupID) " +
+        Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, FeeGroupID) " +
                "VALUES (@fy, 1, @no, CONCAT('Student ', @no), 'Father', NULLIF(@g, 0))",
                ("@fy", FY), ("@no", admissionNo), ("@g", feeGroupId));
 
     /// <summary>A receipt of the student paid by the cheque of the bank.</summary>
     public static long ChequeReceipt(long admissionId, string receiptNo, string chequeNo, long bankId) =>
-        Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, " +
+        Site.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, " +
                "PayMode, ChequeNo, BankID, CheqDate) VALUES (@fy, 1, @a, @r, CURDATE(), 'Regular', 'April', 1200, 1200, 'Cheque', @c, @b, CURDATE())",
                ("@fy", FY), ("@a", admissionId), ("@r", receiptNo), ("@c", chequeNo), ("@b", bankId));
 
@@ -70,8 +53,8 @@ public class Part004ChequeBounceTests
             site.Set("ctl00$ContentPlaceHolder1$grdCheqGridBind$ctl02$chk", "on")
                 .Set("txtChequeBounceDate", "05/01/2026").Set("ddlChequeBounceReasonID", reason.ToString()).Click("btnSave");
             Assert.Contains("Cheque Bounce Successfully", site.Html);
-            Assert.Equal(1L, Part004Db.Count("SELECT COUNT(*) FROM tblFee WHERE ID = @f AND ChequeBounce = TRUE AND Cancel = TRUE", ("@f", fee)));
-            Assert.Equal(1L, Part004Db.Count("SELECT COUNT(*) FROM tblChequeBounce WHERE FeeID = @f AND ChequeBounceReasonID = @r AND ChequeBounceDate = '2026-01-05'",
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE ID = @f AND ChequeBounce = TRUE AND Cancel = TRUE", ("@f", fee)));
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblChequeBounce WHERE FeeID = @f AND ChequeBounceReasonID = @r AND ChequeBounceDate = '2026-01-05'",
                 ("@f", fee), ("@r", reason)));
 
             site.Set("txtSearchStudentName", adm).Click("imgbtnSearch");
@@ -101,8 +84,8 @@ public class Part004ChequeBounceTests
             site.Set("ddlBank", bank.ToString()).Set("txtChequeNo", cheque).Event("txtChequeNo");
             site.Set("txtChequeBounceDate", "05/01/2026").Set("ddlChequeBounceReasonID", reason.ToString()).Click("btnSave");
             Assert.Contains("Record Not Saved", site.Html);
-            Assert.Equal(0L, Part004Db.Count("SELECT COUNT(*) FROM tblFee WHERE ID = @f AND (ChequeBounce OR Cancel)", ("@f", fee)));
-            Assert.Equal(0L, Part004Db.Count("SELECT COUNT(*) FROM tblChequeBounce WHERE FeeID = @f", ("@f", fee)));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE ID = @f AND (ChequeBounce OR Cancel)", ("@f", fee)));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblChequeBounce WHERE FeeID = @f", ("@f", fee)));
         }
         finally
         {
@@ -128,8 +111,8 @@ public class Part004ChequeBounceTests
             Assert.Contains("Student " + adm, site.Html);
             site.Event("lnkDelete");
             Assert.Contains("Record Deleted Successfully", site.Html);
-            Assert.Equal(0L, Part004Db.Count("SELECT COUNT(*) FROM tblChequeBounce WHERE FeeID = @f", ("@f", fee)));
-            Assert.Equal(1L, Part004Db.Count("SELECT COUNT(*) FROM tblFee WHERE ID = @f AND ChequeBounce = FALSE AND Cancel = FALSE", ("@f", fee)));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblChequeBounce WHERE FeeID = @f", ("@f", fee)));
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE ID = @f AND ChequeBounce = FALSE AND Cancel = FALSE", ("@f", fee)));
         }
         finally
         {
@@ -142,7 +125,7 @@ public class Part004ChequeBounceTests
 public class Part004FeeConcessionTests
 {
     static long FeeHead(string name) =>
-        Part004Db.Insert("INSERT INTO mstFeeHeader (FeeHeaderName, FeeHeaderCode, BranchID, FY, OrderID) VALUES (@n, @n, 1, @fy, 1)",
+        Site.Insert("INSERT INTO mstFeeHeader (FeeHeaderName, FeeHeaderCode, BranchID, FY, OrderID) VALUES (@n, @n, 1, @fy, 1)",
             ("@n", name), ("@fy", Part004Db.FY));
 
     [Fact]
@@ -156,7 +139,7 @@ public class Part004FeeConcessionTests
             site.Set("ddlBranch", "1").Set("ddlConcession", category.ToString()).Set("ddlHeader", head.ToString())
                 .Set("ddlAmountType", "1").Set("txtAmount", "500").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1L, Part004Db.Count("SELECT COUNT(*) FROM mstFeeConcession WHERE ConcCategoryID = @c AND FeeHeaderID = @h AND AdmissionID IS NULL " +
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstFeeConcession WHERE ConcCategoryID = @c AND FeeHeaderID = @h AND AdmissionID IS NULL " +
                 "AND FY = @fy AND BranchID = 1 AND ConcessionAmount = 500 AND ConcessionPercent = 0",
                 ("@c", category), ("@h", head), ("@fy", Part004Db.FY)));
         }
@@ -174,7 +157,7 @@ public class Part004FeeConcessionTests
         long category = Part004Db.Master("ConcCategory", Part004Db.Unique("P004 Sibling "));
         string headName = Part004Db.Unique("P004 Lab ");
         long head = FeeHead(headName);
-        long id = Part004Db.Insert("INSERT INTO mstFeeConcession (FY, BranchID, ConcCategoryID, FeeHeaderID, ConcessionAmount, ConcessionPercent) " +
+        long id = Site.Insert("INSERT INTO mstFeeConcession (FY, BranchID, ConcCategoryID, FeeHeaderID, ConcessionAmount, ConcessionPercent) " +
             "VALUES (@fy, 1, @c, @h, 300, 0)", ("@fy", Part004Db.FY), ("@c", category), ("@h", head));
         try
         {
@@ -184,7 +167,7 @@ public class Part004FeeConcessionTests
             Assert.Contains("value=\"300\"", site.Html);
             site.Set("ddlAmountType", "2").Set("txtAmount", "15").Click("btnSave");
             Assert.Contains("Record Updated Seccessfully", site.Html);
-            Assert.Equal(1L, Part004Db.Count("SELECT COUNT(*) FROM mstFeeConcession WHERE ID = @i AND ConcessionPercent = 15 AND ConcessionAmount = 0", ("@i", id)));
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstFeeConcession WHERE ID = @i AND ConcessionPercent = 15 AND ConcessionAmount = 0", ("@i", id)));
         }
         finally
         {
@@ -197,7 +180,7 @@ public class Part004FeeConcessionTests
     /// <summary>A student of a fee group whose structure has the head, found by admission no. in the student dialog.</summary>
     static Site StudentDialog(string adm, out long group, out long head, out long student)
     {
-        group = Part004Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID, FY) VALUES ('FeeGroup', 'G', @g, 1, @fy)",
+        group = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID, FY) VALUES ('FeeGroup', 'G', @g, 1, @fy)",
             ("@g", Part004Db.Unique("P004 Group ")), ("@fy", Part004Db.FY));
         head = FeeHead(Part004Db.Unique("P004 Bus "));
         Site.Sql("INSERT INTO mstFeeStructure (FY, BranchID, FeeGroupID, FeeHeaderID, MonthSemesterID, FeeAmount) VALUES (@fy, 1, @g, @h, 4, 1000), (@fy, 1, @g, @h, 5, 1000)",
@@ -228,7 +211,7 @@ public class Part004FeeConcessionTests
             site.Set("ctl00$ContentPlaceHolder1$Gridviewmonth$ctl02$ChkChild", "on").Set("Gridviewmonth$ctl02$txtAmount", "250")
                 .Set("ddlConcession1", category.ToString()).Set("ddlAmt", "1").Click("btnSaveStudent");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1L, Part004Db.Count("SELECT COUNT(*) FROM mstFeeConcession WHERE AdmissionID = @a AND ConcCategoryID = @c AND FeeHeaderID = @h AND ConcessionAmount = 250",
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstFeeConcession WHERE AdmissionID = @a AND ConcCategoryID = @c AND FeeHeaderID = @h AND ConcessionAmount = 250",
                 ("@a", student), ("@c", category), ("@h", head)));
         }
         finally
@@ -248,7 +231,7 @@ public class Part004FeeConcessionTests
             site.Set("ctl00$ContentPlaceHolder1$Gridviewmonth$ctl02$ChkChild", "on").Set("Gridviewmonth$ctl02$txtAmount", "250")
                 .Set("ddlConcession1", "0").Set("ddlAmt", "1").Click("btnSaveStudent");
             Assert.Contains("Please Select Category", site.Html);
-            Assert.Equal(0L, Part004Db.Count("SELECT COUNT(*) FROM mstFeeConcession WHERE AdmissionID = @a", ("@a", student)));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM mstFeeConcession WHERE AdmissionID = @a", ("@a", student)));
         }
         finally
         {
@@ -268,7 +251,7 @@ public class Part004CustomReportTests
             var site = Site.SignIn().Get("/Masters/CustomReport.aspx").Click("btnAddNew");
             site.Set("ddlBranch", "1").Set("txtCode", code).Set("txtName", "Leaving Certificate").Set("txtRptName", "TC_Format2.rpt").Click("btnSave");
             Assert.Contains("Record Save Successfully", site.Html);
-            Assert.Equal(1L, Part004Db.Count("SELECT COUNT(*) FROM mstCustomReports WHERE ShortName = @c AND BranchID = 1 AND ReportName = 'Leaving Certificate' AND CRPName = 'TC_Format2.rpt'",
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstCustomReports WHERE ShortName = @c AND BranchID = 1 AND ReportName = 'Leaving Certificate' AND CRPName = 'TC_Format2.rpt'",
                 ("@c", code)));
             Assert.Contains("TC_Format2.rpt", site.Html);
         }
@@ -282,7 +265,7 @@ public class Part004CustomReportTests
     public void EditChangesTheReportFile()
     {
         string code = Part004Db.Unique("R");
-        long id = Part004Db.Insert("INSERT INTO mstCustomReports (BranchID, ShortName, ReportName, CRPName) VALUES (1, @c, 'Admission Form', 'Adm1.rpt')", ("@c", code));
+        long id = Site.Insert("INSERT INTO mstCustomReports (BranchID, ShortName, ReportName, CRPName) VALUES (1, @c, 'Admission Form', 'Adm1.rpt')", ("@c", code));
         try
         {
             var site = Site.SignIn().Get("/Masters/CustomReport.aspx").Set("SerachtxtRcptChqNo", code).Click("ImgSearch");
@@ -291,7 +274,7 @@ public class Part004CustomReportTests
             Assert.Contains("value=\"Adm1.rpt\"", site.Html);
             site.Set("txtRptName", "Adm2.rpt").Click("btnSave");
             Assert.Contains("Record Updated Successfully", site.Html);
-            Assert.Equal("Adm2.rpt", Part004Db.Scalar("SELECT CRPName FROM mstCustomReports WHERE ID = @i", ("@i", id)));
+            Assert.Equal("Adm2.rpt", Site.Scalar("SELECT CRPName FROM mstCustomReports WHERE ID = @i", ("@i", id)));
         }
         finally
         {
@@ -308,7 +291,7 @@ public class Part004CustomReportTests
             var site = Site.SignIn().Get("/Masters/CustomReport.aspx").Click("btnAddNew");
             site.Set("ddlBranch", "1").Set("txtCode", "").Set("txtName", name).Set("txtRptName", "X.rpt").Click("btnSave");
             Assert.Contains("Record Not Saved", site.Html);
-            Assert.Equal(0L, Part004Db.Count("SELECT COUNT(*) FROM mstCustomReports WHERE ReportName = @n", ("@n", name)));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM mstCustomReports WHERE ReportName = @n", ("@n", name)));
         }
         finally
         {

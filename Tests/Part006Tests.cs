@@ -2,41 +2,14 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
 
-/// <summary>Database reads and page look-ups for the checks of 006_part's tests.</summary>
+/// <summary>Unique names for the test data of 006_part's tests.</summary>
 static class Part006Db
 {
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
-
-    /// <summary>The value of the option shown as text in the select whose id ends with the given id.</summary>
-    public static string Option(string html, string select, string text)
-    {
-        var list = Regex.Match(html, "<select[^>]*id=\"[^\"]*" + select + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
-        return WebUtility.HtmlDecode(Regex.Match(list, "value=\"([^\"]*)\">" + Regex.Escape(WebUtility.HtmlEncode(text)) + "<").Groups[1].Value);
-    }
-
-    /// <summary>The field name of the check box (its id ending with box) in the grid row that shows the text.</summary>
-    public static string RowBox(string html, string text, string box)
-    {
-        int at = html.IndexOf(text, StringComparison.Ordinal);
-        Assert.True(at > 0, text + " is not on the page");
-        return Regex.Matches(html[..at], "name=\"([^\"]*\\$" + box + ")\"").Last().Groups[1].Value;
-    }
 }
 
 public class Part006MenuTests
@@ -72,11 +45,11 @@ public class Part006FinancialYearTests
             string current = (first - 1) + "-" + first;
             Site.Sql("INSERT INTO mstBranchFYSetting (BranchID, FY, FyStartDate, FyEndDate, ReadmitCharge) VALUES (@id, @fy, @s, @e, 150)",
                 ("@id", Branch), ("@fy", current), ("@s", new DateTime(first - 1, 4, 1)), ("@e", new DateTime(first, 3, 31)));
-            yearExisted = Part006Db.Count("SELECT COUNT(*) FROM mstFinancialYear WHERE FY = @fy", ("@fy", next)) > 0;
-            site.Set(Part006Db.RowBox(site.Html, code, "chkDocumentChild"), "on").Click("btnSave");
+            yearExisted = Site.Count("SELECT COUNT(*) FROM mstFinancialYear WHERE FY = @fy", ("@fy", next)) > 0;
+            site.Set(Site.FieldBefore(site.Html, code, "chkDocumentChild"), "on").Click("btnSave");
             Assert.Contains("Record Saved Sucessfully", site.Html);
-            Assert.Equal(1, Part006Db.Count("SELECT COUNT(*) FROM mstFinancialYear WHERE FY = @fy", ("@fy", next)));
-            Assert.Equal(1, Part006Db.Count("SELECT COUNT(*) FROM mstBranchFYSetting WHERE BranchID = @id AND FY = @fy AND FyStartDate = @s AND ReadmitCharge = 150", ("@id", Branch), ("@fy", next), ("@s", new DateTime(first, 4, 1))));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstFinancialYear WHERE FY = @fy", ("@fy", next)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstBranchFYSetting WHERE BranchID = @id AND FY = @fy AND FyStartDate = @s AND ReadmitCharge = 150", ("@id", Branch), ("@fy", next), ("@s", new DateTime(first, 4, 1))));
         }
         finally
         {
@@ -115,7 +88,7 @@ public class Part006ClientInfoTests
                 .Set("txtClientCode", code).Set("txtDBName", code + "_db").Set("txtClientName", name)
                 .Set("txtContactNo", "9800000006").Set("ddlPaymentType", "0").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part006Db.Count("SELECT COUNT(*) FROM mstClient WHERE SchoolCode = @c AND SchoolName = @n AND ContactNo = '9800000006'", ("@c", code), ("@n", name)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstClient WHERE SchoolCode = @c AND SchoolName = @n AND ContactNo = '9800000006'", ("@c", code), ("@n", name)));
             site.Set("txtSearch", code).Click("ImgSearch");
             Assert.Contains(name, site.Html);
         }
@@ -133,7 +106,7 @@ public class Part006ClientInfoTests
             Assert.Contains("P006 Follow School", site.Html);
             site.Set("ddlModul", "Fees").Set("txtFUser", "Ravi").Set("txtFContectNo", "9811111106").Set("txtFFeedback", feedback).Click("btnFSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part006Db.Count("SELECT COUNT(*) FROM tblClientFollowUp f JOIN mstClient c ON c.ID = f.ClientID WHERE c.SchoolCode = @c AND f.Module = 'Fees' AND f.Feedback = @f AND f.FollowDate = CURDATE()", ("@c", code), ("@f", feedback)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblClientFollowUp f JOIN mstClient c ON c.ID = f.ClientID WHERE c.SchoolCode = @c AND f.Module = 'Fees' AND f.Feedback = @f AND f.FollowDate = CURDATE()", ("@c", code), ("@f", feedback)));
             site.Click("btnView");
             Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
             Assert.Contains(feedback, site.Html);
@@ -151,7 +124,7 @@ public class Part006ClientInfoTests
             var site = Site.SignIn().Get("/Masters/ClientInfo.aspx").Click("btnAddNew")
                 .Set("txtClientCode", code).Set("txtClientName", "P006 Second School").Click("btnSave");
             Assert.Contains("Duplicate Record !!", site.Html);
-            Assert.Equal(1, Part006Db.Count("SELECT COUNT(*) FROM mstClient WHERE SchoolCode = @c", ("@c", code)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstClient WHERE SchoolCode = @c", ("@c", code)));
         }
         finally { Remove(code); }
     }
@@ -170,11 +143,11 @@ public class Part006HolidayTests
             var site = Site.SignIn(module: "RbPayroll").Get("/Payroll/Holiday.aspx").Click("btnAddNew")
                 .Set("TxtHolidayName", name).Set("TxtCalendarFromDate", "24/12/2025").Event("TxtCalendarFromDate");
             Assert.Equal("24/12/2025", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$TxtCalendarToDate"))]);
-            site.Set(Part006Db.RowBox(site.Html, cls, "ChkChild"), "on")
-                .Set("TxtCalendarToDate", "31/12/2025").Set("ddlSymbol", Part006Db.Option(site.Html, "ddlSymbol", code))
+            site.Set(Site.FieldBefore(site.Html, cls, "ChkChild"), "on")
+                .Set("TxtCalendarToDate", "31/12/2025").Set("ddlSymbol", Site.Option(site.Html, "ddlSymbol", code))
                 .Click("BtnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part006Db.Count(
+            Assert.Equal(1, Site.Count(
                 "SELECT COUNT(*) FROM mstStudentCalendar c JOIN mstStudentCalendarClass cc ON cc.CalendarID = c.ID JOIN mstClass k ON k.ID = cc.ClassID " +
                 "JOIN mstAttSymbol s ON s.ID = c.SymbolID WHERE c.HolidayName = @n AND c.FromDate = '2025-12-24' AND c.ToDate = '2025-12-31' AND k.Class = @c AND s.Code = @s",
                 ("@n", name), ("@c", cls), ("@s", code)));
@@ -193,11 +166,11 @@ public class Part006HolidayTests
     [Fact]
     public void HolidayWithoutANameIsRefused()
     {
-        long before = Part006Db.Count("SELECT COUNT(*) FROM mstStudentCalendar");
+        long before = Site.Count("SELECT COUNT(*) FROM mstStudentCalendar");
         var site = Site.SignIn(module: "RbPayroll").Get("/Payroll/Holiday.aspx").Click("btnAddNew")
             .Set("TxtCalendarFromDate", "01/01/2026").Set("TxtCalendarToDate", "01/01/2026").Click("BtnSave");
         Assert.Contains("Please Enter Name!", site.Html);
-        Assert.Equal(before, Part006Db.Count("SELECT COUNT(*) FROM mstStudentCalendar"));
+        Assert.Equal(before, Site.Count("SELECT COUNT(*) FROM mstStudentCalendar"));
     }
 }
 
@@ -211,16 +184,16 @@ public class Part006RouteDetailTests
         try
         {
             var site = Site.SignIn().Get("/Masters/RouteDetail.aspx");
-            string routeId = Part006Db.Option(site.Html, "ddlRoute", route), stopId = Part006Db.Option(site.Html, "ddlStop", stop);
+            string routeId = Site.Option(site.Html, "ddlRoute", route), stopId = Site.Option(site.Html, "ddlStop", stop);
             site.Event("hlinkbtnAddnew").Set("ddlRoute", routeId).Set("ddlStop", stopId)
                 .Set("txtArivalTime", "07:30").Set("txtStoppage", "2 min").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part006Db.Count("SELECT COUNT(*) FROM mstRouteDetails WHERE RouteID = @r AND StandID = @s AND ArrivalTime = '07:30'", ("@r", routeId), ("@s", stopId)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstRouteDetails WHERE RouteID = @r AND StandID = @s AND ArrivalTime = '07:30'", ("@r", routeId), ("@s", stopId)));
 
             site.Set("ddlSearchRoute", routeId).Event("ddlSearchRoute").Event("lnkEdit");
             site.Set("txtArivalTime2", "07:45").Click("btnSave");
             Assert.Contains("Record Updated Successfully", site.Html);
-            Assert.Equal(1, Part006Db.Count("SELECT COUNT(*) FROM mstRouteDetails WHERE RouteID = @r AND ArrivalTime = '07:45'", ("@r", routeId)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstRouteDetails WHERE RouteID = @r AND ArrivalTime = '07:45'", ("@r", routeId)));
         }
         finally
         {
@@ -248,7 +221,7 @@ public class Part006MastersTests
             var site = Site.SignIn().Get("/Student/MastersNew.aspx?value=Busstop")
                 .Set("txtShortName", "P6").Set("txtFullName", stop).Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part006Db.Count("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'Busstop' AND ShortName = 'P6' AND FullName = @s", ("@s", stop)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'Busstop' AND ShortName = 'P6' AND FullName = @s", ("@s", stop)));
             site.Set("txtSearch", stop).Click("ImgSearch");
             Assert.Contains(stop, site.Html);
         }
@@ -265,7 +238,7 @@ public class Part006MastersTests
             var site = Site.SignIn().Get("/Student/MastersNew.aspx?value=Busstop")
                 .Set("txtShortName", "P6").Set("txtFullName", stop).Click("btnSave");
             Assert.Contains("Duplicate Record !!", site.Html);
-            Assert.Equal(1, Part006Db.Count("SELECT COUNT(*) FROM mstMasters WHERE FullName = @s", ("@s", stop)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE FullName = @s", ("@s", stop)));
         }
         finally { Site.Sql("DELETE FROM mstMasters WHERE FullName = @s", ("@s", stop)); }
     }
@@ -285,7 +258,7 @@ public class Part006SymbolTests
                 .Set("ddlBranch", "1").Set("txtCode", code).Set("txtDesc", "P006 half day").Set("ddlWorking", "Yes")
                 .Set("ddlDayType", "Half Day").Set("txtOrderID", "0").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part006Db.Count("SELECT COUNT(*) FROM mstAttSymbol WHERE BranchID = 1 AND Code = @c AND IsWorking = 'Yes' AND DayType = 'Half Day'", ("@c", code)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstAttSymbol WHERE BranchID = 1 AND Code = @c AND IsWorking = 'Yes' AND DayType = 'Half Day'", ("@c", code)));
         }
         finally { Site.Sql("DELETE FROM mstAttSymbol WHERE Code = @c", ("@c", code)); }
     }
@@ -300,7 +273,7 @@ public class Part006SymbolTests
             var site = Site.SignIn().Get("/Symbol.aspx").Click("btnAddNew")
                 .Set("ddlBranch", "1").Set("txtCode", code).Set("txtDesc", "P006 second").Set("txtOrderID", "1").Click("btnSave");
             Assert.Contains("Record Already Exists !!", site.Html);
-            Assert.Equal(1, Part006Db.Count("SELECT COUNT(*) FROM mstAttSymbol WHERE Code = @c", ("@c", code)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstAttSymbol WHERE Code = @c", ("@c", code)));
         }
         finally { Site.Sql("DELETE FROM mstAttSymbol WHERE Code = @c", ("@c", code)); }
     }
@@ -323,7 +296,7 @@ public class Part006TemplateTests
             site.Set("txtCode", code).Set("txtTemplate", "P006 Fee reminder").Set("txtMessage", "Dear parent of [StudentName]")
                 .Set("txtPID", "P1").Set("txtTID", "T1").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part006Db.Count("SELECT COUNT(*) FROM mstMessageTemplate WHERE ShortCode = @c AND MessageMatter = 'Dear parent of [StudentName]' AND TID = 'T1'", ("@c", code)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMessageTemplate WHERE ShortCode = @c AND MessageMatter = 'Dear parent of [StudentName]' AND TID = 'T1'", ("@c", code)));
         }
         finally { Site.Sql("DELETE FROM mstMessageTemplate WHERE ShortCode = @c", ("@c", code)); }
     }
@@ -338,7 +311,7 @@ public class Part006TemplateTests
             var site = Site.SignIn().Get("/Masters/Template.aspx").Click("btnAddNew")
                 .Set("txtCode", code).Set("txtTemplate", "P006 second").Set("txtMessage", "Hi").Click("btnSave");
             Assert.Contains("Record Already Saved !!", site.Html);
-            Assert.Equal(1, Part006Db.Count("SELECT COUNT(*) FROM mstMessageTemplate WHERE ShortCode = @c", ("@c", code)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMessageTemplate WHERE ShortCode = @c", ("@c", code)));
         }
         finally { Site.Sql("DELETE FROM mstMessageTemplate WHERE ShortCode = @c", ("@c", code)); }
     }
@@ -379,7 +352,7 @@ public class Part006AreaTests
                 .Set("txtname", area).Set("txtdistance", "4").Set("TextBoth", "900").Set("TextPick", "500").Set("TextDrop", "450")
                 .Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(12, Part006Db.Count("SELECT COUNT(*) FROM mstAreaMonthAmount m JOIN mstArea a ON a.ID = m.AreaID WHERE a.AreaName = @a AND a.Distance = 4 AND m.PickDropAmount = 900 AND m.DropAmount = 450", ("@a", area)));
+            Assert.Equal(12, Site.Count("SELECT COUNT(*) FROM mstAreaMonthAmount m JOIN mstArea a ON a.ID = m.AreaID WHERE a.AreaName = @a AND a.Distance = 4 AND m.PickDropAmount = 900 AND m.DropAmount = 450", ("@a", area)));
         }
         finally { Remove(area); }
     }
@@ -393,11 +366,11 @@ public class Part006AreaTests
             var site = Site.SignIn().Get("/Masters/mstArea.aspx").Event("hlinkAddNew")
                 .Set("txtname", area).Set("txtdistance", "6").Set("TextBoth", "900").Set("TextPick", "500").Set("TextDrop", "500")
                 .Click("btnSave").Event("lnkMonthEdit");
-            site.Set(Part006Db.RowBox(site.Html, "April", "ChkMonthName"), "on").Set(Part006Db.RowBox(site.Html, "May", "ChkMonthName"), "on")
+            site.Set(Site.FieldBefore(site.Html, "April", "ChkMonthName"), "on").Set(Site.FieldBefore(site.Html, "May", "ChkMonthName"), "on")
                 .Set("TextBoth", "1000").Set("TextPick", "600").Set("TextDrop", "600").Click("btnSave");
             Assert.Contains("Record Updated", site.Html);
-            Assert.Equal(2, Part006Db.Count("SELECT COUNT(*) FROM mstAreaMonthAmount m JOIN mstArea a ON a.ID = m.AreaID WHERE a.AreaName = @a AND m.PickDropAmount = 1000 AND m.MonthID IN (4, 5)", ("@a", area)));
-            Assert.Equal(10, Part006Db.Count("SELECT COUNT(*) FROM mstAreaMonthAmount m JOIN mstArea a ON a.ID = m.AreaID WHERE a.AreaName = @a AND m.PickDropAmount = 900", ("@a", area)));
+            Assert.Equal(2, Site.Count("SELECT COUNT(*) FROM mstAreaMonthAmount m JOIN mstArea a ON a.ID = m.AreaID WHERE a.AreaName = @a AND m.PickDropAmount = 1000 AND m.MonthID IN (4, 5)", ("@a", area)));
+            Assert.Equal(10, Site.Count("SELECT COUNT(*) FROM mstAreaMonthAmount m JOIN mstArea a ON a.ID = m.AreaID WHERE a.AreaName = @a AND m.PickDropAmount = 900", ("@a", area)));
         }
         finally { Remove(area); }
     }
@@ -411,7 +384,7 @@ public class Part006AreaTests
             var site = Site.SignIn().Get("/Masters/mstArea.aspx").Event("hlinkAddNew")
                 .Set("txtname", area).Set("TextBoth", "900").Set("TextPick", "500").Set("TextDrop", "500").Click("btnSave");
             Assert.Contains("Please Fill Distance !!", site.Html);
-            Assert.Equal(0, Part006Db.Count("SELECT COUNT(*) FROM mstArea WHERE AreaName = @a", ("@a", area)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstArea WHERE AreaName = @a", ("@a", area)));
         }
         finally { Remove(area); }
     }

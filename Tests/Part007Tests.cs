@@ -60,14 +60,7 @@ static class Part007Data
         return Regex.Match(row, "name=\"([^\"]*\\$" + id + ")\"").Groups[1].Value;
     }
 
-    public static long Count(string sql, int id)
-    {
-        using var con = new MySqlConnector.MySqlConnection($"Server=127.0.0.1;Port={System.Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlConnector.MySqlCommand(sql, con);
-        cmd.Parameters.AddWithValue("@id", id);
-        return (long)cmd.ExecuteScalar()!;
-    }
+    public static long Count(string sql, int id) => Site.Count(sql, ("@id", id));
 }
 
 /// <summary>The result master's menu reaches every page of the part after sign-in.</summary>

@@ -31,14 +31,8 @@ public class Part008AssignClassTeacherTests
     static Site OpenFor(int id) =>
         Site.SignIn().Get("/Fees/AssignClassTeacher.aspx").Set("ddlTeacherid", id.ToString()).Event("ddlTeacherid");
 
-    static long Count(string where, int id)
-    {
-        using var con = new MySqlConnector.MySqlConnection($"Server=127.0.0.1;Port={System.Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlConnector.MySqlCommand("SELECT COUNT(*) FROM mstAssignClassTeacher a WHERE a.EmpID = @id AND " + where, con);
-        cmd.Parameters.AddWithValue("@id", id);
-        return (long)cmd.ExecuteScalar()!;
-    }
+    static long Count(string where, int id) =>
+        Site.Count("SELECT COUNT(*) FROM mstAssignClassTeacher a WHERE a.EmpID = @id AND " + where, ("@id", id));
 
     [Fact]
     public void AssigningATeacherSavesItAndListsIt()

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -11,24 +9,7 @@ static class Part009Db
 {
     public const string FY = "2025-2026";
 
-    public static long Insert(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql + "; SELECT LAST_INSERT_ID()", con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return Convert.ToInt64(cmd.ExecuteScalar());
-    }
-
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
-
-    /// <summary>The form name of the check box in the grid row that shows the given text.</summary>
-    public static string RowCheckBox(string html, string box, string text)
-    {
-        var row = Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline | RegexOptions.IgnoreCase).Select(m => m.Value)
-            .First(r => r.Contains(text));
-        return Regex.Match(row, "name=\"([^\"]*\\$" + box + ")\"").Groups[1].Value;
-    }
 
     /// <summary>Signs in to the inventory module and opens the wizard from the dashboard's menu.</summary>
     public static Site OpenWizard()
@@ -49,24 +30,24 @@ sealed class Part009Sales : IDisposable
 
     public Part009Sales()
     {
-        ClassA = Part009Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", ClassAName));
-        ClassB = Part009Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", Part009Db.Unique("P009 Class")));
-        Section = Part009Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P009', @s)", ("@s", Part009Db.Unique("P009 Sec")));
-        StudentA = Part009Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID) VALUES (@fy, 1, @n, 'P009 Student A', @c, @s)",
+        ClassA = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", ClassAName));
+        ClassB = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", Part009Db.Unique("P009 Class")));
+        Section = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P009', @s)", ("@s", Part009Db.Unique("P009 Sec")));
+        StudentA = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID) VALUES (@fy, 1, @n, 'P009 Student A', @c, @s)",
             ("@fy", Part009Db.FY), ("@n", Part009Db.Unique("P009")), ("@c", ClassA), ("@s", Section));
-        StudentB = Part009Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID) VALUES (@fy, 1, @n, 'P009 Student B', @c, @s)",
+        StudentB = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID) VALUES (@fy, 1, @n, 'P009 Student B', @c, @s)",
             ("@fy", Part009Db.FY), ("@n", Part009Db.Unique("P009")), ("@c", ClassB), ("@s", Section));
-        CatA = Part009Db.Insert("INSERT INTO stkMstItemCategory (ItemCategory) VALUES (@c)", ("@c", CatAName));
-        CatB = Part009Db.Insert("INSERT INTO stkMstItemCategory (ItemCategory) VALUES (@c)", ("@c", Part009Db.Unique("P009 Cat")));
-        ItemA = Part009Db.Insert("INSERT INTO stkMstItem (ItemCategoryID, ItemName, SaleRate) VALUES (@c, 'P009 Book', 40)", ("@c", CatA));
-        ItemB = Part009Db.Insert("INSERT INTO stkMstItem (ItemCategoryID, ItemName, SaleRate) VALUES (@c, 'P009 Pen', 10)", ("@c", CatB));
+        CatA = Site.Insert("INSERT INTO stkMstItemCategory (ItemCategory) VALUES (@c)", ("@c", CatAName));
+        CatB = Site.Insert("INSERT INTO stkMstItemCategory (ItemCategory) VALUES (@c)", ("@c", Part009Db.Unique("P009 Cat")));
+        ItemA = Site.Insert("INSERT INTO stkMstItem (ItemCategoryID, ItemName, SaleRate) VALUES (@c, 'P009 Book', 40)", ("@c", CatA));
+        ItemB = Site.Insert("INSERT INTO stkMstItem (ItemCategoryID, ItemName, SaleRate) VALUES (@c, 'P009 Pen', 10)", ("@c", CatB));
     }
 
     /// <summary>A bill of the student for one item, with what is still due on it; returns its bill number.</summary>
     public string Sale(long student, long item, int qty, int rate, int due)
     {
         string bill = "P9-" + Guid.NewGuid().ToString("N")[..8];
-        long id = Part009Db.Insert("INSERT INTO stkSale (FY, BranchID, AdmissionID, PersonName, SaleBillNo, SaleDate, SaleAmount, PaidAmount, DueAmount) " +
+        long id = Site.Insert("INSERT INTO stkSale (FY, BranchID, AdmissionID, PersonName, SaleBillNo, SaleDate, SaleAmount, PaidAmount, DueAmount) " +
             "VALUES (@fy, 1, @a, 'P009 Buyer', @b, '2025-06-15', @amt, @amt - @due, @due)",
             ("@fy", Part009Db.FY), ("@a", student), ("@b", bill), ("@amt", qty * rate), ("@due", due));
         sales.Add(id);
@@ -102,7 +83,7 @@ public class Part009InventoryReportWizardTests
 
         var site = Part009Db.OpenWizard();
         site.Set("txtFromDate", "01/06/2025").Set("txtToDate", "30/06/2025").Set("ddlItemCate", data.CatA.ToString())
-            .Set(Part009Db.RowCheckBox(site.Html, "chkChild", data.ClassAName), "on")
+            .Set(Site.FieldInRow(site.Html, "chkChild", data.ClassAName), "on")
             .Click("btnView");
 
         Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);

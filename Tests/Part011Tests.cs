@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -11,17 +10,6 @@ namespace Tests;
 static class Part011Db
 {
     public const string FY = "2025-2026";
-
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
 
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 
@@ -36,16 +24,16 @@ static class Part011Db
         {
             Site.Sql("INSERT INTO tblAdmission (FY, AdmissionNo, StudentName, Gender) VALUES (@f, @a, @n, 'Female')",
                 ("@f", FY), ("@a", AdmissionNo), ("@n", "Student " + AdmissionNo));
-            AdmissionId = Count("SELECT MAX(ID) FROM tblAdmission WHERE AdmissionNo = @a", ("@a", AdmissionNo));
+            AdmissionId = Site.Count("SELECT MAX(ID) FROM tblAdmission WHERE AdmissionNo = @a", ("@a", AdmissionNo));
             Site.Sql("INSERT INTO libMstMasters (TableName, FullName) VALUES ('Title', @n)", ("@n", Title));
-            TitleId = Count("SELECT MAX(ID) FROM libMstMasters WHERE FullName = @n", ("@n", Title));
+            TitleId = Site.Count("SELECT MAX(ID) FROM libMstMasters WHERE FullName = @n", ("@n", Title));
             Site.Sql("INSERT INTO libMstBook (AccessNO, BarCodeNo, BookTitleID, Status, Issuable) VALUES (@a, @a, @t, 'Issued', 'Yes')",
                 ("@a", AccessNo), ("@t", TitleId));
-            BookId = Count("SELECT MAX(ID) FROM libMstBook WHERE AccessNO = @a", ("@a", AccessNo));
+            BookId = Site.Count("SELECT MAX(ID) FROM libMstBook WHERE AccessNO = @a", ("@a", AccessNo));
             Site.Sql("INSERT INTO libTblBookIssue (FY, IssueTo, AdmissionIDEmpID, BookID, IssueDate, ReturnDate, IssueStatus) " +
                      "VALUES (@f, 'Student', @s, @b, CURDATE() - INTERVAL (@d + 7) DAY, CURDATE() - INTERVAL @d DAY, 'Issued')",
                 ("@f", issueFY), ("@s", AdmissionId), ("@b", BookId), ("@d", daysLate));
-            IssueId = Count("SELECT MAX(ID) FROM libTblBookIssue WHERE BookID = @b", ("@b", BookId));
+            IssueId = Site.Count("SELECT MAX(ID) FROM libTblBookIssue WHERE BookID = @b", ("@b", BookId));
         }
 
         public void Dispose()
@@ -91,9 +79,9 @@ public class Part011ReturnBookTests
             Assert.Equal("10", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtPaidFine"))]);
             site.Set("ddlBookStatus", "Available").Set("txtDiscountReason", "first delay").Click("btnSubmit");
             Assert.Contains("Book Returned..!!", site.Html);
-            Assert.Equal("Return", Part011Db.Scalar("SELECT IssueStatus FROM libTblBookIssue WHERE ID = @i", ("@i", book.IssueId)));
-            Assert.Equal("Available", Part011Db.Scalar("SELECT Status FROM libMstBook WHERE ID = @b", ("@b", book.BookId)));
-            Assert.Equal(1, Part011Db.Count("SELECT COUNT(*) FROM libTblBookReturn WHERE BookIssueID = @i AND Fine = 12 AND Discount = 2 " +
+            Assert.Equal("Return", Site.Scalar("SELECT IssueStatus FROM libTblBookIssue WHERE ID = @i", ("@i", book.IssueId)));
+            Assert.Equal("Available", Site.Scalar("SELECT Status FROM libMstBook WHERE ID = @b", ("@b", book.BookId)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM libTblBookReturn WHERE BookIssueID = @i AND Fine = 12 AND Discount = 2 " +
                 "AND PaidFine = 10 AND DueFine = 0 AND AdvanceFine = 0 AND DiscountReason = 'first delay' AND AdmissionNo = @a",
                 ("@i", book.IssueId), ("@a", book.AdmissionNo)));
             Assert.DoesNotContain(book.AccessNo, site.Get("/Library/ReturnBook.aspx").Set("txtSearch", book.AdmissionNo).Click("ImgSearch").Html);
@@ -113,8 +101,8 @@ public class Part011ReturnBookTests
         site.Set("txtDiscount", "two").Event("txtDiscount");
         Assert.Contains("Input string was not in a correct format", site.Html);
         Assert.Equal("0", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtPaidFine"))]);
-        Assert.Equal("Issued", Part011Db.Scalar("SELECT IssueStatus FROM libTblBookIssue WHERE ID = @i", ("@i", book.IssueId)));
-        Assert.Equal(0, Part011Db.Count("SELECT COUNT(*) FROM libTblBookReturn WHERE BookIssueID = @i", ("@i", book.IssueId)));
+        Assert.Equal("Issued", Site.Scalar("SELECT IssueStatus FROM libTblBookIssue WHERE ID = @i", ("@i", book.IssueId)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM libTblBookReturn WHERE BookIssueID = @i", ("@i", book.IssueId)));
     }
 }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -10,24 +9,13 @@ static class Part012Db
 {
     public const string FY = "2025-2026";
 
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 
     /// <summary>A branch of the test's own (its code is unique); returns its ID.</summary>
     public static long Branch(string code)
     {
         Site.Sql("INSERT INTO mstBranch (ShortCode, FullName) VALUES (@c, @c)", ("@c", code));
-        return Count("SELECT ID FROM mstBranch WHERE ShortCode = @c", ("@c", code));
+        return Site.Count("SELECT ID FROM mstBranch WHERE ShortCode = @c", ("@c", code));
     }
 
     /// <summary>A student of the year in the branch whom the school transport carries; returns its ID.</summary>
@@ -36,7 +24,7 @@ static class Part012Db
         Site.Sql("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, Transportmode, TransportType, AreaID) " +
                  "VALUES (@fy, @b, @n, @s, 'P012 Father', 'School', @t, @a)",
             ("@fy", FY), ("@b", branchId), ("@n", admissionNo), ("@s", "Student " + admissionNo), ("@t", transportType), ("@a", (object?)areaId ?? DBNull.Value));
-        return Count("SELECT ID FROM tblAdmission WHERE AdmissionNo = @n", ("@n", admissionNo));
+        return Site.Count("SELECT ID FROM tblAdmission WHERE AdmissionNo = @n", ("@n", admissionNo));
     }
 
     public static void DropBranch(long branchId)
@@ -57,18 +45,6 @@ static class Part012Db
         return m.Success ? m.Groups[1].Value : "";
     }
 
-    /// <summary>The postback target of the link with the given id in the grid row that shows the text.</summary>
-    public static string RowLink(string html, string rowText, string linkId)
-    {
-        foreach (Match row in Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline))
-            if (row.Value.Contains(rowText))
-            {
-                var m = Regex.Match(row.Value.Replace("&#39;", "'").Replace("&quot;", "\""), @"__doPostBack\('([^']*\$" + linkId + @")'");
-                if (m.Success) return m.Groups[1].Value;
-            }
-        throw new InvalidOperationException("no " + linkId + " in the row showing " + rowText);
-    }
-
     /// <summary>The month check box of the fee collection form (0 = April) ticked: the box posts its month number.</summary>
     public static Site Month(this Site site, int index, int month) =>
         site.Set("ctl00$ContentPlaceHolder1$chkMonthList$" + index, month.ToString());
@@ -82,7 +58,7 @@ public class Part012FeeCollectionTests
         long branch = Part012Db.Branch(Part012Db.Unique("P012B"));
         string area = Part012Db.Unique("P012 Area ");
         Site.Sql("INSERT INTO mstArea (FY, AreaName, Distance) VALUES (@fy, @a, 7)", ("@fy", Part012Db.FY), ("@a", area));
-        long areaId = Part012Db.Count("SELECT ID FROM mstArea WHERE AreaName = @a", ("@a", area));
+        long areaId = Site.Count("SELECT ID FROM mstArea WHERE AreaName = @a", ("@a", area));
         Site.Sql("INSERT INTO mstFeeTransportKMCharge (BranchID, FY, FromKM, ToKM, PickDropAmount, PickAmount, DropAmount) VALUES (@b, @fy, 0, 10, 500, 300, 250)",
             ("@b", branch), ("@fy", Part012Db.FY));
         string head = Part012Db.Unique("P012 Transport ");
@@ -114,9 +90,9 @@ public class Part012FeeCollectionTests
             Assert.Equal("600", Part012Db.Label(site.Html, "lblTotalToPay"));
             site.Click("btnReceive");
             Assert.Contains("Fee Received Successfully", site.Html);
-            Assert.Equal(1, Part012Db.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND FeeType = 'Transport' AND FeeMonthIDs = '4,5' " +
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND FeeType = 'Transport' AND FeeMonthIDs = '4,5' " +
                                             "AND Months = 'April-May' AND PaidAmount = 600 AND PayMode = 'Cash' AND Cancel = FALSE AND ReceiptNo = '1'", ("@a", d.student)));
-            Assert.Equal(1, Part012Db.Count("SELECT COUNT(*) FROM tblFeeDetails x JOIN tblFee f ON f.ID = x.FeeID WHERE f.AdmissionID = @a AND x.Fees = 600 AND x.FeePaid = 600",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblFeeDetails x JOIN tblFee f ON f.ID = x.FeeID WHERE f.AdmissionID = @a AND x.Fees = 600 AND x.FeePaid = 600",
                 ("@a", d.student)));
         }
         finally { Cleanup(d); }
@@ -132,7 +108,7 @@ public class Part012FeeCollectionTests
         {
             var site = OpenStudent(d.admNo).Month(0, 4).Click("btnCalculate").Click("btnReceive");
             Assert.Contains("Fees already received for the selected month", site.Html);
-            Assert.Equal(1, Part012Db.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", d.student)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", d.student)));
         }
         finally { Cleanup(d); }
     }
@@ -146,7 +122,7 @@ public class Part012FeeCollectionTests
             var site = OpenStudent(d.admNo).Month(0, 4).Click("btnCalculate")
                 .Set("txtDate", DateTime.Today.AddDays(-1).ToString("dd/MM/yyyy")).Click("btnReceive");
             Assert.Contains("ReceiptDate cannot be less than current date", site.Html);
-            Assert.Equal(0, Part012Db.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", d.student)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", d.student)));
         }
         finally { Cleanup(d); }
     }
@@ -161,10 +137,10 @@ public class Part012FeeCollectionTests
         {
             var site = Site.SignIn().Get("/Fees/FeeCollection.aspx").Set("ddlSerachBranch", d.branch.ToString()).Event("ddlSerachBranch");
             Assert.Contains("Student " + d.admNo, site.Html);
-            site.Event(Part012Db.RowLink(site.Html, "Student " + d.admNo, "lnkCancel"));
+            site.Event(Site.RowLink(site.Html, "Student " + d.admNo, "lnkCancel"));
             // the grid is bound again without the cancelled receipt (the branch has no other receipt of the day)
             Assert.DoesNotContain("Student " + d.admNo, site.Html);
-            Assert.Equal(1, Part012Db.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND Cancel = TRUE AND CancelUserID = 1", ("@a", d.student)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND Cancel = TRUE AND CancelUserID = 1", ("@a", d.student)));
         }
         finally { Cleanup(d); }
     }
@@ -182,7 +158,7 @@ public class Part012FeeCollectionTests
             site.Set("txtFatherName", "P012 Father Edited").Set("ddlPickDrop", "Drop")
                 .Set("ctl00$ContentPlaceHolder1$grdMonthName$ctl04$chkMonthChild", "on").Click("btnEditUpdate");
             Assert.Contains("Record Updated Successfully", site.Html);
-            Assert.Equal(1, Part012Db.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @a AND FatherName = 'P012 Father Edited' AND TransportType = 'Drop' " +
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @a AND FatherName = 'P012 Father Edited' AND TransportType = 'Drop' " +
                                             "AND TransportMonthID = '4,5,6' AND AreaID = @ar", ("@a", d.student), ("@ar", d.area)));
         }
         finally { Cleanup(d); }
@@ -196,7 +172,7 @@ public class Part012FeeCollectionTests
                  "VALUES (@fy, @b, @a, '42', CURDATE(), 'Transport', 'April-May', '4,5', 1000, 1000, 'Cash')", ("@fy", Part012Db.FY), ("@b", d.branch), ("@a", d.student));
         try
         {
-            long fee = Part012Db.Count("SELECT ID FROM tblFee WHERE AdmissionID = @a", ("@a", d.student));
+            long fee = Site.Count("SELECT ID FROM tblFee WHERE AdmissionID = @a", ("@a", d.student));
             var site = Site.SignIn().Get($"/elsaTec/ReportViewer.aspx?value=TptFeeReceiptPrint&FeesID={fee}&AdmissionID={d.student}&BranchID={d.branch}");
             Assert.Contains("Student " + d.admNo, site.Html);
             Assert.Contains("April-May", site.Html);
@@ -218,7 +194,7 @@ public class Part012FeeLateChargeMonthTests
                 .Set("txtLateFeeinSameMonths", "15").Set("txtLateFeeinAfterMonths", "40").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(code, site.Html);
-            Assert.Equal(1, Part012Db.Count("SELECT COUNT(*) FROM mstFeeLateChargeMonth WHERE BranchID = @b AND FY = @fy AND LateFeeinSameMonth = 15 AND LateFeeinAfterMonths = 40",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstFeeLateChargeMonth WHERE BranchID = @b AND FY = @fy AND LateFeeinSameMonth = 15 AND LateFeeinAfterMonths = 40",
                 ("@b", branch), ("@fy", Part012Db.FY)));
         }
         finally { Part012Db.DropBranch(branch); }
@@ -247,7 +223,7 @@ public class Part012TransportKMChargeTests
             Assert.Matches("<input[^>]*value=\"6\"[^>]*txtFromKm", site.Html);
             site.Set("txtToKm", "12").Set("txtBothAmount", "700").Set("txtPickAmount", "450").Set("txtDropAmount", "400").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part012Db.Count("SELECT COUNT(*) FROM mstFeeTransportKMCharge WHERE BranchID = @b AND FY = @fy AND FromKM = 6 AND ToKM = 12 " +
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstFeeTransportKMCharge WHERE BranchID = @b AND FY = @fy AND FromKM = 6 AND ToKM = 12 " +
                                             "AND PickDropAmount = 700 AND PickAmount = 450 AND DropAmount = 400", ("@b", branch), ("@fy", Part012Db.FY)));
         }
         finally { Part012Db.DropBranch(branch); }
@@ -263,7 +239,7 @@ public class Part012TransportKMChargeTests
                 .Set("ddlBranch", branch.ToString()).Event("ddlBranch")
                 .Set("txtToKm", "12").Set("txtBothAmount", "700").Set("txtPickAmount", "").Set("txtDropAmount", "").Click("btnSave");
             Assert.Contains("Please Fill All Fields..!", site.Html);
-            Assert.Equal(0, Part012Db.Count("SELECT COUNT(*) FROM mstFeeTransportKMCharge WHERE BranchID = @b", ("@b", branch)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstFeeTransportKMCharge WHERE BranchID = @b", ("@b", branch)));
         }
         finally { Part012Db.DropBranch(branch); }
     }
@@ -289,7 +265,7 @@ public class Part012StudentLateFeeDateTests
             Assert.Equal("Student " + admNo, Part012Db.Label(site.Html, "lblName"));
             site.Set("ddlDate", "10").Click("btnSave");
             Assert.Contains("Fee Received Successfully", site.Html);
-            Assert.Equal(1, Part012Db.Count("SELECT COUNT(*) FROM mstFeeStudentLateDate WHERE AdmissionID = @a AND LateFeeStartDate = 10 AND FYID = 1", ("@a", student)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstFeeStudentLateDate WHERE AdmissionID = @a AND LateFeeStartDate = 10 AND FYID = 1", ("@a", student)));
             site.Set("txtSearch", admNo).Click("ImgSearch");
             Assert.Contains("Student " + admNo, site.Html);
         }
@@ -366,28 +342,9 @@ public class Part012OnlineFeesTests
     /// as a browser sends it); returns the answer's status.</summary>
     static System.Net.HttpStatusCode Upload(byte[] workbook, string fileName)
     {
-        using var http = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { CookieContainer = new System.Net.CookieContainer(), AllowAutoRedirect = true })
-        { BaseAddress = new Uri(Site.Url), Timeout = TimeSpan.FromSeconds(120) };
-        System.Collections.Generic.Dictionary<string, string> Hidden(string html)
-        {
-            var fields = new System.Collections.Generic.Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(html, "<input[^>]*type=\"hidden\"[^>]*>"))
-                fields[Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value] = System.Net.WebUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value);
-            return fields;
-        }
-        var login = Hidden(http.GetStringAsync("/Login.aspx").Result);
-        login["txtUName"] = "admin"; login["txtpwd"] = "admin123"; login["Module"] = "RbSchool"; login["ddlFY"] = "1"; login["btnLogin"] = "Login";
-        http.PostAsync("/Login.aspx", new System.Net.Http.FormUrlEncodedContent(login)).Result.EnsureSuccessStatusCode();
-        string page = http.GetStringAsync("/Fees/OnlineFees.aspx").Result;
-        Assert.Contains("FileUpload1", page);
-        var form = new System.Net.Http.MultipartFormDataContent();
-        foreach (var (name, value) in Hidden(page)) form.Add(new System.Net.Http.StringContent(value), name);
-        form.Add(new System.Net.Http.StringContent("1"), "ctl00$ddlSession");
-        form.Add(new System.Net.Http.StringContent("Upload"), "ctl00$ContentPlaceHolder1$Button1");
-        var file = new System.Net.Http.ByteArrayContent(workbook);
-        file.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet");
-        form.Add(file, "ctl00$ContentPlaceHolder1$FileUpload1", fileName);
-        return http.PostAsync("/Fees/OnlineFees.aspx", form).Result.StatusCode;
+        var site = Site.SignIn().Get("/Fees/OnlineFees.aspx");
+        Assert.Contains("FileUpload1", site.Html);
+        return site.Upload("FileUpload1", fileName, workbook, "Button1").Status;
     }
 
     [Fact]
@@ -398,7 +355,7 @@ public class Part012OnlineFeesTests
         try
         {
             Assert.Equal(System.Net.HttpStatusCode.OK, Upload(Workbook("TransactionSoleLog", Columns, row), txn + ".xlsx"));
-            Assert.Equal(1, Part012Db.Count("SELECT COUNT(*) FROM Pelderix_TblOnlineFees WHERE MerchantTxnID = @t AND Amount = '1500' AND TxnStatus = 'SUCCESS' " +
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM Pelderix_TblOnlineFees WHERE MerchantTxnID = @t AND Amount = '1500' AND TxnStatus = 'SUCCESS' " +
                                             "AND AuthNo = 'A77' AND `GST(18%)` = '27'", ("@t", txn)));
         }
         finally { Site.Sql("DELETE FROM Pelderix_TblOnlineFees WHERE MerchantTxnID = @t", ("@t", txn)); }

@@ -1,31 +1,12 @@
 using System;
 using System.Net;
-using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
 
 static class Part013Db
 {
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Insert(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
-
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpper();
-
-    /// <summary>The newest financial year (the one the registration and sign-in pages take first).</summary>
-    public static string FirstYear() => Convert.ToString(Scalar("SELECT FY FROM mstFinancialYear ORDER BY FY DESC LIMIT 1"));
-
-    public static string Label(string html, string id) =>
-        WebUtility.HtmlDecode(Regex.Match(html, "id=\"[^\"]*" + id + "\"[^>]*>([^<]*)<").Groups[1].Value);
 }
 
 /// <summary>What the online registration form needs: the salutations it preselects ("Mr.", "Mrs."), a class of the
@@ -33,19 +14,19 @@ static class Part013Db
 /// charge for the test and put back after.</summary>
 sealed class Part013RegForm : IDisposable
 {
-    public readonly string FY = Part013Db.FirstYear();
+    public readonly string FY = Site.NewestFinancialYear();
     public readonly long ClassID, Mr, Mrs, Occupation, State;
     public readonly string First = Part013Db.Unique("P013F");
     readonly object oldCharge;
 
     public Part013RegForm(int charge)
     {
-        Mr = Part013Db.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('Salute', 'Mr.')");
-        Mrs = Part013Db.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('Salute', 'Mrs.')");
-        Occupation = Part013Db.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('Occupation', @n)", ("@n", Part013Db.Unique("P013 Occupation ")));
-        State = Part013Db.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('State', @n)", ("@n", Part013Db.Unique("P013 State ")));
-        ClassID = Part013Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part013Db.Unique("P013 Class ")));
-        oldCharge = Part013Db.Scalar("SELECT RegistrationCharge FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", FY));
+        Mr = Site.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('Salute', 'Mr.')");
+        Mrs = Site.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('Salute', 'Mrs.')");
+        Occupation = Site.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('Occupation', @n)", ("@n", Part013Db.Unique("P013 Occupation ")));
+        State = Site.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('State', @n)", ("@n", Part013Db.Unique("P013 State ")));
+        ClassID = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part013Db.Unique("P013 Class ")));
+        oldCharge = Site.Scalar("SELECT RegistrationCharge FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", FY));
         Site.Sql("INSERT INTO mstBranchFYSetting (BranchID, FY, RegistrationCharge) VALUES (1, @fy, @c) ON DUPLICATE KEY UPDATE RegistrationCharge = @c",
             ("@fy", FY), ("@c", charge));
     }
@@ -93,7 +74,7 @@ public class Part013OnlineRegistrationTests
 
         Assert.Contains("alert('Registration Successful')", site.Html);
         Assert.Contains("btnPrintInfo", site.Html);
-        Assert.Equal(1L, Convert.ToInt64(Part013Db.Scalar("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n AND FY = @fy AND BranchID = 1 " +
+        Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n AND FY = @fy AND BranchID = 1 " +
             "AND SFirstName = @f AND Gender = 'Female' AND DOB = '2018-06-05' AND ClassID = @c AND ContactNo = '9123401013' AND Distance = '4.5' " +
             "AND PAddress = 'P013 Home Lane' AND PState = @s AND PPin = '110013' AND FatherName = 'P013 Father' AND FMobileNo = '9123401014' " +
             "AND FOccupation = @o AND Fsalute IN (SELECT m.ID FROM mstMasters m WHERE m.TableName = 'Salute' AND m.FullName = 'Mr.') " +
@@ -116,7 +97,7 @@ public class Part013OnlineRegistrationTests
     public void SendsTheApplicantToThePaymentGatewayWhenTheBranchChargesAFee()
     {
         using var form = new Part013RegForm(250);
-        long board = Part013Db.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
+        long board = Site.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
             "VALUES ('P013M', 'P013U', 'P013P', 'P013K', 'P013PK', '" + Site.Url + "/resultssuccess.aspx', 'Yes', 'ATOM')");
         try
         {
@@ -124,8 +105,8 @@ public class Part013OnlineRegistrationTests
 
             Assert.Equal("/AtomStandIn/fts.ashx", site.Location);
             Assert.Contains("unpaid", site.Html);
-            long regId = Convert.ToInt64(Part013Db.Scalar("SELECT ID FROM tblRegistration WHERE StudentName = @n", ("@n", form.Name)));
-            Assert.Equal(250m, Convert.ToDecimal(Part013Db.Scalar("SELECT PayableAmount FROM tblOnlineRegLog WHERE RegID = @r AND Mihpayid LIKE @t AND MerchantId = 'P013M'",
+            long regId = Convert.ToInt64(Site.Scalar("SELECT ID FROM tblRegistration WHERE StudentName = @n", ("@n", form.Name)));
+            Assert.Equal(250m, Convert.ToDecimal(Site.Scalar("SELECT PayableAmount FROM tblOnlineRegLog WHERE RegID = @r AND Mihpayid LIKE @t AND MerchantId = 'P013M'",
                 ("@r", regId), ("@t", "REGNO_" + regId + "_%"))));
         }
         finally
@@ -141,7 +122,7 @@ public class Part013OnlineRegistrationTests
         var site = form.Fill().Click("btnpayFee");
 
         Assert.Contains("alert('Please check declaration checkbox')", site.Html);
-        Assert.Equal(0L, Convert.ToInt64(Part013Db.Scalar("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", form.Name))));
+        Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", form.Name))));
     }
 }
 
@@ -151,8 +132,8 @@ public class Part013TimeOutTests
     static Site SignInParent(out long admissionId)
     {
         string admNo = Part013Db.Unique("P013A");
-        admissionId = Part013Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, SPassword, DOB, Transportmode) " +
-            "VALUES (@fy, 1, @no, 'P013 Student', 'P013 Father', 'pw013', '2015-05-01', 'Self')", ("@fy", Part013Db.FirstYear()), ("@no", admNo));
+        admissionId = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, SPassword, DOB, Transportmode) " +
+            "VALUES (@fy, 1, @no, 'P013 Student', 'P013 Father', 'pw013', '2015-05-01', 'Self')", ("@fy", Site.NewestFinancialYear()), ("@no", admNo));
         var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", admNo).Click("btnLogin");
         return site.Set("txtpwd", "pw013").Click("btnLogin");
     }
@@ -161,7 +142,7 @@ public class Part013TimeOutTests
     public void ShowsTheTestAndRunsItsTimeLimit()
     {
         string title = Part013Db.Unique("P013 Test ");
-        long titleId = Part013Db.Insert("INSERT INTO tblOnlineTestTitle (ExamTitle, TimeLimit) VALUES (@t, 25)", ("@t", title));
+        long titleId = Site.Insert("INSERT INTO tblOnlineTestTitle (ExamTitle, TimeLimit) VALUES (@t, 25)", ("@t", title));
         long admissionId = 0;
         try
         {
@@ -170,7 +151,7 @@ public class Part013TimeOutTests
 
             site.Get("/Parent/Exam/TimeOut.aspx?TitleID=" + titleId);
             Assert.Equal(HttpStatusCode.OK, site.Status);
-            Assert.Equal(title, Part013Db.Label(site.Html, "lblTestName"));
+            Assert.Equal(title, Site.Label(site.Html, "lblTestName"));
             Assert.Contains("var left = 25 * 60", site.Html);
             Assert.Contains("DisplaySessionTimeout()", site.Html);
         }

@@ -1,28 +1,9 @@
 using System;
 using System.Net.Http;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
-
-/// <summary>Reads values of the site's database for the tests of 014_part.</summary>
-static class Part014Db
-{
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Insert(string sql, params (string, object)[] values) =>
-        Convert.ToInt64(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-}
 
 /// <summary>A class with a section (branch 1) and a teacher of the test's own.</summary>
 sealed class Part014Class : IDisposable
@@ -36,9 +17,9 @@ sealed class Part014Class : IDisposable
         Class = "C" + Tag;
         Section = "S" + Tag;
         Teacher = "P014 Teacher " + Tag;
-        ClassID = Part014Db.Insert("INSERT INTO mstClass (BranchID, Class) VALUES (1, @c)", ("@c", Class));
-        SectionID = Part014Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P014', @s)", ("@s", Section));
-        TeacherID = Part014Db.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @t)", ("@t", Teacher));
+        ClassID = Site.Insert("INSERT INTO mstClass (BranchID, Class) VALUES (1, @c)", ("@c", Class));
+        SectionID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P014', @s)", ("@s", Section));
+        TeacherID = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @t)", ("@t", Teacher));
     }
 
     public void Dispose()
@@ -65,7 +46,7 @@ public class Part014EventTests
                 .Set("txtEventVenue", "Ground").Set("txtEventDesc", "Annual sports").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(title, site.Html);
-            Assert.Equal(1L, Part014Db.Count("SELECT COUNT(*) FROM mstEvent WHERE EventTitle = @t AND EventDate = '2031-02-12' AND EventVenue = 'Ground'", ("@t", title)));
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstEvent WHERE EventTitle = @t AND EventDate = '2031-02-12' AND EventVenue = 'Ground'", ("@t", title)));
         }
         finally
         {
@@ -81,7 +62,7 @@ public class Part014EventTests
         {
             var site = OpenNewEvent().Set("txtDate", "2031-02-12").Set("txtEventTitle", title).Click("btnSave");
             Assert.Contains("Please Check Date Format", site.Html);
-            Assert.Equal(0L, Part014Db.Count("SELECT COUNT(*) FROM mstEvent WHERE EventTitle = @t", ("@t", title)));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM mstEvent WHERE EventTitle = @t", ("@t", title)));
         }
         finally
         {
@@ -111,7 +92,7 @@ public class Part014LiveClassTests
         var site = FillLiveClass(c).Click("btnSave");
         Assert.Contains("Record Saved Successfully", site.Html);
         Assert.Contains("Maths " + c.Tag, site.Html);
-        Assert.Equal(1L, Part014Db.Count("SELECT COUNT(*) FROM tblLiveClass WHERE ClassID = @c AND SectionID = @s AND EmpID = @t " +
+        Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblLiveClass WHERE ClassID = @c AND SectionID = @s AND EmpID = @t " +
             "AND LiveDate = '2030-01-05' AND LiveTime = '10:30' AND MeetingLink = @l AND Topic = 'Fractions'",
             ("@c", c.ClassID), ("@s", c.SectionID), ("@t", c.TeacherID), ("@l", "https://meet.example/" + c.Tag)));
     }
@@ -124,7 +105,7 @@ public class Part014LiveClassTests
         Assert.Contains("Record Saved Successfully", site.Html);
         site = FillLiveClass(c).Click("btnSave");
         Assert.Contains("Record Already Exists", site.Html);
-        Assert.Equal(1L, Part014Db.Count("SELECT COUNT(*) FROM tblLiveClass WHERE ClassID = @c", ("@c", c.ClassID)));
+        Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblLiveClass WHERE ClassID = @c", ("@c", c.ClassID)));
     }
 }
 
@@ -146,7 +127,7 @@ public class Part014OnlineTestTests
         var site = FillTest(c).Click("btnSave");
         Assert.Contains("Record Saved Successfully", site.Html);
         Assert.Contains("Unit Test " + c.Tag, site.Html);
-        Assert.Equal(1L, Part014Db.Count("SELECT COUNT(*) FROM tblOnlineTestTitle WHERE ExamTitle = @t AND ClassID = @c " +
+        Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblOnlineTestTitle WHERE ExamTitle = @t AND ClassID = @c " +
             "AND SectionID = @s AND TimeLimit = 30 AND IsActive", ("@t", "Unit Test " + c.Tag), ("@c", c.ClassID), ("@s", c.SectionID)));
     }
 
@@ -157,7 +138,7 @@ public class Part014OnlineTestTests
         Assert.Contains("Record Saved Successfully", FillTest(c).Click("btnSave").Html);
         var site = FillTest(c).Click("btnSave");
         Assert.Contains("Record Already Exists", site.Html);
-        Assert.Equal(1L, Part014Db.Count("SELECT COUNT(*) FROM tblOnlineTestTitle WHERE ClassID = @c", ("@c", c.ClassID)));
+        Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblOnlineTestTitle WHERE ClassID = @c", ("@c", c.ClassID)));
     }
 }
 
@@ -181,7 +162,7 @@ public class Part014GalleryTests
             }
             site = site.Set("txttype", title).Click("Btngallrysave");
             Assert.Contains("Record Saved Sucessfully.", site.Html);
-            Assert.Equal(1L, Part014Db.Count("SELECT COUNT(*) FROM tblHomeWork WHERE HomeWork = @t AND Type = 'GALLERY' AND Att1 LIKE @f",
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblHomeWork WHERE HomeWork = @t AND Type = 'GALLERY' AND Att1 LIKE @f",
                 ("@t", title), ("@f", "uploads/%" + file)));
             Assert.Contains(title, Site.SignIn().Get("/SchoolOnline/Gallery.aspx").Html);
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -9,42 +8,10 @@ namespace Tests;
 /// <summary>Database reads, test data and page look-ups for the checks of 016_part's tests.</summary>
 static class Part016Db
 {
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-
     /// <summary>Runs an INSERT and gives the new row's id.</summary>
-    public static string Insert(string sql, params (string, object)[] values) =>
-        Convert.ToString(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
+    public static string Insert(string sql, params (string, object)[] values) => Site.Insert(sql, values).ToString();
 
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpperInvariant();
-
-    /// <summary>The field name of the input (its id ending with box) in the grid row that shows the text.</summary>
-    public static string RowField(string html, string text, string box)
-    {
-        int at = html.IndexOf(text, StringComparison.Ordinal);
-        Assert.True(at > 0, text + " is not on the page");
-        return Regex.Matches(html[at..], "name=\"([^\"]*\\$" + box + ")\"").First().Groups[1].Value;
-    }
-
-    /// <summary>The postback target of the link with the given id in the grid row that shows the text.</summary>
-    public static string RowLink(string html, string rowText, string linkId)
-    {
-        foreach (Match row in Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline))
-            if (row.Value.Contains(rowText))
-            {
-                var m = Regex.Match(row.Value.Replace("&#39;", "'").Replace("&quot;", "\""), @"__doPostBack\('([^']*\$" + linkId + @")'");
-                if (m.Success) return m.Groups[1].Value;
-            }
-        throw new InvalidOperationException("no " + linkId + " in the row showing " + rowText);
-    }
 
     /// <summary>A branch of the test's own with one employee: (branch id, employee id).</summary>
     public static (string Branch, string Emp) BranchWithEmployee(string name)
@@ -97,7 +64,7 @@ public class Part016PayHeadTests
                 .Set("ddlPayHeadType", "F").Set("ddlSlab", "Yes").Set("TxtPOIP", "3").Click("Btnsave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(code + " allowance", site.Html);
-            Assert.Equal(1, Part016Db.Count("SELECT COUNT(*) FROM mstPayHeads WHERE PayCode = @c AND PayType = 'Earning' AND HeadType = 'F' AND IsSlab = 'Yes' AND PrintOrderInPaySlip = 3", ("@c", code)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstPayHeads WHERE PayCode = @c AND PayType = 'Earning' AND HeadType = 'F' AND IsSlab = 'Yes' AND PrintOrderInPaySlip = 3", ("@c", code)));
         }
         finally
         {
@@ -112,7 +79,7 @@ public class Part016PayHeadTests
         var site = Site.SignIn().Get("/Payroll/mstPayHead.aspx").Click("btnAddnew")
             .Set("Txtdescription", desc).Set("DDLType", "Earning").Set("TxtPOIP", "1").Click("Btnsave");
         Assert.Contains("Please Enter Code!", site.Html);
-        Assert.Equal(0, Part016Db.Count("SELECT COUNT(*) FROM mstPayHeads WHERE PayDesc = @d", ("@d", desc)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstPayHeads WHERE PayDesc = @d", ("@d", desc)));
     }
 
     [Fact]
@@ -124,9 +91,9 @@ public class Part016PayHeadTests
         try
         {
             var site = Site.SignIn().Get("/Payroll/mstPayHead.aspx").Set("TxtSearch", code).Click("BtnGO");
-            site.Event(Part016Db.RowLink(site.Html, code, "lnkDelete"));
+            site.Event(Site.RowLink(site.Html, code, "lnkDelete"));
             Assert.Contains("Record in Used Can&#39;t Delete!", site.Html.Replace("'", "&#39;"));
-            Assert.Equal(1, Part016Db.Count("SELECT COUNT(*) FROM mstPayHeads WHERE ID = @h", ("@h", head)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstPayHeads WHERE ID = @h", ("@h", head)));
         }
         finally
         {
@@ -146,7 +113,7 @@ public class Part016PayHeadSlabTests
             var site = Site.SignIn().Get("/Payroll/PayHeadSlab.aspx").Click("btnADD")
                 .Set("ddlPayHead", head).Set("txtFrom", "0").Set("txtTo", "15000").Set("txtPercent", "1.5").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part016Db.Count("SELECT COUNT(*) FROM mstPayHeadSlab WHERE PayHeadID = @h AND FromAmount = 0 AND ToAmount = 15000 AND SlabPercent = 1.5", ("@h", head)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstPayHeadSlab WHERE PayHeadID = @h AND FromAmount = 0 AND ToAmount = 15000 AND SlabPercent = 1.5", ("@h", head)));
         }
         finally
         {
@@ -163,7 +130,7 @@ public class Part016PayHeadSlabTests
             var site = Site.SignIn().Get("/Payroll/PayHeadSlab.aspx").Click("btnADD")
                 .Set("ddlPayHead", head).Set("txtFrom", "5000").Set("txtTo", "1000").Set("txtPercent", "2").Click("btnSave");
             Assert.Contains("To Amount must be greater than For Percent!", site.Html);
-            Assert.Equal(0, Part016Db.Count("SELECT COUNT(*) FROM mstPayHeadSlab WHERE PayHeadID = @h", ("@h", head)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstPayHeadSlab WHERE PayHeadID = @h", ("@h", head)));
         }
         finally
         {
@@ -190,7 +157,7 @@ public class Part016PayStructureTests
                 .Set("DDLPayCode", basic).Event("DDLPayCode")
                 .Set("Txtcalender", "01/04/2025").Set("TxtPayEquation", "15000").Set("ddlInclude", "True").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part016Db.Count("SELECT COUNT(*) FROM mstPayStructure WHERE EmpID = @e AND PayHeadID = @h AND EffectiveDate = '2025-04-01' AND PayEquation = '15000' AND Active", ("@e", b.Emp), ("@h", basic)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstPayStructure WHERE EmpID = @e AND PayHeadID = @h AND EffectiveDate = '2025-04-01' AND PayEquation = '15000' AND Active", ("@e", b.Emp), ("@h", basic)));
 
             site.Set("ddlBranchID", b.Branch).Event("ddlBranchID").Set("ddlPayGroup", b.Emp).Event("ddlPayGroup");
             Assert.Matches("lblTotalSalary\"[^>]*>21000(\\.00)?<", site.Html);
@@ -228,7 +195,7 @@ public class Part016GradePayLevelTests
             site.Click("Btnsave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains("10000, 10300", site.Html);
-            Assert.Equal(2, Part016Db.Count("SELECT COUNT(*) FROM mstPaySalaryLevelBasic b JOIN mstPaySalaryLevel l ON l.ID = b.SalaryLevelID WHERE l.ShortName = @c AND b.BasicSalary IN (10000, 10300) AND b.IncrementRound = 100", ("@c", code)));
+            Assert.Equal(2, Site.Count("SELECT COUNT(*) FROM mstPaySalaryLevelBasic b JOIN mstPaySalaryLevel l ON l.ID = b.SalaryLevelID WHERE l.ShortName = @c AND b.BasicSalary IN (10000, 10300) AND b.IncrementRound = 100", ("@c", code)));
         }
         finally
         {
@@ -244,7 +211,7 @@ public class Part016GradePayLevelTests
         var site = Site.SignIn().Get("/Payroll/GradePayLevel.aspx").Click("btnAddnew")
             .Set("Txtdescription", desc).Set("txtBasicSalary", "10000").Set("txtNextIncrement", "3").Click("Btnsave");
         Assert.Contains("Please Enter Code!", site.Html);
-        Assert.Equal(0, Part016Db.Count("SELECT COUNT(*) FROM mstPaySalaryLevel WHERE FullName = @d", ("@d", desc)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstPaySalaryLevel WHERE FullName = @d", ("@d", desc)));
     }
 
     [Fact]
@@ -256,10 +223,10 @@ public class Part016GradePayLevelTests
         try
         {
             var site = Site.SignIn().Get("/Payroll/GradePayLevel.aspx").Set("TxtSearch", code).Click("BtnGO");
-            site.Event(Part016Db.RowLink(site.Html, code, "lnkDelete"));
+            site.Event(Site.RowLink(site.Html, code, "lnkDelete"));
             Assert.Contains("Record Deleted Successfully", site.Html);
-            Assert.Equal(0, Part016Db.Count("SELECT COUNT(*) FROM mstPaySalaryLevel WHERE ID = @l", ("@l", level)));
-            Assert.Equal(0, Part016Db.Count("SELECT COUNT(*) FROM mstPaySalaryLevelBasic WHERE SalaryLevelID = @l", ("@l", level)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstPaySalaryLevel WHERE ID = @l", ("@l", level)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstPaySalaryLevelBasic WHERE SalaryLevelID = @l", ("@l", level)));
         }
         finally
         {
@@ -283,10 +250,10 @@ public class Part016DeductionTests
                 .Set("ddlBranchId", b.Branch).Event("ddlBranchId")
                 .Set("DDLPayheadId", head).Event("DDLPayheadId");
             Assert.Contains(name + " Emp", site.Html);
-            site.Set(Part016Db.RowField(site.Html, name + " Emp", "txtamount"), "750").Click("Btnmarkattendance");
+            site.Set(Site.FieldAfter(site.Html, name + " Emp", "txtamount"), "750").Click("Btnmarkattendance");
             Assert.Contains("Record Saved Successfully", site.Html);
             int month = DateTime.Today.AddMonths(-1).Month;
-            Assert.Equal(1, Part016Db.Count("SELECT COUNT(*) FROM tblDeduction WHERE EmpID = @e AND PayHeadID = @h AND MonthID = @m AND FY = '2025-2026' AND Amount = 750",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblDeduction WHERE EmpID = @e AND PayHeadID = @h AND MonthID = @m AND FY = '2025-2026' AND Amount = 750",
                 ("@e", b.Emp), ("@h", head), ("@m", month)));
         }
         finally
@@ -349,7 +316,7 @@ public class Part016MonthlyPunchDetailsTests
             var site = Site.SignIn().Get("/Exam/MonthlyPunchDetails.aspx").Set("ddlBranch", b.Branch).Event("ddlBranch").Click("btnGenerate");
             Assert.Contains("Generated successfully..", site.Html);
             int month = DateTime.Today.AddMonths(-1).Month;
-            Assert.Equal(1, Part016Db.Count("SELECT COUNT(*) FROM tblAttStaffMonthly WHERE EmpID = @e AND AttMonthID = @m AND FY = '2025-2026' AND PresentDays = 2 AND WorkingDays > 0 AND AbsentDays = WorkingDays - 2",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblAttStaffMonthly WHERE EmpID = @e AND AttMonthID = @m AND FY = '2025-2026' AND PresentDays = 2 AND WorkingDays > 0 AND AbsentDays = WorkingDays - 2",
                 ("@e", b.Emp), ("@m", month)));
         }
         finally

@@ -1,7 +1,6 @@
 using System;
 using System.Security.Cryptography;
 using System.Text;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -17,7 +16,7 @@ sealed class Part017Payment : IDisposable
 
     public Part017Payment(decimal amount = 1500)
     {
-        AdmissionID = Part017Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, SMSALERT) VALUES (@fy, 1, @no, 'P017 Student', '9876543210')",
+        AdmissionID = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, SMSALERT) VALUES (@fy, 1, @no, 'P017 Student', '9876543210')",
             ("@fy", FY), ("@no", "P017" + Guid.NewGuid().ToString("N")[..8]));
         Site.Sql("INSERT INTO tblOnlineFeeLog (FY, BranchID, AdmissionID, ReceiptDate, PayableAmount, Months, FeeType, mihpayid, mode, status, txnid, Paystatus, MerchantId, PrivateKey) " +
             "VALUES (@fy, 1, @a, CURDATE(), @amt, '4,5', 'Regular', @m, 'Online', '-', '-', '-', 'M017', @k)",
@@ -46,20 +45,6 @@ sealed class Part017Payment : IDisposable
     }
 }
 
-static class Part017Db
-{
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Insert(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
-}
-
 public class Part017CallbackHandlerTests
 {
     static string Callback(string merTxn, string atomTxn, bool withBank = true) =>
@@ -76,9 +61,9 @@ public class Part017CallbackHandlerTests
         Assert.Contains("AtomPay/CallbackHandler.aspx", site.Html);
         site.Get(Callback(payment.MerTxn, atomTxn));
         Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
-        Assert.Equal(payment.AdmissionID, Convert.ToInt64(Part017Db.Scalar(
+        Assert.Equal(payment.AdmissionID, Convert.ToInt64(Site.Scalar(
             "SELECT AdmissionID FROM tblOnlineFeeLog WHERE mihpayid = @m AND txnid = @t AND status = 'F' AND Paystatus = 'F'", ("@m", payment.MerTxn), ("@t", atomTxn))));
-        Assert.Equal(0L, Convert.ToInt64(Part017Db.Scalar("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", payment.AdmissionID))));
+        Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", payment.AdmissionID))));
     }
 
     [Fact]
@@ -88,7 +73,7 @@ public class Part017CallbackHandlerTests
         string atomTxn = "AT" + Guid.NewGuid().ToString("N")[..10];
         var site = Site.SignIn().Get(Callback(payment.MerTxn, atomTxn, withBank: false));
         Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
-        Assert.Equal(0L, Convert.ToInt64(Part017Db.Scalar("SELECT COUNT(*) FROM tblOnlineFeeLog WHERE txnid = @t", ("@t", atomTxn))));
+        Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblOnlineFeeLog WHERE txnid = @t", ("@t", atomTxn))));
     }
 }
 
@@ -104,9 +89,9 @@ public class Part017FundTransferSuccessTests
         site.Get(payment.Answer(mmp, "Ok", "1500.00", payment.Key));
         Assert.Contains("Payment document number BT" + mmp, site.Html);
         Assert.Contains("Payment successful", site.Html);
-        long feeId = Convert.ToInt64(Part017Db.Scalar("SELECT ID FROM tblFee WHERE AdmissionID = @a AND TxnId = @t AND PaidAmount = 1500 AND Months = '4,5' AND PayMode = 'Online'",
+        long feeId = Convert.ToInt64(Site.Scalar("SELECT ID FROM tblFee WHERE AdmissionID = @a AND TxnId = @t AND PaidAmount = 1500 AND Months = '4,5' AND PayMode = 'Online'",
             ("@a", payment.AdmissionID), ("@t", mmp)));
-        string receiptNo = Convert.ToString(Part017Db.Scalar("SELECT ReceiptNo FROM tblFee WHERE ID = @id", ("@id", feeId)));
+        string receiptNo = Convert.ToString(Site.Scalar("SELECT ReceiptNo FROM tblFee WHERE ID = @id", ("@id", feeId)));
 
         site.Click("btnPrint");
         Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
@@ -122,16 +107,16 @@ public class Part017FundTransferSuccessTests
         Assert.Contains("Payment failed", site.Html);
         Assert.DoesNotContain("Payment successful", site.Html);
         Assert.DoesNotContain("btnPrint", site.Html);
-        Assert.Equal(0L, Convert.ToInt64(Part017Db.Scalar("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", payment.AdmissionID))));
+        Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", payment.AdmissionID))));
     }
 
     [Fact]
     public void AnUnpaidRegistrationAnswerIsKeptOnTheRegistrationsLog()
     {
-        long regId = Part017Db.Insert("INSERT INTO tblRegistration (FY, BranchID, RegnNo, StudentName) VALUES (@fy, 1, @no, 'P017 Applicant')",
+        long regId = Site.Insert("INSERT INTO tblRegistration (FY, BranchID, RegnNo, StudentName) VALUES (@fy, 1, @no, 'P017 Applicant')",
             ("@fy", Part017Payment.FY), ("@no", "R017" + Guid.NewGuid().ToString("N")[..6]));
         string merTxn = "REGNO_" + regId + "_" + Guid.NewGuid().ToString("N")[..10];
-        long logId = Part017Db.Insert("INSERT INTO tblOnlineRegLog (RegID, ReceiptDate, PayableAmount, Mihpayid, MerchantId, PrivateKey) VALUES (@r, CURDATE(), 500, @m, 'M017', 'k017')",
+        long logId = Site.Insert("INSERT INTO tblOnlineRegLog (RegID, ReceiptDate, PayableAmount, Mihpayid, MerchantId, PrivateKey) VALUES (@r, CURDATE(), 500, @m, 'M017', 'k017')",
             ("@r", regId), ("@m", merTxn));
         try
         {
@@ -139,7 +124,7 @@ public class Part017FundTransferSuccessTests
             var site = Site.SignIn().Get("/AtomPay/FundTransferSuccess.aspx?mmp_txn=" + mmp + "&mer_txn=" + merTxn + "&amt=500.00&prod=NSE&date=today" +
                 "&bank_txn=BT" + mmp + "&f_code=F&bank_name=TestBank&signature=x&discriminator=NB&UDF9=P017");
             Assert.Contains("Payment failed", site.Html);
-            Assert.Equal("F", Convert.ToString(Part017Db.Scalar("SELECT Status FROM tblOnlineRegLog WHERE ID = @id AND Txnid = @t AND bank_ref_num = @b AND PG_TYPE = 'TestBank'",
+            Assert.Equal("F", Convert.ToString(Site.Scalar("SELECT Status FROM tblOnlineRegLog WHERE ID = @id AND Txnid = @t AND bank_ref_num = @b AND PG_TYPE = 'TestBank'",
                 ("@id", logId), ("@t", mmp), ("@b", "BT" + mmp))));
         }
         finally

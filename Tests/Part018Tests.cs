@@ -29,7 +29,7 @@ public class Part018ReserveBookTests
         Assert.Equal(book.BookId.ToString(), site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtID"))]);
         site.Set("txtAvailableDate", till).Set("txtRemarks1", "for the science teacher").Click("btnSave");
         Assert.Contains("Record Saved Successfully", site.Html);
-        Assert.Equal(1, Part011Db.Count("SELECT COUNT(*) FROM libTblBookReserve WHERE BookID = @b AND Cancel = FALSE " +
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM libTblBookReserve WHERE BookID = @b AND Cancel = FALSE " +
             "AND AvailableDate = CURDATE() + INTERVAL 10 DAY AND Remarks = 'for the science teacher'", ("@b", book.BookId)));
         Assert.Contains(till, site.Html);
     }
@@ -44,7 +44,7 @@ public class Part018ReserveBookTests
             .Set("txtSearch", book.Title).Click("ImgSearch").Event("lnkReserve")
             .Set("txtAvailableDate", DateTime.Today.AddDays(5).ToString("dd/MM/yyyy")).Click("btnSave");
         Assert.Contains("Book Already Reserved !!", site.Html);
-        Assert.Equal(1, Part011Db.Count("SELECT COUNT(*) FROM libTblBookReserve WHERE BookID = @b", ("@b", book.BookId)));
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM libTblBookReserve WHERE BookID = @b", ("@b", book.BookId)));
     }
 }
 
@@ -57,7 +57,7 @@ public class Part018DueAdvanceFineTests
                  "VALUES (@f, @i, @a, @c, CURDATE(), @fine, @paid, @due, @adv)",
             ("@f", Part011Db.FY), ("@i", book.IssueId), ("@a", book.AdmissionNo), ("@c", book.AccessNo),
             ("@fine", due + 5), ("@paid", 5 + advance), ("@due", due), ("@adv", advance));
-        return Part011Db.Count("SELECT MAX(ID) FROM libTblBookReturn WHERE BookIssueID = @i", ("@i", book.IssueId));
+        return Site.Count("SELECT MAX(ID) FROM libTblBookReturn WHERE BookIssueID = @i", ("@i", book.IssueId));
     }
 
     [Fact]
@@ -72,7 +72,7 @@ public class Part018DueAdvanceFineTests
         Assert.Equal("30", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtLibDueFine"))]);
         site.Set("txtPaidFine", "10").Set("txtFinallibFine", "20").Click("btnSave");
         Assert.Contains("Due Fine Recieved!!", site.Html);
-        Assert.Equal(1, Part011Db.Count("SELECT COUNT(*) FROM libTblBookReturn WHERE ID = @r AND DueFine = 20 AND PaidFine = 15", ("@r", id)));
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM libTblBookReturn WHERE ID = @r AND DueFine = 20 AND PaidFine = 15", ("@r", id)));
     }
 
     [Fact]
@@ -84,7 +84,7 @@ public class Part018DueAdvanceFineTests
             .Set("txtFinallibFine", "0").Click("btnSave");
         Assert.DoesNotContain("Paid Successfully", site.Html);
         Assert.DoesNotContain("Due Fine Recieved", site.Html);
-        Assert.Equal(1, Part011Db.Count("SELECT COUNT(*) FROM libTblBookReturn WHERE ID = @r AND AdvanceFine = 8", ("@r", id)));
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM libTblBookReturn WHERE ID = @r AND AdvanceFine = 8", ("@r", id)));
     }
 }
 
@@ -99,7 +99,7 @@ public class Part018LibraryMastersTests
             var site = Site.SignIn(module: "RbLibrary").Get("/Library/MastersNew.aspx?value=Author")
                 .Set("txtFullName", name).Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part011Db.Count("SELECT COUNT(*) FROM libMstMasters WHERE TableName = 'Author' AND FullName = @n", ("@n", name)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM libMstMasters WHERE TableName = 'Author' AND FullName = @n", ("@n", name)));
             Assert.Contains(name, site.Set("txtSearch", name).Click("ImgSearch").Html);
         }
         finally
@@ -118,7 +118,7 @@ public class Part018LibraryMastersTests
             var site = Site.SignIn(module: "RbLibrary").Get("/Library/MastersNew.aspx?value=Rack")
                 .Set("txtFullName", name).Click("btnSave");
             Assert.Contains("Duplicate Record !!", site.Html);
-            Assert.Equal(1, Part011Db.Count("SELECT COUNT(*) FROM libMstMasters WHERE FullName = @n", ("@n", name)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM libMstMasters WHERE FullName = @n", ("@n", name)));
         }
         finally
         {

@@ -1,21 +1,7 @@
 using System;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
-
-/// <summary>Database reads for the checks of 019_part's tests.</summary>
-static class Part019Db
-{
-    public static long Count(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return Convert.ToInt64(cmd.ExecuteScalar());
-    }
-}
 
 public class Part019FineChargeTests
 {
@@ -24,7 +10,7 @@ public class Part019FineChargeTests
     [Fact]
     public void StudentRuleIsSavedForTheSessionYear()
     {
-        long before = Part019Db.Count("SELECT COALESCE(MAX(ID), 0) FROM libMstFineCharge");
+        long before = Site.Count("SELECT COALESCE(MAX(ID), 0) FROM libMstFineCharge");
         try
         {
             var site = Site.SignIn(module: "RbLibrary").Get("/Library/FineCharge.aspx")
@@ -32,7 +18,7 @@ public class Part019FineChargeTests
                 .Pick("RbStudent").Set("txtDays", "15").Set("txtLateFinePerDay", "2.5")
                 .Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part019Db.Count("SELECT COUNT(*) FROM libMstFineCharge WHERE ID > @b AND FY = @y AND ForWhom = 'Student' AND Days = 15 AND LateFinePerDay = 2.5",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM libMstFineCharge WHERE ID > @b AND FY = @y AND ForWhom = 'Student' AND Days = 15 AND LateFinePerDay = 2.5",
                 ("@b", before), ("@y", Year)));
             Assert.Contains(">15<", site.Html);
         }
@@ -45,7 +31,7 @@ public class Part019FineChargeTests
     [Fact]
     public void SecondRuleForTheSameGroupAndYearIsRefused()
     {
-        long before = Part019Db.Count("SELECT COALESCE(MAX(ID), 0) FROM libMstFineCharge");
+        long before = Site.Count("SELECT COALESCE(MAX(ID), 0) FROM libMstFineCharge");
         Site.Sql("INSERT INTO libMstFineCharge (FY, ForWhom, Days, LateFinePerDay) VALUES (@y, 'Employee', 30, 1)", ("@y", Year));
         try
         {
@@ -54,7 +40,7 @@ public class Part019FineChargeTests
                 .Pick("RbEmployee").Set("txtDays", "10").Set("txtLateFinePerDay", "3")
                 .Click("btnSave");
             Assert.Contains("You Can not Add Duplicate Record!!", site.Html);
-            Assert.Equal(1, Part019Db.Count("SELECT COUNT(*) FROM libMstFineCharge WHERE ID > @b", ("@b", before)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM libMstFineCharge WHERE ID > @b", ("@b", before)));
         }
         finally
         {

@@ -1,25 +1,13 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
 
-/// <summary>Database reads for the checks of 020_part's tests.</summary>
+/// <summary>Unique names for the test data of 020_part's tests.</summary>
 static class Part020Db
 {
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
 }
 
@@ -32,7 +20,7 @@ public class Part020ClassTests
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('ClassGroup', 'P020', @g)", ("@g", group));
         try
         {
-            long groupId = Part020Db.Count("SELECT ID FROM mstMasters WHERE FullName = @g", ("@g", group));
+            long groupId = Site.Count("SELECT ID FROM mstMasters WHERE FullName = @g", ("@g", group));
             var site = Site.SignIn().Get("/Class.aspx");
             Assert.Contains(group, site.Html);
             site.Click("btnAddNew")
@@ -40,7 +28,7 @@ public class Part020ClassTests
                 .Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(name, site.Html);
-            Assert.Equal(1, Part020Db.Count("SELECT COUNT(*) FROM mstClass WHERE Class = @c AND BranchID = 1 AND ClassGroupID = @g AND ClassInWords = 'Twelve' AND OrderID = 12",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstClass WHERE Class = @c AND BranchID = 1 AND ClassGroupID = @g AND ClassInWords = 'Twelve' AND OrderID = 12",
                 ("@c", name), ("@g", groupId)));
         }
         finally
@@ -58,12 +46,12 @@ public class Part020ClassTests
         Site.Sql("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", name));
         try
         {
-            long groupId = Part020Db.Count("SELECT ID FROM mstMasters WHERE FullName = @g", ("@g", group));
+            long groupId = Site.Count("SELECT ID FROM mstMasters WHERE FullName = @g", ("@g", group));
             var site = Site.SignIn().Get("/Class.aspx").Click("btnAddNew")
                 .Set("ddlClassGroup", groupId.ToString()).Set("txtClass", name).Set("txtClassinWord", "Again").Set("txtOrderID", "2")
                 .Click("btnSave");
             Assert.Contains("Record Already Exists !!", site.Html);
-            Assert.Equal(1, Part020Db.Count("SELECT COUNT(*) FROM mstClass WHERE Class = @c", ("@c", name)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstClass WHERE Class = @c", ("@c", name)));
         }
         finally
         {
@@ -81,8 +69,8 @@ public class Part020AssignDeptHeadTests
         string dept = Part020Db.Unique("P020 Dept"), emp = Part020Db.Unique("P020 Head");
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Department', 'P020', @d)", ("@d", dept));
         Site.Sql("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", emp));
-        long deptId = Part020Db.Count("SELECT ID FROM mstMasters WHERE FullName = @d", ("@d", dept));
-        long empId = Part020Db.Count("SELECT ID FROM mstEmployee WHERE EmpFullName = @e", ("@e", emp));
+        long deptId = Site.Count("SELECT ID FROM mstMasters WHERE FullName = @d", ("@d", dept));
+        long empId = Site.Count("SELECT ID FROM mstEmployee WHERE EmpFullName = @e", ("@e", emp));
         try
         {
             var site = Site.SignIn().Get("/AssignDeptHead.aspx").Click("btnAddNew")
@@ -90,7 +78,7 @@ public class Part020AssignDeptHeadTests
                 .Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(emp, site.Html);
-            Assert.Equal(1, Part020Db.Count("SELECT COUNT(*) FROM mstDepartmentHead WHERE BranchID = 1 AND DepartmentID = @d AND EmpID = @e", ("@d", deptId), ("@e", empId)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstDepartmentHead WHERE BranchID = 1 AND DepartmentID = @d AND EmpID = @e", ("@d", deptId), ("@e", empId)));
         }
         finally
         {
@@ -106,8 +94,8 @@ public class Part020AssignDeptHeadTests
         string dept = Part020Db.Unique("P020 Dept"), emp = Part020Db.Unique("P020 Head");
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Department', 'P020', @d)", ("@d", dept));
         Site.Sql("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", emp));
-        long deptId = Part020Db.Count("SELECT ID FROM mstMasters WHERE FullName = @d", ("@d", dept));
-        long empId = Part020Db.Count("SELECT ID FROM mstEmployee WHERE EmpFullName = @e", ("@e", emp));
+        long deptId = Site.Count("SELECT ID FROM mstMasters WHERE FullName = @d", ("@d", dept));
+        long empId = Site.Count("SELECT ID FROM mstEmployee WHERE EmpFullName = @e", ("@e", emp));
         Site.Sql("INSERT INTO mstDepartmentHead (BranchID, DepartmentID, EmpID) VALUES (1, @d, @e)", ("@d", deptId), ("@e", empId));
         try
         {
@@ -115,7 +103,7 @@ public class Part020AssignDeptHeadTests
                 .Set("ddlDept", deptId.ToString()).Set("ddlEmployee", empId.ToString())
                 .Click("btnSave");
             Assert.Contains("Record Already Exists !!", site.Html);
-            Assert.Equal(1, Part020Db.Count("SELECT COUNT(*) FROM mstDepartmentHead WHERE DepartmentID = @d", ("@d", deptId)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstDepartmentHead WHERE DepartmentID = @d", ("@d", deptId)));
         }
         finally
         {
@@ -138,7 +126,7 @@ public class Part020RouteTests
                 .Set("ddldroppick", "PICK").Set("txtFullName", route).Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(route, site.Html);
-            Assert.Equal(1, Part020Db.Count("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'Route' AND ShortName = 'PICK' AND FullName = @r", ("@r", route)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'Route' AND ShortName = 'PICK' AND FullName = @r", ("@r", route)));
         }
         finally
         {
@@ -156,7 +144,7 @@ public class Part020RouteTests
             var site = Site.SignIn().Get("/MasterRoute.aspx?value=Route")
                 .Set("ddldroppick", "PICK").Set("txtFullName", route).Click("btnSave");
             Assert.Contains("Duplicate Record !!", site.Html);
-            Assert.Equal(1, Part020Db.Count("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'Route' AND FullName = @r", ("@r", route)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'Route' AND FullName = @r", ("@r", route)));
         }
         finally
         {
@@ -177,7 +165,7 @@ public class Part020AreaPointTests
         {
             site.Set("txtToDistance", (from + 3).ToString()).Set("txtPoint", points.ToString()).Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part020Db.Count("SELECT COUNT(*) FROM mstAreaPoints WHERE BranchID = 1 AND FY = '2025-2026' AND FromDistance = @f AND ToDistance = @t AND Points = @p",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstAreaPoints WHERE BranchID = 1 AND FY = '2025-2026' AND FromDistance = @f AND ToDistance = @t AND Points = @p",
                 ("@f", from), ("@t", from + 3), ("@p", points)));
         }
         finally
@@ -193,7 +181,7 @@ public class Part020AreaPointTests
         int from = int.Parse(site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtFromDistance"))]);
         site.Set("txtToDistance", from.ToString()).Set("txtPoint", "5").Click("btnSave");
         Assert.Contains("Please Enter correct values", site.Html);
-        Assert.Equal(0, Part020Db.Count("SELECT COUNT(*) FROM mstAreaPoints WHERE BranchID = 1 AND FY = '2025-2026' AND FromDistance = @f", ("@f", from)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstAreaPoints WHERE BranchID = 1 AND FY = '2025-2026' AND FromDistance = @f", ("@f", from)));
     }
 }
 

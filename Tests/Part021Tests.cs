@@ -1,34 +1,8 @@
 using System;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
-
-/// <summary>Reads one value from the site's database (for checking what a page saved).</summary>
-static class Part021Db
-{
-    public static long Count(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return Convert.ToInt64(cmd.ExecuteScalar());
-    }
-
-    /// <summary>The postback target of the link with the given id in the grid row that shows the text.</summary>
-    public static string RowLink(string html, string rowText, string linkId)
-    {
-        foreach (Match row in Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline))
-            if (row.Value.Contains(rowText))
-            {
-                var m = Regex.Match(row.Value.Replace("&#39;", "'").Replace("&quot;", "\""), @"__doPostBack\('([^']*\$" + linkId + @")'");
-                if (m.Success) return m.Groups[1].Value;
-            }
-        throw new InvalidOperationException("no " + linkId + " in the row showing " + rowText);
-    }
-}
 
 public class Part021HolidayTests
 {
@@ -43,7 +17,7 @@ public class Part021HolidayTests
             site.Set("txtHolidayName", name).Set("txtFromDate", "2025-08-15").Set("txtToDate", "2025-08-16").Click("btnSave");
             Assert.Contains("Record Saved Sucessfully", site.Html);
             Assert.Contains(name, site.Html);
-            Assert.Equal(1, Part021Db.Count("SELECT COUNT(*) FROM mstAttHoliday WHERE HolidayName = @n AND FY = '2025-2026' AND FromDate = '2025-08-15' AND ToDate = '2025-08-16'", ("@n", name)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstAttHoliday WHERE HolidayName = @n AND FY = '2025-2026' AND FromDate = '2025-08-15' AND ToDate = '2025-08-16'", ("@n", name)));
         }
         finally
         {
@@ -59,11 +33,11 @@ public class Part021HolidayTests
         try
         {
             var site = Site.SignIn().Get("/Control/Holiday.aspx");
-            site.Event(Part021Db.RowLink(site.Html, name, "lnkEdit"));
+            site.Event(Site.RowLink(site.Html, name, "lnkEdit"));
             Assert.Contains("value=\"Update\"", site.Html);
             site.Set("txtHolidayName", name + " B").Set("txtToDate", "2025-10-03").Click("btnSave");
             Assert.Contains("Record Update Sucessfully", site.Html);
-            Assert.Equal(1, Part021Db.Count("SELECT COUNT(*) FROM mstAttHoliday WHERE HolidayName = @n AND FromDate = '2025-10-02' AND ToDate = '2025-10-03'", ("@n", name + " B")));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstAttHoliday WHERE HolidayName = @n AND FromDate = '2025-10-02' AND ToDate = '2025-10-03'", ("@n", name + " B")));
         }
         finally
         {
@@ -79,9 +53,9 @@ public class Part021HolidayTests
         try
         {
             var site = Site.SignIn().Get("/Control/Holiday.aspx");
-            site.Event(Part021Db.RowLink(site.Html, name, "lnkDelete"));
+            site.Event(Site.RowLink(site.Html, name, "lnkDelete"));
             Assert.Contains("Record deleted successfully.", site.Html);
-            Assert.Equal(0, Part021Db.Count("SELECT COUNT(*) FROM mstAttHoliday WHERE HolidayName = @n", ("@n", name)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstAttHoliday WHERE HolidayName = @n", ("@n", name)));
         }
         finally
         {
@@ -99,7 +73,7 @@ public class Part021HolidayTests
             site.Set("txtHolidayName", name).Set("txtFromDate", "not a date").Set("txtToDate", "2025-08-16").Click("btnSave");
             Assert.DoesNotContain("Record Saved Sucessfully", site.Html);
             Assert.Matches("lblMessage\"[^>]*>[^<]+<", site.Html);
-            Assert.Equal(0, Part021Db.Count("SELECT COUNT(*) FROM mstAttHoliday WHERE HolidayName = @n", ("@n", name)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstAttHoliday WHERE HolidayName = @n", ("@n", name)));
         }
         finally
         {
@@ -137,12 +111,12 @@ public class Part021BranchTests
             site.Click("btnAddNew");
             FillBranch(site, name).Click("btnSaveBranch");
             Assert.Contains("Record Saved", site.Html);
-            Assert.Equal(1, Part021Db.Count("SELECT COUNT(*) FROM mstBranch b JOIN mstBranchFYSetting s ON s.BranchID = b.ID WHERE b.FullName = @n AND b.Email = 'office@example.org' AND s.FY = '2025-2026' AND s.ReadmitCharge = 150 AND s.ChequeBounceCharges = 250", ("@n", name)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstBranch b JOIN mstBranchFYSetting s ON s.BranchID = b.ID WHERE b.FullName = @n AND b.Email = 'office@example.org' AND s.FY = '2025-2026' AND s.ReadmitCharge = 150 AND s.ChequeBounceCharges = 250", ("@n", name)));
 
             site.Set("txtAddress1", "1 School Road").Set("txtAddress2", "Town").Click("btnBranchPrintSave");
             Assert.Contains("lblBranchPrintMsg", site.Html);
             Assert.Matches("lblBranchPrintMsg\"[^>]*>Record Saved<", site.Html);
-            Assert.Equal(1, Part021Db.Count("SELECT COUNT(*) FROM mstBranchPrintDetails p JOIN mstBranch b ON b.ID = p.BranchID WHERE b.FullName = @n AND p.Type = 'Fee Receipt' AND p.Address1 = '1 School Road'", ("@n", name)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstBranchPrintDetails p JOIN mstBranch b ON b.ID = p.BranchID WHERE b.FullName = @n AND p.Type = 'Fee Receipt' AND p.Address1 = '1 School Road'", ("@n", name)));
         }
         finally
         {
@@ -159,13 +133,13 @@ public class Part021BranchTests
             var site = Site.SignIn().Get("/Masters/Branch.aspx").Click("btnAddNew");
             FillBranch(site, name).Click("btnSaveBranch");
             site = Site.SignIn().Get("/Masters/Branch.aspx");
-            site.Event(Part021Db.RowLink(site.Html, name, "lnkEdit"));
+            site.Event(Site.RowLink(site.Html, name, "lnkEdit"));
             Assert.Contains("value=\"Update\"", site.Html);
             Assert.Contains("value=\"01/04/2025\"", site.Html);
             site.Set("txtFullName", name + " B").Set("txtLateChargePerday", "20").Click("btnSaveBranch");
             Assert.Contains("Record Updated Successfully", site.Html);
             Assert.Contains(name + " B", site.Html);
-            Assert.Equal(1, Part021Db.Count("SELECT COUNT(*) FROM mstBranch b JOIN mstBranchFYSetting s ON s.BranchID = b.ID WHERE b.FullName = @n AND s.FY = '2025-2026' AND s.LateChargePerDay = 20", ("@n", name + " B")));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstBranch b JOIN mstBranchFYSetting s ON s.BranchID = b.ID WHERE b.FullName = @n AND s.FY = '2025-2026' AND s.LateChargePerDay = 20", ("@n", name + " B")));
         }
         finally
         {
@@ -183,7 +157,7 @@ public class Part021BranchTests
             FillBranch(site, name).Set("txtReadmitCharge", "abc").Click("btnSaveBranch");
             Assert.DoesNotContain(">Record Saved<", site.Html);
             Assert.Contains("Input string was not in a correct format", site.Html);
-            Assert.Equal(0, Part021Db.Count("SELECT COUNT(*) FROM mstBranch WHERE FullName = @n", ("@n", name)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstBranch WHERE FullName = @n", ("@n", name)));
         }
         finally
         {
@@ -197,6 +171,6 @@ public class Part021BranchTests
         var site = Site.SignIn().Get("/Masters/Branch.aspx").Click("btnAddNew");
         site.Set("txtFullName", "P021 Unsaved").Set("txtAddress1", "Nowhere").Click("btnBranchPrintSave");
         Assert.Contains("Please Save Branch Name", site.Html);
-        Assert.Equal(0, Part021Db.Count("SELECT COUNT(*) FROM mstBranchPrintDetails WHERE Address1 = 'Nowhere'"));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstBranchPrintDetails WHERE Address1 = 'Nowhere'"));
     }
 }

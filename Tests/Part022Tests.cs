@@ -13,12 +13,12 @@ public class Part022ParentSignInTests
     {
         using var student = new Part038Student();
         var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", student.AdmissionNo).Click("btnLogin");
-        Assert.Equal("Password", Part038Db.Label(site.Html, "lblPassword"));
+        Assert.Equal("Password", Site.Label(site.Html, "lblPassword"));
 
         site.Set("txtpwd", "pw038").Click("btnLogin");
         Assert.Equal("/Parent/Student.aspx", site.Location);
         site.Get("/Parent/StudentInfo.aspx");
-        Assert.Equal(student.Name, Part038Db.Label(site.Html, "lblStudentName"));
+        Assert.Equal(student.Name, Site.Label(site.Html, "lblStudentName"));
     }
 
     [Fact]
@@ -54,15 +54,15 @@ public class Part022OtpTests
     {
         string mobile = "98" + new Random().Next(10000000, 99999999);
         using var student = new Part038Student(null, mobile);
-        long api = Part038Db.Insert("INSERT INTO mstSmsAPI (URL, Active) VALUES ('" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes')");
-        long template = Part038Db.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('OTP', 'P038 OTP', 'Your OTP for PELRORIA is {[OTP]}')");
+        long api = Site.Insert("INSERT INTO mstSmsAPI (URL, Active) VALUES ('" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes')");
+        long template = Site.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('OTP', 'P038 OTP', 'Your OTP for PELRORIA is {[OTP]}')");
         try
         {
             var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", student.AdmissionNo).Click("btnLogin");
             Assert.Contains("value=\"Request OTP\"", site.Html);
 
             site.Set("txtMobile", mobile).Click("btnLogin");
-            Assert.Equal("OTP", Part038Db.Label(site.Html, "lblPassword"));
+            Assert.Equal("OTP", Site.Label(site.Html, "lblPassword"));
 
             string otp = "";
             for (int i = 0; i < 40 && otp == ""; i++)
@@ -75,7 +75,7 @@ public class Part022OtpTests
             site.Set("txtpwd", otp).Click("btnLogin");
             Assert.Equal("/Parent/passwordchange.aspx", site.Location);
             site.Set("txtnewpass", "first038").Set("txtnewconfirmpass", "first038").Click("btnenter");
-            Assert.Equal("first038", Part038Db.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+            Assert.Equal("first038", Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
         }
         finally
         {
@@ -114,7 +114,7 @@ public class Part022PasswordChangeTests
         var site = student.SignIn().Get("/Parent/passwordchange.aspx");
         site.Set("txtnewpass", "set038").Set("txtnewconfirmpass", "set038").Click("btnenter");
         Assert.Equal("/Parent/FySellection.aspx", site.Location);
-        Assert.Equal("set038", Part038Db.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+        Assert.Equal("set038", Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
     }
 
     [Fact]
@@ -123,8 +123,8 @@ public class Part022PasswordChangeTests
         using var student = new Part038Student();
         var site = student.SignIn().Get("/Parent/passwordchange.aspx");
         site.Set("txtnewpass", "set038").Set("txtnewconfirmpass", "other").Click("btnenter");
-        Assert.Equal("Password and Re-Password not matched...!", Part038Db.Label(site.Html, "Label1"));
-        Assert.Equal("pw038", Part038Db.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+        Assert.Equal("Password and Re-Password not matched...!", Site.Label(site.Html, "Label1"));
+        Assert.Equal("pw038", Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
     }
 
     [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -10,21 +9,7 @@ namespace Tests;
 /// <summary>Database helpers of the 023_part tests (the public online pages).</summary>
 static class Part023Db
 {
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Insert(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
-
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpper();
-
-    /// <summary>The year the public pages work in (the newest).</summary>
-    public static string FirstYear() => Convert.ToString(Scalar("SELECT FY FROM mstFinancialYear ORDER BY FY DESC LIMIT 1"));
 
     /// <summary>The value of an input of the page.</summary>
     public static string Value(string html, string id)
@@ -39,11 +24,11 @@ public class Part023OnlineAdmissionTests
     [Fact]
     public void RegistersTheStudentAndSendsThemToThePaymentGateway()
     {
-        string fy = Part023Db.FirstYear();
-        long classId = Part023Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part023Db.Unique("P023 Class ")));
-        long board = Part023Db.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
+        string fy = Site.NewestFinancialYear();
+        long classId = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part023Db.Unique("P023 Class ")));
+        long board = Site.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
             "VALUES ('P023M', 'P023U', 'P023P', 'P023K', 'P023PK', '" + Site.Url + "/resultssuccess.aspx', 'Yes', 'ATOM')");
-        object oldCharge = Part023Db.Scalar("SELECT RegistrationCharge FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", fy));
+        object oldCharge = Site.Scalar("SELECT RegistrationCharge FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", fy));
         Site.Sql("INSERT INTO mstBranchFYSetting (BranchID, FY, RegistrationCharge) VALUES (1, @fy, 150) ON DUPLICATE KEY UPDATE RegistrationCharge = 150", ("@fy", fy));
         string first = Part023Db.Unique("P023F");
         try
@@ -58,10 +43,10 @@ public class Part023OnlineAdmissionTests
 
             Assert.Equal("/AtomStandIn/fts.ashx", site.Location);
             Assert.Contains("unpaid", site.Html);
-            long regId = Convert.ToInt64(Part023Db.Scalar("SELECT ID FROM tblRegistration WHERE StudentName = @n AND FY = @fy AND BranchID = 1 " +
+            long regId = Convert.ToInt64(Site.Scalar("SELECT ID FROM tblRegistration WHERE StudentName = @n AND FY = @fy AND BranchID = 1 " +
                 "AND DOB = '2018-06-05' AND Gender = 'Female' AND ClassID = @c AND ContactNo = '9123400023'",
                 ("@n", first + " Kumar"), ("@fy", fy), ("@c", classId)));
-            Assert.Equal(150m, Convert.ToDecimal(Part023Db.Scalar("SELECT PayableAmount FROM tblOnlineRegLog WHERE RegID = @r AND Mihpayid LIKE @t AND MerchantId = 'P023M'",
+            Assert.Equal(150m, Convert.ToDecimal(Site.Scalar("SELECT PayableAmount FROM tblOnlineRegLog WHERE RegID = @r AND Mihpayid LIKE @t AND MerchantId = 'P023M'",
                 ("@r", regId), ("@t", "REGNO_" + regId + "_%"))));
 
             // The registration's fee receipt, from the page the registration ends on.
@@ -86,7 +71,7 @@ public class Part023OnlineAdmissionTests
     [Fact]
     public void RefusesAStudentAlreadyRegisteredThatYear()
     {
-        string fy = Part023Db.FirstYear();
+        string fy = Site.NewestFinancialYear();
         string first = Part023Db.Unique("P023D");
         Site.Sql("INSERT INTO tblRegistration (FY, BranchID, RegnNo, StudentName, DOB, ContactNo) VALUES (@fy, 1, '1', @n, '2017-01-02', '9123400024')",
             ("@fy", fy), ("@n", first + " Das"));
@@ -96,7 +81,7 @@ public class Part023OnlineAdmissionTests
                 .Set("txtFirstName", first).Set("txtLastName", "Das").Set("txtDateOfBirth", "2017-01-02")
                 .Set("txtContactNo", "9123400024").Click("btnpayFee");
             Assert.Contains("alert('Registration Already Exists');", site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Part023Db.Scalar("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", first + " Das"))));
+            Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", first + " Das"))));
         }
         finally
         {
@@ -107,7 +92,7 @@ public class Part023OnlineAdmissionTests
     [Fact]
     public void RegistrationInfoReportShowsTheRegistration()
     {
-        string fy = Part023Db.FirstYear();
+        string fy = Site.NewestFinancialYear();
         string name = Part023Db.Unique("P023R");
         Site.Sql("INSERT INTO tblRegistration (FY, BranchID, RegnNo, RegDate, StudentName, ContactNo) VALUES (@fy, 1, '9023', CURDATE(), @n, '9123400025')",
             ("@fy", fy), ("@n", name));
@@ -129,7 +114,7 @@ public class Part023AdmissionEnquiryTests
     [Fact]
     public void SavesTheEnquiry()
     {
-        long classId = Part023Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part023Db.Unique("P023 Class ")));
+        long classId = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part023Db.Unique("P023 Class ")));
         string name = Part023Db.Unique("P023E");
         try
         {
@@ -138,8 +123,8 @@ public class Part023AdmissionEnquiryTests
                 .Set("txtCurSchool", "P023 School").Set("txtFatherName", "P023 Father").Set("txtEaddress", "P023 Street")
                 .Set("txtSMSALERT", "9123400026").Set("txtRefBy", "P023 Friend").Click("btnSave");
             Assert.Contains("alert('Form Submitted Successfully');window.location='AdmissionEnq.aspx';", site.Html);
-            string cls = Convert.ToString(Part023Db.Scalar("SELECT Class FROM mstClass WHERE ID = @id", ("@id", classId)));
-            Assert.Equal(1L, Convert.ToInt64(Part023Db.Scalar("SELECT COUNT(*) FROM tblAdmissionEnquiry WHERE StudentName = @n AND Class = @c " +
+            string cls = Convert.ToString(Site.Scalar("SELECT Class FROM mstClass WHERE ID = @id", ("@id", classId)));
+            Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblAdmissionEnquiry WHERE StudentName = @n AND Class = @c " +
                 "AND FatherName = 'P023 Father' AND MobileNO = '9123400026' AND DateofBirth = '03/04/2016' AND EnquiryDate = CURDATE()",
                 ("@n", name), ("@c", cls))));
         }
@@ -165,14 +150,14 @@ public class Part023GrievanceTests
     [Fact]
     public void SendsAnOtpShowsTheStudentAndSavesTheGrievance()
     {
-        string fy = Part023Db.FirstYear();
+        string fy = Site.NewestFinancialYear();
         string admNo = Part023Db.Unique("P023G");
         string mobile = "97" + new Random().Next(10000000, 99999999);
-        long adm = Part023Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, MotherName, SMSALERT, RollNo) " +
+        long adm = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, MotherName, SMSALERT, RollNo) " +
             "VALUES (@fy, 1, @no, 'P023 Grievance Student', 'P023 Mother', @mob, 7)", ("@fy", fy), ("@no", admNo), ("@mob", mobile));
-        long api = Part023Db.Insert("INSERT INTO mstSmsAPI (URL, BalanceURL, Active, WhatsappType, CountryCode) " +
+        long api = Site.Insert("INSERT INTO mstSmsAPI (URL, BalanceURL, Active, WhatsappType, CountryCode) " +
             "VALUES ('" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', '" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes', 'S', '')");
-        long template = Part023Db.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('eduapp', 'P023 OTP', 'P023 grievance OTP is [OTP]')");
+        long template = Site.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('eduapp', 'P023 OTP', 'P023 grievance OTP is [OTP]')");
         try
         {
             var site = new Site().Get("/GrievanceForm.aspx").Set("txtUNameEmail", admNo).Set("txtmob", mobile).Click("btnSendOtp");
@@ -188,7 +173,7 @@ public class Part023GrievanceTests
 
             site.Set("txttitle", "P023 Bus timing").Set("txtmsg", "P023 The bus comes late.").Click("ButtonSave");
             Assert.Contains("alert('Form Submitted Successfully');window.location='GrievanceForm.aspx';", site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Part023Db.Scalar("SELECT COUNT(*) FROM tblStudentGatePass WHERE AdmissionID = @a AND GPRCANType = 'REQUEST' " +
+            Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblStudentGatePass WHERE AdmissionID = @a AND GPRCANType = 'REQUEST' " +
                 "AND Subject = 'P023 Bus timing' AND Description = 'P023 The bus comes late.' AND MobileNo = @mob AND FY = @fy " +
                 "AND PersonName = 'P023 Grievance Student' AND Date = CURDATE()", ("@a", adm), ("@mob", mobile), ("@fy", fy))));
         }
@@ -215,8 +200,8 @@ public class Part023ResultTests
     [Fact]
     public void ShowsTheStudentsTestAnswers()
     {
-        long title = Part023Db.Insert("INSERT INTO tblOnlineTestTitle (ExamTitle) VALUES (@t)", ("@t", Part023Db.Unique("P023 Test ")));
-        long question = Part023Db.Insert("INSERT INTO tblOnlineTestQuestion (ExamTitleID, QuestionDesc, CorrectAns, Marks) VALUES (@t, 'P023 What is 2+2?', '4', 2)", ("@t", title));
+        long title = Site.Insert("INSERT INTO tblOnlineTestTitle (ExamTitle) VALUES (@t)", ("@t", Part023Db.Unique("P023 Test ")));
+        long question = Site.Insert("INSERT INTO tblOnlineTestQuestion (ExamTitleID, QuestionDesc, CorrectAns, Marks) VALUES (@t, 'P023 What is 2+2?', '4', 2)", ("@t", title));
         long admissionId = 9_023_000 + new Random().Next(1, 999);
         Site.Sql("INSERT INTO tblOnlineTestAnswer (ExamTitleID, QuestionID, AdmissionID, Answer, Marks, AnsDate) VALUES (@t, @q, @a, 'P023 four', 2, NOW())",
             ("@t", title), ("@q", question), ("@a", admissionId));

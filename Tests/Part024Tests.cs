@@ -10,7 +10,7 @@ public class Part024PaymentVoucherTests
     static int AddEmployee(string name)
     {
         Site.Sql("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @n)", ("@n", name));
-        return Convert.ToInt32(Part051Db.Scalar("SELECT ID FROM mstEmployee WHERE EmpFullName = @n", ("@n", name)));
+        return Convert.ToInt32(Site.Scalar("SELECT ID FROM mstEmployee WHERE EmpFullName = @n", ("@n", name)));
     }
 
     [Fact]
@@ -28,7 +28,7 @@ public class Part024PaymentVoucherTests
                 .Set("txtamount", "1200").Set("txtdesc", desc).Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(desc, site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Part051Db.Scalar(
+            Assert.Equal(1L, Convert.ToInt64(Site.Scalar(
                 "SELECT COUNT(*) FROM tblVoucher WHERE Description = @d AND Type = 'P' AND StudentEmpID = @e AND Amountgivento = @n AND Vendorid = @l AND Amount = 1200 AND Paymentmode = 'Cash' AND Bankid IS NULL",
                 ("@d", desc), ("@e", empId), ("@n", employee), ("@l", ledgerId))));
         }
@@ -48,13 +48,13 @@ public class Part024PaymentVoucherTests
         try
         {
             Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Bank', 'P024', @n)", ("@n", bank));
-            int bankId = Convert.ToInt32(Part051Db.Scalar("SELECT ID FROM mstMasters WHERE TableName = 'Bank' AND FullName = @n", ("@n", bank)));
+            int bankId = Convert.ToInt32(Site.Scalar("SELECT ID FROM mstMasters WHERE TableName = 'Bank' AND FullName = @n", ("@n", bank)));
             var site = Site.SignIn().Get("/Masters/PaymentVoucher.aspx").Click("btnAddNew").Pick("rbother").Event("rbother");
             site.Pick("RBcheque").Event("RBcheque");
             site.Set("txtpersname", "P024 Contractor").Set("txtamount", "900").Set("txtdesc", desc)
                 .Set("ddlBank", bankId.ToString()).Set("txtchequeno", "402401").Set("txtChequeDate", "15/05/2025").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Part051Db.Scalar(
+            Assert.Equal(1L, Convert.ToInt64(Site.Scalar(
                 "SELECT COUNT(*) FROM tblVoucher WHERE Description = @d AND Type = 'P' AND StudentEmpID IS NULL AND Amountgivento = 'P024 Contractor' AND Paymentmode = 'Cheque' AND Bankid = @b AND Chequeno = '402401' AND Chequedate = '2025-05-15'",
                 ("@d", desc), ("@b", bankId))));
         }
@@ -74,7 +74,7 @@ public class Part024PaymentVoucherTests
             var site = Site.SignIn().Get("/Masters/PaymentVoucher.aspx").Click("btnAddNew").Pick("rbother").Event("rbother");
             site.Set("txtpersname", "P024 Nobody").Set("txtamount", "50").Set("txtdesc", desc).Pick("RBcheque").Click("btnSave");
             Assert.Contains("Cheque no. and Cheque date and Bank must be selected out.!", site.Html);
-            Assert.Equal(0L, Convert.ToInt64(Part051Db.Scalar("SELECT COUNT(*) FROM tblVoucher WHERE Description = @d", ("@d", desc))));
+            Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblVoucher WHERE Description = @d", ("@d", desc))));
         }
         finally
         {

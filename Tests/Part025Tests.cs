@@ -56,14 +56,7 @@ public class Part025TestSmsTests
 
     static string Response(Site site) => Regex.Match(site.Html, @"<textarea[^>]*txtResponse[^>]*>(.*?)</textarea>", RegexOptions.Singleline).Groups[1].Value;
 
-    internal static T Scalar<T>(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnector.MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlConnector.MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return (T)Convert.ChangeType(cmd.ExecuteScalar(), typeof(T));
-    }
+    internal static T Scalar<T>(string sql, params (string, object)[] values) => (T)Convert.ChangeType(Site.Scalar(sql, values), typeof(T));
 
     internal static Site StudentMode() => Site.SignIn().Get(Page).Pick("rbStudent").Event("rbStudent");
 

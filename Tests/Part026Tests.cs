@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -11,20 +10,6 @@ namespace Tests;
 static class Part026Db
 {
     public const string FY = "2025-2026";
-
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-
-    /// <summary>Runs an INSERT and returns the new row's ID.</summary>
-    public static long Insert(string sql, params (string, object)[] values) => Count(sql + "; SELECT LAST_INSERT_ID()", values);
 
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
 
@@ -37,16 +22,12 @@ static class Part026Db
     public static string RowLink(string html, string link, string text) =>
         Regex.Match(WebUtility.HtmlDecode(Row(html, text)), @"__doPostBack\('([^']*\$" + link + @")'").Groups[1].Value;
 
-    /// <summary>The form name of a control (by its id) in the grid row that shows the given text.</summary>
-    public static string RowField(string html, string id, string text) =>
-        Regex.Match(Row(html, text), "name=\"([^\"]*\\$" + id + ")\"").Groups[1].Value;
-
     /// <summary>An item of a new category, with its stock and sale rate.</summary>
     public static (long category, long item, string name) Item(int stock, int rate)
     {
         string name = Unique("P026 Item");
-        long category = Insert("INSERT INTO stkMstItemCategory (ItemCategory) VALUES (@c)", ("@c", Unique("P026 Cat")));
-        long item = Insert("INSERT INTO stkMstItem (ItemCategoryID, ItemName, OB, StockInHand, SaleRate) VALUES (@c, @n, @s, @s, @r)",
+        long category = Site.Insert("INSERT INTO stkMstItemCategory (ItemCategory) VALUES (@c)", ("@c", Unique("P026 Cat")));
+        long item = Site.Insert("INSERT INTO stkMstItem (ItemCategoryID, ItemName, OB, StockInHand, SaleRate) VALUES (@c, @n, @s, @s, @r)",
             ("@c", category), ("@n", name), ("@s", stock), ("@r", rate));
         return (category, item, name);
     }
@@ -69,7 +50,7 @@ public class Part026ItemCategoryTests
             var site = Site.SignIn().Get("/Inventory/ItemCategory.aspx").Click("btnAddNew").Set("txtItem", name).Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(name, site.Set("txtSearch", name).Click("ImgSearch").Html);
-            Assert.Equal(1, Part026Db.Count("SELECT COUNT(*) FROM stkMstItemCategory WHERE ItemCategory = @n", ("@n", name)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM stkMstItemCategory WHERE ItemCategory = @n", ("@n", name)));
         }
         finally
         {
@@ -91,7 +72,7 @@ public class Part026ItemTests
     public void ItemSavesWithItsCategoryStockAndRate()
     {
         string category = Part026Db.Unique("P026 Cat"), name = Part026Db.Unique("P026 Item");
-        long categoryId = Part026Db.Insert("INSERT INTO stkMstItemCategory (ItemCategory) VALUES (@c)", ("@c", category));
+        long categoryId = Site.Insert("INSERT INTO stkMstItemCategory (ItemCategory) VALUES (@c)", ("@c", category));
         try
         {
             var site = Site.SignIn().Get("/Inventory/Item.aspx");
@@ -100,7 +81,7 @@ public class Part026ItemTests
                 .Set("txtStockInHand", "12").Set("txtSaleRate", "45").Set("txtLocation", "Shelf A").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(name, site.Set("txtSearch", name).Click("ImgSearch").Html);
-            Assert.Equal(1, Part026Db.Count(
+            Assert.Equal(1, Site.Count(
                 "SELECT COUNT(*) FROM stkMstItem WHERE ItemName = @n AND ItemCategoryID = @c AND OB = 12 AND StockInHand = 12 AND SaleRate = 45 AND Location = 'Shelf A'",
                 ("@n", name), ("@c", categoryId)));
         }
@@ -139,11 +120,11 @@ public class Part026ReturnTests
                 .Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(buyer, site.Html);
-            long returnId = Part026Db.Count("SELECT ID FROM stkReturn WHERE CustName = @b AND FY = @fy AND BillNo = 77 AND ReturnQty = 2 AND TotalAmount = 60",
+            long returnId = Site.Count("SELECT ID FROM stkReturn WHERE CustName = @b AND FY = @fy AND BillNo = 77 AND ReturnQty = 2 AND TotalAmount = 60",
                 ("@b", buyer), ("@fy", Part026Db.FY));
-            Assert.Equal(1, Part026Db.Count("SELECT COUNT(*) FROM stkReturnDetails WHERE ReturnID = @r AND ItemID = @i AND ReturnQty = 2 AND ReturnRate = 30 AND ReturnAmount = 60",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM stkReturnDetails WHERE ReturnID = @r AND ItemID = @i AND ReturnQty = 2 AND ReturnRate = 30 AND ReturnAmount = 60",
                 ("@r", returnId), ("@i", item)));
-            Assert.Equal(12, Part026Db.Count("SELECT StockInHand FROM stkMstItem WHERE ID = @i", ("@i", item)));
+            Assert.Equal(12, Site.Count("SELECT StockInHand FROM stkMstItem WHERE ID = @i", ("@i", item)));
 
             site.Click("btnPrint");
             Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
@@ -168,7 +149,7 @@ public class Part026ReturnTests
                 .Set("ddlItemG", item.ToString()).Event("ddlItemG").Click("btnAdd");
             site.Set("txtSetQty", "0").Event("txtSetQty");
             Assert.Contains("Entered Quantity can not be greater or zero than Stock In Hand..!", WebUtility.HtmlDecode(site.Html));
-            Assert.Equal(0, Part026Db.Count("SELECT COUNT(*) FROM stkReturnDetails WHERE ItemID = @i", ("@i", item)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM stkReturnDetails WHERE ItemID = @i", ("@i", item)));
         }
         finally
         {
@@ -183,8 +164,8 @@ public class Part026PurchasePaymentTests
     public void PrintShowsTheBillAndItsPayments()
     {
         string vendor = Part026Db.Unique("P026 Vendor");
-        long vendorId = Part026Db.Insert("INSERT INTO stkMstVendor (VendorName) VALUES (@v)", ("@v", vendor));
-        long purchase = Part026Db.Insert(
+        long vendorId = Site.Insert("INSERT INTO stkMstVendor (VendorName) VALUES (@v)", ("@v", vendor));
+        long purchase = Site.Insert(
             "INSERT INTO stkPurchase (FY, VendorID, BillDate, BillNo, PurchaseQty, TotalAmount) VALUES (@fy, @v, '2025-06-02', 5501, 3, 900)",
             ("@fy", Part026Db.FY), ("@v", vendorId));
         Site.Sql("INSERT INTO stkPurchasePayment (FY, PurchaseID, PaymentDate, PaymentAmount, PaymentMode, InstNo) VALUES (@fy, @p, '2025-06-10', 350, 'Cash', 'P026-INST')",

@@ -7,16 +7,7 @@ namespace Tests;
 /// <summary>Test data of the exam pages of 027_part: ids 27xxx on the seeded branch 1 and year 2025-2026.</summary>
 static class Part027Data
 {
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnector.MySqlConnection($"Server=127.0.0.1;Port={System.Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlConnector.MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, int id) => System.Convert.ToInt64(Scalar(sql, ("@id", id)));
+    public static long Count(string sql, int id) => Site.Count(sql, ("@id", id));
 
     /// <summary>An exam group of branch 1 with two subjects (id, id + 1), a class and a section (id) placed in it.</summary>
     public static void Group(int id)

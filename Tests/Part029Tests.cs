@@ -2,25 +2,13 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
 
-/// <summary>Database reads and page helpers for 029_part's tests.</summary>
+/// <summary>Unique names and page helpers for 029_part's tests.</summary>
 static class Part029Db
 {
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
 
     /// <summary>The value of the list option whose text is the given one.</summary>
@@ -50,7 +38,7 @@ public class Part029TermTests
                 .Click("btnSaveTerm");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(term, site.Html);
-            Assert.Equal(1, Part029Db.Count("SELECT COUNT(*) FROM mstExamTerm WHERE TermName = @t AND Round = 'YES' AND PercentageRound = '1' AND FeePaiduptoMonth = 6 AND AlertMessage = 'Pay the fees'", ("@t", term)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamTerm WHERE TermName = @t AND Round = 'YES' AND PercentageRound = '1' AND FeePaiduptoMonth = 6 AND AlertMessage = 'Pay the fees'", ("@t", term)));
         }
         finally
         {
@@ -67,7 +55,7 @@ public class Part029TermTests
         {
             var site = Site.SignIn().Get("/Exam/Term.aspx").Click("btnADD").Set("txtName", term).Click("btnSaveTerm");
             Assert.Contains("Record Not Saved !!", site.Html);
-            Assert.Equal(1, Part029Db.Count("SELECT COUNT(*) FROM mstExamTerm WHERE TermName = @t", ("@t", term)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamTerm WHERE TermName = @t", ("@t", term)));
         }
         finally
         {
@@ -93,7 +81,7 @@ public class Part029AssesmentTests
                 .Click("BtnAddAssesment");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(report, site.Html);
-            Assert.Equal(1, Part029Db.Count("SELECT COUNT(*) FROM mstExamAssesment a JOIN mstExamGroup g ON g.ID = a.ExamClassGroupID JOIN mstExamTerm t ON t.ID = a.TermID WHERE g.FullName = @g AND t.TermName = @t AND a.AssesmentName = 'FA2' AND a.ReportName = @r AND a.SubjectPassingPercent = 33 AND a.FY = '2025-2026'",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamAssesment a JOIN mstExamGroup g ON g.ID = a.ExamClassGroupID JOIN mstExamTerm t ON t.ID = a.TermID WHERE g.FullName = @g AND t.TermName = @t AND a.AssesmentName = 'FA2' AND a.ReportName = @r AND a.SubjectPassingPercent = 33 AND a.FY = '2025-2026'",
                 ("@g", group), ("@t", term), ("@r", report)));
         }
         finally
@@ -124,7 +112,7 @@ public class Part029AttGradingTests
                 .Set("txtFrom", "90").Set("txtTo", "100").Set("txtGrade", grade).Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(grade, site.Html);
-            Assert.Equal(1, Part029Db.Count("SELECT COUNT(*) FROM mstExamAttGrade WHERE Grade = @g AND FY = '2025-2026' AND FromPer = 90 AND ToPer = 100", ("@g", grade)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamAttGrade WHERE Grade = @g AND FY = '2025-2026' AND FromPer = 90 AND ToPer = 100", ("@g", grade)));
         }
         finally
         {
@@ -141,7 +129,7 @@ public class Part029AttGradingTests
             var site = Site.SignIn().Get("/Exam/AttGrading.aspx").Click("btnADD")
                 .Set("txtFrom", "80").Set("txtTo", "70").Set("txtGrade", grade).Click("btnSave");
             Assert.Contains("To Percent must be greater than For Percent", site.Html);
-            Assert.Equal(0, Part029Db.Count("SELECT COUNT(*) FROM mstExamAttGrade WHERE Grade = @g", ("@g", grade)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstExamAttGrade WHERE Grade = @g", ("@g", grade)));
         }
         finally
         {
@@ -178,7 +166,7 @@ public class Part029SubjectIndicatorTests
                 .Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(text, site.Html);
-            Assert.Equal(1, Part029Db.Count("SELECT COUNT(*) FROM mstExamSubjectIndicators i JOIN mstExamSubject s ON s.ID = i.SubjectID WHERE s.SubjectName = @s AND i.SubjectGroupID = s.SubjectGroupID AND i.Code = 'A+' AND i.IndicatorDescription = @d AND i.Weightage = 5 AND i.FY = '2025-2026'",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamSubjectIndicators i JOIN mstExamSubject s ON s.ID = i.SubjectID WHERE s.SubjectName = @s AND i.SubjectGroupID = s.SubjectGroupID AND i.Code = 'A+' AND i.IndicatorDescription = @d AND i.Weightage = 5 AND i.FY = '2025-2026'",
                 ("@s", subject), ("@d", text)));
         }
         finally
@@ -198,7 +186,7 @@ public class Part029SubjectIndicatorTests
             site.Set("ddlindgroup", Part029Db.Option(site, group)).Event("ddlindgroup");
             site.Set("ddlSubject", "0").Set("txtIndicatorDesc", text).Set("txtWeightage", "0").Click("btnSave");
             Assert.Contains("Record Not Saved !!", site.Html);
-            Assert.Equal(0, Part029Db.Count("SELECT COUNT(*) FROM mstExamSubjectIndicators WHERE IndicatorDescription = @d", ("@d", text)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstExamSubjectIndicators WHERE IndicatorDescription = @d", ("@d", text)));
         }
         finally
         {
@@ -250,7 +238,7 @@ public class Part029TeacherTeachingTests
         Part029Db.Tick(Part029Db.Tick(site, data.Class, "chkChildClass"), data.Subject, "chkChildSubject").Click("btnAdd");
         Assert.Contains("Record Saved Successfully", site.Html);
         Assert.Contains("Records:1", site.Html);
-        Assert.Equal(1, Part029Db.Count("SELECT COUNT(*) FROM mstExamTeacherSubject ts JOIN mstEmployee e ON e.ID = ts.EmpID JOIN mstClass c ON c.ID = ts.ClassID JOIN mstExamSubject s ON s.ID = ts.SubjectID WHERE e.EmpFullName = @e AND c.Class = @c AND s.SubjectName = @s AND ts.FY = '2025-2026'",
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamTeacherSubject ts JOIN mstEmployee e ON e.ID = ts.EmpID JOIN mstClass c ON c.ID = ts.ClassID JOIN mstExamSubject s ON s.ID = ts.SubjectID WHERE e.EmpFullName = @e AND c.Class = @c AND s.SubjectName = @s AND ts.FY = '2025-2026'",
             ("@e", data.Teacher), ("@c", data.Class), ("@s", data.Subject)));
     }
 
@@ -264,6 +252,6 @@ public class Part029TeacherTeachingTests
         foreach (var box in site.Fields.Keys.Where(k => k.EndsWith("chkChildClass")).ToList()) site.Fields.Remove(box);
         site.Click("btnAdd");
         Assert.Contains("Atleast one Class must be selected", site.Html);
-        Assert.Equal(0, Part029Db.Count("SELECT COUNT(*) FROM mstExamTeacherSubject ts JOIN mstEmployee e ON e.ID = ts.EmpID WHERE e.EmpFullName = @e", ("@e", data.Teacher)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstExamTeacherSubject ts JOIN mstEmployee e ON e.ID = ts.EmpID WHERE e.EmpFullName = @e", ("@e", data.Teacher)));
     }
 }

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -16,29 +15,12 @@ static class Part030Db
 {
     public const string FY = "2025-2026";
 
-    public static long Insert(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql + "; SELECT LAST_INSERT_ID()", con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return Convert.ToInt64(cmd.ExecuteScalar());
-    }
-
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
-
-    /// <summary>The form name of the check box in the grid row that shows the given text.</summary>
-    public static string RowCheckBox(string html, string text)
-    {
-        var row = Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline | RegexOptions.IgnoreCase).Select(m => m.Value)
-            .First(r => r.Contains(text));
-        return Regex.Match(row, "name=\"([^\"]*\\$chkChild)\"").Groups[1].Value;
-    }
 
     /// <summary>A user of type User with the module open and no page rights; returns its ID.</summary>
     public static long InsertClerk(string userName, string module)
     {
-        long id = Insert("INSERT INTO mstUser (EmpID, UserName, Password, UserType, Active) VALUES (0, @u, 'p030pw', 'User', TRUE)", ("@u", userName));
+        long id = Site.Insert("INSERT INTO mstUser (EmpID, UserName, Password, UserType, Active) VALUES (0, @u, 'p030pw', 'User', TRUE)", ("@u", userName));
         Site.Sql($"INSERT INTO mstModulePermission (UserID, {module}) VALUES (@id, TRUE)", ("@id", id));
         return id;
     }
@@ -58,8 +40,8 @@ sealed class Part030Staff : IDisposable
 
     public Part030Staff()
     {
-        Emp = Part030Db.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @c)", ("@n", Name), ("@c", Code));
-        Head = Part030Db.Insert("INSERT INTO mstPayHeads (PayCode, PayDesc, PayType) VALUES (@c, @d, 'Earning')", ("@c", Code), ("@d", HeadDesc));
+        Emp = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @c)", ("@n", Name), ("@c", Code));
+        Head = Site.Insert("INSERT INTO mstPayHeads (PayCode, PayDesc, PayType) VALUES (@c, @d, 'Earning')", ("@c", Code), ("@d", HeadDesc));
         Site.Sql("INSERT INTO tblSalary (EmpID, BranchID, PayMonth, Year, FY, MonthDays, PaidDays, Earnings, Deductions, NetPay) " +
                  "VALUES (@e, 1, 9, 2025, @fy, 30, 30, 1234.50, 0, 1234.50)", ("@e", Emp), ("@fy", Part030Db.FY));
         Site.Sql("INSERT INTO tblSalaryDetails (EmpID, PayMonth, FY, PayHeadID, PayType, Amount) VALUES (@e, 9, @fy, @h, 'Earning', 1234.50)",
@@ -133,12 +115,12 @@ sealed class Part030Students : IDisposable
 
     public Part030Students()
     {
-        ClassA = Part030Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", ClassAName));
-        ClassB = Part030Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 2)", ("@c", Part030Db.Unique("P030 Class")));
-        Section = Part030Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P030', @s)", ("@s", SectionName));
-        StudentA = Part030Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID, Gender) VALUES (@fy, 1, @n, @s, @c, @sec, 'Male')",
+        ClassA = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", ClassAName));
+        ClassB = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 2)", ("@c", Part030Db.Unique("P030 Class")));
+        Section = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P030', @s)", ("@s", SectionName));
+        StudentA = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID, Gender) VALUES (@fy, 1, @n, @s, @c, @sec, 'Male')",
             ("@fy", Part030Db.FY), ("@n", Part030Db.Unique("P030")), ("@s", NameA), ("@c", ClassA), ("@sec", Section));
-        StudentB = Part030Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID, Gender) VALUES (@fy, 1, @n, @s, @c, @sec, 'Female')",
+        StudentB = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID, Gender) VALUES (@fy, 1, @n, @s, @c, @sec, 'Female')",
             ("@fy", Part030Db.FY), ("@n", Part030Db.Unique("P030")), ("@s", NameB), ("@c", ClassB), ("@sec", Section));
     }
 
@@ -164,7 +146,7 @@ public class Part030StudentReportWizardTests
     {
         using var data = new Part030Students();
         var site = Open();
-        site.Set(Part030Db.RowCheckBox(site.Html, data.ClassAName), "on").Pick("rbStudentList").Click("btnPreview");
+        site.Set(Site.FieldInRow(site.Html, "chkChild", data.ClassAName), "on").Pick("rbStudentList").Click("btnPreview");
         Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
         Assert.Contains(data.NameA, site.Html);
         Assert.DoesNotContain(data.NameB, site.Html);
@@ -183,7 +165,7 @@ public class Part030StudentReportWizardTests
     {
         using var data = new Part030Students();
         var site = Open();
-        site.Set(Part030Db.RowCheckBox(site.Html, data.ClassAName), "on").Set(Part030Db.RowCheckBox(site.Html, data.SectionName), "on");
+        site.Set(Site.FieldInRow(site.Html, "chkChild", data.ClassAName), "on").Set(Site.FieldInRow(site.Html, "chkChild", data.SectionName), "on");
         string button = Regex.Match(site.Html, "name=\"([^\"]*\\$btnExcelExport)\"").Groups[1].Value;
         var form = new Dictionary<string, string>(site.Fields) { [button] = "Export To Excel" };
         var http = (HttpClient)typeof(Site).GetField("http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(site);
@@ -205,11 +187,11 @@ sealed class Part030TimeTable : IDisposable
 
     public Part030TimeTable()
     {
-        Class = Part030Db.Insert("INSERT INTO TTmstClass (ClassCode, ClassName, OrderID) VALUES (@c, @c, 1)", ("@c", ClassCode));
-        Section = Part030Db.Insert("INSERT INTO TTmstSection (Section) VALUES ('P030S')");
-        Subject = Part030Db.Insert("INSERT INTO TTmstSubject (SubjectCode, SubjectName) VALUES ('P030M', @s)", ("@s", SubjectName));
-        Teacher = Part030Db.Insert("INSERT INTO TTmstTeacher (TeacherCode, TeacherName, SubjectID) VALUES (@t, 'P030 Teacher', @s)", ("@t", TeacherCode), ("@s", Subject));
-        Allocation = Part030Db.Insert("INSERT INTO TTtblAllocation (TeacherID, ClassID, SectionID, SubjectID, Day, Period) VALUES (@t, @c, @s, @sb, 'Mon', 1)",
+        Class = Site.Insert("INSERT INTO TTmstClass (ClassCode, ClassName, OrderID) VALUES (@c, @c, 1)", ("@c", ClassCode));
+        Section = Site.Insert("INSERT INTO TTmstSection (Section) VALUES ('P030S')");
+        Subject = Site.Insert("INSERT INTO TTmstSubject (SubjectCode, SubjectName) VALUES ('P030M', @s)", ("@s", SubjectName));
+        Teacher = Site.Insert("INSERT INTO TTmstTeacher (TeacherCode, TeacherName, SubjectID) VALUES (@t, 'P030 Teacher', @s)", ("@t", TeacherCode), ("@s", Subject));
+        Allocation = Site.Insert("INSERT INTO TTtblAllocation (TeacherID, ClassID, SectionID, SubjectID, Day, Period) VALUES (@t, @c, @s, @sb, 'Mon', 1)",
             ("@t", Teacher), ("@c", Class), ("@s", Section), ("@sb", Subject));
     }
 

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -12,26 +11,6 @@ namespace Tests;
 static class Part031Db
 {
     public const string Prefix = "ctl00$ContentPlaceHolder1$";
-
-    static MySqlConnection Open()
-    {
-        var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        return con;
-    }
-
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-
-    public static long Insert(string sql, params (string, object)[] values) =>
-        Convert.ToInt64(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
 
     /// <summary>A unique code of at most 14 characters.</summary>
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
@@ -79,18 +58,18 @@ sealed class Part031Data : IDisposable
 
     public Part031Data()
     {
-        Class = Part031Db.Insert("INSERT INTO TTmstClass (ClassCode, ClassName, OrderID) VALUES (@c, @c, 1)", ("@c", ClassCode));
-        SecA = Part031Db.Insert("INSERT INTO TTmstSection (Section) VALUES (@s)", ("@s", SectionA));
-        SecB = Part031Db.Insert("INSERT INTO TTmstSection (Section) VALUES (@s)", ("@s", SectionB));
-        Subject = Part031Db.Insert("INSERT INTO TTmstSubject (SubjectCode, SubjectName) VALUES (@s, @s)", ("@s", SubjectCode));
-        Teacher = Part031Db.Insert("INSERT INTO TTmstTeacher (TeacherCode, TeacherName) VALUES (@t, 'P031 Teacher')", ("@t", TeacherCode));
-        Sub = Part031Db.Insert("INSERT INTO TTmstTeacher (TeacherCode, TeacherName, IsSubstitution, LimitSubstitution) VALUES (@t, 'P031 Substitute', 1, 0)", ("@t", SubCode));
+        Class = Site.Insert("INSERT INTO TTmstClass (ClassCode, ClassName, OrderID) VALUES (@c, @c, 1)", ("@c", ClassCode));
+        SecA = Site.Insert("INSERT INTO TTmstSection (Section) VALUES (@s)", ("@s", SectionA));
+        SecB = Site.Insert("INSERT INTO TTmstSection (Section) VALUES (@s)", ("@s", SectionB));
+        Subject = Site.Insert("INSERT INTO TTmstSubject (SubjectCode, SubjectName) VALUES (@s, @s)", ("@s", SubjectCode));
+        Teacher = Site.Insert("INSERT INTO TTmstTeacher (TeacherCode, TeacherName) VALUES (@t, 'P031 Teacher')", ("@t", TeacherCode));
+        Sub = Site.Insert("INSERT INTO TTmstTeacher (TeacherCode, TeacherName, IsSubstitution, LimitSubstitution) VALUES (@t, 'P031 Substitute', 1, 0)", ("@t", SubCode));
     }
 
     /// <summary>A distribution of the subject in the class and section for the teacher, its own group; returns the group.</summary>
     public string Distribute(long section, int periods, string type = "I")
     {
-        long id = Part031Db.Insert("INSERT INTO TTtblTeacherDistribution (TeacherID, ClassID, SectionID, SubjectID, Period, DistributionType) VALUES (@t, @c, @s, @sb, @p, @ty)",
+        long id = Site.Insert("INSERT INTO TTtblTeacherDistribution (TeacherID, ClassID, SectionID, SubjectID, Period, DistributionType) VALUES (@t, @c, @s, @sb, @p, @ty)",
             ("@t", Teacher), ("@c", Class), ("@s", section), ("@sb", Subject), ("@p", periods), ("@ty", type));
         string group = type + "-" + Teacher + "-" + id;
         Site.Sql("UPDATE TTtblTeacherDistribution SET GroupID = @g WHERE ID = @id", ("@g", group), ("@id", id));
@@ -144,7 +123,7 @@ public class Part031SectionTests
         {
             var site = Site.SignIn().Get("/TimeTable/Section.aspx").Set("txtSection", name).Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTmstSection WHERE Section = @n", ("@n", name)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTmstSection WHERE Section = @n", ("@n", name)));
             site.Set("txtSearch", name).Click("btnGo");
             Assert.Contains(name, site.Html);
         }
@@ -154,10 +133,10 @@ public class Part031SectionTests
     [Fact]
     public void EmptySectionNameIsRefused()
     {
-        long before = Part031Db.Count("SELECT COUNT(*) FROM TTmstSection");
+        long before = Site.Count("SELECT COUNT(*) FROM TTmstSection");
         var site = Site.SignIn().Get("/TimeTable/Section.aspx").Set("txtSection", "").Click("btnSave");
         Assert.Contains("Please Enter Section Name!", site.Html);
-        Assert.Equal(before, Part031Db.Count("SELECT COUNT(*) FROM TTmstSection"));
+        Assert.Equal(before, Site.Count("SELECT COUNT(*) FROM TTmstSection"));
     }
 }
 
@@ -171,7 +150,7 @@ public class Part031SubjectTests
         {
             var site = Site.SignIn().Get("/TimeTable/Subject.aspx").Set("txtCode", code).Set("txtName", name).Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTmstSubject WHERE SubjectCode = @c AND SubjectName = @n", ("@c", code), ("@n", name)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTmstSubject WHERE SubjectCode = @c AND SubjectName = @n", ("@c", code), ("@n", name)));
             Assert.Contains(name, site.Set("txtSearch", code).Click("btnGo").Html);
         }
         finally { Site.Sql("DELETE FROM TTmstSubject WHERE SubjectCode = @c", ("@c", code)); }
@@ -186,7 +165,7 @@ public class Part031SubjectTests
         {
             var site = Site.SignIn().Get("/TimeTable/Subject.aspx").Set("txtCode", code).Set("txtName", Part031Db.Unique("P031 Other ")).Click("btnSave");
             Assert.Contains("Record Already Exist !!", site.Html);
-            Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTmstSubject WHERE SubjectCode = @c", ("@c", code)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTmstSubject WHERE SubjectCode = @c", ("@c", code)));
         }
         finally { Site.Sql("DELETE FROM TTmstSubject WHERE SubjectCode = @c", ("@c", code)); }
     }
@@ -202,12 +181,12 @@ public class Part031ClassGroupTests
         {
             var site = Site.SignIn().Get("/TimeTable/ClassGroup.aspx").Set("txtGroup", name).Set("txtOrder", "3").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(3L, Part031Db.Count("SELECT OrderID FROM TTmstClassGroup WHERE ClassGroupName = @n", ("@n", name)));
+            Assert.Equal(3L, Site.Count("SELECT OrderID FROM TTmstClassGroup WHERE ClassGroupName = @n", ("@n", name)));
             site.Event(Part031Db.RowLink(site.Html, name, "lnkEdit"));
             Assert.Contains("value=\"Update\"", site.Html);
             site.Set("txtGroup", renamed).Click("btnSave");
             Assert.Contains("Record Updated Successfully", site.Html);
-            Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTmstClassGroup WHERE ClassGroupName = @n", ("@n", renamed)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTmstClassGroup WHERE ClassGroupName = @n", ("@n", renamed)));
         }
         finally { Site.Sql("DELETE FROM TTmstClassGroup WHERE ClassGroupName IN (@n, @r)", ("@n", name), ("@r", renamed)); }
     }
@@ -215,10 +194,10 @@ public class Part031ClassGroupTests
     [Fact]
     public void EmptyGroupIsRefused()
     {
-        long before = Part031Db.Count("SELECT COUNT(*) FROM TTmstClassGroup");
+        long before = Site.Count("SELECT COUNT(*) FROM TTmstClassGroup");
         var site = Site.SignIn().Get("/TimeTable/ClassGroup.aspx").Set("txtGroup", "").Click("btnSave");
         Assert.Contains("Please Enter Group.!!", site.Html);
-        Assert.Equal(before, Part031Db.Count("SELECT COUNT(*) FROM TTmstClassGroup"));
+        Assert.Equal(before, Site.Count("SELECT COUNT(*) FROM TTmstClassGroup"));
     }
 }
 
@@ -228,7 +207,7 @@ public class Part031ClassTests
     public void ClassSavesAndTakesItsGroupOnUpdate()
     {
         string code = Part031Db.Unique("P031C"), group = Part031Db.Unique("P031 Group ");
-        long groupId = Part031Db.Insert("INSERT INTO TTmstClassGroup (ClassGroupName, OrderID) VALUES (@g, 1)", ("@g", group));
+        long groupId = Site.Insert("INSERT INTO TTmstClassGroup (ClassGroupName, OrderID) VALUES (@g, 1)", ("@g", group));
         try
         {
             var site = Site.SignIn().Get("/TimeTable/Class.aspx").Set("txtCode", code).Set("txtClass", "P031 Class").Set("txtOrder", "2").Click("btnSave");
@@ -238,7 +217,7 @@ public class Part031ClassTests
             Assert.Contains("value=\"Update\"", site.Html);
             site.Set("ddlGroup", groupId.ToString()).Set("txtClass", "P031 Class B").Click("btnSave");
             Assert.Contains("Record Updated Successfully", site.Html);
-            Assert.Equal(groupId, Part031Db.Count("SELECT ClassGroupID FROM TTmstClass WHERE ClassCode = @c AND ClassName = 'P031 Class B' AND OrderID = 2", ("@c", code)));
+            Assert.Equal(groupId, Site.Count("SELECT ClassGroupID FROM TTmstClass WHERE ClassCode = @c AND ClassName = 'P031 Class B' AND OrderID = 2", ("@c", code)));
             Assert.Contains(group, site.Html);
         }
         finally
@@ -254,7 +233,7 @@ public class Part031ClassTests
         string code = Part031Db.Unique("P031C");
         var site = Site.SignIn().Get("/TimeTable/Class.aspx").Set("txtCode", code).Set("txtClass", "").Click("btnSave");
         Assert.Contains("Please Enter Class Name !!", site.Html);
-        Assert.Equal(0, Part031Db.Count("SELECT COUNT(*) FROM TTmstClass WHERE ClassCode = @c", ("@c", code)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM TTmstClass WHERE ClassCode = @c", ("@c", code)));
     }
 }
 
@@ -268,13 +247,13 @@ public class Part031TeacherTests
         {
             var site = Site.SignIn().Get("/TimeTable/Teacher.aspx").Click("btnAddnew").Set("txtCode", code).Set("txtName", "P031 Teacher").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTmstTeacher WHERE TeacherCode = @c AND TeacherName = 'P031 Teacher' AND IsSubstitution = 0", ("@c", code)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTmstTeacher WHERE TeacherCode = @c AND TeacherName = 'P031 Teacher' AND IsSubstitution = 0", ("@c", code)));
             site.Set("txtSearch", code).Click("imgbtnSearch");
             site.Event(Part031Db.RowLink(site.Html, code, "lnkEdit"));
             Assert.Contains("value=\"Update\"", site.Html);
             site.Set(Part031Db.Prefix + "chkIsSubstitute", "on").Set("txtSubstituteLimit", "4").Click("btnSave");
             Assert.Contains("Record Updated Successfully", site.Html);
-            Assert.Equal(4L, Part031Db.Count("SELECT LimitSubstitution FROM TTmstTeacher WHERE TeacherCode = @c AND IsSubstitution = 1", ("@c", code)));
+            Assert.Equal(4L, Site.Count("SELECT LimitSubstitution FROM TTmstTeacher WHERE TeacherCode = @c AND IsSubstitution = 1", ("@c", code)));
         }
         finally { Site.Sql("DELETE FROM TTmstTeacher WHERE TeacherCode = @c", ("@c", code)); }
     }
@@ -288,7 +267,7 @@ public class Part031TeacherTests
         {
             var site = Site.SignIn().Get("/TimeTable/Teacher.aspx").Click("btnAddnew").Set("txtCode", code).Set("txtName", "P031 Second").Click("btnSave");
             Assert.Contains("Record Already Exist !!", site.Html);
-            Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTmstTeacher WHERE TeacherCode = @c", ("@c", code)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTmstTeacher WHERE TeacherCode = @c", ("@c", code)));
         }
         finally { Site.Sql("DELETE FROM TTmstTeacher WHERE TeacherCode = @c", ("@c", code)); }
     }
@@ -304,11 +283,11 @@ public class Part031TimeTableTests
         {
             var site = Site.SignIn().Get("/TimeTable/TimeTable.aspx").Set("txtTimeTable", name).Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(0, Part031Db.Count("SELECT DefaultTT FROM TTTimeTable WHERE TimeTable = @n", ("@n", name)));
+            Assert.Equal(0, Site.Count("SELECT DefaultTT FROM TTTimeTable WHERE TimeTable = @n", ("@n", name)));
             site.Set("txtSearch", name).Click("btnGo").Click("ImgbtnDefault");
             Assert.Contains("Default Time Table Set Successfully", site.Html);
-            Assert.Equal(1, Part031Db.Count("SELECT DefaultTT FROM TTTimeTable WHERE TimeTable = @n", ("@n", name)));
-            Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTTimeTable WHERE DefaultTT = TRUE"));
+            Assert.Equal(1, Site.Count("SELECT DefaultTT FROM TTTimeTable WHERE TimeTable = @n", ("@n", name)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTTimeTable WHERE DefaultTT = TRUE"));
         }
         finally { Site.Sql("DELETE FROM TTTimeTable WHERE TimeTable = @n", ("@n", name)); }
     }
@@ -316,10 +295,10 @@ public class Part031TimeTableTests
     [Fact]
     public void EmptyTimeTableIsRefused()
     {
-        long before = Part031Db.Count("SELECT COUNT(*) FROM TTTimeTable");
+        long before = Site.Count("SELECT COUNT(*) FROM TTTimeTable");
         var site = Site.SignIn().Get("/TimeTable/TimeTable.aspx").Set("txtTimeTable", "").Click("btnSave");
         Assert.Contains("Please Fill Time Table First", site.Html);
-        Assert.Equal(before, Part031Db.Count("SELECT COUNT(*) FROM TTTimeTable"));
+        Assert.Equal(before, Site.Count("SELECT COUNT(*) FROM TTTimeTable"));
     }
 }
 
@@ -333,7 +312,7 @@ public class Part031SettingsTests
             var site = Site.SignIn().Get("/TimeTable/Parameter.aspx").Set("TxtPeriodLimit", "7").Set("TxtContinuousPeriod", "3")
                 .Set(Part031Db.Prefix + "ChkSameSubject", "on").Click("BtnSave");
             Assert.Contains("Successfully", site.Html);
-            Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTParameter WHERE `Limit` = '7' AND ContinuousPeriod = '3' AND SS = 1 AND CGA = 0"));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTParameter WHERE `Limit` = '7' AND ContinuousPeriod = '3' AND SS = 1 AND CGA = 0"));
             site.Get("/TimeTable/Parameter.aspx");
             Assert.Equal("7", site.Fields[Part031Db.Prefix + "TxtPeriodLimit"]);
             Assert.Equal("on", site.Fields[Part031Db.Prefix + "ChkSameSubject"]);
@@ -350,8 +329,8 @@ public class Part031SettingsTests
             Assert.Contains("value=\"NoClass\"", site.Html);
             site.Click("Sun_P0").Set("txtTime0", "08:00").Set("ddlFirstBreak", "P3").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(68L, Part031Db.Count("SELECT TotalNoOfPeriods FROM TTSetup"));
-            Assert.Equal("Sat-P9+Sun-P0+", Part031Db.Scalar("SELECT NOCLASS FROM TTSetup"));
+            Assert.Equal(68L, Site.Count("SELECT TotalNoOfPeriods FROM TTSetup"));
+            Assert.Equal("Sat-P9+Sun-P0+", Site.Scalar("SELECT NOCLASS FROM TTSetup"));
             site.Get("/TimeTable/WeeklyMatrix.aspx");
             Assert.Equal(2, Regex.Matches(site.Html, "value=\"NoClass\"").Count);
             Assert.Equal("08:00", site.Fields[Part031Db.Prefix + "txtTime0"]);
@@ -379,7 +358,7 @@ public class Part031DistributionTests
         Assert.Contains("Distribution cannot maximise Weakly Matrix", site.Html);
         Assert.Contains("Total Period=5", site.Html);
         Assert.Contains(d.SectionA, site.Html);
-        Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTtblTeacherDistribution WHERE TeacherID = @t AND ClassID = @c AND SectionID = @s AND SubjectID = @sb AND Period = 5 AND DistributionType = 'I' AND GroupID LIKE 'I-%'",
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTtblTeacherDistribution WHERE TeacherID = @t AND ClassID = @c AND SectionID = @s AND SubjectID = @sb AND Period = 5 AND DistributionType = 'I' AND GroupID LIKE 'I-%'",
             ("@t", d.Teacher), ("@c", d.Class), ("@s", d.SecA), ("@sb", d.Subject)));
     }
 
@@ -392,7 +371,7 @@ public class Part031DistributionTests
         site.Set("InsertDwnClass", d.Class.ToString()).Set("InsertDwnSection", d.SecA.ToString())
             .Set("InsertDwnSubject", d.Subject.ToString()).Set("InsertPeriod", "2").Click("LbInsert");
         Assert.Contains("Duplicate Record Found", site.Html);
-        Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTtblTeacherDistribution WHERE TeacherID = @t", ("@t", d.Teacher)));
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTtblTeacherDistribution WHERE TeacherID = @t", ("@t", d.Teacher)));
     }
 
     [Fact]
@@ -433,11 +412,11 @@ public class Part031AllocationTests
         var site = Site.SignIn().Get("/TimeTable/AutoAllocation.aspx");
         Assert.Contains(d.SectionA, site.Html);
         site.Click("BtnAutoGenerate");
-        Assert.Equal(3, Part031Db.Count("SELECT COUNT(DISTINCT Day, Period) FROM TTtblAllocation WHERE GroupID = @g AND TeacherID = @t AND ClassID = @c AND SectionID = @s",
+        Assert.Equal(3, Site.Count("SELECT COUNT(DISTINCT Day, Period) FROM TTtblAllocation WHERE GroupID = @g AND TeacherID = @t AND ClassID = @c AND SectionID = @s",
             ("@g", group), ("@t", d.Teacher), ("@c", d.Class), ("@s", d.SecA)));
         // Without the same subject twice a day (SS) the three periods fall on three days.
-        if (Part031Db.Count("SELECT COUNT(*) FROM TTParameter WHERE SS = 1") == 0)
-            Assert.Equal(3, Part031Db.Count("SELECT COUNT(DISTINCT Day) FROM TTtblAllocation WHERE GroupID = @g", ("@g", group)));
+        if (Site.Count("SELECT COUNT(*) FROM TTParameter WHERE SS = 1") == 0)
+            Assert.Equal(3, Site.Count("SELECT COUNT(DISTINCT Day) FROM TTtblAllocation WHERE GroupID = @g", ("@g", group)));
         var row = Regex.Matches(site.Html, @"<tr\b.*?</tr>", RegexOptions.Singleline).Select(m => m.Value).First(r => r.Contains(d.SectionA));
         Assert.Equal(new[] { d.ClassCode, d.SectionA, "3", "3", "0" },
             Regex.Matches(row, @"<td[^>]*>(.*?)</td>", RegexOptions.Singleline).Select(m => m.Groups[1].Value.Trim()).ToArray());
@@ -454,7 +433,7 @@ public class Part031AllocationTests
             $"{{\"TeacherID\":\"{d.Teacher}\",\"TeacherType\":\"I\",\"GID\":\"{group}\",\"DayPeriods\":\"Tue-P4\"}}");
         Assert.Contains("\"Sucess\"", json);
         Assert.Contains("\"HavePeriod\"", json);
-        Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTtblAllocation WHERE GroupID = @g AND Day = 'Tue' AND Period = 4 AND IsCustom = 1 AND TeacherID = @t",
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTtblAllocation WHERE GroupID = @g AND Day = 'Tue' AND Period = 4 AND IsCustom = 1 AND TeacherID = @t",
             ("@g", group), ("@t", d.Teacher)));
         string grid = Part031Db.PageMethod("/TimeTable/CustomAllocation.aspx", "ClassChange", $"{{\"ClassID\":{d.Class},\"SectionID\":{d.SecA}}}");
         Assert.Contains("\"Tue\":\"" + d.SubjectCode + " (" + d.TeacherCode + ")\"", grid);
@@ -470,7 +449,7 @@ public class Part031AllocationTests
         string json = Part031Db.PageMethod("/TimeTable/CustomAllocation.aspx", "CallJsons",
             $"{{\"TeacherID\":\"{d.Teacher}\",\"TeacherType\":\"I\",\"GID\":\"{second}\",\"DayPeriods\":\"Wed-P2\"}}");
         Assert.Contains("\"DuplicateRecord\"", json);
-        Assert.Equal(0, Part031Db.Count("SELECT COUNT(*) FROM TTtblAllocation WHERE GroupID = @g", ("@g", second)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM TTtblAllocation WHERE GroupID = @g", ("@g", second)));
     }
 }
 
@@ -488,9 +467,9 @@ public class Part031SubstituteTests
         var site = Site.SignIn().Get("/TimeTable/Substitute.aspx").Set("TxtDate", Monday).Set("DwnTeacher", d.Teacher.ToString())
             .Set(Part031Db.Prefix + "ChklistType$1", "P2").Click("btnSave");
         Assert.Contains(d.TeacherCode, site.Html);
-        Assert.Equal("P2", Part031Db.Scalar("SELECT Type FROM TTtblAbsent WHERE TeacherID = @t AND AbsentDate = '2031-01-06' AND AbsentType = 'AB'", ("@t", d.Teacher)));
+        Assert.Equal("P2", Site.Scalar("SELECT Type FROM TTtblAbsent WHERE TeacherID = @t AND AbsentDate = '2031-01-06' AND AbsentType = 'AB'", ("@t", d.Teacher)));
         site.Set("txtSubstituteDate", Monday).Click("btnGenerate");
-        Assert.NotNull(Part031Db.Scalar("SELECT TeacherID FROM TTtblSubstitute WHERE AbsentTeacherID = @t AND SubDate = '2031-01-06' AND Period = 2 AND ClassID = @c",
+        Assert.NotNull(Site.Scalar("SELECT TeacherID FROM TTtblSubstitute WHERE AbsentTeacherID = @t AND SubDate = '2031-01-06' AND Period = 2 AND ClassID = @c",
             ("@t", d.Teacher), ("@c", d.Class)));
         Assert.Contains(d.ClassCode, site.Html);
         site.Click("btnPrint");
@@ -511,8 +490,8 @@ public class Part031VacateTests
                  "SELECT TeacherID, ClassID, SectionID, SubjectID, 'Thu', 3, ID, GroupID FROM TTtblTeacherDistribution WHERE GroupID = @g", ("@g", group));
         var site = Site.SignIn().Get("/TimeTable/Vacate.aspx").Pick("RbtnTeacherTimeTable").Set("DwnTeacher", d.Teacher.ToString()).Click("BtnDelete");
         Assert.Contains("Time Table Deleted Successfully", site.Html);
-        Assert.Equal(0, Part031Db.Count("SELECT COUNT(*) FROM TTtblAllocation WHERE TeacherID = @t", ("@t", d.Teacher)));
-        Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTtblTeacherDistribution WHERE TeacherID = @t", ("@t", d.Teacher)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM TTtblAllocation WHERE TeacherID = @t", ("@t", d.Teacher)));
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTtblTeacherDistribution WHERE TeacherID = @t", ("@t", d.Teacher)));
     }
 
     [Fact]
@@ -524,6 +503,6 @@ public class Part031VacateTests
                  "SELECT TeacherID, ClassID, SectionID, SubjectID, 'Fri', 1, ID, GroupID FROM TTtblTeacherDistribution WHERE GroupID = @g", ("@g", group));
         var site = Site.SignIn().Get("/TimeTable/Vacate.aspx").Pick("RbtnClassTimeTable").Click("BtnDelete");
         Assert.Contains("Select Class", site.Html);
-        Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM TTtblAllocation WHERE GroupID = @g", ("@g", group)));
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTtblAllocation WHERE GroupID = @g", ("@g", group)));
     }
 }

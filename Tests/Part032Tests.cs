@@ -13,7 +13,7 @@ sealed class Part032Group : IDisposable
 
     public Part032Group()
     {
-        ID = Part031Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('FeedBackGroup', 'P032', @n)", ("@n", Name));
+        ID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('FeedBackGroup', 'P032', @n)", ("@n", Name));
     }
 
     public void Dispose()
@@ -35,15 +35,15 @@ public class Part032FeedbackQuestionTests
         site.Click("btnAddNew").Set("ddlGroup", group.ID.ToString()).Set("txtQuestion", question)
             .Set("txtOpt1", "Very clear").Set("txtOpt2", "Clear").Set("txtOrder", "1").Click("btnSave");
         Assert.Contains("Record Saved Successfully", site.Html);
-        Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM mstFeedbackQuestion WHERE GroupID = @g AND FeedbackQuestion = @q AND QuestionType = 'R' AND Option1 = 'Very clear' AND QuesOrder = 1",
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstFeedbackQuestion WHERE GroupID = @g AND FeedbackQuestion = @q AND QuestionType = 'R' AND Option1 = 'Very clear' AND QuesOrder = 1",
             ("@g", group.ID), ("@q", question)));
-        long id = Part031Db.Count("SELECT ID FROM mstFeedbackQuestion WHERE GroupID = @g", ("@g", group.ID));
+        long id = Site.Count("SELECT ID FROM mstFeedbackQuestion WHERE GroupID = @g", ("@g", group.ID));
 
         site.Event(Part031Db.RowLink(site.Html, question, "lnkEdit"));
         Assert.Contains("value=\"Update\"", site.Html);
         site.Pick("rbDesc").Click("btnSave");
         Assert.Contains("Record Updated Successfully", site.Html);
-        Assert.Equal("D", Part031Db.Scalar("SELECT QuestionType FROM mstFeedbackQuestion WHERE ID = @id", ("@id", id)));
+        Assert.Equal("D", Site.Scalar("SELECT QuestionType FROM mstFeedbackQuestion WHERE ID = @id", ("@id", id)));
 
         var row = Regex.Matches(site.Html, @"<tr\b.*?</tr>", RegexOptions.Singleline).Select(m => m.Value).First(r => r.Contains(question) && r.Contains("btnPrint"));
         site.Click(Regex.Match(row, "name=\"([^\"]*\\$btnPrint)\"").Groups[1].Value);
@@ -63,6 +63,6 @@ public class Part032FeedbackQuestionTests
         var site = Site.SignIn().Get("/Masters/Event.aspx").Click("btnAddNew").Set("ddlGroup", group.ID.ToString())
             .Set("txtQuestion", question).Click("btnSave");
         Assert.Contains("Record Already Exists !!", site.Html);
-        Assert.Equal(1, Part031Db.Count("SELECT COUNT(*) FROM mstFeedbackQuestion WHERE GroupID = @g", ("@g", group.ID)));
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstFeedbackQuestion WHERE GroupID = @g", ("@g", group.ID)));
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -10,43 +9,7 @@ namespace Tests;
 /// <summary>Database reads, page look-ups and the test data of 033_xStudent's tests.</summary>
 static class Part033Db
 {
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
-
-    /// <summary>The value of the option shown as text in the select whose id ends with the given id.</summary>
-    public static string Option(string html, string select, string text)
-    {
-        var list = Regex.Match(html, "<select[^>]*id=\"(?:[^\"]*_)?" + select + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
-        var value = Regex.Match(list, "value=\"([^\"]*)\">" + Regex.Escape(WebUtility.HtmlEncode(text)) + "<");
-        Assert.True(value.Success, text + " is not in " + select);
-        return WebUtility.HtmlDecode(value.Groups[1].Value);
-    }
-
-    /// <summary>The field name of the control (its name ending with the id) in the grid row that shows the text.</summary>
-    public static string RowField(string html, string text, string id)
-    {
-        int at = html.IndexOf(text, StringComparison.Ordinal);
-        Assert.True(at > 0, text + " is not on the page");
-        return Regex.Matches(html[..at], "name=\"([^\"]*\\$" + id + ")\"").Last().Groups[1].Value;
-    }
-
-    /// <summary>The field name of the control (its name ending with the id) that follows the text in its grid row.</summary>
-    public static string RowFieldAfter(string html, string text, string id)
-    {
-        int at = html.IndexOf(text, StringComparison.Ordinal);
-        Assert.True(at > 0, text + " is not on the page");
-        return Regex.Match(html[at..], "name=\"([^\"]*\\$" + id + ")\"").Groups[1].Value;
-    }
 
     /// <summary>The postback target of the link (its name ending with the id) in the grid row that shows the text.</summary>
     public static string RowLink(string html, string text, string id)
@@ -63,8 +26,8 @@ static class Part033Db
         string cls = Unique(tag + "C"), sec = Unique(tag + "S");
         Site.Sql("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", cls));
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', @s, @s)", ("@s", sec));
-        return (Count("SELECT ID FROM mstClass WHERE Class = @c", ("@c", cls)),
-                Count("SELECT ID FROM mstMasters WHERE FullName = @s", ("@s", sec)), cls, sec);
+        return (Site.Count("SELECT ID FROM mstClass WHERE Class = @c", ("@c", cls)),
+                Site.Count("SELECT ID FROM mstMasters WHERE FullName = @s", ("@s", sec)), cls, sec);
     }
 
     /// <summary>A current student of branch 1 in the class-section and year; returns its ID.</summary>
@@ -73,7 +36,7 @@ static class Part033Db
         Site.Sql("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, AdmissionDate, StudentName, FatherName, FMobileNo, AdmitClassID, AdmitSectionID, RollNo, Gender) " +
                  "VALUES (@fy, 1, @no, CURDATE(), @n, 'Father 033', '9000000033', @c, @s, @r, 'Male')",
             ("@fy", fy), ("@no", admissionNo), ("@n", name), ("@c", cls), ("@s", sec), ("@r", roll));
-        return Count("SELECT MAX(ID) FROM tblAdmission WHERE AdmissionNo = @no AND FY = @fy", ("@no", admissionNo), ("@fy", fy));
+        return Site.Count("SELECT MAX(ID) FROM tblAdmission WHERE AdmissionNo = @no AND FY = @fy", ("@no", admissionNo), ("@fy", fy));
     }
 
     public static void RemoveStudents(string admissionNo)
@@ -93,7 +56,7 @@ static class Part033Db
     public static Site SignIn(string fy)
     {
         var site = new Site().Get("/Login.aspx");
-        string id = Option(site.Html, "ddlFY", fy);
+        string id = Site.Option(site.Html, "ddlFY", fy);
         return site.Set("txtUName", "admin").Set("txtpwd", "admin123").Set("ddlFY", id).Pick("RbSchool").Click("btnLogin");
     }
 }
@@ -124,11 +87,11 @@ public class Part033AdmissionTests
             var site = Site.SignIn().Get("/Student/Admission.aspx");
             site.Set("txtAdmissionNo", no).Set("txtFirstName", "Asha").Set("txtLastName", last).Set("txtFatherName", "Ravi")
                 .Set("txtDateOfBirth", "05/03/2018").Set("txtFatherMobNo", "9000000331")
-                .Set("ddlClass", Part033Db.Option(site.Html, "ddlClass", className))
-                .Set("ddlSection", Part033Db.Option(site.Html, "ddlSection", sectionName))
-                .Set(Part033Db.RowField(site.Html, doc, "chkDocumentChild"), "on").Click("btnSave");
+                .Set("ddlClass", Site.Option(site.Html, "ddlClass", className))
+                .Set("ddlSection", Site.Option(site.Html, "ddlSection", sectionName))
+                .Set(Site.FieldBefore(site.Html, doc, "chkDocumentChild"), "on").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part033Db.Count("SELECT COUNT(*) FROM tblAdmission WHERE AdmissionNo = @no AND StudentName = @n AND AdmitClassID = @c " +
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE AdmissionNo = @no AND StudentName = @n AND AdmitClassID = @c " +
                 "AND AdmitSectionID = @s AND DOB = '2018-03-05' AND DOBinWords = 'Fifth March Two Thousand Eighteen' AND FY = '2025-2026'",
                 ("@no", no), ("@n", "Asha " + last), ("@c", cls), ("@s", sec)));
             site.Set("txtSearchAdmissionNo", no).Click("ImgSearch");
@@ -157,7 +120,7 @@ public class Part033AdmissionTests
             Assert.Equal("01/06/2017", site.Fields.First(f => f.Key.EndsWith("$txtDateOfBirth")).Value);
             site.Set("txtLastName", "New").Click("btnSave");
             Assert.Contains("Record Updated Successfully", site.Html);
-            Assert.Equal(1, Part033Db.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id AND StudentName = 'Bala New' AND AdmitClassID = @c", ("@id", id), ("@c", cls)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id AND StudentName = 'Bala New' AND AdmitClassID = @c", ("@id", id), ("@c", cls)));
             site.Click("btnPrintForm");
             Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
             Assert.Contains("Bala New", site.Html);
@@ -177,7 +140,7 @@ public class Part033AdmissionTests
         var site = Site.SignIn().Get("/Student/Admission.aspx");
         site.Set("txtAdmissionNo", no).Set("txtFirstName", "Wrong").Set("txtDateOfBirth", "31/31/2018").Click("btnSave");
         Assert.Contains("Please Check Date Format..!", site.Html);
-        Assert.Equal(0, Part033Db.Count("SELECT COUNT(*) FROM tblAdmission WHERE AdmissionNo = @no", ("@no", no)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE AdmissionNo = @no", ("@no", no)));
     }
 }
 
@@ -188,14 +151,14 @@ public class Part033StaffGatePassTests
     {
         string name = Part033Db.Unique("P033 Emp "), code = Part033Db.Unique("E");
         Site.Sql("INSERT INTO mstEmployee (EmpFullName, EmpCode) VALUES (@n, @c)", ("@n", name), ("@c", code));
-        long emp = Part033Db.Count("SELECT ID FROM mstEmployee WHERE EmpCode = @c", ("@c", code));
+        long emp = Site.Count("SELECT ID FROM mstEmployee WHERE EmpCode = @c", ("@c", code));
         try
         {
             var site = Site.SignIn().Get("/Staff/StaffGatePass.aspx").Click("btnAddnew");
             site.Set("ddlEmployeeName", emp.ToString()).Set("txtOutTime", "11:30").Set("txtReason", "Bank work")
                 .Set("txtAuthPerson", "Principal").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part033Db.Count("SELECT COUNT(*) FROM tblStudentGatePass WHERE AdmissionID = @e AND GPRCANType = 'EGATEPASS' " +
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblStudentGatePass WHERE AdmissionID = @e AND GPRCANType = 'EGATEPASS' " +
                 "AND Outtime = '11:30' AND Description = 'Bank work' AND AuthorizedPersonNActionTaken = 'Principal' AND Date = CURDATE()", ("@e", emp)));
             site.Set("txtSearchStudentName", code).Click("imgbtnSearch");
             Assert.Contains(name, site.Html);
@@ -227,12 +190,12 @@ public class Part033GroupAllocationTests
         try
         {
             var site = Site.SignIn().Get("/Student/GroupAllocation.aspx").Set("ddlBranch", "1").Event("ddlBranch");
-            site.Set("ddlClass", Part033Db.Option(site.Html, "ddlClass", className)).Event("ddlClass");
-            site.Set("ddlSection", Part033Db.Option(site.Html, "ddlSection", sectionName)).Event("ddlSection");
-            site.Set("ddlGroup", Part033Db.Option(site.Html, "ddlGroup", group)).Event("ddlGroup");
-            site.Set(Part033Db.RowField(site.Html, "Chitra 033", "chkIsOptional"), "on").Click("btnSave");
+            site.Set("ddlClass", Site.Option(site.Html, "ddlClass", className)).Event("ddlClass");
+            site.Set("ddlSection", Site.Option(site.Html, "ddlSection", sectionName)).Event("ddlSection");
+            site.Set("ddlGroup", Site.Option(site.Html, "ddlGroup", group)).Event("ddlGroup");
+            site.Set(Site.FieldBefore(site.Html, "Chitra 033", "chkIsOptional"), "on").Click("btnSave");
             Assert.Contains("Record Saved Successfully !!", site.Html);
-            Assert.Equal(1, Part033Db.Count("SELECT COUNT(*) FROM tblStudentGroup g JOIN mstMasters m ON m.ID = g.GroupID " +
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblStudentGroup g JOIN mstMasters m ON m.ID = g.GroupID " +
                 "WHERE g.AdmissionID = @a AND m.FullName = @g AND g.FY = '2025-2026' AND g.ClassID = @c", ("@a", student), ("@g", group), ("@c", cls)));
         }
         finally
@@ -267,8 +230,8 @@ public class Part033StudentAttendanceTests
     static Site ClassShown(string className, string sectionName)
     {
         var site = Site.SignIn().Get("/Student/StudentAttendance.aspx");
-        site.Set("ddlClass", Part033Db.Option(site.Html, "ddlClass", className)).Event("ddlClass");
-        return site.Set("ddlSection", Part033Db.Option(site.Html, "ddlSection", sectionName)).Event("ddlSection").Click("ImgSearch");
+        site.Set("ddlClass", Site.Option(site.Html, "ddlClass", className)).Event("ddlClass");
+        return site.Set("ddlSection", Site.Option(site.Html, "ddlSection", sectionName)).Event("ddlSection").Click("ImgSearch");
     }
 
     [Fact]
@@ -281,10 +244,10 @@ public class Part033StudentAttendanceTests
         {
             var site = ClassShown(className, sectionName);
             Assert.Contains("Deepa 033", site.Html);
-            site.Set(Part033Db.RowFieldAfter(site.Html, "Deepa 033", "txt1"), "A").Click("btnSave");
+            site.Set(Site.FieldAfter(site.Html, "Deepa 033", "txt1"), "A").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             string day = DateTime.Now.Day.ToString();
-            Assert.Equal(1, Part033Db.Count("SELECT COUNT(*) FROM tblStudentAttendance WHERE AdmissionID = @a AND FY = '2025-2026' " +
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblStudentAttendance WHERE AdmissionID = @a AND FY = '2025-2026' " +
                 "AND MonthID = @m AND `" + day + "` = 'A'", ("@a", student), ("@m", DateTime.Now.Month)));
         }
         finally
@@ -304,7 +267,7 @@ public class Part033StudentAttendanceTests
         {
             var site = ClassShown(className, sectionName).Set("txtAttendance", "").Click("btnSave");
             Assert.Contains("Please Enter Total Working Days.", site.Html);
-            Assert.Equal(0, Part033Db.Count("SELECT COUNT(*) FROM tblStudentAttendance WHERE AdmissionID = @a", ("@a", student)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblStudentAttendance WHERE AdmissionID = @a", ("@a", student)));
         }
         finally
         {
@@ -329,8 +292,8 @@ public class Part033StudentLeavingTests
             Assert.Equal(className, site.Fields.First(f => f.Key.EndsWith("$txtStudyingClass")).Value);
             site.Set("txtTCCharge", "50").Set("txtConduct", "Good").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part033Db.Count("SELECT COUNT(*) FROM tblStudentLeaving WHERE AdmissionID = @a AND TCCharge = 50 AND Conduct = 'Good' AND Cancel = FALSE", ("@a", student)));
-            Assert.Equal(1, Part033Db.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @a AND Leaving = TRUE", ("@a", student)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblStudentLeaving WHERE AdmissionID = @a AND TCCharge = 50 AND Conduct = 'Good' AND Cancel = FALSE", ("@a", student)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @a AND Leaving = TRUE", ("@a", student)));
         }
         finally
         {
@@ -357,19 +320,19 @@ public class Part033PromotionTests
     static void Promote(string page, string className, string sectionName, string feeGroup, string student, bool tick)
     {
         var site = Part033Db.SignIn(Last).Get(page).Set("ddlFromBranch", "1").Event("ddlFromBranch");
-        site.Set("ddlFromClass", Part033Db.Option(site.Html, "ddlFromClass", className)).Event("ddlFromClass");
-        site.Set("ddlFromSec", Part033Db.Option(site.Html, "ddlFromSec", sectionName)).Event("ddlFromSec");
-        site.Set("ddlToClass", Part033Db.Option(site.Html, "ddlToClass", className)).Event("ddlToClass");
-        site.Set("ddlToSec", Part033Db.Option(site.Html, "ddlToSec", sectionName));
-        site.Set("ddlToFee", Part033Db.Option(site.Html, "ddlToFee", feeGroup)).Event("ddlToFee");
-        if (tick) site.Set(Part033Db.RowField(site.Html, student, "chkChildTo"), "on");
+        site.Set("ddlFromClass", Site.Option(site.Html, "ddlFromClass", className)).Event("ddlFromClass");
+        site.Set("ddlFromSec", Site.Option(site.Html, "ddlFromSec", sectionName)).Event("ddlFromSec");
+        site.Set("ddlToClass", Site.Option(site.Html, "ddlToClass", className)).Event("ddlToClass");
+        site.Set("ddlToSec", Site.Option(site.Html, "ddlToSec", sectionName));
+        site.Set("ddlToFee", Site.Option(site.Html, "ddlToFee", feeGroup)).Event("ddlToFee");
+        if (tick) site.Set(Site.FieldBefore(site.Html, student, "chkChildTo"), "on");
         site.Click("btnPromote");
         Assert.Equal(tick, !site.Html.Contains("Atleast one Student must be selected"));
     }
 
     static void WithYearAndStudent(Action<string, string, string, string, string> test)
     {
-        bool added = Part033Db.Count("SELECT COUNT(*) FROM mstFinancialYear WHERE FY = @fy", ("@fy", Last)) == 0;
+        bool added = Site.Count("SELECT COUNT(*) FROM mstFinancialYear WHERE FY = @fy", ("@fy", Last)) == 0;
         if (added) Site.Sql("INSERT INTO mstFinancialYear (FY) VALUES (@fy)", ("@fy", Last));
         var (cls, sec, className, sectionName) = Part033Db.ClassSection("P033P");
         string no = Part033Db.Unique("P033P"), fee = Part033Db.Unique("P033 Fee ");
@@ -394,7 +357,7 @@ public class Part033PromotionTests
         WithYearAndStudent((no, className, sectionName, fee, student) =>
         {
             Promote("/Student/StudentPermosition.aspx", className, sectionName, fee, student, true);
-            Assert.Equal(1, Part033Db.Count("SELECT COUNT(*) FROM tblAdmission a JOIN mstMasters m ON m.ID = a.FeeGroupID " +
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblAdmission a JOIN mstMasters m ON m.ID = a.FeeGroupID " +
                 "WHERE a.AdmissionNo = @no AND a.FY = @fy AND m.FullName = @f AND a.AdmissionType = 'Old'", ("@no", no), ("@fy", Next), ("@f", fee)));
         });
     }
@@ -405,7 +368,7 @@ public class Part033PromotionTests
         WithYearAndStudent((no, className, sectionName, fee, student) =>
         {
             Promote("/Student/StudentPermosition.aspx", className, sectionName, fee, student, false);
-            Assert.Equal(0, Part033Db.Count("SELECT COUNT(*) FROM tblAdmission WHERE AdmissionNo = @no AND FY = @fy", ("@no", no), ("@fy", Next)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE AdmissionNo = @no AND FY = @fy", ("@no", no), ("@fy", Next)));
         });
     }
 
@@ -415,7 +378,7 @@ public class Part033PromotionTests
         WithYearAndStudent((no, className, sectionName, fee, student) =>
         {
             Promote("/Student/CopyDefaulterAmount.aspx", className, sectionName, fee, student, true);
-            Assert.Equal(1, Part033Db.Count("SELECT COUNT(*) FROM tblAdmission WHERE AdmissionNo = @no AND FY = @fy", ("@no", no), ("@fy", Next)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE AdmissionNo = @no AND FY = @fy", ("@no", no), ("@fy", Next)));
         });
     }
 }

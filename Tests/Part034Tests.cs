@@ -1,5 +1,4 @@
 using System;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -7,15 +6,6 @@ namespace Tests;
 /// <summary>Test data of 034_part's tests (Reports/Account/AccountReportWizard.aspx, the account reports page).</summary>
 static class Part034Db
 {
-    public static long Insert(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql + "; SELECT LAST_INSERT_ID()", con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return Convert.ToInt64(cmd.ExecuteScalar());
-    }
-
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
 }
 
@@ -25,9 +15,9 @@ public class Part034AccountReportWizardTests
     public void PaymentListShowsTheYearsPaymentsOfTheDates()
     {
         string inJuly = Part034Db.Unique("P034 July"), inAugust = Part034Db.Unique("P034 August"), receipt = Part034Db.Unique("P034 Receipt");
-        long a = Part034Db.Insert("INSERT INTO tblVoucher (FY, Type, VoucherNo, Voucherdate, Amountgivento, Amount, Paymentmode) VALUES ('2025-2026', 'P', 1, '2025-07-10', @n, 777, 'Cash')", ("@n", inJuly));
-        long b = Part034Db.Insert("INSERT INTO tblVoucher (FY, Type, VoucherNo, Voucherdate, Amountgivento, Amount, Paymentmode) VALUES ('2025-2026', 'P', 2, '2025-08-10', @n, 888, 'Cash')", ("@n", inAugust));
-        long c = Part034Db.Insert("INSERT INTO tblVoucher (FY, Type, VoucherNo, Voucherdate, Amountgivento, Amount, Paymentmode) VALUES ('2025-2026', 'R', 1, '2025-07-11', @n, 999, 'Cash')", ("@n", receipt));
+        long a = Site.Insert("INSERT INTO tblVoucher (FY, Type, VoucherNo, Voucherdate, Amountgivento, Amount, Paymentmode) VALUES ('2025-2026', 'P', 1, '2025-07-10', @n, 777, 'Cash')", ("@n", inJuly));
+        long b = Site.Insert("INSERT INTO tblVoucher (FY, Type, VoucherNo, Voucherdate, Amountgivento, Amount, Paymentmode) VALUES ('2025-2026', 'P', 2, '2025-08-10', @n, 888, 'Cash')", ("@n", inAugust));
+        long c = Site.Insert("INSERT INTO tblVoucher (FY, Type, VoucherNo, Voucherdate, Amountgivento, Amount, Paymentmode) VALUES ('2025-2026', 'R', 1, '2025-07-11', @n, 999, 'Cash')", ("@n", receipt));
         try
         {
             var site = Site.SignIn();
@@ -49,7 +39,7 @@ public class Part034AccountReportWizardTests
     public void AUserWithoutRightsIsRefusedThePage()
     {
         string user = Part034Db.Unique("p034acc").Replace(" ", "");
-        long id = Part034Db.Insert("INSERT INTO mstUser (EmpID, UserName, Password, UserType, Active) VALUES (0, @u, 'p034pw', 'User', TRUE)", ("@u", user));
+        long id = Site.Insert("INSERT INTO mstUser (EmpID, UserName, Password, UserType, Active) VALUES (0, @u, 'p034pw', 'User', TRUE)", ("@u", user));
         Site.Sql("INSERT INTO mstModulePermission (UserID, FrontDesk) VALUES (@id, TRUE)", ("@id", id));
         try
         {

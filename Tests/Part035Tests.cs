@@ -1,77 +1,23 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
-using System.Reflection;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
 
-/// <summary>Database reads, test students and file posts for 035_part's tests.</summary>
+/// <summary>Unique names and codes, form names and a picture for 035_part's tests.</summary>
 static class Part035Db
 {
     public const string FY = "2025-2026";
-
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-
-    public static string Text(string sql, params (string, object)[] values) => Convert.ToString(Scalar(sql, values));
 
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
 
     public static string Code() => "P35" + Guid.NewGuid().ToString("N")[..7].ToUpperInvariant();
 
-    /// <summary>Inserts a row and returns its ID.</summary>
-    public static long Insert(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        cmd.ExecuteNonQuery();
-        return cmd.LastInsertedId;
-    }
-
     /// <summary>The whole name of the first form field of the page whose name ends with "$id" (check boxes too).</summary>
     public static string NameOf(Site site, string id) =>
         Regex.Matches(site.Html, @"name=""((?:[^""]*\$)?" + Regex.Escape(id) + @")""").Select(m => m.Groups[1].Value).First();
-
-    /// <summary>Posts the page's form as a browser posts a form holding file inputs (multipart), as the click of the
-    /// named button, with the given files (field id, file name, bytes; an empty file name posts an empty file input).</summary>
-    public static Site PostFiles(Site site, string button, params (string field, string fileName, byte[] content)[] files)
-    {
-        var flags = BindingFlags.NonPublic | BindingFlags.Instance;
-        var http = (HttpClient)typeof(Site).GetField("http", flags)!.GetValue(site)!;
-        string page = (string)typeof(Site).GetField("page", flags)!.GetValue(site)!;
-        var form = new MultipartFormDataContent();
-        foreach (var f in site.Fields) form.Add(new StringContent(f.Value), f.Key);
-        string buttonName = Regex.Matches(site.Html, @"name=""([^""]*)""").Select(m => m.Groups[1].Value)
-            .First(n => n == button || n.EndsWith("$" + button));
-        form.Add(new StringContent("x"), buttonName);
-        foreach (var (field, fileName, content) in files)
-        {
-            var part = new ByteArrayContent(content);
-            part.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(fileName == "" ? "application/octet-stream" : "image/png");
-            // a browser sends an empty file input as a part whose file name is ""
-            part.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data")
-                { Name = "\"" + NameOf(site, field) + "\"", FileName = "\"" + fileName + "\"" };
-            form.Add(part);
-        }
-        var response = http.PostAsync(page, form).Result;
-        site.Status = response.StatusCode;
-        site.Html = response.Content.ReadAsStringAsync().Result;
-        return site;
-    }
 
     /// <summary>A 1x1 PNG picture.</summary>
     public static readonly byte[] Png = Convert.FromBase64String(
@@ -91,10 +37,10 @@ sealed class Part035Student : IDisposable
         SectionName = Part035Db.Unique("P35 Sec");
         AdmissionNo = Part035Db.Code();
         Name = Part035Db.Unique("Ravi Kumar");
-        ClassID = Part035Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", ClassName));
-        SectionID = Part035Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P35', @s)", ("@s", SectionName));
-        StreamID = Part035Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Stream', 'P35', @s)", ("@s", Part035Db.Unique("P35 Stream")));
-        ID = Part035Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, AdmissionDate, StudentName, FatherName, FMobileNo, AdmitClassID, AdmitSectionID, StreamID, RollNo, DOB) " +
+        ClassID = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", ClassName));
+        SectionID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P35', @s)", ("@s", SectionName));
+        StreamID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Stream', 'P35', @s)", ("@s", Part035Db.Unique("P35 Stream")));
+        ID = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, AdmissionDate, StudentName, FatherName, FMobileNo, AdmitClassID, AdmitSectionID, StreamID, RollNo, DOB) " +
                               "VALUES (@fy, 1, @no, '2025-04-01', @n, 'Mohan Kumar', @m, @c, @s, @st, 1, '2015-06-05')",
             ("@fy", Part035Db.FY), ("@no", AdmissionNo), ("@n", Name), ("@m", fatherMobile), ("@c", ClassID), ("@s", SectionID), ("@st", StreamID));
     }
@@ -161,7 +107,7 @@ public class Part035DriverConductorTests
                 .Set("txtDob", "05/06/1985").Set("txtValidity", "31/12/2030").Pick("rbPdriver").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(name, site.Html);
-            Assert.Equal(1, Part035Db.Count("SELECT COUNT(*) FROM mstDriver WHERE EmpName = @n AND DriverType = 'P' AND Designation = 'D' AND DOB = '1985-06-05' AND Validity = '2030-12-31' AND LicenceNo = 'DL-35-001'", ("@n", name)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstDriver WHERE EmpName = @n AND DriverType = 'P' AND Designation = 'D' AND DOB = '1985-06-05' AND Validity = '2030-12-31' AND LicenceNo = 'DL-35-001'", ("@n", name)));
         }
         finally { Site.Sql("DELETE FROM mstDriver WHERE EmpName = @n", ("@n", name)); }
     }
@@ -187,7 +133,7 @@ public class Part035VehicleTests
                 .Set("txtName", "P35 Owner").Set("txtInsuranceTo", "31/03/2027").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(regn, site.Html);
-            Assert.Equal(1, Part035Db.Count("SELECT COUNT(*) FROM mstVehicle WHERE RegnNo = @r AND VehicleType = 'SV' AND SeatingCapacity = 42 AND RegnDate = '2024-04-01' AND InsuranceTo = '2027-03-31'", ("@r", regn)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstVehicle WHERE RegnNo = @r AND VehicleType = 'SV' AND SeatingCapacity = 42 AND RegnDate = '2024-04-01' AND InsuranceTo = '2027-03-31'", ("@r", regn)));
         }
         finally { Site.Sql("DELETE FROM mstVehicle WHERE RegnNo = @r", ("@r", regn)); }
     }
@@ -202,7 +148,7 @@ public class Part035VehicleTests
             var site = Site.SignIn().Get("/DriverCond/Vehicle.aspx").Click("btnAddNew");
             site.Set("txtRegnNo", regn).Set("txtSeatingCapacity", "30").Click("btnSave");
             Assert.Contains("Record Not Saved..!", site.Html);
-            Assert.Equal(1, Part035Db.Count("SELECT COUNT(*) FROM mstVehicle WHERE RegnNo = @r", ("@r", regn)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstVehicle WHERE RegnNo = @r", ("@r", regn)));
         }
         finally { Site.Sql("DELETE FROM mstVehicle WHERE RegnNo = @r", ("@r", regn)); }
     }
@@ -214,7 +160,7 @@ public class Part035RouteStaffTests
     public void NewRouteGetsItsDriverAndIsListed()
     {
         string route = Part035Db.Unique("P35 Route"), driver = Part035Db.Unique("P35 Bus Driver");
-        long driverId = Part035Db.Insert("INSERT INTO mstDriver (EmpName, DriverType, Designation) VALUES (@d, 'S', 'D')", ("@d", driver));
+        long driverId = Site.Insert("INSERT INTO mstDriver (EmpName, DriverType, Designation) VALUES (@d, 'S', 'D')", ("@d", driver));
         try
         {
             var site = Site.SignIn().Get("/Student/AssignRoute.aspx").Click("btnAddNew");
@@ -222,7 +168,7 @@ public class Part035RouteStaffTests
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(route, site.Html);
             Assert.Contains(driver, site.Html);
-            Assert.Equal(1, Part035Db.Count("SELECT COUNT(*) FROM mstRouteStaff rs JOIN mstMasters r ON r.ID = rs.RouteID WHERE r.TableName = 'Route' AND r.FullName = @r AND r.ShortName = 'PICK' AND rs.DID = @d AND rs.FY = @fy AND rs.RouteStaff = @d2",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstRouteStaff rs JOIN mstMasters r ON r.ID = rs.RouteID WHERE r.TableName = 'Route' AND r.FullName = @r AND r.ShortName = 'PICK' AND rs.DID = @d AND rs.FY = @fy AND rs.RouteStaff = @d2",
                 ("@r", route), ("@d", driverId), ("@fy", Part035Db.FY), ("@d2", driver)));
         }
         finally
@@ -237,10 +183,10 @@ public class Part035RouteStaffTests
     public void RouteWithoutANameIsRefused()
     {
         var site = Site.SignIn().Get("/Student/AssignRoute.aspx").Click("btnAddNew");
-        long before = Part035Db.Count("SELECT COUNT(*) FROM mstRouteStaff");
+        long before = Site.Count("SELECT COUNT(*) FROM mstRouteStaff");
         site.Set("routeid", "").Click("btnSave");
         Assert.Contains("Record Not Saved !!", site.Html);
-        Assert.Equal(before, Part035Db.Count("SELECT COUNT(*) FROM mstRouteStaff"));
+        Assert.Equal(before, Site.Count("SELECT COUNT(*) FROM mstRouteStaff"));
     }
 }
 
@@ -254,8 +200,8 @@ sealed class Part035Route : IDisposable
     {
         RouteName = Part035Db.Unique("P35 Route");
         StandName = Part035Db.Unique("P35 Stop");
-        RouteID = Part035Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Route', 'PICK', @r)", ("@r", RouteName));
-        StandID = Part035Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Busstop', 'P35', @s)", ("@s", StandName));
+        RouteID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Route', 'PICK', @r)", ("@r", RouteName));
+        StandID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Busstop', 'P35', @s)", ("@s", StandName));
         Site.Sql("INSERT INTO mstRouteDetails (FY, RouteID, StandID, ArrivalTime) VALUES (@fy, @r, @s, '07:35')", ("@fy", Part035Db.FY), ("@r", RouteID), ("@s", StandID));
     }
 
@@ -288,7 +234,7 @@ public class Part035TransportStudentTests
         site.Set(Part035Db.NameOf(site, "chkMonthChild"), "on").Click("btnSave");
         Assert.Contains("Record Saved Successfully", site.Html);
         Assert.Contains(route.StandName, site.Html);
-        Assert.Equal(1, Part035Db.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id AND Transportmode = 'School' AND TransportType = 'BOTH' AND PickRouteID = @r AND PickStandID = @s AND RouteID = @r AND TransportMonthID = '4'",
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id AND Transportmode = 'School' AND TransportType = 'BOTH' AND PickRouteID = @r AND PickStandID = @s AND RouteID = @r AND TransportMonthID = '4'",
             ("@id", student.ID), ("@r", route.RouteID), ("@s", route.StandID)));
     }
 
@@ -299,7 +245,7 @@ public class Part035TransportStudentTests
         using var route = new Part035Route();
         var site = OpenForStudent(student, route).Click("btnSave");
         Assert.Contains("Atleast one Month must be selected", site.Html);
-        Assert.Equal(0, Part035Db.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id AND Transportmode IS NOT NULL", ("@id", student.ID)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id AND Transportmode IS NOT NULL", ("@id", student.ID)));
     }
 }
 
@@ -325,9 +271,9 @@ public class Part035TransportAttendanceTests
         site.Set("txt1", "A").Click("btnSave");
         Assert.Contains("Record Saved Successfully", site.Html);
         string day = DateTime.Now.Day.ToString();
-        Assert.Equal("A", Part035Db.Text($"SELECT `{day}` FROM tblTransportAttendance WHERE AdmissionID = @id AND RouteID = @r AND MonthID = MONTH(CURDATE()) AND FY = @fy",
+        Assert.Equal("A", Site.Text($"SELECT `{day}` FROM tblTransportAttendance WHERE AdmissionID = @id AND RouteID = @r AND MonthID = MONTH(CURDATE()) AND FY = @fy",
             ("@id", student.ID), ("@r", route.RouteID), ("@fy", Part035Db.FY)));
-        Assert.Equal(1, Part035Db.Count("SELECT Absent FROM tblTransportAttendance WHERE AdmissionID = @id", ("@id", student.ID)));
+        Assert.Equal(1, Site.Count("SELECT Absent FROM tblTransportAttendance WHERE AdmissionID = @id", ("@id", student.ID)));
         site.Click("btnPrint");
         Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
         Assert.Contains(student.Name, site.Html);
@@ -357,7 +303,7 @@ public class Part035EnquiryTests
                 .Set("txtDescription", "Asked about fees").Set("txtAddress", "Sector 35").Click("btnSave");
             Assert.Contains("Record Saved Sucessfully", site.Html);
             Assert.Contains(by, site.Html);
-            Assert.Equal(1, Part035Db.Count("SELECT COUNT(*) FROM tblEnquiry WHERE EnquiryBy = @b AND Date = CURDATE() AND FY = @fy AND Subject = 'Admission in class 5'", ("@b", by), ("@fy", Part035Db.FY)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblEnquiry WHERE EnquiryBy = @b AND Date = CURDATE() AND FY = @fy AND Subject = 'Admission in class 5'", ("@b", by), ("@fy", Part035Db.FY)));
         }
         finally { Site.Sql("DELETE FROM tblEnquiry WHERE EnquiryBy = @b", ("@b", by)); }
     }
@@ -382,7 +328,7 @@ public class Part035GatePassTests
         Assert.Contains(student.Name, site.Html);
         site.Set("txtreceiverPerson", "Mohan Kumar").Set("txtReceiverMobileNo", "9811135003").Set("txtReason", "Fever").Click("btnSave");
         Assert.Contains("Record Saved Sucessfully", site.Html);
-        Assert.Equal(1, Part035Db.Count("SELECT COUNT(*) FROM tblStudentGatePass WHERE AdmissionID = @id AND GPRCANType = 'SGATEPASS' AND Date = CURDATE() AND PersonName = 'Mohan Kumar' AND MobileNo = '9811135003' AND Description = 'Fever' AND FY = @fy",
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblStudentGatePass WHERE AdmissionID = @id AND GPRCANType = 'SGATEPASS' AND Date = CURDATE() AND PersonName = 'Mohan Kumar' AND MobileNo = '9811135003' AND Description = 'Fever' AND FY = @fy",
             ("@id", student.ID), ("@fy", Part035Db.FY)));
         site.Click("btnPrint");
         Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
@@ -411,7 +357,7 @@ public class Part035AlumniTests
         site.Set("txtMob", "9811135004").Set("txtQualification", "B.Tech").Set("txtCompanyName", "P35 Works").Set("txtDesignation", "Engineer").Click("btnSave");
         Assert.Contains("Saved Successfully", site.Html);
         Assert.Contains("P35 Works", site.Html);
-        Assert.Equal(1, Part035Db.Count("SELECT COUNT(*) FROM mstAlumini WHERE AdmissionID = @id AND MobileNo = '9811135004' AND Qualification = 'B.Tech' AND CompanyName = 'P35 Works'", ("@id", student.ID)));
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstAlumini WHERE AdmissionID = @id AND MobileNo = '9811135004' AND Qualification = 'B.Tech' AND CompanyName = 'P35 Works'", ("@id", student.ID)));
     }
 
     [Fact]
@@ -433,9 +379,9 @@ public class Part035AlumniRegistrationTests
         var site = new Site().Get("/Admission.aspx").Set("txtAdmissionNo", student.AdmissionNo).Click("btnAddmissionSearch");
         Assert.Contains("Mohan Kumar", site.Html);
         site.Set("txtMob", "9811135005").Set("txtCompanyName", "P35 Labs").Set("txtSpecialization", "Chemistry");
-        Part035Db.PostFiles(site, "btnSave", ("file_upload", "", Array.Empty<byte>()));
+        site.Upload("file_upload", "", Array.Empty<byte>(), "btnSave");
         Assert.Contains("Save Sucessful", site.Html);
-        Assert.Equal(1, Part035Db.Count("SELECT COUNT(*) FROM mstAlumini WHERE AdmissionID = @id AND MobileNo = '9811135005' AND CompanyName = 'P35 Labs' AND Specialization = 'Chemistry'", ("@id", student.ID)));
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstAlumini WHERE AdmissionID = @id AND MobileNo = '9811135005' AND CompanyName = 'P35 Labs' AND Specialization = 'Chemistry'", ("@id", student.ID)));
     }
 
     [Fact]
@@ -464,7 +410,7 @@ public class Part035PTMAttendanceTests
         student.AlsoRemove("DELETE FROM tblPTM WHERE AdmissionID = @id");
         var site = OpenClass(student).Set("txt1", "A").Set("TRemarks", "Please call").Click("btnSave");
         Assert.Contains("Record Saved Sucessfully", site.Html);
-        Assert.Equal(1, Part035Db.Count("SELECT COUNT(*) FROM tblPTM WHERE AdmissionID = @id AND PtmDate = CURDATE() AND Attendance = 'A' AND TeacherRemarks = 'Please call' AND FY = @fy",
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblPTM WHERE AdmissionID = @id AND PtmDate = CURDATE() AND Attendance = 'A' AND TeacherRemarks = 'Please call' AND FY = @fy",
             ("@id", student.ID), ("@fy", Part035Db.FY)));
         site.Click("btnPrint");
         Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
@@ -500,8 +446,8 @@ public class Part035StudentRevertTests
         var site = OpenToClass(student);
         site.Set(Part035Db.NameOf(site, "chkChildTo"), "on").Click("btnRevert");
         Assert.Contains("1 STUDENT/S REVERTED SUCCESSFULLY", site.Html);
-        Assert.Equal(0, Part035Db.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
-        Assert.Equal(1, Part035Db.Count("SELECT COUNT(*) FROM tblAdmission WHERE AdmissionNo = @no AND FY = '2024-2025'", ("@no", student.AdmissionNo)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE AdmissionNo = @no AND FY = '2024-2025'", ("@no", student.AdmissionNo)));
     }
 
     [Fact]
@@ -510,7 +456,7 @@ public class Part035StudentRevertTests
         using var student = new Part035Student();
         var site = OpenToClass(student).Click("btnRevert");
         Assert.Contains("Atleast one Student must be selected", site.Html);
-        Assert.Equal(1, Part035Db.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
     }
 }
 
@@ -521,9 +467,9 @@ public class Part035UploadPicTests
     {
         using var student = new Part035Student();
         var site = Site.SignIn().Get("/Student/UploadPic.aspx");
-        Part035Db.PostFiles(site, "btnUpload", ("FileUpload1", student.AdmissionNo + ".png", Part035Db.Png));
+        site.Upload("FileUpload1", student.AdmissionNo + ".png", Part035Db.Png, "btnUpload");
         Assert.Contains("Student Images Uploaded Successfully", site.Html);
-        string path = Part035Db.Text("SELECT SPhotoURl FROM tblAdmission WHERE ID = @id", ("@id", student.ID));
+        string path = Site.Text("SELECT SPhotoURl FROM tblAdmission WHERE ID = @id", ("@id", student.ID));
         Assert.StartsWith("uploads/", path);
         Assert.EndsWith(student.AdmissionNo + ".png", path);
     }
@@ -533,9 +479,9 @@ public class Part035UploadPicTests
     {
         using var student = new Part035Student();
         var site = Site.SignIn().Get("/Student/UploadPic.aspx");
-        Part035Db.PostFiles(site, "btnUpload", ("FileUpload1", student.AdmissionNo + ".png", new byte[300 * 1024]));
+        site.Upload("FileUpload1", student.AdmissionNo + ".png", new byte[300 * 1024], "btnUpload");
         Assert.Contains("File size must not exceed 250 KB.", site.Html);
-        Assert.Equal(0, Part035Db.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id AND SPhotoURl IS NOT NULL", ("@id", student.ID)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id AND SPhotoURl IS NOT NULL", ("@id", student.ID)));
     }
 }
 
@@ -552,7 +498,7 @@ public class Part035UpdateDetailsTests
         Assert.Contains(student.Name, site.Html);
         site.Set("txtAction", "Mohan Lal Kumar").Click("btnUpdate");
         Assert.Contains("Record Update Successfully", site.Html);
-        Assert.Equal("Mohan Lal Kumar", Part035Db.Text("SELECT FatherName FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+        Assert.Equal("Mohan Lal Kumar", Site.Text("SELECT FatherName FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
     }
 
     [Fact]
@@ -577,9 +523,9 @@ public class Part035DepartmentTests
             site.Click("BtnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(name, site.Html);
-            Assert.Equal(5, Part035Db.Count("SELECT COUNT(*) FROM mstDepartmentWeek w JOIN mstMasters d ON d.ID = w.DeptID WHERE d.TableName = 'Department' AND d.ShortName = @c AND d.FullName = @n", ("@c", code), ("@n", name)));
-            Assert.Equal(3, Part035Db.Count("SELECT SUM(w.Sun + w.Mon + w.Tue + w.Wed + w.Thu + w.Fri + w.Sat) FROM mstDepartmentWeek w JOIN mstMasters d ON d.ID = w.DeptID WHERE d.ShortName = @c", ("@c", code)));
-            Assert.Equal(1, Part035Db.Count("SELECT w.Tue FROM mstDepartmentWeek w JOIN mstMasters d ON d.ID = w.DeptID WHERE d.ShortName = @c AND w.Week = 1", ("@c", code)));
+            Assert.Equal(5, Site.Count("SELECT COUNT(*) FROM mstDepartmentWeek w JOIN mstMasters d ON d.ID = w.DeptID WHERE d.TableName = 'Department' AND d.ShortName = @c AND d.FullName = @n", ("@c", code), ("@n", name)));
+            Assert.Equal(3, Site.Count("SELECT SUM(w.Sun + w.Mon + w.Tue + w.Wed + w.Thu + w.Fri + w.Sat) FROM mstDepartmentWeek w JOIN mstMasters d ON d.ID = w.DeptID WHERE d.ShortName = @c", ("@c", code)));
+            Assert.Equal(1, Site.Count("SELECT w.Tue FROM mstDepartmentWeek w JOIN mstMasters d ON d.ID = w.DeptID WHERE d.ShortName = @c AND w.Week = 1", ("@c", code)));
         }
         finally
         {
@@ -594,7 +540,7 @@ public class Part035DepartmentTests
         string name = Part035Db.Unique("P35 Dept");
         var site = Site.SignIn().Get("/Payroll/Department.aspx?Page=Payroll").Set("TxtDepartmentName", name).Click("BtnSave");
         Assert.Contains("Please Enter Code !!", site.Html);
-        Assert.Equal(0, Part035Db.Count("SELECT COUNT(*) FROM mstMasters WHERE FullName = @n", ("@n", name)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE FullName = @n", ("@n", name)));
     }
 }
 

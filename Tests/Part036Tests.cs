@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -8,26 +7,12 @@ namespace Tests;
 /// <summary>Database helpers and test data of the 036_part tests (the public online registration, OnlineReg.aspx).</summary>
 static class Part036Db
 {
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Insert(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
-
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpper();
-
-    /// <summary>The year the page registers in (the newest).</summary>
-    public static string Year() => Convert.ToString(Scalar("SELECT FY FROM mstFinancialYear ORDER BY FY DESC LIMIT 1"));
 
     /// <summary>A master row of the test's own (mstMasters): its ID.</summary>
     public static long Master(List<long> made, string table, string name)
     {
-        long id = Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES (@t, @n, @n)", ("@t", table), ("@n", name));
+        long id = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES (@t, @n, @n)", ("@t", table), ("@n", name));
         made.Add(id);
         return id;
     }
@@ -42,7 +27,7 @@ static class Part036Db
     /// <summary>The registration fee of branch 1 in the year: sets it, and gives back a way to put the old one back.</summary>
     public static Action Charge(string fy, int amount)
     {
-        object old = Scalar("SELECT RegistrationCharge FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", fy));
+        object old = Site.Scalar("SELECT RegistrationCharge FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", fy));
         Site.Sql("INSERT INTO mstBranchFYSetting (BranchID, FY, RegistrationCharge) VALUES (1, @fy, @a) ON DUPLICATE KEY UPDATE RegistrationCharge = @a",
             ("@fy", fy), ("@a", amount));
         return () =>
@@ -67,16 +52,16 @@ public class Part036OnlineRegistrationTests
     [Fact]
     public void RegistersTheStudentWithQualificationsAndSendsThemOnToPay()
     {
-        string fy = Part036Db.Year();
+        string fy = Site.NewestFinancialYear();
         var masters = new List<long>();
         string first = Part036Db.Unique("P036F"), name = first + " Rao";
         Part036Db.Salutes(masters);
         long group = Part036Db.Master(masters, "ClassGroup", Part036Db.Unique("P036 Group "));
         long stream = Part036Db.Master(masters, "Stream", Part036Db.Unique("P036 Stream "));
         long section = Part036Db.Master(masters, "Section", Part036Db.Unique("P036 Sec "));
-        long course = Part036Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID, ClassGroupID) VALUES (1, @c, 98, @g)", ("@c", Part036Db.Unique("P036 Course ")), ("@g", group));
-        long applied = Part036Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID, ClassGroupID) VALUES (1, @c, 99, @g)", ("@c", Part036Db.Unique("P036 Year ")), ("@g", group));
-        long board = Part036Db.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
+        long course = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID, ClassGroupID) VALUES (1, @c, 98, @g)", ("@c", Part036Db.Unique("P036 Course ")), ("@g", group));
+        long applied = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID, ClassGroupID) VALUES (1, @c, 99, @g)", ("@c", Part036Db.Unique("P036 Year ")), ("@g", group));
+        long board = Site.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
             "VALUES ('P036M', 'P036U', 'P036P', 'P036K', 'P036PK', '" + Site.Url + "/resultssuccess.aspx', 'Yes', 'ATOM')");
         Action restoreCharge = Part036Db.Charge(fy, 200);
         try
@@ -97,7 +82,7 @@ public class Part036OnlineRegistrationTests
                 .Set("txt10thPercentageCGPA", "9.2").Set("ddlAfter10th", "Diploma").Set("ddlResultStatus", "Appearing")
                 .Set("txtDiploma", "P036 Polytechnic").Set("txtAmountPay", "200").Click("btnpayFee");
 
-            var reg = Part036Db.Scalar("SELECT CONCAT_WS('|', r.ID, r.RegnNo) FROM tblRegistration r WHERE r.StudentName = @n AND r.FY = @fy AND r.BranchID = 1 " +
+            var reg = Site.Scalar("SELECT CONCAT_WS('|', r.ID, r.RegnNo) FROM tblRegistration r WHERE r.StudentName = @n AND r.FY = @fy AND r.BranchID = 1 " +
                 "AND r.DOB = '2008-03-14' AND r.Gender = 'Female' AND r.ClassID = @c AND r.ClasssID = @a AND r.StreamID = @s AND r.AdmitSectionID = @sec " +
                 "AND r.Address = 'P036 Present Street' AND r.PAddress = 'P036 Home Street' AND r.S10thSchool = 'P036 School' " +
                 "AND r.S10thYearOfPass = '2023' AND r.S10thMarkingScheme = 'CGPA' AND r.S10thPercentageCGPA = '9.2' AND r.Diploma = 'P036 Polytechnic' " +
@@ -110,7 +95,7 @@ public class Part036OnlineRegistrationTests
             // The registration fee is logged for the gateway and the applicant lands on the page that sends them to pay.
             Assert.Equal("/RegSuccess.aspx", site.Location);
             Assert.Contains("Your Registration No is : " + ids[1], site.Html);
-            Assert.Equal(200m, Convert.ToDecimal(Part036Db.Scalar("SELECT PayableAmount FROM tblOnlineRegLog WHERE RegID = @r AND Mihpayid LIKE @t AND MerchantId = 'P036M'",
+            Assert.Equal(200m, Convert.ToDecimal(Site.Scalar("SELECT PayableAmount FROM tblOnlineRegLog WHERE RegID = @r AND Mihpayid LIKE @t AND MerchantId = 'P036M'",
                 ("@r", ids[0]), ("@t", "REGNO_" + ids[0] + "_%"))));
 
             // The registration's receipt, as the page's print button asks the report viewer for it.
@@ -130,7 +115,7 @@ public class Part036OnlineRegistrationTests
     [Fact]
     public void RefusesAnAmountBelowTheRegistrationFee()
     {
-        string fy = Part036Db.Year();
+        string fy = Site.NewestFinancialYear();
         var masters = new List<long>();
         string first = Part036Db.Unique("P036L"), name = first + " Sen";
         Part036Db.Salutes(masters);
@@ -142,7 +127,7 @@ public class Part036OnlineRegistrationTests
                 .Set("txtContactNo", "9123400038").Set("txtAmountPay", "100").Click("btnpayFee");
             Assert.Contains("alert('Please Fill All the Mandatory Fileds')", site.Html);
             Assert.Contains("setFiledSet('1');", site.Html);
-            Assert.Equal(0L, Convert.ToInt64(Part036Db.Scalar("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", name))));
+            Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", name))));
         }
         finally
         {
@@ -157,7 +142,7 @@ public class Part036OnlineRegistrationTests
         var masters = new List<long>();
         Part036Db.Salutes(masters);
         long state = Part036Db.Master(masters, "State", Part036Db.Unique("P036 State "));
-        long city = Part036Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, StateID) VALUES ('City', 'P036', @n, @s)",
+        long city = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, StateID) VALUES ('City', 'P036', @n, @s)",
             ("@n", Part036Db.Unique("P036 City ")), ("@s", state));
         masters.Add(city);
         try

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -21,16 +20,16 @@ public sealed class Part037Data : IDisposable
 
     public Part037Data()
     {
-        ClassID = Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @n, 9990)", ("@n", ClassName));
-        SectionID = Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P37', @n)", ("@n", SectionName));
-        KindID = Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Assignment', 'P37', @n)", ("@n", KindName));
-        StudentID = Insert("INSERT INTO tblAdmission (FY, StudentName, AdmissionNo, AdmitClassID, AdmitSectionID, BranchID, TokenID) " +
+        ClassID = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @n, 9990)", ("@n", ClassName));
+        SectionID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P37', @n)", ("@n", SectionName));
+        KindID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Assignment', 'P37', @n)", ("@n", KindName));
+        StudentID = Site.Insert("INSERT INTO tblAdmission (FY, StudentName, AdmissionNo, AdmitClassID, AdmitSectionID, BranchID, TokenID) " +
                            "VALUES (@fy, @n, @no, @c, @s, 1, @t)",
             ("@fy", FY), ("@n", "P037 Student " + Tag), ("@no", "P37" + Tag), ("@c", ClassID), ("@s", SectionID), ("@t", "p037-token-" + Tag));
-        SubjectID = Insert("INSERT INTO mstExamSubject (SubjectName, OrderID) VALUES (@n, 9990)", ("@n", SubjectName));
-        Insert("INSERT INTO mstExamTeacherSubject (FY, BranchID, EmpID, ClassID, SectionID, SubjectID) VALUES (@fy, 1, 1, @c, @s, @sb)",
+        SubjectID = Site.Insert("INSERT INTO mstExamSubject (SubjectName, OrderID) VALUES (@n, 9990)", ("@n", SubjectName));
+        Site.Insert("INSERT INTO mstExamTeacherSubject (FY, BranchID, EmpID, ClassID, SectionID, SubjectID) VALUES (@fy, 1, 1, @c, @s, @sb)",
             ("@fy", FY), ("@c", ClassID), ("@s", SectionID), ("@sb", SubjectID));
-        TestID = Insert("INSERT INTO tblOnlineTestTitle (ExamTitle, ClassID, SectionID, SubjectID) VALUES (@n, @c, @s, @sb)",
+        TestID = Site.Insert("INSERT INTO tblOnlineTestTitle (ExamTitle, ClassID, SectionID, SubjectID) VALUES (@n, @c, @s, @sb)",
             ("@n", TestName), ("@c", ClassID), ("@s", SectionID), ("@sb", SubjectID));
     }
 
@@ -50,32 +49,6 @@ public sealed class Part037Data : IDisposable
         Site.Sql("DELETE FROM mstMasters WHERE ID IN (@s, @k)", ("@s", SectionID), ("@k", KindID));
         Site.Sql("DELETE FROM mstClass WHERE ID = @c", ("@c", ClassID));
     }
-
-    static MySqlConnection Open()
-    {
-        var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        return con;
-    }
-
-    public static long Insert(string sql, params (string, object)[] values)
-    {
-        using var con = Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        cmd.ExecuteNonQuery();
-        return cmd.LastInsertedId;
-    }
-
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
 
     /// <summary>The value of the list option showing the text.</summary>
     public static string Option(Site site, string text) =>
@@ -118,7 +91,7 @@ public class Part037AssignmentTests : IClassFixture<Part037Data>
         var site = NewAssignment(title, "Write one page").Click("btnSend");
 
         Assert.Contains("Record Saved Sucessfully.", site.Html);
-        Assert.Equal(1, Part037Data.Count(
+        Assert.Equal(1, Site.Count(
             "SELECT COUNT(*) FROM tblHomeWork WHERE ClassID = @c AND SectionID = @s AND Subject = @t AND Type = @k " +
             "AND HomeWork = 'Write one page' AND Mode = 'Online' AND MaxMarks = '25' AND Submissiondate = '2025-12-20' AND UserID = 1",
             ("@c", d.ClassID), ("@s", d.SectionID), ("@t", title), ("@k", d.KindName)));
@@ -132,7 +105,7 @@ public class Part037AssignmentTests : IClassFixture<Part037Data>
         var site = NewAssignment(title, "").Click("btnSend");
 
         Assert.Contains("Please write a message to send.", site.Html);
-        Assert.Equal(0, Part037Data.Count("SELECT COUNT(*) FROM tblHomeWork WHERE ClassID = @c AND Subject = @t", ("@c", d.ClassID), ("@t", title)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblHomeWork WHERE ClassID = @c AND Subject = @t", ("@c", d.ClassID), ("@t", title)));
     }
 
     [Fact]
@@ -145,7 +118,7 @@ public class Part037AssignmentTests : IClassFixture<Part037Data>
         site.Event(Part037Data.RowLink(site, title, "lnkDelete"));
 
         Assert.Contains("Record Deleted Successfully.", site.Html);
-        Assert.Equal(0, Part037Data.Count("SELECT COUNT(*) FROM tblHomeWork WHERE ClassID = @c AND Subject = @t", ("@c", d.ClassID), ("@t", title)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblHomeWork WHERE ClassID = @c AND Subject = @t", ("@c", d.ClassID), ("@t", title)));
     }
 }
 
@@ -158,7 +131,7 @@ public class Part037ViewAssignmentTests : IClassFixture<Part037Data>
     public void Part037ViewAssignment_SearchListsThePostedAssignment()
     {
         string title = "View " + Guid.NewGuid().ToString("N")[..6];
-        Part037Data.Insert("INSERT INTO tblHomeWork (FY, ClassID, SectionID, Date, HomeWork, Type, Subject, UserID, Mode, Submissiondate) " +
+        Site.Insert("INSERT INTO tblHomeWork (FY, ClassID, SectionID, Date, HomeWork, Type, Subject, UserID, Mode, Submissiondate) " +
                            "VALUES (@fy, @c, @s, '2025-12-01', 'Read chapter 3', @k, @t, 1, 'Online', '2025-12-10')",
             ("@fy", Part037Data.FY), ("@c", d.ClassID), ("@s", d.SectionID), ("@k", d.KindName), ("@t", title));
 
@@ -199,7 +172,7 @@ public class Part037CreateNotesTests : IClassFixture<Part037Data>
         var site = Notes(title);
 
         Assert.Contains("Record Saved Successfully", site.Html);
-        Assert.Equal(1, Part037Data.Count(
+        Assert.Equal(1, Site.Count(
             "SELECT COUNT(*) FROM mstUploadNotes WHERE FY = @fy AND ClassID = @c AND SectionID = @s AND SubjectID = @sb AND Title = @t AND FileUrl = @u",
             ("@fy", Part037Data.FY), ("@c", d.ClassID), ("@s", d.SectionID), ("@sb", d.SubjectID), ("@t", title), ("@u", "http://notes.invalid/" + d.Tag)));
         Assert.Contains(title, Site.SignIn().Get("/CreateNotes.aspx").Html);
@@ -214,7 +187,7 @@ public class Part037CreateNotesTests : IClassFixture<Part037Data>
         var site = Notes(title);
 
         Assert.Contains("Record Already Exists !!", site.Html);
-        Assert.Equal(1, Part037Data.Count("SELECT COUNT(*) FROM mstUploadNotes WHERE ClassID = @c AND Title = @t", ("@c", d.ClassID), ("@t", title)));
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstUploadNotes WHERE ClassID = @c AND Title = @t", ("@c", d.ClassID), ("@t", title)));
     }
 }
 
@@ -243,7 +216,7 @@ public class Part037SetQuestionTests : IClassFixture<Part037Data>
         var site = Question(text);
 
         Assert.Contains("Record Saved Successfully", site.Html);
-        Assert.Equal(1, Part037Data.Count(
+        Assert.Equal(1, Site.Count(
             "SELECT COUNT(*) FROM tblOnlineTestQuestion WHERE ExamTitleID = @t AND QuestionDesc = @q AND QuesType = 'Objective' " +
             "AND Option1 = 'Four' AND Option2 = 'Five' AND CorrectAns = '1' AND Marks = 2 AND ClassID = @c AND SectionID = @s AND SubjectID = @sb",
             ("@t", d.TestID), ("@q", text), ("@c", d.ClassID), ("@s", d.SectionID), ("@sb", d.SubjectID)));
@@ -258,7 +231,7 @@ public class Part037SetQuestionTests : IClassFixture<Part037Data>
         var site = Question(text);
 
         Assert.Contains("Record Already Exists !!", site.Html);
-        Assert.Equal(1, Part037Data.Count("SELECT COUNT(*) FROM tblOnlineTestQuestion WHERE ExamTitleID = @t AND QuestionDesc = @q", ("@t", d.TestID), ("@q", text)));
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblOnlineTestQuestion WHERE ExamTitleID = @t AND QuestionDesc = @q", ("@t", d.TestID), ("@q", text)));
     }
 }
 
@@ -271,7 +244,7 @@ public class Part037TitleQuestionTests : IClassFixture<Part037Data>
     public void Part037TitleQuestion_SearchListsTheTestsQuestionsAndEditLoadsOne()
     {
         string text = "Capital of France? " + Guid.NewGuid().ToString("N")[..6];
-        Part037Data.Insert("INSERT INTO tblOnlineTestQuestion (ExamTitleID, ClassID, SectionID, SubjectID, QuesType, QuestionDesc, Marks, UserID) " +
+        Site.Insert("INSERT INTO tblOnlineTestQuestion (ExamTitleID, ClassID, SectionID, SubjectID, QuesType, QuestionDesc, Marks, UserID) " +
                            "VALUES (@t, @c, @s, @sb, 'Subjective', @q, 3, 1)",
             ("@t", d.TestID), ("@c", d.ClassID), ("@s", d.SectionID), ("@sb", d.SubjectID), ("@q", text));
 
@@ -304,13 +277,13 @@ public class Part037FeedbackReportTests : IClassFixture<Part037Data>
     [Fact]
     public void Part037FeedbackReport_PreviewShowsTheClassSectionsFeedback()
     {
-        long question = Part037Data.Insert("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType, Option1, Option2) " +
+        long question = Site.Insert("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType, Option1, Option2) " +
                                            "VALUES (0, @q, 'R', 'Good', 'Poor')", ("@q", "P037 Is the teaching clear " + d.Tag));
         for (int i = 0; i < 2; i++)
         {
-            long feedback = Part037Data.Insert("INSERT INTO tblFeedback (FY, BranchID, UserID, UserType, GroupID, SubjectID, TeacherID, FeedbackDate) " +
+            long feedback = Site.Insert("INSERT INTO tblFeedback (FY, BranchID, UserID, UserType, GroupID, SubjectID, TeacherID, FeedbackDate) " +
                                                "VALUES (@fy, 1, @a, 'P', 0, @sb, 1, NOW())", ("@fy", Part037Data.FY), ("@a", d.StudentID), ("@sb", d.SubjectID));
-            Part037Data.Insert("INSERT INTO tblFeedbackDetails (FeedbackID, QuestionID, FeedBack) VALUES (@f, @q, 'Good')", ("@f", feedback), ("@q", question));
+            Site.Insert("INSERT INTO tblFeedbackDetails (FeedbackID, QuestionID, FeedBack) VALUES (@f, @q, 'Good')", ("@f", feedback), ("@q", question));
         }
 
         var site = Site.SignIn().Get("/OnlineReports/PayrollWizard.aspx").Pick("rbFeedBackSummary");

@@ -1,7 +1,4 @@
 using System;
-using System.Net;
-using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -20,13 +17,13 @@ sealed class Part038Student : IDisposable
     public Part038Student(string password = "pw038", string mobile = "9876543210")
     {
         FY = FirstYear();
-        ID = Part038Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, MotherName, SPassword, SMSALERT, DOB, Transportmode) " +
+        ID = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, MotherName, SPassword, SMSALERT, DOB, Transportmode) " +
             "VALUES (@fy, 1, @no, @name, @father, 'P038 Mother', @pw, @mob, '2015-05-01', 'Self')",
             ("@fy", FY), ("@no", AdmissionNo), ("@name", Name), ("@father", Father), ("@pw", password), ("@mob", mobile));
     }
 
     /// <summary>The year the sign-in pages select first (the latest).</summary>
-    public static string FirstYear() => Convert.ToString(Part038Db.Scalar("SELECT FY FROM mstFinancialYear ORDER BY FY DESC LIMIT 1"));
+    public static string FirstYear() => Convert.ToString(Site.Scalar("SELECT FY FROM mstFinancialYear ORDER BY FY DESC LIMIT 1"));
 
     /// <summary>Signs in on the parent portal's sign-in page: admission no., then the password.</summary>
     public Site SignIn(string password = "pw038")
@@ -41,24 +38,6 @@ sealed class Part038Student : IDisposable
     }
 }
 
-static class Part038Db
-{
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Insert(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
-
-    /// <summary>The text shown in a label of the page.</summary>
-    public static string Label(string html, string id) =>
-        WebUtility.HtmlDecode(Regex.Match(html, "id=\"[^\"]*" + id + "\"[^>]*>([^<]*)<").Groups[1].Value);
-}
-
 public class Part038StudentInfoTests
 {
     [Fact]
@@ -66,10 +45,10 @@ public class Part038StudentInfoTests
     {
         using var student = new Part038Student();
         var site = student.SignIn().Get("/Parent/StudentInfo.aspx");
-        Assert.Equal(student.Name, Part038Db.Label(site.Html, "lblStudentName"));
-        Assert.Equal(student.AdmissionNo, Part038Db.Label(site.Html, "lblAdmNo"));
-        Assert.Equal("01/05/2015", Part038Db.Label(site.Html, "lblDOB"));
-        Assert.Equal(student.Father + " , P038 Mother", Part038Db.Label(site.Html, "lblParents"));
+        Assert.Equal(student.Name, Site.Label(site.Html, "lblStudentName"));
+        Assert.Equal(student.AdmissionNo, Site.Label(site.Html, "lblAdmNo"));
+        Assert.Equal("01/05/2015", Site.Label(site.Html, "lblDOB"));
+        Assert.Equal(student.Father + " , P038 Mother", Site.Label(site.Html, "lblParents"));
     }
 
     [Fact]
@@ -78,8 +57,8 @@ public class Part038StudentInfoTests
         using var student = new Part038Student();
         var site = student.SignIn().Get("/Parent/StudentInfo.aspx").Event("lblChangePwd");
         site.Set("oldpswrd", "pw038").Set("newpswrd", "new038").Set("newpswrd1", "new038").Click("btnpswrdsave");
-        Assert.Equal("Password Changed...!", Part038Db.Label(site.Html, "Lblpswrd"));
-        Assert.Equal("new038", Part038Db.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+        Assert.Equal("Password Changed...!", Site.Label(site.Html, "Lblpswrd"));
+        Assert.Equal("new038", Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
     }
 
     [Fact]
@@ -88,8 +67,8 @@ public class Part038StudentInfoTests
         using var student = new Part038Student();
         var site = student.SignIn().Get("/Parent/StudentInfo.aspx").Event("lblChangePwd");
         site.Set("oldpswrd", "pw038").Set("newpswrd", "new038").Set("newpswrd1", "other038").Click("btnpswrdsave");
-        Assert.Equal("Password and Re-Password not matched...!", Part038Db.Label(site.Html, "Lblpswrd"));
-        Assert.Equal("pw038", Part038Db.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+        Assert.Equal("Password and Re-Password not matched...!", Site.Label(site.Html, "Lblpswrd"));
+        Assert.Equal("pw038", Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
     }
 
     [Fact]
@@ -98,8 +77,8 @@ public class Part038StudentInfoTests
         using var student = new Part038Student();
         var site = student.SignIn().Get("/Parent/StudentInfo.aspx").Event("lblChangePwd");
         site.Set("oldpswrd", "wrong").Set("newpswrd", "new038").Set("newpswrd1", "new038").Click("btnpswrdsave");
-        Assert.Equal("Please enter correct password", Part038Db.Label(site.Html, "Lblpswrd"));
-        Assert.Equal("pw038", Part038Db.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+        Assert.Equal("Please enter correct password", Site.Label(site.Html, "Lblpswrd"));
+        Assert.Equal("pw038", Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
     }
 
     [Fact]
@@ -107,7 +86,7 @@ public class Part038StudentInfoTests
     {
         using var student = new Part038Student();
         string receipt = "R038" + Guid.NewGuid().ToString("N")[..6];
-        long fee = Part038Db.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, PayMode) " +
+        long fee = Site.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, PayMode) " +
             "VALUES (@fy, 1, @a, @r, '2025-06-10', 'Regular', 'April,May', 1500, 1500, 'Online')", ("@fy", student.FY), ("@a", student.ID), ("@r", receipt));
         try
         {
@@ -145,11 +124,11 @@ public class Part038FeedbackTests
 
         public Group()
         {
-            ID = Part038Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('FeedBackGroup', 'P038', @n)", ("@n", Name));
-            Descriptive = Part038Db.Insert("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType, QuesOrder) VALUES (@g, 'P038 What do you like?', 'D', 1)", ("@g", ID));
-            Rating = Part038Db.Insert("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType, Option1, Option2, Option3, Option4, Option5, QuesOrder) " +
+            ID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('FeedBackGroup', 'P038', @n)", ("@n", Name));
+            Descriptive = Site.Insert("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType, QuesOrder) VALUES (@g, 'P038 What do you like?', 'D', 1)", ("@g", ID));
+            Rating = Site.Insert("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType, Option1, Option2, Option3, Option4, Option5, QuesOrder) " +
                 "VALUES (@g, 'P038 Rate the teaching', 'R', 'Poor', 'Fair', 'Good', 'Very good', 'Excellent', 2)", ("@g", ID));
-            YesNo = Part038Db.Insert("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType, QuesOrder) VALUES (@g, 'P038 Is the bus on time?', 'T', 3)", ("@g", ID));
+            YesNo = Site.Insert("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType, QuesOrder) VALUES (@g, 'P038 Is the bus on time?', 'T', 3)", ("@g", ID));
         }
 
         public void Dispose()
@@ -178,10 +157,10 @@ public class Part038FeedbackTests
         var site = Answer(student, group);
         Assert.Contains("Feedback submitted successfully..!", site.Html);
 
-        long feedback = Convert.ToInt64(Part038Db.Scalar("SELECT ID FROM tblFeedback WHERE UserID = @a AND GroupID = @g AND UserType = 'P'", ("@a", student.ID), ("@g", group.ID)));
-        Assert.Equal("Kind teachers", Part038Db.Scalar("SELECT FeedBack FROM tblFeedbackDetails WHERE FeedbackID = @f AND QuestionID = @q", ("@f", feedback), ("@q", group.Descriptive)));
-        Assert.Equal("Very good", Part038Db.Scalar("SELECT FeedBack FROM tblFeedbackDetails WHERE FeedbackID = @f AND QuestionID = @q", ("@f", feedback), ("@q", group.Rating)));
-        Assert.Equal("Yes, mostly", Part038Db.Scalar("SELECT FeedBack FROM tblFeedbackDetails WHERE FeedbackID = @f AND QuestionID = @q", ("@f", feedback), ("@q", group.YesNo)));
+        long feedback = Convert.ToInt64(Site.Scalar("SELECT ID FROM tblFeedback WHERE UserID = @a AND GroupID = @g AND UserType = 'P'", ("@a", student.ID), ("@g", group.ID)));
+        Assert.Equal("Kind teachers", Site.Scalar("SELECT FeedBack FROM tblFeedbackDetails WHERE FeedbackID = @f AND QuestionID = @q", ("@f", feedback), ("@q", group.Descriptive)));
+        Assert.Equal("Very good", Site.Scalar("SELECT FeedBack FROM tblFeedbackDetails WHERE FeedbackID = @f AND QuestionID = @q", ("@f", feedback), ("@q", group.Rating)));
+        Assert.Equal("Yes, mostly", Site.Scalar("SELECT FeedBack FROM tblFeedbackDetails WHERE FeedbackID = @f AND QuestionID = @q", ("@f", feedback), ("@q", group.YesNo)));
     }
 
     [Fact]
@@ -192,7 +171,7 @@ public class Part038FeedbackTests
         Answer(student, group);
         var site = Answer(student, group);
         Assert.Contains("Feedback already submitted..!", site.Html);
-        Assert.Equal(1L, Convert.ToInt64(Part038Db.Scalar("SELECT COUNT(*) FROM tblFeedback WHERE UserID = @a AND GroupID = @g", ("@a", student.ID), ("@g", group.ID))));
+        Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblFeedback WHERE UserID = @a AND GroupID = @g", ("@a", student.ID), ("@g", group.ID))));
     }
 }
 
@@ -204,7 +183,7 @@ public class Part038IdentityCardSignInTests
         using var student = new Part038Student();
         var site = new Site().Get("/parent_login.aspx").Set("txtAdmissionno", student.AdmissionNo).Click("btnLogin");
         Assert.Equal("/Parent/ICard.aspx", site.Location);
-        Assert.Equal(student.Name, Part038Db.Label(site.Html, "lblStudentName"));
+        Assert.Equal(student.Name, Site.Label(site.Html, "lblStudentName"));
     }
 
     [Fact]

@@ -1,28 +1,12 @@
 using System;
 using System.Linq;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
 
-/// <summary>Test data and database reads of 039_part's tests (the book-issue page).</summary>
+/// <summary>Unique names for the test data of 039_part's tests (the book-issue page).</summary>
 static class Part039Db
 {
-    static MySqlConnection Open()
-    {
-        var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        return con;
-    }
-
-    public static long Count(string sql, params (string, object)[] values)
-    {
-        using var con = Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return Convert.ToInt64(cmd.ExecuteScalar());
-    }
-
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 }
 
@@ -35,11 +19,11 @@ sealed class Part039Reader : IDisposable
     public Part039Reader(string bookStatus)
     {
         Site.Sql("INSERT INTO tblAdmission (FY, AdmissionNo, StudentName, Gender) VALUES ('2025-2026', @a, 'P039 Student', 'Female')", ("@a", AdmissionNo));
-        StudentId = Part039Db.Count("SELECT ID FROM tblAdmission WHERE AdmissionNo = @a", ("@a", AdmissionNo));
+        StudentId = Site.Count("SELECT ID FROM tblAdmission WHERE AdmissionNo = @a", ("@a", AdmissionNo));
         Site.Sql("INSERT INTO libMstMasters (TableName, FullName) VALUES ('Title', @t)", ("@t", Title));
-        TitleId = Part039Db.Count("SELECT ID FROM libMstMasters WHERE FullName = @t", ("@t", Title));
+        TitleId = Site.Count("SELECT ID FROM libMstMasters WHERE FullName = @t", ("@t", Title));
         Site.Sql("INSERT INTO libMstBook (AccessNO, BookTitleID, Status, Issuable) VALUES (@a, @t, @s, 'Yes')", ("@a", AccessNo), ("@t", TitleId), ("@s", bookStatus));
-        BookId = Part039Db.Count("SELECT ID FROM libMstBook WHERE AccessNO = @a", ("@a", AccessNo));
+        BookId = Site.Count("SELECT ID FROM libMstBook WHERE AccessNO = @a", ("@a", AccessNo));
     }
 
     /// <summary>Opens the issue popup, finds the student and the book.</summary>
@@ -67,7 +51,7 @@ public class Part039IssueBookTests
     public void PickedBookIsIssuedToTheStudentDueAfterTheYearsLendingDays()
     {
         using var reader = new Part039Reader("Available");
-        long before = Part039Db.Count("SELECT COALESCE(MAX(ID), 0) FROM libMstFineCharge");
+        long before = Site.Count("SELECT COALESCE(MAX(ID), 0) FROM libMstFineCharge");
         Site.Sql("INSERT INTO libMstFineCharge (FY, ForWhom, Days, LateFinePerDay) VALUES ('2025-2026', 'Student', 7, 1)");
         try
         {
@@ -76,12 +60,12 @@ public class Part039IssueBookTests
             Assert.Contains(reader.Title, site.Html);
             site.Set("txtIssueDate", "01/07/2025").Set("txtReturnDate", "").Click("btnSaverecord");
             Assert.Equal("08/07/2025", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtReturnDate"))]);
-            Assert.Equal(1, Part039Db.Count("SELECT COUNT(*) FROM libTblBookIssueList WHERE BookID = @b AND AdmissionIDEmpID = @s AND IssueFor = 'S'", ("@b", reader.BookId), ("@s", reader.StudentId)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM libTblBookIssueList WHERE BookID = @b AND AdmissionIDEmpID = @s AND IssueFor = 'S'", ("@b", reader.BookId), ("@s", reader.StudentId)));
             site.Click("btnSave");
             Assert.Contains("Book Issued !!", site.Html);
-            Assert.Equal(1, Part039Db.Count("SELECT COUNT(*) FROM libTblBookIssue WHERE BookID = @b AND AdmissionIDEmpID = @s AND IssueTo = 'Student' AND IssueStatus = 'Issued' AND IssueDate = '2025-07-01' AND ReturnDate = '2025-07-08'",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM libTblBookIssue WHERE BookID = @b AND AdmissionIDEmpID = @s AND IssueTo = 'Student' AND IssueStatus = 'Issued' AND IssueDate = '2025-07-01' AND ReturnDate = '2025-07-08'",
                 ("@b", reader.BookId), ("@s", reader.StudentId)));
-            Assert.Equal(1, Part039Db.Count("SELECT COUNT(*) FROM libMstBook WHERE ID = @b AND Status = 'Issued'", ("@b", reader.BookId)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM libMstBook WHERE ID = @b AND Status = 'Issued'", ("@b", reader.BookId)));
             Assert.Contains(reader.AdmissionNo, site.Html);
         }
         finally
@@ -96,7 +80,7 @@ public class Part039IssueBookTests
         using var reader = new Part039Reader("Issued");
         var site = reader.OpenIssue().Click("btnSaverecord");
         Assert.Contains("This Book is Already Issued.!Try Another..!", site.Html);
-        Assert.Equal(0, Part039Db.Count("SELECT COUNT(*) FROM libTblBookIssueList WHERE BookID = @b", ("@b", reader.BookId)));
-        Assert.Equal(0, Part039Db.Count("SELECT COUNT(*) FROM libTblBookIssue WHERE BookID = @b", ("@b", reader.BookId)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM libTblBookIssueList WHERE BookID = @b", ("@b", reader.BookId)));
+        Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM libTblBookIssue WHERE BookID = @b", ("@b", reader.BookId)));
     }
 }

@@ -5,19 +5,19 @@ namespace Tests;
 
 public class Part040UserDeleteTests
 {
-    static string SchoolCode() => Convert.ToString(Part044Db.Scalar("SELECT ShortCode FROM mstBranch WHERE ID = 1"));
+    static string SchoolCode() => Convert.ToString(Site.Scalar("SELECT ShortCode FROM mstBranch WHERE ID = 1"));
 
     [Fact]
     public void AppUserIsDeletedWithTheSchoolCodeMobileAndPin()
     {
         string mobile = Part044Db.Mobile();
-        long id = Part044Db.Insert("INSERT INTO tblGenerateAppPin (UserType, MobileNo, PIN, BranchID) VALUES ('Parent', @m, '4455', 1)", ("@m", mobile));
+        long id = Site.Insert("INSERT INTO tblGenerateAppPin (UserType, MobileNo, PIN, BranchID) VALUES ('Parent', @m, '4455', 1)", ("@m", mobile));
         try
         {
             var site = new Site().Get("/AppServices/UserDelete.aspx")
                 .Set("txtSchoolCode", SchoolCode()).Set("txtUserName", mobile).Set("txtPin", "4455").Click("btndlt");
             Assert.Contains("Your app account has been deleted.", Part044Db.Alerts(site.Html));
-            Assert.Equal(0, Part044Db.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE ID = @id", ("@id", id)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE ID = @id", ("@id", id)));
         }
         finally
         {
@@ -29,13 +29,13 @@ public class Part040UserDeleteTests
     public void WrongPinIsRefused()
     {
         string mobile = Part044Db.Mobile();
-        long id = Part044Db.Insert("INSERT INTO tblGenerateAppPin (UserType, MobileNo, PIN, BranchID) VALUES ('Parent', @m, '4455', 1)", ("@m", mobile));
+        long id = Site.Insert("INSERT INTO tblGenerateAppPin (UserType, MobileNo, PIN, BranchID) VALUES ('Parent', @m, '4455', 1)", ("@m", mobile));
         try
         {
             var site = new Site().Get("/AppServices/UserDelete.aspx")
                 .Set("txtSchoolCode", SchoolCode()).Set("txtUserName", mobile).Set("txtPin", "4456").Click("btndlt");
             Assert.Contains("Invalid Credentials!", Part044Db.Alerts(site.Html));
-            Assert.Equal(1, Part044Db.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE ID = @id", ("@id", id)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE ID = @id", ("@id", id)));
         }
         finally
         {

@@ -2,28 +2,13 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Reflection;
 using System.Text;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
 
 static class Part042Db
 {
-    static string Cs => $"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms";
-
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection(Cs);
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
 }
 
@@ -39,7 +24,7 @@ public class Part042FeeHeadTests
             var site = Site.SignIn().Get("/Masters/FeeHeaderName.aspx");
             site.Set("txtName", name).Set("txtShortCode", code).Set("txtOrder", "7").Set("ddlEditFee", "Yes").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Part042Db.Scalar(
+            Assert.Equal(1L, Convert.ToInt64(Site.Scalar(
                 "SELECT COUNT(*) FROM mstFeeHeader WHERE FeeHeaderName = @n AND FeeHeaderCode = @c AND OrderID = 7 AND EditFee = 'Yes' AND BranchID = 1",
                 ("@n", name), ("@c", code))));
             site.Set("txtSearchHeaderName", code).Click("btnSearch");
@@ -61,7 +46,7 @@ public class Part042FeeHeadTests
             var site = Site.SignIn().Get("/Masters/FeeHeaderName.aspx");
             site.Set("txtName", name).Set("txtShortCode", Part042Db.Unique("H")).Set("txtOrder", "1").Click("btnSave");
             Assert.Contains("Record Already Exists", site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Part042Db.Scalar("SELECT COUNT(*) FROM mstFeeHeader WHERE FeeHeaderName = @n", ("@n", name))));
+            Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM mstFeeHeader WHERE FeeHeaderName = @n", ("@n", name))));
         }
         finally
         {
@@ -82,7 +67,7 @@ public class Part042FeeGroupTests
             site.Set("txtshortName", "G").Set("txtfullname", name).Click("btnSave");
             Assert.Contains("Record save Successfully", site.Html);
             Assert.Contains(name, site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Part042Db.Scalar(
+            Assert.Equal(1L, Convert.ToInt64(Site.Scalar(
                 "SELECT COUNT(*) FROM mstMasters WHERE TableName = 'FeeGroup' AND FullName = @n AND BranchID = 1 AND FY = '2025-2026' AND FYID = 1",
                 ("@n", name))));
         }
@@ -103,7 +88,7 @@ public class Part042FeeGroupTests
             Assert.Contains("2024-2025", site.Html);
             site.Click("btnGCopy").Click("btnCOPY1");
             Assert.Contains("Record Copy Successfully", site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Part042Db.Scalar(
+            Assert.Equal(1L, Convert.ToInt64(Site.Scalar(
                 "SELECT COUNT(*) FROM mstMasters WHERE TableName = 'FeeGroup' AND FullName = @n AND BranchID = 1 AND FY = '2025-2026' AND FYID = 1",
                 ("@n", name))));
         }
@@ -123,7 +108,7 @@ public class Part042FeeGroupTests
             var site = Site.SignIn().Get("/Masters/FeeGroup.aspx");
             site.Set("txtshortName", "G2").Set("txtfullname", name).Click("btnSave");
             Assert.Contains("Record Not Save", site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Part042Db.Scalar("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'FeeGroup' AND FullName = @n", ("@n", name))));
+            Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'FeeGroup' AND FullName = @n", ("@n", name))));
         }
         finally
         {
@@ -139,7 +124,7 @@ public class Part042LateFeeChargeDayTests
     {
         string code = Part042Db.Unique("B");
         Site.Sql("INSERT INTO mstBranch (ShortCode, FullName) VALUES (@c, 'Late fee test branch')", ("@c", code));
-        return Convert.ToInt32(Part042Db.Scalar("SELECT ID FROM mstBranch WHERE ShortCode = @c", ("@c", code)));
+        return Convert.ToInt32(Site.Scalar("SELECT ID FROM mstBranch WHERE ShortCode = @c", ("@c", code)));
     }
 
     [Fact]
@@ -154,7 +139,7 @@ public class Part042LateFeeChargeDayTests
             Assert.Matches("txtFromDays\"[^>]*value=\"11\"|value=\"11\"[^>]*txtFromDays", site.Html);
             site.Set("ddlSerachBranch", branch.ToString()).Set("txtToDays", "20").Set("txtLateCharge", "50").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Part042Db.Scalar(
+            Assert.Equal(1L, Convert.ToInt64(Site.Scalar(
                 "SELECT COUNT(*) FROM mstFeeLateChargeDays WHERE BranchID = @b AND FYID = 1 AND FromDays = 11 AND ToDays = 20 AND LateFeeCharge = 50",
                 ("@b", branch))));
         }
@@ -175,7 +160,7 @@ public class Part042LateFeeChargeDayTests
             site.Set("ddlBranch", branch.ToString()).Event("ddlBranch");
             site.Set("txtFromDays", "5").Set("txtToDays", "3").Set("txtLateCharge", "50").Click("btnSave");
             Assert.Contains("Please Insert Correct Value", site.Html);
-            Assert.Equal(0L, Convert.ToInt64(Part042Db.Scalar("SELECT COUNT(*) FROM mstFeeLateChargeDays WHERE BranchID = @b", ("@b", branch))));
+            Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM mstFeeLateChargeDays WHERE BranchID = @b", ("@b", branch))));
         }
         finally
         {
@@ -197,7 +182,7 @@ public class Part042CashDepositTests
             site.Set("txtDate", "05/03/2026").Set("txtDepositAmount", "1500").Set("txtDepositBY", by).Set("txtRemarks", "bank").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(by, site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Part042Db.Scalar(
+            Assert.Equal(1L, Convert.ToInt64(Site.Scalar(
                 "SELECT COUNT(*) FROM tblCashDeposit WHERE DepositBy = @by AND DepositDate = '2026-03-05' AND DepositAmount = 1500 AND BranchID = 1 AND FY = '2025-2026'",
                 ("@by", by))));
         }
@@ -234,7 +219,7 @@ public class Part042CashDepositTests
             var site = Site.SignIn().Get("/Fees/CashDeposit.aspx");
             site.Set("txtDate", "5/3/2026").Set("txtDepositAmount", "100").Set("txtDepositBY", by).Click("btnSave");
             Assert.Contains("Please enter a valid date in dd/MM/yyyy format.", site.Html);
-            Assert.Equal(0L, Convert.ToInt64(Part042Db.Scalar("SELECT COUNT(*) FROM tblCashDeposit WHERE DepositBy = @by", ("@by", by))));
+            Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblCashDeposit WHERE DepositBy = @by", ("@by", by))));
         }
         finally
         {
@@ -281,22 +266,6 @@ public class Part042OnlineFeeImportTests
         return stream.ToArray();
     }
 
-    // Posts the page's form as a multipart upload (the browser's way with a file input) pressing btnUpload.
-    static string Upload(Site site, string fileName, byte[] file)
-    {
-        var http = (HttpClient)typeof(Site).GetField("http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(site);
-        using var form = new MultipartFormDataContent();
-        foreach (var field in site.Fields) form.Add(new StringContent(field.Value), field.Key);
-        string prefix = "ctl00$ContentPlaceHolder1$";
-        form.Add(new StringContent("Upload"), prefix + "btnUpload");
-        // As a browser sends it, an empty file input included (filename="").
-        var content = new ByteArrayContent(file);
-        content.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + prefix + "FileUpload1\"", FileName = "\"" + fileName + "\"" };
-        content.Headers.ContentType = new MediaTypeHeaderValue("application/octet-stream");
-        form.Add(content);
-        return http.PostAsync("/Fees/OnlineFExcelExport.aspx", form).Result.Content.ReadAsStringAsync().Result;
-    }
-
     [Fact]
     public void UploadedGatewayLogRowsAreImported()
     {
@@ -304,9 +273,9 @@ public class Part042OnlineFeeImportTests
         try
         {
             var site = Site.SignIn().Get("/Fees/OnlineFExcelExport.aspx");
-            string html = Upload(site, txn + ".xlsx", Workbook(txn));
+            string html = site.Upload("FileUpload1", txn + ".xlsx", Workbook(txn), "btnUpload").Html;
             Assert.Contains("Your file uploaded successfully", html);
-            Assert.Equal("2500", Part042Db.Scalar("SELECT Amount FROM Pelderix_TblOnlineFees WHERE MerchantTxnID = @t AND TxnStatus = 'SUCCESS'", ("@t", txn)));
+            Assert.Equal("2500", Site.Scalar("SELECT Amount FROM Pelderix_TblOnlineFees WHERE MerchantTxnID = @t AND TxnStatus = 'SUCCESS'", ("@t", txn)));
         }
         finally
         {
@@ -319,7 +288,7 @@ public class Part042OnlineFeeImportTests
     public void UploadWithoutAFileIsRefused()
     {
         var site = Site.SignIn().Get("/Fees/OnlineFExcelExport.aspx");
-        string html = Upload(site, "", Array.Empty<byte>());
+        string html = site.Upload("FileUpload1", "", Array.Empty<byte>(), "btnUpload").Html;
         Assert.Contains("Invalid file name", html);
     }
 }

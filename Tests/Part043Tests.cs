@@ -19,7 +19,7 @@ public class Part043VendorTests
                 .Set("txtName", name).Set("txtAddress", "12 Market Road").Set("txtMobileNo", "9800000043").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(name, site.Set("txtSearch", name).Click("ImgSearch").Html);
-            Assert.Equal(1, Part026Db.Count("SELECT COUNT(*) FROM stkMstVendor WHERE VendorName = @n AND Address = '12 Market Road' AND MobileNo = '9800000043'",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM stkMstVendor WHERE VendorName = @n AND Address = '12 Market Road' AND MobileNo = '9800000043'",
                 ("@n", name)));
         }
         finally
@@ -47,7 +47,7 @@ public class Part043BookSetTests
             var site = Site.SignIn().Get("/Inventory/BookSet.aspx").Click("btnAddNew").Set("txtBookSet", name).Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(name, site.Set("txtSearch", name).Click("ImgSearch").Html);
-            Assert.Equal(1, Part026Db.Count("SELECT COUNT(*) FROM stkMstBookSet WHERE BookSetName = @n", ("@n", name)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM stkMstBookSet WHERE BookSetName = @n", ("@n", name)));
         }
         finally
         {
@@ -69,17 +69,17 @@ public class Part043BookSetDetailsTests
     public void ItemsOfACategoryJoinTheSetAndPrint()
     {
         var (category, item, itemName) = Part026Db.Item(20, 55);
-        string categoryName = Convert.ToString(Part026Db.Scalar("SELECT ItemCategory FROM stkMstItemCategory WHERE ID = @c", ("@c", category)));
+        string categoryName = Convert.ToString(Site.Scalar("SELECT ItemCategory FROM stkMstItemCategory WHERE ID = @c", ("@c", category)));
         string setName = Part026Db.Unique("P043 Set");
-        long set = Part026Db.Insert("INSERT INTO stkMstBookSet (BookSetName) VALUES (@n)", ("@n", setName));
+        long set = Site.Insert("INSERT INTO stkMstBookSet (BookSetName) VALUES (@n)", ("@n", setName));
         try
         {
             var site = Site.SignIn().Get("/Inventory/BookSetDetails.aspx").Set("ddlBookSet", set.ToString()).Event("ddlBookSet");
-            site.Set(Part026Db.RowField(site.Html, "chkChildItem", categoryName), "on").Click("btnMove");
+            site.Set(Site.FieldInRow(site.Html, "chkChildItem", categoryName), "on").Click("btnMove");
             Assert.Contains(itemName, site.Html);
-            site.Set(Part026Db.RowField(site.Html, "txtSetQty", itemName), "3").Click("btnSubmit");
+            site.Set(Site.FieldInRow(site.Html, "txtSetQty", itemName), "3").Click("btnSubmit");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part026Db.Count("SELECT COUNT(*) FROM stkMstBookSetDetails WHERE BookSetID = @s AND ItemID = @i AND SaleQty = 3",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM stkMstBookSetDetails WHERE BookSetID = @s AND ItemID = @i AND SaleQty = 3",
                 ("@s", set), ("@i", item)));
             Assert.Contains(">165<", site.Html);
 
@@ -100,7 +100,7 @@ public class Part043BookSetDetailsTests
     public void RemovingWithNoItemTickedIsRefused()
     {
         var (category, item, itemName) = Part026Db.Item(20, 55);
-        long set = Part026Db.Insert("INSERT INTO stkMstBookSet (BookSetName) VALUES (@n)", ("@n", Part026Db.Unique("P043 Set")));
+        long set = Site.Insert("INSERT INTO stkMstBookSet (BookSetName) VALUES (@n)", ("@n", Part026Db.Unique("P043 Set")));
         Site.Sql("INSERT INTO stkMstBookSetDetails (BookSetID, ItemID, SaleQty) VALUES (@s, @i, 2)", ("@s", set), ("@i", item));
         try
         {
@@ -108,7 +108,7 @@ public class Part043BookSetDetailsTests
             Assert.Contains(itemName, site.Html);
             site.Click("btnDelete");
             Assert.Contains("Atleast one Item of right side grid  must be selected", WebUtility.HtmlDecode(site.Html));
-            Assert.Equal(1, Part026Db.Count("SELECT COUNT(*) FROM stkMstBookSetDetails WHERE BookSetID = @s", ("@s", set)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM stkMstBookSetDetails WHERE BookSetID = @s", ("@s", set)));
         }
         finally
         {
@@ -124,7 +124,7 @@ public class Part043PurchaseTests
     static (long vendor, string vendorName) Vendor()
     {
         string name = Part026Db.Unique("P043 Vendor");
-        return (Part026Db.Insert("INSERT INTO stkMstVendor (VendorName) VALUES (@n)", ("@n", name)), name);
+        return (Site.Insert("INSERT INTO stkMstVendor (VendorName) VALUES (@n)", ("@n", name)), name);
     }
 
     static void Drop(long vendor)
@@ -150,11 +150,11 @@ public class Part043PurchaseTests
             site.Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(vendorName, site.Html);
-            long purchase = Part026Db.Count("SELECT ID FROM stkPurchase WHERE VendorID = @v AND BillNo = 4301 AND FY = @fy AND PurchaseQty = 4 AND TotalAmount = 100",
+            long purchase = Site.Count("SELECT ID FROM stkPurchase WHERE VendorID = @v AND BillNo = 4301 AND FY = @fy AND PurchaseQty = 4 AND TotalAmount = 100",
                 ("@v", vendor), ("@fy", Part026Db.FY));
-            Assert.Equal(1, Part026Db.Count("SELECT COUNT(*) FROM stkPurchaseDetails WHERE PurchaseID = @p AND ItemID = @i AND PurchaseQty = 4 AND PurchaseRate = 25 AND PurchaseAmount = 100",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM stkPurchaseDetails WHERE PurchaseID = @p AND ItemID = @i AND PurchaseQty = 4 AND PurchaseRate = 25 AND PurchaseAmount = 100",
                 ("@p", purchase), ("@i", item)));
-            Assert.Equal(9, Part026Db.Count("SELECT StockInHand FROM stkMstItem WHERE ID = @i", ("@i", item)));
+            Assert.Equal(9, Site.Count("SELECT StockInHand FROM stkMstItem WHERE ID = @i", ("@i", item)));
 
             site.Click("btnPrint");
             Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
@@ -166,7 +166,7 @@ public class Part043PurchaseTests
             Assert.Equal("100", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$textamount"))]);
             site.Set("textamount", "40").Set("textRemark", "P043 part payment").Click("btnpayment");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part026Db.Count("SELECT COUNT(*) FROM stkPurchasePayment WHERE PurchaseID = @p AND PaymentAmount = 40 AND PaymentMode = 'Cash' AND FY = @fy",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM stkPurchasePayment WHERE PurchaseID = @p AND PaymentAmount = 40 AND PaymentMode = 'Cash' AND FY = @fy",
                 ("@p", purchase), ("@fy", Part026Db.FY)));
         }
         finally
@@ -180,7 +180,7 @@ public class Part043PurchaseTests
     public void PayingMoreThanTheBillIsRefused()
     {
         var (vendor, vendorName) = Vendor();
-        long purchase = Part026Db.Insert("INSERT INTO stkPurchase (FY, VendorID, BillDate, BillNo, PurchaseQty, TotalAmount) VALUES (@fy, @v, '2025-06-02', 4302, 1, 100)",
+        long purchase = Site.Insert("INSERT INTO stkPurchase (FY, VendorID, BillDate, BillNo, PurchaseQty, TotalAmount) VALUES (@fy, @v, '2025-06-02', 4302, 1, 100)",
             ("@fy", Part026Db.FY), ("@v", vendor));
         try
         {
@@ -188,7 +188,7 @@ public class Part043PurchaseTests
             site.Event(Part026Db.RowLink(site.Html, "lnkPay", vendorName));
             site.Set("textamount", "150").Click("btnpayment");
             Assert.Contains("Incorrect Amount", site.Html);
-            Assert.Equal(0, Part026Db.Count("SELECT COUNT(*) FROM stkPurchasePayment WHERE PurchaseID = @p", ("@p", purchase)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM stkPurchasePayment WHERE PurchaseID = @p", ("@p", purchase)));
         }
         finally
         {
@@ -203,10 +203,10 @@ public class Part043ReportTestTests
     public void ReceiptShowsThePaymentAndWhatIsLeft()
     {
         string vendor = Part026Db.Unique("P043 Vendor");
-        long vendorId = Part026Db.Insert("INSERT INTO stkMstVendor (VendorName) VALUES (@v)", ("@v", vendor));
-        long purchase = Part026Db.Insert("INSERT INTO stkPurchase (FY, VendorID, BillDate, BillNo, PurchaseQty, TotalAmount) VALUES (@fy, @v, '2025-07-01', 4303, 2, 800)",
+        long vendorId = Site.Insert("INSERT INTO stkMstVendor (VendorName) VALUES (@v)", ("@v", vendor));
+        long purchase = Site.Insert("INSERT INTO stkPurchase (FY, VendorID, BillDate, BillNo, PurchaseQty, TotalAmount) VALUES (@fy, @v, '2025-07-01', 4303, 2, 800)",
             ("@fy", Part026Db.FY), ("@v", vendorId));
-        long payment = Part026Db.Insert("INSERT INTO stkPurchasePayment (FY, PurchaseID, PaymentDate, PaymentAmount, PaymentMode) VALUES (@fy, @p, '2025-07-05', 300, 'Cash')",
+        long payment = Site.Insert("INSERT INTO stkPurchasePayment (FY, PurchaseID, PaymentDate, PaymentAmount, PaymentMode) VALUES (@fy, @p, '2025-07-05', 300, 'Cash')",
             ("@fy", Part026Db.FY), ("@p", purchase));
         try
         {
@@ -245,9 +245,9 @@ public class Part043ScrapTests
             site.Set("txtQTY", "2").Set("ddlStatus", "Damaged").Set("txtRemarks", "P043 torn").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(itemName, site.Html);
-            Assert.Equal(1, Part026Db.Count("SELECT COUNT(*) FROM stkScrap WHERE ItemID = @i AND Qty = 2 AND Amount = 15 AND Status = 'Damaged' AND Remarks = 'P043 torn'",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM stkScrap WHERE ItemID = @i AND Qty = 2 AND Amount = 15 AND Status = 'Damaged' AND Remarks = 'P043 torn'",
                 ("@i", item)));
-            Assert.Equal(8, Part026Db.Count("SELECT StockInHand FROM stkMstItem WHERE ID = @i", ("@i", item)));
+            Assert.Equal(8, Site.Count("SELECT StockInHand FROM stkMstItem WHERE ID = @i", ("@i", item)));
         }
         finally
         {
@@ -266,8 +266,8 @@ public class Part043ScrapTests
                 .Set("txtAmount", "").Set("txtQTY", "2").Click("btnSave");
             Assert.DoesNotContain("Record Saved Successfully", site.Html);
             Assert.Contains("format", site.Html);
-            Assert.Equal(0, Part026Db.Count("SELECT COUNT(*) FROM stkScrap WHERE ItemID = @i", ("@i", item)));
-            Assert.Equal(10, Part026Db.Count("SELECT StockInHand FROM stkMstItem WHERE ID = @i", ("@i", item)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM stkScrap WHERE ItemID = @i", ("@i", item)));
+            Assert.Equal(10, Site.Count("SELECT StockInHand FROM stkMstItem WHERE ID = @i", ("@i", item)));
         }
         finally
         {
@@ -282,7 +282,7 @@ public class Part043FeeDueAdvTests
     static (long admission, string admissionNo, string student) Student()
     {
         string admissionNo = "P043-" + Guid.NewGuid().ToString("N")[..8], student = Part026Db.Unique("P043 Student");
-        long id = Part026Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName) VALUES (@fy, 1, @a, @s)",
+        long id = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName) VALUES (@fy, 1, @a, @s)",
             ("@fy", Part026Db.FY), ("@a", admissionNo), ("@s", student));
         return (id, admissionNo, student);
     }
@@ -299,7 +299,7 @@ public class Part043FeeDueAdvTests
             site.Set("txtDateSelect", "15/04/2025").Set("txtBillNo", bill).Set("txtDue", "150").Set("txtAdv", "0").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(bill, site.Html);
-            Assert.Equal(1, Part026Db.Count(
+            Assert.Equal(1, Site.Count(
                 "SELECT COUNT(*) FROM stkSale WHERE AdmissionID = @a AND FY = @fy AND SaleBillNo = @b AND DueAmount = 150 AND AdvAmount = 0 AND SaleDate = '2025-04-15' AND PersonName = @s",
                 ("@a", admission), ("@fy", Part026Db.FY), ("@b", bill), ("@s", student)));
         }
@@ -319,7 +319,7 @@ public class Part043FeeDueAdvTests
             var site = Site.SignIn().Get("/Inventory/FeeDueAdv.aspx").Set("txtAdmissionNo", admissionNo).Click("btnAddmissionSearch");
             site.Set("txtBillNo", "F" + Guid.NewGuid().ToString("N")[..8]).Set("txtDue", "0").Set("txtAdv", "0").Click("btnSave");
             Assert.Contains("Due or Adv Can't be >0 and Both Amount > 0", WebUtility.HtmlDecode(site.Html));
-            Assert.Equal(0, Part026Db.Count("SELECT COUNT(*) FROM stkSale WHERE AdmissionID = @a", ("@a", admission)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM stkSale WHERE AdmissionID = @a", ("@a", admission)));
         }
         finally
         {
@@ -332,7 +332,7 @@ public class Part043FeeDueAdvTests
 public class Part043DueAdvanceTests
 {
     static long Bill(string person, int due) =>
-        Part026Db.Insert("INSERT INTO stkSale (FY, PersonName, SaleBillNo, SaleDate, SaleAmount, DueAmount) VALUES (@fy, @p, @b, '2025-05-20', 500, @d)",
+        Site.Insert("INSERT INTO stkSale (FY, PersonName, SaleBillNo, SaleDate, SaleAmount, DueAmount) VALUES (@fy, @p, @b, '2025-05-20', 500, @d)",
             ("@fy", Part026Db.FY), ("@p", person), ("@b", "S" + Guid.NewGuid().ToString("N")[..8]), ("@d", due));
 
     [Fact]
@@ -347,7 +347,7 @@ public class Part043DueAdvanceTests
             Assert.Equal("200", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtDueAmount"))]);
             site.Set("txtAmount", "50").Click("btnSave");
             Assert.Contains("Recieved!!..", site.Html);
-            Assert.Equal(1, Part026Db.Count("SELECT COUNT(*) FROM stkSale WHERE ID = @b AND DueAmount = 150 AND PaidAmount = 50", ("@b", bill)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM stkSale WHERE ID = @b AND DueAmount = 150 AND PaidAmount = 50", ("@b", bill)));
         }
         finally
         {
@@ -366,7 +366,7 @@ public class Part043DueAdvanceTests
             site.Event(Part026Db.RowLink(site.Html, "lnkEdit", person));
             site.Set("txtAmount", "500").Click("btnSave");
             Assert.DoesNotContain("Recieved!!..", site.Html);
-            Assert.Equal(1, Part026Db.Count("SELECT COUNT(*) FROM stkSale WHERE ID = @b AND DueAmount = 200 AND PaidAmount = 0", ("@b", bill)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM stkSale WHERE ID = @b AND DueAmount = 200 AND PaidAmount = 0", ("@b", bill)));
         }
         finally
         {

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -13,19 +12,6 @@ static class Part044Db
 {
     static readonly Random random = new();
 
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-
-    public static long Insert(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
-
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpper();
 
     /// <summary>A ten-digit mobile number no test data has.</summary>
@@ -33,9 +19,6 @@ static class Part044Db
     {
         lock (random) return "7" + random.Next(100000000, 999999999).ToString();
     }
-
-    /// <summary>The year the sign-in page selects first (the session's year).</summary>
-    public static string FY() => Convert.ToString(Scalar("SELECT FY FROM mstFinancialYear ORDER BY FY DESC LIMIT 1"));
 
     /// <summary>The alert messages the page registered.</summary>
     public static string[] Alerts(string html) =>
@@ -49,8 +32,8 @@ static class Part044Db
     public static (long Emp, long User, string Name, string Password) ClerkUser(long? roleId = null, bool active = true)
     {
         string name = Unique("p044u").ToLower(), password = "Pw-" + Guid.NewGuid().ToString("N")[..6];
-        long emp = Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @c)", ("@n", "P044 Clerk " + name), ("@c", name));
-        long user = Insert("INSERT INTO mstUser (EmpID, UserName, Password, UserType, RoleID, Active) VALUES (@e, @n, @p, 'User', @r, @a)",
+        long emp = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @c)", ("@n", "P044 Clerk " + name), ("@c", name));
+        long user = Site.Insert("INSERT INTO mstUser (EmpID, UserName, Password, UserType, RoleID, Active) VALUES (@e, @n, @p, 'User', @r, @a)",
             ("@e", emp), ("@n", name), ("@p", password), ("@r", (object)roleId ?? DBNull.Value), ("@a", active));
         Site.Sql("INSERT INTO mstModulePermission (UserID, FrontDesk) VALUES (@u, TRUE)", ("@u", user));
         return (emp, user, name, password);
@@ -58,9 +41,9 @@ static class Part044Db
 
     public static void DropUser(long emp)
     {
-        Site.Sql("DELETE ub FROM mstUserBranch ub JOIN mstUser u ON u.ID = ub.UserID WHERE u.EmpID = @e", ("@e", emp));
-        Site.Sql("DELETE mp FROM mstModulePermission mp JOIN mstUser u ON u.ID = mp.UserID WHERE u.EmpID = @e", ("@e", emp));
-        Site.Sql("DELETE FROM mstUser WHERE EmpID = @e", ("@e", emp));
+        Site.Sql("DELETE ub FROM mstUserBranch ub JOIN mstUser u ON u.ID = ub.UserID WHERE u.EmpID = @e AND u.UserName LIKE 'p044%'", ("@e", emp));
+        Site.Sql("DELETE mp FROM mstModulePermission mp JOIN mstUser u ON u.ID = mp.UserID WHERE u.EmpID = @e AND u.UserName LIKE 'p044%'", ("@e", emp));
+        Site.Sql("DELETE FROM mstUser WHERE EmpID = @e AND UserName LIKE 'p044%'", ("@e", emp));
         Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", emp));
     }
 
@@ -68,9 +51,9 @@ static class Part044Db
     public static (long ID, string AdmissionNo) Student(string fatherMobile = null, string motherMobile = null, string password = null)
     {
         string no = Unique("P044A");
-        long id = Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, MotherName, FMobileNo, MMobileNo, SPassword, SMSALERT, DOB, Transportmode) " +
+        long id = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, MotherName, FMobileNo, MMobileNo, SPassword, SMSALERT, DOB, Transportmode) " +
             "VALUES (@fy, 1, @no, @name, 'P044 Father', 'P044 Mother', @fm, @mm, @pw, @fm, '2015-05-01', 'Self')",
-            ("@fy", FY()), ("@no", no), ("@name", "P044 Student " + no), ("@fm", (object)fatherMobile ?? DBNull.Value),
+            ("@fy", Site.NewestFinancialYear()), ("@no", no), ("@name", "P044 Student " + no), ("@fm", (object)fatherMobile ?? DBNull.Value),
             ("@mm", (object)motherMobile ?? DBNull.Value), ("@pw", (object)password ?? DBNull.Value));
         return (id, no);
     }
@@ -89,8 +72,8 @@ public class Part044AdmissionCriteriaPointsTests
                 .Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(name, site.Html);
-            Assert.Equal(1, Part044Db.Count("SELECT COUNT(*) FROM mstAdmissionCriteriaPoints WHERE ShortName = @c AND AdmissionCriteriaName = @n AND BranchID = 1 AND FY = @fy AND Points = 7",
-                ("@c", code), ("@n", name), ("@fy", Part044Db.FY())));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstAdmissionCriteriaPoints WHERE ShortName = @c AND AdmissionCriteriaName = @n AND BranchID = 1 AND FY = @fy AND Points = 7",
+                ("@c", code), ("@n", name), ("@fy", Site.NewestFinancialYear())));
         }
         finally
         {
@@ -136,7 +119,7 @@ public class Part044EmployeeAppUserTests
     public void StaffMemberBecomesAnAppUserWithThePinTyped()
     {
         string code = Part044Db.Unique("P044E"), mobile = Part044Db.Mobile();
-        long emp = Part044Db.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode, EmpMobileNo1) VALUES (1, @n, @c, @m)",
+        long emp = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode, EmpMobileNo1) VALUES (1, @n, @c, @m)",
             ("@n", "P044 Staff " + code), ("@c", code), ("@m", mobile));
         try
         {
@@ -144,7 +127,7 @@ public class Part044EmployeeAppUserTests
             Assert.Contains("P044 Staff " + code, site.Html);
             site.Set("lblpassword", "4821").Click("imgbtnView1");
             Assert.Contains("PIN Generated Successfully.", Part044Db.Alerts(site.Html));
-            Assert.Equal(1, Part044Db.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE UserType = 'Staff' AND EmpID = @e AND PIN = '4821' AND MobileNo = @m AND BranchID = 1",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE UserType = 'Staff' AND EmpID = @e AND PIN = '4821' AND MobileNo = @m AND BranchID = 1",
                 ("@e", emp), ("@m", mobile)));
         }
         finally
@@ -158,7 +141,7 @@ public class Part044EmployeeAppUserTests
     public void PinOfOtherThanFourDigitsIsRefused()
     {
         string code = Part044Db.Unique("P044E"), mobile = Part044Db.Mobile();
-        long emp = Part044Db.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode, EmpMobileNo1) VALUES (1, @n, @c, @m)",
+        long emp = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode, EmpMobileNo1) VALUES (1, @n, @c, @m)",
             ("@n", "P044 Staff " + code), ("@c", code), ("@m", mobile));
         Site.Sql("INSERT INTO tblGenerateAppPin (UserType, EmpID, MobileNo, PIN, BranchID) VALUES ('Staff', @e, @m, '1234', 1)", ("@e", emp), ("@m", mobile));
         try
@@ -166,7 +149,7 @@ public class Part044EmployeeAppUserTests
             var site = Site.SignIn().Get("/Control/EmployeeAppUser.aspx").Set("txtSearchEmployeeNo", code).Click("btnSearch")
                 .Set("lblpassword", "12").Click("imgbtnupdate");
             Assert.Contains("PIN Must be 4 Digit..", Part044Db.Alerts(site.Html));
-            Assert.Equal("1234", Convert.ToString(Part044Db.Scalar("SELECT PIN FROM tblGenerateAppPin WHERE EmpID = @e", ("@e", emp))));
+            Assert.Equal("1234", Convert.ToString(Site.Scalar("SELECT PIN FROM tblGenerateAppPin WHERE EmpID = @e", ("@e", emp))));
         }
         finally
         {
@@ -189,7 +172,7 @@ public class Part044GenerateAppPinTests
             Assert.Contains(student.AdmissionNo, site.Html);
             site.Click("imgbtnView1");
             Assert.Contains("PIN Generated Successfully.Your PIN is your Mobile No last four Digit", Part044Db.Alerts(site.Html));
-            Assert.Equal(1, Part044Db.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE UserType = 'Parent' AND AdmissionID = @a AND ParentType = 'Father' AND MobileNo = @m AND PIN = @p",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE UserType = 'Parent' AND AdmissionID = @a AND ParentType = 'Father' AND MobileNo = @m AND PIN = @p",
                 ("@a", student.ID), ("@m", mobile), ("@p", mobile[^4..])));
         }
         finally
@@ -204,13 +187,13 @@ public class Part044GenerateAppPinTests
     {
         string mobile = Part044Db.Mobile();
         var student = Part044Db.Student(fatherMobile: mobile);
-        long other = Part044Db.Insert("INSERT INTO tblGenerateAppPin (UserType, MobileNo, PIN, BranchID) VALUES ('Staff', @m, '9999', 1)", ("@m", mobile));
+        long other = Site.Insert("INSERT INTO tblGenerateAppPin (UserType, MobileNo, PIN, BranchID) VALUES ('Staff', @m, '9999', 1)", ("@m", mobile));
         try
         {
             var site = Site.SignIn().Get("/Control/GenerateAppPin.aspx").Set("txtSearchAdmissionNo", student.AdmissionNo).Click("ImgSearch")
                 .Click("imgbtnView1");
             Assert.Contains("Pin not generated, duplicate mobile no found, use another mobile no.", Part044Db.Alerts(site.Html));
-            Assert.Equal(0, Part044Db.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE AdmissionID = @a", ("@a", student.ID)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE AdmissionID = @a", ("@a", student.ID)));
         }
         finally
         {
@@ -234,7 +217,7 @@ public class Part044SchoolAppParentTests
             Assert.Contains(mobile, site.Html);
             site.Click("imgbtnView1");
             Assert.Contains("PIN Generated Successfully. ", Part044Db.Alerts(site.Html));
-            Assert.Equal(1, Part044Db.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE UserType = 'Parent' AND AdmissionID = @a AND ParentType = 'Mother' AND MobileNo = @m AND PIN = @p",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE UserType = 'Parent' AND AdmissionID = @a AND ParentType = 'Mother' AND MobileNo = @m AND PIN = @p",
                 ("@a", student.ID), ("@m", mobile), ("@p", mobile[^4..])));
         }
         finally
@@ -264,7 +247,7 @@ public class Part044ParentLoginUserTests
             Assert.Contains(student.AdmissionNo, site.Html);
             site.Set("ShowPassword", "Portal-44").Click("imgbtnView1");
             Assert.Contains("Password Updated Successfully ", Part044Db.Alerts(site.Html));
-            Assert.Equal("Portal-44", Convert.ToString(Part044Db.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @a", ("@a", student.ID))));
+            Assert.Equal("Portal-44", Convert.ToString(Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @a", ("@a", student.ID))));
 
             var parent = new Site().Get("/Parent/Login.aspx").Set("txtUName", student.AdmissionNo).Click("btnLogin")
                 .Set("txtpwd", "Portal-44").Click("btnLogin");
@@ -285,7 +268,7 @@ public class Part044ParentLoginUserTests
             var site = Site.SignIn().Get("/Control/ParentLoginUser.aspx").Set("txtSearchAdmissionNo", student.AdmissionNo).Click("ImgSearch")
                 .Set("ShowPassword", new string('x', 26)).Click("imgbtnView1");
             Assert.Contains("Password Must be less than or equal to 25 character", Part044Db.Alerts(site.Html));
-            Assert.Equal("old-044", Convert.ToString(Part044Db.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @a", ("@a", student.ID))));
+            Assert.Equal("old-044", Convert.ToString(Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @a", ("@a", student.ID))));
         }
         finally
         {
@@ -300,14 +283,14 @@ public class Part044LicenceToTests
     public void SchoolDetailsSaveOnTheLicenceRow()
     {
         string school = Part044Db.Unique("P044 School ");
-        long id = Part044Db.Insert("INSERT INTO mstLicense (LicenceTo, LicenceAddress, ContactNo) VALUES (@s, 'Old Road 1', '0100')", ("@s", school));
+        long id = Site.Insert("INSERT INTO mstLicense (LicenceTo, LicenceAddress, ContactNo) VALUES (@s, 'Old Road 1', '0100')", ("@s", school));
         try
         {
             var site = Site.SignIn().Get("/Control/LincenseTo.aspx");
             Assert.Contains(school, site.Html);
             site.Set("txtAddress", "New Road 44").Set("txtWebsite", "p044.example").Set("txtEmail", "office@p044.example").Click("btnSave");
             Assert.Contains("Saved Successfully", site.Html);
-            Assert.Equal(1, Part044Db.Count("SELECT COUNT(*) FROM mstLicense WHERE ID = @id AND LicenceTo = @s AND LicenceAddress = 'New Road 44' AND Website = 'p044.example' AND Email = 'office@p044.example' AND ContactNo = '0100'",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstLicense WHERE ID = @id AND LicenceTo = @s AND LicenceAddress = 'New Road 44' AND Website = 'p044.example' AND Email = 'office@p044.example' AND ContactNo = '0100'",
                 ("@id", id), ("@s", school)));
         }
         finally
@@ -319,7 +302,7 @@ public class Part044LicenceToTests
     [Fact]
     public void UserWithoutRightsOnThePageIsDenied()
     {
-        long id = Part044Db.Insert("INSERT INTO mstLicense (LicenceTo) VALUES (@s)", ("@s", Part044Db.Unique("P044 School ")));
+        long id = Site.Insert("INSERT INTO mstLicense (LicenceTo) VALUES (@s)", ("@s", Part044Db.Unique("P044 School ")));
         var clerk = Part044Db.ClerkUser();
         try
         {
@@ -341,8 +324,8 @@ public class Part044RolePermissionTests
     public void RightsSavedForARoleOpenThePageToItsUsers()
     {
         string module = Part044Db.Unique("P044 Module ");
-        long role = Part044Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('UserRole', 'P044', @r)", ("@r", Part044Db.Unique("P044 Role ")));
-        long menu = Part044Db.Insert("INSERT INTO mstMenu (Menu, MenuName) VALUES (@m, 'Staff AppUser')", ("@m", module));
+        long role = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('UserRole', 'P044', @r)", ("@r", Part044Db.Unique("P044 Role ")));
+        long menu = Site.Insert("INSERT INTO mstMenu (Menu, MenuName) VALUES (@m, 'Staff AppUser')", ("@m", module));
         var clerk = Part044Db.ClerkUser(role);
         try
         {
@@ -353,7 +336,7 @@ public class Part044RolePermissionTests
             Assert.Contains("Staff AppUser", site.Html);
             site.Set(Part044Db.InputName(site.Html, "chkViewC"), "on").Click("btnSave");
             Assert.Contains("Record Saved Succesfully", site.Html);
-            Assert.Equal(1, Part044Db.Count("SELECT COUNT(*) FROM mstRolePermission WHERE RoleID = @r AND MenuID = @m AND UVIEW = TRUE AND UADD = FALSE", ("@r", role), ("@m", menu)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstRolePermission WHERE RoleID = @r AND MenuID = @m AND UVIEW = TRUE AND UADD = FALSE", ("@r", role), ("@m", menu)));
 
             var page = Site.SignIn(clerk.Name, clerk.Password).Get("/Control/EmployeeAppUser.aspx");
             Assert.DoesNotContain("Permission Denied", page.Html);
@@ -371,10 +354,10 @@ public class Part044RolePermissionTests
     [Fact]
     public void SavingBeforeChoosingARoleAndModuleSavesNothing()
     {
-        long before = Part044Db.Count("SELECT COUNT(*) FROM mstRolePermission");
+        long before = Site.Count("SELECT COUNT(*) FROM mstRolePermission");
         var site = Site.SignIn().Get("/Exam/RolePermision.aspx").Click("btnSave");
         Assert.Contains("Record Not Deleted.", site.Html);
-        Assert.Equal(before, Part044Db.Count("SELECT COUNT(*) FROM mstRolePermission"));
+        Assert.Equal(before, Site.Count("SELECT COUNT(*) FROM mstRolePermission"));
     }
 }
 
@@ -401,12 +384,12 @@ public class Part044StudentRegTests
         {
             var site = Register(last, contact);
             string alert = Assert.Single(Part044Db.Alerts(site.Html), a => a.StartsWith("Registration  Successful"));
-            string regnNo = Convert.ToString(Part044Db.Scalar("SELECT RegnNo FROM tblRegistration WHERE SLastName = @l", ("@l", last)));
+            string regnNo = Convert.ToString(Site.Scalar("SELECT RegnNo FROM tblRegistration WHERE SLastName = @l", ("@l", last)));
             Assert.Equal("Registration  Successful  Registration NO is= " + regnNo, alert);
-            Assert.Equal(1, Part044Db.Count("SELECT COUNT(*) FROM tblRegistration WHERE SLastName = @l AND StudentName = @n AND FY = @fy AND BranchID = 1 " +
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE SLastName = @l AND StudentName = @n AND FY = @fy AND BranchID = 1 " +
                 "AND DOB = '2018-06-05' AND FatherName = 'P044 Regdad' AND MotherName = 'P044 Regmom' AND SingleParent = 'Yes' AND RegnCharge = 250 AND Gender = 'Male' " +
                 "AND Fsalute = (SELECT MIN(ID) FROM mstMasters WHERE TableName = 'Salute' AND FullName = 'Mr.')",
-                ("@l", last), ("@n", "P044 " + last), ("@fy", Part044Db.FY())));
+                ("@l", last), ("@n", "P044 " + last), ("@fy", Site.NewestFinancialYear())));
 
             site.Click("btnPrintInfo");
             Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
@@ -429,7 +412,7 @@ public class Part044StudentRegTests
             Register(last, contact);
             var site = Register(last, contact);
             Assert.Contains("Registration not Successful", Part044Db.Alerts(site.Html));
-            Assert.Equal(1, Part044Db.Count("SELECT COUNT(*) FROM tblRegistration WHERE SLastName = @l", ("@l", last)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE SLastName = @l", ("@l", last)));
         }
         finally
         {
@@ -444,7 +427,7 @@ public class Part044UpdateUserTests
     [Fact]
     public void UserUntickedIsDeactivatedAndCannotSignIn()
     {
-        long dept = Part044Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Department', 'P044', @d)", ("@d", Part044Db.Unique("P044 Dept ")));
+        long dept = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Department', 'P044', @d)", ("@d", Part044Db.Unique("P044 Dept ")));
         var clerk = Part044Db.ClerkUser();
         Site.Sql("UPDATE mstEmployee SET DepartmentID = @d WHERE ID = @e", ("@d", dept), ("@e", clerk.Emp));
         try
@@ -455,7 +438,7 @@ public class Part044UpdateUserTests
             foreach (var box in site.Fields.Keys.Where(k => k.EndsWith("$chkChild")).ToList()) site.Fields.Remove(box);
             site.Click("btnUpdate");
             Assert.Contains("Record Update Successfully", site.Html);
-            Assert.False(Convert.ToBoolean(Part044Db.Scalar("SELECT Active FROM mstUser WHERE ID = @u", ("@u", clerk.User))));
+            Assert.False(Convert.ToBoolean(Site.Scalar("SELECT Active FROM mstUser WHERE ID = @u", ("@u", clerk.User))));
             Assert.Contains("Invalid UserName OR Password", Site.SignIn(clerk.Name, clerk.Password).Html);
         }
         finally
@@ -479,8 +462,8 @@ public class Part044UserTests
     public void NewUserSavesWithRoleModulesAndBranchAndCanSignIn()
     {
         string name = Part044Db.Unique("p044n").ToLower();
-        long emp = Part044Db.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @n)", ("@n", "P044 New " + name));
-        long role = Part044Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('UserRole', 'P044', @r)", ("@r", Part044Db.Unique("P044 Role ")));
+        long emp = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @n)", ("@n", "P044 New " + name));
+        long role = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('UserRole', 'P044', @r)", ("@r", Part044Db.Unique("P044 Role ")));
         try
         {
             var site = Site.SignIn().Get("/User.aspx").Click("hlnkAddNew");
@@ -489,10 +472,10 @@ public class Part044UserTests
                 .Set(Part044Db.InputName(site.Html, "chkFrontDesk"), "on").Set(Part044Db.InputName(site.Html, "chkChild"), "on")
                 .Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            long user = Part044Db.Count("SELECT ID FROM mstUser WHERE UserName = @n AND EmpID = @e AND RoleID = @r AND UserType = 'User' AND Active = TRUE AND Password = 'Secret-44'",
+            long user = Site.Count("SELECT ID FROM mstUser WHERE UserName = @n AND EmpID = @e AND RoleID = @r AND UserType = 'User' AND Active = TRUE AND Password = 'Secret-44'",
                 ("@n", name), ("@e", emp), ("@r", role));
-            Assert.Equal(1, Part044Db.Count("SELECT COUNT(*) FROM mstModulePermission WHERE UserID = @u AND FrontDesk = TRUE AND Library = FALSE", ("@u", user)));
-            Assert.Equal(1, Part044Db.Count("SELECT COUNT(*) FROM mstUserBranch WHERE UserID = @u", ("@u", user)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstModulePermission WHERE UserID = @u AND FrontDesk = TRUE AND Library = FALSE", ("@u", user)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstUserBranch WHERE UserID = @u", ("@u", user)));
 
             Assert.Equal("/Dashboard.aspx", Site.SignIn(name, "Secret-44").Location);
         }
@@ -507,14 +490,14 @@ public class Part044UserTests
     public void PasswordSameAsTheUserNameIsRefused()
     {
         string name = Part044Db.Unique("p044n").ToLower();
-        long emp = Part044Db.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @n)", ("@n", "P044 New " + name));
+        long emp = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @n)", ("@n", "P044 New " + name));
         try
         {
             var site = Site.SignIn().Get("/User.aspx").Click("hlnkAddNew")
                 .Set("ddlEmployee", emp.ToString()).Set("ddlUserType", "User").Set("txtUsername", name).Set("txtPassword", name.ToUpper())
                 .Click("btnSave");
             Assert.Contains("User Name and Password can not be same!", site.Html);
-            Assert.Equal(0, Part044Db.Count("SELECT COUNT(*) FROM mstUser WHERE EmpID = @e", ("@e", emp)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstUser WHERE EmpID = @e", ("@e", emp)));
         }
         finally
         {

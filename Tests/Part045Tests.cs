@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -11,36 +10,14 @@ static class Part045Db
 {
     public const string FY = "2025-2026";
 
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-
-    /// <summary>Runs an INSERT and returns the new row's ID.</summary>
-    public static long Insert(string sql, params (string, object)[] values) => Count(sql + "; SELECT LAST_INSERT_ID()", values);
-
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
-
-    /// <summary>The form name of the check box in the grid row that shows all the given texts.</summary>
-    public static string RowCheckBox(string html, string box, params string[] texts)
-    {
-        var row = Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline | RegexOptions.IgnoreCase).Select(m => m.Value)
-            .First(r => texts.All(t => r.Contains(t)));
-        return Regex.Match(row, "name=\"([^\"]*\\$" + box + ")\"").Groups[1].Value;
-    }
 
     /// <summary>A class of branch 1 and a section of the masters, for the class-section pages.</summary>
     public static (long cls, long sec, string className, string section) ClassSection()
     {
         string className = Unique("P045 Class"), section = Unique("P045 Sec");
-        long cls = Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", className));
-        long sec = Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P045', @s)", ("@s", section));
+        long cls = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", className));
+        long sec = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P045', @s)", ("@s", section));
         return (cls, sec, className, section);
     }
 
@@ -62,7 +39,7 @@ public class Part045ExamShowDisplayTests
             var site = Site.SignIn().Get("/Exam/ExamShowDisplay.aspx").Click("btnADD")
                 .Set("txtCode", code).Set("txtName", name).Set("ddlMaxMarksInclude", "No").Click("BtnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part045Db.Count("SELECT COUNT(*) FROM mstExamABMLNA WHERE Code = @c AND Name = @n AND MaxMarksInclude = 'No'",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamABMLNA WHERE Code = @c AND Name = @n AND MaxMarksInclude = 'No'",
                 ("@c", code), ("@n", name)));
         }
         finally
@@ -92,7 +69,7 @@ public class Part045SubjectGroupTests
                 .Click("btnSaveGroup");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(name, site.Html);
-            Assert.Equal(1, Part045Db.Count("SELECT COUNT(*) FROM mstExamSubjectGroup WHERE Name = @n AND OrderID = 7 AND SubjectOrIndicator = 'Subject'",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamSubjectGroup WHERE Name = @n AND OrderID = 7 AND SubjectOrIndicator = 'Subject'",
                 ("@n", name)));
         }
         finally
@@ -115,10 +92,10 @@ public class Part045UnitTests
     public void UnitSavesForTheGroupTermAndAssessment()
     {
         string group = Part045Db.Unique("P045 Group"), term = Part045Db.Unique("P045 Term"), report = Part045Db.Unique("P045 Unit");
-        long groupId = Part045Db.Insert("INSERT INTO mstExamGroup (TableName, BranchID, ShortName, FullName, FY) VALUES ('ExamClassGroup', 1, 'P045', @g, @fy)",
+        long groupId = Site.Insert("INSERT INTO mstExamGroup (TableName, BranchID, ShortName, FullName, FY) VALUES ('ExamClassGroup', 1, 'P045', @g, @fy)",
             ("@g", group), ("@fy", Part045Db.FY));
-        long termId = Part045Db.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", term));
-        long assessId = Part045Db.Insert("INSERT INTO mstExamAssesment (FY, ExamClassGroupID, TermID, AssesmentName, ReportName, OrderID) VALUES (@fy, @g, @t, 'FA1', @r, 1)",
+        long termId = Site.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", term));
+        long assessId = Site.Insert("INSERT INTO mstExamAssesment (FY, ExamClassGroupID, TermID, AssesmentName, ReportName, OrderID) VALUES (@fy, @g, @t, 'FA1', @r, 1)",
             ("@fy", Part045Db.FY), ("@g", groupId), ("@t", termId), ("@r", report));
         try
         {
@@ -130,7 +107,7 @@ public class Part045UnitTests
             site.Set("ddlAddTotal", "Y").Set("ddlRoundMark", "Yes").Set("ddlRoundPlace", "1").Set("txtOrder", "3")
                 .Set("ddlfeepaiduptomonth", "6").Set("txtpubDate", "15/03/2026").Click("btnSaveUnit");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part045Db.Count(
+            Assert.Equal(1, Site.Count(
                 "SELECT COUNT(*) FROM mstExamUnit WHERE FY = @fy AND ExamClassGroupID = @g AND TermID = @t AND AssesmentID = @a AND UnitName = @u " +
                 "AND OrderID = 3 AND RoundPlace = 1 AND FeePaidUpToMonth = 6 AND PublishDate = '2026-03-15'",
                 ("@fy", Part045Db.FY), ("@g", groupId), ("@t", termId), ("@a", assessId), ("@u", report)));
@@ -159,17 +136,17 @@ public class Part045MarksEntryTests
     static (long cls, long sec, long group, long unit, long subject, long student, long teacher) Plan(decimal theoryMax, decimal practicalMax)
     {
         var (cls, sec, _, _) = Part045Db.ClassSection();
-        long teacher = Part045Db.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", Part045Db.Unique("P045 Teacher")));
-        long group = Part045Db.Insert("INSERT INTO mstExamGroup (TableName, BranchID, ShortName, FullName, FY) VALUES ('ExamClassGroup', 1, 'P045', @g, @fy)",
+        long teacher = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", Part045Db.Unique("P045 Teacher")));
+        long group = Site.Insert("INSERT INTO mstExamGroup (TableName, BranchID, ShortName, FullName, FY) VALUES ('ExamClassGroup', 1, 'P045', @g, @fy)",
             ("@g", Part045Db.Unique("P045 Group")), ("@fy", Part045Db.FY));
         Site.Sql("INSERT INTO mstExamClassGroup (FY, FYID, BranchID, ExamGroupID, ClassID, SectionID) VALUES (@fy, 1, 1, @g, @c, @s)",
             ("@fy", Part045Db.FY), ("@g", group), ("@c", cls), ("@s", sec));
-        long unit = Part045Db.Insert("INSERT INTO mstExamUnit (FY, FYID, ExamClassGroupID, UnitName, OrderID) VALUES (@fy, 1, @g, @u, 1)",
+        long unit = Site.Insert("INSERT INTO mstExamUnit (FY, FYID, ExamClassGroupID, UnitName, OrderID) VALUES (@fy, 1, @g, @u, 1)",
             ("@fy", Part045Db.FY), ("@g", group), ("@u", Part045Db.Unique("P045 Unit")));
-        long subject = Part045Db.Insert("INSERT INTO mstExamSubject (SubjectName, Display, OrderID) VALUES (@n, 'YES', 1)", ("@n", Part045Db.Unique("P045 Subject")));
+        long subject = Site.Insert("INSERT INTO mstExamSubject (SubjectName, Display, OrderID) VALUES (@n, 'YES', 1)", ("@n", Part045Db.Unique("P045 Subject")));
         Site.Sql("INSERT INTO mstExamPlan (FY, FYID, ExamClassGroupID, UnitID, SubjectID, EnterMode, CTheoryMaxMarks, CPracticalMaxMarks) VALUES (@fy, 1, @g, @u, @s, 'M', @t, @p)",
             ("@fy", Part045Db.FY), ("@g", group), ("@u", unit), ("@s", subject), ("@t", theoryMax), ("@p", practicalMax));
-        long student = Part045Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID, RollNo) VALUES (@fy, 1, 'P045', @n, @c, @s, 1)",
+        long student = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID, RollNo) VALUES (@fy, 1, 'P045', @n, @c, @s, 1)",
             ("@fy", Part045Db.FY), ("@n", Part045Db.Unique("P045 Student")), ("@c", cls), ("@s", sec));
         return (cls, sec, group, unit, subject, student, teacher);
     }
@@ -204,7 +181,7 @@ public class Part045MarksEntryTests
             Assert.Contains(">80<", site.Html);
             site.Set("lblThMarks", "67").Set("lblPrMarks", "15").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part045Db.Count("SELECT COUNT(*) FROM tblExamMarksEntry WHERE FY = @fy AND AdmissionID = @a AND SubjectID = @s AND UnitID = @u AND TMarks = '67' AND PMarks = '15'",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblExamMarksEntry WHERE FY = @fy AND AdmissionID = @a AND SubjectID = @s AND UnitID = @u AND TMarks = '67' AND PMarks = '15'",
                 ("@fy", Part045Db.FY), ("@a", p.student), ("@s", p.subject), ("@u", p.unit)));
         }
         finally
@@ -236,13 +213,13 @@ public class Part045ResultPublishClassWiseTests
     public void CheckedClassIsPublishedForTheTerm()
     {
         var (cls, sec, className, section) = Part045Db.ClassSection();
-        long termId = Part045Db.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", Part045Db.Unique("P045 Term")));
+        long termId = Site.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", Part045Db.Unique("P045 Term")));
         try
         {
             var site = Site.SignIn().Get("/Exam/ResultPublishClassWise.aspx").Set("ddlBranch", "1").Set("ddlterm", termId.ToString()).Event("ddlterm");
-            site.Set(Part045Db.RowCheckBox(site.Html, "ChkChild", className, section), "on").Click("btnSave");
+            site.Set(Site.FieldInRow(site.Html, "ChkChild", className, section), "on").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part045Db.Count("SELECT COUNT(*) FROM mstExamPublishDate WHERE FY = @fy AND BranchID = 1 AND TermID = @t AND ClassID = @c AND SectionID = @s",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamPublishDate WHERE FY = @fy AND BranchID = 1 AND TermID = @t AND ClassID = @c AND SectionID = @s",
                 ("@fy", Part045Db.FY), ("@t", termId), ("@c", cls), ("@s", sec)));
         }
         finally
@@ -256,12 +233,12 @@ public class Part045ResultPublishClassWiseTests
     [Fact]
     public void SavingWithNoClassCheckedIsRefused()
     {
-        long termId = Part045Db.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", Part045Db.Unique("P045 Term")));
+        long termId = Site.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", Part045Db.Unique("P045 Term")));
         try
         {
             var site = Site.SignIn().Get("/Exam/ResultPublishClassWise.aspx").Set("ddlterm", termId.ToString()).Event("ddlterm").Click("btnSave");
             Assert.Contains("Atleast one Class must be selected", site.Html);
-            Assert.Equal(0, Part045Db.Count("SELECT COUNT(*) FROM mstExamPublishDate WHERE TermID = @t", ("@t", termId)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstExamPublishDate WHERE TermID = @t", ("@t", termId)));
         }
         finally
         {
@@ -277,14 +254,14 @@ public class Part045SetClassInchargeTests
     {
         var (cls, sec, className, section) = Part045Db.ClassSection();
         string emp = Part045Db.Unique("P045 Staff");
-        long empId = Part045Db.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", emp));
+        long empId = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", emp));
         try
         {
             var site = Site.SignIn().Get("/Exam/SetClassIncharge.aspx").Set("ddlExamClass", empId.ToString()).Event("ddlExamClass");
-            site.Set(Part045Db.RowCheckBox(site.Html, "ChkChild", className, section), "on").Click("btnSave");
+            site.Set(Site.FieldInRow(site.Html, "ChkChild", className, section), "on").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(emp, site.Html);
-            Assert.Equal(1, Part045Db.Count("SELECT COUNT(*) FROM mstClassIncharge WHERE FY = @fy AND BranchID = 1 AND EmpID = @e AND ClassID = @c AND SectionID = @s",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstClassIncharge WHERE FY = @fy AND BranchID = 1 AND EmpID = @e AND ClassID = @c AND SectionID = @s",
                 ("@fy", Part045Db.FY), ("@e", empId), ("@c", cls), ("@s", sec)));
         }
         finally
@@ -299,12 +276,12 @@ public class Part045SetClassInchargeTests
     public void SavingWithNoClassCheckedIsRefused()
     {
         string emp = Part045Db.Unique("P045 Staff");
-        long empId = Part045Db.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", emp));
+        long empId = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", emp));
         try
         {
             var site = Site.SignIn().Get("/Exam/SetClassIncharge.aspx").Set("ddlExamClass", empId.ToString()).Event("ddlExamClass").Click("btnSave");
             Assert.Contains("Atleast one Class must be selected", site.Html);
-            Assert.Equal(0, Part045Db.Count("SELECT COUNT(*) FROM mstClassIncharge WHERE EmpID = @e", ("@e", empId)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstClassIncharge WHERE EmpID = @e", ("@e", empId)));
         }
         finally
         {

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -11,24 +9,7 @@ static class Part050Db
 {
     public const string FY = "2025-2026";
 
-    public static long Insert(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql + "; SELECT LAST_INSERT_ID()", con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return Convert.ToInt64(cmd.ExecuteScalar());
-    }
-
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
-
-    /// <summary>The form name of the check box in the grid row that shows the given text.</summary>
-    public static string RowCheckBox(string html, string box, string text)
-    {
-        var row = Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline | RegexOptions.IgnoreCase).Select(m => m.Value)
-            .First(r => r.Contains(text));
-        return Regex.Match(row, "name=\"([^\"]*\\$" + box + ")\"").Groups[1].Value;
-    }
 
     /// <summary>Signs in to the library module and opens the report wizard from the dashboard's menu.</summary>
     public static Site OpenWizard()
@@ -49,19 +30,19 @@ sealed class Part050Books : IDisposable
 
     public Part050Books()
     {
-        ClassA = Part050Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", ClassAName));
-        ClassB = Part050Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", Part050Db.Unique("P050 Class")));
-        Section = Part050Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P050', @s)", ("@s", Part050Db.Unique("P050 Sec")));
-        StudentA = Part050Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID) VALUES (@fy, 1, @n, 'P050 Student A', @c, @s)",
+        ClassA = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", ClassAName));
+        ClassB = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", Part050Db.Unique("P050 Class")));
+        Section = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P050', @s)", ("@s", Part050Db.Unique("P050 Sec")));
+        StudentA = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID) VALUES (@fy, 1, @n, 'P050 Student A', @c, @s)",
             ("@fy", Part050Db.FY), ("@n", Part050Db.Unique("P050")), ("@c", ClassA), ("@s", Section));
-        StudentB = Part050Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID) VALUES (@fy, 1, @n, 'P050 Student B', @c, @s)",
+        StudentB = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID) VALUES (@fy, 1, @n, 'P050 Student B', @c, @s)",
             ("@fy", Part050Db.FY), ("@n", Part050Db.Unique("P050")), ("@c", ClassB), ("@s", Section));
-        BookA = Part050Db.Insert("INSERT INTO libMstBook (AccessNO, Status) VALUES (@a, 'Issued')", ("@a", AccessA));
-        BookB = Part050Db.Insert("INSERT INTO libMstBook (AccessNO, Status) VALUES (@a, 'Issued')", ("@a", AccessB));
-        BookShelf = Part050Db.Insert("INSERT INTO libMstBook (AccessNO, Status) VALUES (@a, 'Available')", ("@a", AccessShelf));
-        IssueA = Part050Db.Insert("INSERT INTO libTblBookIssue (FY, IssueTo, AdmissionIDEmpID, BookID, IssueDate, ReturnDate) VALUES (@fy, 'Student', @s, @b, '2025-06-15', '2025-06-22')",
+        BookA = Site.Insert("INSERT INTO libMstBook (AccessNO, Status) VALUES (@a, 'Issued')", ("@a", AccessA));
+        BookB = Site.Insert("INSERT INTO libMstBook (AccessNO, Status) VALUES (@a, 'Issued')", ("@a", AccessB));
+        BookShelf = Site.Insert("INSERT INTO libMstBook (AccessNO, Status) VALUES (@a, 'Available')", ("@a", AccessShelf));
+        IssueA = Site.Insert("INSERT INTO libTblBookIssue (FY, IssueTo, AdmissionIDEmpID, BookID, IssueDate, ReturnDate) VALUES (@fy, 'Student', @s, @b, '2025-06-15', '2025-06-22')",
             ("@fy", Part050Db.FY), ("@s", StudentA), ("@b", BookA));
-        IssueB = Part050Db.Insert("INSERT INTO libTblBookIssue (FY, IssueTo, AdmissionIDEmpID, BookID, IssueDate, ReturnDate) VALUES (@fy, 'Student', @s, @b, '2025-06-15', '2025-06-22')",
+        IssueB = Site.Insert("INSERT INTO libTblBookIssue (FY, IssueTo, AdmissionIDEmpID, BookID, IssueDate, ReturnDate) VALUES (@fy, 'Student', @s, @b, '2025-06-15', '2025-06-22')",
             ("@fy", Part050Db.FY), ("@s", StudentB), ("@b", BookB));
     }
 
@@ -84,7 +65,7 @@ public class Part050LibraryReportWizardTests
 
         var site = Part050Db.OpenWizard();
         site.Set("txtFromDate", "01/06/2025").Set("txtToDate", "30/06/2025")
-            .Set(Part050Db.RowCheckBox(site.Html, "chkChild", data.ClassAName), "on")
+            .Set(Site.FieldInRow(site.Html, "chkChild", data.ClassAName), "on")
             .Click("btnView");
 
         Assert.Equal("/Lib_Reports/Lib_ReportViewer.aspx", site.Location);

@@ -1,6 +1,5 @@
 using System;
 using System.Net;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -10,20 +9,11 @@ public static class Part051Db
 {
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
     /// <summary>A ledger (mstMasters 'Ledger') of the test's own; returns its ID.</summary>
     public static int Ledger(string name)
     {
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Ledger', 'P051', @n)", ("@n", name));
-        return Convert.ToInt32(Scalar("SELECT ID FROM mstMasters WHERE TableName = 'Ledger' AND FullName = @n", ("@n", name)));
+        return Convert.ToInt32(Site.Scalar("SELECT ID FROM mstMasters WHERE TableName = 'Ledger' AND FullName = @n", ("@n", name)));
     }
 }
 
@@ -54,7 +44,7 @@ public class Part051ReceiptVoucherTests
             site.Set("DDLAccount", ledgerId.ToString()).Set("txtamount", "750").Set("txtdesc", desc).Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(desc, site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Part051Db.Scalar(
+            Assert.Equal(1L, Convert.ToInt64(Site.Scalar(
                 "SELECT COUNT(*) FROM tblVoucher WHERE Description = @d AND Type = 'R' AND FY = '2025-2026' AND StudentEmpID = @s AND Vendorid = @l AND Amount = 750 AND Paymentmode = 'Cash' AND Amountgivento = @n",
                 ("@d", desc), ("@s", StudentID), ("@l", ledgerId), ("@n", student))));
 
@@ -103,7 +93,7 @@ public class Part051ReceiptVoucherTests
         {
             Site.Sql("INSERT INTO tblVoucher (FY, Type, VoucherNo, Voucherdate, Amountgivento, Amount, Description, Paymentmode) VALUES ('2025-2026', 'R', 9051, CURDATE(), 'P051 Payer', 100, @d, 'Cash')",
                 ("@d", desc));
-            int id = Convert.ToInt32(Part051Db.Scalar("SELECT ID FROM tblVoucher WHERE Description = @d", ("@d", desc)));
+            int id = Convert.ToInt32(Site.Scalar("SELECT ID FROM tblVoucher WHERE Description = @d", ("@d", desc)));
             var site = Site.SignIn().Get("/Masters/FeeDueAdv.aspx").Set("txtSearchStuName", desc).Click("btnSearch");
             Assert.Contains(desc, site.Html);
             site.Event("lnkEdit");
@@ -111,7 +101,7 @@ public class Part051ReceiptVoucherTests
             Assert.Contains("P051 Payer", site.Html);
             site.Set("txtamount", "125").Click("btnSave");
             Assert.Contains("Record Updated Successfully", site.Html);
-            Assert.Equal(125m, Convert.ToDecimal(Part051Db.Scalar("SELECT Amount FROM tblVoucher WHERE ID = @id", ("@id", id))));
+            Assert.Equal(125m, Convert.ToDecimal(Site.Scalar("SELECT Amount FROM tblVoucher WHERE ID = @id", ("@id", id))));
         }
         finally
         {

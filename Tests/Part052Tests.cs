@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -9,20 +7,8 @@ namespace Tests;
 /// <summary>Database reads and test data of 052_part's tests.</summary>
 static class Part052Db
 {
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-
     /// <summary>Runs an INSERT and gives the new row's id.</summary>
-    public static string Insert(string sql, params (string, object)[] values) =>
-        Convert.ToString(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
+    public static string Insert(string sql, params (string, object)[] values) => Site.Insert(sql, values).ToString();
 
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpperInvariant();
 
@@ -45,14 +31,6 @@ static class Part052Db
         Site.Sql("DELETE FROM tblAttStaffPunchDetails WHERE EmpID = @e", ("@e", b.Emp));
         Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", b.Emp));
         Site.Sql("DELETE FROM mstBranch WHERE ID = @b", ("@b", b.Branch));
-    }
-
-    /// <summary>The field name of the input (its id ending with box) in the grid row that shows the text.</summary>
-    public static string RowField(string html, string text, string box)
-    {
-        int at = html.IndexOf(text, StringComparison.Ordinal);
-        Assert.True(at > 0, text + " is not on the page");
-        return Regex.Matches(html[at..], "name=\"([^\"]*\\$" + box + ")\"").First().Groups[1].Value;
     }
 }
 
@@ -94,7 +72,7 @@ public class Part052EmployeeTests
         {
             var site = FilledForm(code, code + " Teacher", masters).Click("Btnsave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part052Db.Count(
+            Assert.Equal(1, Site.Count(
                 "SELECT COUNT(*) FROM mstEmployee WHERE EmpCode = @c AND EmpFullName = @n AND DepartmentID = @d AND DesignationID = @g " +
                 "AND CCityID = @city AND PStateID = @st AND DateJoining = '2020-06-01' AND Gender = 'Male'",
                 ("@c", code), ("@n", (code + " Teacher").ToUpperInvariant()), ("@d", masters[0]), ("@g", masters[1]),
@@ -117,7 +95,7 @@ public class Part052EmployeeTests
         {
             var site = FilledForm(code, "", masters).Click("Btnsave");
             Assert.Contains("Enter Employee Name !!", site.Html);
-            Assert.Equal(0, Part052Db.Count("SELECT COUNT(*) FROM mstEmployee WHERE EmpCode = @c", ("@c", code)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstEmployee WHERE EmpCode = @c", ("@c", code)));
         }
         finally
         {
@@ -138,11 +116,11 @@ public class Part052StaffPunchTests
         try
         {
             var site = DayOfBranch(b);
-            site.Set(Part052Db.RowField(site.Html, b.Code + " Staff", "txtPunchIn"), "09:05")
-                .Set(Part052Db.RowField(site.Html, b.Code + " Staff", "txtPunchOut"), "16:30")
+            site.Set(Site.FieldAfter(site.Html, b.Code + " Staff", "txtPunchIn"), "09:05")
+                .Set(Site.FieldAfter(site.Html, b.Code + " Staff", "txtPunchOut"), "16:30")
                 .Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part052Db.Count(
+            Assert.Equal(1, Site.Count(
                 "SELECT COUNT(*) FROM tblAttStaffPunchDetails WHERE EmpID = @e AND AttendanceDate = '2025-06-10' " +
                 "AND PunchIn = '09:05:00' AND PunchOut = '16:30:00' AND InSource = 'M' AND OutSource = 'M'", ("@e", b.Emp)));
         }
@@ -160,7 +138,7 @@ public class Part052StaffPunchTests
         {
             var site = DayOfBranch(b).Click("btnSave");
             Assert.Contains("Record Not Saved !!", site.Html);
-            Assert.Equal(0, Part052Db.Count("SELECT COUNT(*) FROM tblAttStaffPunchDetails WHERE EmpID = @e", ("@e", b.Emp)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblAttStaffPunchDetails WHERE EmpID = @e", ("@e", b.Emp)));
         }
         finally
         {

@@ -1,31 +1,19 @@
 using System;
 using System.Linq;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
 
-/// <summary>Database reads for the checks of 053_part's tests.</summary>
+/// <summary>Unique names and library masters for the test data of 053_part's tests.</summary>
 static class Part053Db
 {
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
 
     /// <summary>A library master row (libMstMasters) of the test's own; returns its ID.</summary>
     public static long Master(string table, string name)
     {
         Site.Sql("INSERT INTO libMstMasters (TableName, FullName) VALUES (@t, @n)", ("@t", table), ("@n", name));
-        return Count("SELECT MAX(ID) FROM libMstMasters WHERE FullName = @n", ("@n", name));
+        return Site.Count("SELECT MAX(ID) FROM libMstMasters WHERE FullName = @n", ("@n", name));
     }
 }
 
@@ -47,7 +35,7 @@ public class Part053AddBookTests
                 .Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(title, site.Html);
-            Assert.Equal(2, Part053Db.Count("SELECT COUNT(*) FROM libMstBook WHERE BookTitleID = @t AND AccessNO IN (@a, @b) AND Status = 'Available' AND NoOfPages = 120 AND PurchaseDate = '2025-06-05'",
+            Assert.Equal(2, Site.Count("SELECT COUNT(*) FROM libMstBook WHERE BookTitleID = @t AND AccessNO IN (@a, @b) AND Status = 'Available' AND NoOfPages = 120 AND PurchaseDate = '2025-06-05'",
                 ("@t", titleId), ("@a", accessNo.ToString()), ("@b", (accessNo + 1).ToString())));
         }
         finally
@@ -69,7 +57,7 @@ public class Part053AddBookTests
                 .Set("txtAccessNo", accessNo).Set("txtno", "1").Set("txtPageno", "10").Set("txtPurchaseRate", "5")
                 .Click("btnSave");
             Assert.Contains("Duplicate Record !!", site.Html);
-            Assert.Equal(1, Part053Db.Count("SELECT COUNT(*) FROM libMstBook WHERE AccessNO = @a", ("@a", accessNo)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM libMstBook WHERE AccessNO = @a", ("@a", accessNo)));
         }
         finally
         {
@@ -92,7 +80,7 @@ public class Part053AddBookTests
             Assert.Equal(accessNo, site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtAccessNo"))]);
             site.Set("DDLStatus", "Lost").Set("txtLost", "P053 reader").Click("btnSave");
             Assert.Contains("Record Updated Successfully", site.Html);
-            Assert.Equal(1, Part053Db.Count("SELECT COUNT(*) FROM libMstBook WHERE AccessNO = @a AND Status = 'Lost' AND LostBy = 'P053 reader'", ("@a", accessNo)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM libMstBook WHERE AccessNO = @a AND Status = 'Lost' AND LostBy = 'P053 reader'", ("@a", accessNo)));
             site.Pick("rbLost").Event("rbLost");
             Assert.Contains(accessNo, site.Html);
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -9,33 +8,17 @@ namespace Tests;
 static class Part054Db
 {
     public const string FY = "2025-2026";
-    static string Cs => $"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms";
-
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection(Cs);
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-
-    /// <summary>Runs an INSERT and returns the new row's id.</summary>
-    public static long Insert(string sql, params (string, object)[] values) => Count(sql + "; SELECT LAST_INSERT_ID();", values);
-
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
 
     public static string Today => DateTime.Now.ToString("dd/MM/yyyy");
 
     public static long Student(string admissionNo, long classId = 0, long sectionId = 0) =>
-        Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, AdmitClassID, AdmitSectionID) " +
+        Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, AdmitClassID, AdmitSectionID) " +
                "VALUES (@fy, 1, @no, CONCAT('Student ', @no), 'Father', NULLIF(@c, 0), NULLIF(@s, 0))",
                ("@fy", FY), ("@no", admissionNo), ("@c", classId), ("@s", sectionId));
 
     public static long FeeHead(string name) =>
-        Insert("INSERT INTO mstFeeHeader (FeeHeaderName, FeeHeaderCode, BranchID, FY, OrderID) VALUES (@n, @n, 1, @fy, 1)",
+        Site.Insert("INSERT INTO mstFeeHeader (FeeHeaderName, FeeHeaderCode, BranchID, FY, OrderID) VALUES (@n, @n, 1, @fy, 1)",
                ("@n", name), ("@fy", FY));
 
     public static void RemoveStudent(long id)
@@ -55,7 +38,7 @@ public class Part054FeeStructureTests
     public void SaveEntersTheGroupsFeeOfAHeadForEveryMonth()
     {
         string group = Part054Db.Unique("P054 Group ");
-        long groupId = Part054Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID, FY) VALUES ('FeeGroup', 'G', @g, 1, @fy)",
+        long groupId = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID, FY) VALUES ('FeeGroup', 'G', @g, 1, @fy)",
             ("@g", group), ("@fy", Part054Db.FY));
         long headId = Part054Db.FeeHead(Part054Db.Unique("P054 Tuition "));
         try
@@ -67,7 +50,7 @@ public class Part054FeeStructureTests
             foreach (var k in amounts) site.Fields[k] = "250";
             site.Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(12L, Part054Db.Count("SELECT COUNT(*) FROM mstFeeStructure WHERE FeeGroupID = @g AND FeeHeaderID = @h AND FY = @fy AND BranchID = 1 AND FeeAmount = 250",
+            Assert.Equal(12L, Site.Count("SELECT COUNT(*) FROM mstFeeStructure WHERE FeeGroupID = @g AND FeeHeaderID = @h AND FY = @fy AND BranchID = 1 AND FeeAmount = 250",
                 ("@g", groupId), ("@h", headId), ("@fy", Part054Db.FY)));
 
             site.Set("ddlClassSearch", groupId.ToString()).Event("ddlClassSearch");
@@ -86,7 +69,7 @@ public class Part054FeeStructureTests
     public void AHeadTheGroupAlreadyHasIsRefused()
     {
         string group = Part054Db.Unique("P054 Group ");
-        long groupId = Part054Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID, FY) VALUES ('FeeGroup', 'G', @g, 1, @fy)",
+        long groupId = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID, FY) VALUES ('FeeGroup', 'G', @g, 1, @fy)",
             ("@g", group), ("@fy", Part054Db.FY));
         long headId = Part054Db.FeeHead(Part054Db.Unique("P054 Tuition "));
         try
@@ -98,7 +81,7 @@ public class Part054FeeStructureTests
             foreach (var k in site.Fields.Keys.Where(k => k.EndsWith("$txtAmount")).ToList()) site.Fields[k] = "999";
             site.Click("btnSave");
             Assert.Contains("Record already in use", site.Html);
-            Assert.Equal(0L, Part054Db.Count("SELECT COUNT(*) FROM mstFeeStructure WHERE FeeGroupID = @g AND FeeAmount = 999", ("@g", groupId)));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM mstFeeStructure WHERE FeeGroupID = @g AND FeeAmount = 999", ("@g", groupId)));
         }
         finally
         {
@@ -114,8 +97,8 @@ public class Part054OptionalFeesTests
     [Fact]
     public void SaveMarksTheTickedStudentsOfTheClassSection()
     {
-        long classId = Part054Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part054Db.Unique("P054 C")));
-        long sectionId = Part054Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'S', @s)", ("@s", Part054Db.Unique("P054 S")));
+        long classId = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part054Db.Unique("P054 C")));
+        long sectionId = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'S', @s)", ("@s", Part054Db.Unique("P054 S")));
         long headId = Part054Db.FeeHead(Part054Db.Unique("P054 Music "));
         string noA = Part054Db.Unique("P054A"), noB = Part054Db.Unique("P054B");
         long a = Part054Db.Student(noA, classId, sectionId), b = Part054Db.Student(noB, classId, sectionId);
@@ -127,8 +110,8 @@ public class Part054OptionalFeesTests
             Assert.Contains(noB, site.Html);
             site.Set("ctl00$ContentPlaceHolder1$GrdFeeOptional$ctl02$chkIsOptional", "on").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1L, Part054Db.Count("SELECT COUNT(*) FROM mstStudentOptionalFees WHERE FeeHeaderID = @h AND FY = @fy", ("@h", headId), ("@fy", Part054Db.FY)));
-            Assert.Equal(1L, Part054Db.Count("SELECT COUNT(*) FROM mstStudentOptionalFees WHERE FeeHeaderID = @h AND AdmissionID IN (@a, @b)", ("@h", headId), ("@a", a), ("@b", b)));
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstStudentOptionalFees WHERE FeeHeaderID = @h AND FY = @fy", ("@h", headId), ("@fy", Part054Db.FY)));
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstStudentOptionalFees WHERE FeeHeaderID = @h AND AdmissionID IN (@a, @b)", ("@h", headId), ("@a", a), ("@b", b)));
         }
         finally
         {
@@ -144,7 +127,7 @@ public class Part054OptionalFeesTests
     [Fact]
     public void AClassSectionWithoutStudentsShowsNoStudents()
     {
-        long classId = Part054Db.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part054Db.Unique("P054 C")));
+        long classId = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part054Db.Unique("P054 C")));
         long headId = Part054Db.FeeHead(Part054Db.Unique("P054 Music "));
         try
         {
@@ -168,7 +151,7 @@ public class Part054ChequeClearTests
         string no = Part054Db.Unique("P054Q");
         string cheque = Part054Db.Unique("CHQ");
         long adm = Part054Db.Student(no);
-        long fee = Part054Db.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, TotalAmount, PaidAmount, PayMode, ChequeNo) " +
+        long fee = Site.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, TotalAmount, PaidAmount, PayMode, ChequeNo) " +
                                     "VALUES (@fy, 1, @a, 'P054', CURDATE(), 'Regular', 500, 500, 'Cheque', @q)", ("@fy", Part054Db.FY), ("@a", adm), ("@q", cheque));
         try
         {
@@ -177,7 +160,7 @@ public class Part054ChequeClearTests
             Assert.Contains(cheque, site.Html);
             site.Set("ctl00$ContentPlaceHolder1$grdShowChequeBounceDetail$ctl02$chk", "on").Click("btnAddNew");
             Assert.Contains("Update Successfully", site.Html);
-            Assert.Equal(1L, Part054Db.Count("SELECT COUNT(*) FROM tblFee WHERE ID = @f AND ChequeClearDate = CURDATE() AND ChequeClearAmount = 500", ("@f", fee)));
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE ID = @f AND ChequeClearDate = CURDATE() AND ChequeClearAmount = 500", ("@f", fee)));
             Assert.DoesNotContain(">" + cheque + "<", site.Html);
         }
         finally
@@ -210,7 +193,7 @@ public class Part054FeeDueAdvanceTests
             site.Set("ddlFeeDescription", headId.ToString()).Set("txtDue", "300").Set("txtAdv", "0")
                 .Set("ddlFromMonth", "4").Set("ddlToMonth", "6").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1L, Part054Db.Count("SELECT COUNT(*) FROM tblFeeDueAdv WHERE AdmissionID = @a AND FeeHeaderID = @h AND DueAmount = 300 AND AdvAmount = 0 AND FeeMonths = 'April-June' AND FeeMonthID = 6",
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblFeeDueAdv WHERE AdmissionID = @a AND FeeHeaderID = @h AND DueAmount = 300 AND AdvAmount = 0 AND FeeMonths = 'April-June' AND FeeMonthID = 6",
                 ("@a", adm), ("@h", headId)));
             Assert.Contains(no, site.Html);
         }
@@ -233,7 +216,7 @@ public class Part054FeeDueAdvanceTests
             site.Set("txtAdmissionNo", no).Click("btnAddmissionSearch");
             site.Set("ddlFeeDescription", headId.ToString()).Set("txtDue", "0").Set("txtAdv", "0").Click("btnSave");
             Assert.Contains("Due or Adv Can", site.Html);
-            Assert.Equal(0L, Part054Db.Count("SELECT COUNT(*) FROM tblFeeDueAdv WHERE AdmissionID = @a", ("@a", adm)));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblFeeDueAdv WHERE AdmissionID = @a", ("@a", adm)));
         }
         finally
         {
@@ -250,7 +233,7 @@ public class Part054FeeRefundTests
         string no = Part054Db.Unique("P054R");
         long adm = Part054Db.Student(no);
         long head = Part054Db.FeeHead(Part054Db.Unique("P054 Tuition "));
-        long fee = Part054Db.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, TotalAmount, PaidAmount, PayMode) " +
+        long fee = Site.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, TotalAmount, PaidAmount, PayMode) " +
                                     "VALUES (@fy, 1, @a, 'P054', CURDATE(), 'Regular', @p, @p, 'Cash')", ("@fy", Part054Db.FY), ("@a", adm), ("@p", paid));
         Site.Sql("INSERT INTO tblFeeDetails (FeeID, FY, FeeHeaderID, Fees, FeeToPay, FeePaid) VALUES (@f, @fy, @h, @p, @p, @p)",
             ("@f", fee), ("@fy", Part054Db.FY), ("@h", head), ("@p", paid));
@@ -269,10 +252,10 @@ public class Part054FeeRefundTests
             Assert.Contains("value=\"1000\"", site.Html);
             site.Set("grdShowFee$ctl02$txtPaidAmount", "400").Set("txtFeeRemarks", "Left the hostel").Set("ddlMode", "Cash").Click("btnReceive");
             Assert.Contains("Fee Received Successfully", site.Html);
-            Assert.Equal(1L, Part054Db.Count("SELECT COUNT(*) FROM tblFee f JOIN tblFeeDetails d ON d.FeeID = f.ID " +
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblFee f JOIN tblFeeDetails d ON d.FeeID = f.ID " +
                 "WHERE f.AdmissionID = @a AND f.FeeType = 'Refund' AND f.PaidAmount = 400 AND f.AnyFeeRemarks = 'Left the hostel' AND d.FeeHeaderID = @h AND d.FeePaid = 400",
                 ("@a", adm), ("@h", head)));
-            string refundNo = Convert.ToString(Part054Db.Scalar("SELECT ReceiptNo FROM tblFee WHERE AdmissionID = @a AND FeeType = 'Refund'", ("@a", adm)));
+            string refundNo = Convert.ToString(Site.Scalar("SELECT ReceiptNo FROM tblFee WHERE AdmissionID = @a AND FeeType = 'Refund'", ("@a", adm)));
             Assert.StartsWith("RF", refundNo);
 
             site.Click("btnPrint");
@@ -297,7 +280,7 @@ public class Part054FeeRefundTests
             site.Set("txtAdmnNo", no).Click("ImgbtnSearchOneAdmission");
             site.Set("txtFeeRemarks", "").Set("ddlMode", "Cash").Click("btnReceive");
             Assert.Contains("Refund Reason Must Fee Filled Out", site.Html);
-            Assert.Equal(0L, Part054Db.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND FeeType = 'Refund'", ("@a", adm)));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND FeeType = 'Refund'", ("@a", adm)));
         }
         finally
         {
@@ -316,7 +299,7 @@ public class Part054FeeRefundTests
             site.Set("txtAdmnNo", no).Click("ImgbtnSearchOneAdmission");
             site.Set("grdShowFee$ctl02$txtPaidAmount", "1500").Set("txtFeeRemarks", "Overpaid").Set("ddlMode", "Cash").Click("btnReceive");
             Assert.Contains("Fees already received for the selected month", site.Html);
-            Assert.Equal(0L, Part054Db.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND FeeType = 'Refund'", ("@a", adm)));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND FeeType = 'Refund'", ("@a", adm)));
         }
         finally
         {
@@ -351,7 +334,7 @@ public class Part054OnlineFeeLogTests
             var site = Search(txn);
             Assert.Contains(txn, site.Html);
             site.Event("lnkImport");
-            Assert.Equal(1L, Part054Db.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND TxnId = @t AND PaidAmount = 700 AND Months = '4' AND PayMode = 'Online' AND Cancel = FALSE",
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND TxnId = @t AND PaidAmount = 700 AND Months = '4' AND PayMode = 'Online' AND Cancel = FALSE",
                 ("@a", adm), ("@t", txn)));
         }
         finally
@@ -373,7 +356,7 @@ public class Part054OnlineFeeLogTests
             Assert.Contains("value=\"4\"", site.Html);
             site.Click("btnImport");
             Assert.Contains("Student Fees Month Already Exists", site.Html);
-            Assert.Equal(0L, Part054Db.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND TxnId = @t", ("@a", adm), ("@t", txn)));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND TxnId = @t", ("@a", adm), ("@t", txn)));
         }
         finally
         {
@@ -390,9 +373,9 @@ public class Part054OnlineFeeLogTests
             var site = Search(txn);
             site.Click("btnStatus");
             Assert.Contains("Total Update successfull", site.Html);
-            Assert.Equal(1L, Part054Db.Count("SELECT COUNT(*) FROM tblOnlineFeeLog WHERE AdmissionID = @a AND mihpayid = @m AND status = 'FAILED'",
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblOnlineFeeLog WHERE AdmissionID = @a AND mihpayid = @m AND status = 'FAILED'",
                 ("@a", adm), ("@m", mihpayid)));
-            Assert.Equal(0L, Part054Db.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", adm)));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", adm)));
         }
         finally
         {

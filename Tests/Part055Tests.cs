@@ -1,5 +1,4 @@
 using System;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -10,15 +9,6 @@ namespace Tests;
 public class Part055SupportTests
 {
     const int LicenceID = 550;
-
-    static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
 
     static void WithLicence(Action test)
     {
@@ -52,8 +42,8 @@ public class Part055SupportTests
                     .Click("btnSave");
                 Assert.Contains("Record Saved Successfully.", site.Html);
                 Assert.Contains(desc, site.Html);
-                Assert.Equal("OPEN", Scalar("SELECT ComplaintStatus FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
-                Assert.Equal("Meena", Scalar("SELECT ComplaintGivenBy FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
+                Assert.Equal("OPEN", Site.Scalar("SELECT ComplaintStatus FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
+                Assert.Equal("Meena", Site.Scalar("SELECT ComplaintGivenBy FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
             }
             finally { RemoveTickets(desc); }
         });
@@ -101,8 +91,8 @@ public class Part055SupportTests
                 var site = EditClosedTicketAsReopened();
                 site.Set("txtReopenDesc", "Still wrong total").Click("btnSave");
                 Assert.Contains("Record Updated Sucessfully", site.Html);
-                Assert.Equal("RE-OPEN", Scalar("SELECT ComplaintStatus FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
-                Assert.Equal("Still wrong total", Scalar("SELECT ReopenDesc FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
+                Assert.Equal("RE-OPEN", Site.Scalar("SELECT ComplaintStatus FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
+                Assert.Equal("Still wrong total", Site.Scalar("SELECT ReopenDesc FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
             }
             finally { RemoveTickets(desc); }
         });
@@ -120,7 +110,7 @@ public class Part055SupportTests
                 var site = EditClosedTicketAsReopened();
                 site.Set("txtReopenDesc", "").Click("btnSave");
                 Assert.Contains("Re-open Reason Must be filled!", site.Html);
-                Assert.Equal("CLOSE", Scalar("SELECT ComplaintStatus FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
+                Assert.Equal("CLOSE", Site.Scalar("SELECT ComplaintStatus FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
             }
             finally { RemoveTickets(desc); }
         });

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -9,44 +8,12 @@ namespace Tests;
 /// <summary>Database reads, test data and page look-ups for the checks of 056_part's tests.</summary>
 static class Part056Db
 {
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
-
-    public static decimal Number(string sql, params (string, object)[] values) => Convert.ToDecimal(Scalar(sql, values));
+    public static decimal Number(string sql, params (string, object)[] values) => Convert.ToDecimal(Site.Scalar(sql, values));
 
     /// <summary>Runs an INSERT and gives the new row's id.</summary>
-    public static string Insert(string sql, params (string, object)[] values) =>
-        Convert.ToString(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
+    public static string Insert(string sql, params (string, object)[] values) => Site.Insert(sql, values).ToString();
 
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpperInvariant();
-
-    /// <summary>The postback target of the link with the given id in the grid row that shows the text.</summary>
-    public static string RowLink(string html, string rowText, string linkId)
-    {
-        foreach (Match row in Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline))
-            if (row.Value.Contains(rowText))
-            {
-                var m = Regex.Match(row.Value.Replace("&#39;", "'").Replace("&quot;", "\""), @"__doPostBack\('([^']*\$" + linkId + @")'");
-                if (m.Success) return m.Groups[1].Value;
-            }
-        throw new InvalidOperationException("no " + linkId + " in the row showing " + rowText);
-    }
-
-    /// <summary>The field name of the input (its id ending with box) in the grid row that shows the text.</summary>
-    public static string RowField(string html, string text, string box)
-    {
-        int at = html.IndexOf(text, StringComparison.Ordinal);
-        Assert.True(at > 0, text + " is not on the page");
-        return Regex.Match(html[at..], "name=\"([^\"]*\\$" + box + ")\"").Groups[1].Value;
-    }
 
     /// <summary>A branch of the test's own with one employee: (branch id, employee id).</summary>
     public static (string Branch, string Emp) BranchWithEmployee(string name)
@@ -110,7 +77,7 @@ public class Part056LeaveTests
             Assert.Equal("3.0", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtLeaveDays"))]);
             site.Set("txtLeaveReason", "family function").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM tblEmpLeave WHERE EmpID = @e AND LeaveID = @t AND FromDate = '2026-05-04' AND ToDate = '2026-05-06' AND LeaveDays = 3 AND HalfDay = 'FD' AND HrApprove IS NULL",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblEmpLeave WHERE EmpID = @e AND LeaveID = @t AND FromDate = '2026-05-04' AND ToDate = '2026-05-06' AND LeaveDays = 3 AND HalfDay = 'FD' AND HrApprove IS NULL",
                 ("@e", emp), ("@t", type)));
             Assert.Contains(code + " Casual (7)", site.Html);
         }
@@ -132,14 +99,14 @@ public class Part056LeaveTests
         try
         {
             var site = Site.SignIn().Get("/Payroll/EmpLeave.aspx").Set("TxtSearch", code).Click("ImageButton1");
-            site.Event(Part056Db.RowLink(site.Html, code, "lnkEdit"))
+            site.Event(Site.RowLink(site.Html, code, "lnkEdit"))
                 .Set("ddlStatus", "Approved").Set("txtResponseRemarks", "get well").Click("btnStatus");
             Assert.Contains("Record Updated Successfully", site.Html);
-            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM tblEmpLeave WHERE EmpID = @e AND HrApprove = 'Approved' AND HrRemarks = 'get well' AND ApprovedBy IS NOT NULL", ("@e", emp)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblEmpLeave WHERE EmpID = @e AND HrApprove = 'Approved' AND HrRemarks = 'get well' AND ApprovedBy IS NOT NULL", ("@e", emp)));
 
             site.Set("ddlStatus", "Rejected").Click("btnStatus");
             Assert.Contains("Status Already Updated", site.Html);
-            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM tblEmpLeave WHERE EmpID = @e AND HrApprove = 'Approved'", ("@e", emp)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblEmpLeave WHERE EmpID = @e AND HrApprove = 'Approved'", ("@e", emp)));
         }
         finally
         {
@@ -159,9 +126,9 @@ public class Part056LeaveTests
         try
         {
             var site = Site.SignIn().Get("/Payroll/EmpLeave.aspx").Set("TxtSearch", code).Click("ImageButton1");
-            site.Event(Part056Db.RowLink(site.Html, code, "lnkEdit")).Click("btnStatus");
+            site.Event(Site.RowLink(site.Html, code, "lnkEdit")).Click("btnStatus");
             Assert.Contains("Please Select Response", site.Html);
-            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM tblEmpLeave WHERE EmpID = @e AND HrApprove IS NULL", ("@e", emp)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblEmpLeave WHERE EmpID = @e AND HrApprove IS NULL", ("@e", emp)));
         }
         finally
         {
@@ -186,7 +153,7 @@ public class Part056LeaveAllocationTests
                 .Set("txtFromDate", "01/04/2025").Set("txtToDate", "31/03/2026").Set("txtDays", "12").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(code + " Earned", site.Html);
-            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM mstLeaveAllocation WHERE LeaveTypeID = @t AND DeptID = @d AND EmpID = 0 AND FromDate = '2025-04-01' AND ToDate = '2026-03-31' AND Days = 12",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstLeaveAllocation WHERE LeaveTypeID = @t AND DeptID = @d AND EmpID = 0 AND FromDate = '2025-04-01' AND ToDate = '2026-03-31' AND Days = 12",
                 ("@t", type), ("@d", dept)));
         }
         finally
@@ -208,7 +175,7 @@ public class Part056LeaveAllocationTests
                 .Set("ddlDept", dept).Set("ddlLeaveType", type)
                 .Set("txtFromDate", "01/04/2025").Set("txtToDate", "31/03/2026").Set("txtDays", "0").Click("btnSave");
             Assert.Contains("Record Not Saved !!", site.Html);
-            Assert.Equal(0, Part056Db.Count("SELECT COUNT(*) FROM mstLeaveAllocation WHERE LeaveTypeID = @t", ("@t", type)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstLeaveAllocation WHERE LeaveTypeID = @t", ("@t", type)));
         }
         finally
         {
@@ -234,7 +201,7 @@ public class Part056ShiftTimingTests
                 .Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(name, site.Html);
-            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM mstAttShiftTimings WHERE ShiftID = @s AND BranchID = 1 AND DateFrom = '2025-04-01' AND InTime = '09:00' AND OutTime = '15:30' AND GraceTime = 10 AND WorkingDuration = 6.5 AND FDelseHDduration = 4 AND LateCountAbsent1 = 3 AND LateCutSalary1 = 0.5",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstAttShiftTimings WHERE ShiftID = @s AND BranchID = 1 AND DateFrom = '2025-04-01' AND InTime = '09:00' AND OutTime = '15:30' AND GraceTime = 10 AND WorkingDuration = 6.5 AND FDelseHDduration = 4 AND LateCountAbsent1 = 3 AND LateCutSalary1 = 0.5",
                 ("@s", shift)));
         }
         finally
@@ -248,13 +215,13 @@ public class Part056ShiftTimingTests
     public void ShiftTimingWithoutAShiftIsRefused()
     {
         string shift = Part056Db.Master("Shift", Part056Db.Unique("P56 Shift "));
-        long before = Part056Db.Count("SELECT COUNT(*) FROM mstAttShiftTimings");
+        long before = Site.Count("SELECT COUNT(*) FROM mstAttShiftTimings");
         try
         {
             var site = Site.SignIn().Get("/Exam/ShiftTimings.aspx?Page=Payroll").Click("btnAddNew")
                 .Set("ddlBranch", "1").Set("ddlShift", "0").Set("txtWEF", "01/04/2025").Set("txtInTime", "09:00").Set("txtOutTime", "15:30").Click("btnSave");
             Assert.Contains("Record Not Saved !!", site.Html);
-            Assert.Equal(before, Part056Db.Count("SELECT COUNT(*) FROM mstAttShiftTimings"));
+            Assert.Equal(before, Site.Count("SELECT COUNT(*) FROM mstAttShiftTimings"));
         }
         finally
         {
@@ -275,7 +242,7 @@ public class Part056StaffHolidayTests
                 .Set("ddlBranchID", "1").Set("TxtHolidayName", name)
                 .Set("TxtCalendarFromDate", "14/03/2026").Set("TxtCalendarToDate", "15/03/2026").Click("BtnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM mstAttHoliday WHERE HolidayName = @n AND FY = '2025-2026' AND BranchID = 1 AND FromDate = '2026-03-14' AND ToDate = '2026-03-15'", ("@n", name)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstAttHoliday WHERE HolidayName = @n AND FY = '2025-2026' AND BranchID = 1 AND FromDate = '2026-03-14' AND ToDate = '2026-03-15'", ("@n", name)));
             Assert.Contains(name, site.Html);
         }
         finally
@@ -287,11 +254,11 @@ public class Part056StaffHolidayTests
     [Fact]
     public void HolidayWithoutANameIsRefused()
     {
-        long before = Part056Db.Count("SELECT COUNT(*) FROM mstAttHoliday");
+        long before = Site.Count("SELECT COUNT(*) FROM mstAttHoliday");
         var site = Site.SignIn().Get("/Payroll/StaffHoliday.aspx").Click("btnAddNew")
             .Set("TxtCalendarFromDate", "14/03/2026").Set("TxtCalendarToDate", "15/03/2026").Click("BtnSave");
         Assert.Contains("Please Enter Name!", site.Html);
-        Assert.Equal(before, Part056Db.Count("SELECT COUNT(*) FROM mstAttHoliday"));
+        Assert.Equal(before, Site.Count("SELECT COUNT(*) FROM mstAttHoliday"));
     }
 }
 
@@ -307,9 +274,9 @@ public class Part056IncrementTests
         {
             var site = Site.SignIn().Get("/Payroll/Increment.aspx?value=Earning")
                 .Set("ddlBranchId", b.Branch).Event("ddlBranchId").Set("DDLPayheadId", head).Event("DDLPayheadId");
-            site.Set(Part056Db.RowField(site.Html, name, "txtamount"), "750").Click("Btnmarkattendance");
+            site.Set(Site.FieldAfter(site.Html, name, "txtamount"), "750").Click("Btnmarkattendance");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM tblDeduction WHERE EmpID = @e AND PayHeadID = @h AND MonthID = @m AND FY = '2025-2026' AND Amount = 750",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblDeduction WHERE EmpID = @e AND PayHeadID = @h AND MonthID = @m AND FY = '2025-2026' AND Amount = 750",
                 ("@e", b.Emp), ("@h", head), ("@m", DateTime.Today.Month)));
         }
         finally
@@ -329,10 +296,10 @@ public class Part056IncrementTests
         {
             var site = Site.SignIn().Get("/Payroll/Increment.aspx?value=Earning")
                 .Set("ddlBranchId", b.Branch).Event("ddlBranchId").Set("DDLPayheadId", head).Event("DDLPayheadId");
-            site.Set(Part056Db.RowField(site.Html, name, "txtamount"), "500").Click("Btnmarkattendance");
+            site.Set(Site.FieldAfter(site.Html, name, "txtamount"), "500").Click("Btnmarkattendance");
             site.Click("Btnmarkattendance");
             Assert.Contains("Record Exist!", site.Html);
-            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM tblDeduction WHERE EmpID = @e AND PayHeadID = @h", ("@e", b.Emp), ("@h", head)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblDeduction WHERE EmpID = @e AND PayHeadID = @h", ("@e", b.Emp), ("@h", head)));
         }
         finally
         {
@@ -354,7 +321,7 @@ public class Part056SealingTests
                 .Set("ddlPayHead", head).Set("txtFrom", "1800").Set("TxtPayEquation", "15000*12/100").Set("Txtcalender", "01/04/2025")
                 .Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM mstPayHeadSealing WHERE PayHeadID = @h AND MaxAmount = 1800 AND PayEquation = '15000*12/100' AND Wef = '2025-04-01'", ("@h", head)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstPayHeadSealing WHERE PayHeadID = @h AND MaxAmount = 1800 AND PayEquation = '15000*12/100' AND Wef = '2025-04-01'", ("@h", head)));
         }
         finally
         {
@@ -371,7 +338,7 @@ public class Part056SealingTests
             var site = Site.SignIn().Get("/Payroll/Sealing.aspx").Click("btnADD")
                 .Set("ddlPayHead", head).Set("Txtcalender", "01/04/2025").Click("btnSave");
             Assert.Contains("Record Not Saved !!", site.Html);
-            Assert.Equal(0, Part056Db.Count("SELECT COUNT(*) FROM mstPayHeadSealing WHERE PayHeadID = @h", ("@h", head)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstPayHeadSealing WHERE PayHeadID = @h", ("@h", head)));
         }
         finally
         {
@@ -405,7 +372,7 @@ public class Part056MarkAttendanceTests
 
             int days = DateTime.DaysInMonth(month.Year, month.Month);
             decimal working = Part056Db.Number("SELECT WorkingDays FROM tblMarkAttendance WHERE EmpID = @e AND AttMonth = @m AND FY = '2025-2026'", ("@e", b.Emp), ("@m", month.Month));
-            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM tblMarkAttendance WHERE EmpID = @e AND AttMonth = @m AND Year = @y AND MonthDays = @days AND Absent = @w - 2 AND Present = 2 AND PaidDays = @days - (@w - 2)",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblMarkAttendance WHERE EmpID = @e AND AttMonth = @m AND Year = @y AND MonthDays = @days AND Absent = @w - 2 AND Present = 2 AND PaidDays = @days - (@w - 2)",
                 ("@e", b.Emp), ("@m", month.Month), ("@y", month.Year), ("@days", days), ("@w", working)));
         }
         finally
@@ -425,7 +392,7 @@ public class Part056MarkAttendanceTests
             var site = Site.SignIn().Get("/Payroll/MarkAttendance.aspx").Set("ddlBranch", b.Branch).Click("BtnGenerate");
             site.Click("Btnmarkattendance");
             Assert.Contains("Record Exist or Employee Payhead Not Defined!", site.Html);
-            Assert.Equal(0, Part056Db.Count("SELECT COUNT(*) FROM tblMarkAttendance WHERE EmpID = @e", ("@e", b.Emp)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblMarkAttendance WHERE EmpID = @e", ("@e", b.Emp)));
         }
         finally
         {
@@ -453,7 +420,7 @@ public class Part056SalaryTests
         {
             var site = Site.SignIn().Get("/Payroll/Salary.aspx").Set("ddlBranch", b.Branch).Event("ddlBranch").Click("BtnGenerate");
             Assert.Contains("Salary Generated Please View.!", site.Html);
-            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM tblSalary WHERE EmpID = @e AND PayMonth = @m AND FY = '2025-2026' AND PaidDays = 15 AND Earnings = 15000 AND Deductions = 1800 AND NetPay = 13200",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblSalary WHERE EmpID = @e AND PayMonth = @m AND FY = '2025-2026' AND PaidDays = 15 AND Earnings = 15000 AND Deductions = 1800 AND NetPay = 13200",
                 ("@e", b.Emp), ("@m", month.Month)));
 
             site.Click("BtnView");
@@ -477,7 +444,7 @@ public class Part056SalaryTests
         {
             var site = Site.SignIn().Get("/Payroll/Salary.aspx").Set("ddlBranch", b.Branch).Event("ddlBranch").Click("BtnGenerate");
             Assert.Contains("Attendance not Generated for Selected month.!", site.Html);
-            Assert.Equal(0, Part056Db.Count("SELECT COUNT(*) FROM tblSalary WHERE EmpID = @e", ("@e", b.Emp)));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblSalary WHERE EmpID = @e", ("@e", b.Emp)));
         }
         finally
         {
@@ -499,10 +466,10 @@ public class Part056SetAllowanceTests
             var site = Site.SignIn().Get("/Payroll/SetAllowance.aspx?value=SetAllowance")
                 .Set("ddlBranchId", b.Branch).Event("ddlBranchId").Set("DDLPayheadId", head).Event("DDLPayheadId")
                 .Set("txtPayEquation", "BASIC*10%").Click("btnApplyAll");
-            Assert.Equal("BASIC*10%", site.Fields[Part056Db.RowField(site.Html, name, "txtamount")]);
+            Assert.Equal("BASIC*10%", site.Fields[Site.FieldAfter(site.Html, name, "txtamount")]);
             site.Click("Btnmarkattendance");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM mstPayStructure WHERE EmpID = @e AND PayHeadID = @h AND EffectiveDate = @d AND PayEquation = 'BASIC*10/100' AND TxtForEquation = 'BASIC*(10)/(100)' AND Active",
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstPayStructure WHERE EmpID = @e AND PayHeadID = @h AND EffectiveDate = @d AND PayEquation = 'BASIC*10/100' AND TxtForEquation = 'BASIC*(10)/(100)' AND Active",
                 ("@e", b.Emp), ("@h", head), ("@d", new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1))));
         }
         finally
@@ -522,10 +489,10 @@ public class Part056SetAllowanceTests
         {
             var site = Site.SignIn().Get("/Payroll/SetAllowance.aspx?value=SetAllowance")
                 .Set("ddlBranchId", b.Branch).Event("ddlBranchId").Set("DDLPayheadId", head).Event("DDLPayheadId");
-            site.Set(Part056Db.RowField(site.Html, name, "txtamount"), "1200").Click("Btnmarkattendance");
+            site.Set(Site.FieldAfter(site.Html, name, "txtamount"), "1200").Click("Btnmarkattendance");
             site.Click("Btnmarkattendance");
             Assert.Contains("Record Exist!", site.Html);
-            Assert.Equal(1, Part056Db.Count("SELECT COUNT(*) FROM mstPayStructure WHERE EmpID = @e AND PayHeadID = @h", ("@e", b.Emp), ("@h", head)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstPayStructure WHERE EmpID = @e AND PayHeadID = @h", ("@e", b.Emp), ("@h", head)));
         }
         finally
         {

@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.Text.RegularExpressions;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -18,14 +17,14 @@ sealed class Part057Student : IDisposable
     {
         AdmissionNo = "P057" + Tag;
         Name = "P057 Student " + Tag;
-        FY = Part057Db.Text("SELECT FY FROM mstFinancialYear ORDER BY FY DESC LIMIT 1");
-        BranchID = Part057Db.Insert("INSERT INTO mstBranch (ShortCode, FullName, BranchType) VALUES (@c, @n, 'School')", ("@c", "B" + Tag), ("@n", "P057 Branch " + Tag));
-        Part057Db.Insert("INSERT INTO mstBranchFYSetting (BranchID, FY, Rcvpp, OnlineFee, AllowLastYearFee, PrevPayment) VALUES (@b, @fy, 'YES', @o, 'YES', 'NO')",
+        FY = Site.Text("SELECT FY FROM mstFinancialYear ORDER BY FY DESC LIMIT 1");
+        BranchID = Site.Insert("INSERT INTO mstBranch (ShortCode, FullName, BranchType) VALUES (@c, @n, 'School')", ("@c", "B" + Tag), ("@n", "P057 Branch " + Tag));
+        Site.Insert("INSERT INTO mstBranchFYSetting (BranchID, FY, Rcvpp, OnlineFee, AllowLastYearFee, PrevPayment) VALUES (@b, @fy, 'YES', @o, 'YES', 'NO')",
             ("@b", BranchID), ("@fy", FY), ("@o", onlineFee));
-        ClassID = Part057Db.Insert("INSERT INTO mstClass (BranchID, Class, ClassInWords) VALUES (@b, @c, @w)", ("@b", BranchID), ("@c", "C" + Tag), ("@w", "Class " + Tag));
-        SectionID = Part057Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P057', @n)", ("@n", "S" + Tag));
-        FeeGroupID = Part057Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('FeeGroup', 'P057', @n)", ("@n", "G" + Tag));
-        ID = Part057Db.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, MotherName, SPassword, SMSALERT, DOB, " +
+        ClassID = Site.Insert("INSERT INTO mstClass (BranchID, Class, ClassInWords) VALUES (@b, @c, @w)", ("@b", BranchID), ("@c", "C" + Tag), ("@w", "Class " + Tag));
+        SectionID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P057', @n)", ("@n", "S" + Tag));
+        FeeGroupID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('FeeGroup', 'P057', @n)", ("@n", "G" + Tag));
+        ID = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, MotherName, SPassword, SMSALERT, DOB, " +
             "Transportmode, AdmitClassID, AdmitSectionID, FeeGroupID) VALUES (@fy, @b, @no, @name, 'P057 Father', 'P057 Mother', 'pw057', '9876500057', " +
             "'2015-05-01', 'Self', @c, @s, @g)",
             ("@fy", FY), ("@b", BranchID), ("@no", AdmissionNo), ("@name", Name), ("@c", ClassID), ("@s", SectionID), ("@g", FeeGroupID));
@@ -56,19 +55,6 @@ sealed class Part057Student : IDisposable
 
 static class Part057Db
 {
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static string Text(string sql, params (string, object)[] values) => Convert.ToString(Scalar(sql, values));
-
-    public static long Insert(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql + "; SELECT LAST_INSERT_ID()", values));
-
     /// <summary>The text shown in a label (span) of the page.</summary>
     public static string Label(string html, string id) =>
         WebUtility.HtmlDecode(Regex.Match(html, "<span id=\"[^\"]*" + id + "\"[^>]*>(.*?)</span>", RegexOptions.Singleline).Groups[1].Value);
@@ -99,7 +85,7 @@ public class Part057StudentPageTests
         site.Set("txtreceiverPerson", "Class teacher").Set("txtSubject", "Leave " + student.Tag).Set("txtdescription", "Two days of leave").Click("Btnrequestsave");
         Assert.Equal("record  saved", Part057Db.Label(site.Html, "lblShowMsg"));
         Assert.Contains("Leave " + student.Tag, site.Html);
-        Assert.Equal("Two days of leave", Part057Db.Text("SELECT Description FROM tblStudentGatePass WHERE AdmissionID = @a AND GPRCANType = 'REQUEST' AND Subject = @s",
+        Assert.Equal("Two days of leave", Site.Text("SELECT Description FROM tblStudentGatePass WHERE AdmissionID = @a AND GPRCANType = 'REQUEST' AND Subject = @s",
             ("@a", student.ID), ("@s", "Leave " + student.Tag)));
     }
 
@@ -110,7 +96,7 @@ public class Part057StudentPageTests
         var site = student.SignIn().Event("lblChangePwd");
         site.Set("oldpswrd", "pw057").Set("newpswrd", "new057").Set("newpswrd1", "other057").Click("btnpswrdsave");
         Assert.Equal("Password and Re-Password not matched...!", Part057Db.Label(site.Html, "Lblpswrd"));
-        Assert.Equal("pw057", Part057Db.Text("SELECT SPassword FROM tblAdmission WHERE ID = @a", ("@a", student.ID)));
+        Assert.Equal("pw057", Site.Text("SELECT SPassword FROM tblAdmission WHERE ID = @a", ("@a", student.ID)));
     }
 
     [Fact]
@@ -118,7 +104,7 @@ public class Part057StudentPageTests
     {
         using var student = new Part057Student();
         string receipt = "R057" + student.Tag;
-        Part057Db.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, PayMode) " +
+        Site.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, PayMode) " +
             "VALUES (@fy, @b, @a, @r, '2025-06-10', 'Regular', '4,5', 2000, 2000, 'Cash')", ("@fy", student.FY), ("@b", student.BranchID), ("@a", student.ID), ("@r", receipt));
         var site = student.SignIn().Event("lnkbtnPaidFees");
         Assert.Contains(receipt, site.Html);
@@ -138,11 +124,11 @@ public class Part057FeePaymentTests
 
         public Fees(Part057Student student)
         {
-            header = Part057Db.Insert("INSERT INTO mstFeeHeader (FeeHeaderName, FeeHeaderCode, OrderID) VALUES (@n, 'P057', 1)", ("@n", "Tuition " + student.Tag));
+            header = Site.Insert("INSERT INTO mstFeeHeader (FeeHeaderName, FeeHeaderCode, OrderID) VALUES (@n, 'P057', 1)", ("@n", "Tuition " + student.Tag));
             for (int month = 1; month <= 12; month++)
-                Part057Db.Insert("INSERT INTO mstFeeStructure (FY, BranchID, FeeGroupID, FeeHeaderID, MonthSemesterID, FeeAmount) VALUES (@fy, @b, @g, @h, @m, 1000)",
+                Site.Insert("INSERT INTO mstFeeStructure (FY, BranchID, FeeGroupID, FeeHeaderID, MonthSemesterID, FeeAmount) VALUES (@fy, @b, @g, @h, @m, 1000)",
                     ("@fy", student.FY), ("@b", student.BranchID), ("@g", student.FeeGroupID), ("@h", header), ("@m", month));
-            account = Part057Db.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
+            account = Site.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
                 "VALUES ('M057', 'U057', 'W057', 'K057', 'PK057', '/AtomPay/FundTransferSuccess.aspx', 'YES', 'ATOM')");
         }
 
@@ -171,10 +157,10 @@ public class Part057FeePaymentTests
         site.Set(box, "on").Event(box).Click("btnProPay");
         Assert.Equal("/AtomStandIn/fts.ashx", site.Location);
         Assert.Contains("unpaid", site.Html);
-        Assert.Equal("4,5,6", Part057Db.Text("SELECT Months FROM tblOnlineFeeLog WHERE AdmissionID = @a", ("@a", student.ID)));
-        Assert.Equal(3000m, Convert.ToDecimal(Part057Db.Scalar("SELECT PayableAmount FROM tblOnlineFeeLog WHERE AdmissionID = @a", ("@a", student.ID))));
-        Assert.Equal(3000m, Convert.ToDecimal(Part057Db.Scalar("SELECT Amount FROM tblOnlineTempAmount WHERE AdmissionID = @a", ("@a", student.ID))));
-        Assert.Equal(0L, Convert.ToInt64(Part057Db.Scalar("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", student.ID))));
+        Assert.Equal("4,5,6", Site.Text("SELECT Months FROM tblOnlineFeeLog WHERE AdmissionID = @a", ("@a", student.ID)));
+        Assert.Equal(3000m, Convert.ToDecimal(Site.Scalar("SELECT PayableAmount FROM tblOnlineFeeLog WHERE AdmissionID = @a", ("@a", student.ID))));
+        Assert.Equal(3000m, Convert.ToDecimal(Site.Scalar("SELECT Amount FROM tblOnlineTempAmount WHERE AdmissionID = @a", ("@a", student.ID))));
+        Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", student.ID))));
     }
 
     [Fact]
@@ -182,7 +168,7 @@ public class Part057FeePaymentTests
     {
         using var student = new Part057Student();
         using var fees = new Fees(student);
-        Part057Db.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, PayMode) " +
+        Site.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, PayMode) " +
             "VALUES (@fy, @b, @a, 'R057', '2025-04-10', 'Regular', '4,5,6,7,8,9,10,11,12,1,2,3', 12000, 12000, 'Cash')",
             ("@fy", student.FY), ("@b", student.BranchID), ("@a", student.ID));
         var site = student.SignIn().Event("lnkbtnPayFee");
@@ -215,8 +201,8 @@ public class Part057LibraryTests
 
         public Book()
         {
-            TitleID = Part057Db.Insert("INSERT INTO libMstMasters (TableName, FullName) VALUES ('BookTitle', @t)", ("@t", Title));
-            ID = Part057Db.Insert("INSERT INTO libMstBook (AccessNO, BookTitleID, Status) VALUES (@a, @t, 'Available')", ("@a", AccessNo), ("@t", TitleID));
+            TitleID = Site.Insert("INSERT INTO libMstMasters (TableName, FullName) VALUES ('BookTitle', @t)", ("@t", Title));
+            ID = Site.Insert("INSERT INTO libMstBook (AccessNO, BookTitleID, Status) VALUES (@a, @t, 'Available')", ("@a", AccessNo), ("@t", TitleID));
         }
 
         public void Dispose()
@@ -235,7 +221,7 @@ public class Part057LibraryTests
         var site = student.SignIn().Event("lnkbtnOpac").Set("txtBookname", book.Title).Click("btnReserve");
         Assert.Contains("Record Saved Successfully", site.Html);
         Assert.Contains(book.AccessNo, site.Html);
-        Assert.Equal(student.ID, Convert.ToInt64(Part057Db.Scalar("SELECT AdmissionID FROM libTblBookReserve WHERE BookID = @b", ("@b", book.ID))));
+        Assert.Equal(student.ID, Convert.ToInt64(Site.Scalar("SELECT AdmissionID FROM libTblBookReserve WHERE BookID = @b", ("@b", book.ID))));
     }
 
     [Fact]
@@ -246,7 +232,7 @@ public class Part057LibraryTests
         var site = student.SignIn().Event("lnkbtnOpac").Set("txtBookname", book.Title).Click("btnReserve");
         site.Set("txtBookname", book.Title).Click("btnReserve");
         Assert.Contains("Book Already Reserved !!", site.Html);
-        Assert.Equal(1L, Convert.ToInt64(Part057Db.Scalar("SELECT COUNT(*) FROM libTblBookReserve WHERE BookID = @b", ("@b", book.ID))));
+        Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM libTblBookReserve WHERE BookID = @b", ("@b", book.ID))));
     }
 }
 
@@ -261,15 +247,15 @@ public class Part057ReportCardTests
 
         public Term(Part057Student student, int feePaidUpToMonth)
         {
-            ID = Part057Db.Insert("INSERT INTO mstExamTerm (TermName, OrderID, FeePaiduptoMonth, AlertMessage) VALUES (@n, -1000, @m, 'P057 fees are due')",
+            ID = Site.Insert("INSERT INTO mstExamTerm (TermName, OrderID, FeePaiduptoMonth, AlertMessage) VALUES (@n, -1000, @m, 'P057 fees are due')",
                 ("@n", Name), ("@m", feePaidUpToMonth));
-            Part057Db.Insert("INSERT INTO mstExamTermResultPublish (FY, BranchID, ClassID, TermName, ResultPublishDate) VALUES (@fy, @b, @c, @n, CURDATE() - INTERVAL 1 DAY)",
+            Site.Insert("INSERT INTO mstExamTermResultPublish (FY, BranchID, ClassID, TermName, ResultPublishDate) VALUES (@fy, @b, @c, @n, CURDATE() - INTERVAL 1 DAY)",
                 ("@fy", student.FY), ("@b", student.BranchID), ("@c", student.ClassID), ("@n", Name));
-            Subject = Part057Db.Insert("INSERT INTO mstExamSubject (SubjectName) VALUES (@s)", ("@s", SubjectName));
-            Unit = Part057Db.Insert("INSERT INTO mstExamUnit (FY, ExamClassGroupID, UnitName, TermID) VALUES (@fy, 0, 'P057 Unit', @t)", ("@fy", student.FY), ("@t", ID));
-            Part057Db.Insert("INSERT INTO tblExamMarksEntry (FY, AdmissionID, SubjectID, UnitID, TMarks, PMarks) VALUES (@fy, @a, @s, @u, '50', '42')",
+            Subject = Site.Insert("INSERT INTO mstExamSubject (SubjectName) VALUES (@s)", ("@s", SubjectName));
+            Unit = Site.Insert("INSERT INTO mstExamUnit (FY, ExamClassGroupID, UnitName, TermID) VALUES (@fy, 0, 'P057 Unit', @t)", ("@fy", student.FY), ("@t", ID));
+            Site.Insert("INSERT INTO tblExamMarksEntry (FY, AdmissionID, SubjectID, UnitID, TMarks, PMarks) VALUES (@fy, @a, @s, @u, '50', '42')",
                 ("@fy", student.FY), ("@a", student.ID), ("@s", Subject), ("@u", Unit));
-            Part057Db.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, PayMode) " +
+            Site.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, PayMode) " +
                 "VALUES (@fy, @b, @a, 'R057', '2025-04-10', 'Regular', '4', 1000, 1000, 'Cash')", ("@fy", student.FY), ("@b", student.BranchID), ("@a", student.ID));
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using MySqlConnector;
 using Xunit;
 
 namespace Tests;
@@ -9,17 +8,6 @@ namespace Tests;
 static class Part059Db
 {
     public const int LicenceID = 959;
-
-    public static object Scalar(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return cmd.ExecuteScalar();
-    }
-
-    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
 
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
 
@@ -35,7 +23,7 @@ static class Part059Db
     {
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName, FY, FYID) VALUES ('AdmissionCategory', 'P059', @n, @f, @v)",
             ("@n", name), ("@f", needed), ("@v", validity));
-        return Count("SELECT ID FROM mstMasters WHERE TableName = 'AdmissionCategory' AND FullName = @n", ("@n", name));
+        return Site.Count("SELECT ID FROM mstMasters WHERE TableName = 'AdmissionCategory' AND FullName = @n", ("@n", name));
     }
 
     public static void DropCategory(string name) =>
@@ -62,7 +50,7 @@ public class Part059AdmissionCategoryTests
                 Assert.Contains("ddlFYID", site.Html);
                 site.Set("ddlFYID", "12").Click("btnSave");
                 Assert.Contains("Record Saved Successfully", site.Html);
-                Assert.Equal(1, Part059Db.Count("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'AdmissionCategory' AND FullName = @n AND ShortName = 'RTE' AND FY = '1' AND FYID = 12",
+                Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'AdmissionCategory' AND FullName = @n AND ShortName = 'RTE' AND FY = '1' AND FYID = 12",
                     ("@n", name)));
                 Assert.Contains(name, Part059Db.Open(name).Html);
             }
@@ -84,7 +72,7 @@ public class Part059AdmissionCategoryTests
                 Assert.Equal("6", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$ddlFYID"))]);
                 site.Set("txtFullName", renamed).Set("ddlFYID", "24").Click("btnSave");
                 Assert.Contains("Record Updated Successfully", site.Html);
-                Assert.Equal(1, Part059Db.Count("SELECT COUNT(*) FROM mstMasters WHERE ID = @id AND FullName = @n AND FY = '1' AND FYID = 24",
+                Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE ID = @id AND FullName = @n AND FY = '1' AND FYID = 24",
                     ("@id", id), ("@n", renamed)));
             }
             finally { Part059Db.DropCategory(name); Part059Db.DropCategory(renamed); }
@@ -102,7 +90,7 @@ public class Part059AdmissionCategoryTests
             {
                 var site = Part059Db.Open(name).Event("lnkDelete");
                 Assert.Contains("Record Deleted Successfully", site.Html);
-                Assert.Equal(0, Part059Db.Count("SELECT COUNT(*) FROM mstMasters WHERE ID = @id", ("@id", id)));
+                Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE ID = @id", ("@id", id)));
             }
             finally { Part059Db.DropCategory(name); }
         });
@@ -120,7 +108,7 @@ public class Part059AdmissionCategoryTests
             {
                 var site = Part059Db.Open(name).Event("lnkDelete");
                 Assert.Contains("Record Not Deleted", site.Html);
-                Assert.Equal(1, Part059Db.Count("SELECT COUNT(*) FROM mstMasters WHERE ID = @id", ("@id", id)));
+                Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE ID = @id", ("@id", id)));
             }
             finally
             {

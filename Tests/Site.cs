@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Text.RegularExpressions;
 using MySqlConnector;
+using Xunit;
 
 namespace Tests;
 
@@ -52,12 +55,38 @@ public class Site
     }
 
     /// <summary>Posts the form back as the named button's (or image button's) click.</summary>
-    public Site Click(string button)
+    public Site Click(string button) => Post(Pressed(button));
+
+    /// <summary>Posts the form back as a browser posts a form holding a file input (multipart/form-data), as the named
+    /// button's click: the form's fields and the file in the file input whose id ends with the given one (an empty file
+    /// name posts an empty file input, as a browser does).</summary>
+    public Site Upload(string fileControlId, string fileName, byte[] content, string button)
+    {
+        string input = Regex.Matches(Html, @"<input\b[^>]*>", RegexOptions.IgnoreCase).Select(m => m.Value)
+            .Where(t => Attr(t, "type").ToLowerInvariant() == "file" && (Attr(t, "id") == fileControlId || Attr(t, "id").EndsWith("_" + fileControlId)))
+            .Select(t => Attr(t, "name")).FirstOrDefault() ?? Name(fileControlId);
+        var form = new MultipartFormDataContent();
+        foreach (var field in Pressed(button).Where(f => f.Key != input)) form.Add(new StringContent(field.Value), field.Key);
+        var file = new ByteArrayContent(content);
+        file.Headers.ContentType = new MediaTypeHeaderValue(Path.GetExtension(fileName).ToLowerInvariant() switch
+        {
+            ".png" => "image/png",
+            ".xlsx" => "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet",
+            _ => "application/octet-stream",
+        });
+        // set by hand: a browser sends an empty file input as a part whose file name is "", which Add(content, name, fileName) refuses
+        file.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + input + "\"", FileName = "\"" + fileName + "\"" };
+        form.Add(file);
+        Read(http.PostAsync(page, form).Result, page);
+        return this;
+    }
+
+    /// <summary>The form's fields with the named button (or image button) pressed.</summary>
+    Dictionary<string, string> Pressed(string button)
     {
         string name = Regex.Matches(Html, @"<input\b[^>]*>", RegexOptions.IgnoreCase).Select(m => Attr(m.Value, "name"))
             .FirstOrDefault(n => n == button || n.EndsWith("$" + button)) ?? button;
-        var form = new Dictionary<string, string>(Fields) { [name] = "x", [name + ".x"] = "1", [name + ".y"] = "1" };
-        return Post(form);
+        return new Dictionary<string, string>(Fields) { [name] = "x", [name + ".x"] = "1", [name + ".y"] = "1" };
     }
 
     /// <summary>Posts the form back as __doPostBack does for a link, a grid command or an auto-postback
@@ -124,12 +153,81 @@ public class Site
     }
 
     /// <summary>Runs SQL on the site's database (test data of the test's own).</summary>
-    public static void Sql(string sql, params (string, object)[] values)
+    public static void Sql(string sql, params (string, object)[] values) => Run(sql, values, cmd => cmd.ExecuteNonQuery());
+
+    /// <summary>The first column of the first row a query of the site's database gives (null when it gives no row).</summary>
+    public static object Scalar(string sql, params (string, object)[] values) => Run(sql, values, cmd => cmd.ExecuteScalar());
+
+    /// <summary>The number a query gives (a count, an ID).</summary>
+    public static long Count(string sql, params (string, object)[] values) => Convert.ToInt64(Scalar(sql, values));
+
+    /// <summary>The value a query gives, as text ("" for none).</summary>
+    public static string Text(string sql, params (string, object)[] values) => Convert.ToString(Scalar(sql, values));
+
+    /// <summary>Runs an INSERT and returns the new row's ID.</summary>
+    public static long Insert(string sql, params (string, object)[] values) => Count(sql + "; SELECT LAST_INSERT_ID()", values);
+
+    /// <summary>The newest financial year: the one the sign-in, registration and public pages select first.</summary>
+    public static string NewestFinancialYear() => Text("SELECT FY FROM mstFinancialYear ORDER BY FY DESC LIMIT 1");
+
+    static T Run<T>(string sql, (string, object)[] values, Func<MySqlCommand, T> run)
     {
         using var con = new MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
         con.Open();
         using var cmd = new MySqlCommand(sql, con);
         foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        cmd.ExecuteNonQuery();
+        return run(cmd);
+    }
+
+    /// <summary>The value of the option shown as the text in the select whose id ends with the given id.</summary>
+    public static string Option(string html, string select, string text)
+    {
+        var list = Regex.Match(html, "<select[^>]*id=\"(?:[^\"]*_)?" + select + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline).Groups[1].Value;
+        var value = Regex.Match(list, "value=\"([^\"]*)\">" + Regex.Escape(WebUtility.HtmlEncode(text)) + "<");
+        Assert.True(value.Success, text + " is not in " + select);
+        return WebUtility.HtmlDecode(value.Groups[1].Value);
+    }
+
+    /// <summary>The text shown in a label of the page (the element whose id ends with the given id).</summary>
+    public static string Label(string html, string id) =>
+        WebUtility.HtmlDecode(Regex.Match(html, "id=\"[^\"]*" + id + "\"[^>]*>([^<]*)<").Groups[1].Value);
+
+    /// <summary>The form name of the control (its name ending with "$" + id) in the first grid row that shows all the
+    /// given texts ("" when that row has none).</summary>
+    public static string FieldInRow(string html, string id, params string[] texts)
+    {
+        var row = Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline | RegexOptions.IgnoreCase).Select(m => m.Value)
+            .First(r => texts.All(t => r.Contains(t)));
+        return Regex.Match(row, "name=\"([^\"]*\\$" + id + ")\"").Groups[1].Value;
+    }
+
+    /// <summary>The form name of the last control (its name ending with "$" + id) before the text on the page: the
+    /// control of the grid row that shows the text, where it comes first in the row.</summary>
+    public static string FieldBefore(string html, string text, string id)
+    {
+        int at = html.IndexOf(text, StringComparison.Ordinal);
+        Assert.True(at > 0, text + " is not on the page");
+        return Regex.Matches(html[..at], "name=\"([^\"]*\\$" + id + ")\"").Last().Groups[1].Value;
+    }
+
+    /// <summary>The form name of the first control (its name ending with "$" + id) after the text on the page: the
+    /// control of the grid row that shows the text, where it comes after the text in the row ("" when none follows).</summary>
+    public static string FieldAfter(string html, string text, string id)
+    {
+        int at = html.IndexOf(text, StringComparison.Ordinal);
+        Assert.True(at > 0, text + " is not on the page");
+        return Regex.Match(html[at..], "name=\"([^\"]*\\$" + id + ")\"").Groups[1].Value;
+    }
+
+    /// <summary>The postback target of the link with the given id in the grid row that shows the text.</summary>
+    public static string RowLink(string html, string rowText, string linkId)
+    {
+        foreach (Match row in Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline))
+            if (row.Value.Contains(rowText))
+            {
+                var m = Regex.Match(row.Value.Replace("&#39;", "'").Replace("&quot;", "\""), @"__doPostBack\('([^']*\$" + linkId + @")'");
+                if (m.Success) return m.Groups[1].Value;
+            }
+        throw new InvalidOperationException("no " + linkId + " in the row showing " + rowText);
     }
 }
