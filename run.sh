@@ -8,7 +8,7 @@ set -u
 shopt -s nullglob
 ROOT="$(cd "$(dirname "$0")" && pwd)"
 RUN="$ROOT/.run"
-DB_PORT="${DB_PORT:-13306}"; FCGI_PORT="${FCGI_PORT:-19000}"; WEB_PORT="${WEB_PORT:-18080}"
+DB_PORT="${DB_PORT:-13306}"; FCGI_PORT="${FCGI_PORT:-19000}"; WEB_PORT="${WEB_PORT:-18080}"; FTP_PORT="${FTP_PORT:-2121}"
 SOCK="$RUN/mysql.sock"
 SQL="mariadb --socket=$SOCK -uroot"
 export MONO_IOMAP=all
@@ -51,8 +51,12 @@ db_start() {
 
 site_start() {
   mkdir -p "$RUN/nginx" "$RUN/ftp/uploads" "$RUN/ftp/docs" "$RUN/ftp/whatsapp"
+  # the ports this start was given reach the site's settings (on the default ports web.config stays as it is)
+  sed -E -e "s/Port=[0-9]+;/Port=$DB_PORT;/" -e "s#ftp://127.0.0.1:[0-9]+/#ftp://127.0.0.1:$FTP_PORT/#" \
+    -e "s#http://127.0.0.1:[0-9]+/sms-gateway#http://127.0.0.1:$WEB_PORT/sms-gateway#" "$ROOT/Web/web.config" >"$RUN/web.config"
+  cmp -s "$RUN/web.config" "$ROOT/Web/web.config" || cp "$RUN/web.config" "$ROOT/Web/web.config"
   if [ ! -f "$RUN/ftp.pid" ] || ! kill -0 "$(cat "$RUN/ftp.pid")" 2>/dev/null; then
-    nohup /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 2121 -u sms -P sms -w -d "$RUN/ftp" >"$RUN/ftp.log" 2>&1 &
+    nohup /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p "$FTP_PORT" -u sms -P sms -w -d "$RUN/ftp" >"$RUN/ftp.log" 2>&1 &
     echo $! >"$RUN/ftp.pid"
   fi
   if [ ! -f "$RUN/fcgi.pid" ] || ! kill -0 "$(cat "$RUN/fcgi.pid")" 2>/dev/null; then
@@ -87,7 +91,9 @@ CONF
   else
     nginx -c "$RUN/nginx/nginx.conf" || exit 1
   fi
-  for _ in $(seq 120); do curl -s -o /dev/null "http://127.0.0.1:$WEB_PORT/Login.aspx" && break; sleep 1; done
+  for _ in $(seq 180); do
+    [ "$(curl -s -o /dev/null -w '%{http_code}' "http://127.0.0.1:$WEB_PORT/Login.aspx")" = 200 ] && break; sleep 1
+  done
   echo "Site: http://127.0.0.1:$WEB_PORT/Login.aspx  (sign in as admin / admin123)"
 }
 
@@ -107,7 +113,7 @@ case "${1:-start}" in
   test)
     install; build; db_start fresh; site_start
     out="$RUN/test.log"
-    SITE_URL="http://127.0.0.1:$WEB_PORT" DB_SOCKET="$SOCK" dotnet test "$ROOT/Tests/Tests.csproj" -nologo 2>&1 | tee "$out"
+    SITE_URL="http://127.0.0.1:$WEB_PORT" DB_SOCKET="$SOCK" DB_PORT="$DB_PORT" dotnet test "$ROOT/Tests/Tests.csproj" -nologo 2>&1 | tee "$out"
     stop
     passed=$(grep -oP 'Passed:\s*\K\d+' "$out" | tail -1); failed=$(grep -oP 'Failed:\s*\K\d+' "$out" | tail -1)
     echo "${passed:-0} passed, ${failed:-0} failed"
