@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -463,7 +464,7 @@ public class Part035StudentRevertTests
 public class Part035UploadPicTests
 {
     [Fact]
-    public void StudentsPhotoNamedByAdmissionNoIsUploaded()
+    public void StudentsPhotoNamedByAdmissionNoIsUploadedWithAllItsBytes()
     {
         using var student = new Part035Student();
         var site = Site.SignIn().Get("/Student/UploadPic.aspx");
@@ -472,6 +473,11 @@ public class Part035UploadPicTests
         string path = Site.Text("SELECT SPhotoURl FROM tblAdmission WHERE ID = @id", ("@id", student.ID));
         Assert.StartsWith("uploads/", path);
         Assert.EndsWith(student.AdmissionNo + ".png", path);
+        // the FTP server run.sh starts keeps its files in .run/ftp
+        var dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, ".run", "ftp")))
+            dir = dir.Parent;
+        Assert.Equal(Part035Db.Png, File.ReadAllBytes(Path.Combine(dir!.FullName, ".run", "ftp", path)));
     }
 
     [Fact]

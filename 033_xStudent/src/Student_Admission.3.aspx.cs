@@ -169,6 +169,7 @@ public partial class Student_Admission : System.Web.UI.Page
     /// <param name="filelenght">Buffer used for copying data.</param>
     public static void CopyStream(Stream input, Stream output, byte[] filelenght)
     {
+        input.Position = 0;
         byte[] buffer = filelenght;
         int c;
 

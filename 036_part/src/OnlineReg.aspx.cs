@@ -1188,6 +1188,7 @@ public partial class Student_OnlineReg : System.Web.UI.Page
 
     public static void CopyStream(Stream input, Stream output, byte[] filelenght)
     {
+        input.Position = 0;
         byte[] buffer = filelenght;
         int read;
         while ((read = input.Read(buffer, 0, buffer.Length)) > 0)

@@ -1959,6 +1959,7 @@ public partial class Assignment : System.Web.UI.Page
     }
     public static void CopyStream(Stream input, Stream output, byte[] filelenght)
     {
+        input.Position = 0;
         byte[] buffer = filelenght;
         int bytesRead;
         while ((bytesRead = input.Read(buffer, 0, buffer.Length)) > 0)

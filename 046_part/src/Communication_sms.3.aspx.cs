@@ -895,6 +895,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
     public static void CopyStream(Stream input, Stream output, byte[] filelenght)
     {
+        input.Position = 0;
         // This Method Copy the Files from source to Destination.
         byte[] buffer = filelenght;
         int bytesRead;

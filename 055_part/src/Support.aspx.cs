@@ -1096,6 +1096,7 @@ public partial class Masters_Support : System.Web.UI.Page
 
      public static void CopyStream(Stream input, Stream output, byte[] filelenght)
      {
+         input.Position = 0;
          byte[] buffer = filelenght;
 
          int read;

@@ -667,6 +667,7 @@ public partial class parent_student : System.Web.UI.Page
 
     public static void CopyStream(Stream input, Stream output, byte[] filelenght)
     {
+        input.Position = 0;
         var buffer = filelenght;
         int bytesRead;
         while ((bytesRead = input.Read(buffer, 0, buffer.Length)) > 0)
