@@ -352,6 +352,39 @@ public class Part044RolePermissionTests
     }
 
     [Fact]
+    public void RoleGivenViewOnOnePageOpensItToItsUserAndNoOther()
+    {
+        string roleName = Part044Db.Unique("P044 Role "), name = Part044Db.Unique("p044r").ToLower();
+        long emp = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @n)", ("@n", "P044 Clerk " + name));
+        try
+        {
+            var admin = Site.SignIn().Get("/Student/MastersNew.aspx?value=UserRole").Set("txtShortName", "P044").Set("txtFullName", roleName).Click("btnSave");
+            Assert.Contains("Record Saved Successfully", admin.Html);
+
+            admin.Get("/User.aspx").Click("hlnkAddNew");
+            string role = Site.Option(admin.Html, "ddlRole", roleName);
+            admin.Set("ddlEmployee", emp.ToString()).Set("ddlUserType", "User").Set("ddlRole", role).Set("txtUsername", name).Set("txtPassword", "Secret-44")
+                .Set(Part044Db.InputName(admin.Html, "chkFrontDesk"), "on").Set(Part044Db.InputName(admin.Html, "chkChild"), "on").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", admin.Html);
+
+            admin.Get("/Exam/RolePermision.aspx").Set("ddlRole", role).Event("ddlRole").Set("ddlModule", "Front Desk").Event("ddlModule");
+            admin.Set(Site.FieldInRow(admin.Html, "chkViewC", "Staff AppUser"), "on").Click("btnSave");
+            Assert.Contains("Record Saved Succesfully", admin.Html);
+
+            var clerk = Site.SignIn(name, "Secret-44").Get("/Control/EmployeeAppUser.aspx");
+            Assert.DoesNotContain("Permission Denied", clerk.Html);
+            Assert.Contains("txtSearchEmployeeNo", clerk.Html);
+            Assert.Contains("Permission Denied...You can't see the Page!", clerk.Get("/Control/GenerateAppPin.aspx").Html);
+        }
+        finally
+        {
+            Part044Db.DropUser(emp);
+            Site.Sql("DELETE rp FROM mstRolePermission rp JOIN mstMasters m ON m.ID = rp.RoleID WHERE m.TableName = 'UserRole' AND m.FullName = @r", ("@r", roleName));
+            Site.Sql("DELETE FROM mstMasters WHERE TableName = 'UserRole' AND FullName = @r", ("@r", roleName));
+        }
+    }
+
+    [Fact]
     public void SavingBeforeChoosingARoleAndModuleSavesNothing()
     {
         long before = Site.Count("SELECT COUNT(*) FROM mstRolePermission");
