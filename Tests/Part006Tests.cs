@@ -18,7 +18,7 @@ public class Part006MenuTests
     public void SignedInMenusLinkThePartsPages()
     {
         var site = Site.SignIn();
-        foreach (var page in new[] { "CreateFinancialYear.aspx", "Masters/ClientInfo.aspx", "Student/MastersNew.aspx?value=Busstop",
+        foreach (var page in new[] { "CreateFinancialYear.aspx", "Masters/ClientInfo.aspx", "Student/MastersNew.aspx?value=BusStop",
                      "Masters/RouteDetail.aspx", "Masters/mstArea.aspx", "Symbol.aspx", "Masters/Template.aspx", "Masters/UserCredentials.aspx" })
             Assert.Contains("href=\"" + page + "\"", site.Html);
         Assert.Contains("href=\"Payroll/Holiday.aspx\"", Site.SignIn(module: "RbPayroll").Html);

@@ -242,6 +242,27 @@ public class Part023PageTests
     }
 
     [Fact]
+    public void TransportPageAndMasterKindOpenFromTheFrontDeskMenu()
+    {
+        var site = Site.SignIn().Get("/Dashboard.aspx");
+        string menu = site.Html;
+        string Link(string text)
+        {
+            var a = Regex.Match(menu, "<a href=\"([^\"]*)\">" + Regex.Escape(text) + "</a>");
+            Assert.True(a.Success, text + " is not in the front desk menu");
+            return "/" + WebUtility.HtmlDecode(a.Groups[1].Value);
+        }
+
+        site.Get(Link("Driver / Conductor"));
+        Assert.Equal(HttpStatusCode.OK, site.Status);
+        Assert.Matches("<title>\\s*Driver / Conductor\\s*</title>", site.Html);
+
+        site.Get(Link("Sections"));
+        Assert.Equal(HttpStatusCode.OK, site.Status);
+        Assert.Equal("Section", Site.Label(site.Html, "lblPageName"));
+    }
+
+    [Fact]
     public void PaymentResultClosesToTheParentSignIn()
     {
         var site = new Site().Get("/resultssuccess.aspx").Click("btnClose");
