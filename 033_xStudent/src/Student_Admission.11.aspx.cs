@@ -49,7 +49,7 @@ public partial class Student_Admission : System.Web.UI.Page
             BindMasterList("Stream", ddlStream, ddlCurStream);
             BindMasterList("Section", ddlSection, ddlCurSec, ddlSectionSearch);
             BindMasterList("Semester", ddlSmester, ddlCurSemester);
-            BindMasterList("Concession", ddlConcession, ddlCurConcession);
+            BindMasterList("ConcCategory", ddlConcession, ddlCurConcession);
             BindMasterList("Community", ddlCommunityID);
             BindMasterList("Religion", ddlReligionID);
             BindMasterList("BloodGroup", ddlBloodGroupID);
