@@ -40,7 +40,7 @@ public class Part022ParentSignInTests
 
 public class Part022OtpTests
 {
-    static string SmsLog()
+    internal static string SmsLog()
     {
         var dir = new DirectoryInfo(AppContext.BaseDirectory);
         while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "Web")))

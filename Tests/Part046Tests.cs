@@ -37,11 +37,11 @@ public class Part046SmsTests
     static void Cleanup(string marker = null)
     {
         if (marker != null) Site.Sql("DELETE FROM mstSmsAPI WHERE USERNAME = @u", ("@u", marker));
-        Site.Sql("DELETE FROM tblMessageLog WHERE AdmissionNo = 'P046-1'");
-        Site.Sql("DELETE FROM tblStudentGatePass WHERE AdmissionID = @id OR PersonName = 'P046 Ravi'", ("@id", Id));
+        Site.Sql("DELETE FROM tblMessageLog WHERE AdmissionNo LIKE 'P046-%'");
+        Site.Sql("DELETE FROM tblStudentGatePass WHERE AdmissionID BETWEEN @id - 2 AND @id OR PersonName = 'P046 Ravi'", ("@id", Id));
         Site.Sql("DELETE FROM tblHomeWork WHERE HomeWork LIKE 'P046%'");
         Site.Sql("DELETE FROM mstMessageTemplate WHERE ShortCode = 'P046T'");
-        Site.Sql("DELETE FROM tblAdmission WHERE ID = @id", ("@id", Id));
+        Site.Sql("DELETE FROM tblAdmission WHERE ID BETWEEN @id - 2 AND @id", ("@id", Id));
         Site.Sql("DELETE FROM mstEmployee WHERE ID = @id", ("@id", Id));
         Site.Sql("DELETE FROM mstMasters WHERE ID = @id", ("@id", Id));
         Site.Sql("DELETE FROM mstClass WHERE ID = @id", ("@id", Id));
@@ -97,6 +97,50 @@ public class Part046SmsTests
             Assert.Equal(1, Count("SELECT COUNT(*) FROM tblStudentGatePass WHERE AdmissionID = @id AND GPRCANType = 'WebSms'", ("@id", Id)));
         }
         finally { Cleanup(marker); }
+    }
+
+    /// <summary>Issue 18: each gateway reply is closed, so Mono's two connections to one host are free again for the
+    /// next send: three students twice, then a parent's one-time code, all reach the gateway.</summary>
+    [Fact]
+    public void SendsToThreeStudentsTwiceAndAParentsOtpFollows()
+    {
+        string marker = Setup();
+        string run = Guid.NewGuid().ToString("N").Substring(0, 6);
+        string mobile = "96" + new Random().Next(10000000, 99999999);
+        using var parent = new Part038Student(null, mobile);
+        long template = Site.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('OTP', 'P046 OTP', 'Your OTP for PELRORIA is {[OTP]}')");
+        try
+        {
+            foreach (var (n, name) in new[] { (2, "P046 Bela"), (3, "P046 Chitra") })
+                Site.Sql("INSERT INTO tblAdmission (ID, FY, BranchID, AdmissionNo, StudentName, FMobileNo, AdmitClassID, AdmitSectionID) " +
+                         "VALUES (@id, '2025-2026', 1, @no, @name, @mob, @c, @c)", ("@id", Id - n + 1), ("@no", "P046-" + n), ("@name", name), ("@mob", "946046010" + n), ("@c", Id));
+            var site = StudentsWithTemplate();
+            foreach (string no in new[] { "P046-1", "P046-2", "P046-3" }) Tick(site, "chkGrdDataChild", no);
+            foreach (string round in new[] { "one", "two" })
+            {
+                site.Set("txtMessageBody", "P046 " + run + " round " + round + " for [SNAME]").Click("btnSend");
+                Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+                string log = Uri.UnescapeDataString(Part022OtpTests.SmsLog()).Replace('+', ' ');
+                foreach (string name in new[] { "P046 Asha", "P046 Bela", "P046 Chitra" })
+                    Assert.Contains("P046 " + run + " round " + round + " for " + name, log);
+            }
+
+            var portal = new Site().Get("/Parent/Login.aspx").Set("txtUName", parent.AdmissionNo).Click("btnLogin");
+            portal.Set("txtMobile", mobile).Click("btnLogin");
+            Assert.Equal("OTP", Site.Label(portal.Html, "lblPassword"));
+            string otp = "";
+            for (int i = 0; i < 40 && otp == ""; i++)
+            {
+                otp = Regex.Match(Part022OtpTests.SmsLog(), "\"phone\":\"91" + mobile + "\".*?\"text\":\"(\\d{4})\"").Groups[1].Value;
+                if (otp == "") System.Threading.Thread.Sleep(250);
+            }
+            Assert.NotEqual("", otp);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstMessageTemplate WHERE ID = @id", ("@id", template));
+            Cleanup(marker);
+        }
     }
 
     [Fact]

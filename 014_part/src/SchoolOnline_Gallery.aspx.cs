@@ -594,6 +594,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             StringBuilder sb = new StringBuilder();
                             sb.AppendFormat(api);
                             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                            if (resp != null) resp.Close();
                             resp = (HttpWebResponse)req.GetResponse();
                             countfrom = 1;
                             SaveAllSMS(grdData.DataKeys[rrr.RowIndex].Values[3].ToString(), MessageMatter, grdData.DataKeys[rrr.RowIndex].Values[0].ToString());
@@ -649,6 +650,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             StringBuilder sb = new StringBuilder();
                             sb.AppendFormat(api);
                             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                            if (resp != null) resp.Close();
                             resp = (HttpWebResponse)req.GetResponse();
                             countfrom = 1;
                         }
@@ -670,6 +672,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                     StringBuilder sb = new StringBuilder();
                     sb.AppendFormat(api);
                     HttpWebRequest req = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                    if (resp != null) resp.Close();
                     resp = (HttpWebResponse)req.GetResponse();
 
                     string[] Contacts = txtMobile.Text.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -758,6 +761,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                                     StringBuilder sb = new StringBuilder();
                                     sb.AppendFormat(api);
                                     HttpWebRequest req = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                                    if (resp != null) resp.Close();
                                     resp = (HttpWebResponse)req.GetResponse();
                                     i = 0;
                                     k = 0;
@@ -780,6 +784,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             StringBuilder sb = new StringBuilder();
                             sb.AppendFormat(api);
                             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                            if (resp != null) resp.Close();
                             resp = (HttpWebResponse)req.GetResponse();
                             i = 0;
                             k = 0;
@@ -820,6 +825,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                                     StringBuilder sb = new StringBuilder();
                                     sb.AppendFormat(api);
                                     HttpWebRequest req = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                                    if (resp != null) resp.Close();
                                     resp = (HttpWebResponse)req.GetResponse();
                                     i = 0;
                                     k = 0;
@@ -842,6 +848,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             StringBuilder sb = new StringBuilder();
                             sb.AppendFormat(api);
                             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                            if (resp != null) resp.Close();
                             resp = (HttpWebResponse)req.GetResponse();
                             i = 0;
                             k = 0;
@@ -913,6 +920,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                                     StringBuilder sb = new StringBuilder();
                                     sb.AppendFormat(api);
                                     HttpWebRequest req = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                                    if (resp != null) resp.Close();
                                     resp = (HttpWebResponse)req.GetResponse();
                                     i = 0;
                                     k = 0;
@@ -936,6 +944,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             StringBuilder sb = new StringBuilder();
                             sb.AppendFormat(api);
                             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                            if (resp != null) resp.Close();
                             resp = (HttpWebResponse)req.GetResponse();
                             i = 0;
                             k = 0;
@@ -961,6 +970,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                     StringBuilder sb = new StringBuilder();
                     sb.AppendFormat(api);
                     HttpWebRequest req = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                    if (resp != null) resp.Close();
                     resp = (HttpWebResponse)req.GetResponse();
                     string[] Contacts = txtMobile.Text.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (string number in Contacts)

@@ -599,11 +599,13 @@ public partial class AtomPay_FundTransferSuccess : System.Web.UI.Page
         strHoliday.AppendFormat(Whatsappapi);
         HttpWebRequest httpReq = (HttpWebRequest)WebRequest.Create(strHoliday.ToString());
         HttpWebResponse httpRes = (HttpWebResponse)httpReq.GetResponse();
+        httpRes.Close();
 
         StringBuilder str = new StringBuilder();
         str.AppendFormat(api);
         HttpWebRequest request = (HttpWebRequest)WebRequest.Create(str.ToString());
         HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+        response.Close();
     }
 
     public void UpdateRegistrationPayment()

@@ -1504,6 +1504,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                             // GetResponse throws on a network failure or an HTTP error status.
                             // Nothing here catches it, so the loop stops and later rows are
                             // neither sent nor logged.
+                            if (ResponseHeader != null) ResponseHeader.Close();
                             ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
                             SendSMSFalg = 1;
                             // Logging happens only after the gateway replied, once per row, with
@@ -1565,6 +1566,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                             StringBuilder url = new StringBuilder();
                             url.AppendFormat(api);
                             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
+                            if (ResponseHeader != null) ResponseHeader.Close();
                             ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
                             SendSMSFalg = 1;
                         }
@@ -1582,6 +1584,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                     StringBuilder url = new StringBuilder();
                     url.AppendFormat(api);
                     HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
+                    if (ResponseHeader != null) ResponseHeader.Close();
                     ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
 
                     String[] Arr1 = txtMobile.Text.Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -1650,6 +1653,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                                 StringBuilder url = new StringBuilder();
                                 url.AppendFormat(api);
                                 HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
+                                if (ResponseHeader != null) ResponseHeader.Close();
                                 ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
                                 k = 0;
                                 s = 0;
@@ -1672,6 +1676,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                         StringBuilder url = new StringBuilder();
                         url.AppendFormat(api);
                         HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
+                        if (ResponseHeader != null) ResponseHeader.Close();
                         ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
                         this.SaveHomework();
                         k = 0;
@@ -1720,6 +1725,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                                 StringBuilder url = new StringBuilder();
                                 url.AppendFormat(api);
                                 HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
+                                if (ResponseHeader != null) ResponseHeader.Close();
                                 ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
                                 SaveHomework();
                                 k = 0;
@@ -1740,6 +1746,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                         StringBuilder url = new StringBuilder();
                         url.AppendFormat(api);
                         HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
+                        if (ResponseHeader != null) ResponseHeader.Close();
                         ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
                         k = 0;
                         s = 0;
@@ -1759,6 +1766,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                     StringBuilder url = new StringBuilder();
                     url.AppendFormat(api);
                     HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
+                    if (ResponseHeader != null) ResponseHeader.Close();
                     ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
 
                     String[] Arr1 = txtMobile.Text.Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -1772,7 +1780,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                 }
             }
             // Only the response kept from the last request is read and shown. The responses of
-            // earlier requests are not read or closed.
+            // earlier requests are closed unread.
             if (SendSMSFalg == 1)
             {
                 ResponseHeader.GetResponseHeader("Content-Length");
@@ -1839,6 +1847,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                         StringBuilder url = new StringBuilder();
                         url.AppendFormat(api);
                         HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
+                        if (ResponseHeader != null) ResponseHeader.Close();
                         ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
                         k = 0;
                         s = 0;
@@ -1858,6 +1867,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                 StringBuilder url = new StringBuilder();
                 url.AppendFormat(api);
                 HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
+                if (ResponseHeader != null) ResponseHeader.Close();
                 ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
                 k = 0;
                 s = 0;
@@ -1875,6 +1885,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                 StringBuilder url = new StringBuilder();
                 url.AppendFormat(api);
                 HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
+                if (ResponseHeader != null) ResponseHeader.Close();
                 ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
 
                 String[] Arr1 = txtMobile.Text.Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);

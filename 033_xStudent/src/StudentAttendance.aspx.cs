@@ -1508,6 +1508,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
                                         StreamReader reader2 = new StreamReader(response.GetResponseStream());
                                         response.Close();
                                     }
+                                    response.Close();
                                 }
 
                             }

@@ -866,6 +866,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
                                     StreamReader reader = new StreamReader(response.GetResponseStream());
                                     response.Close();
                                 }
+                                response.Close();
                             }
                         }
                     }

@@ -743,6 +743,7 @@ public partial class Assignment : System.Web.UI.Page
                             StringBuilder sb = new StringBuilder();
                             sb.AppendFormat(api);
                             HttpWebRequest obj = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                            if (wr != null) wr.Close();
                             wr = (HttpWebResponse)obj.GetResponse();
                             UseFlag = 1;
                             SaveAllSMS(grdData.DataKeys[GDR.RowIndex].Values[3].ToString(), MessageMatter, grdData.DataKeys[GDR.RowIndex].Values[0].ToString());
@@ -814,6 +815,7 @@ public partial class Assignment : System.Web.UI.Page
                             StringBuilder sb = new StringBuilder();
                             sb.AppendFormat(api);
                             HttpWebRequest obj = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                            if (wr != null) wr.Close();
                             wr = (HttpWebResponse)obj.GetResponse();
                             UseFlag = 1;
 
@@ -837,6 +839,7 @@ public partial class Assignment : System.Web.UI.Page
                     StringBuilder sb = new StringBuilder();
                     sb.AppendFormat(api);
                     HttpWebRequest obj = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                    if (wr != null) wr.Close();
                     wr = (HttpWebResponse)obj.GetResponse();
                     string[] valuesplitted = txtMobile.Text.Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (string newVal in valuesplitted)
@@ -926,6 +929,7 @@ public partial class Assignment : System.Web.UI.Page
                                 StringBuilder sb = new StringBuilder();
                                 sb.AppendFormat(api);
                                 HttpWebRequest obj = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                                if (wr != null) wr.Close();
                                 wr = (HttpWebResponse)obj.GetResponse();
                                 n = 0;
                                 flaginsert = 0;
@@ -947,6 +951,7 @@ public partial class Assignment : System.Web.UI.Page
                         StringBuilder sb = new StringBuilder();
                         sb.AppendFormat(api);
                         HttpWebRequest obj = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                        if (wr != null) wr.Close();
                         wr = (HttpWebResponse)obj.GetResponse();
                         n = 0;
                         flaginsert = 0;
@@ -987,6 +992,7 @@ public partial class Assignment : System.Web.UI.Page
                                 StringBuilder sb = new StringBuilder();
                                 sb.AppendFormat(api);
                                 HttpWebRequest obj = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                                if (wr != null) wr.Close();
                                 wr = (HttpWebResponse)obj.GetResponse();
                                 n = 0;
                                 flaginsert = 0;
@@ -1008,6 +1014,7 @@ public partial class Assignment : System.Web.UI.Page
                         StringBuilder sb = new StringBuilder();
                         sb.AppendFormat(api);
                         HttpWebRequest obj = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                        if (wr != null) wr.Close();
                         wr = (HttpWebResponse)obj.GetResponse();
                         n = 0;
                         flaginsert = 0;
@@ -1081,6 +1088,7 @@ public partial class Assignment : System.Web.UI.Page
                                 StringBuilder sb = new StringBuilder();
                                 sb.AppendFormat(api);
                                 HttpWebRequest obj = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                                if (wr != null) wr.Close();
                                 wr = (HttpWebResponse)obj.GetResponse();
 
                                 n = 0;
@@ -1104,6 +1112,7 @@ public partial class Assignment : System.Web.UI.Page
                         StringBuilder sb = new StringBuilder();
                         sb.AppendFormat(api);
                         HttpWebRequest obj = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                        if (wr != null) wr.Close();
                         wr = (HttpWebResponse)obj.GetResponse();
 
                         n = 0;
@@ -1130,6 +1139,7 @@ public partial class Assignment : System.Web.UI.Page
                     StringBuilder sb = new StringBuilder();
                     sb.AppendFormat(api);
                     HttpWebRequest obj = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                    if (wr != null) wr.Close();
                     wr = (HttpWebResponse)obj.GetResponse();
                     string[] valuesplitted = txtMobile.Text.Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (string newVal in valuesplitted)

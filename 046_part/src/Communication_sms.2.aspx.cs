@@ -163,8 +163,9 @@ public partial class Communication_sms : System.Web.UI.Page
                                     // non-success status from the gateway makes GetResponse throw,
                                     // which stops the loop, and pupils after this one get nothing.
                                     HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(api);
-                                    // Each new response replaces the one before without being
-                                    // closed. Only the last is read at the end.
+                                    // Each new response replaces the one before, which is
+                                    // closed first. Only the last is read at the end.
+                                    if (response != null) response.Close();
                                     response = (HttpWebResponse)myReq.GetResponse();
                                     k = 1;
 
@@ -250,6 +251,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
 
                                     HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(api);
+                                    if (response != null) response.Close();
                                     response = (HttpWebResponse)myReq.GetResponse();
                                     k = 1;
                                     SaveAllSMS(GridView2.DataKeys[row.RowIndex].Values[3].ToString(), MessageMatter, GridView2.DataKeys[row.RowIndex].Values[0].ToString());
@@ -329,6 +331,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
 
                                     HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(api);
+                                    if (response != null) response.Close();
                                     response = (HttpWebResponse)myReq.GetResponse();
                                     k = 1;
                                     SaveAllSMS(GridView1.DataKeys[row.RowIndex].Values[3].ToString(), MessageMatter, GridView1.DataKeys[row.RowIndex].Values[0].ToString());
@@ -433,6 +436,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
 
                                     HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(api);
+                                    if (response != null) response.Close();
                                     response = (HttpWebResponse)myReq.GetResponse();
                                     k = 1;
                                 }
@@ -471,6 +475,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
 
                             HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(api);
+                            if (response != null) response.Close();
                             response = (HttpWebResponse)myReq.GetResponse();
                             k = 1;
 
@@ -601,6 +606,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
 
                                         HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(api);
+                                        if (response != null) response.Close();
                                         response = (HttpWebResponse)myReq.GetResponse();
                                         // The counters and buffers are reset after every send, so
                                         // the next batch starts empty.
@@ -635,6 +641,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
 
                                 HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(api);
+                                if (response != null) response.Close();
                                 response = (HttpWebResponse)myReq.GetResponse();
                                 // SaveHomework runs only after a batch has been sent, not after
                                 // each row.
@@ -693,6 +700,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
 
                                         HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(api);
+                                        if (response != null) response.Close();
                                         response = (HttpWebResponse)myReq.GetResponse();
                                         cnt = 0;
                                         num = 0;
@@ -723,6 +731,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
 
                                 HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(api);
+                                if (response != null) response.Close();
                                 response = (HttpWebResponse)myReq.GetResponse();
                                 cnt = 0;
                                 num = 0;
@@ -809,6 +818,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
 
                                         HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(api);
+                                        if (response != null) response.Close();
                                         response = (HttpWebResponse)myReq.GetResponse();
                                         cnt = 0;
                                         num = 0;
@@ -838,6 +848,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
 
                                 HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(api);
+                                if (response != null) response.Close();
                                 response = (HttpWebResponse)myReq.GetResponse();
                                 cnt = 0;
                                 num = 0;
@@ -926,6 +937,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
 
                                         HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(api);
+                                        if (response != null) response.Close();
                                         response = (HttpWebResponse)myReq.GetResponse();
                                         cnt = 0;
                                         num = 0;
@@ -956,6 +968,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
 
                                 HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(api);
+                                if (response != null) response.Close();
                                 response = (HttpWebResponse)myReq.GetResponse();
                                 SaveHomework();
                                 cnt = 0;
@@ -1046,6 +1059,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
 
                             HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(api);
+                            if (response != null) response.Close();
                             response = (HttpWebResponse)myReq.GetResponse();
                             k = 1;
 

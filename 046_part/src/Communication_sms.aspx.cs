@@ -110,6 +110,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 ServicePointManager.Expect100Continue = true;
                                 ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                                 HttpWebRequest requestd = (HttpWebRequest)WebRequest.Create(api);
+                                if (response != null) response.Close();
                                 response = (HttpWebResponse)requestd.GetResponse();
                                 i = 1;
                                 SaveAllSMS(grdData.DataKeys[item.RowIndex].Values[3].ToString(), MessageMatter, grdData.DataKeys[item.RowIndex].Values[0].ToString());
@@ -194,6 +195,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 ServicePointManager.Expect100Continue = true;
                                 ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                                 HttpWebRequest requestd = (HttpWebRequest)WebRequest.Create(api);
+                                if (response != null) response.Close();
                                 response = (HttpWebResponse)requestd.GetResponse();
                                 i = 1;
                                 SaveAllSMS(GridView2.DataKeys[item.RowIndex].Values[3].ToString(), MessageMatter, GridView2.DataKeys[item.RowIndex].Values[0].ToString());
@@ -279,6 +281,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 ServicePointManager.Expect100Continue = true;
                                 ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                                 HttpWebRequest requestd = (HttpWebRequest)WebRequest.Create(api);
+                                if (response != null) response.Close();
                                 response = (HttpWebResponse)requestd.GetResponse();
                                 i = 1;
                                 SaveAllSMS(GridView1.DataKeys[item.RowIndex].Values[3].ToString(), MessageMatter, GridView1.DataKeys[item.RowIndex].Values[0].ToString());
@@ -374,6 +377,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 ServicePointManager.Expect100Continue = true;
                                 ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                                 HttpWebRequest requestd = (HttpWebRequest)WebRequest.Create(api);
+                                if (response != null) response.Close();
                                 response = (HttpWebResponse)requestd.GetResponse();
                                 i = 1;
                             }
@@ -412,6 +416,7 @@ public partial class Communication_sms : System.Web.UI.Page
                         ServicePointManager.Expect100Continue = true;
                         ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                         HttpWebRequest requeste = (HttpWebRequest)WebRequest.Create(api);
+                        if (response != null) response.Close();
                         response = (HttpWebResponse)requeste.GetResponse();
                         i = 1;
 
@@ -527,6 +532,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     ServicePointManager.Expect100Continue = true;
                                     ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                                     HttpWebRequest requestd = (HttpWebRequest)WebRequest.Create(api);
+                                    if (response != null) response.Close();
                                     response = (HttpWebResponse)requestd.GetResponse();
                                     count = 0;
                                     countChecked = 0;
@@ -556,6 +562,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             ServicePointManager.Expect100Continue = true;
                             ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                             HttpWebRequest requestd = (HttpWebRequest)WebRequest.Create(api);
+                            if (response != null) response.Close();
                             response = (HttpWebResponse)requestd.GetResponse();
                             SaveHomework();
                             count = 0;
@@ -606,6 +613,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     ServicePointManager.Expect100Continue = true;
                                     ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                                     HttpWebRequest requestd = (HttpWebRequest)WebRequest.Create(api);
+                                    if (response != null) response.Close();
                                     response = (HttpWebResponse)requestd.GetResponse();
                                     count = 0;
                                     countChecked = 0;
@@ -635,6 +643,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             ServicePointManager.Expect100Continue = true;
                             ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                             HttpWebRequest requestd = (HttpWebRequest)WebRequest.Create(api);
+                            if (response != null) response.Close();
                             response = (HttpWebResponse)requestd.GetResponse();
                             SaveHomework();
                             count = 0;
@@ -716,6 +725,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     ServicePointManager.Expect100Continue = true;
                                     ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                                     HttpWebRequest requestd = (HttpWebRequest)WebRequest.Create(api);
+                                    if (response != null) response.Close();
                                     response = (HttpWebResponse)requestd.GetResponse();
                                     SaveHomework();
                                     count = 0;
@@ -745,6 +755,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             ServicePointManager.Expect100Continue = true;
                             ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                             HttpWebRequest requestd = (HttpWebRequest)WebRequest.Create(api);
+                            if (response != null) response.Close();
                             response = (HttpWebResponse)requestd.GetResponse();
                             count = 0;
                             countChecked = 0;
@@ -827,6 +838,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     ServicePointManager.Expect100Continue = true;
                                     ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                                     HttpWebRequest requestd = (HttpWebRequest)WebRequest.Create(api);
+                                    if (response != null) response.Close();
                                     response = (HttpWebResponse)requestd.GetResponse();
                                     count = 0;
                                     countChecked = 0;
@@ -855,6 +867,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             ServicePointManager.Expect100Continue = true;
                             ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                             HttpWebRequest requestd = (HttpWebRequest)WebRequest.Create(api);
+                            if (response != null) response.Close();
                             response = (HttpWebResponse)requestd.GetResponse();
                             count = 0;
                             countChecked = 0;
@@ -926,6 +939,7 @@ public partial class Communication_sms : System.Web.UI.Page
                         ServicePointManager.Expect100Continue = true;
                         ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                         HttpWebRequest requestd = (HttpWebRequest)WebRequest.Create(api);
+                        if (response != null) response.Close();
                         response = (HttpWebResponse)requestd.GetResponse();
                         i = 1;
                         SaveHomework();

@@ -218,6 +218,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             ServicePointManager.Expect100Continue = true;
                             ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(api);
+                            if (responsedoc != null) responsedoc.Close();
                             responsedoc = (HttpWebResponse)request.GetResponse();
                              // All batch state is cleared so the next batch starts empty and the
                              // post-loop flush skips when nothing is pending.
@@ -249,6 +250,7 @@ public partial class Communication_sms : System.Web.UI.Page
                     ServicePointManager.Expect100Continue = true;
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(api);
+                    if (responsedoc != null) responsedoc.Close();
                     responsedoc = (HttpWebResponse)request.GetResponse();
                      sc = 0;
                     bg = 0;
@@ -283,6 +285,7 @@ public partial class Communication_sms : System.Web.UI.Page
                     ServicePointManager.Expect100Continue = true;
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(api);
+                    if (responsedoc != null) responsedoc.Close();
                     responsedoc = (HttpWebResponse)request.GetResponse();
                     ck = 1;
                 }

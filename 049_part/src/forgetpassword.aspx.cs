@@ -54,6 +54,7 @@ public partial class Parent_forgetpassword : System.Web.UI.Page
             sbPostData.AppendFormat(api);
             HttpWebRequest httpWReq = (HttpWebRequest)WebRequest.Create(sbPostData.ToString());
             myResp = (HttpWebResponse)httpWReq.GetResponse();
+            myResp.Close();
 
             string mobhidden = "*******" + mobile.Substring(7);
 

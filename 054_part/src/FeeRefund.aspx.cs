@@ -1126,6 +1126,7 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                                     lblSms.Text = "Message Response Sucess ";
                                     res.Close();
                                 }
+                                res.Close();
                             }
                         }
                     }

@@ -446,6 +446,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
         //Reading Result Response
 
         string responsedoc = new System.IO.StreamReader(_azampHttpWebResponse.GetResponseStream()).ReadToEnd();
+        _azampHttpWebResponse.Close();
 
         //parsing XML
 
@@ -628,7 +629,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                 {
                     _responseStream.Write(_bytedata, 0, _bytedata.Length);
                 }
-                HttpWebResponse response = (HttpWebResponse)_azampHttpWebRequest.GetResponse();
+                using (HttpWebResponse response = (HttpWebResponse)_azampHttpWebRequest.GetResponse())
                 using (Stream stream = response.GetResponseStream())
                 using (StreamReader reader = new StreamReader(stream))
                 {

@@ -614,6 +614,7 @@ public partial class parent_student : System.Web.UI.Page, System.Web.SessionStat
             // The response is only fetched to send the request. Its content is not checked, and
             // any error is swallowed.
             objWebResponse = (System.Net.HttpWebResponse)objWebRequest.GetResponse();
+            objWebResponse.Close();
         }
         catch (Exception ex)
         {
