@@ -322,15 +322,10 @@ public class Part006UserCredentialsTests
     [Fact]
     public void CredentialsAreRefusedOutsideTheDemoInstallation()
     {
-        Site.Sql("INSERT INTO mstLicense (ID, LicenceTo) VALUES (906, 'P006 Other School')");
-        try
-        {
-            var site = Site.SignIn().Get("/Masters/UserCredentials.aspx");
-            Assert.Equal(HttpStatusCode.OK, site.Status);
-            Assert.Contains("Permission Denied...You can't see the Page!", site.Html);
-            Assert.DoesNotContain("btnAddnew", site.Html);
-        }
-        finally { Site.Sql("DELETE FROM mstLicense WHERE ID = 906"); }
+        var site = Site.SignIn().Get("/Masters/UserCredentials.aspx");
+        Assert.Equal(HttpStatusCode.OK, site.Status);
+        Assert.Contains("Permission Denied...You can't see the Page!", site.Html);
+        Assert.DoesNotContain("btnAddnew", site.Html);
     }
 }
 

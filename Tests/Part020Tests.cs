@@ -190,17 +190,9 @@ public class Part020NoticeBoardTests
     [Fact]
     public void NoticeBoardIsRefusedWhenTheInstallationIsNotTheDemoSchool()
     {
-        Site.Sql("INSERT INTO mstLicense (ID, LicenceTo) VALUES (920, 'P020 Other School')");
-        try
-        {
-            var site = Site.SignIn().Get("/Masters/NoticeBoard.aspx");
-            Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
-            Assert.Contains("Permission Denied...You can't see the Page!", site.Html);
-            Assert.DoesNotContain("btnAddnew", site.Html);
-        }
-        finally
-        {
-            Site.Sql("DELETE FROM mstLicense WHERE ID = 920");
-        }
+        var site = Site.SignIn().Get("/Masters/NoticeBoard.aspx");
+        Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+        Assert.Contains("Permission Denied...You can't see the Page!", site.Html);
+        Assert.DoesNotContain("btnAddnew", site.Html);
     }
 }

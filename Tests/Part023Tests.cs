@@ -245,7 +245,7 @@ public class Part023PageTests
     public void PaymentResultClosesToTheParentSignIn()
     {
         var site = new Site().Get("/resultssuccess.aspx").Click("btnClose");
-        Assert.Equal("/parent/Login.aspx", site.Location);
+        Assert.Equal("/Parent/Login.aspx", site.Location);
         Assert.Contains("txtUName", site.Html);
     }
 }

@@ -280,29 +280,36 @@ public class Part044ParentLoginUserTests
 public class Part044LicenceToTests
 {
     [Fact]
-    public void SchoolDetailsSaveOnTheLicenceRow()
+    public void SchoolDetailsSaveOnTheSeededRow()
     {
-        string school = Part044Db.Unique("P044 School ");
-        long id = Site.Insert("INSERT INTO mstLicense (LicenceTo, LicenceAddress, ContactNo) VALUES (@s, 'Old Road 1', '0100')", ("@s", school));
         try
         {
             var site = Site.SignIn().Get("/Control/LincenseTo.aspx");
-            Assert.Contains(school, site.Html);
-            site.Set("txtAddress", "New Road 44").Set("txtWebsite", "p044.example").Set("txtEmail", "office@p044.example").Click("btnSave");
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+            Assert.Contains("value=\"Main Branch\"", site.Html);
+            site.Set("txtAddress", "New Road 44").Set("txtContactNo", "0100").Set("txtWebsite", "p044.example").Set("txtEmail", "office@p044.example").Click("btnSave");
             Assert.Contains("Saved Successfully", site.Html);
-            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstLicense WHERE ID = @id AND LicenceTo = @s AND LicenceAddress = 'New Road 44' AND Website = 'p044.example' AND Email = 'office@p044.example' AND ContactNo = '0100'",
-                ("@id", id), ("@s", school)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstLicense"));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstLicense WHERE ID = 1 AND LicenceTo = 'Main Branch' AND LicenceAddress = 'New Road 44' AND Website = 'p044.example' AND Email = 'office@p044.example' AND ContactNo = '0100'"));
         }
         finally
         {
-            Site.Sql("DELETE FROM mstLicense WHERE ID = @id", ("@id", id));
+            Site.Sql("UPDATE mstLicense SET LicenceAddress = '', ContactNo = '', Email = '', Website = '' WHERE ID = 1");
         }
+    }
+
+    [Fact]
+    public void FeePayModeOpensTheMastersPage()
+    {
+        var site = Site.SignIn().Get("/Control/LincenseTo.aspx").Click("btnFeePayMode");
+        Assert.Equal("/Student/MastersNew.aspx", site.Location);
+        Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+        Assert.Contains("PaymentMode", site.Html);
     }
 
     [Fact]
     public void UserWithoutRightsOnThePageIsDenied()
     {
-        long id = Site.Insert("INSERT INTO mstLicense (LicenceTo) VALUES (@s)", ("@s", Part044Db.Unique("P044 School ")));
         var clerk = Part044Db.ClerkUser();
         try
         {
@@ -313,7 +320,6 @@ public class Part044LicenceToTests
         finally
         {
             Part044Db.DropUser(clerk.Emp);
-            Site.Sql("DELETE FROM mstLicense WHERE ID = @id", ("@id", id));
         }
     }
 }

@@ -4,19 +4,9 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Masters_Support (~/Masters/Support.aspx): support tickets raised, listed, searched and re-opened.
-/// The page names the client after the installation's licence (LicenceTo), so each test adds a licence row of
-/// its own and takes it away again.</summary>
+/// The page names the client after the installation's licence row (LicenceTo, the seeded school's details).</summary>
 public class Part055SupportTests
 {
-    const int LicenceID = 550;
-
-    static void WithLicence(Action test)
-    {
-        Site.Sql("INSERT INTO mstLicense (ID, LicenceTo) VALUES (@id, 'P055 School')", ("@id", LicenceID));
-        try { test(); }
-        finally { Site.Sql("DELETE FROM mstLicense WHERE ID = @id", ("@id", LicenceID)); }
-    }
-
     /// <summary>A ticket of the client (the first licence row) in the signed-in year, in the given status.</summary>
     static void AddTicket(string desc, string status) =>
         Site.Sql(@"INSERT INTO tblSupport (FY, customerName, Date, ComplaintGivenBy, ComplaintContactNo, ComplaintDesc, ComplaintStatus)
@@ -31,41 +21,35 @@ public class Part055SupportTests
     public void RaisedTicketIsSavedOpenAndListed()
     {
         string desc = "P055 printer jams " + Guid.NewGuid().ToString("N")[..8];
-        WithLicence(() =>
+        try
         {
-            try
-            {
-                var site = Site.SignIn().Get("/Masters/Support.aspx?value=FrontDesk");
-                site.Click("btnAddnew");
-                Assert.Contains("P055 School", site.Html);
-                site.Set("txtComplaintGivenBy", "Meena").Set("txtComplaintContactNo", "9811100055").Set("txtComplaintDesc", desc)
-                    .Click("btnSave");
-                Assert.Contains("Record Saved Successfully.", site.Html);
-                Assert.Contains(desc, site.Html);
-                Assert.Equal("OPEN", Site.Scalar("SELECT ComplaintStatus FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
-                Assert.Equal("Meena", Site.Scalar("SELECT ComplaintGivenBy FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
-            }
-            finally { RemoveTickets(desc); }
-        });
+            var site = Site.SignIn().Get("/Masters/Support.aspx?value=FrontDesk");
+            site.Click("btnAddnew");
+            Assert.Contains(Site.Text("SELECT LicenceTo FROM mstLicense ORDER BY ID LIMIT 1"), site.Html);
+            site.Set("txtComplaintGivenBy", "Meena").Set("txtComplaintContactNo", "9811100055").Set("txtComplaintDesc", desc)
+                .Click("btnSave");
+            Assert.Contains("Record Saved Successfully.", site.Html);
+            Assert.Contains(desc, site.Html);
+            Assert.Equal("OPEN", Site.Scalar("SELECT ComplaintStatus FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
+            Assert.Equal("Meena", Site.Scalar("SELECT ComplaintGivenBy FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
+        }
+        finally { RemoveTickets(desc); }
     }
 
     [Fact]
     public void SearchListsOnlyTheMatchingTicket()
     {
         string mark = Guid.NewGuid().ToString("N")[..8];
-        WithLicence(() =>
+        AddTicket("P055 projector " + mark, "OPEN");
+        AddTicket("P055 attendance " + mark, "OPEN");
+        try
         {
-            AddTicket("P055 projector " + mark, "OPEN");
-            AddTicket("P055 attendance " + mark, "OPEN");
-            try
-            {
-                var site = Site.SignIn().Get("/Masters/Support.aspx?value=FrontDesk");
-                site.Set("txtSearch", "projector " + mark).Click("imgbtnSearch");
-                Assert.Contains("P055 projector " + mark, site.Html);
-                Assert.DoesNotContain("P055 attendance " + mark, site.Html);
-            }
-            finally { RemoveTickets(mark); }
-        });
+            var site = Site.SignIn().Get("/Masters/Support.aspx?value=FrontDesk");
+            site.Set("txtSearch", "projector " + mark).Click("imgbtnSearch");
+            Assert.Contains("P055 projector " + mark, site.Html);
+            Assert.DoesNotContain("P055 attendance " + mark, site.Html);
+        }
+        finally { RemoveTickets(mark); }
     }
 
     /// <summary>Opens the newest closed ticket for editing and picks RE-OPEN as its status.</summary>
@@ -83,36 +67,30 @@ public class Part055SupportTests
     public void ClosedTicketIsReopenedWithItsReason()
     {
         string desc = "P055 fee receipt " + Guid.NewGuid().ToString("N")[..8];
-        WithLicence(() =>
+        AddTicket(desc, "CLOSE");
+        try
         {
-            AddTicket(desc, "CLOSE");
-            try
-            {
-                var site = EditClosedTicketAsReopened();
-                site.Set("txtReopenDesc", "Still wrong total").Click("btnSave");
-                Assert.Contains("Record Updated Sucessfully", site.Html);
-                Assert.Equal("RE-OPEN", Site.Scalar("SELECT ComplaintStatus FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
-                Assert.Equal("Still wrong total", Site.Scalar("SELECT ReopenDesc FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
-            }
-            finally { RemoveTickets(desc); }
-        });
+            var site = EditClosedTicketAsReopened();
+            site.Set("txtReopenDesc", "Still wrong total").Click("btnSave");
+            Assert.Contains("Record Updated Sucessfully", site.Html);
+            Assert.Equal("RE-OPEN", Site.Scalar("SELECT ComplaintStatus FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
+            Assert.Equal("Still wrong total", Site.Scalar("SELECT ReopenDesc FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
+        }
+        finally { RemoveTickets(desc); }
     }
 
     [Fact]
     public void ReopeningWithoutAReasonIsRefused()
     {
         string desc = "P055 bus route " + Guid.NewGuid().ToString("N")[..8];
-        WithLicence(() =>
+        AddTicket(desc, "CLOSE");
+        try
         {
-            AddTicket(desc, "CLOSE");
-            try
-            {
-                var site = EditClosedTicketAsReopened();
-                site.Set("txtReopenDesc", "").Click("btnSave");
-                Assert.Contains("Re-open Reason Must be filled!", site.Html);
-                Assert.Equal("CLOSE", Site.Scalar("SELECT ComplaintStatus FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
-            }
-            finally { RemoveTickets(desc); }
-        });
+            var site = EditClosedTicketAsReopened();
+            site.Set("txtReopenDesc", "").Click("btnSave");
+            Assert.Contains("Re-open Reason Must be filled!", site.Html);
+            Assert.Equal("CLOSE", Site.Scalar("SELECT ComplaintStatus FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
+        }
+        finally { RemoveTickets(desc); }
     }
 }

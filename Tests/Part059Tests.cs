@@ -4,20 +4,10 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Database reads and the licence row the admission-category page needs (it reads LicenceTo into the session).</summary>
+/// <summary>Database reads of the admission-category tests.</summary>
 static class Part059Db
 {
-    public const int LicenceID = 959;
-
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
-
-    /// <summary>Runs a test with a licence row of its own, taken out again after.</summary>
-    public static void WithLicence(Action test)
-    {
-        Site.Sql("INSERT INTO mstLicense (ID, LicenceTo) VALUES (@id, 'P059 School')", ("@id", LicenceID));
-        try { test(); }
-        finally { Site.Sql("DELETE FROM mstLicense WHERE ID = @id", ("@id", LicenceID)); }
-    }
 
     public static long AddCategory(string name, string needed, int validity)
     {
@@ -40,22 +30,19 @@ public class Part059AdmissionCategoryTests
     public void CategoryNeedingACertificateSavesWithItsValidity()
     {
         string name = Part059Db.Unique("P059 Category");
-        Part059Db.WithLicence(() =>
+        try
         {
-            try
-            {
-                var site = Site.SignIn().Get("/Masters/AdmissionCategory.aspx");
-                Assert.Contains("btnAddnew", site.Html);
-                site.Click("btnAddnew").Set("txtShortName", "RTE").Set("txtFullName", name).Set("ddlFY", "1").Event("ddlFY");
-                Assert.Contains("ddlFYID", site.Html);
-                site.Set("ddlFYID", "12").Click("btnSave");
-                Assert.Contains("Record Saved Successfully", site.Html);
-                Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'AdmissionCategory' AND FullName = @n AND ShortName = 'RTE' AND FY = '1' AND FYID = 12",
-                    ("@n", name)));
-                Assert.Contains(name, Part059Db.Open(name).Html);
-            }
-            finally { Part059Db.DropCategory(name); }
-        });
+            var site = Site.SignIn().Get("/Masters/AdmissionCategory.aspx");
+            Assert.Contains("btnAddnew", site.Html);
+            site.Click("btnAddnew").Set("txtShortName", "RTE").Set("txtFullName", name).Set("ddlFY", "1").Event("ddlFY");
+            Assert.Contains("ddlFYID", site.Html);
+            site.Set("ddlFYID", "12").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'AdmissionCategory' AND FullName = @n AND ShortName = 'RTE' AND FY = '1' AND FYID = 12",
+                ("@n", name)));
+            Assert.Contains(name, Part059Db.Open(name).Html);
+        }
+        finally { Part059Db.DropCategory(name); }
     }
 
     [Fact]
@@ -63,20 +50,17 @@ public class Part059AdmissionCategoryTests
     {
         string name = Part059Db.Unique("P059 Category"), renamed = Part059Db.Unique("P059 Renamed");
         long id = Part059Db.AddCategory(name, "1", 6);
-        Part059Db.WithLicence(() =>
+        try
         {
-            try
-            {
-                var site = Part059Db.Open(name).Event("lnkEdit");
-                Assert.Equal(name, site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtFullName"))]);
-                Assert.Equal("6", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$ddlFYID"))]);
-                site.Set("txtFullName", renamed).Set("ddlFYID", "24").Click("btnSave");
-                Assert.Contains("Record Updated Successfully", site.Html);
-                Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE ID = @id AND FullName = @n AND FY = '1' AND FYID = 24",
-                    ("@id", id), ("@n", renamed)));
-            }
-            finally { Part059Db.DropCategory(name); Part059Db.DropCategory(renamed); }
-        });
+            var site = Part059Db.Open(name).Event("lnkEdit");
+            Assert.Equal(name, site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtFullName"))]);
+            Assert.Equal("6", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$ddlFYID"))]);
+            site.Set("txtFullName", renamed).Set("ddlFYID", "24").Click("btnSave");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE ID = @id AND FullName = @n AND FY = '1' AND FYID = 24",
+                ("@id", id), ("@n", renamed)));
+        }
+        finally { Part059Db.DropCategory(name); Part059Db.DropCategory(renamed); }
     }
 
     [Fact]
@@ -84,16 +68,13 @@ public class Part059AdmissionCategoryTests
     {
         string name = Part059Db.Unique("P059 Category");
         long id = Part059Db.AddCategory(name, "0", 0);
-        Part059Db.WithLicence(() =>
+        try
         {
-            try
-            {
-                var site = Part059Db.Open(name).Event("lnkDelete");
-                Assert.Contains("Record Deleted Successfully", site.Html);
-                Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE ID = @id", ("@id", id)));
-            }
-            finally { Part059Db.DropCategory(name); }
-        });
+            var site = Part059Db.Open(name).Event("lnkDelete");
+            Assert.Contains("Record Deleted Successfully", site.Html);
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE ID = @id", ("@id", id)));
+        }
+        finally { Part059Db.DropCategory(name); }
     }
 
     [Fact]
@@ -102,29 +83,23 @@ public class Part059AdmissionCategoryTests
         string name = Part059Db.Unique("P059 Category"), student = Part059Db.Unique("P059 Student");
         long id = Part059Db.AddCategory(name, "0", 0);
         Site.Sql("INSERT INTO tblAdmission (FY, StudentName, AdmissionCategoryID) VALUES ('2025-2026', @s, @c)", ("@s", student), ("@c", id));
-        Part059Db.WithLicence(() =>
+        try
         {
-            try
-            {
-                var site = Part059Db.Open(name).Event("lnkDelete");
-                Assert.Contains("Record Not Deleted", site.Html);
-                Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE ID = @id", ("@id", id)));
-            }
-            finally
-            {
-                Site.Sql("DELETE FROM tblAdmission WHERE StudentName = @s", ("@s", student));
-                Part059Db.DropCategory(name);
-            }
-        });
+            var site = Part059Db.Open(name).Event("lnkDelete");
+            Assert.Contains("Record Not Deleted", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE ID = @id", ("@id", id)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblAdmission WHERE StudentName = @s", ("@s", student));
+            Part059Db.DropCategory(name);
+        }
     }
 
     [Fact]
     public void GoWithABlankPageNumberIsRefused()
     {
-        Part059Db.WithLicence(() =>
-        {
-            var site = Site.SignIn().Get("/Masters/AdmissionCategory.aspx").Set("txtPageNo", "").Click("btnGo");
-            Assert.Contains("Can't go by Zero(0) or blank text.", site.Html);
-        });
+        var site = Site.SignIn().Get("/Masters/AdmissionCategory.aspx").Set("txtPageNo", "").Click("btnGo");
+        Assert.Contains("Can't go by Zero(0) or blank text.", site.Html);
     }
 }

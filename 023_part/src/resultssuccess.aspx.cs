@@ -32,6 +32,6 @@ public partial class resultssuccess : System.Web.UI.Page
     {
         // The false argument lets the page finish its lifecycle instead of ending the response
         // with an exception.
-        Response.Redirect("~/parent/Login.aspx", false);
+        Response.Redirect("~/Parent/Login.aspx", false);
     }
 }

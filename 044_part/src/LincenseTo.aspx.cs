@@ -215,7 +215,7 @@ using System.IO;
 
     protected void btnassgn_Click(object sender, EventArgs e)
     {
-        Response.Redirect("~/Masters/Master.aspx?value=Assignment");
+        Response.Redirect("~/Student/MastersNew.aspx?value=Assignment");
     }
 
     protected void btnClientInfo_Click(object sender, EventArgs e)
@@ -224,7 +224,7 @@ using System.IO;
     }
     protected void btnFeePayMode_Click(object sender, EventArgs e)
     {
-        Response.Redirect("~/Masters/Master.aspx?value=PaymentMode");
+        Response.Redirect("~/Student/MastersNew.aspx?value=PaymentMode");
 
     }
 }

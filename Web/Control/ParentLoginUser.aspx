@@ -26,7 +26,7 @@
                 <asp:BoundField DataField="MobileNo" HeaderText="Mobile No" />
                 <asp:TemplateField HeaderText="Password">
                     <ItemTemplate>
-                        <asp:TextBox ID="ShowPassword" runat="server" Text='<%# Eval("SPassword") %>' Width="140px"></asp:TextBox>
+                        <asp:TextBox ID="ShowPassword" runat="server" TextMode="Password" Text='<%# Eval("SPassword") %>' Width="140px"></asp:TextBox>
                         <asp:CheckBox ID="Password" runat="server" Text="Show" AutoPostBack="true" OnCheckedChanged="Password_CheckedChanged" />
                     </ItemTemplate>
                 </asp:TemplateField>
