@@ -62,6 +62,23 @@ public class Part029TermTests
             Site.Sql("DELETE FROM mstExamTerm WHERE TermName = @t", ("@t", term));
         }
     }
+
+    [Fact]
+    public void TermEditedUnderANewNameIsRenamed()
+    {
+        string term = Part029Db.Unique("P029 Term"), renamed = term + " R";
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/Term.aspx").Click("btnADD").Set("txtName", term).Click("btnSaveTerm");
+            site.Event(Site.RowLink(site.Html, term, "lnkEdit")).Set("txtName", renamed).Click("btnSaveTerm");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamTerm WHERE TermName = @t", ("@t", renamed)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstExamTerm WHERE TermName IN (@t, @r)", ("@t", term), ("@r", renamed));
+        }
+    }
 }
 
 public class Part029AssesmentTests

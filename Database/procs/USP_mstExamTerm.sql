@@ -5,7 +5,7 @@ DELIMITER //
 --   GetData      (ID) the term: ID, TermName, Round, DecimalPoint, PercentageRound, FeePaiduptoMonth, AlertMessage
 --   Insert       (TermName, Round, PercentageRound, feePaidUptoMonth, AlertMessage) adds the term unless one has
 --                that name (then nothing is saved)
---   Update       (ID, the same and DecimalPoint) changes the term
+--   Update       (ID, the same and DecimalPoint) changes the term unless the name is empty or another term has it
 --   mstBindMonth the twelve months from April: ID (1-12), MonthName
 CREATE PROCEDURE USP_mstExamTerm(
     IN Identity VARCHAR(50),
@@ -38,9 +38,10 @@ BEGIN
 
     ELSEIF Identity = 'Update' THEN
         UPDATE mstExamTerm t
-        SET t.Round = Round, t.DecimalPoint = DecimalPoint, t.PercentageRound = PercentageRound,
+        SET t.TermName = TRIM(TermName), t.Round = Round, t.DecimalPoint = DecimalPoint, t.PercentageRound = PercentageRound,
             t.FeePaiduptoMonth = NULLIF(feePaidUptoMonth, ''), t.AlertMessage = AlertMessage
-        WHERE t.ID = ID;
+        WHERE t.ID = ID AND NULLIF(TRIM(TermName), '') IS NOT NULL
+          AND NOT EXISTS (SELECT 1 FROM mstExamTerm o WHERE o.TermName = TRIM(TermName) AND o.ID <> t.ID);
 
     ELSEIF Identity = 'mstBindMonth' THEN
         SELECT m.ID, DATE_FORMAT(MAKEDATE(2000, 1) + INTERVAL (m.ID - 1) MONTH, '%M') AS MonthName
