@@ -146,6 +146,22 @@ public class Part012FeeCollectionTests
     }
 
     [Fact]
+    public void ReceiptBeforeTheStudentsLastIsNotCancelled()
+    {
+        var d = Setup("Both");
+        try
+        {
+            OpenStudent(d.admNo).Month(0, 4).Click("btnCalculate").Click("btnReceive");
+            OpenStudent(d.admNo).Month(1, 5).Click("btnCalculate").Click("btnReceive");
+            var site = Site.SignIn().Get("/Fees/FeeCollection.aspx").Set("ddlSerachBranch", d.branch.ToString()).Event("ddlSerachBranch");
+            site.Event(Site.RowLink(site.Html, "<td>April-April</td>", "lnkCancel"));
+            Assert.Contains("You Cancel First Last Receipt", site.Html);
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND Cancel = TRUE", ("@a", d.student)));
+        }
+        finally { Cleanup(d); }
+    }
+
+    [Fact]
     public void StudentsTransportIsEditedBesideTheFee()
     {
         var d = Setup("Both");

@@ -448,7 +448,8 @@ BEGIN
             DECLARE vDoc VARCHAR(500);
             DECLARE vOldNo VARCHAR(50);
             DECLARE vBranch INT;
-            SELECT x.AdmissionNo, x.BranchID INTO vOldNo, vBranch FROM tblAdmission x WHERE x.ID = ID;
+            SET vOldNo = (SELECT x.AdmissionNo FROM tblAdmission x WHERE x.ID = ID),
+                vBranch = (SELECT x.BranchID FROM tblAdmission x WHERE x.ID = ID);
             SET vI = 1;
             WHILE vI <= 10 DO
                 SET vDoc = ELT(vI, D1url, D2url, D3url, D4url, D5url, D6url, D7url, D8url, D9url, D10url);

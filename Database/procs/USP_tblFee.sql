@@ -160,10 +160,10 @@ BEGIN
         ORDER BY d.ID;
 
     ELSEIF Identity = 'Delete' THEN
-        SELECT f.AdmissionID, f.FY INTO vAdm, vFY FROM tblFee f WHERE f.ID = ID;
-        SELECT COUNT(*) INTO vLater
+        SET vAdm = (SELECT f.AdmissionID FROM tblFee f WHERE f.ID = ID), vFY = (SELECT f.FY FROM tblFee f WHERE f.ID = ID);
+        SET vLater = (SELECT COUNT(*)
         FROM tblFee f
-        WHERE f.AdmissionID = vAdm AND f.FY = vFY AND f.Cancel = FALSE AND f.ID > ID;
+        WHERE f.AdmissionID = vAdm AND f.FY = vFY AND f.Cancel = FALSE AND f.ID > ID);
         UPDATE tblFee f
         SET f.Cancel = TRUE, f.CancelUserID = NULLIF(CancelUserID, ''), f.CancelDate = NOW()
         WHERE f.ID = ID AND f.Cancel = FALSE AND vLater = 0;
