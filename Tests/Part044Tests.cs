@@ -487,6 +487,26 @@ public class Part044UserTests
     }
 
     [Fact]
+    public void UserEditedAndSavedKeepsItsModules()
+    {
+        string name = Part044Db.Unique("p044n").ToLower();
+        long emp = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @n)", ("@n", "P044 New " + name));
+        try
+        {
+            var site = Site.SignIn().Get("/User.aspx").Click("hlnkAddNew");
+            site.Set("ddlEmployee", emp.ToString()).Set("ddlUserType", "User").Set("txtUsername", name).Set("txtPassword", "Secret-44")
+                .Set(Part044Db.InputName(site.Html, "chkFrontDesk"), "on").Click("btnSave");
+            site.Set("TxtSearch", name).Click("btnSearch").Event(Site.RowLink(site.Html, name, "lnkEdit")).Click("btnSave");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstModulePermission mp JOIN mstUser u ON u.ID = mp.UserID WHERE u.EmpID = @e AND mp.FrontDesk = TRUE", ("@e", emp)));
+        }
+        finally
+        {
+            Part044Db.DropUser(emp);
+        }
+    }
+
+    [Fact]
     public void PasswordSameAsTheUserNameIsRefused()
     {
         string name = Part044Db.Unique("p044n").ToLower();

@@ -105,10 +105,7 @@ BEGIN
 
     ELSEIF Identity = 'Edit' THEN
         SELECT u.ID, u.EmpID, u.UserName, u.Password AS PSWD, u.UserType, COALESCE(u.RoleID, 0) AS RoleID, u.Active,
-               COALESCE(mp.FrontDesk, FALSE) AS FrontDesk, COALESCE(mp.Result, FALSE) AS Result,
-               COALESCE(mp.Library, FALSE) AS Library, COALESCE(mp.Payroll, FALSE) AS Payroll,
-               COALESCE(mp.Attendance, FALSE) AS Attendance, COALESCE(mp.Inventory, FALSE) AS Inventory,
-               COALESCE(mp.TimeTable, FALSE) AS TimeTable
+               mp.FrontDesk, mp.Result, mp.Library, mp.Payroll, mp.Attendance, mp.Inventory, mp.TimeTable
         FROM mstUser u
         LEFT JOIN mstModulePermission mp ON mp.UserID = u.ID
         WHERE u.EmpID = EmpID
