@@ -102,6 +102,24 @@ public class Part052EmployeeTests
             Drop(code, masters);
         }
     }
+
+    [Fact]
+    public void CityMadeOnTheMastersPageIsListedUnderTheStateChosen()
+    {
+        string state = Part052Db.Unique("P52 State "), city = Part052Db.Unique("P52 City ");
+        try
+        {
+            var site = Site.SignIn().Get("/Student/MastersNew.aspx?value=State").Set("txtShortName", "P52").Set("txtFullName", state).Click("btnSave");
+            site.Get("/Student/MastersNew.aspx?value=City").Set("txtShortName", "P52").Set("txtFullName", city).Click("btnSave");
+            site.Get("/Payroll/Employee.aspx?Page=Payroll").Click("btnADD");
+            site.Set("DDLcstate", Site.Option(site.Html, "DDLcstate", state)).Event("DDLcstate");
+            Site.Option(site.Html, "DDLccity", city);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstMasters WHERE FullName IN (@s, @c)", ("@s", state), ("@c", city));
+        }
+    }
 }
 
 public class Part052StaffPunchTests

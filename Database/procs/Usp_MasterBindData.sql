@@ -409,11 +409,11 @@ BEGIN
         WHERE m.TableName = 'BranchPay'
         ORDER BY m.FullName, m.ID;
     ELSEIF Identity = 'mstBindDDStateWise' THEN
-        -- (StateID, TableName = 'City') the masters under TableName that lie in the state ('0' or empty: all of
-        -- them): ID, ShortName, FullName.
+        -- (StateID, TableName = 'City') the masters under TableName that lie in the state, or in no state set
+        -- ('0' or empty: all of them): ID, ShortName, FullName.
         SELECT m.ID, m.ShortName, m.FullName
         FROM mstMasters m
-        WHERE m.TableName = TableName AND (COALESCE(NULLIF(StateID, ''), '0') = '0' OR m.StateID = StateID)
+        WHERE m.TableName = TableName AND (COALESCE(NULLIF(StateID, ''), '0') = '0' OR m.StateID = StateID OR m.StateID IS NULL)
         ORDER BY m.FullName, m.ID;
     -- 033_xStudent (admission form, promotion):
     --   BindCopyBranch (BranchID) the other branches a student can be copied to: ID, ShortCode
