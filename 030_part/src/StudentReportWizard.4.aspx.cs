@@ -363,37 +363,31 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
 
     private void BindClassGroup()
     {
-        SmsServicesClient objDb = new SmsServicesClient();
-        Hashtable htIn = new Hashtable();
-        htIn.Add("Identity", "mstBindDD");
-        htIn.Add("TableName", "ClassGroup");
-        DataTable dt = objDb.GetTable("Usp_MasterBindData", htIn);
-        DataRow dr = dt.NewRow();
-        dr["FullName"] = "Select";
-        dr["ID"] = 0;
-        dt.Rows.InsertAt(dr, 0);
-        ddlClassGroup.DataTextField = "FullName";
-        ddlClassGroup.DataValueField = "ID";
-        ddlClassGroup.DataSource = dt;
-        ddlClassGroup.DataBind();
+        BindSelectList(ddlClassGroup, "mstBindDD", "TableName", "ClassGroup", "FullName");
     }
 
     /// <summary>The selected branch's staff, with "Select" (0) first.</summary>
     private void BindEmpName()
     {
+        BindSelectList(ddlEmployee, "MstBindEmployee", "BranchID", ddlBranch.SelectedValue.ToString(), "EmpFullName");
+    }
+
+    /// <summary>The rows of Usp_MasterBindData for Identity and its one value (Key) in list, "Select" (0) first, TextField shown.</summary>
+    private void BindSelectList(DropDownList list, string Identity, string Key, string Value, string TextField)
+    {
         SmsServicesClient objDb = new SmsServicesClient();
         Hashtable htIn = new Hashtable();
-        htIn.Add("Identity", "MstBindEmployee");
-        htIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        htIn.Add("Identity", Identity);
+        htIn.Add(Key, Value);
         DataTable dt = objDb.GetTable("Usp_MasterBindData", htIn);
         DataRow dr = dt.NewRow();
-        dr["EmpFullName"] = "Select";
+        dr[TextField] = "Select";
         dr["ID"] = 0;
         dt.Rows.InsertAt(dr, 0);
-        ddlEmployee.DataTextField = "EmpFullName";
-        ddlEmployee.DataValueField = "ID";
-        ddlEmployee.DataSource = dt;
-        ddlEmployee.DataBind();
+        list.DataTextField = TextField;
+        list.DataValueField = "ID";
+        list.DataSource = dt;
+        list.DataBind();
     }
 
     private void BindSubjects()
@@ -430,19 +424,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
     /// <summary>Filter values of the chosen criterion (the masters kept under its name), "Select" (0) first.</summary>
     protected void ddlCriteria1_SelectedIndexChanged(object sender, EventArgs e)
     {
-        SmsServicesClient objDb = new SmsServicesClient();
-        Hashtable htIn = new Hashtable();
-        htIn.Add("Identity", "mstBindDD");
-        htIn.Add("TableName", ddlCriteria1.SelectedValue.ToString());
-        DataTable dt = objDb.GetTable("Usp_MasterBindData", htIn);
-        DataRow dr = dt.NewRow();
-        dr["FullName"] = "Select";
-        dr["ID"] = 0;
-        dt.Rows.InsertAt(dr, 0);
-        ddlFilter1.DataTextField = "FullName";
-        ddlFilter1.DataValueField = "ID";
-        ddlFilter1.DataSource = dt;
-        ddlFilter1.DataBind();
+        BindSelectList(ddlFilter1, "mstBindDD", "TableName", ddlCriteria1.SelectedValue.ToString(), "FullName");
     }
 
     /// <summary>The IDs of the ticked classes, comma separated (empty when none is ticked).</summary>

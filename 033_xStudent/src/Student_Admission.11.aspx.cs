@@ -129,22 +129,31 @@ public partial class Student_Admission : System.Web.UI.Page
     /// <summary>The masters kept under TableName (Usp_MasterBindData mstBindDD), after a "Select" (0), in each list.</summary>
     private void BindMasterList(string TableName, params DropDownList[] lists)
     {
+        BindSelectLists("mstBindDD", "TableName", TableName, "FullName", lblSearchMeassage, lists);
+    }
+
+    /// <summary>
+    /// The rows of Usp_MasterBindData for Identity and its one value (Key), after a "Select" (0), in each list:
+    /// TextField shown, ID the value. A failure's message goes to ErrorLabel.
+    /// </summary>
+    private void BindSelectLists(string Identity, string Key, object Value, string TextField, Label ErrorLabel, params DropDownList[] lists)
+    {
         try
         {
             WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
             Hashtable ht = new Hashtable();
             DataTable dt = new DataTable();
-            ht.Add("Identity", "mstBindDD");
-            ht.Add("TableName", TableName);
+            ht.Add("Identity", Identity);
+            ht.Add(Key, Value);
             dt = ws.GetTable("Usp_MasterBindData", ht);
             DataRow dr = dt.NewRow();
-            dr["FullName"] = "Select";
+            dr[TextField] = "Select";
             dr["ID"] = 0;
             dt.Rows.InsertAt(dr, 0);
             foreach (DropDownList ddl in lists)
             {
                 ddl.DataSource = dt;
-                ddl.DataTextField = "FullName";
+                ddl.DataTextField = TextField;
                 ddl.DataValueField = "ID";
                 ddl.DataBind();
             }
@@ -154,7 +163,7 @@ public partial class Student_Admission : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            lblSearchMeassage.Text = ex.Message;
+            ErrorLabel.Text = ex.Message;
         }
     }
 
@@ -182,129 +191,25 @@ public partial class Student_Admission : System.Web.UI.Page
     /// <summary>The branch's classes (Usp_MasterBindData mstBindClass) in the search, admit and current class lists.</summary>
     private void BindClass(int BranchID)
     {
-        try
-        {
-            WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
-            Hashtable ht = new Hashtable();
-            DataTable dt = new DataTable();
-            ht.Add("Identity", "mstBindClass");
-            ht.Add("BranchID", BranchID);
-            dt = ws.GetTable("Usp_MasterBindData", ht);
-            DataRow dr = dt.NewRow();
-            dr["Class"] = "Select";
-            dr["ID"] = 0;
-            dt.Rows.InsertAt(dr, 0);
-            ddlClassSearch.DataSource = dt;
-            ddlClassSearch.DataTextField = "Class";
-            ddlClassSearch.DataValueField = "ID";
-            ddlClassSearch.DataBind();
-            ddlClass.DataSource = dt;
-            ddlClass.DataTextField = "Class";
-            ddlClass.DataValueField = "ID";
-            ddlClass.DataBind();
-            ddlCurClass.DataSource = dt;
-            ddlCurClass.DataTextField = "Class";
-            ddlCurClass.DataValueField = "ID";
-            ddlCurClass.DataBind();
-            ws = null;
-            ht = null;
-            dt = null;
-        }
-        catch (Exception ex)
-        {
-            lblSearchMeassage.Text = ex.Message;
-        }
+        BindSelectLists("mstBindClass", "BranchID", BranchID, "Class", lblSearchMeassage, ddlClassSearch, ddlClass, ddlCurClass);
     }
 
     /// <summary>The classes of the fetched admission's branch in the admit and current class lists.</summary>
     private void BindClassADMNO(int BranchID)
     {
-        try
-        {
-            WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
-            Hashtable ht = new Hashtable();
-            DataTable dt = new DataTable();
-            ht.Add("Identity", "mstBindClass");
-            ht.Add("BranchID", BranchID);
-            dt = ws.GetTable("Usp_MasterBindData", ht);
-            DataRow dr = dt.NewRow();
-            dr["Class"] = "Select";
-            dr["ID"] = 0;
-            dt.Rows.InsertAt(dr, 0);
-            ddlClass.DataSource = dt;
-            ddlClass.DataTextField = "Class";
-            ddlClass.DataValueField = "ID";
-            ddlClass.DataBind();
-            ddlCurClass.DataSource = dt;
-            ddlCurClass.DataTextField = "Class";
-            ddlCurClass.DataValueField = "ID";
-            ddlCurClass.DataBind();
-            ws = null;
-            ht = null;
-            dt = null;
-        }
-        catch (Exception ex)
-        {
-            lblMessage.Text = ex.Message;
-        }
+        BindSelectLists("mstBindClass", "BranchID", BranchID, "Class", lblMessage, ddlClass, ddlCurClass);
     }
 
     /// <summary>The classes of the branch the student is copied to.</summary>
     private void BindCopyClass()
     {
-        try
-        {
-            WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
-            Hashtable ht = new Hashtable();
-            DataTable dt = new DataTable();
-            ht.Add("Identity", "mstBindClass");
-            ht.Add("BranchID", ddlBranchNameCopyTo.SelectedValue);
-            dt = ws.GetTable("Usp_MasterBindData", ht);
-            DataRow dr = dt.NewRow();
-            dr["Class"] = "Select";
-            dr["ID"] = 0;
-            dt.Rows.InsertAt(dr, 0);
-            ddlCopyClass.DataSource = dt;
-            ddlCopyClass.DataTextField = "Class";
-            ddlCopyClass.DataValueField = "ID";
-            ddlCopyClass.DataBind();
-            ws = null;
-            ht = null;
-            dt = null;
-        }
-        catch (Exception ex)
-        {
-            lblCopyMss.Text = ex.Message;
-        }
+        BindSelectLists("mstBindClass", "BranchID", ddlBranchNameCopyTo.SelectedValue, "Class", lblCopyMss, ddlCopyClass);
     }
 
     /// <summary>The streams (specializations; mstMasters 'Stream') in the admit stream list once a program is chosen.</summary>
     private void BindStreamGropBase()
     {
-        try
-        {
-            WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
-            Hashtable ht = new Hashtable();
-            DataTable dt = new DataTable();
-            ht.Add("Identity", "mstBindDD");
-            ht.Add("TableName", "Stream");
-            dt = ws.GetTable("Usp_MasterBindData", ht);
-            DataRow dr = dt.NewRow();
-            dr["FullName"] = "Select";
-            dr["ID"] = 0;
-            dt.Rows.InsertAt(dr, 0);
-            ddlStream.DataSource = dt;
-            ddlStream.DataTextField = "FullName";
-            ddlStream.DataValueField = "ID";
-            ddlStream.DataBind();
-            ws = null;
-            ht = null;
-            dt = null;
-        }
-        catch (Exception ex)
-        {
-            lblMessage.Text = ex.Message;
-        }
+        BindSelectLists("mstBindDD", "TableName", "Stream", "FullName", lblMessage, ddlStream);
     }
 
     /// <summary>

@@ -829,7 +829,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                             cmd2.Parameters.Add(new MySqlParameter("MonthIDs", months));
                             cmd2.Parameters.Add(new MySqlParameter("MerchantId", merchantid));
                             cmd2.Parameters.Add(new MySqlParameter("PrivateKey", ""));
-bool flag1 = con.State == ConnectionState.Open;
+                            bool flag1 = con.State == ConnectionState.Open;
                             if (!flag1)
                                 con.Open();
                             BusinessLayer.BusinessImplementation.SmsBusiness.AddOmittedParameters(cmd2);
@@ -1257,7 +1257,7 @@ bool flag1 = con.State == ConnectionState.Open;
                             cmd2.Parameters.Add(new MySqlParameter("MonthIDs", months));
                             cmd2.Parameters.Add(new MySqlParameter("MerchantId", merchantid));
                             cmd2.Parameters.Add(new MySqlParameter("PrivateKey", ""));
-bool flag = con.State == System.Data.ConnectionState.Open;
+                            bool flag = con.State == System.Data.ConnectionState.Open;
                             if (!flag)
                                 con.Open();
                             BusinessLayer.BusinessImplementation.SmsBusiness.AddOmittedParameters(cmd2);
