@@ -36,10 +36,11 @@ static class Part004Db
 
 public class Part004ChequeBounceTests
 {
-    [Fact]
-    public void SaveBouncesTheTickedReceiptsChequeAndListsIt()
+    /// <summary>A student's receipt paid by a cheque of a bank of the test's own, found on the add form by the bank and
+    /// the cheque no.; the test is given the page, the admission no., the bounce reason's and the receipt's ids.</summary>
+    static void WithChequeFound(string prefix, Action<Site, string, long, long> test)
     {
-        string adm = Part004Db.Unique("P004B");
+        string adm = Part004Db.Unique(prefix);
         string cheque = Part004Db.Unique("CQ");
         long bank = Part004Db.Master("Bank", Part004Db.Unique("P004 Bank "));
         long reason = Part004Db.Master("ChqBounceReason", Part004Db.Unique("P004 Funds "));
@@ -49,6 +50,21 @@ public class Part004ChequeBounceTests
         {
             var site = Site.SignIn().Get("/Fees/CheqBounceDetail.aspx").Click("btnAddNew");
             site.Set("ddlBank", bank.ToString()).Set("txtChequeNo", cheque).Event("txtChequeNo");
+            test(site, adm, reason, fee);
+        }
+        finally
+        {
+            Part004Db.RemoveStudent(student);
+            Part004Db.RemoveMaster(bank);
+            Part004Db.RemoveMaster(reason);
+        }
+    }
+
+    [Fact]
+    public void SaveBouncesTheTickedReceiptsChequeAndListsIt()
+    {
+        WithChequeFound("P004B", (site, adm, reason, fee) =>
+        {
             Assert.Contains(adm + "-R1", site.Html);
             site.Set("ctl00$ContentPlaceHolder1$grdCheqGridBind$ctl02$chk", "on")
                 .Set("txtChequeBounceDate", "05/01/2026").Set("ddlChequeBounceReasonID", reason.ToString()).Click("btnSave");
@@ -60,39 +76,19 @@ public class Part004ChequeBounceTests
             site.Set("txtSearchStudentName", adm).Click("imgbtnSearch");
             Assert.Contains("Student " + adm, site.Html);
             Assert.Contains("05/01/2026", site.Html);
-        }
-        finally
-        {
-            Part004Db.RemoveStudent(student);
-            Part004Db.RemoveMaster(bank);
-            Part004Db.RemoveMaster(reason);
-        }
+        });
     }
 
     [Fact]
     public void SaveWithNoReceiptTickedBouncesNothing()
     {
-        string adm = Part004Db.Unique("P004N");
-        string cheque = Part004Db.Unique("CQ");
-        long bank = Part004Db.Master("Bank", Part004Db.Unique("P004 Bank "));
-        long reason = Part004Db.Master("ChqBounceReason", Part004Db.Unique("P004 Funds "));
-        long student = Part004Db.Student(adm);
-        long fee = Part004Db.ChequeReceipt(student, adm + "-R1", cheque, bank);
-        try
+        WithChequeFound("P004N", (site, adm, reason, fee) =>
         {
-            var site = Site.SignIn().Get("/Fees/CheqBounceDetail.aspx").Click("btnAddNew");
-            site.Set("ddlBank", bank.ToString()).Set("txtChequeNo", cheque).Event("txtChequeNo");
             site.Set("txtChequeBounceDate", "05/01/2026").Set("ddlChequeBounceReasonID", reason.ToString()).Click("btnSave");
             Assert.Contains("Record Not Saved", site.Html);
             Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE ID = @f AND (ChequeBounce OR Cancel)", ("@f", fee)));
             Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblChequeBounce WHERE FeeID = @f", ("@f", fee)));
-        }
-        finally
-        {
-            Part004Db.RemoveStudent(student);
-            Part004Db.RemoveMaster(bank);
-            Part004Db.RemoveMaster(reason);
-        }
+        });
     }
 
     [Fact]

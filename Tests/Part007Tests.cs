@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests;
@@ -51,13 +50,6 @@ static class Part007Data
         Site.Sql("DELETE FROM mstExamGroup WHERE ID = @id OR FullName LIKE CONCAT('P007 % ', @id)", I);
         Site.Sql("DELETE FROM mstMasters WHERE ID = @id", I);
         Site.Sql("DELETE FROM mstClass WHERE ID = @id", I);
-    }
-
-    /// <summary>The full name of the input with the given id in the first table row holding the text.</summary>
-    public static string RowInput(string html, string rowText, string id)
-    {
-        string row = Regex.Matches(html, @"<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline).Select(m => m.Value).First(r => r.Contains(rowText));
-        return Regex.Match(row, "name=\"([^\"]*\\$" + id + ")\"").Groups[1].Value;
     }
 
     public static long Count(string sql, int id) => Site.Count(sql, ("@id", id));
@@ -123,7 +115,7 @@ public class Part007ExamClassGroupTests
         try
         {
             var site = Site.SignIn().Get("/Exam/ExamClassGroup.aspx").Set("ddlExamClass", "7110").Event("ddlExamClass");
-            site.Set(Part007Data.RowInput(site.Html, "<td>P007 Class 7110</td><td>P007 Sec 7110</td>", "ChkChild"), "on").Click("btnSave");
+            site.Set(Site.FieldInRow(site.Html, "ChkChild", "<td>P007 Class 7110</td><td>P007 Sec 7110</td>"), "on").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM mstExamClassGroup x WHERE x.ExamGroupID = @id AND x.ClassID = @id AND x.SectionID = @id AND x.FY = '2025-2026'", 7110));
         }
@@ -138,7 +130,7 @@ public class Part007ExamClassGroupTests
         try
         {
             var site = Site.SignIn().Get("/Exam/ExamClassGroup.aspx").Set("ddlExamClass", "7121").Event("ddlExamClass");
-            site.Set(Part007Data.RowInput(site.Html, "<td>P007 Class 7120</td><td>P007 Sec 7120</td>", "ChkChild"), "on").Click("btnSave");
+            site.Set(Site.FieldInRow(site.Html, "ChkChild", "<td>P007 Class 7120</td><td>P007 Sec 7120</td>"), "on").Click("btnSave");
             Assert.Contains("Class/Section Exist in Another Exam Group", site.Html);
             Assert.Equal(0, Part007Data.Count("SELECT COUNT(*) FROM mstExamClassGroup x WHERE x.ExamGroupID = @id + 1", 7120));
         }
@@ -187,7 +179,7 @@ public class Part007AssignOptionalSubTests
         {
             var site = Open(7140);
             Assert.Contains("P007 Ravi 7140", site.Html);
-            site.Set(Part007Data.RowInput(site.Html, "P007 Asha 7140", "chkChild"), "on").Click("btnSave");
+            site.Set(Site.FieldInRow(site.Html, "chkChild", "P007 Asha 7140"), "on").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM mstExamStudentOptionalSubject o WHERE o.SubjectID = @id AND o.FY = '2025-2026'", 7140));
             Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM mstExamStudentOptionalSubject o WHERE o.SubjectID = @id AND o.AdmissionID = @id", 7140));
@@ -223,8 +215,8 @@ public class Part007StudentExamAttTests
         try
         {
             var site = Open(7160);
-            site.Set(Part007Data.RowInput(site.Html, "P007 Asha 7160", "txtAction"), "45")
-                .Set(Part007Data.RowInput(site.Html, "P007 Asha 7160", "txtAction2"), "50").Click("btnSave");
+            site.Set(Site.FieldInRow(site.Html, "txtAction", "P007 Asha 7160"), "45")
+                .Set(Site.FieldInRow(site.Html, "txtAction2", "P007 Asha 7160"), "50").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM tblExamHWAR h WHERE h.AdmissionID = @id AND h.FY = '2025-2026' AND h.Term1ObtAttendance = '45' AND h.Term1MaxAttendance = '50'", 7160));
             Assert.Equal(0, Part007Data.Count("SELECT COUNT(*) FROM tblExamHWAR h WHERE h.AdmissionID = @id + 1", 7160));
@@ -263,8 +255,8 @@ public class Part007MarksEntryTests
             var site = Open(7180);
             Assert.Contains("P007 Main 7180", site.Html);
             Assert.DoesNotContain("P007 Opt 7180", site.Html);
-            site.Set(Part007Data.RowInput(site.Html, "P007 Main 7180", "txtTHObtMarks"), "70")
-                .Set(Part007Data.RowInput(site.Html, "P007 Main 7180", "txtPRObtMarks"), "15").Click("btnSave");
+            site.Set(Site.FieldInRow(site.Html, "txtTHObtMarks", "P007 Main 7180"), "70")
+                .Set(Site.FieldInRow(site.Html, "txtPRObtMarks", "P007 Main 7180"), "15").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM tblExamMarksEntry m WHERE m.AdmissionID = @id AND m.SubjectID = @id + 1 AND m.UnitID = @id AND m.TMarks = '70' AND m.PMarks = '15'", 7180));
         }
@@ -278,7 +270,7 @@ public class Part007MarksEntryTests
         try
         {
             var site = Open(7190);
-            site.Set(Part007Data.RowInput(site.Html, "P007 Main 7190", "txtTHObtMarks"), "95").Click("btnSave");
+            site.Set(Site.FieldInRow(site.Html, "txtTHObtMarks", "P007 Main 7190"), "95").Click("btnSave");
             Assert.Contains("Invalid  Marks", site.Html);
             Assert.Contains("Record Not Saved !!", site.Html);
             Assert.Equal(0, Part007Data.Count("SELECT COUNT(*) FROM tblExamMarksEntry m WHERE m.AdmissionID = @id", 7190));
@@ -313,8 +305,8 @@ public class Part007OnlineTestMarksTests
             Assert.DoesNotContain("P007 Ravi 7200", site.Html);
             site.Event("lnkAnswers");
             Assert.Contains("P007 Name a prime.", site.Html);
-            site.Set(Part007Data.RowInput(site.Html, "P007 What is 2+2?", "lblThMarks"), "2")
-                .Set(Part007Data.RowInput(site.Html, "P007 Name a prime.", "lblThMarks"), "0").Click("btnSave");
+            site.Set(Site.FieldInRow(site.Html, "lblThMarks", "P007 What is 2+2?"), "2")
+                .Set(Site.FieldInRow(site.Html, "lblThMarks", "P007 Name a prime."), "0").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM tblOnlineTestAnswer a WHERE a.ExamTitleID = @id AND a.QuestionID = @id AND a.Marks = 2", 7200));
             Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM tblOnlineTestAnswer a WHERE a.ExamTitleID = @id AND a.QuestionID = @id + 1 AND a.Marks = 0", 7200));
@@ -356,7 +348,7 @@ public class Part007QuestionPaperTests
         {
             var site = Open(7220);
             Assert.Contains("P007 Geometry", site.Html);
-            site.Set(Part007Data.RowInput(site.Html, "P007 Algebra", "chkChild"), "on").Click("btnViewQues");
+            site.Set(Site.FieldInRow(site.Html, "chkChild", "P007 Algebra"), "on").Click("btnViewQues");
             Assert.Contains("<td>P007 Solve x+1=2</td>", site.Html);
             Assert.DoesNotContain("P007 Prove Pythagoras", site.Html);
         }

@@ -17,13 +17,6 @@ public class Part010SmsApiTests
 
     static void Remove(string user) => Site.Sql("DELETE FROM mstSmsAPI WHERE USERNAME = @u", ("@u", user));
 
-    /// <summary>The postback target of a grid link in the row that shows <paramref name="user"/>.</summary>
-    static string RowLink(Site site, string user, string link)
-    {
-        string row = Regex.Matches(site.Html, @"<tr\b.*?</tr>", RegexOptions.Singleline).Select(m => m.Value).First(r => r.Contains(">" + user + "<"));
-        return Regex.Match(WebUtility.HtmlDecode(row), @"__doPostBack\('([^']*\$" + link + @")'").Groups[1].Value;
-    }
-
     static string Field(Site site, string id) => site.Fields.First(f => f.Key.EndsWith("$" + id)).Value;
 
     [Fact]
@@ -39,7 +32,7 @@ public class Part010SmsApiTests
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(">" + user + "<", site.Html);
 
-            site.Event(RowLink(site, user, "lnkEdit"));
+            site.Event(Site.RowLink(site.Html, ">" + user + "<", "lnkEdit"));
             Assert.Equal("50", Field(site, "txtCount"));
             Assert.Equal("No", Field(site, "ddlRegistration"));
             Assert.Equal("office@example.org", Field(site, "txtEmailid"));
@@ -55,7 +48,7 @@ public class Part010SmsApiTests
         try
         {
             var site = Site.SignIn().Get("/Masters/SMS_API.aspx");
-            site.Event(RowLink(site, user, "lnkEdit"));
+            site.Event(Site.RowLink(site.Html, ">" + user + "<", "lnkEdit"));
             Assert.Contains("value=\"Update\"", site.Html);
             site.Set("txtSenderID", "NEWSND").Set("txtCount", "20").Click("btnSave");
             Assert.Contains("Record Updated Successfully", site.Html);
@@ -72,7 +65,7 @@ public class Part010SmsApiTests
         try
         {
             var site = Site.SignIn().Get("/Masters/SMS_API.aspx");
-            site.Event(RowLink(site, user, "lnkDelete"));
+            site.Event(Site.RowLink(site.Html, ">" + user + "<", "lnkDelete"));
             Assert.Contains("Record Deleted Successfully", site.Html);
             Assert.DoesNotContain(">" + user + "<", site.Html);
         }

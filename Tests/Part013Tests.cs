@@ -74,12 +74,12 @@ public class Part013OnlineRegistrationTests
 
         Assert.Contains("alert('Registration Successful')", site.Html);
         Assert.Contains("btnPrintInfo", site.Html);
-        Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n AND FY = @fy AND BranchID = 1 " +
+        Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n AND FY = @fy AND BranchID = 1 " +
             "AND SFirstName = @f AND Gender = 'Female' AND DOB = '2018-06-05' AND ClassID = @c AND ContactNo = '9123401013' AND Distance = '4.5' " +
             "AND PAddress = 'P013 Home Lane' AND PState = @s AND PPin = '110013' AND FatherName = 'P013 Father' AND FMobileNo = '9123401014' " +
             "AND FOccupation = @o AND Fsalute IN (SELECT m.ID FROM mstMasters m WHERE m.TableName = 'Salute' AND m.FullName = 'Mr.') " +
             "AND Msalute IN (SELECT m.ID FROM mstMasters m WHERE m.TableName = 'Salute' AND m.FullName = 'Mrs.') AND MotherName = 'P013 Mother' AND RegnNo > 0",
-            ("@n", form.Name), ("@fy", form.FY), ("@f", form.First), ("@c", form.ClassID), ("@s", form.State), ("@o", form.Occupation))));
+            ("@n", form.Name), ("@fy", form.FY), ("@f", form.First), ("@c", form.ClassID), ("@s", form.State), ("@o", form.Occupation)));
     }
 
     [Fact]
@@ -105,7 +105,7 @@ public class Part013OnlineRegistrationTests
 
             Assert.Equal("/AtomStandIn/fts.ashx", site.Location);
             Assert.Contains("unpaid", site.Html);
-            long regId = Convert.ToInt64(Site.Scalar("SELECT ID FROM tblRegistration WHERE StudentName = @n", ("@n", form.Name)));
+            long regId = Site.Count("SELECT ID FROM tblRegistration WHERE StudentName = @n", ("@n", form.Name));
             Assert.Equal(250m, Convert.ToDecimal(Site.Scalar("SELECT PayableAmount FROM tblOnlineRegLog WHERE RegID = @r AND Mihpayid LIKE @t AND MerchantId = 'P013M'",
                 ("@r", regId), ("@t", "REGNO_" + regId + "_%"))));
         }
@@ -122,7 +122,7 @@ public class Part013OnlineRegistrationTests
         var site = form.Fill().Click("btnpayFee");
 
         Assert.Contains("alert('Please check declaration checkbox')", site.Html);
-        Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", form.Name))));
+        Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", form.Name)));
     }
 }
 

@@ -5,7 +5,8 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Database reads, test data and page look-ups for the checks of 016_part's tests.</summary>
+/// <summary>Database reads, test data and page look-ups for the checks of 016_part's tests, and the payroll data (branch,
+/// employee, pay head) 056_part's tests use too.</summary>
 static class Part016Db
 {
     /// <summary>Runs an INSERT and gives the new row's id.</summary>
@@ -21,13 +22,17 @@ static class Part016Db
         return (branch, emp);
     }
 
+    /// <summary>Removes the employee with the rows the payroll pages keep of it.</summary>
+    public static void DropEmployee(string emp)
+    {
+        foreach (var table in new[] { "tblEmpLeave", "mstLeaveAllocation", "tblAttStaffPunchDetails", "tblAttStaffMonthly", "tblMarkAttendance", "tblSalaryDetails", "tblSalary", "tblDeduction", "mstPayStructure" })
+            Site.Sql("DELETE FROM " + table + " WHERE EmpID = @e", ("@e", emp));
+        Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", emp));
+    }
+
     public static void DropBranch((string Branch, string Emp) b)
     {
-        Site.Sql("DELETE FROM tblAttStaffPunchDetails WHERE EmpID = @e", ("@e", b.Emp));
-        Site.Sql("DELETE FROM tblAttStaffMonthly WHERE EmpID = @e", ("@e", b.Emp));
-        Site.Sql("DELETE FROM tblDeduction WHERE EmpID = @e", ("@e", b.Emp));
-        Site.Sql("DELETE FROM mstPayStructure WHERE EmpID = @e", ("@e", b.Emp));
-        Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", b.Emp));
+        DropEmployee(b.Emp);
         Site.Sql("DELETE FROM mstBranch WHERE ID = @b", ("@b", b.Branch));
     }
 
@@ -38,6 +43,7 @@ static class Part016Db
     public static void DropPayHead(string id)
     {
         Site.Sql("DELETE FROM mstPayHeadSlab WHERE PayHeadID = @h", ("@h", id));
+        Site.Sql("DELETE FROM mstPayHeadSealing WHERE PayHeadID = @h", ("@h", id));
         Site.Sql("DELETE FROM tblDeduction WHERE PayHeadID = @h", ("@h", id));
         Site.Sql("DELETE FROM mstPayStructure WHERE PayHeadID = @h", ("@h", id));
         Site.Sql("DELETE FROM mstPayHeads WHERE ID = @h", ("@h", id));

@@ -61,9 +61,9 @@ public class Part017CallbackHandlerTests
         Assert.Contains("AtomPay/CallbackHandler.aspx", site.Html);
         site.Get(Callback(payment.MerTxn, atomTxn));
         Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
-        Assert.Equal(payment.AdmissionID, Convert.ToInt64(Site.Scalar(
-            "SELECT AdmissionID FROM tblOnlineFeeLog WHERE mihpayid = @m AND txnid = @t AND status = 'F' AND Paystatus = 'F'", ("@m", payment.MerTxn), ("@t", atomTxn))));
-        Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", payment.AdmissionID))));
+        Assert.Equal(payment.AdmissionID, Site.Count(
+            "SELECT AdmissionID FROM tblOnlineFeeLog WHERE mihpayid = @m AND txnid = @t AND status = 'F' AND Paystatus = 'F'", ("@m", payment.MerTxn), ("@t", atomTxn)));
+        Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", payment.AdmissionID)));
     }
 
     [Fact]
@@ -73,7 +73,7 @@ public class Part017CallbackHandlerTests
         string atomTxn = "AT" + Guid.NewGuid().ToString("N")[..10];
         var site = Site.SignIn().Get(Callback(payment.MerTxn, atomTxn, withBank: false));
         Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
-        Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblOnlineFeeLog WHERE txnid = @t", ("@t", atomTxn))));
+        Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblOnlineFeeLog WHERE txnid = @t", ("@t", atomTxn)));
     }
 }
 
@@ -89,9 +89,9 @@ public class Part017FundTransferSuccessTests
         site.Get(payment.Answer(mmp, "Ok", "1500.00", payment.Key));
         Assert.Contains("Payment document number BT" + mmp, site.Html);
         Assert.Contains("Payment successful", site.Html);
-        long feeId = Convert.ToInt64(Site.Scalar("SELECT ID FROM tblFee WHERE AdmissionID = @a AND TxnId = @t AND PaidAmount = 1500 AND Months = '4,5' AND PayMode = 'Online'",
-            ("@a", payment.AdmissionID), ("@t", mmp)));
-        string receiptNo = Convert.ToString(Site.Scalar("SELECT ReceiptNo FROM tblFee WHERE ID = @id", ("@id", feeId)));
+        long feeId = Site.Count("SELECT ID FROM tblFee WHERE AdmissionID = @a AND TxnId = @t AND PaidAmount = 1500 AND Months = '4,5' AND PayMode = 'Online'",
+            ("@a", payment.AdmissionID), ("@t", mmp));
+        string receiptNo = Site.Text("SELECT ReceiptNo FROM tblFee WHERE ID = @id", ("@id", feeId));
 
         site.Click("btnPrint");
         Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
@@ -107,7 +107,7 @@ public class Part017FundTransferSuccessTests
         Assert.Contains("Payment failed", site.Html);
         Assert.DoesNotContain("Payment successful", site.Html);
         Assert.DoesNotContain("btnPrint", site.Html);
-        Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", payment.AdmissionID))));
+        Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", payment.AdmissionID)));
     }
 
     [Fact]
@@ -124,8 +124,8 @@ public class Part017FundTransferSuccessTests
             var site = Site.SignIn().Get("/AtomPay/FundTransferSuccess.aspx?mmp_txn=" + mmp + "&mer_txn=" + merTxn + "&amt=500.00&prod=NSE&date=today" +
                 "&bank_txn=BT" + mmp + "&f_code=F&bank_name=TestBank&signature=x&discriminator=NB&UDF9=P017");
             Assert.Contains("Payment failed", site.Html);
-            Assert.Equal("F", Convert.ToString(Site.Scalar("SELECT Status FROM tblOnlineRegLog WHERE ID = @id AND Txnid = @t AND bank_ref_num = @b AND PG_TYPE = 'TestBank'",
-                ("@id", logId), ("@t", mmp), ("@b", "BT" + mmp))));
+            Assert.Equal("F", Site.Text("SELECT Status FROM tblOnlineRegLog WHERE ID = @id AND Txnid = @t AND bank_ref_num = @b AND PG_TYPE = 'TestBank'",
+                ("@id", logId), ("@t", mmp), ("@b", "BT" + mmp)));
         }
         finally
         {

@@ -43,9 +43,9 @@ public class Part023OnlineAdmissionTests
 
             Assert.Equal("/AtomStandIn/fts.ashx", site.Location);
             Assert.Contains("unpaid", site.Html);
-            long regId = Convert.ToInt64(Site.Scalar("SELECT ID FROM tblRegistration WHERE StudentName = @n AND FY = @fy AND BranchID = 1 " +
+            long regId = Site.Count("SELECT ID FROM tblRegistration WHERE StudentName = @n AND FY = @fy AND BranchID = 1 " +
                 "AND DOB = '2018-06-05' AND Gender = 'Female' AND ClassID = @c AND ContactNo = '9123400023'",
-                ("@n", first + " Kumar"), ("@fy", fy), ("@c", classId)));
+                ("@n", first + " Kumar"), ("@fy", fy), ("@c", classId));
             Assert.Equal(150m, Convert.ToDecimal(Site.Scalar("SELECT PayableAmount FROM tblOnlineRegLog WHERE RegID = @r AND Mihpayid LIKE @t AND MerchantId = 'P023M'",
                 ("@r", regId), ("@t", "REGNO_" + regId + "_%"))));
 
@@ -81,7 +81,7 @@ public class Part023OnlineAdmissionTests
                 .Set("txtFirstName", first).Set("txtLastName", "Das").Set("txtDateOfBirth", "2017-01-02")
                 .Set("txtContactNo", "9123400024").Click("btnpayFee");
             Assert.Contains("alert('Registration Already Exists');", site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", first + " Das"))));
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", first + " Das")));
         }
         finally
         {
@@ -123,10 +123,10 @@ public class Part023AdmissionEnquiryTests
                 .Set("txtCurSchool", "P023 School").Set("txtFatherName", "P023 Father").Set("txtEaddress", "P023 Street")
                 .Set("txtSMSALERT", "9123400026").Set("txtRefBy", "P023 Friend").Click("btnSave");
             Assert.Contains("alert('Form Submitted Successfully');window.location='AdmissionEnq.aspx';", site.Html);
-            string cls = Convert.ToString(Site.Scalar("SELECT Class FROM mstClass WHERE ID = @id", ("@id", classId)));
-            Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblAdmissionEnquiry WHERE StudentName = @n AND Class = @c " +
+            string cls = Site.Text("SELECT Class FROM mstClass WHERE ID = @id", ("@id", classId));
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblAdmissionEnquiry WHERE StudentName = @n AND Class = @c " +
                 "AND FatherName = 'P023 Father' AND MobileNO = '9123400026' AND DateofBirth = '03/04/2016' AND EnquiryDate = CURDATE()",
-                ("@n", name), ("@c", cls))));
+                ("@n", name), ("@c", cls)));
         }
         finally
         {
@@ -173,9 +173,9 @@ public class Part023GrievanceTests
 
             site.Set("txttitle", "P023 Bus timing").Set("txtmsg", "P023 The bus comes late.").Click("ButtonSave");
             Assert.Contains("alert('Form Submitted Successfully');window.location='GrievanceForm.aspx';", site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblStudentGatePass WHERE AdmissionID = @a AND GPRCANType = 'REQUEST' " +
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblStudentGatePass WHERE AdmissionID = @a AND GPRCANType = 'REQUEST' " +
                 "AND Subject = 'P023 Bus timing' AND Description = 'P023 The bus comes late.' AND MobileNo = @mob AND FY = @fy " +
-                "AND PersonName = 'P023 Grievance Student' AND Date = CURDATE()", ("@a", adm), ("@mob", mobile), ("@fy", fy))));
+                "AND PersonName = 'P023 Grievance Student' AND Date = CURDATE()", ("@a", adm), ("@mob", mobile), ("@fy", fy)));
         }
         finally
         {

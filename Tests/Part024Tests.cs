@@ -28,9 +28,9 @@ public class Part024PaymentVoucherTests
                 .Set("txtamount", "1200").Set("txtdesc", desc).Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(desc, site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Site.Scalar(
+            Assert.Equal(1L, Site.Count(
                 "SELECT COUNT(*) FROM tblVoucher WHERE Description = @d AND Type = 'P' AND StudentEmpID = @e AND Amountgivento = @n AND Vendorid = @l AND Amount = 1200 AND Paymentmode = 'Cash' AND Bankid IS NULL",
-                ("@d", desc), ("@e", empId), ("@n", employee), ("@l", ledgerId))));
+                ("@d", desc), ("@e", empId), ("@n", employee), ("@l", ledgerId)));
         }
         finally
         {
@@ -54,9 +54,9 @@ public class Part024PaymentVoucherTests
             site.Set("txtpersname", "P024 Contractor").Set("txtamount", "900").Set("txtdesc", desc)
                 .Set("ddlBank", bankId.ToString()).Set("txtchequeno", "402401").Set("txtChequeDate", "15/05/2025").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Site.Scalar(
+            Assert.Equal(1L, Site.Count(
                 "SELECT COUNT(*) FROM tblVoucher WHERE Description = @d AND Type = 'P' AND StudentEmpID IS NULL AND Amountgivento = 'P024 Contractor' AND Paymentmode = 'Cheque' AND Bankid = @b AND Chequeno = '402401' AND Chequedate = '2025-05-15'",
-                ("@d", desc), ("@b", bankId))));
+                ("@d", desc), ("@b", bankId)));
         }
         finally
         {
@@ -74,7 +74,7 @@ public class Part024PaymentVoucherTests
             var site = Site.SignIn().Get("/Masters/PaymentVoucher.aspx").Click("btnAddNew").Pick("rbother").Event("rbother");
             site.Set("txtpersname", "P024 Nobody").Set("txtamount", "50").Set("txtdesc", desc).Pick("RBcheque").Click("btnSave");
             Assert.Contains("Cheque no. and Cheque date and Bank must be selected out.!", site.Html);
-            Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblVoucher WHERE Description = @d", ("@d", desc))));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblVoucher WHERE Description = @d", ("@d", desc)));
         }
         finally
         {

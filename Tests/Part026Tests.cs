@@ -13,15 +13,6 @@ static class Part026Db
 
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
 
-    /// <summary>The grid row (its HTML) that shows all the given texts.</summary>
-    public static string Row(string html, params string[] texts) =>
-        Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline | RegexOptions.IgnoreCase).Select(m => m.Value)
-            .First(r => texts.All(t => r.Contains(t)));
-
-    /// <summary>The postback target of the link (by its id) in the grid row that shows the given text.</summary>
-    public static string RowLink(string html, string link, string text) =>
-        Regex.Match(WebUtility.HtmlDecode(Row(html, text)), @"__doPostBack\('([^']*\$" + link + @")'").Groups[1].Value;
-
     /// <summary>An item of a new category, with its stock and sale rate.</summary>
     public static (long category, long item, string name) Item(int stock, int rate)
     {

@@ -10,19 +10,6 @@ namespace Tests;
 static class Part029Db
 {
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
-
-    /// <summary>The value of the list option whose text is the given one.</summary>
-    public static string Option(Site site, string text) =>
-        Regex.Matches(site.Html, "<option[^>]*value=\"([^\"]*)\"[^>]*>([^<]*)</option>").Last(m => WebUtility.HtmlDecode(m.Groups[2].Value) == text).Groups[1].Value;
-
-    /// <summary>Ticks the check box of the given id in the grid row that shows the given text.</summary>
-    public static Site Tick(Site site, string text, string box)
-    {
-        string row = Regex.Matches(site.Html, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline).Select(m => m.Groups[1].Value)
-            .First(r => r.Contains(text) && r.Contains(box));
-        site.Fields[Regex.Match(row, "name=\"([^\"]*" + box + ")\"").Groups[1].Value] = "on";
-        return site;
-    }
 }
 
 public class Part029TermTests
@@ -92,8 +79,8 @@ public class Part029AssesmentTests
         try
         {
             var site = Site.SignIn().Get("/Exam/Assesment.aspx").Click("btnADD");
-            site.Set("ddlCla", Part029Db.Option(site, group)).Event("ddlCla");
-            site.Set("ddlTerm", Part029Db.Option(site, term)).Event("ddlTerm");
+            site.Set("ddlCla", Site.Option(site.Html, "ddlCla", group)).Event("ddlCla");
+            site.Set("ddlTerm", Site.Option(site.Html, "ddlTerm", term)).Event("ddlTerm");
             site.Set("ddlassesment", "FA2").Set("txtReportName", report).Set("txtPassPercent", "33").Set("txtOrder", "2").Set("txtAnnualWtg", "10")
                 .Click("BtnAddAssesment");
             Assert.Contains("Record Saved Successfully", site.Html);
@@ -178,8 +165,8 @@ public class Part029SubjectIndicatorTests
         try
         {
             var site = Site.SignIn().Get("/Exam/SubjectIndicator.aspx").Click("btnADD");
-            site.Set("ddlindgroup", Part029Db.Option(site, group)).Event("ddlindgroup");
-            site.Set("ddlSubject", Part029Db.Option(site, subject)).Set("txtIndicatorCode", "A+").Set("txtIndicatorDesc", text).Set("txtWeightage", "5")
+            site.Set("ddlindgroup", Site.Option(site.Html, "ddlindgroup", group)).Event("ddlindgroup");
+            site.Set("ddlSubject", Site.Option(site.Html, "ddlSubject", subject)).Set("txtIndicatorCode", "A+").Set("txtIndicatorDesc", text).Set("txtWeightage", "5")
                 .Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(text, site.Html);
@@ -200,7 +187,7 @@ public class Part029SubjectIndicatorTests
         try
         {
             var site = Site.SignIn().Get("/Exam/SubjectIndicator.aspx").Click("btnADD");
-            site.Set("ddlindgroup", Part029Db.Option(site, group)).Event("ddlindgroup");
+            site.Set("ddlindgroup", Site.Option(site.Html, "ddlindgroup", group)).Event("ddlindgroup");
             site.Set("ddlSubject", "0").Set("txtIndicatorDesc", text).Set("txtWeightage", "0").Click("btnSave");
             Assert.Contains("Record Not Saved !!", site.Html);
             Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstExamSubjectIndicators WHERE IndicatorDescription = @d", ("@d", text)));
@@ -250,9 +237,10 @@ public class Part029TeacherTeachingTests
     {
         using var data = new Data();
         var site = Site.SignIn().Get("/Exam/TeacherTeaching_Clg.aspx?Page=Result");
-        site.Set("ddlTeacher", Part029Db.Option(site, data.Teacher)).Event("ddlTeacher");
-        Part029Db.Tick(site, data.Class, "chkChildClass").Click("btnGO");
-        Part029Db.Tick(Part029Db.Tick(site, data.Class, "chkChildClass"), data.Subject, "chkChildSubject").Click("btnAdd");
+        site.Set("ddlTeacher", Site.Option(site.Html, "ddlTeacher", data.Teacher)).Event("ddlTeacher");
+        site.Set(Site.FieldInRow(site.Html, "chkChildClass", data.Class, "chkChildClass"), "on").Click("btnGO");
+        site.Set(Site.FieldInRow(site.Html, "chkChildClass", data.Class, "chkChildClass"), "on")
+            .Set(Site.FieldInRow(site.Html, "chkChildSubject", data.Subject, "chkChildSubject"), "on").Click("btnAdd");
         Assert.Contains("Record Saved Successfully", site.Html);
         Assert.Contains("Records:1", site.Html);
         Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamTeacherSubject ts JOIN mstEmployee e ON e.ID = ts.EmpID JOIN mstClass c ON c.ID = ts.ClassID JOIN mstExamSubject s ON s.ID = ts.SubjectID WHERE e.EmpFullName = @e AND c.Class = @c AND s.SubjectName = @s AND ts.FY = '2025-2026'",
@@ -264,8 +252,8 @@ public class Part029TeacherTeachingTests
     {
         using var data = new Data();
         var site = Site.SignIn().Get("/Exam/TeacherTeaching_Clg.aspx?Page=Result");
-        site.Set("ddlTeacher", Part029Db.Option(site, data.Teacher)).Event("ddlTeacher");
-        Part029Db.Tick(site, data.Class, "chkChildClass").Click("btnGO");
+        site.Set("ddlTeacher", Site.Option(site.Html, "ddlTeacher", data.Teacher)).Event("ddlTeacher");
+        site.Set(Site.FieldInRow(site.Html, "chkChildClass", data.Class, "chkChildClass"), "on").Click("btnGO");
         foreach (var box in site.Fields.Keys.Where(k => k.EndsWith("chkChildClass")).ToList()) site.Fields.Remove(box);
         site.Click("btnAdd");
         Assert.Contains("Atleast one Class must be selected", site.Html);

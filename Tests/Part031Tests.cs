@@ -29,14 +29,6 @@ static class Part031Db
         }
     }
 
-    /// <summary>The postback target of the grid link (lnkEdit / lnkDelete) in the row showing the text.</summary>
-    public static string RowLink(string html, string text, string link)
-    {
-        var row = Regex.Matches(html, @"<tr\b.*?</tr>", RegexOptions.Singleline | RegexOptions.IgnoreCase).Select(m => m.Value)
-            .Select(System.Net.WebUtility.HtmlDecode).First(r => r.Contains(text) && r.Contains("$" + link + "'"));
-        return Regex.Match(row, @"__doPostBack\('([^']*\$" + link + @")'").Groups[1].Value;
-    }
-
     /// <summary>Calls one of a page's WebMethods (ASP.NET AJAX page method) and returns the JSON answer.</summary>
     public static string PageMethod(string page, string method, string json)
     {
@@ -182,7 +174,7 @@ public class Part031ClassGroupTests
             var site = Site.SignIn().Get("/TimeTable/ClassGroup.aspx").Set("txtGroup", name).Set("txtOrder", "3").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Equal(3L, Site.Count("SELECT OrderID FROM TTmstClassGroup WHERE ClassGroupName = @n", ("@n", name)));
-            site.Event(Part031Db.RowLink(site.Html, name, "lnkEdit"));
+            site.Event(Site.RowLink(site.Html, name, "lnkEdit"));
             Assert.Contains("value=\"Update\"", site.Html);
             site.Set("txtGroup", renamed).Click("btnSave");
             Assert.Contains("Record Updated Successfully", site.Html);
@@ -213,7 +205,7 @@ public class Part031ClassTests
             var site = Site.SignIn().Get("/TimeTable/Class.aspx").Set("txtCode", code).Set("txtClass", "P031 Class").Set("txtOrder", "2").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             site.Set("txtSearch", code).Click("btnGO");
-            site.Event(Part031Db.RowLink(site.Html, code, "lnkEdit"));
+            site.Event(Site.RowLink(site.Html, code, "lnkEdit"));
             Assert.Contains("value=\"Update\"", site.Html);
             site.Set("ddlGroup", groupId.ToString()).Set("txtClass", "P031 Class B").Click("btnSave");
             Assert.Contains("Record Updated Successfully", site.Html);
@@ -249,7 +241,7 @@ public class Part031TeacherTests
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTmstTeacher WHERE TeacherCode = @c AND TeacherName = 'P031 Teacher' AND IsSubstitution = 0", ("@c", code)));
             site.Set("txtSearch", code).Click("imgbtnSearch");
-            site.Event(Part031Db.RowLink(site.Html, code, "lnkEdit"));
+            site.Event(Site.RowLink(site.Html, code, "lnkEdit"));
             Assert.Contains("value=\"Update\"", site.Html);
             site.Set(Part031Db.Prefix + "chkIsSubstitute", "on").Set("txtSubstituteLimit", "4").Click("btnSave");
             Assert.Contains("Record Updated Successfully", site.Html);

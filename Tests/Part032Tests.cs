@@ -39,7 +39,7 @@ public class Part032FeedbackQuestionTests
             ("@g", group.ID), ("@q", question)));
         long id = Site.Count("SELECT ID FROM mstFeedbackQuestion WHERE GroupID = @g", ("@g", group.ID));
 
-        site.Event(Part031Db.RowLink(site.Html, question, "lnkEdit"));
+        site.Event(Site.RowLink(site.Html, question, "lnkEdit"));
         Assert.Contains("value=\"Update\"", site.Html);
         site.Pick("rbDesc").Click("btnSave");
         Assert.Contains("Record Updated Successfully", site.Html);

@@ -11,15 +11,6 @@ static class Part033Db
 {
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 
-    /// <summary>The postback target of the link (its name ending with the id) in the grid row that shows the text.</summary>
-    public static string RowLink(string html, string text, string id)
-    {
-        string page = WebUtility.HtmlDecode(html);
-        int at = page.IndexOf(text, StringComparison.Ordinal);
-        Assert.True(at > 0, text + " is not on the page");
-        return Regex.Matches(page[..at], "__doPostBack\\('([^']*\\$" + id + ")'").Last().Groups[1].Value;
-    }
-
     /// <summary>A class of branch 1 with a section, for a test's students; returns (class ID, section ID, names).</summary>
     public static (long Class, long Section, string ClassName, string SectionName) ClassSection(string tag)
     {
@@ -115,7 +106,7 @@ public class Part033AdmissionTests
         try
         {
             var site = Site.SignIn().Get("/Student/Admission.aspx").Set("txtSearchAdmissionNo", no).Click("ImgSearch");
-            site.Event(Part033Db.RowLink(site.Html, "Bala Old", "lnkEdit"));
+            site.Event(Site.RowLink(site.Html, "Bala Old", "lnkEdit"));
             Assert.Equal("Bala", site.Fields.First(f => f.Key.EndsWith("$txtFirstName")).Value);
             Assert.Equal("01/06/2017", site.Fields.First(f => f.Key.EndsWith("$txtDateOfBirth")).Value);
             site.Set("txtLastName", "New").Click("btnSave");

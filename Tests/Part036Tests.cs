@@ -127,7 +127,7 @@ public class Part036OnlineRegistrationTests
                 .Set("txtContactNo", "9123400038").Set("txtAmountPay", "100").Click("btnpayFee");
             Assert.Contains("alert('Please Fill All the Mandatory Fileds')", site.Html);
             Assert.Contains("setFiledSet('1');", site.Html);
-            Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", name))));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", name)));
         }
         finally
         {

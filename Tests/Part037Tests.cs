@@ -50,24 +50,6 @@ public sealed class Part037Data : IDisposable
         Site.Sql("DELETE FROM mstClass WHERE ID = @c", ("@c", ClassID));
     }
 
-    /// <summary>The value of the list option showing the text.</summary>
-    public static string Option(Site site, string text) =>
-        Regex.Match(site.Html, @"<option[^>]*value=""([^""]*)""[^>]*>" + Regex.Escape(text) + "<").Groups[1].Value;
-
-    /// <summary>Ticks the check box (id ends with box) in the grid row that shows the text.</summary>
-    public static Site Tick(Site site, string grid, string text, string box)
-    {
-        string row = Regex.Matches(site.Html, @"<tr\b.*?</tr>", RegexOptions.Singleline).Select(m => m.Value)
-            .First(r => r.Contains(grid + "$") && r.Contains(text));
-        site.Fields[Regex.Match(row, @"name=""([^""]*\$" + box + @")""").Groups[1].Value] = "on";
-        return site;
-    }
-
-    /// <summary>The event target of the link (id ends with link) in the grid row that shows the text.</summary>
-    public static string RowLink(Site site, string text, string link) =>
-        Regex.Matches(site.Html, @"<tr\b.*?</tr>", RegexOptions.Singleline).Select(m => m.Value)
-            .Where(r => r.Contains(text)).Select(r => Regex.Match(r, @"__doPostBack\(&#39;([^&]*\$" + link + @")&#39;|__doPostBack\('([^']*\$" + link + @")'"))
-            .Where(m => m.Success).Select(m => m.Groups[1].Success && m.Groups[1].Length > 0 ? m.Groups[1].Value : m.Groups[2].Value).First();
 }
 
 public class Part037AssignmentTests : IClassFixture<Part037Data>
@@ -78,9 +60,9 @@ public class Part037AssignmentTests : IClassFixture<Part037Data>
     Site NewAssignment(string title, string message)
     {
         var site = Site.SignIn().Get("/SchoolOnline/Assignment.aspx").Click("btnAddNew");
-        Part037Data.Tick(site, "grdClass", d.ClassName, "chkChild");
-        Part037Data.Tick(site, "grdSection", d.SectionName, "chkSectionChild");
-        return site.Set("ddlSelect", Part037Data.Option(site, d.KindName)).Set("ddlmode", "Online").Set("txttype", title)
+        site.Set(Site.FieldInRow(site.Html, "chkChild", "grdClass$", d.ClassName), "on");
+        site.Set(Site.FieldInRow(site.Html, "chkSectionChild", "grdSection$", d.SectionName), "on");
+        return site.Set("ddlSelect", Site.Option(site.Html, "ddlSelect", d.KindName)).Set("ddlmode", "Online").Set("txttype", title)
             .Set("txtmaxmarks", "25").Set("txtSubmissionDate", "20/12/2025").Set("txtMessageBody", message);
     }
 
@@ -115,7 +97,7 @@ public class Part037AssignmentTests : IClassFixture<Part037Data>
         var site = NewAssignment(title, "To be removed").Click("btnSend");
         Assert.Contains(title, site.Html);
 
-        site.Event(Part037Data.RowLink(site, title, "lnkDelete"));
+        site.Event(Site.RowLink(site.Html, title, "lnkDelete"));
 
         Assert.Contains("Record Deleted Successfully.", site.Html);
         Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblHomeWork WHERE ClassID = @c AND Subject = @t", ("@c", d.ClassID), ("@t", title)));
@@ -254,7 +236,7 @@ public class Part037TitleQuestionTests : IClassFixture<Part037Data>
         Assert.Contains(text, site.Html);
         Assert.Contains(d.TestName, site.Html);
 
-        site.Event(Part037Data.RowLink(site, text, "lnkEdit"));
+        site.Event(Site.RowLink(site.Html, text, "lnkEdit"));
 
         Assert.Matches(new Regex(@"<textarea[^>]*txtQuestionDesc[^>]*>\s*" + Regex.Escape(text)), site.Html);
         Assert.Matches(new Regex(@"selected=""selected"" value=""" + d.TestID + @""">"), site.Html);

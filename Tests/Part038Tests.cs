@@ -16,14 +16,11 @@ sealed class Part038Student : IDisposable
     /// <summary>Admits a student, with the parents' password (none when null), in the year the sign-in pages list first.</summary>
     public Part038Student(string password = "pw038", string mobile = "9876543210")
     {
-        FY = FirstYear();
+        FY = Site.NewestFinancialYear();
         ID = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, MotherName, SPassword, SMSALERT, DOB, Transportmode) " +
             "VALUES (@fy, 1, @no, @name, @father, 'P038 Mother', @pw, @mob, '2015-05-01', 'Self')",
             ("@fy", FY), ("@no", AdmissionNo), ("@name", Name), ("@father", Father), ("@pw", password), ("@mob", mobile));
     }
-
-    /// <summary>The year the sign-in pages select first (the latest).</summary>
-    public static string FirstYear() => Convert.ToString(Site.Scalar("SELECT FY FROM mstFinancialYear ORDER BY FY DESC LIMIT 1"));
 
     /// <summary>Signs in on the parent portal's sign-in page: admission no., then the password.</summary>
     public Site SignIn(string password = "pw038")
@@ -40,6 +37,11 @@ sealed class Part038Student : IDisposable
 
 public class Part038StudentInfoTests
 {
+    /// <summary>Fills the student page's change-password form (old, new and repeated password) and saves it.</summary>
+    static Site ChangePassword(Part038Student student, string old, string password, string repeat) =>
+        student.SignIn().Get("/Parent/StudentInfo.aspx").Event("lblChangePwd")
+            .Set("oldpswrd", old).Set("newpswrd", password).Set("newpswrd1", repeat).Click("btnpswrdsave");
+
     [Fact]
     public void ShowsTheSignedInStudentsDetails()
     {
@@ -55,8 +57,7 @@ public class Part038StudentInfoTests
     public void ChangesThePassword()
     {
         using var student = new Part038Student();
-        var site = student.SignIn().Get("/Parent/StudentInfo.aspx").Event("lblChangePwd");
-        site.Set("oldpswrd", "pw038").Set("newpswrd", "new038").Set("newpswrd1", "new038").Click("btnpswrdsave");
+        var site = ChangePassword(student, "pw038", "new038", "new038");
         Assert.Equal("Password Changed...!", Site.Label(site.Html, "Lblpswrd"));
         Assert.Equal("new038", Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
     }
@@ -65,8 +66,7 @@ public class Part038StudentInfoTests
     public void RefusesANewPasswordThatDiffersFromItsRepeat()
     {
         using var student = new Part038Student();
-        var site = student.SignIn().Get("/Parent/StudentInfo.aspx").Event("lblChangePwd");
-        site.Set("oldpswrd", "pw038").Set("newpswrd", "new038").Set("newpswrd1", "other038").Click("btnpswrdsave");
+        var site = ChangePassword(student, "pw038", "new038", "other038");
         Assert.Equal("Password and Re-Password not matched...!", Site.Label(site.Html, "Lblpswrd"));
         Assert.Equal("pw038", Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
     }
@@ -75,8 +75,7 @@ public class Part038StudentInfoTests
     public void RefusesAWrongOldPassword()
     {
         using var student = new Part038Student();
-        var site = student.SignIn().Get("/Parent/StudentInfo.aspx").Event("lblChangePwd");
-        site.Set("oldpswrd", "wrong").Set("newpswrd", "new038").Set("newpswrd1", "new038").Click("btnpswrdsave");
+        var site = ChangePassword(student, "wrong", "new038", "new038");
         Assert.Equal("Please enter correct password", Site.Label(site.Html, "Lblpswrd"));
         Assert.Equal("pw038", Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
     }
@@ -157,7 +156,7 @@ public class Part038FeedbackTests
         var site = Answer(student, group);
         Assert.Contains("Feedback submitted successfully..!", site.Html);
 
-        long feedback = Convert.ToInt64(Site.Scalar("SELECT ID FROM tblFeedback WHERE UserID = @a AND GroupID = @g AND UserType = 'P'", ("@a", student.ID), ("@g", group.ID)));
+        long feedback = Site.Count("SELECT ID FROM tblFeedback WHERE UserID = @a AND GroupID = @g AND UserType = 'P'", ("@a", student.ID), ("@g", group.ID));
         Assert.Equal("Kind teachers", Site.Scalar("SELECT FeedBack FROM tblFeedbackDetails WHERE FeedbackID = @f AND QuestionID = @q", ("@f", feedback), ("@q", group.Descriptive)));
         Assert.Equal("Very good", Site.Scalar("SELECT FeedBack FROM tblFeedbackDetails WHERE FeedbackID = @f AND QuestionID = @q", ("@f", feedback), ("@q", group.Rating)));
         Assert.Equal("Yes, mostly", Site.Scalar("SELECT FeedBack FROM tblFeedbackDetails WHERE FeedbackID = @f AND QuestionID = @q", ("@f", feedback), ("@q", group.YesNo)));
@@ -171,7 +170,7 @@ public class Part038FeedbackTests
         Answer(student, group);
         var site = Answer(student, group);
         Assert.Contains("Feedback already submitted..!", site.Html);
-        Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblFeedback WHERE UserID = @a AND GroupID = @g", ("@a", student.ID), ("@g", group.ID))));
+        Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblFeedback WHERE UserID = @a AND GroupID = @g", ("@a", student.ID), ("@g", group.ID)));
     }
 }
 

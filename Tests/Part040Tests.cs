@@ -5,7 +5,7 @@ namespace Tests;
 
 public class Part040UserDeleteTests
 {
-    static string SchoolCode() => Convert.ToString(Site.Scalar("SELECT ShortCode FROM mstBranch WHERE ID = 1"));
+    static string SchoolCode() => Site.Text("SELECT ShortCode FROM mstBranch WHERE ID = 1");
 
     [Fact]
     public void AppUserIsDeletedWithTheSchoolCodeMobileAndPin()

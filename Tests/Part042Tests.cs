@@ -24,9 +24,9 @@ public class Part042FeeHeadTests
             var site = Site.SignIn().Get("/Masters/FeeHeaderName.aspx");
             site.Set("txtName", name).Set("txtShortCode", code).Set("txtOrder", "7").Set("ddlEditFee", "Yes").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Site.Scalar(
+            Assert.Equal(1L, Site.Count(
                 "SELECT COUNT(*) FROM mstFeeHeader WHERE FeeHeaderName = @n AND FeeHeaderCode = @c AND OrderID = 7 AND EditFee = 'Yes' AND BranchID = 1",
-                ("@n", name), ("@c", code))));
+                ("@n", name), ("@c", code)));
             site.Set("txtSearchHeaderName", code).Click("btnSearch");
             Assert.Contains(name, site.Html);
         }
@@ -46,7 +46,7 @@ public class Part042FeeHeadTests
             var site = Site.SignIn().Get("/Masters/FeeHeaderName.aspx");
             site.Set("txtName", name).Set("txtShortCode", Part042Db.Unique("H")).Set("txtOrder", "1").Click("btnSave");
             Assert.Contains("Record Already Exists", site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM mstFeeHeader WHERE FeeHeaderName = @n", ("@n", name))));
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstFeeHeader WHERE FeeHeaderName = @n", ("@n", name)));
         }
         finally
         {
@@ -67,9 +67,9 @@ public class Part042FeeGroupTests
             site.Set("txtshortName", "G").Set("txtfullname", name).Click("btnSave");
             Assert.Contains("Record save Successfully", site.Html);
             Assert.Contains(name, site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Site.Scalar(
+            Assert.Equal(1L, Site.Count(
                 "SELECT COUNT(*) FROM mstMasters WHERE TableName = 'FeeGroup' AND FullName = @n AND BranchID = 1 AND FY = '2025-2026' AND FYID = 1",
-                ("@n", name))));
+                ("@n", name)));
         }
         finally
         {
@@ -88,9 +88,9 @@ public class Part042FeeGroupTests
             Assert.Contains("2024-2025", site.Html);
             site.Click("btnGCopy").Click("btnCOPY1");
             Assert.Contains("Record Copy Successfully", site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Site.Scalar(
+            Assert.Equal(1L, Site.Count(
                 "SELECT COUNT(*) FROM mstMasters WHERE TableName = 'FeeGroup' AND FullName = @n AND BranchID = 1 AND FY = '2025-2026' AND FYID = 1",
-                ("@n", name))));
+                ("@n", name)));
         }
         finally
         {
@@ -108,7 +108,7 @@ public class Part042FeeGroupTests
             var site = Site.SignIn().Get("/Masters/FeeGroup.aspx");
             site.Set("txtshortName", "G2").Set("txtfullname", name).Click("btnSave");
             Assert.Contains("Record Not Save", site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'FeeGroup' AND FullName = @n", ("@n", name))));
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'FeeGroup' AND FullName = @n", ("@n", name)));
         }
         finally
         {
@@ -139,9 +139,9 @@ public class Part042LateFeeChargeDayTests
             Assert.Matches("txtFromDays\"[^>]*value=\"11\"|value=\"11\"[^>]*txtFromDays", site.Html);
             site.Set("ddlSerachBranch", branch.ToString()).Set("txtToDays", "20").Set("txtLateCharge", "50").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Site.Scalar(
+            Assert.Equal(1L, Site.Count(
                 "SELECT COUNT(*) FROM mstFeeLateChargeDays WHERE BranchID = @b AND FYID = 1 AND FromDays = 11 AND ToDays = 20 AND LateFeeCharge = 50",
-                ("@b", branch))));
+                ("@b", branch)));
         }
         finally
         {
@@ -160,7 +160,7 @@ public class Part042LateFeeChargeDayTests
             site.Set("ddlBranch", branch.ToString()).Event("ddlBranch");
             site.Set("txtFromDays", "5").Set("txtToDays", "3").Set("txtLateCharge", "50").Click("btnSave");
             Assert.Contains("Please Insert Correct Value", site.Html);
-            Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM mstFeeLateChargeDays WHERE BranchID = @b", ("@b", branch))));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM mstFeeLateChargeDays WHERE BranchID = @b", ("@b", branch)));
         }
         finally
         {
@@ -182,9 +182,9 @@ public class Part042CashDepositTests
             site.Set("txtDate", "05/03/2026").Set("txtDepositAmount", "1500").Set("txtDepositBY", by).Set("txtRemarks", "bank").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(by, site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Site.Scalar(
+            Assert.Equal(1L, Site.Count(
                 "SELECT COUNT(*) FROM tblCashDeposit WHERE DepositBy = @by AND DepositDate = '2026-03-05' AND DepositAmount = 1500 AND BranchID = 1 AND FY = '2025-2026'",
-                ("@by", by))));
+                ("@by", by)));
         }
         finally
         {
@@ -219,7 +219,7 @@ public class Part042CashDepositTests
             var site = Site.SignIn().Get("/Fees/CashDeposit.aspx");
             site.Set("txtDate", "5/3/2026").Set("txtDepositAmount", "100").Set("txtDepositBY", by).Click("btnSave");
             Assert.Contains("Please enter a valid date in dd/MM/yyyy format.", site.Html);
-            Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblCashDeposit WHERE DepositBy = @by", ("@by", by))));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblCashDeposit WHERE DepositBy = @by", ("@by", by)));
         }
         finally
         {

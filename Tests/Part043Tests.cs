@@ -69,7 +69,7 @@ public class Part043BookSetDetailsTests
     public void ItemsOfACategoryJoinTheSetAndPrint()
     {
         var (category, item, itemName) = Part026Db.Item(20, 55);
-        string categoryName = Convert.ToString(Site.Scalar("SELECT ItemCategory FROM stkMstItemCategory WHERE ID = @c", ("@c", category)));
+        string categoryName = Site.Text("SELECT ItemCategory FROM stkMstItemCategory WHERE ID = @c", ("@c", category));
         string setName = Part026Db.Unique("P043 Set");
         long set = Site.Insert("INSERT INTO stkMstBookSet (BookSetName) VALUES (@n)", ("@n", setName));
         try
@@ -162,7 +162,7 @@ public class Part043PurchaseTests
             Assert.Contains(itemName, site.Html);
 
             site = Site.SignIn().Get("/Inventory/Purchase.aspx");
-            site.Event(Part026Db.RowLink(site.Html, "lnkPay", vendorName));
+            site.Event(Site.RowLink(site.Html, vendorName, "lnkPay"));
             Assert.Equal("100", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$textamount"))]);
             site.Set("textamount", "40").Set("textRemark", "P043 part payment").Click("btnpayment");
             Assert.Contains("Record Saved Successfully", site.Html);
@@ -185,7 +185,7 @@ public class Part043PurchaseTests
         try
         {
             var site = Site.SignIn().Get("/Inventory/Purchase.aspx");
-            site.Event(Part026Db.RowLink(site.Html, "lnkPay", vendorName));
+            site.Event(Site.RowLink(site.Html, vendorName, "lnkPay"));
             site.Set("textamount", "150").Click("btnpayment");
             Assert.Contains("Incorrect Amount", site.Html);
             Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM stkPurchasePayment WHERE PurchaseID = @p", ("@p", purchase)));
@@ -343,7 +343,7 @@ public class Part043DueAdvanceTests
         try
         {
             var site = Site.SignIn().Get("/Inventory/DueAdvance.aspx").Set("txtSearch", person).Click("ImgSearch");
-            site.Event(Part026Db.RowLink(site.Html, "lnkEdit", person));
+            site.Event(Site.RowLink(site.Html, person, "lnkEdit"));
             Assert.Equal("200", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtDueAmount"))]);
             site.Set("txtAmount", "50").Click("btnSave");
             Assert.Contains("Recieved!!..", site.Html);
@@ -363,7 +363,7 @@ public class Part043DueAdvanceTests
         try
         {
             var site = Site.SignIn().Get("/Inventory/DueAdvance.aspx").Set("txtSearch", person).Click("ImgSearch");
-            site.Event(Part026Db.RowLink(site.Html, "lnkEdit", person));
+            site.Event(Site.RowLink(site.Html, person, "lnkEdit"));
             site.Set("txtAmount", "500").Click("btnSave");
             Assert.DoesNotContain("Recieved!!..", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM stkSale WHERE ID = @b AND DueAmount = 200 AND PaidAmount = 0", ("@b", bill)));

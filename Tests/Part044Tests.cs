@@ -149,7 +149,7 @@ public class Part044EmployeeAppUserTests
             var site = Site.SignIn().Get("/Control/EmployeeAppUser.aspx").Set("txtSearchEmployeeNo", code).Click("btnSearch")
                 .Set("lblpassword", "12").Click("imgbtnupdate");
             Assert.Contains("PIN Must be 4 Digit..", Part044Db.Alerts(site.Html));
-            Assert.Equal("1234", Convert.ToString(Site.Scalar("SELECT PIN FROM tblGenerateAppPin WHERE EmpID = @e", ("@e", emp))));
+            Assert.Equal("1234", Site.Text("SELECT PIN FROM tblGenerateAppPin WHERE EmpID = @e", ("@e", emp)));
         }
         finally
         {
@@ -247,7 +247,7 @@ public class Part044ParentLoginUserTests
             Assert.Contains(student.AdmissionNo, site.Html);
             site.Set("ShowPassword", "Portal-44").Click("imgbtnView1");
             Assert.Contains("Password Updated Successfully ", Part044Db.Alerts(site.Html));
-            Assert.Equal("Portal-44", Convert.ToString(Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @a", ("@a", student.ID))));
+            Assert.Equal("Portal-44", Site.Text("SELECT SPassword FROM tblAdmission WHERE ID = @a", ("@a", student.ID)));
 
             var parent = new Site().Get("/Parent/Login.aspx").Set("txtUName", student.AdmissionNo).Click("btnLogin")
                 .Set("txtpwd", "Portal-44").Click("btnLogin");
@@ -268,7 +268,7 @@ public class Part044ParentLoginUserTests
             var site = Site.SignIn().Get("/Control/ParentLoginUser.aspx").Set("txtSearchAdmissionNo", student.AdmissionNo).Click("ImgSearch")
                 .Set("ShowPassword", new string('x', 26)).Click("imgbtnView1");
             Assert.Contains("Password Must be less than or equal to 25 character", Part044Db.Alerts(site.Html));
-            Assert.Equal("old-044", Convert.ToString(Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @a", ("@a", student.ID))));
+            Assert.Equal("old-044", Site.Text("SELECT SPassword FROM tblAdmission WHERE ID = @a", ("@a", student.ID)));
         }
         finally
         {
@@ -423,7 +423,7 @@ public class Part044StudentRegTests
         {
             var site = Register(last, contact);
             string alert = Assert.Single(Part044Db.Alerts(site.Html), a => a.StartsWith("Registration  Successful"));
-            string regnNo = Convert.ToString(Site.Scalar("SELECT RegnNo FROM tblRegistration WHERE SLastName = @l", ("@l", last)));
+            string regnNo = Site.Text("SELECT RegnNo FROM tblRegistration WHERE SLastName = @l", ("@l", last));
             Assert.Equal("Registration  Successful  Registration NO is= " + regnNo, alert);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE SLastName = @l AND StudentName = @n AND FY = @fy AND BranchID = 1 " +
                 "AND DOB = '2018-06-05' AND FatherName = 'P044 Regdad' AND MotherName = 'P044 Regmom' AND SingleParent = 'Yes' AND RegnCharge = 250 AND Gender = 'Male' " +

@@ -44,9 +44,9 @@ public class Part051ReceiptVoucherTests
             site.Set("DDLAccount", ledgerId.ToString()).Set("txtamount", "750").Set("txtdesc", desc).Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(desc, site.Html);
-            Assert.Equal(1L, Convert.ToInt64(Site.Scalar(
+            Assert.Equal(1L, Site.Count(
                 "SELECT COUNT(*) FROM tblVoucher WHERE Description = @d AND Type = 'R' AND FY = '2025-2026' AND StudentEmpID = @s AND Vendorid = @l AND Amount = 750 AND Paymentmode = 'Cash' AND Amountgivento = @n",
-                ("@d", desc), ("@s", StudentID), ("@l", ledgerId), ("@n", student))));
+                ("@d", desc), ("@s", StudentID), ("@l", ledgerId), ("@n", student)));
 
             site.Click("btnPrint");
             Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);

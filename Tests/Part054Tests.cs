@@ -255,7 +255,7 @@ public class Part054FeeRefundTests
             Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblFee f JOIN tblFeeDetails d ON d.FeeID = f.ID " +
                 "WHERE f.AdmissionID = @a AND f.FeeType = 'Refund' AND f.PaidAmount = 400 AND f.AnyFeeRemarks = 'Left the hostel' AND d.FeeHeaderID = @h AND d.FeePaid = 400",
                 ("@a", adm), ("@h", head)));
-            string refundNo = Convert.ToString(Site.Scalar("SELECT ReceiptNo FROM tblFee WHERE AdmissionID = @a AND FeeType = 'Refund'", ("@a", adm)));
+            string refundNo = Site.Text("SELECT ReceiptNo FROM tblFee WHERE AdmissionID = @a AND FeeType = 'Refund'", ("@a", adm));
             Assert.StartsWith("RF", refundNo);
 
             site.Click("btnPrint");

@@ -5,55 +5,21 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Database reads, test data and page look-ups for the checks of 056_part's tests.</summary>
+/// <summary>Database reads, test data and page look-ups for the checks of 056_part's tests (with the payroll data of Part016Db).</summary>
 static class Part056Db
 {
     public static decimal Number(string sql, params (string, object)[] values) => Convert.ToDecimal(Site.Scalar(sql, values));
 
-    /// <summary>Runs an INSERT and gives the new row's id.</summary>
-    public static string Insert(string sql, params (string, object)[] values) => Site.Insert(sql, values).ToString();
-
-    public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpperInvariant();
-
-    /// <summary>A branch of the test's own with one employee: (branch id, employee id).</summary>
-    public static (string Branch, string Emp) BranchWithEmployee(string name)
-    {
-        string branch = Insert("INSERT INTO mstBranch (ShortCode, FullName) VALUES (@c, @c)", ("@c", name));
-        string emp = Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (@b, @n, @c)", ("@b", branch), ("@n", name + " Emp"), ("@c", name));
-        return (branch, emp);
-    }
-
     /// <summary>An employee of the seeded branch (the one the leave page lists staff of).</summary>
     public static string MainEmployee(string code) =>
-        Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @c)", ("@n", code + " Emp"), ("@c", code));
+        Part016Db.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @c)", ("@n", code + " Emp"), ("@c", code));
 
     public static string Master(string table, string name) =>
-        Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES (@t, @n, @n)", ("@t", table), ("@n", name));
+        Part016Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES (@t, @n, @n)", ("@t", table), ("@n", name));
 
     public static string PayHead(string code, string headType, string payType, string presence = "No") =>
-        Insert("INSERT INTO mstPayHeads (PayCode, PayDesc, HeadType, PayType, PresenceDependent) VALUES (@c, @d, @h, @p, @r)",
+        Part016Db.Insert("INSERT INTO mstPayHeads (PayCode, PayDesc, HeadType, PayType, PresenceDependent) VALUES (@c, @d, @h, @p, @r)",
             ("@c", code), ("@d", code + " head"), ("@h", headType), ("@p", payType), ("@r", presence));
-
-    public static void DropEmployee(string emp)
-    {
-        foreach (var table in new[] { "tblEmpLeave", "mstLeaveAllocation", "tblAttStaffPunchDetails", "tblMarkAttendance", "tblSalaryDetails", "tblSalary", "tblDeduction", "mstPayStructure" })
-            Site.Sql("DELETE FROM " + table + " WHERE EmpID = @e", ("@e", emp));
-        Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", emp));
-    }
-
-    public static void DropBranch((string Branch, string Emp) b)
-    {
-        DropEmployee(b.Emp);
-        Site.Sql("DELETE FROM mstBranch WHERE ID = @b", ("@b", b.Branch));
-    }
-
-    public static void DropPayHead(string id)
-    {
-        Site.Sql("DELETE FROM mstPayHeadSealing WHERE PayHeadID = @h", ("@h", id));
-        Site.Sql("DELETE FROM tblDeduction WHERE PayHeadID = @h", ("@h", id));
-        Site.Sql("DELETE FROM mstPayStructure WHERE PayHeadID = @h", ("@h", id));
-        Site.Sql("DELETE FROM mstPayHeads WHERE ID = @h", ("@h", id));
-    }
 
     /// <summary>The month the attendance and salary pages open on: the one before this.</summary>
     public static DateTime OpeningMonth => new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-1);
@@ -64,7 +30,7 @@ public class Part056LeaveTests
     [Fact]
     public void LeaveRequestSavesForAnAllocatedLeave()
     {
-        string code = Part056Db.Unique("P56L");
+        string code = Part016Db.Unique("P56L");
         string type = Part056Db.Master("LeaveType", code + " Casual");
         string emp = Part056Db.MainEmployee(code);
         Site.Sql("INSERT INTO mstLeaveAllocation (LeaveTypeID, DeptID, EmpID, FromDate, ToDate, Days) VALUES (@t, 0, @e, CURDATE() - INTERVAL 1000 DAY, CURDATE() + INTERVAL 1000 DAY, 10)",
@@ -83,7 +49,7 @@ public class Part056LeaveTests
         }
         finally
         {
-            Part056Db.DropEmployee(emp);
+            Part016Db.DropEmployee(emp);
             Site.Sql("DELETE FROM mstMasters WHERE ID = @t", ("@t", type));
         }
     }
@@ -91,7 +57,7 @@ public class Part056LeaveTests
     [Fact]
     public void LeaveRequestIsApprovedOnce()
     {
-        string code = Part056Db.Unique("P56R");
+        string code = Part016Db.Unique("P56R");
         string type = Part056Db.Master("LeaveType", code + " Sick");
         string emp = Part056Db.MainEmployee(code);
         Site.Sql("INSERT INTO tblEmpLeave (FY, EmpID, LeaveID, FromDate, ToDate, LeaveDays, HalfDay, LeaveReason) VALUES ('2025-2026', @e, @t, '2025-06-02', '2025-06-03', 2, 'FD', 'fever')",
@@ -110,7 +76,7 @@ public class Part056LeaveTests
         }
         finally
         {
-            Part056Db.DropEmployee(emp);
+            Part016Db.DropEmployee(emp);
             Site.Sql("DELETE FROM mstMasters WHERE ID = @t", ("@t", type));
         }
     }
@@ -118,7 +84,7 @@ public class Part056LeaveTests
     [Fact]
     public void LeaveStatusWithoutAResponseIsRefused()
     {
-        string code = Part056Db.Unique("P56N");
+        string code = Part016Db.Unique("P56N");
         string type = Part056Db.Master("LeaveType", code + " Sick");
         string emp = Part056Db.MainEmployee(code);
         Site.Sql("INSERT INTO tblEmpLeave (FY, EmpID, LeaveID, FromDate, ToDate, LeaveDays, HalfDay) VALUES ('2025-2026', @e, @t, '2025-06-02', '2025-06-02', 1, 'FD')",
@@ -132,7 +98,7 @@ public class Part056LeaveTests
         }
         finally
         {
-            Part056Db.DropEmployee(emp);
+            Part016Db.DropEmployee(emp);
             Site.Sql("DELETE FROM mstMasters WHERE ID = @t", ("@t", type));
         }
     }
@@ -143,7 +109,7 @@ public class Part056LeaveAllocationTests
     [Fact]
     public void DepartmentAllocationSavesAndShowsInTheList()
     {
-        string code = Part056Db.Unique("P56A");
+        string code = Part016Db.Unique("P56A");
         string type = Part056Db.Master("LeaveType", code + " Earned");
         string dept = Part056Db.Master("Department", code + " Dept");
         try
@@ -166,7 +132,7 @@ public class Part056LeaveAllocationTests
     [Fact]
     public void AllocationOfNoDaysIsRefused()
     {
-        string code = Part056Db.Unique("P56Z");
+        string code = Part016Db.Unique("P56Z");
         string type = Part056Db.Master("LeaveType", code + " Earned");
         string dept = Part056Db.Master("Department", code + " Dept");
         try
@@ -190,7 +156,7 @@ public class Part056ShiftTimingTests
     [Fact]
     public void ShiftTimingSavesForTheBranch()
     {
-        string name = Part056Db.Unique("P56 Shift ");
+        string name = Part016Db.Unique("P56 Shift ");
         string shift = Part056Db.Master("Shift", name);
         try
         {
@@ -214,7 +180,7 @@ public class Part056ShiftTimingTests
     [Fact]
     public void ShiftTimingWithoutAShiftIsRefused()
     {
-        string shift = Part056Db.Master("Shift", Part056Db.Unique("P56 Shift "));
+        string shift = Part056Db.Master("Shift", Part016Db.Unique("P56 Shift "));
         long before = Site.Count("SELECT COUNT(*) FROM mstAttShiftTimings");
         try
         {
@@ -235,7 +201,7 @@ public class Part056StaffHolidayTests
     [Fact]
     public void HolidaySavesForTheBranch()
     {
-        string name = Part056Db.Unique("P56 Holiday ");
+        string name = Part016Db.Unique("P56 Holiday ");
         try
         {
             var site = Site.SignIn().Get("/Payroll/StaffHoliday.aspx").Click("btnAddNew")
@@ -267,8 +233,8 @@ public class Part056IncrementTests
     [Fact]
     public void IncrementAmountSavesForTheMonth()
     {
-        string name = Part056Db.Unique("P56I");
-        var b = Part056Db.BranchWithEmployee(name);
+        string name = Part016Db.Unique("P56I");
+        var b = Part016Db.BranchWithEmployee(name);
         string head = Part056Db.PayHead(name + "INC", "F", "Earning");
         try
         {
@@ -281,16 +247,16 @@ public class Part056IncrementTests
         }
         finally
         {
-            Part056Db.DropBranch(b);
-            Part056Db.DropPayHead(head);
+            Part016Db.DropBranch(b);
+            Part016Db.DropPayHead(head);
         }
     }
 
     [Fact]
     public void IncrementSavedTwiceIsRefused()
     {
-        string name = Part056Db.Unique("P56J");
-        var b = Part056Db.BranchWithEmployee(name);
+        string name = Part016Db.Unique("P56J");
+        var b = Part016Db.BranchWithEmployee(name);
         string head = Part056Db.PayHead(name + "INC", "F", "Earning");
         try
         {
@@ -303,8 +269,8 @@ public class Part056IncrementTests
         }
         finally
         {
-            Part056Db.DropBranch(b);
-            Part056Db.DropPayHead(head);
+            Part016Db.DropBranch(b);
+            Part016Db.DropPayHead(head);
         }
     }
 }
@@ -314,7 +280,7 @@ public class Part056SealingTests
     [Fact]
     public void SealingSavesForADeductionHead()
     {
-        string head = Part056Db.PayHead(Part056Db.Unique("P56PF"), "V", "Deduction");
+        string head = Part056Db.PayHead(Part016Db.Unique("P56PF"), "V", "Deduction");
         try
         {
             var site = Site.SignIn().Get("/Payroll/Sealing.aspx").Click("btnADD")
@@ -325,14 +291,14 @@ public class Part056SealingTests
         }
         finally
         {
-            Part056Db.DropPayHead(head);
+            Part016Db.DropPayHead(head);
         }
     }
 
     [Fact]
     public void SealingWithoutAnAmountIsRefused()
     {
-        string head = Part056Db.PayHead(Part056Db.Unique("P56PG"), "V", "Deduction");
+        string head = Part056Db.PayHead(Part016Db.Unique("P56PG"), "V", "Deduction");
         try
         {
             var site = Site.SignIn().Get("/Payroll/Sealing.aspx").Click("btnADD")
@@ -342,7 +308,7 @@ public class Part056SealingTests
         }
         finally
         {
-            Part056Db.DropPayHead(head);
+            Part016Db.DropPayHead(head);
         }
     }
 }
@@ -352,8 +318,8 @@ public class Part056MarkAttendanceTests
     [Fact]
     public void MonthsAttendanceIsWorkedOutFromThePunchesAndSaved()
     {
-        string name = Part056Db.Unique("P56M");
-        var b = Part056Db.BranchWithEmployee(name);
+        string name = Part016Db.Unique("P56M");
+        var b = Part016Db.BranchWithEmployee(name);
         string head = Part056Db.PayHead(name + "B", "F", "Earning", "Yes");
         Site.Sql("INSERT INTO mstPayStructure (EmpID, PayHeadID, EffectiveDate, PayEquation, TxtForEquation, Active) VALUES (@e, @h, '2025-04-01', '30000', '30000', TRUE)",
             ("@e", b.Emp), ("@h", head));
@@ -377,16 +343,16 @@ public class Part056MarkAttendanceTests
         }
         finally
         {
-            Part056Db.DropBranch(b);
-            Part056Db.DropPayHead(head);
+            Part016Db.DropBranch(b);
+            Part016Db.DropPayHead(head);
         }
     }
 
     [Fact]
     public void AttendanceOfAnEmployeeWithoutPayStructureIsRefused()
     {
-        string name = Part056Db.Unique("P56X");
-        var b = Part056Db.BranchWithEmployee(name);
+        string name = Part016Db.Unique("P56X");
+        var b = Part016Db.BranchWithEmployee(name);
         try
         {
             var site = Site.SignIn().Get("/Payroll/MarkAttendance.aspx").Set("ddlBranch", b.Branch).Click("BtnGenerate");
@@ -396,7 +362,7 @@ public class Part056MarkAttendanceTests
         }
         finally
         {
-            Part056Db.DropBranch(b);
+            Part016Db.DropBranch(b);
         }
     }
 }
@@ -406,8 +372,8 @@ public class Part056SalaryTests
     [Fact]
     public void SalaryIsGeneratedForTheDaysPaidWithTheSealedDeduction()
     {
-        string name = Part056Db.Unique("P56S");
-        var b = Part056Db.BranchWithEmployee(name);
+        string name = Part016Db.Unique("P56S");
+        var b = Part016Db.BranchWithEmployee(name);
         string basic = Part056Db.PayHead(name + "B", "F", "Earning", "Yes");
         string pf = Part056Db.PayHead(name + "PF", "V", "Deduction");
         Site.Sql("INSERT INTO mstPayStructure (EmpID, PayHeadID, EffectiveDate, PayEquation, TxtForEquation, Active) VALUES (@e, @b, '2025-04-01', '30000', '30000', TRUE), (@e, @p, '2025-04-01', @q, @q, TRUE)",
@@ -429,17 +395,17 @@ public class Part056SalaryTests
         }
         finally
         {
-            Part056Db.DropBranch(b);
-            Part056Db.DropPayHead(basic);
-            Part056Db.DropPayHead(pf);
+            Part016Db.DropBranch(b);
+            Part016Db.DropPayHead(basic);
+            Part016Db.DropPayHead(pf);
         }
     }
 
     [Fact]
     public void SalaryWithoutTheMonthsAttendanceIsRefused()
     {
-        string name = Part056Db.Unique("P56T");
-        var b = Part056Db.BranchWithEmployee(name);
+        string name = Part016Db.Unique("P56T");
+        var b = Part016Db.BranchWithEmployee(name);
         try
         {
             var site = Site.SignIn().Get("/Payroll/Salary.aspx").Set("ddlBranch", b.Branch).Event("ddlBranch").Click("BtnGenerate");
@@ -448,7 +414,7 @@ public class Part056SalaryTests
         }
         finally
         {
-            Part056Db.DropBranch(b);
+            Part016Db.DropBranch(b);
         }
     }
 }
@@ -458,8 +424,8 @@ public class Part056SetAllowanceTests
     [Fact]
     public void AllowanceEquationIsSetForTheBranchsStaff()
     {
-        string name = Part056Db.Unique("P56H");
-        var b = Part056Db.BranchWithEmployee(name);
+        string name = Part016Db.Unique("P56H");
+        var b = Part016Db.BranchWithEmployee(name);
         string head = Part056Db.PayHead(name + "HRA", "V", "Earning");
         try
         {
@@ -474,16 +440,16 @@ public class Part056SetAllowanceTests
         }
         finally
         {
-            Part056Db.DropBranch(b);
-            Part056Db.DropPayHead(head);
+            Part016Db.DropBranch(b);
+            Part016Db.DropPayHead(head);
         }
     }
 
     [Fact]
     public void AllowanceSetTwiceFromTheSameDateIsRefused()
     {
-        string name = Part056Db.Unique("P56E");
-        var b = Part056Db.BranchWithEmployee(name);
+        string name = Part016Db.Unique("P56E");
+        var b = Part016Db.BranchWithEmployee(name);
         string head = Part056Db.PayHead(name + "TA", "F", "Earning");
         try
         {
@@ -496,16 +462,16 @@ public class Part056SetAllowanceTests
         }
         finally
         {
-            Part056Db.DropBranch(b);
-            Part056Db.DropPayHead(head);
+            Part016Db.DropBranch(b);
+            Part016Db.DropPayHead(head);
         }
     }
 
     [Fact]
     public void AllowancesShowAndPrintThroughTheReportViewer()
     {
-        string name = Part056Db.Unique("P56V");
-        var b = Part056Db.BranchWithEmployee(name);
+        string name = Part016Db.Unique("P56V");
+        var b = Part016Db.BranchWithEmployee(name);
         string head = Part056Db.PayHead(name + "DA", "F", "Earning");
         Site.Sql("INSERT INTO mstPayStructure (EmpID, PayHeadID, EffectiveDate, PayEquation, TxtForEquation, Active) VALUES (@e, @h, '2025-04-01', '2500', '2500', TRUE)",
             ("@e", b.Emp), ("@h", head));
@@ -521,8 +487,8 @@ public class Part056SetAllowanceTests
         }
         finally
         {
-            Part056Db.DropBranch(b);
-            Part056Db.DropPayHead(head);
+            Part016Db.DropBranch(b);
+            Part016Db.DropPayHead(head);
         }
     }
 }

@@ -17,7 +17,7 @@ sealed class Part057Student : IDisposable
     {
         AdmissionNo = "P057" + Tag;
         Name = "P057 Student " + Tag;
-        FY = Site.Text("SELECT FY FROM mstFinancialYear ORDER BY FY DESC LIMIT 1");
+        FY = Site.NewestFinancialYear();
         BranchID = Site.Insert("INSERT INTO mstBranch (ShortCode, FullName, BranchType) VALUES (@c, @n, 'School')", ("@c", "B" + Tag), ("@n", "P057 Branch " + Tag));
         Site.Insert("INSERT INTO mstBranchFYSetting (BranchID, FY, Rcvpp, OnlineFee, AllowLastYearFee, PrevPayment) VALUES (@b, @fy, 'YES', @o, 'YES', 'NO')",
             ("@b", BranchID), ("@fy", FY), ("@o", onlineFee));
@@ -160,7 +160,7 @@ public class Part057FeePaymentTests
         Assert.Equal("4,5,6", Site.Text("SELECT Months FROM tblOnlineFeeLog WHERE AdmissionID = @a", ("@a", student.ID)));
         Assert.Equal(3000m, Convert.ToDecimal(Site.Scalar("SELECT PayableAmount FROM tblOnlineFeeLog WHERE AdmissionID = @a", ("@a", student.ID))));
         Assert.Equal(3000m, Convert.ToDecimal(Site.Scalar("SELECT Amount FROM tblOnlineTempAmount WHERE AdmissionID = @a", ("@a", student.ID))));
-        Assert.Equal(0L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", student.ID))));
+        Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", student.ID)));
     }
 
     [Fact]
@@ -221,7 +221,7 @@ public class Part057LibraryTests
         var site = student.SignIn().Event("lnkbtnOpac").Set("txtBookname", book.Title).Click("btnReserve");
         Assert.Contains("Record Saved Successfully", site.Html);
         Assert.Contains(book.AccessNo, site.Html);
-        Assert.Equal(student.ID, Convert.ToInt64(Site.Scalar("SELECT AdmissionID FROM libTblBookReserve WHERE BookID = @b", ("@b", book.ID))));
+        Assert.Equal(student.ID, Site.Count("SELECT AdmissionID FROM libTblBookReserve WHERE BookID = @b", ("@b", book.ID)));
     }
 
     [Fact]
@@ -232,7 +232,7 @@ public class Part057LibraryTests
         var site = student.SignIn().Event("lnkbtnOpac").Set("txtBookname", book.Title).Click("btnReserve");
         site.Set("txtBookname", book.Title).Click("btnReserve");
         Assert.Contains("Book Already Reserved !!", site.Html);
-        Assert.Equal(1L, Convert.ToInt64(Site.Scalar("SELECT COUNT(*) FROM libTblBookReserve WHERE BookID = @b", ("@b", book.ID))));
+        Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM libTblBookReserve WHERE BookID = @b", ("@b", book.ID)));
     }
 }
 
