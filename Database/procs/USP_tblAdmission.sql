@@ -242,6 +242,9 @@ CREATE PROCEDURE USP_tblAdmission(
     IN OTResultS VARCHAR(50)
 )
 BEGIN
+    DECLARE vSavedID INT DEFAULT 0;
+    DECLARE vI INT;
+    DECLARE vDoc VARCHAR(500);
     IF Identity = 'UpdateFStu' THEN
         UPDATE tblAdmission a
         SET a.BranchID = COALESCE(NULLIF(BranchID, ''), a.BranchID),
@@ -285,6 +288,7 @@ BEGIN
     --              SPhoto..GPhoto a photo's FTP path or its bytes; the earlier education S10th*, S12th*, Dpl*, GR*, OT*)
     --              a new admission of the year; returns its ID, 0 when the admission no. is taken in the branch
     --   Update     (ID and the same fields) unless the new admission no. is another student's of the branch
+    --              (its documents and education are then left as they were too)
     ELSEIF Identity = 'GridBind' THEN
         BEGIN
             DECLARE vOffset INT DEFAULT (GREATEST(COALESCE(PageNumber, 1), 1) - 1) * 10;
@@ -348,8 +352,6 @@ BEGIN
     ELSEIF Identity = 'Insert' THEN
         BEGIN
             DECLARE vID INT DEFAULT 0;
-            DECLARE vI INT;
-            DECLARE vDoc VARCHAR(500);
             IF NULLIF(TRIM(AdmissionNo), '') IS NOT NULL
                AND NOT EXISTS (SELECT 1 FROM tblAdmission x WHERE x.AdmissionNo = TRIM(AdmissionNo) AND x.BranchID = BranchID) THEN
                 INSERT INTO tblAdmission (FY, BranchID, FYID, RegNo, AdmissionNo, AdmissionDate, DOJ, StudentName,
@@ -403,87 +405,20 @@ BEGIN
                     500, MPhoto, NULL), IF(LENGTH(GPhoto) <= 500, CONVERT(GPhoto USING utf8mb4), NULL), IF(LENGTH(GPhoto)
                     > 500, GPhoto, NULL));
                 SET vID = LAST_INSERT_ID();
-                SET vI = 1;
-                WHILE vI <= 10 DO
-                    SET vDoc = ELT(vI, D1url, D2url, D3url, D4url, D5url, D6url, D7url, D8url, D9url, D10url);
-                    IF NULLIF(vDoc, '') IS NOT NULL THEN
-                        INSERT INTO tblAdmissionDocument (AdmissionID, DocNo, DPhoto) VALUES (vID, vI, vDoc)
-                        ON DUPLICATE KEY UPDATE DPhoto = VALUES(DPhoto), EntryDate = CURRENT_TIMESTAMP;
-                    END IF;
-                    SET vI = vI + 1;
-                END WHILE;
-            IF NULLIF(S10thSchool, '') IS NOT NULL OR NULLIF(S10thCountry, '') IS NOT NULL OR NULLIF(S10thBoard, '') IS NOT NULL OR NULLIF(S10thRollNo, '') IS NOT NULL OR NULLIF(S10thDegree, '') IS NOT NULL OR NULLIF(S10thYearOfPass, '') IS NOT NULL OR NULLIF(S10thTotalMarks, '') IS NOT NULL OR NULLIF(S10thMarksObtained, '') IS NOT NULL OR NULLIF(S10thPercentageCGPA, '') IS NOT NULL THEN
-                INSERT INTO tblAdmissionEducation (AdmissionID, EduType, School, Country, Board, Rollno, Degree, YearOfPassing, MarkingScheme, TotalMarks, MarksObtained, ObtainPerCgpa, ResultStatus)
-                VALUES (vID, '10th', S10thSchool, S10thCountry, S10thBoard, S10thRollNo, S10thDegree, S10thYearOfPass, S10thMarkingScheme, S10thTotalMarks, S10thMarksObtained, S10thPercentageCGPA, S10thResultStatus)
-                ON DUPLICATE KEY UPDATE School = VALUES(School), Country = VALUES(Country), Board = VALUES(Board), Rollno = VALUES(Rollno), Degree = VALUES(Degree), YearOfPassing = VALUES(YearOfPassing), MarkingScheme = VALUES(MarkingScheme), TotalMarks = VALUES(TotalMarks), MarksObtained = VALUES(MarksObtained), ObtainPerCgpa = VALUES(ObtainPerCgpa), ResultStatus = VALUES(ResultStatus);
-            END IF;
-            IF NULLIF(S12thSchool, '') IS NOT NULL OR NULLIF(S12thCountry, '') IS NOT NULL OR NULLIF(S12thBoard, '') IS NOT NULL OR NULLIF(S12thRollNo, '') IS NOT NULL OR NULLIF(S12thDegree, '') IS NOT NULL OR NULLIF(S12thYearOfP, '') IS NOT NULL OR NULLIF(S12thTotalMarks, '') IS NOT NULL OR NULLIF(S12thMarksObtain, '') IS NOT NULL OR NULLIF(S12thCGPA, '') IS NOT NULL THEN
-                INSERT INTO tblAdmissionEducation (AdmissionID, EduType, School, Country, Board, Rollno, Degree, YearOfPassing, MarkingScheme, TotalMarks, MarksObtained, ObtainPerCgpa, ResultStatus)
-                VALUES (vID, '12th', S12thSchool, S12thCountry, S12thBoard, S12thRollNo, S12thDegree, S12thYearOfP, S12thMarkingScheme, S12thTotalMarks, S12thMarksObtain, S12thCGPA, S12thResultSta)
-                ON DUPLICATE KEY UPDATE School = VALUES(School), Country = VALUES(Country), Board = VALUES(Board), Rollno = VALUES(Rollno), Degree = VALUES(Degree), YearOfPassing = VALUES(YearOfPassing), MarkingScheme = VALUES(MarkingScheme), TotalMarks = VALUES(TotalMarks), MarksObtained = VALUES(MarksObtained), ObtainPerCgpa = VALUES(ObtainPerCgpa), ResultStatus = VALUES(ResultStatus);
-            END IF;
-            IF NULLIF(Diploma, '') IS NOT NULL OR NULLIF(DplCountry, '') IS NOT NULL OR NULLIF(Dplboard, '') IS NOT NULL OR NULLIF(DplRollN, '') IS NOT NULL OR NULLIF(DplDegree, '') IS NOT NULL OR NULLIF(DplYop, '') IS NOT NULL OR NULLIF(DplTotalM, '') IS NOT NULL OR NULLIF(DplMarksOb, '') IS NOT NULL OR NULLIF(DplCgpa, '') IS NOT NULL THEN
-                INSERT INTO tblAdmissionEducation (AdmissionID, EduType, School, Country, Board, Rollno, Degree, YearOfPassing, MarkingScheme, TotalMarks, MarksObtained, ObtainPerCgpa, ResultStatus)
-                VALUES (vID, 'Diploma', Diploma, DplCountry, Dplboard, DplRollN, DplDegree, DplYop, DpMarkingScheme, DplTotalM, DplMarksOb, DplCgpa, DplResultSta)
-                ON DUPLICATE KEY UPDATE School = VALUES(School), Country = VALUES(Country), Board = VALUES(Board), Rollno = VALUES(Rollno), Degree = VALUES(Degree), YearOfPassing = VALUES(YearOfPassing), MarkingScheme = VALUES(MarkingScheme), TotalMarks = VALUES(TotalMarks), MarksObtained = VALUES(MarksObtained), ObtainPerCgpa = VALUES(ObtainPerCgpa), ResultStatus = VALUES(ResultStatus);
-            END IF;
-            IF NULLIF(GRCollege, '') IS NOT NULL OR NULLIF(GRCountry, '') IS NOT NULL OR NULLIF(GrBoard, '') IS NOT NULL OR NULLIF(GRRollN, '') IS NOT NULL OR NULLIF(GRDegree, '') IS NOT NULL OR NULLIF(GRYearop, '') IS NOT NULL OR NULLIF(GRTotalM, '') IS NOT NULL OR NULLIF(GRMarksObt, '') IS NOT NULL OR NULLIF(GrCGPA, '') IS NOT NULL THEN
-                INSERT INTO tblAdmissionEducation (AdmissionID, EduType, School, Country, Board, Rollno, Degree, YearOfPassing, MarkingScheme, TotalMarks, MarksObtained, ObtainPerCgpa, ResultStatus)
-                VALUES (vID, 'Graduation', GRCollege, GRCountry, GrBoard, GRRollN, GRDegree, GRYearop, GrMarkingScheme, GRTotalM, GRMarksObt, GrCGPA, ResultS)
-                ON DUPLICATE KEY UPDATE School = VALUES(School), Country = VALUES(Country), Board = VALUES(Board), Rollno = VALUES(Rollno), Degree = VALUES(Degree), YearOfPassing = VALUES(YearOfPassing), MarkingScheme = VALUES(MarkingScheme), TotalMarks = VALUES(TotalMarks), MarksObtained = VALUES(MarksObtained), ObtainPerCgpa = VALUES(ObtainPerCgpa), ResultStatus = VALUES(ResultStatus);
-            END IF;
-            IF NULLIF(OTSchool, '') IS NOT NULL OR NULLIF(OTCountry, '') IS NOT NULL OR NULLIF(OTBoard, '') IS NOT NULL OR NULLIF(OTRollN, '') IS NOT NULL OR NULLIF(OTDegree, '') IS NOT NULL OR NULLIF(OTYearOP, '') IS NOT NULL OR NULLIF(OTTotalMarks, '') IS NOT NULL OR NULLIF(OTMarksObt, '') IS NOT NULL OR NULLIF(OTCGPA, '') IS NOT NULL THEN
-                INSERT INTO tblAdmissionEducation (AdmissionID, EduType, School, Country, Board, Rollno, Degree, YearOfPassing, MarkingScheme, TotalMarks, MarksObtained, ObtainPerCgpa, ResultStatus)
-                VALUES (vID, 'Other', OTSchool, OTCountry, OTBoard, OTRollN, OTDegree, OTYearOP, OTMarkingScheme, OTTotalMarks, OTMarksObt, OTCGPA, OTResultS)
-                ON DUPLICATE KEY UPDATE School = VALUES(School), Country = VALUES(Country), Board = VALUES(Board), Rollno = VALUES(Rollno), Degree = VALUES(Degree), YearOfPassing = VALUES(YearOfPassing), MarkingScheme = VALUES(MarkingScheme), TotalMarks = VALUES(TotalMarks), MarksObtained = VALUES(MarksObtained), ObtainPerCgpa = VALUES(ObtainPerCgpa), ResultStatus = VALUES(ResultStatus);
-            END IF;
+                SET vSavedID = vID;
             END IF;
             SELECT vID AS ID;
         END;
 
     ELSEIF Identity = 'Update' THEN
         BEGIN
-            DECLARE vID INT DEFAULT ID;
-            DECLARE vI INT;
-            DECLARE vDoc VARCHAR(500);
             DECLARE vOldNo VARCHAR(50);
             DECLARE vBranch INT;
+            DECLARE vRefused BOOLEAN;
             SET vOldNo = (SELECT x.AdmissionNo FROM tblAdmission x WHERE x.ID = ID),
                 vBranch = (SELECT x.BranchID FROM tblAdmission x WHERE x.ID = ID);
-            SET vI = 1;
-            WHILE vI <= 10 DO
-                SET vDoc = ELT(vI, D1url, D2url, D3url, D4url, D5url, D6url, D7url, D8url, D9url, D10url);
-                IF NULLIF(vDoc, '') IS NOT NULL THEN
-                    INSERT INTO tblAdmissionDocument (AdmissionID, DocNo, DPhoto) VALUES (vID, vI, vDoc)
-                    ON DUPLICATE KEY UPDATE DPhoto = VALUES(DPhoto), EntryDate = CURRENT_TIMESTAMP;
-                END IF;
-                SET vI = vI + 1;
-            END WHILE;
-        IF NULLIF(S10thSchool, '') IS NOT NULL OR NULLIF(S10thCountry, '') IS NOT NULL OR NULLIF(S10thBoard, '') IS NOT NULL OR NULLIF(S10thRollNo, '') IS NOT NULL OR NULLIF(S10thDegree, '') IS NOT NULL OR NULLIF(S10thYearOfPass, '') IS NOT NULL OR NULLIF(S10thTotalMarks, '') IS NOT NULL OR NULLIF(S10thMarksObtained, '') IS NOT NULL OR NULLIF(S10thPercentageCGPA, '') IS NOT NULL THEN
-            INSERT INTO tblAdmissionEducation (AdmissionID, EduType, School, Country, Board, Rollno, Degree, YearOfPassing, MarkingScheme, TotalMarks, MarksObtained, ObtainPerCgpa, ResultStatus)
-            VALUES (vID, '10th', S10thSchool, S10thCountry, S10thBoard, S10thRollNo, S10thDegree, S10thYearOfPass, S10thMarkingScheme, S10thTotalMarks, S10thMarksObtained, S10thPercentageCGPA, S10thResultStatus)
-            ON DUPLICATE KEY UPDATE School = VALUES(School), Country = VALUES(Country), Board = VALUES(Board), Rollno = VALUES(Rollno), Degree = VALUES(Degree), YearOfPassing = VALUES(YearOfPassing), MarkingScheme = VALUES(MarkingScheme), TotalMarks = VALUES(TotalMarks), MarksObtained = VALUES(MarksObtained), ObtainPerCgpa = VALUES(ObtainPerCgpa), ResultStatus = VALUES(ResultStatus);
-        END IF;
-        IF NULLIF(S12thSchool, '') IS NOT NULL OR NULLIF(S12thCountry, '') IS NOT NULL OR NULLIF(S12thBoard, '') IS NOT NULL OR NULLIF(S12thRollNo, '') IS NOT NULL OR NULLIF(S12thDegree, '') IS NOT NULL OR NULLIF(S12thYearOfP, '') IS NOT NULL OR NULLIF(S12thTotalMarks, '') IS NOT NULL OR NULLIF(S12thMarksObtain, '') IS NOT NULL OR NULLIF(S12thCGPA, '') IS NOT NULL THEN
-            INSERT INTO tblAdmissionEducation (AdmissionID, EduType, School, Country, Board, Rollno, Degree, YearOfPassing, MarkingScheme, TotalMarks, MarksObtained, ObtainPerCgpa, ResultStatus)
-            VALUES (vID, '12th', S12thSchool, S12thCountry, S12thBoard, S12thRollNo, S12thDegree, S12thYearOfP, S12thMarkingScheme, S12thTotalMarks, S12thMarksObtain, S12thCGPA, S12thResultSta)
-            ON DUPLICATE KEY UPDATE School = VALUES(School), Country = VALUES(Country), Board = VALUES(Board), Rollno = VALUES(Rollno), Degree = VALUES(Degree), YearOfPassing = VALUES(YearOfPassing), MarkingScheme = VALUES(MarkingScheme), TotalMarks = VALUES(TotalMarks), MarksObtained = VALUES(MarksObtained), ObtainPerCgpa = VALUES(ObtainPerCgpa), ResultStatus = VALUES(ResultStatus);
-        END IF;
-        IF NULLIF(Diploma, '') IS NOT NULL OR NULLIF(DplCountry, '') IS NOT NULL OR NULLIF(Dplboard, '') IS NOT NULL OR NULLIF(DplRollN, '') IS NOT NULL OR NULLIF(DplDegree, '') IS NOT NULL OR NULLIF(DplYop, '') IS NOT NULL OR NULLIF(DplTotalM, '') IS NOT NULL OR NULLIF(DplMarksOb, '') IS NOT NULL OR NULLIF(DplCgpa, '') IS NOT NULL THEN
-            INSERT INTO tblAdmissionEducation (AdmissionID, EduType, School, Country, Board, Rollno, Degree, YearOfPassing, MarkingScheme, TotalMarks, MarksObtained, ObtainPerCgpa, ResultStatus)
-            VALUES (vID, 'Diploma', Diploma, DplCountry, Dplboard, DplRollN, DplDegree, DplYop, DpMarkingScheme, DplTotalM, DplMarksOb, DplCgpa, DplResultSta)
-            ON DUPLICATE KEY UPDATE School = VALUES(School), Country = VALUES(Country), Board = VALUES(Board), Rollno = VALUES(Rollno), Degree = VALUES(Degree), YearOfPassing = VALUES(YearOfPassing), MarkingScheme = VALUES(MarkingScheme), TotalMarks = VALUES(TotalMarks), MarksObtained = VALUES(MarksObtained), ObtainPerCgpa = VALUES(ObtainPerCgpa), ResultStatus = VALUES(ResultStatus);
-        END IF;
-        IF NULLIF(GRCollege, '') IS NOT NULL OR NULLIF(GRCountry, '') IS NOT NULL OR NULLIF(GrBoard, '') IS NOT NULL OR NULLIF(GRRollN, '') IS NOT NULL OR NULLIF(GRDegree, '') IS NOT NULL OR NULLIF(GRYearop, '') IS NOT NULL OR NULLIF(GRTotalM, '') IS NOT NULL OR NULLIF(GRMarksObt, '') IS NOT NULL OR NULLIF(GrCGPA, '') IS NOT NULL THEN
-            INSERT INTO tblAdmissionEducation (AdmissionID, EduType, School, Country, Board, Rollno, Degree, YearOfPassing, MarkingScheme, TotalMarks, MarksObtained, ObtainPerCgpa, ResultStatus)
-            VALUES (vID, 'Graduation', GRCollege, GRCountry, GrBoard, GRRollN, GRDegree, GRYearop, GrMarkingScheme, GRTotalM, GRMarksObt, GrCGPA, ResultS)
-            ON DUPLICATE KEY UPDATE School = VALUES(School), Country = VALUES(Country), Board = VALUES(Board), Rollno = VALUES(Rollno), Degree = VALUES(Degree), YearOfPassing = VALUES(YearOfPassing), MarkingScheme = VALUES(MarkingScheme), TotalMarks = VALUES(TotalMarks), MarksObtained = VALUES(MarksObtained), ObtainPerCgpa = VALUES(ObtainPerCgpa), ResultStatus = VALUES(ResultStatus);
-        END IF;
-        IF NULLIF(OTSchool, '') IS NOT NULL OR NULLIF(OTCountry, '') IS NOT NULL OR NULLIF(OTBoard, '') IS NOT NULL OR NULLIF(OTRollN, '') IS NOT NULL OR NULLIF(OTDegree, '') IS NOT NULL OR NULLIF(OTYearOP, '') IS NOT NULL OR NULLIF(OTTotalMarks, '') IS NOT NULL OR NULLIF(OTMarksObt, '') IS NOT NULL OR NULLIF(OTCGPA, '') IS NOT NULL THEN
-            INSERT INTO tblAdmissionEducation (AdmissionID, EduType, School, Country, Board, Rollno, Degree, YearOfPassing, MarkingScheme, TotalMarks, MarksObtained, ObtainPerCgpa, ResultStatus)
-            VALUES (vID, 'Other', OTSchool, OTCountry, OTBoard, OTRollN, OTDegree, OTYearOP, OTMarkingScheme, OTTotalMarks, OTMarksObt, OTCGPA, OTResultS)
-            ON DUPLICATE KEY UPDATE School = VALUES(School), Country = VALUES(Country), Board = VALUES(Board), Rollno = VALUES(Rollno), Degree = VALUES(Degree), YearOfPassing = VALUES(YearOfPassing), MarkingScheme = VALUES(MarkingScheme), TotalMarks = VALUES(TotalMarks), MarksObtained = VALUES(MarksObtained), ObtainPerCgpa = VALUES(ObtainPerCgpa), ResultStatus = VALUES(ResultStatus);
-        END IF;
+            SET vRefused = (SELECT EXISTS (SELECT 1 FROM tblAdmission o
+                                           WHERE o.AdmissionNo = TRIM(AdmissionNo) AND o.BranchID <=> vBranch AND o.AdmissionNo <> vOldNo));
             UPDATE tblAdmission a
             SET a.BranchID = COALESCE(NULLIF(BranchID, ''), a.BranchID),
                 a.AdmissionNo = TRIM(AdmissionNo),
@@ -610,8 +545,8 @@ BEGIN
                 a.GPhotoURl = COALESCE(IF(LENGTH(GPhoto) <= 500, CONVERT(GPhoto USING utf8mb4), NULL), a.GPhotoURl),
                 a.GPhoto = COALESCE(IF(LENGTH(GPhoto) > 500, GPhoto, NULL), a.GPhoto)
             WHERE a.ID = ID
-              AND NOT EXISTS (SELECT 1 FROM (SELECT x.ID, x.AdmissionNo, x.BranchID FROM tblAdmission x) o
-                              WHERE o.AdmissionNo = TRIM(AdmissionNo) AND o.BranchID <=> vBranch AND o.AdmissionNo <> vOldNo);
+              AND NOT vRefused;
+            SET vSavedID = IF(vRefused, 0, ID);
         END;
     --   GetData    (ID) / GetDataAdmNo (AdmissionNo, BranchID, FY: the newest admission of that number in the branch)
     --              table 0 the admission; 1 the documents (mstMasters 'AdmissionDocument': ID, FullName, IsChecked);
@@ -1002,6 +937,43 @@ BEGIN
         SELECT f.ID, f.ReceiptNo FROM tblFee f WHERE f.AdmissionID = AdmissionID AND f.Cancel = FALSE;
         SELECT t.ID, t.MonthID FROM tblStudentAttendance t WHERE t.AdmissionID = AdmissionID;
         SELECT m.ID, m.SubjectID FROM tblExamMarksEntry m WHERE m.AdmissionID = AdmissionID;
+    END IF;
+    -- the documents (D1url..D10url) and earlier education of the admission Insert added or Update saved
+    IF vSavedID > 0 THEN
+        SET vI = 1;
+        WHILE vI <= 10 DO
+            SET vDoc = ELT(vI, D1url, D2url, D3url, D4url, D5url, D6url, D7url, D8url, D9url, D10url);
+            IF NULLIF(vDoc, '') IS NOT NULL THEN
+                INSERT INTO tblAdmissionDocument (AdmissionID, DocNo, DPhoto) VALUES (vSavedID, vI, vDoc)
+                ON DUPLICATE KEY UPDATE DPhoto = VALUES(DPhoto), EntryDate = CURRENT_TIMESTAMP;
+            END IF;
+            SET vI = vI + 1;
+        END WHILE;
+        IF NULLIF(S10thSchool, '') IS NOT NULL OR NULLIF(S10thCountry, '') IS NOT NULL OR NULLIF(S10thBoard, '') IS NOT NULL OR NULLIF(S10thRollNo, '') IS NOT NULL OR NULLIF(S10thDegree, '') IS NOT NULL OR NULLIF(S10thYearOfPass, '') IS NOT NULL OR NULLIF(S10thTotalMarks, '') IS NOT NULL OR NULLIF(S10thMarksObtained, '') IS NOT NULL OR NULLIF(S10thPercentageCGPA, '') IS NOT NULL THEN
+            INSERT INTO tblAdmissionEducation (AdmissionID, EduType, School, Country, Board, Rollno, Degree, YearOfPassing, MarkingScheme, TotalMarks, MarksObtained, ObtainPerCgpa, ResultStatus)
+            VALUES (vSavedID, '10th', S10thSchool, S10thCountry, S10thBoard, S10thRollNo, S10thDegree, S10thYearOfPass, S10thMarkingScheme, S10thTotalMarks, S10thMarksObtained, S10thPercentageCGPA, S10thResultStatus)
+            ON DUPLICATE KEY UPDATE School = VALUES(School), Country = VALUES(Country), Board = VALUES(Board), Rollno = VALUES(Rollno), Degree = VALUES(Degree), YearOfPassing = VALUES(YearOfPassing), MarkingScheme = VALUES(MarkingScheme), TotalMarks = VALUES(TotalMarks), MarksObtained = VALUES(MarksObtained), ObtainPerCgpa = VALUES(ObtainPerCgpa), ResultStatus = VALUES(ResultStatus);
+        END IF;
+        IF NULLIF(S12thSchool, '') IS NOT NULL OR NULLIF(S12thCountry, '') IS NOT NULL OR NULLIF(S12thBoard, '') IS NOT NULL OR NULLIF(S12thRollNo, '') IS NOT NULL OR NULLIF(S12thDegree, '') IS NOT NULL OR NULLIF(S12thYearOfP, '') IS NOT NULL OR NULLIF(S12thTotalMarks, '') IS NOT NULL OR NULLIF(S12thMarksObtain, '') IS NOT NULL OR NULLIF(S12thCGPA, '') IS NOT NULL THEN
+            INSERT INTO tblAdmissionEducation (AdmissionID, EduType, School, Country, Board, Rollno, Degree, YearOfPassing, MarkingScheme, TotalMarks, MarksObtained, ObtainPerCgpa, ResultStatus)
+            VALUES (vSavedID, '12th', S12thSchool, S12thCountry, S12thBoard, S12thRollNo, S12thDegree, S12thYearOfP, S12thMarkingScheme, S12thTotalMarks, S12thMarksObtain, S12thCGPA, S12thResultSta)
+            ON DUPLICATE KEY UPDATE School = VALUES(School), Country = VALUES(Country), Board = VALUES(Board), Rollno = VALUES(Rollno), Degree = VALUES(Degree), YearOfPassing = VALUES(YearOfPassing), MarkingScheme = VALUES(MarkingScheme), TotalMarks = VALUES(TotalMarks), MarksObtained = VALUES(MarksObtained), ObtainPerCgpa = VALUES(ObtainPerCgpa), ResultStatus = VALUES(ResultStatus);
+        END IF;
+        IF NULLIF(Diploma, '') IS NOT NULL OR NULLIF(DplCountry, '') IS NOT NULL OR NULLIF(Dplboard, '') IS NOT NULL OR NULLIF(DplRollN, '') IS NOT NULL OR NULLIF(DplDegree, '') IS NOT NULL OR NULLIF(DplYop, '') IS NOT NULL OR NULLIF(DplTotalM, '') IS NOT NULL OR NULLIF(DplMarksOb, '') IS NOT NULL OR NULLIF(DplCgpa, '') IS NOT NULL THEN
+            INSERT INTO tblAdmissionEducation (AdmissionID, EduType, School, Country, Board, Rollno, Degree, YearOfPassing, MarkingScheme, TotalMarks, MarksObtained, ObtainPerCgpa, ResultStatus)
+            VALUES (vSavedID, 'Diploma', Diploma, DplCountry, Dplboard, DplRollN, DplDegree, DplYop, DpMarkingScheme, DplTotalM, DplMarksOb, DplCgpa, DplResultSta)
+            ON DUPLICATE KEY UPDATE School = VALUES(School), Country = VALUES(Country), Board = VALUES(Board), Rollno = VALUES(Rollno), Degree = VALUES(Degree), YearOfPassing = VALUES(YearOfPassing), MarkingScheme = VALUES(MarkingScheme), TotalMarks = VALUES(TotalMarks), MarksObtained = VALUES(MarksObtained), ObtainPerCgpa = VALUES(ObtainPerCgpa), ResultStatus = VALUES(ResultStatus);
+        END IF;
+        IF NULLIF(GRCollege, '') IS NOT NULL OR NULLIF(GRCountry, '') IS NOT NULL OR NULLIF(GrBoard, '') IS NOT NULL OR NULLIF(GRRollN, '') IS NOT NULL OR NULLIF(GRDegree, '') IS NOT NULL OR NULLIF(GRYearop, '') IS NOT NULL OR NULLIF(GRTotalM, '') IS NOT NULL OR NULLIF(GRMarksObt, '') IS NOT NULL OR NULLIF(GrCGPA, '') IS NOT NULL THEN
+            INSERT INTO tblAdmissionEducation (AdmissionID, EduType, School, Country, Board, Rollno, Degree, YearOfPassing, MarkingScheme, TotalMarks, MarksObtained, ObtainPerCgpa, ResultStatus)
+            VALUES (vSavedID, 'Graduation', GRCollege, GRCountry, GrBoard, GRRollN, GRDegree, GRYearop, GrMarkingScheme, GRTotalM, GRMarksObt, GrCGPA, ResultS)
+            ON DUPLICATE KEY UPDATE School = VALUES(School), Country = VALUES(Country), Board = VALUES(Board), Rollno = VALUES(Rollno), Degree = VALUES(Degree), YearOfPassing = VALUES(YearOfPassing), MarkingScheme = VALUES(MarkingScheme), TotalMarks = VALUES(TotalMarks), MarksObtained = VALUES(MarksObtained), ObtainPerCgpa = VALUES(ObtainPerCgpa), ResultStatus = VALUES(ResultStatus);
+        END IF;
+        IF NULLIF(OTSchool, '') IS NOT NULL OR NULLIF(OTCountry, '') IS NOT NULL OR NULLIF(OTBoard, '') IS NOT NULL OR NULLIF(OTRollN, '') IS NOT NULL OR NULLIF(OTDegree, '') IS NOT NULL OR NULLIF(OTYearOP, '') IS NOT NULL OR NULLIF(OTTotalMarks, '') IS NOT NULL OR NULLIF(OTMarksObt, '') IS NOT NULL OR NULLIF(OTCGPA, '') IS NOT NULL THEN
+            INSERT INTO tblAdmissionEducation (AdmissionID, EduType, School, Country, Board, Rollno, Degree, YearOfPassing, MarkingScheme, TotalMarks, MarksObtained, ObtainPerCgpa, ResultStatus)
+            VALUES (vSavedID, 'Other', OTSchool, OTCountry, OTBoard, OTRollN, OTDegree, OTYearOP, OTMarkingScheme, OTTotalMarks, OTMarksObt, OTCGPA, OTResultS)
+            ON DUPLICATE KEY UPDATE School = VALUES(School), Country = VALUES(Country), Board = VALUES(Board), Rollno = VALUES(Rollno), Degree = VALUES(Degree), YearOfPassing = VALUES(YearOfPassing), MarkingScheme = VALUES(MarkingScheme), TotalMarks = VALUES(TotalMarks), MarksObtained = VALUES(MarksObtained), ObtainPerCgpa = VALUES(ObtainPerCgpa), ResultStatus = VALUES(ResultStatus);
+        END IF;
     END IF;
 END //
 DELIMITER ;
