@@ -63,7 +63,7 @@ BEGIN
         FROM mstEmployee e
         ORDER BY e.EmpFullName, e.ID;
 
-    ELSEIF Identity = 'GridBindStudent' THEN
+    ELSEIF Identity IN ('GridBindStudent', 'GridBindStudReturn') THEN
         SELECT bi.ID, a.AdmissionNo, a.StudentName, c.Class, s.FullName AS Section, t.FullName AS BookName,
                b.AccessNO, DATE_FORMAT(bi.IssueDate, '%d/%m/%Y') AS IssueDate,
                DATE_FORMAT(bi.ReturnDate, '%d/%m/%Y') AS ReturnDate, bi.IssueStatus, COUNT(*) OVER () AS count
@@ -86,7 +86,7 @@ BEGIN
         ORDER BY bi.ID DESC
         LIMIT 10 OFFSET vOffset;
 
-    ELSEIF Identity = 'GridBindEmployee' THEN
+    ELSEIF Identity IN ('GridBindEmployee', 'GridBindEmpReturn') THEN
         SELECT bi.ID, e.EmpCode, e.EmpFullName, t.FullName AS BookName, b.AccessNO,
                DATE_FORMAT(bi.IssueDate, '%d/%m/%Y') AS IssueDate,
                DATE_FORMAT(bi.ReturnDate, '%d/%m/%Y') AS ReturnDate, bi.IssueStatus, COUNT(*) OVER () AS count
@@ -192,11 +192,7 @@ BEGIN
         ORDER BY bi.ID DESC;
     -- Return page (Library/ReturnBook.aspx, 011_part) and due / advance fine page (Library/DueAdvanceFine.aspx,
     -- 018_part); the returns and their fines in libTblBookReturn:
-    --   GridBindStudReturn (FY, ClassId, SectionId, search, PageNumber) the books out with the year's students, ten
-    --                      a page: ID, AdmissionNo, StudentName, Class, Section, BookName, AccessNO, IssueDate,
-    --                      ReturnDate, count
-    --   GridBindEmpReturn  (search, PageNumber, pageSize) the books out with staff: ID, EmpFullName, BookName,
-    --                      AccessNO, IssueDate, ReturnDate, count
+    --   GridBindStudReturn / GridBindEmpReturn  as GridBindStudent / GridBindEmployee (above)
     --   BookReturnDetails  (ID) the student's issue: IssueTo, admissionno, StudentName, Class, FullName (section),
     --                      Gender, IssueDate, ReturnDate, AccessNo, BarCodeNo, FullName1 (book)
     --   EmpBookreturnDetail (ID) the staff issue: EnterDate, ReturnDate, AccessNo, BarcodeNo, FullName (book),
@@ -213,46 +209,6 @@ BEGIN
     --                      IssueDate, ReturnDate, BookReturnDate, AccessNo, BarCodeNo, DueFine, AdvanceFine, Booktitle
     --   LibRecieveFine     (ID, DueFine = the due left after the payment) / LibPaidAdvanceFine (ID, AdvanceFine =
     --                      the advance left); LibDeleteDueFine / LibDeleteAdvFine (ID) write the due / advance off
-    ELSEIF Identity = 'GridBindStudReturn' THEN
-        SELECT bi.ID, a.AdmissionNo, a.StudentName, c.Class, s.FullName AS Section, t.FullName AS BookName,
-               b.AccessNO, DATE_FORMAT(bi.IssueDate, '%d/%m/%Y') AS IssueDate,
-               DATE_FORMAT(bi.ReturnDate, '%d/%m/%Y') AS ReturnDate, COUNT(*) OVER () AS count
-        FROM libTblBookIssue bi
-        JOIN tblAdmission a ON a.ID = bi.AdmissionIDEmpID
-        JOIN libMstBook b ON b.ID = bi.BookID
-        LEFT JOIN libMstMasters t ON t.ID = b.BookTitleID
-        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
-        LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
-        WHERE bi.IssueTo = 'Student'
-          AND bi.IssueStatus = 'Issued'
-          AND (NULLIF(FY, '') IS NULL OR a.FY = FY)
-          AND (COALESCE(NULLIF(ClassId, ''), '0') = '0' OR a.AdmitClassID = ClassId)
-          AND (COALESCE(NULLIF(SectionId, ''), '0') = '0' OR a.AdmitSectionID = SectionId)
-          AND (NULLIF(search, '') IS NULL
-               OR a.AdmissionNo LIKE CONCAT('%', search, '%')
-               OR a.StudentName LIKE CONCAT('%', search, '%')
-               OR t.FullName LIKE CONCAT('%', search, '%')
-               OR b.AccessNO LIKE CONCAT('%', search, '%'))
-        ORDER BY bi.ID DESC
-        LIMIT 10 OFFSET vOffset;
-
-    ELSEIF Identity = 'GridBindEmpReturn' THEN
-        SELECT bi.ID, e.EmpFullName, t.FullName AS BookName, b.AccessNO,
-               DATE_FORMAT(bi.IssueDate, '%d/%m/%Y') AS IssueDate,
-               DATE_FORMAT(bi.ReturnDate, '%d/%m/%Y') AS ReturnDate, COUNT(*) OVER () AS count
-        FROM libTblBookIssue bi
-        JOIN mstEmployee e ON e.ID = bi.AdmissionIDEmpID
-        JOIN libMstBook b ON b.ID = bi.BookID
-        LEFT JOIN libMstMasters t ON t.ID = b.BookTitleID
-        WHERE bi.IssueTo = 'Employee'
-          AND bi.IssueStatus = 'Issued'
-          AND (NULLIF(search, '') IS NULL
-               OR e.EmpFullName LIKE CONCAT('%', search, '%')
-               OR t.FullName LIKE CONCAT('%', search, '%')
-               OR b.AccessNO LIKE CONCAT('%', search, '%'))
-        ORDER BY bi.ID DESC
-        LIMIT vSize OFFSET vOffset;
-
     ELSEIF Identity = 'BookReturnDetails' THEN
         SELECT bi.IssueTo, a.AdmissionNo AS admissionno, a.StudentName, c.Class, s.FullName, a.Gender,
                bi.IssueDate, bi.ReturnDate, b.AccessNO AS AccessNo, b.BarCodeNo, t.FullName AS FullName1
