@@ -178,26 +178,13 @@ BEGIN
         ORDER BY t.ID DESC
         LIMIT 1;
     -- 035_part (gate passes, enquiries, the alumni form, transport attendance):
-    --   GetDataForMessageSendingONGatepass (ShortCode = the note's kind, e.g. 'GATEPASS'; FY, AdmissionID) table 0: the
-    --             template's MessageMatter, PID as peid, TID as templateid, and from the gateway settings in force
-    --             (mstSmsAPI, newest row) whether it is sent (NewAdmSMS 'Yes') and URL; table 1: the student's AdmnNo, Class
+    --   GetDataForMessageSendingONGatepass (ShortCode = the note's kind, e.g. 'GATEPASS'; FY, AdmissionID) as
+    --             GetDataForMessageSendingONAdmission (below; the page reads MessageMatter, NewAdmSMS and URL)
     --   GetDataForMessageSendingONGatepassEmail (ShortCode, FY, AdmissionID) EGatepass ('Yes': e-mailed), MessageMatter,
     --             Emailid, Emailpassword, the student's SEmailAddress
     --   GetDataForMessageSending (ShortCode[, FY, RegID]) table 0: MessageMatter, peid, templateid, URL, WhatsappUrl (the
     --             BalanceURL), EnquirySms, RegistrationSMS; table 1: the registration's RegnNo, Class (RegID)
     --   GetSMSTemplate (ShortCode) MessageMatter, peid, templateid, URL
-    ELSEIF Identity = 'GetDataForMessageSendingONGatepass' THEN
-        SELECT t.MessageMatter, t.PID AS peid, t.TID AS templateid, x.NewAdmSMS, x.URL
-        FROM mstMessageTemplate t
-        JOIN (SELECT a.NewAdmSMS, a.URL FROM mstSmsAPI a ORDER BY a.ID DESC LIMIT 1) x
-        WHERE t.ShortCode = ShortCode
-        ORDER BY t.ID DESC
-        LIMIT 1;
-        SELECT a.AdmissionNo AS AdmnNo, c.Class
-        FROM tblAdmission a
-        LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
-        WHERE a.ID = AdmissionID;
-
     ELSEIF Identity = 'GetDataForMessageSendingONGatepassEmail' THEN
         SELECT x.EGatepass, t.MessageMatter, x.Emailid, x.Emailpassword,
                (SELECT a.SEmailAddress FROM tblAdmission a WHERE a.ID = AdmissionID) AS SEmailAddress
@@ -256,7 +243,8 @@ BEGIN
     --             BalanceURL), TokenID (SENDERID), CountryCode, WhatsappType; table 1 the admission: AdmnNo, Class
     --   GetDataForMessageSendingONAdmissionEmail (ShortCode, AdmissionID) table 0: ENewAdmSMS ('Yes': e-mailed),
     --             MessageMatter, Emailid, Emailpassword, TokenID, the student's SEmailAddress; table 1: AdmnNo, Class
-    ELSEIF Identity IN ('GetDataForMessageSendingONAdmission', 'GetDataForMessageSendingONAdmissionEmail') THEN
+    ELSEIF Identity IN ('GetDataForMessageSendingONAdmission', 'GetDataForMessageSendingONAdmissionEmail',
+                        'GetDataForMessageSendingONGatepass') THEN
         SELECT t.MessageMatter, t.PID AS peid, t.TID AS templateid, t.MessageName AS TemplateName, x.NewAdmSMS,
                x.ENewAdmSMS, x.URL AS Url, x.BalanceURL AS WhatsappUrl, x.SENDERID AS TokenID, x.CountryCode,
                x.WhatsappType, x.Emailid, x.Emailpassword,

@@ -125,20 +125,11 @@ BEGIN
         FROM mstBranch b
         WHERE b.ID = BranchID;
 
-    ELSEIF Identity = 'getfeeid' THEN
+    ELSEIF Identity IN ('getfeeid', 'getfeeid1') THEN
         SELECT f.ID AS feeid, f.AdmissionID AS Admissionid, f.BranchID
         FROM tblFee f
         WHERE f.ID = ID;
-        SELECT b.ShortCode AS ShortName, 'FeeReceiptPrint.rpt' AS CRPName
-        FROM tblFee f
-        JOIN mstBranch b ON b.ID = f.BranchID
-        WHERE f.ID = ID;
-
-    ELSEIF Identity = 'getfeeid1' THEN
-        SELECT f.ID AS feeid, f.AdmissionID AS Admissionid, f.BranchID
-        FROM tblFee f
-        WHERE f.ID = ID;
-        SELECT b.ShortCode AS ShortName, 'TptFeeReceiptPrint.rpt' AS CRPName
+        SELECT b.ShortCode AS ShortName, IF(Identity = 'getfeeid', 'FeeReceiptPrint.rpt', 'TptFeeReceiptPrint.rpt') AS CRPName
         FROM tblFee f
         JOIN mstBranch b ON b.ID = f.BranchID
         WHERE f.ID = ID;

@@ -31,7 +31,6 @@ CREATE PROCEDURE USP_tblSupport(
     IN ReopenReason TEXT
 )
 BEGIN
-    DECLARE vCount INT DEFAULT 0;
     DECLARE vOffset INT DEFAULT 0;
 
     IF Identity = 'GetNotification' THEN
@@ -42,20 +41,11 @@ BEGIN
 
     ELSEIF Identity = 'GridBind' THEN
         SET vOffset = (GREATEST(COALESCE(PageNumber, 1), 1) - 1) * 10;
-        SELECT COUNT(*) INTO vCount
-        FROM tblSupport s
-        WHERE (FY IS NULL OR s.FY = FY)
-          AND (customerName IS NULL OR customerName = '' OR s.customerName = customerName)
-          AND (ComplaintStatus IS NULL OR ComplaintStatus = '' OR s.ComplaintStatus = ComplaintStatus)
-          AND (PelderixResponsePerson IS NULL OR PelderixResponsePerson = '' OR s.PelderixResponsePerson = PelderixResponsePerson)
-          AND (search IS NULL OR search = '' OR s.ComplaintGivenBy LIKE CONCAT('%', search, '%')
-               OR s.ComplaintDesc LIKE CONCAT('%', search, '%') OR s.ComplaintContactNo LIKE CONCAT('%', search, '%')
-               OR s.Module LIKE CONCAT('%', search, '%') OR CAST(s.ID AS CHAR) = search);
         SELECT s.ID, DATE_FORMAT(s.Date, '%d/%m/%Y %H:%i') AS Date, s.Module, s.customerName, s.ComplaintGivenBy,
                s.ComplaintContactNo, s.ComplaintDesc, s.PelderixResponsePerson, s.PelderixResponse,
                DATE_FORMAT(s.ResponseDate, '%d/%m/%Y %H:%i') AS ResponseDate, s.ComplaintStatus, s.ReopenDesc,
                COALESCE(NULLIF(s.img1, ''), 'NA') AS img1, COALESCE(NULLIF(s.img2, ''), 'NA') AS img2,
-               vCount AS `count`
+               COUNT(*) OVER () AS `count`
         FROM tblSupport s
         WHERE (FY IS NULL OR s.FY = FY)
           AND (customerName IS NULL OR customerName = '' OR s.customerName = customerName)
