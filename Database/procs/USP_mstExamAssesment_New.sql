@@ -50,11 +50,7 @@ BEGIN
         ORDER BY b.ID;
 
     ELSEIF Identity = 'BindExamClassGroup' THEN
-        SELECT g.ID, g.FullName
-        FROM mstExamGroup g
-        WHERE g.TableName = COALESCE(NULLIF(TableName, ''), 'ExamClassGroup') AND g.FY = FY
-          AND (NULLIF(BranchID, '') IS NULL OR g.BranchID IS NULL OR g.BranchID = BranchID)
-        ORDER BY g.FullName, g.ID;
+        CALL USP_mstExamAssesment('BindExamClassGroup', TableName, BranchID, FY, NULL);
 
     ELSEIF Identity IN ('BindFieldname', 'BindFieldnameEdit') THEN
         SELECT f.Fieldname, f.Fieldname AS Examname

@@ -27,11 +27,7 @@ CREATE PROCEDURE USP_mstExamClassSubject(
 )
 BEGIN
     IF Identity = 'BindExamClassGroup' THEN
-        SELECT g.ID, g.FullName
-        FROM mstExamGroup g
-        WHERE g.TableName = 'ExamClassGroup' AND g.FY = FY
-          AND (NULLIF(BranchID, '') IS NULL OR g.BranchID IS NULL OR g.BranchID = BranchID)
-        ORDER BY g.FullName, g.ID;
+        CALL USP_mstExamAssesment('BindExamClassGroup', 'ExamClassGroup', BranchID, FY, NULL);
 
     ELSEIF Identity = 'BindByExamClassGroupID' THEN
         SELECT cs.ID, cs.SubjectID, s.SubjectName,

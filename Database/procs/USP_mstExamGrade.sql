@@ -54,19 +54,11 @@ BEGIN
             WHERE m.TableName = 'GradingScale'
             ORDER BY m.FullName, m.ID;
         ELSE
-            SELECT g.ID, g.FullName
-            FROM mstExamGroup g
-            WHERE g.TableName = 'ExamClassGroup' AND g.FY = FY
-              AND (NULLIF(BranchID, '') IS NULL OR g.BranchID IS NULL OR g.BranchID = BranchID)
-            ORDER BY g.FullName, g.ID;
+            CALL USP_mstExamAssesment('BindExamClassGroup', 'ExamClassGroup', BranchID, FY, NULL);
         END IF;
 
     ELSEIF Identity = 'CopyClassGroup' THEN
-        SELECT g.ID, g.FullName
-        FROM mstExamGroup g
-        WHERE g.TableName = 'ExamClassGroup' AND g.FY = FY
-          AND (NULLIF(BranchID, '') IS NULL OR g.BranchID IS NULL OR g.BranchID = BranchID)
-        ORDER BY g.FullName, g.ID;
+        CALL USP_mstExamAssesment('BindExamClassGroup', 'ExamClassGroup', BranchID, FY, NULL);
 
     ELSEIF Identity = 'Performance' THEN
         SELECT m.ID, m.FullName AS fullname

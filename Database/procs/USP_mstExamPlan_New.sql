@@ -38,11 +38,7 @@ CREATE PROCEDURE USP_mstExamPlan_New(
 )
 BEGIN
     IF Identity = 'BindExamClassGroup' THEN
-        SELECT g.ID, g.FullName
-        FROM mstExamGroup g
-        WHERE g.TableName = 'ExamClassGroup' AND g.FY = FY
-          AND (NULLIF(BranchID, '') IS NULL OR g.BranchID IS NULL OR g.BranchID = BranchID)
-        ORDER BY g.FullName, g.ID;
+        CALL USP_mstExamAssesment('BindExamClassGroup', 'ExamClassGroup', BranchID, FY, NULL);
 
     ELSEIF Identity = 'BindSubByUnit' THEN
         SELECT p.ID, p.SubjectID, s.SubjectName, p.EnterMode, p.AddInTotal, p.CTheoryMaxMarks, p.WTheoryPercent,

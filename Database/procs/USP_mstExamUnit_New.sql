@@ -47,18 +47,10 @@ BEGIN
     DECLARE vSkip INT DEFAULT GREATEST(COALESCE(PageNumber, 1) - 1, 0) * 10;
 
     IF Identity = 'BindUnitEP' THEN
-        SELECT u.ID, u.UnitName
-        FROM mstExamUnit u
-        WHERE u.ExamClassGroupID = ExamClassGroupID
-          AND u.FY = FY
-        ORDER BY u.OrderID, u.ID;
+        CALL USP_mstExamUnit('BindUnitEP', FY, FYID, ExamClassGroupID);
 
     ELSEIF Identity IN ('BindExamClassGroup', 'CopyExamClassGroup') THEN
-        SELECT g.ID, g.FullName
-        FROM mstExamGroup g
-        WHERE g.TableName = COALESCE(NULLIF(TableName, ''), 'ExamClassGroup') AND g.FY = FY
-          AND (NULLIF(BranchID, '') IS NULL OR g.BranchID IS NULL OR g.BranchID = BranchID)
-        ORDER BY g.FullName, g.ID;
+        CALL USP_mstExamAssesment('BindExamClassGroup', TableName, BranchID, FY, NULL);
 
     ELSEIF Identity = 'GridBind' THEN
         SELECT u.ID, g.FullName AS ExamGroup, t.TermName, a.AssesmentName, u.UnitName, u.AddInTotal, u.Round,

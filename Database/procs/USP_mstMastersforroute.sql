@@ -1,10 +1,10 @@
 DROP PROCEDURE IF EXISTS USP_mstMastersforroute;
 DELIMITER //
 -- Routes (mstMasters TableName 'Route': ShortName = PICK or DROP, FullName = the route), chosen by Identity:
---   GridBindRoute (TableName, PageNumber, search[, BranchID]) ten routes a page: ID, ShortName, FullName, count (all matching rows)
+--   GridBindRoute (TableName, PageNumber, search[, BranchID]) Usp_mstMasters' Search: ten routes a page (ID, ShortName, FullName, count)
 --   Insert        (TableName, ShortName, FullName) adds a route unless one has that name
 --   Update        (ID, TableName, ShortName, FullName) changes a route unless the name is another's
---   GetData       (ID, TableName) ShortName, FullName
+--   GetData       (ID, TableName) Usp_mstMasters' GetData: ID, ShortName, FullName
 --   Delete        (ID, TableName)
 CREATE PROCEDURE USP_mstMastersforroute(
     IN Identity VARCHAR(50),
@@ -17,21 +17,8 @@ CREATE PROCEDURE USP_mstMastersforroute(
     IN search VARCHAR(200)
 )
 BEGIN
-    DECLARE vOffset INT DEFAULT 0;
-    SET vOffset = (GREATEST(COALESCE(PageNumber, 1), 1) - 1) * 10;
-
     IF Identity = 'GridBindRoute' THEN
-        SELECT m.ID, m.ShortName, m.FullName,
-               (SELECT COUNT(*) FROM mstMasters x
-                WHERE x.TableName = TableName
-                  AND (NULLIF(search, '') IS NULL OR x.FullName LIKE CONCAT('%', search, '%')
-                       OR x.ShortName LIKE CONCAT('%', search, '%'))) AS count
-        FROM mstMasters m
-        WHERE m.TableName = TableName
-          AND (NULLIF(search, '') IS NULL OR m.FullName LIKE CONCAT('%', search, '%')
-               OR m.ShortName LIKE CONCAT('%', search, '%'))
-        ORDER BY m.FullName, m.ID
-        LIMIT 10 OFFSET vOffset;
+        CALL Usp_mstMasters('Search', ID, NULL, TableName, ShortName, FullName, PageNumber, search);
 
     ELSEIF Identity = 'Insert' THEN
         INSERT INTO mstMasters (TableName, ShortName, FullName)
@@ -49,10 +36,7 @@ BEGIN
                           WHERE o.ID <> ID AND o.TableName = TableName AND o.FullName = FullName);
 
     ELSEIF Identity = 'GetData' THEN
-        SELECT m.ID, m.ShortName, m.FullName
-        FROM mstMasters m
-        WHERE m.ID = ID
-          AND m.TableName = TableName;
+        CALL Usp_mstMasters('GetData', ID, NULL, TableName, ShortName, FullName, PageNumber, search);
 
     ELSEIF Identity = 'Delete' THEN
         DELETE FROM mstMasters

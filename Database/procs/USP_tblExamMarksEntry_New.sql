@@ -47,13 +47,15 @@ BEGIN
     DECLARE vClassID INT DEFAULT NULL;
     DECLARE vSectionID INT DEFAULT NULL;
 
-    IF Identity = 'mstExamGroup' THEN
-        SELECT g.ID, g.FullName
-        FROM mstExamClassGroup cg
-        JOIN mstExamGroup g ON g.ID = cg.ExamGroupID
-        WHERE cg.ClassID = ClassID AND cg.SectionID = SectionID
-          AND (NULLIF(FY, '') IS NULL OR cg.FY = FY)
-        ORDER BY g.FullName, g.ID;
+    -- mstExamGroup, Insert and Delete are USP_tblExamMarksEntry's; Insert then returns the saved row's ID.
+    IF Identity IN ('mstExamGroup', 'Insert', 'Delete') THEN
+        CALL USP_tblExamMarksEntry(Identity, FY, FYID, BranchID, UserId, ClassID, SectionID, SubjectID, UnitID,
+                                   ExamClassGroupID, AdmissionID, TMarks, PMarks);
+        IF Identity = 'Insert' THEN
+            SELECT m.ID
+            FROM tblExamMarksEntry m
+            WHERE m.FY = FY AND m.AdmissionID = AdmissionID AND m.SubjectID = SubjectID AND m.UnitID = UnitID;
+        END IF;
 
     ELSEIF Identity IN ('GridBindSubject', 'GridBindSubjectView') THEN
         SELECT a.AdmitClassID, a.AdmitSectionID INTO vClassID, vSectionID
@@ -79,21 +81,6 @@ BEGIN
                             AND ts.SectionID = vSectionID AND ts.SubjectID = p.SubjectID))
           AND (Identity = 'GridBindSubject' OR m.ID IS NOT NULL)
         ORDER BY COALESCE(cs.ReportCardOrderID, s.OrderID), s.OrderID, s.SubjectName;
-
-    ELSEIF Identity = 'Insert' THEN
-        INSERT INTO tblExamMarksEntry (FY, FYID, AdmissionID, SubjectID, UnitID, TMarks, PMarks, UserID, EntryDate)
-        VALUES (FY, COALESCE(NULLIF(FYID, ''), (SELECT f.ID FROM mstFinancialYear f WHERE f.FY = FY)),
-                AdmissionID, SubjectID, UnitID, TMarks, PMarks, NULLIF(UserId, ''), NOW())
-        ON DUPLICATE KEY UPDATE TMarks = VALUES(TMarks), PMarks = VALUES(PMarks), UserID = VALUES(UserID),
-                                EntryDate = VALUES(EntryDate);
-        SELECT m.ID
-        FROM tblExamMarksEntry m
-        WHERE m.FY = FY AND m.AdmissionID = AdmissionID AND m.SubjectID = SubjectID AND m.UnitID = UnitID;
-
-    ELSEIF Identity = 'Delete' THEN
-        DELETE FROM tblExamMarksEntry
-        WHERE tblExamMarksEntry.FY = FY AND tblExamMarksEntry.AdmissionID = AdmissionID
-          AND tblExamMarksEntry.SubjectID = SubjectID AND tblExamMarksEntry.UnitID = UnitID;
 
     ELSEIF Identity = 'Gradechecknew' THEN
         SELECT g.ID, g.Grade
