@@ -1147,7 +1147,7 @@ public partial class OnlineTestMarks : System.Web.UI.Page
             // that same row.
             GridViewRow gr = (GridViewRow)txtThMarks.NamingContainer;
 
-            TextBox thMarks = (TextBox)gr.FindControl("txtThMarks");
+            TextBox thMarks = (TextBox)gr.FindControl("lblThMarks");
             Label lbltotMarks = (Label)gr.FindControl("lblmaxMarks");
 
             int Thmarks = Convert.ToInt32(thMarks.Text);

@@ -43,6 +43,8 @@ DELIMITER //
 --                    the year's dropped-out / left students; 'BloodGroup' (BloodGroupID), 'Concession'
 --                    (ConcessionID), 'Caste' / 'Stream' (RouteID): those of that master unless it is '0';
 --                    'NewReg': the year's registrations (tblRegistration), AdmissionNo = registration number
+--                    'Defaulter': current students whose fee structure from April up to this month is more than
+--                    their regular receipts of the year pay: also TFEE (the due) and FMONTH (this month's name)
 -- A current student is one not cancelled, dropped out or left.
 CREATE PROCEDURE Usp_MasterBindData(
     IN Identity VARCHAR(50),
@@ -284,6 +286,27 @@ BEGIN
           AND (NULLIF(BranchID, '') IS NULL OR r.BranchID IS NULL OR r.BranchID = BranchID)
           AND (NULLIF(ClassID, '') IS NULL OR FIND_IN_SET(r.ClassID, ClassID) > 0)
         ORDER BY c.OrderID, c.ID, r.StudentName, r.ID;
+
+    ELSEIF Identity = 'GetDataForSMS' AND Flag = 'Defaulter' THEN
+        SELECT d.FMobileNo, d.MMobileNo, d.StudentName, d.AdmissionNo, d.ID, d.Class, d.Section, d.FatherName,
+               d.Fee - d.Paid AS TFEE, MONTHNAME(CURDATE()) AS FMONTH
+        FROM (SELECT a.FMobileNo, a.MMobileNo, a.StudentName, a.AdmissionNo, a.ID, c.Class, s.FullName AS Section,
+                     a.FatherName, c.OrderID, c.ID AS ClassOrder,
+                     (SELECT COALESCE(SUM(fs.FeeAmount), 0) FROM mstFeeStructure fs
+                      WHERE fs.FeeGroupID = a.FeeGroupID AND fs.FY = a.FY AND (fs.BranchID IS NULL OR fs.BranchID = a.BranchID)
+                        AND (fs.MonthSemesterID + 8) % 12 <= (MONTH(CURDATE()) + 8) % 12) AS Fee,
+                     (SELECT COALESCE(SUM(f.PaidAmount), 0) FROM tblFee f
+                      WHERE f.AdmissionID = a.ID AND f.FY = a.FY AND f.Cancel = FALSE
+                        AND COALESCE(f.FeeType, '') <> 'Transport') AS Paid
+              FROM tblAdmission a
+              LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
+              LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
+              WHERE a.FY = FY AND a.Cancel = FALSE AND a.DropOut = FALSE AND a.Leaving = FALSE
+                AND (NULLIF(BranchID, '') IS NULL OR a.BranchID IS NULL OR a.BranchID = BranchID)
+                AND (NULLIF(ClassID, '') IS NULL OR FIND_IN_SET(a.AdmitClassID, ClassID) > 0)
+                AND (NULLIF(SectionID, '') IS NULL OR FIND_IN_SET(a.AdmitSectionID, SectionID) > 0)) d
+        WHERE d.Fee > d.Paid
+        ORDER BY d.OrderID, d.ClassOrder, d.Section, d.StudentName, d.ID;
 
     ELSEIF Identity = 'GetDataForSMS'
            AND Flag IN ('NewAdm', 'NOTINSTALL', 'Gender', 'Dropout', 'Leaving', 'BloodGroup', 'Concession',

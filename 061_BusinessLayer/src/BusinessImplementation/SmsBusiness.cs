@@ -215,8 +215,8 @@ namespace BusinessLayer.BusinessImplementation
                 {
                     _cmd.Parameters.AddWithValue(str, values[str] is DataTable ? TableAsJson((DataTable)values[str]) : values[str]);
                 }
-                // Returns the rows affected as counted by SQL Server, which is -1 when the
-                // procedure sets NOCOUNT ON.
+                // Returns the rows affected as the database counts them for the CALL (a SELECT ... INTO
+                // counts too).
                 AddOmittedParameters(_cmd);
                 result = _cmd.ExecuteNonQuery();
                 _con.Close();
