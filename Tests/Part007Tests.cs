@@ -315,6 +315,22 @@ public class Part007OnlineTestMarksTests
     }
 
     [Fact]
+    public void MarksAboveTheQuestionsMaximumAreSavedAsZero()
+    {
+        Part007Data.Given(7220);
+        Test(7220);
+        try
+        {
+            var site = Open(7220);
+            site.Event("lnkAnswers");
+            site.Set(Site.FieldInRow(site.Html, "lblThMarks", "P007 What is 2+2?"), "5").Click("btnSave");
+            Assert.Contains("Max Marks.", site.Html);
+            Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM tblOnlineTestAnswer a WHERE a.ExamTitleID = @id AND a.QuestionID = @id AND a.Marks = 0", 7220));
+        }
+        finally { Part007Data.CleanUp(7220); }
+    }
+
+    [Fact]
     public void SavingBeforeOpeningAStudentsAnswersIsRefused()
     {
         Part007Data.Given(7210);

@@ -64,15 +64,6 @@ public class Part046SmsTests
     static string Response(Site site) =>
         Regex.Match(site.Html, @"<textarea[^>]*txtResponse[^>]*>(.*?)</textarea>", RegexOptions.Singleline).Groups[1].Value;
 
-    static long Count(string sql, params (string, object)[] values)
-    {
-        using var con = new MySqlConnector.MySqlConnection($"Server=127.0.0.1;Port={Environment.GetEnvironmentVariable("DB_PORT") ?? "13306"};Database=dbo;User ID=sms;Password=sms");
-        con.Open();
-        using var cmd = new MySqlConnector.MySqlCommand(sql, con);
-        foreach (var (name, value) in values) cmd.Parameters.AddWithValue(name, value);
-        return Convert.ToInt64(cmd.ExecuteScalar());
-    }
-
     /// <summary>Signs in, opens the page, lists the class's students and picks the template.</summary>
     static Site StudentsWithTemplate()
     {
@@ -92,11 +83,37 @@ public class Part046SmsTests
 
             Assert.Contains("9460460001", Response(site));
             Assert.Contains("submitted", Response(site));
-            Assert.Equal(1, Count("SELECT COUNT(*) FROM tblMessageLog WHERE AdmissionNo = 'P046-1' AND MobileNo = '9460460001' " +
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblMessageLog WHERE AdmissionNo = 'P046-1' AND MobileNo = '9460460001' " +
                                   "AND Type = 'P046 Closure' AND Message = 'Dear parent of P046 Asha, school is closed tomorrow.'"));
-            Assert.Equal(1, Count("SELECT COUNT(*) FROM tblStudentGatePass WHERE AdmissionID = @id AND GPRCANType = 'WebSms'", ("@id", Id)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblStudentGatePass WHERE AdmissionID = @id AND GPRCANType = 'WebSms'", ("@id", Id)));
         }
         finally { Cleanup(marker); }
+    }
+
+    /// <summary>Defaulter lists the class's students whose fee up to this month is more than their receipts pay, with
+    /// the due; a student who owes nothing is not listed.</summary>
+    [Fact]
+    public void DefaulterListsTheStudentWhoOwesWithTheDue()
+    {
+        string marker = Setup();
+        long group = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('FeeGroup', 'P046', 'P046 Group')");
+        try
+        {
+            Site.Sql("INSERT INTO tblAdmission (ID, FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID) " +
+                     "VALUES (@id - 1, '2025-2026', 1, 'P046-2', 'P046 Bela', @id, @id)", ("@id", Id));
+            Site.Sql("UPDATE tblAdmission SET FeeGroupID = @g WHERE ID = @id", ("@g", group), ("@id", Id));
+            Site.Sql("INSERT INTO mstFeeStructure (FY, BranchID, FeeGroupID, FeeHeaderID, MonthSemesterID, FeeAmount) " +
+                     "VALUES ('2025-2026', 1, @g, 1, 4, 500)", ("@g", group));
+            var site = Tick(Site.SignIn().Get(Page), "chkChild", "P046 Class").Set("ddlSelect", "Defaulter").Click("btnGo");
+            Assert.Matches(@"(?s)>P046 Asha<(?:(?!</tr>).)*>500.00<", site.Html);
+            Assert.DoesNotContain("P046 Bela", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstFeeStructure WHERE FeeGroupID = @g", ("@g", group));
+            Site.Sql("DELETE FROM mstMasters WHERE ID = @g", ("@g", group));
+            Cleanup(marker);
+        }
     }
 
     /// <summary>Issue 18: each gateway reply is closed, so Mono's two connections to one host are free again for the
@@ -155,7 +172,7 @@ public class Part046SmsTests
 
             Assert.Contains("9460460002", Response(site));
             Assert.Contains("submitted", Response(site));
-            Assert.Equal(1, Count("SELECT COUNT(*) FROM tblStudentGatePass WHERE PersonName = 'P046 Ravi' AND Subject = 'Staff' " +
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblStudentGatePass WHERE PersonName = 'P046 Ravi' AND Subject = 'Staff' " +
                                   "AND Description = 'P046+staff+meeting+at+noon'"));
         }
         finally { Cleanup(marker); }
@@ -169,11 +186,11 @@ public class Part046SmsTests
         {
             var site = Site.SignIn().Get(Page).Set("txtMessageBody", "P046 sports day on Friday").Pick("rbApp").Click("btnSend");
             Assert.Equal("Successfully sent!", Alert(site));
-            Assert.Equal(1, Count("SELECT COUNT(*) FROM tblHomeWork WHERE HomeWork = 'P046 sports day on Friday' AND Subject = 'Student' AND Type = 'SMS'"));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblHomeWork WHERE HomeWork = 'P046 sports day on Friday' AND Subject = 'Student' AND Type = 'SMS'"));
 
             site = site.Set("txtMessageBody", "P046 sports day on Friday").Pick("rbApp").Click("btnSend");
             Assert.Equal("Error Occour! Duplicate Message..", Alert(site));
-            Assert.Equal(1, Count("SELECT COUNT(*) FROM tblHomeWork WHERE HomeWork = 'P046 sports day on Friday'"));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblHomeWork WHERE HomeWork = 'P046 sports day on Friday'"));
         }
         finally { Cleanup(marker); }
     }
@@ -187,7 +204,7 @@ public class Part046SmsTests
             var site = Tick(StudentsWithTemplate(), "chkGrdDataChild", "P046-1").Set("txtMessageBody", "").Click("btnSend");
 
             Assert.Equal("Please write a message to send OR Select a template", Alert(site));
-            Assert.Equal(0, Count("SELECT COUNT(*) FROM tblMessageLog WHERE AdmissionNo = 'P046-1'"));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblMessageLog WHERE AdmissionNo = 'P046-1'"));
         }
         finally { Cleanup(marker); }
     }
@@ -202,7 +219,7 @@ public class Part046SmsTests
                 .Set("txtMessageBody", "Dear parent of [SNAME], school is closed tomorrow.").Click("btnSend");
 
             Assert.Equal("Your SMS API is not Active. Please go to Admin/SMS Api to activate it.", Alert(site));
-            Assert.Equal(0, Count("SELECT COUNT(*) FROM tblMessageLog WHERE AdmissionNo = 'P046-1'"));
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblMessageLog WHERE AdmissionNo = 'P046-1'"));
         }
         finally { Cleanup(marker); }
     }
