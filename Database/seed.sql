@@ -1,12 +1,16 @@
--- The least the site needs: one financial year, one branch, the school's details row, the admin user and its
--- module rights. The school's details row (mstLicense) holds the branch's name and no contacts until the school enters
--- them (Control/LincenseTo.aspx, the sign-in page's details pop-up). No payment-status row: the sign-in page's payment
--- check stays in force.
+-- The least the site needs: one financial year, one branch, the school's details row, the salutations "Mr." and "Mrs."
+-- that pages select by name, the admin user and its module rights. The school's details row (mstLicense) holds the
+-- branch's name and no contacts until the school enters them (Control/LincenseTo.aspx, the sign-in page's details
+-- pop-up). No payment-status row: the sign-in page's payment check stays in force.
 INSERT INTO mstFinancialYear (ID, FY) VALUES (1, '2025-2026');
 
 INSERT INTO mstBranch (ID, ShortCode, FullName, BranchType) VALUES (1, 'MAIN', 'Main Branch', 'School');
 
 INSERT INTO mstLicense (ID, LicenceTo, LicenceAddress, ContactNo, Email, Website) VALUES (1, 'Main Branch', '', '', '', '');
+
+-- OnlineReg, Student/OnlineReg2, Student/StudentReg and Fees/FeeCollection select these in their salutation lists
+-- (Usp_MasterBindData mstBindDD, TableName 'Salute') by their text.
+INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Salute', 'Mr.', 'Mr.'), ('Salute', 'Mrs.', 'Mrs.');
 
 INSERT INTO mstUser (ID, EmpID, UserName, Password, UserType, RoleID, Active)
 VALUES (1, 1, 'admin', 'admin123', 'Admin', NULL, TRUE);

@@ -50,7 +50,7 @@ public class Part022OtpTests
     }
 
     [Fact]
-    public void FirstSignInSendsAnOtpAndLetsTheParentSetAPassword()
+    public void FirstSignInSendsAnOtpAndLetsTheParentSetAPasswordAndChooseTheYear()
     {
         string mobile = "98" + new Random().Next(10000000, 99999999);
         using var student = new Part038Student(null, mobile);
@@ -76,6 +76,12 @@ public class Part022OtpTests
             Assert.Equal("/Parent/passwordchange.aspx", site.Location);
             site.Set("txtnewpass", "first038").Set("txtnewconfirmpass", "first038").Click("btnenter");
             Assert.Equal("first038", Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+
+            // The one-time code chose no year: the parent chooses it and the portal opens for it.
+            Assert.Equal("/Parent/FySellection.aspx", site.Location);
+            site.Set("ddlFY", Site.Option(site.Html, "ddlFY", student.FY)).Click("btnGo");
+            Assert.Equal("/Parent/Student.aspx", site.Location);
+            Assert.Equal(student.Name, Site.Label(site.Html, "lblStudentName"));
         }
         finally
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 namespace Tests;
@@ -49,6 +50,16 @@ static class Part036Db
 
 public class Part036OnlineRegistrationTests
 {
+    [Fact]
+    public void OpensOnTheSeededDatabaseWithMrAndMrsChosen()
+    {
+        var site = new Site().Get("/OnlineReg.aspx");
+        Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+        // The salutations the page selects for the parents are the seeded ones (no test adds them here).
+        Assert.Equal(Site.Option(site.Html, "ddlFather", "Mr."), site.Fields.First(f => f.Key.EndsWith("ddlFather")).Value);
+        Assert.Equal(Site.Option(site.Html, "ddlMother", "Mrs."), site.Fields.First(f => f.Key.EndsWith("ddlMother")).Value);
+    }
+
     [Fact]
     public void RegistersTheStudentWithQualificationsAndSendsThemOnToPay()
     {

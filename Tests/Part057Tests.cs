@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -294,3 +295,84 @@ public class Part057ReportCardTests
     }
 }
 
+
+public class Part057OnlineTestTests
+{
+    /// <summary>Adds a question to the test on SchoolOnline/SetQuestion: an objective one with two options, the
+    /// second right, when options are given, else a subjective one.</summary>
+    static void Question(long cls, long sec, long subject, long test, string text, params string[] options)
+    {
+        var site = Site.SignIn().Get("/SchoolOnline/SetQuestion.aspx").Click("btnAddNew");
+        site.Set("ddlclass", cls.ToString()).Set("ddlsection", sec.ToString()).Set("ddlexamsubject", subject.ToString()).Event("ddlexamsubject");
+        site.Set("ddlexamtitle", test.ToString()).Set("txtQsnDesc", text).Set("ddlQuesType", options.Length > 0 ? "Objective" : "Subjective").Event("ddlQuesType");
+        if (options.Length > 0)
+        {
+            site.Set("ddlOptions", "2").Event("ddlOptions");
+            var fields = Regex.Matches(site.Html, @"name=""([^""]*GrdOptions[^""]*txtText)""").Select(m => m.Groups[1].Value).ToList();
+            site.Fields[fields[0]] = options[0];
+            site.Fields[fields[1]] = options[1];
+            site.Pick("rbtnOpt2");
+        }
+        Assert.Contains("Record Saved Successfully", site.Set("txtMarks", "2").Click("btnSave").Html);
+    }
+
+    [Fact]
+    public void TheStudentAnswersTheTestFromThePortalOnceAndTheAnswersAwaitMarking()
+    {
+        string tag = Guid.NewGuid().ToString("N")[..8].ToUpper(), fy = Site.NewestFinancialYear();
+        string test = "P057 Test " + tag, name = "P057 Pupil " + tag, objective = "P057 What is 2+3? " + tag, subjective = "P057 Name a prime. " + tag;
+        long cls = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 9990)", ("@c", "P057 Class " + tag));
+        long sec = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P057', @s)", ("@s", "P057 Sec " + tag));
+        long subject = Site.Insert("INSERT INTO mstExamSubject (SubjectName, OrderID) VALUES (@s, 9990)", ("@s", "P057 Subject " + tag));
+        long student = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, SPassword, AdmitClassID, AdmitSectionID) " +
+            "VALUES (@fy, 1, @no, @n, 'pw057', @c, @s)", ("@fy", fy), ("@no", "P057T" + tag), ("@n", name), ("@c", cls), ("@s", sec));
+        try
+        {
+            var staff = Site.SignIn().Get("/SchoolOnline/OnlineTestSetQuestion.aspx").Click("btnAddNew");
+            staff.Set("ddlclass", cls.ToString()).Set("ddlsection", sec.ToString()).Set("ddlexamtitle", subject.ToString())
+                .Set("txtExamTitle", test).Set("txtTotminute", "30").Set("ddlIsActive", "True").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", staff.Html);
+            long testId = Site.Count("SELECT ID FROM tblOnlineTestTitle WHERE ExamTitle = @t", ("@t", test));
+            Question(cls, sec, subject, testId, objective, "Four", "Five");
+            Question(cls, sec, subject, testId, subjective);
+
+            // The parent starts the test in the portal's online tests; it opens in a new window.
+            var parent = new Site().Get("/Parent/Login.aspx").Set("txtUName", "P057T" + tag).Click("btnLogin").Set("txtpwd", "pw057").Click("btnLogin");
+            parent.Event("lnkOnlineTest").Event(Site.RowLink(parent.Html, test, "lnkStart"));
+            string url = "/" + Regex.Unescape(Regex.Match(parent.Html, @"window\.open \('\.\./([^']*)'").Groups[1].Value);
+            Assert.StartsWith("/StudentTest.aspx?", url);
+            parent.Get(url);
+            Assert.Contains(test, parent.Html);
+            Assert.Contains(">Five<", parent.Html);
+            parent.Set(Site.FieldAfter(parent.Html, objective, "rblOptions"), "2").Set(Site.FieldAfter(parent.Html, subjective, "txtAnswer"), "Seven " + tag).Click("btnSubmit");
+            Assert.Contains("Test submitted.", parent.Html);
+            const string answer = "SELECT a.Answer FROM tblOnlineTestAnswer a JOIN tblOnlineTestQuestion q ON q.ID = a.QuestionID " +
+                "WHERE a.ExamTitleID = @t AND a.AdmissionID = @a AND q.QuestionDesc = @q AND a.AnsDate IS NOT NULL AND a.Marks IS NULL";
+            Assert.Equal("2", Site.Text(answer, ("@t", testId), ("@a", student), ("@q", objective)));
+            Assert.Equal("2", Site.Text("SELECT CorrectAns FROM tblOnlineTestQuestion WHERE QuestionDesc = @q", ("@q", objective)));
+            Assert.Equal("Seven " + tag, Site.Text(answer, ("@t", testId), ("@a", student), ("@q", subjective)));
+
+            // The teacher finds the student with those answers to mark.
+            var marks = Site.SignIn().Get("/OnlineTestMarks.aspx").Set("ddlClass", cls.ToString()).Set("ddlsection", sec.ToString())
+                .Set("ddlSubject", subject.ToString()).Event("ddlSubject").Set("ddlExamTitle", testId.ToString()).Event("ddlExamTitle");
+            Assert.Contains(name, marks.Html);
+            Assert.Contains("Seven " + tag, marks.Event("lnkAnswers").Html);
+
+            // Opened again, the test is not taken again.
+            parent.Get(url);
+            Assert.Contains("This test has already been submitted.", parent.Html);
+            Assert.DoesNotContain("btnSubmit", parent.Html);
+            Assert.Equal(2L, Site.Count("SELECT COUNT(*) FROM tblOnlineTestAnswer WHERE AdmissionID = @a", ("@a", student)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblOnlineTestAnswer WHERE AdmissionID = @a", ("@a", student));
+            Site.Sql("DELETE FROM tblOnlineTestQuestion WHERE ExamTitleID IN (SELECT ID FROM tblOnlineTestTitle WHERE ClassID = @c)", ("@c", cls));
+            Site.Sql("DELETE FROM tblOnlineTestTitle WHERE ClassID = @c", ("@c", cls));
+            Site.Sql("DELETE FROM tblAdmission WHERE ID = @a", ("@a", student));
+            Site.Sql("DELETE FROM mstExamSubject WHERE ID = @s", ("@s", subject));
+            Site.Sql("DELETE FROM mstMasters WHERE ID = @s", ("@s", sec));
+            Site.Sql("DELETE FROM mstClass WHERE ID = @c", ("@c", cls));
+        }
+    }
+}

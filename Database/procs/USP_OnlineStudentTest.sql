@@ -11,13 +11,17 @@ DELIMITER //
 --   ExamTimeLimit          (ExamTitleID) the test's TitleName and TimeLimit (minutes) (Parent/Exam/TimeOut.aspx)
 --   BindPanel              (ID = the test) its number of questions: TotQues
 --   BindTestQuestion       (ID = the test) its questions: ID, QuesType, QuestionDesc, Option1 .. Option4, Marks
+--   InsertAnswer           (ExamTitleID, QuestionID, AdmissionID, Answer) stores the student's answer to a question
+--                          (StudentTest.aspx), dated now; its marks are given on OnlineTestMarks
 CREATE PROCEDURE USP_OnlineStudentTest(
     IN Identity VARCHAR(50),
     IN ID INT,
     IN ClassID INT,
     IN SectionID INT,
     IN AdmissionID INT,
-    IN ExamTitleID INT
+    IN ExamTitleID INT,
+    IN QuestionID INT,
+    IN Answer TEXT
 )
 BEGIN
     IF Identity IN ('SelectActiveExamTitle', 'SelectActiveExamTitle1') THEN
@@ -63,6 +67,10 @@ BEGIN
         FROM tblOnlineTestQuestion q
         WHERE q.ExamTitleID = ID
         ORDER BY q.ID;
+
+    ELSEIF Identity = 'InsertAnswer' THEN
+        INSERT INTO tblOnlineTestAnswer (ExamTitleID, QuestionID, AdmissionID, Answer, AnsDate)
+        VALUES (ExamTitleID, QuestionID, AdmissionID, Answer, NOW());
     END IF;
 END //
 DELIMITER ;
