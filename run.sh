@@ -50,7 +50,7 @@ db_start() {
 }
 
 site_start() {
-  mkdir -p "$RUN/nginx" "$RUN/ftp/uploads" "$RUN/ftp/docs" "$RUN/ftp/whatsapp"
+  mkdir -p "$RUN/nginx" "$RUN/ftp/uploads" "$RUN/ftp/docs" "$RUN/ftp/whatsapp" "$ROOT/Web/Media/Others" "$ROOT/Web/Media/Photos"
   # the ports this start was given reach the site's settings (on the default ports web.config stays as it is)
   sed -E -e "s/Port=[0-9]+;/Port=$DB_PORT;/" -e "s#ftp://127.0.0.1:[0-9]+/#ftp://127.0.0.1:$FTP_PORT/#" \
     -e "s#http://127.0.0.1:[0-9]+/sms-gateway#http://127.0.0.1:$WEB_PORT/sms-gateway#" "$ROOT/Web/web.config" >"$RUN/web.config"

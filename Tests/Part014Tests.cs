@@ -174,6 +174,36 @@ public class Part014GalleryTests
     }
 
     [Fact]
+    public void HomeworkAttachmentIsDownloadedByTheParentWithTheSameBytes()
+    {
+        using var student = new Part057Student();
+        long api = Site.Insert("INSERT INTO mstSmsAPI (URL, Active) VALUES ('" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes')");
+        string title = "P014 Homework " + student.Tag, file = "p014" + student.Tag + ".png";
+        try
+        {
+            var site = Site.SignIn().Get("/Dashboard.aspx");
+            Assert.Contains("href=\"SchoolOnline/Gallery.aspx\"", site.Html);
+            site.Get("/SchoolOnline/Gallery.aspx").Click("btnAddNew").Set("ddlBranch", student.BranchID.ToString()).Event("ddlBranch");
+            site.Upload("FileUpload1", file, Part035Db.Png, "Upload");
+            Assert.Equal("uploaded successfully", Site.Label(site.Html, "lblAttachment"));
+            site.Set(Site.FieldInRow(site.Html, "chkChild", ">C" + student.Tag + "<"), "on")
+                .Set(Site.FieldInRow(site.Html, "chkSectionChild", ">S" + student.Tag + "<"), "on")
+                .Set("txttype", title).Set("txtMessageBody", "Read chapter " + student.Tag).Click("btnSend");
+            Assert.Contains("Record Saved Sucessfully.", site.Html);
+
+            var parent = student.SignIn().Event("lnkbtnassigner");
+            parent.Event(Site.RowLink(parent.Html, title, "lnkView"));
+            Assert.Contains("base64," + Convert.ToBase64String(Part035Db.Png), parent.Html);
+            Assert.Equal(Part035Db.Png, parent.Event("ImgDownload").Body);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblHomeWork WHERE Subject = @t", ("@t", title));
+            Site.Sql("DELETE FROM mstSmsAPI WHERE ID = @i", ("@i", api));
+        }
+    }
+
+    [Fact]
     public void RefusesToSaveWithoutATitle()
     {
         var site = Site.SignIn().Get("/SchoolOnline/Gallery.aspx").Click("btnAddNew").Set("txttype", "").Click("Btngallrysave");

@@ -559,3 +559,19 @@ public class Part035AssignRootTests
         Assert.Matches(@"id=""[^""]*light""[^>]*display:\s*block", site.Html);
     }
 }
+
+public class Part035WebcamTests
+{
+    [Fact]
+    public void CapturedPictureIsKeptAndServedAtTheAddressGetCapturedImageGives()
+    {
+        var site = Site.SignIn().Get("/Dashboard.aspx");
+        Assert.Contains("href=\"webcam.aspx\"", site.Html);
+        // The page's script posts the camera's picture as hex text with the Capture button's postback.
+        site.Get("/webcam.aspx").Set("hex", Convert.ToHexString(Part035Db.Png)).Click("btnCapture");
+        Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+        string address = Regex.Match(site.PageMethod("/webcam.aspx/GetCapturedImage").Html, "^\\{\"d\":\"(/Media/Photos/[^\"]+\\.png)\"\\}$").Groups[1].Value;
+        Assert.NotEqual("", address);
+        Assert.Equal(Part035Db.Png, site.Get(address).Body);
+    }
+}

@@ -280,7 +280,7 @@ public class Part042OnlineFeeImportTests
         finally
         {
             Site.Sql("DELETE FROM Pelderix_TblOnlineFees WHERE MerchantTxnID = @t", ("@t", txn));
-            File.Delete(Path.Combine("/tmp", txn + ".xlsx"));
+            File.Delete(Path.Combine(AppContext.BaseDirectory, "../../../../Web/Media", txn + ".xlsx"));
         }
     }
 

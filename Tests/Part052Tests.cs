@@ -87,6 +87,27 @@ public class Part052EmployeeTests
     }
 
     [Fact]
+    public void SavesANewEmployeesPhotoAndServesItAtItsStoredAddress()
+    {
+        string code = Part052Db.Unique("E52");
+        var masters = Masters(code);
+        try
+        {
+            var site = Site.SignIn().Get("/PayrollDashboard.aspx");
+            Assert.Contains("href=\"Payroll/Employee.aspx?Page=Payroll\"", site.Html);
+            site = FilledForm(code, code + " Teacher", masters).Upload("EFile", code + ".png", Part035Db.Png, "Btnsave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            string stored = Site.Text("SELECT EmpPic FROM mstEmployee WHERE EmpCode = @c", ("@c", code));
+            Assert.Matches(@"^\\Media\\Photos\\\w+" + code + @"\.png$", stored);
+            Assert.Equal(Part035Db.Png, site.Get(stored.Replace('\\', '/')).Body);
+        }
+        finally
+        {
+            Drop(code, masters);
+        }
+    }
+
+    [Fact]
     public void RefusesAnEmployeeWithoutName()
     {
         string code = Part052Db.Unique("E52");

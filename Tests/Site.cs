@@ -21,6 +21,8 @@ public class Site
     readonly HttpClient http;
     public Dictionary<string, string> Fields = new();
     public string Html = "";
+    /// <summary>The last answer as it came (a downloaded file's bytes).</summary>
+    public byte[] Body = Array.Empty<byte>();
     public string Location = "";
     public HttpStatusCode Status;
     string page = "";
@@ -99,6 +101,14 @@ public class Site
         return Post(form);
     }
 
+    /// <summary>Calls a page method (a page's [WebMethod]) as ASP.NET AJAX's script does: a JSON POST to
+    /// page.aspx/Method; Html holds the answer ({"d": ...}).</summary>
+    public Site PageMethod(string path, string json = "{}")
+    {
+        Read(http.PostAsync(path, new StringContent(json, System.Text.Encoding.UTF8, "application/json")).Result, path);
+        return this;
+    }
+
     Site Post(Dictionary<string, string> form)
     {
         Read(http.PostAsync(page, new FormUrlEncodedContent(form)).Result, page);
@@ -118,6 +128,7 @@ public class Site
             response = http.GetAsync(path).Result;
         }
         Status = response.StatusCode;
+        Body = response.Content.ReadAsByteArrayAsync().Result;
         Html = response.Content.ReadAsStringAsync().Result;
         page = path;
         Fields = new();

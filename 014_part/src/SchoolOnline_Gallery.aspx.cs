@@ -440,7 +440,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             SaveHomework();
             string Appendstring = string.Empty;
             Appendstring = GetRandomAlphanumericString(5);
-            FileUpload1.SaveAs("D:/NewFolder/PelderixWebSms/Website/Media/Others/" + Appendstring + FileUpload1.FileName);
+            FileUpload1.SaveAs(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["MediaFolder"] + "Others/" + Appendstring + FileUpload1.FileName));
             lblAttachment.Text = "uploaded successfully";
             lblAttachmentVal.Text = @"\Media\Others\" + Appendstring + FileUpload1.FileName;
         }
@@ -1868,7 +1868,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
         var fileName = e.FileName;
         string vs = @"\Media\Others\" + SaveLocation;
         Session["newadd"] = vs;
-        var path = @"\\203.0.113.10\Media\Others\" + SaveLocation;
+        var path = Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["MediaFolder"] + "Others/" + SaveLocation);
         AjaxFileUpload2.SaveAs(path);
     }
 

@@ -280,7 +280,7 @@ public partial class Admission : System.Web.UI.Page
             if (uploadName != string.Empty && IsImageFileName(uploadName))
             {
                 Path = @"\Media\Others\" + newName + uploadName;
-                file_upload.SaveAs("D:/IxdaNor (1)/IxdaNor/Website/Media/Others/" + newName + uploadName);
+                file_upload.SaveAs(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["MediaFolder"] + "Others/" + newName + uploadName));
             }
 
             Ht.Add("Photo", Path);

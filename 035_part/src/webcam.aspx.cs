@@ -6,6 +6,8 @@ using System.Web.Services;
 using System.Net.NetworkInformation;
 using System.Data.Common;
 using System.Data.SqlClient;
+using System.Configuration;
+using System.IO;
 public class webcam : System.Web.UI.Page
 {
     protected Image imgCapture;
@@ -15,6 +17,12 @@ public class webcam : System.Web.UI.Page
     {
         if (IsPostBack)
         {    
+            if (Request.Form["hex"] != null)
+            {
+                string name = Guid.NewGuid().ToString("N") + ".png";
+                File.WriteAllBytes(Server.MapPath(ConfigurationManager.AppSettings["MediaFolder"] + "Photos/" + name), ConvertHexToBytes(Request.Form["hex"]));
+                Session["CapturedImage"] = ResolveUrl(ConfigurationManager.AppSettings["MediaFolder"] + "Photos/" + name);
+            }
         }       
     }
     static byte[] ConvertHexToBytes(string hex)

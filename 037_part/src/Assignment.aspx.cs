@@ -1781,7 +1781,7 @@ public partial class Assignment : System.Web.UI.Page
             if (dtbl.Rows.Count > 0)
             {
 
-                string imgURL = "\\\\203.0.113.10\\" + dtbl.Rows[0]["img1"].ToString();
+                string imgURL = dtbl.Rows[0]["img1"].ToString().Replace('\\', '/');
                 WriteOnlineLog("imgURL Path " + imgURL);
                 string SourcePath = null;
                 SourcePath = Path.GetFileName(imgURL);
@@ -1795,7 +1795,7 @@ public partial class Assignment : System.Web.UI.Page
                 lnkResume.Attributes.Add("href", imgURL);
                 System.Net.WebClient webClient;
                 webClient = new System.Net.WebClient();
-                byte[] imageBinaryData = webClient.DownloadData(imgURL);
+                byte[] imageBinaryData = webClient.DownloadData(Server.MapPath(ConfigurationManager.AppSettings["MediaFolder"] + "Others/" + SourcePath));
                 System.IO.MemoryStream ms = new System.IO.MemoryStream(imageBinaryData);
                 Img1.ImageUrl = "data:image/" + (extension2.Replace('.', ' ')).Trim() + ";base64," + Convert.ToBase64String(ms.ToArray(), 0, ms.ToArray().Length);
 

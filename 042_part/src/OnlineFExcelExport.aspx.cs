@@ -38,7 +38,7 @@ public partial class Fees_OnlineFExcelExport : System.Web.UI.Page
         {
             try
             {
-                string baseFolder = ConfigurationManager.AppSettings["MediaFolder"];
+                string baseFolder = Server.MapPath(ConfigurationManager.AppSettings["MediaFolder"]);
                 string fileName = Path.GetFileName(FileUpload1.FileName);
                 string path = Path.GetFullPath(Path.Combine(baseFolder, fileName));
                 if (string.IsNullOrEmpty(fileName) || !path.StartsWith(baseFolder, StringComparison.OrdinalIgnoreCase))

@@ -1198,7 +1198,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
 
                             HshIn.Add("EmpPic", PhotoPath);
 
-                            EFile.SaveAs("\\\\\\\\203.0.113.10\\\\Media\\\\Photos\\\\" + randomString + photoFileName);
+                            EFile.SaveAs(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["MediaFolder"] + "Photos/" + randomString + photoFileName));
 
                         }
 
@@ -1894,7 +1894,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
 
                 HshIn.Add("EmpPic", PhotoPath);
 
-                EFile.SaveAs("\\\\\\\\203.0.113.10\\\\Media\\\\Photos\\\\" + randomString + photoFileName);
+                EFile.SaveAs(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["MediaFolder"] + "Photos/" + randomString + photoFileName));
 
             }
 

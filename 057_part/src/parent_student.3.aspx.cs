@@ -734,7 +734,7 @@ public partial class parent_student : System.Web.UI.Page
             {
                 this.ViewState["imgurl"] = dt1.Rows[0]["img1"].ToString();
 
-                string url = "\\\\203.0.113.10\\" + dt1.Rows[0]["img1"].ToString();
+                string url = dt1.Rows[0]["img1"].ToString().Replace('\\', '/');
 
                 string fileName = null;
                 // Get filename from url.
@@ -750,7 +750,7 @@ public partial class parent_student : System.Web.UI.Page
 
                 lnkResume.Attributes.Add("href", url);
                 WebClient myWebClient = new WebClient();
-                byte[] bytes = myWebClient.DownloadData(url);
+                byte[] bytes = myWebClient.DownloadData(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["MediaFolder"] + "Others/" + fileName));
                 System.IO.MemoryStream ms = new MemoryStream(bytes);
 
                 Img1.ImageUrl = "data:image/" + e.Replace('.', ' ').Trim() + ";base64," + Convert.ToBase64String(ms.ToArray(), 0, ms.ToArray().Length);
@@ -776,8 +776,9 @@ public partial class parent_student : System.Web.UI.Page
             Response.Clear();
             Response.ContentType = "application/octet-stream";
             Response.AppendHeader("Content-Disposition", "filename=" + fileName);
-            Response.TransmitFile("\\\\203.0.113.10\\Media\\Others\\" + fileName);
+            Response.TransmitFile(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["MediaFolder"] + "Others/" + fileName));
             HttpContext.Current.ApplicationInstance.CompleteRequest();
+            Response.End();
         }
         catch (Exception ex)
         {
