@@ -9,20 +9,18 @@ static class Part013Db
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpper();
 }
 
-/// <summary>What the online registration form needs: the salutations it preselects ("Mr.", "Mrs."), a class of the
+/// <summary>What the online registration form needs besides the seeded salutations: a class of the
 /// first branch, an occupation and a state; and the first branch's registration fee for the year, set to the given
 /// charge for the test and put back after.</summary>
 sealed class Part013RegForm : IDisposable
 {
     public readonly string FY = Site.NewestFinancialYear();
-    public readonly long ClassID, Mr, Mrs, Occupation, State;
+    public readonly long ClassID, Occupation, State;
     public readonly string First = Part013Db.Unique("P013F");
     readonly object oldCharge;
 
     public Part013RegForm(int charge)
     {
-        Mr = Site.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('Salute', 'Mr.')");
-        Mrs = Site.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('Salute', 'Mrs.')");
         Occupation = Site.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('Occupation', @n)", ("@n", Part013Db.Unique("P013 Occupation ")));
         State = Site.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('State', @n)", ("@n", Part013Db.Unique("P013 State ")));
         ClassID = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part013Db.Unique("P013 Class ")));
@@ -49,7 +47,7 @@ sealed class Part013RegForm : IDisposable
         Site.Sql("DELETE FROM tblOnlineRegLog WHERE RegID IN (SELECT ID FROM tblRegistration WHERE StudentName = @n)", ("@n", Name));
         Site.Sql("DELETE FROM tblRegistration WHERE StudentName = @n", ("@n", Name));
         Site.Sql("DELETE FROM mstClass WHERE ID = @id", ("@id", ClassID));
-        Site.Sql("DELETE FROM mstMasters WHERE ID IN (@a, @b, @c, @d)", ("@a", Mr), ("@b", Mrs), ("@c", Occupation), ("@d", State));
+        Site.Sql("DELETE FROM mstMasters WHERE ID IN (@c, @d)", ("@c", Occupation), ("@d", State));
         if (oldCharge == null)
             Site.Sql("DELETE FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", FY));
         else

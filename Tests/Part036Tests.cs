@@ -18,13 +18,6 @@ static class Part036Db
         return id;
     }
 
-    /// <summary>The salutations the page selects when it opens (it needs "Mr." and "Mrs." among them).</summary>
-    public static void Salutes(List<long> made)
-    {
-        Master(made, "Salute", "Mr.");
-        Master(made, "Salute", "Mrs.");
-    }
-
     /// <summary>The registration fee of branch 1 in the year: sets it, and gives back a way to put the old one back.</summary>
     public static Action Charge(string fy, int amount)
     {
@@ -55,7 +48,7 @@ public class Part036OnlineRegistrationTests
     {
         var site = new Site().Get("/OnlineReg.aspx");
         Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
-        // The salutations the page selects for the parents are the seeded ones (no test adds them here).
+        // The salutations the page selects for the parents are the seeded ones (no test adds them).
         Assert.Equal(Site.Option(site.Html, "ddlFather", "Mr."), site.Fields.First(f => f.Key.EndsWith("ddlFather")).Value);
         Assert.Equal(Site.Option(site.Html, "ddlMother", "Mrs."), site.Fields.First(f => f.Key.EndsWith("ddlMother")).Value);
     }
@@ -66,7 +59,6 @@ public class Part036OnlineRegistrationTests
         string fy = Site.NewestFinancialYear();
         var masters = new List<long>();
         string first = Part036Db.Unique("P036F"), name = first + " Rao";
-        Part036Db.Salutes(masters);
         long group = Part036Db.Master(masters, "ClassGroup", Part036Db.Unique("P036 Group "));
         long stream = Part036Db.Master(masters, "Stream", Part036Db.Unique("P036 Stream "));
         long section = Part036Db.Master(masters, "Section", Part036Db.Unique("P036 Sec "));
@@ -129,7 +121,6 @@ public class Part036OnlineRegistrationTests
         string fy = Site.NewestFinancialYear();
         var masters = new List<long>();
         string first = Part036Db.Unique("P036L"), name = first + " Sen";
-        Part036Db.Salutes(masters);
         Action restoreCharge = Part036Db.Charge(fy, 200);
         try
         {
@@ -151,7 +142,6 @@ public class Part036OnlineRegistrationTests
     public void CopiesThePresentAddressToThePermanentOne()
     {
         var masters = new List<long>();
-        Part036Db.Salutes(masters);
         long state = Part036Db.Master(masters, "State", Part036Db.Unique("P036 State "));
         long city = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, StateID) VALUES ('City', 'P036', @n, @s)",
             ("@n", Part036Db.Unique("P036 City ")), ("@s", state));

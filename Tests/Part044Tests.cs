@@ -402,11 +402,6 @@ public class Part044RolePermissionTests
 
 public class Part044StudentRegTests
 {
-    static void Salutes() =>
-        Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Salute', 'P044', 'Mr.'), ('Salute', 'P044', 'Mrs.')");
-
-    static void DropSalutes() => Site.Sql("DELETE FROM mstMasters WHERE TableName = 'Salute' AND ShortName = 'P044'");
-
     static Site Register(string last, string contact) =>
         Site.SignIn().Get("/Student/StudentReg.aspx").Click("btnAddNew")
             .Set("ddlBranchID", "1").Set("txtFirstName", "P044").Set("txtLastName", last).Set("txtDateOfBirth", "05/06/2018")
@@ -418,7 +413,6 @@ public class Part044StudentRegTests
     public void RegistrationSavesWithItsNumberAndPrints()
     {
         string last = Part044Db.Unique("Reg"), contact = Part044Db.Mobile();
-        Salutes();
         try
         {
             var site = Register(last, contact);
@@ -437,7 +431,6 @@ public class Part044StudentRegTests
         finally
         {
             Site.Sql("DELETE FROM tblRegistration WHERE SLastName = @l", ("@l", last));
-            DropSalutes();
         }
     }
 
@@ -445,7 +438,6 @@ public class Part044StudentRegTests
     public void SameStudentRegisteredTwiceIsRefused()
     {
         string last = Part044Db.Unique("Reg"), contact = Part044Db.Mobile();
-        Salutes();
         try
         {
             Register(last, contact);
@@ -456,7 +448,6 @@ public class Part044StudentRegTests
         finally
         {
             Site.Sql("DELETE FROM tblRegistration WHERE SLastName = @l", ("@l", last));
-            DropSalutes();
         }
     }
 }
