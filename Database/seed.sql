@@ -12,8 +12,9 @@ INSERT INTO mstLicense (ID, LicenceTo, LicenceAddress, ContactNo, Email, Website
 -- (Usp_MasterBindData mstBindDD, TableName 'Salute') by their text.
 INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Salute', 'Mr.', 'Mr.'), ('Salute', 'Mrs.', 'Mrs.');
 
+-- The admin is no employee: EmpID 0, an ID the employee pages never give (the first employee made gets 1).
 INSERT INTO mstUser (ID, EmpID, UserName, Password, UserType, RoleID, Active)
-VALUES (1, 1, 'admin', 'admin123', 'Admin', NULL, TRUE);
+VALUES (1, 0, 'admin', 'admin123', 'Admin', NULL, TRUE);
 
 -- An Admin gets every page right from USP_Login CheckPermission without role rows; its module row opens all modules.
 INSERT INTO mstModulePermission (UserID, FrontDesk, Result, Library, Payroll, Attendance, Inventory, TimeTable)

@@ -140,7 +140,7 @@ public class Part012FeeCollectionTests
             site.Event(Site.RowLink(site.Html, "Student " + d.admNo, "lnkCancel"));
             // the grid is bound again without the cancelled receipt (the branch has no other receipt of the day)
             Assert.DoesNotContain("Student " + d.admNo, site.Html);
-            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND Cancel = TRUE AND CancelUserID = 1", ("@a", d.student)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND Cancel = TRUE AND CancelUserID = 0", ("@a", d.student)));
         }
         finally { Cleanup(d); }
     }

@@ -75,7 +75,7 @@ public class Part037AssignmentTests : IClassFixture<Part037Data>
         Assert.Contains("Record Saved Sucessfully.", site.Html);
         Assert.Equal(1, Site.Count(
             "SELECT COUNT(*) FROM tblHomeWork WHERE ClassID = @c AND SectionID = @s AND Subject = @t AND Type = @k " +
-            "AND HomeWork = 'Write one page' AND Mode = 'Online' AND MaxMarks = '25' AND Submissiondate = '2025-12-20' AND UserID = 1",
+            "AND HomeWork = 'Write one page' AND Mode = 'Online' AND MaxMarks = '25' AND Submissiondate = '2025-12-20' AND UserID = 0",
             ("@c", d.ClassID), ("@s", d.SectionID), ("@t", title), ("@k", d.KindName)));
         Assert.Contains(title, site.Html);
     }
