@@ -778,7 +778,7 @@ public partial class parent_student : System.Web.UI.Page
             Response.AppendHeader("Content-Disposition", "filename=" + fileName);
             Response.TransmitFile(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["MediaFolder"] + "Others/" + fileName));
             HttpContext.Current.ApplicationInstance.CompleteRequest();
-            Response.End();
+            Response.SuppressContent = true;
         }
         catch (Exception ex)
         {
