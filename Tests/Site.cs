@@ -11,6 +11,21 @@ using Xunit;
 
 namespace Tests;
 
+/// <summary>Sends a request once more when Mono answered it with its runtime's stray thread-abort fault (a 500 saying
+/// "Unable to reset abort because no abort was requested", left behind by Response.Redirect/End aborts on the thread) instead
+/// of running the page: a user presses again.</summary>
+sealed class MonoAbortRetry : DelegatingHandler
+{
+    protected override async System.Threading.Tasks.Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, System.Threading.CancellationToken token)
+    {
+        var response = await base.SendAsync(request, token);
+        if (response.StatusCode == HttpStatusCode.InternalServerError
+            && (await response.Content.ReadAsStringAsync(token)).Contains("Unable to reset abort because no abort was requested"))
+            response = await base.SendAsync(request, token);
+        return response;
+    }
+}
+
 /// <summary>
 /// A browser of the running site: keeps cookies, reads a page's form fields (hidden ones such as
 /// __VIEWSTATE included) and posts them back with the fields a test sets and the button it presses.
@@ -29,7 +44,7 @@ public class Site
 
     public Site()
     {
-        http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false })
+        http = new HttpClient(new MonoAbortRetry { InnerHandler = new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false } })
         { BaseAddress = new Uri(Url), Timeout = TimeSpan.FromSeconds(120) };
     }
 
