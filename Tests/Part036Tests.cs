@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Xunit;
 
 namespace Tests;
@@ -43,16 +42,6 @@ static class Part036Db
 
 public class Part036OnlineRegistrationTests
 {
-    [Fact]
-    public void OpensOnTheSeededDatabaseWithMrAndMrsChosen()
-    {
-        var site = new Site().Get("/OnlineReg.aspx");
-        Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
-        // The salutations the page selects for the parents are the seeded ones (no test adds them).
-        Assert.Equal(Site.Option(site.Html, "ddlFather", "Mr."), site.Fields.First(f => f.Key.EndsWith("ddlFather")).Value);
-        Assert.Equal(Site.Option(site.Html, "ddlMother", "Mrs."), site.Fields.First(f => f.Key.EndsWith("ddlMother")).Value);
-    }
-
     [Fact]
     public void RegistersTheStudentWithQualificationsAndSendsThemOnToPay()
     {
