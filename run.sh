@@ -50,13 +50,15 @@ db_start() {
 }
 
 site_start() {
-  mkdir -p "$RUN/nginx" "$RUN/ftp/uploads" "$RUN/ftp/docs" "$RUN/ftp/whatsapp" "$ROOT/Web/Media/Others" "$ROOT/Web/Media/Photos"
+  mkdir -p "$RUN/nginx" "$ROOT/Web/docs" "$ROOT/Web/whatsapp" "$ROOT/Web/Media/Support_Documents" "$ROOT/Web/Media/Others" "$ROOT/Web/Media/Photos"
+  # the media share is a Windows folder, where /media (Support's FTP folder) is /Media
+  ln -sfn Media "$ROOT/Web/media"
   # the ports this start was given reach the site's settings (on the default ports web.config stays as it is)
   sed -E -e "s/Port=[0-9]+;/Port=$DB_PORT;/" -e "s#ftp://127.0.0.1:[0-9]+/#ftp://127.0.0.1:$FTP_PORT/#" \
     -e "s#http://127.0.0.1:[0-9]+/sms-gateway#http://127.0.0.1:$WEB_PORT/sms-gateway#" "$ROOT/Web/web.config" >"$RUN/web.config"
   cmp -s "$RUN/web.config" "$ROOT/Web/web.config" || cp "$RUN/web.config" "$ROOT/Web/web.config"
   if [ ! -f "$RUN/ftp.pid" ] || ! kill -0 "$(cat "$RUN/ftp.pid")" 2>/dev/null; then
-    nohup /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p "$FTP_PORT" -u sms -P sms -w -d "$RUN/ftp" >"$RUN/ftp.log" 2>&1 &
+    nohup /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p "$FTP_PORT" -u sms -P sms -w -d "$ROOT/Web" >"$RUN/ftp.log" 2>&1 &
     echo $! >"$RUN/ftp.pid"
   fi
   if [ ! -f "$RUN/fcgi.pid" ] || ! kill -0 "$(cat "$RUN/fcgi.pid")" 2>/dev/null; then

@@ -145,10 +145,10 @@ public class Part014OnlineTestTests
 public class Part014GalleryTests
 {
     [Fact]
-    public void SavesTheUploadedPictureAsAGalleryEntry()
+    public void SavedGalleryPictureIsViewedAndShownInTheParentsGallery()
     {
-        string title = "P014 Gallery " + Guid.NewGuid().ToString("N")[..8];
-        string file = "p014" + Guid.NewGuid().ToString("N")[..8] + ".png";
+        using var student = new Part057Student();
+        string title = "P014 Gallery " + student.Tag, file = "p014" + student.Tag + ".png";
         try
         {
             var site = Site.SignIn().Get("/SchoolOnline/Gallery.aspx").Click("btnAddNew");
@@ -156,15 +156,21 @@ public class Part014GalleryTests
             using (var http = new HttpClient { BaseAddress = new Uri(Site.Url) })
             using (var body = new MultipartFormDataContent())
             {
-                body.Add(new ByteArrayContent(new byte[] { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3 }), "file", file);
+                body.Add(new ByteArrayContent(Part035Db.Png), "file", file);
                 var answer = http.PostAsync("/SchoolOnline/Gallery.aspx?contextKey={DA8BEDC8-B952-4d5d-8CC2-59FE922E2923}&controlID=AjaxFileUpload1", body).Result;
                 Assert.True(answer.IsSuccessStatusCode);
             }
             site = site.Set("txttype", title).Click("Btngallrysave");
             Assert.Contains("Record Saved Sucessfully.", site.Html);
             Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblHomeWork WHERE HomeWork = @t AND Type = 'GALLERY' AND Att1 LIKE @f",
-                ("@t", title), ("@f", "uploads/%" + file)));
-            Assert.Contains(title, Site.SignIn().Get("/SchoolOnline/Gallery.aspx").Html);
+                ("@t", title), ("@f", "Media/Others/%" + file)));
+            string picture = "data:image/png;base64," + Convert.ToBase64String(Part035Db.Png);
+            site = Site.SignIn().Get("/SchoolOnline/Gallery.aspx");
+            Assert.Contains(picture, site.Click(Site.FieldInRow(site.Html, "imgbtnView1", title)).Html);
+
+            var parent = student.SignIn().Event("lnkgallery");
+            string image = Regex.Match(parent.Html, "<input type=\"image\" name=\"([^\"]*)\"[^>]*src=\"" + Regex.Escape(picture) + "\"").Groups[1].Value;
+            Assert.Contains("_imggal\" src=\"" + picture + "\"", parent.Click(image).Html);
         }
         finally
         {

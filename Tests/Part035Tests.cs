@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -471,13 +470,9 @@ public class Part035UploadPicTests
         site.Upload("FileUpload1", student.AdmissionNo + ".png", Part035Db.Png, "btnUpload");
         Assert.Contains("Student Images Uploaded Successfully", site.Html);
         string path = Site.Text("SELECT SPhotoURl FROM tblAdmission WHERE ID = @id", ("@id", student.ID));
-        Assert.StartsWith("uploads/", path);
+        Assert.StartsWith("Media/Others/", path);
         Assert.EndsWith(student.AdmissionNo + ".png", path);
-        // the FTP server run.sh starts keeps its files in .run/ftp
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, ".run", "ftp")))
-            dir = dir.Parent;
-        Assert.Equal(Part035Db.Png, File.ReadAllBytes(Path.Combine(dir!.FullName, ".run", "ftp", path)));
+        Assert.Equal(Part035Db.Png, new Site().Get("/" + path).Body);
     }
 
     [Fact]

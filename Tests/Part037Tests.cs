@@ -81,6 +81,29 @@ public class Part037AssignmentTests : IClassFixture<Part037Data>
     }
 
     [Fact]
+    public void Part037Assignment_AttachmentIsViewedAndDownloadedByTheParentWithTheSameBytes()
+    {
+        using var student = new Part057Student();
+        string title = "Attached " + student.Tag;
+        var site = Site.SignIn().Get("/SchoolOnline/Assignment.aspx").Click("btnAddNew").Set("ddlBranch", student.BranchID.ToString()).Event("ddlBranch");
+        site.Upload("FileUpload1", "p037" + student.Tag + ".png", Part035Db.Png, "Upload");
+        site.Set(Site.FieldInRow(site.Html, "chkChild", ">C" + student.Tag + "<"), "on")
+            .Set(Site.FieldInRow(site.Html, "chkSectionChild", ">S" + student.Tag + "<"), "on")
+            .Set("ddlSelect", Site.Option(site.Html, "ddlSelect", d.KindName)).Set("txttype", title).Set("txtMessageBody", "See the picture").Click("btnSend");
+        Assert.Contains("Record Saved Sucessfully.", site.Html);
+
+        site.Click(Site.FieldInRow(site.Html, "imgbtnView", title));
+        Assert.Contains("base64," + Convert.ToBase64String(Part035Db.Png), site.Html);
+        string link = Regex.Match(site.Html, "id=\"[^\"]*lnkResume\"[^>]*href=\"(/Media/Others/[^\"]*)\"").Groups[1].Value;
+        Assert.Equal(Part035Db.Png, new Site().Get(link).Body);
+
+        var parent = student.SignIn().Event("lnkbtnassigner");
+        parent.Event(Site.RowLink(parent.Html, title, "lnkView"));
+        Assert.Equal(Part035Db.Png, parent.Event("ImgDownload").Body);
+        Site.Sql("DELETE FROM tblHomeWork WHERE Subject = @t", ("@t", title));
+    }
+
+    [Fact]
     public void Part037Assignment_SendWithoutMessageIsRefused()
     {
         string title = "Empty " + Guid.NewGuid().ToString("N")[..6];

@@ -27,9 +27,11 @@ public class Part055SupportTests
             site.Click("btnAddnew");
             Assert.Contains(Site.Text("SELECT LicenceTo FROM mstLicense ORDER BY ID LIMIT 1"), site.Html);
             site.Set("txtComplaintGivenBy", "Meena").Set("txtComplaintContactNo", "9811100055").Set("txtComplaintDesc", desc)
-                .Click("btnSave");
+                .Upload("FileUpload1", "screen.png", Part035Db.Png, "btnSave");
             Assert.Contains("Record Saved Successfully.", site.Html);
             Assert.Contains(desc, site.Html);
+            // the attachment went over FTP into the site's folder, at the address the ticket keeps
+            Assert.Equal(Part035Db.Png, new Site().Get(Site.Text("SELECT img1 FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%"))).Body);
             Assert.Equal("OPEN", Site.Scalar("SELECT ComplaintStatus FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
             Assert.Equal("Meena", Site.Scalar("SELECT ComplaintGivenBy FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
         }

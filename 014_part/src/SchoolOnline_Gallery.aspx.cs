@@ -1524,7 +1524,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
 
             if (dt.Rows.Count > 0)
             {
-                string imgURL = dt.Rows[0]["img1"].ToString();
+                string imgURL = ResolveUrl("~/" + dt.Rows[0]["img1"].ToString().Replace('\\', '/').TrimStart('/'));
                 WriteOnlineLog("imgURL Path " + imgURL);
                 string url = null;
                 url = System.IO.Path.GetFileName(imgURL);
@@ -1538,7 +1538,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                 System.Net.WebClient client;
                 byte[] imageBytes;
                 client = new System.Net.WebClient();
-                imageBytes = client.DownloadData(imgURL);
+                imageBytes = client.DownloadData(Server.MapPath(imgURL));
                 System.IO.MemoryStream buffer = new System.IO.MemoryStream(imageBytes);
                 Img1.ImageUrl = "data:image/" + strFilenameExtension.Replace('.', ' ').Trim() + ";base64," + Convert.ToBase64String(buffer.ToArray(), 0, buffer.ToArray().Length);
             }

@@ -1781,7 +1781,7 @@ public partial class Assignment : System.Web.UI.Page
             if (dtbl.Rows.Count > 0)
             {
 
-                string imgURL = dtbl.Rows[0]["img1"].ToString().Replace('\\', '/');
+                string imgURL = ResolveUrl("~/" + dtbl.Rows[0]["img1"].ToString().Replace('\\', '/').TrimStart('/'));
                 WriteOnlineLog("imgURL Path " + imgURL);
                 string SourcePath = null;
                 SourcePath = Path.GetFileName(imgURL);

@@ -734,7 +734,7 @@ public partial class parent_student : System.Web.UI.Page
             {
                 this.ViewState["imgurl"] = dt1.Rows[0]["img1"].ToString();
 
-                string url = dt1.Rows[0]["img1"].ToString().Replace('\\', '/');
+                string url = ResolveUrl("~/" + dt1.Rows[0]["img1"].ToString().Replace('\\', '/').TrimStart('/'));
 
                 string fileName = null;
                 // Get filename from url.

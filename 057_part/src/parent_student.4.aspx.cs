@@ -225,7 +225,7 @@ public partial class parent_student : System.Web.UI.Page
                     foreach (string filePath in filePaths)
                     {
 
-                        string filepath2 = "\\\\203.0.113.10\\" + filePath.ToString();
+                        string filepath2 = Server.MapPath("~/" + filePath.ToString().Replace('\\', '/').TrimStart('/'));
 
                         string filepath = Path.GetFileName(filepath2);
 

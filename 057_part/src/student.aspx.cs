@@ -124,6 +124,7 @@ public partial class parent_student : System.Web.UI.Page
                 // This runs on postbacks too, so the labels checked below always reflect current
                 // data.
                 GetDetails(Session["AdmissionNo"].ToString());
+                bindgallery();
                 AllowLastYearFee();
 
                 if (lblrcvpp.Text == "YES")

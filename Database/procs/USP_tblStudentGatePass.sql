@@ -276,6 +276,8 @@ BEGIN
     --              Subject, HomeWork, Type, Pictures (how many), Attachment (the first picture's path,
     --              '/Media/Others/noimage.png' when none), VP1, count
     --   DeleteGallery (ID) removes a gallery entry (no row for anything else)
+    --   bindgallery (the parent portal's gallery; the entries have no class-section, so ClassID and SectionID are
+    --              not used) the school's gallery entries, newest first: their pictures' paths Att1, IP2, IP3, IP4, IP5
     ELSEIF Identity = 'inserttemp' THEN
         INSERT INTO tblTempUpload (DocName) VALUES (docname);
 
@@ -303,6 +305,12 @@ BEGIN
 
     ELSEIF Identity = 'DeleteGallery' THEN
         DELETE FROM tblHomeWork WHERE tblHomeWork.ID = ID AND tblHomeWork.Type = 'GALLERY';
+
+    ELSEIF Identity = 'bindgallery' THEN
+        SELECT h.Att1, h.IP2, h.IP3, h.IP4, h.IP5
+        FROM tblHomeWork h
+        WHERE h.Type = 'GALLERY'
+        ORDER BY h.Date DESC, h.ID DESC;
     -- 037_part (SchoolOnline/Assignment, SchoolOnline/ViewAssignment): the messages and assignments posted to
     -- class-sections (tblHomeWork, posted with InsertHomeWork). An Admin user (mstUser.UserType of the employee
     -- UserID) sees and removes everyone's, another user his own:
