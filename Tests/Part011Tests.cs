@@ -117,7 +117,7 @@ public class Part011NewFTests
         {
             var page = Site.SignIn(module: "RbLibrary").Get("/Library/NewF.aspx");
             Assert.Contains("DDLTitle", page.Html);
-            using var http = new HttpClient { BaseAddress = new Uri(Site.Url) };
+            using var http = Site.Client();
             var answer = http.PostAsync("/Library/NewF.aspx/BindDatatoDropdown",
                 new StringContent("{}", Encoding.UTF8, "application/json")).Result;
             string json = answer.Content.ReadAsStringAsync().Result;

@@ -153,12 +153,12 @@ public class Part014GalleryTests
         {
             var site = Site.SignIn().Get("/SchoolOnline/Gallery.aspx").Click("btnAddNew");
             // The picture goes up as the upload control's own request does (to the page, with its context key).
-            using (var http = new HttpClient { BaseAddress = new Uri(Site.Url) })
+            using (var http = Site.Client())
             using (var body = new MultipartFormDataContent())
             {
                 body.Add(new ByteArrayContent(Part035Db.Png), "file", file);
                 var answer = http.PostAsync("/SchoolOnline/Gallery.aspx?contextKey={DA8BEDC8-B952-4d5d-8CC2-59FE922E2923}&controlID=AjaxFileUpload1", body).Result;
-                Assert.True(answer.IsSuccessStatusCode);
+                Assert.True(answer.IsSuccessStatusCode, answer.Content.ReadAsStringAsync().Result);
             }
             site = site.Set("txttype", title).Click("Btngallrysave");
             Assert.Contains("Record Saved Sucessfully.", site.Html);

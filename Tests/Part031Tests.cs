@@ -32,7 +32,7 @@ static class Part031Db
     /// <summary>Calls one of a page's WebMethods (ASP.NET AJAX page method) and returns the JSON answer.</summary>
     public static string PageMethod(string page, string method, string json)
     {
-        using var http = new HttpClient { BaseAddress = new Uri(Site.Url) };
+        using var http = Site.Client();
         var answer = http.PostAsync(page + "/" + method, new StringContent(json, Encoding.UTF8, "application/json")).Result;
         string body = answer.Content.ReadAsStringAsync().Result;
         Assert.True(answer.IsSuccessStatusCode, body);

@@ -42,6 +42,9 @@ public class Site
     public HttpStatusCode Status;
     string page = "";
 
+    /// <summary>A plain client of the site (no cookies) that presses again on Mono's stray abort fault.</summary>
+    public static HttpClient Client() => new HttpClient(new MonoAbortRetry { InnerHandler = new HttpClientHandler() }) { BaseAddress = new Uri(Url) };
+
     public Site()
     {
         http = new HttpClient(new MonoAbortRetry { InnerHandler = new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false } })
