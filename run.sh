@@ -50,7 +50,8 @@ db_start() {
 }
 
 site_start() {
-  mkdir -p "$RUN/nginx" "$ROOT/Web/docs" "$ROOT/Web/whatsapp" "$ROOT/Web/Media/Support_Documents" "$ROOT/Web/Media/Others" "$ROOT/Web/Media/Photos"
+  # Web/docs/127: the notes folder (CreateNotes) of the school at the address printed below, named by its first label
+  mkdir -p "$RUN/nginx" "$ROOT/Web/docs/127" "$ROOT/Web/whatsapp" "$ROOT/Web/Media/Support_Documents" "$ROOT/Web/Media/Others" "$ROOT/Web/Media/Photos"
   # the media share is a Windows folder, where /media (Support's FTP folder) is /Media
   ln -sfn Media "$ROOT/Web/media"
   # the ports this start was given reach the site's settings (on the default ports web.config stays as it is)

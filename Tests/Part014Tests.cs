@@ -144,15 +144,12 @@ public class Part014OnlineTestTests
 
 public class Part014GalleryTests
 {
-    [Fact]
-    public void SavedGalleryPictureIsViewedAndShownInTheParentsGallery()
+    /// <summary>Saves a gallery entry with a picture for each file, sent as the upload control's own request does
+    /// (to the page, with its context key).</summary>
+    static void SaveGallery(string title, params string[] files)
     {
-        using var student = new Part057Student();
-        string title = "P014 Gallery " + student.Tag, file = "p014" + student.Tag + ".png";
-        try
-        {
-            var site = Site.SignIn().Get("/SchoolOnline/Gallery.aspx").Click("btnAddNew");
-            // The picture goes up as the upload control's own request does (to the page, with its context key).
+        var site = Site.SignIn().Get("/SchoolOnline/Gallery.aspx").Click("btnAddNew");
+        foreach (string file in files)
             using (var http = Site.Client())
             using (var body = new MultipartFormDataContent())
             {
@@ -160,21 +157,33 @@ public class Part014GalleryTests
                 var answer = http.PostAsync("/SchoolOnline/Gallery.aspx?contextKey={DA8BEDC8-B952-4d5d-8CC2-59FE922E2923}&controlID=AjaxFileUpload1", body).Result;
                 Assert.True(answer.IsSuccessStatusCode, answer.Content.ReadAsStringAsync().Result);
             }
-            site = site.Set("txttype", title).Click("Btngallrysave");
-            Assert.Contains("Record Saved Sucessfully.", site.Html);
-            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblHomeWork WHERE HomeWork = @t AND Type = 'GALLERY' AND Att1 LIKE @f",
-                ("@t", title), ("@f", "Media/Others/%" + file)));
-            string picture = "data:image/png;base64," + Convert.ToBase64String(Part035Db.Png);
-            site = Site.SignIn().Get("/SchoolOnline/Gallery.aspx");
-            Assert.Contains(picture, site.Click(Site.FieldInRow(site.Html, "imgbtnView1", title)).Html);
+        Assert.Contains("Record Saved Sucessfully.", site.Set("txttype", title).Click("Btngallrysave").Html);
+    }
 
+    [Fact]
+    public void SavedGalleryPicturesAreViewedAndShownInTheParentsGallery()
+    {
+        using var student = new Part057Student();
+        string title = "P014 Gallery " + student.Tag, file = "p014" + student.Tag + ".png";
+        try
+        {
+            SaveGallery(title, "a" + file, "b" + file);
+            SaveGallery(title + " 2", file);
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblHomeWork WHERE HomeWork = @t AND Type = 'GALLERY' AND Att1 LIKE @f",
+                ("@t", title + " 2"), ("@f", "/Media/Others/%" + file)));
+            string picture = "data:image/png;base64," + Convert.ToBase64String(Part035Db.Png);
+            var site = Site.SignIn().Get("/SchoolOnline/Gallery.aspx");
+            Assert.Contains(picture, site.Click(Site.FieldInRow(site.Html, "imgbtnView1", title + " 2")).Html);
+
+            // every picture of both entries
             var parent = student.SignIn().Event("lnkgallery");
-            string image = Regex.Match(parent.Html, "<input type=\"image\" name=\"([^\"]*)\"[^>]*src=\"" + Regex.Escape(picture) + "\"").Groups[1].Value;
-            Assert.Contains("_imggal\" src=\"" + picture + "\"", parent.Click(image).Html);
+            var images = Regex.Matches(parent.Html, "<input type=\"image\" name=\"([^\"]*)\"[^>]*src=\"" + Regex.Escape(picture) + "\"");
+            Assert.Equal(3, images.Count);
+            Assert.Contains("_imggal\" src=\"" + picture + "\"", parent.Click(images[2].Groups[1].Value).Html);
         }
         finally
         {
-            Site.Sql("DELETE FROM tblHomeWork WHERE HomeWork = @t", ("@t", title));
+            Site.Sql("DELETE FROM tblHomeWork WHERE HomeWork LIKE @t", ("@t", title + "%"));
             Site.Sql("DELETE FROM tblTempUpload WHERE DocName LIKE @f", ("@f", "%" + file));
         }
     }
@@ -187,6 +196,7 @@ public class Part014GalleryTests
         string title = "P014 Homework " + student.Tag, file = "p014" + student.Tag + ".png";
         try
         {
+            SaveGallery(title, file); // a gallery entry with one picture, which the parent's portal binds on each request
             var site = Site.SignIn().Get("/Dashboard.aspx");
             Assert.Contains("href=\"SchoolOnline/Gallery.aspx\"", site.Html);
             site.Get("/SchoolOnline/Gallery.aspx").Click("btnAddNew").Set("ddlBranch", student.BranchID.ToString()).Event("ddlBranch");
@@ -204,7 +214,7 @@ public class Part014GalleryTests
         }
         finally
         {
-            Site.Sql("DELETE FROM tblHomeWork WHERE Subject = @t", ("@t", title));
+            Site.Sql("DELETE FROM tblHomeWork WHERE Subject = @t OR HomeWork = @t", ("@t", title));
             Site.Sql("DELETE FROM mstSmsAPI WHERE ID = @i", ("@i", api));
         }
     }

@@ -470,9 +470,14 @@ public class Part035UploadPicTests
         site.Upload("FileUpload1", student.AdmissionNo + ".png", Part035Db.Png, "btnUpload");
         Assert.Contains("Student Images Uploaded Successfully", site.Html);
         string path = Site.Text("SELECT SPhotoURl FROM tblAdmission WHERE ID = @id", ("@id", student.ID));
-        Assert.StartsWith("Media/Others/", path);
+        Assert.StartsWith("/Media/Others/", path);
         Assert.EndsWith(student.AdmissionNo + ".png", path);
-        Assert.Equal(Part035Db.Png, new Site().Get("/" + path).Body);
+
+        // the photo's address, as the student's admission shows it, from that page in its folder
+        site.Get("/Student/Admission.aspx").Set("txtSearchAdmissionNo", student.AdmissionNo).Click("ImgSearch");
+        site.Event(Site.RowLink(site.Html, student.Name, "lnkEdit"));
+        string src = Regex.Match(site.Html, "id=\"[^\"]*_imgStudent\" src=\"([^\"]*)\"").Groups[1].Value;
+        Assert.Equal(Part035Db.Png, new Site().Get(new Uri(new Uri(Site.Url + "/Student/Admission.aspx"), src).PathAndQuery).Body);
     }
 
     [Fact]

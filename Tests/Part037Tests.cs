@@ -161,13 +161,13 @@ public class Part037CreateNotesTests : IClassFixture<Part037Data>
     readonly Part037Data d;
     public Part037CreateNotesTests(Part037Data data) { d = data; }
 
-    Site Notes(string title)
+    Site Notes(string title, string document = null, byte[] content = null)
     {
         var site = Site.SignIn().Get("/CreateNotes.aspx").Click("btnAddNew");
         site.Set("ddlClass", d.ClassID.ToString()).Event("ddlClass");
         site.Set("ddlSection", d.SectionID.ToString()).Event("ddlSection");
-        return site.Set("ddlSubject", d.SubjectID.ToString()).Set("txtTitle", title).Set("txtUrl", "http://notes.invalid/" + d.Tag)
-            .Click("btnUploadDocuments");
+        site.Set("ddlSubject", d.SubjectID.ToString()).Set("txtTitle", title).Set("txtUrl", "http://notes.invalid/" + d.Tag);
+        return document == null ? site.Click("btnUploadDocuments") : site.Upload("FileUpload5", document, content, "btnUploadDocuments");
     }
 
     [Fact]
@@ -181,6 +181,21 @@ public class Part037CreateNotesTests : IClassFixture<Part037Data>
             "SELECT COUNT(*) FROM mstUploadNotes WHERE FY = @fy AND ClassID = @c AND SectionID = @s AND SubjectID = @sb AND Title = @t AND FileUrl = @u",
             ("@fy", Part037Data.FY), ("@c", d.ClassID), ("@s", d.SectionID), ("@sb", d.SubjectID), ("@t", title), ("@u", "http://notes.invalid/" + d.Tag)));
         Assert.Contains(title, Site.SignIn().Get("/CreateNotes.aspx").Html);
+    }
+
+    [Fact]
+    public void Part037CreateNotes_DocumentIsKeptAndOpenGivesItsBytes()
+    {
+        string title = "Document " + Guid.NewGuid().ToString("N")[..6], document = "notes" + d.Tag + ".pdf";
+        byte[] content = System.Text.Encoding.ASCII.GetBytes("%PDF-1.4 notes " + title);
+        Assert.Contains("Record Saved Successfully", Notes(title, document, content).Html);
+
+        var site = Site.SignIn().Get("/CreateNotes.aspx");
+        site.Event(Site.RowLink(site.Html, title, "lnkEdit"));
+        site.Click(Site.FieldInRow(site.Html, "btnOpen", document));
+        string address = Regex.Match(site.Html, @"window\.open\('([^']*)'").Groups[1].Value;
+        Assert.EndsWith(document, address);
+        Assert.Equal(content, new Site().Get(address).Body);
     }
 
     [Fact]

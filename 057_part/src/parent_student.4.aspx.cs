@@ -218,7 +218,7 @@ public partial class parent_student : System.Web.UI.Page
 
                     string total = f1 + "," + f2 + "," + f3 + "," + f4 + "," + f5;
 
-                    string[] filePaths = total.Split(',');
+                    string[] filePaths = total.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
                     int count = filePaths.Count();
 
@@ -228,8 +228,6 @@ public partial class parent_student : System.Web.UI.Page
                         string filepath2 = Server.MapPath("~/" + filePath.ToString().Replace('\\', '/').TrimStart('/'));
 
                         string filepath = Path.GetFileName(filepath2);
-
-                        ViewState["Filename"] = filepath.ToString();
 
                         FileInfo f = new FileInfo(filepath);
 
