@@ -135,7 +135,7 @@ public class Fees_CheqBounceDetail : System.Web.UI.Page, System.Web.SessionState
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
 
     }
@@ -412,11 +412,13 @@ public class Fees_CheqBounceDetail : System.Web.UI.Page, System.Web.SessionState
             {
                 if (ViewState["UADD"].ToString() == "True")
                 {
+                    bool rowChecked = false;
                     foreach (GridViewRow row in grdCheqGridBind.Rows)
                     {
                         CheckBox chk = (CheckBox)row.FindControl("chk");
                         if (chk.Checked == true)
                         {
+                            rowChecked = true;
 
 
                             WebService.SmsServicesClient ObjClient = new WebService.SmsServicesClient();
@@ -451,7 +453,7 @@ public class Fees_CheqBounceDetail : System.Web.UI.Page, System.Web.SessionState
                             ObjClient = null;
                             ht = null;
                         }
-                        else
+                        else if (!rowChecked)
                         {
                             lblShowMsg.ForeColor = System.Drawing.Color.Red;
                             lblShowMsg.Text = "<div class='overlay1'><div id='fadeandscale_Error1' class='well'><h4>Record Not Saved !!</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
@@ -466,6 +468,7 @@ public class Fees_CheqBounceDetail : System.Web.UI.Page, System.Web.SessionState
         }
         catch (Exception ex)
         {
+            lblShowMsg.Text = ex.Message;
         }
     }
     private async void SendSMS(int FeeID, string MobileNo)
@@ -552,7 +555,7 @@ public class Fees_CheqBounceDetail : System.Web.UI.Page, System.Web.SessionState
                         else
                         {
                             URL = URL.Replace("[mob]", CountryCode + Convert.ToInt64(MobileNo).ToString());
-                            URL = URL.Replace("[msg]", message);
+                            URL = URL.Replace("[msg]", HttpUtility.UrlEncode(message));
                             URL = URL.Replace("[pdf]", "");
                             URL = URL.Replace("[img]", "");
 
@@ -608,7 +611,7 @@ public class Fees_CheqBounceDetail : System.Web.UI.Page, System.Web.SessionState
                             message = message.Replace("[ADMNO]", AdNo);
 
                             URL = URL.Replace("[mob]", Convert.ToInt64(MobileNo).ToString());
-                            URL = URL.Replace("[msg]", message);
+                            URL = URL.Replace("[msg]", HttpUtility.UrlEncode(message));
                             URL = URL.Replace("[pdf]", "");
                             URL = URL.Replace("[img]", "");
                             ObjClient = new WebService.SmsServicesClient();
@@ -686,7 +689,7 @@ public class Fees_CheqBounceDetail : System.Web.UI.Page, System.Web.SessionState
                             message = message.Replace("[ADMNO]", AdNo);
 
                             URL = URL.Replace("[mob]", Convert.ToInt64(MobileNo).ToString());
-                            URL = URL.Replace("[msg]", message);
+                            URL = URL.Replace("[msg]", HttpUtility.UrlEncode(message));
                             URL = URL.Replace("[peid]", peid);
                             URL = URL.Replace("[templateid]", templateid);
 
