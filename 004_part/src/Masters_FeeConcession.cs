@@ -164,7 +164,7 @@ public class Masters_FeeConcession : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -802,6 +802,8 @@ public class Masters_FeeConcession : System.Web.UI.Page
 
     protected void ddlSearch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrdFee();
     }
 
@@ -955,6 +957,8 @@ public class Masters_FeeConcession : System.Web.UI.Page
 
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrdFee();
         lblShowMsg.Style.Add("display", "none");
         lblErrormsg.Style.Add("display", "none");
@@ -1105,6 +1109,9 @@ public class Masters_FeeConcession : System.Web.UI.Page
     /// </summary>
     protected void rbindividual_CheckedChanged(object sender, EventArgs e)
     {
+        this.ddlSearch.SelectedIndex = -1;
+        this.ViewState["PageNumber"] = 1;
+        this.txtPageNo.Text = string.Empty;
         this.BindGrdFee();
         this.txtSearchStudentName.Visible = true;
         this.imgbtnSearch.Visible = true;
@@ -1123,6 +1130,8 @@ public class Masters_FeeConcession : System.Web.UI.Page
     /// </summary>
     protected void rbcommon_CheckedChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        this.txtPageNo.Text = string.Empty;
         this.BindGrdFee();
         this.txtSearchStudentName.Visible = false;
         this.imgbtnSearch.Visible = false;
@@ -1157,6 +1166,8 @@ public class Masters_FeeConcession : System.Web.UI.Page
 
     protected void imgbtnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrdFee();
         lblShowMsg.Style.Add("display", "none");
         lblErrormsg.Style.Add("display", "none");
@@ -1402,8 +1413,10 @@ public class Masters_FeeConcession : System.Web.UI.Page
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "alertMessage", "alert(' Permission Denied..');", true);
             }
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            lblErrormsg.Style.Add("display", "block");
+            lblErrormsg.Text = ex.Message;
         }
     }
 
