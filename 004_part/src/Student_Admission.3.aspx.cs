@@ -411,8 +411,8 @@ public partial class Student_Admission : System.Web.UI.Page
                 Matter = Matter.Replace("[ADMNO]", AdmnNumber);
                 // The mobile number and message are substituted straight into the gateway URL
                 // template taken from the database.
-                URL = URL.Replace("[mob]", MobileNo);
-                URL = URL.Replace("[msg]", Matter);
+                URL = URL.Replace("[mob]", HttpUtility.UrlEncode(MobileNo));
+                URL = URL.Replace("[msg]", HttpUtility.UrlEncode(Matter));
                 System.Text.StringBuilder myUri = new System.Text.StringBuilder();
                 myUri.AppendFormat(URL);
 
