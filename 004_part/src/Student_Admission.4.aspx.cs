@@ -251,7 +251,9 @@ public partial class Student_Admission : System.Web.UI.Page
                         ddlPvtdriver.Enabled = true;
                         ddlDropArea.Enabled = true;
                         lblPickTime.Visible = true;
+                        txtPickTime.Visible = true;
                         lblDropTime.Visible = true;
+                        txtDropTime.Visible = true;
 
                         grdMonthName.Enabled = true;
                     }
@@ -288,7 +290,9 @@ public partial class Student_Admission : System.Web.UI.Page
                         ddlPvtdriver.Enabled = true;
                         ddlDropArea.Enabled = true;
                         lblPickTime.Visible = true;
+                        txtPickTime.Visible = true;
                         lblDropTime.Visible = true;
+                        txtDropTime.Visible = true;
                         grdMonthName.Enabled = true;
                     }
                     else
@@ -519,6 +523,9 @@ public partial class Student_Admission : System.Web.UI.Page
                     ddlStream.SelectedValue = ds.Rows[0]["StreamID"].ToString();
                     // Unlike the admission lookup, this chain always checks one gender, and it
                     // falls back to Male for an empty or unknown value.
+                    rbMale.Checked = false;
+                    rbFemale.Checked = false;
+                    rbothr.Checked = false;
                     if (ds.Rows[0]["Gender"].ToString() == "Male")
                     {
                         rbMale.Checked = true;

@@ -29,6 +29,7 @@ public partial class Student_Admission : System.Web.UI.Page
             if (dtPickArrivalTime.Rows.Count > 0)
             {
                 lblPickTime.Visible = true;                
+                txtPickTime.Visible = true;
                 txtPickTime.Text = dtPickArrivalTime.Rows[0]["ArrivalTime"].ToString();
             }
             else
@@ -70,6 +71,7 @@ public partial class Student_Admission : System.Web.UI.Page
             if (dtPickArrivalTime.Rows.Count > 0)
             {
                 lblDropTime.Visible = true;                
+                txtDropTime.Visible = true;
                 txtDropTime.Text = dtPickArrivalTime.Rows[0]["ArrivalTime"].ToString();
             }
             else
