@@ -221,7 +221,9 @@ public partial class Student_Admission : System.Web.UI.Page
                     ddlPvtdriver.Enabled = true;
                     ddlDropArea.Enabled = true;
                     lblPickTime.Visible = true;
+                    txtPickTime.Visible = true;
                     lblDropTime.Visible = true;
+                    txtDropTime.Visible = true;
                     grdMonthName.Enabled = true;
                 }
                 else if (ds.Tables[0].Rows[0]["TransportMode"].ToString() == "Private")
@@ -256,7 +258,9 @@ public partial class Student_Admission : System.Web.UI.Page
                     ddlPvtdriver.Enabled = true;
                     ddlDropArea.Enabled = true;
                     lblPickTime.Visible = true;
+                    txtPickTime.Visible = true;
                     lblDropTime.Visible = true;
+                    txtDropTime.Visible = true;
                     grdMonthName.Enabled = true;
                 }
                 else
