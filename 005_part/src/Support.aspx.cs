@@ -30,10 +30,11 @@ public partial class Masters_Support : System.Web.UI.Page
                     getLicenceto();
 
                 }
-                ViewState["UADD"] = "True";
-                ViewState["UDELETE"] = "True";
-                ViewState["UEDIT"] = "True";
-                ViewState["UVIEW"] = "True";
+                ViewState["UADD"] = "False";
+                ViewState["UDELETE"] = "False";
+                ViewState["UEDIT"] = "False";
+                ViewState["UVIEW"] = "False";
+                CheckPermission();
                 AllContent.Visible = true;
                 txtDate.Text = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
                 txtResponseDate.Text = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
@@ -491,6 +492,7 @@ public partial class Masters_Support : System.Web.UI.Page
                 if (dt.Rows[0]["ComplaintStatus"].ToString() != null && dt.Rows[0]["ComplaintStatus"].ToString() != "")
                 {
                     ViewState["ViewCompstus"] = dt.Rows[0]["ComplaintStatus"].ToString();
+                    BindddlComplaintStatus();
                     ddlComplaintStatus.SelectedValue = dt.Rows[0]["ComplaintStatus"].ToString();
                 }
                 if (dt.Rows[0]["ResponseDate"].ToString() != null && dt.Rows[0]["ResponseDate"].ToString() != "")
