@@ -84,7 +84,7 @@ public partial class Student_ClientInfo : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -536,6 +536,7 @@ public partial class Student_ClientInfo : System.Web.UI.Page
 
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        txtPageNo.Text = string.Empty;
         this.ViewState["PageNumber"] = 1;
         GridBind();
         lblMessage.Style.Add("display", "none");
@@ -608,6 +609,7 @@ public partial class Student_ClientInfo : System.Web.UI.Page
     {
         lblMessage.Style.Add("display", "none");
         Clear();
+        txtPageNo.Text = string.Empty;
         this.ViewState["PageNumber"] = 1;
         GridBind();
     }
@@ -687,12 +689,14 @@ public partial class Student_ClientInfo : System.Web.UI.Page
 
     protected void rbPaid_CheckedChanged(object sender, EventArgs e)
     {
+        txtPageNo.Text = string.Empty;
         this.ViewState["PageNumber"] = 1;
         GridBind();
         lblMessage.Style.Add("display", "none");
     }
     protected void rbUnpaid_CheckedChanged(object sender, EventArgs e)
     {
+        txtPageNo.Text = string.Empty;
         this.ViewState["PageNumber"] = 1;
         GridBind();
         lblMessage.Style.Add("display", "none");
