@@ -51,7 +51,7 @@ public partial class Payroll_Holiday : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()
@@ -564,7 +564,7 @@ public partial class Payroll_Holiday : System.Web.UI.Page
             Hashtable ht = new Hashtable();
             DataTable dt = new DataTable();
             ht.Add("Identity", "GridBindCalendarClass");
-            ht.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+            ht.Add("BranchID", Convert.ToInt32(ddlBranchID.SelectedValue.ToString()));
             ht.Add("FY", Session["FY"]);
             dt = client.GetTable("USP_mstStudentCalendar", ht);
             if (dt.Rows.Count > 0)
