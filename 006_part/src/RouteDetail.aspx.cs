@@ -62,9 +62,8 @@ public partial class Masters_RouteDetail : System.Web.UI.Page
         }
         else
         {
-            // Passing false skips Response.End, so no ThreadAbortException is raised. The rest of
-            // the page life cycle still runs.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the response here, so no later event handler of the page runs.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     /// <summary>
@@ -288,6 +287,12 @@ public partial class Masters_RouteDetail : System.Web.UI.Page
             // old route or times.
             Clear();
             ddlRoute.Enabled = true;
+            ddlStop.Visible = true;
+            lblStop.Visible = true;
+            lblArivalTime.Visible = true;
+            txtArivalTime.Visible = true;
+            lblStoppage.Visible = true;
+            txtStoppage.Visible = true;
             btnSave.Text = "Save";
             lblShowMsg.Text = "";
 
