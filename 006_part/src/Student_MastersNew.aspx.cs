@@ -35,7 +35,7 @@ public partial class Student_MastersNew : System.Web.UI.Page
                 {
                     ViewState["TableName"] = Request.QueryString["value"];
                     TableName = Convert.ToString(ViewState["TableName"]);
-                    lblPageName.Text = TableName;
+                    lblPageName.Text = HttpUtility.HtmlEncode(TableName);
                 }
                 #region 
                 // user rights
@@ -73,7 +73,7 @@ public partial class Student_MastersNew : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     #endregion
