@@ -95,7 +95,7 @@ public class Masters_Template : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()
@@ -507,6 +507,8 @@ public class Masters_Template : System.Web.UI.Page
     }
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        txtPageNo.Text = string.Empty;
+        ViewState["PageNumber"] = 1;
         bindGrdTemplate();
         lblMsgSearch.Style.Add("display", "none");
         lblShowMsg.Style.Add("display", "none");
