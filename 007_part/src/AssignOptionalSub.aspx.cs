@@ -61,9 +61,9 @@ public partial class Exam_AssignOptionalSub : System.Web.UI.Page
         }
         else
         {
-            // The false argument stops Response.Redirect from ending the thread, so the rest of
-            // the request still runs.
-            Response.Redirect("~/Login.aspx", false);
+            // The true argument makes Response.Redirect end the request, so no postback handler
+            // runs without a session.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -212,6 +212,11 @@ public partial class Exam_AssignOptionalSub : System.Web.UI.Page
             // DeleteAllStudent. On first load the class list still shows "Select" (value 0), so
             // the split throws and the catch reports it through ShowMessage.
             int idx = ddlClass.SelectedValue.ToString().IndexOf('-');
+            if (idx < 0)
+            {
+                ddlSubject.Items.Clear();
+                return;
+            }
             string classId = ddlClass.SelectedValue.ToString().Substring(0, idx);
             string secId = ddlClass.SelectedValue.ToString().Substring(idx + 1);
             ht.Add("ClassID", Convert.ToInt32(classId));
@@ -294,14 +299,13 @@ public partial class Exam_AssignOptionalSub : System.Web.UI.Page
     protected void btnSave_Click(object sender, EventArgs e)
     {
         lblMsg.Style.Add("display", "block");
-        // This runs before the UADD check below. A user who has delete but not add permission
-        // therefore gets the clearing step without the inserts.
-        DeleteAllStudent();
 
         try
         {
             if (ViewState["UADD"].ToString() == "True")
             {
+                // The clearing step runs only for users who may add, so the inserts always follow it.
+                DeleteAllStudent();
                 bool chkStud = false;
                 int j = 0;
                 foreach (GridViewRow gr in GridOptionalSubject.Rows)
