@@ -58,7 +58,7 @@ public partial class Exam_ExamClassGroup : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -165,16 +165,20 @@ public partial class Exam_ExamClassGroup : System.Web.UI.Page
         lblmsg.Style.Add("display", "block");
         if (ViewState["UADD"].ToString() == "True")
         {
-            DeleteAllClass();
             try
             {
                 bool flg = false;
+                bool failed = false;
                 int result = 0;
                 foreach (GridViewRow gr in GridExamGroupClass.Rows)
                 {
                     CheckBox ChkChild = (CheckBox)gr.FindControl("ChkChild");
                     if (ChkChild.Checked)
                     {
+                        if (!flg)
+                        {
+                            DeleteAllClass();
+                        }
                         flg = true;
                         SmsServicesClient objSmsServices = new SmsServicesClient();
                         Hashtable objHashTable = new Hashtable();
@@ -186,11 +190,15 @@ public partial class Exam_ExamClassGroup : System.Web.UI.Page
                         objHashTable.Add("SectionId", Convert.ToInt32(GridExamGroupClass.DataKeys[gr.RowIndex].Values[2].ToString()));
                         objHashTable.Add("ExamGroupID", Convert.ToInt32(ddlExamClass.SelectedValue));
                         result = objSmsServices.GetExecuteQuery("USP_mstExamClassGroup", objHashTable);
+                        if (result <= 0)
+                        {
+                            failed = true;
+                        }
                         objSmsServices = null;
                         objHashTable = null;
                     }
                 }
-                if (result > 0)
+                if (result > 0 && !failed)
                 {
                     BindGridExamGroupClass();
                     lblmsg.Text = "<div class='overlay1'><div id='fadeandscale2' class='well'><h4>Record Saved Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
