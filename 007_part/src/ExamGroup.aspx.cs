@@ -78,7 +78,7 @@ public partial class Exam_ExamGroup : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     #region MemberFunction
@@ -490,7 +490,7 @@ public partial class Exam_ExamGroup : System.Web.UI.Page
             {
                 SmsServicesClient _ObjData = new SmsServicesClient();
                 Hashtable _HshIn = new Hashtable();
-                // The branch ID must parse as an integer; otherwise the exception is caught and no
+                // The branch ID must parse as an integer; otherwise the exception is caught and its
                 // message is shown.
                 _HshIn.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
                 _HshIn.Add("TableName", "ExamClassGroup");
@@ -538,6 +538,7 @@ public partial class Exam_ExamGroup : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            lblMessage.Text = ex.Message;
         }
     }
     protected void btnCOPY1_Click(object sender, EventArgs e)
@@ -574,6 +575,7 @@ public partial class Exam_ExamGroup : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            lblMessage.Text = ex.Message;
         }
     }
     protected void btnReset_Click1(object sender, EventArgs e)
