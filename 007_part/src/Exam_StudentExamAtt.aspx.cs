@@ -51,7 +51,7 @@ public partial class Exam_StudentExamAtt : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     #endregion
@@ -203,6 +203,8 @@ public partial class Exam_StudentExamAtt : System.Web.UI.Page
             HshIn.Add("SelectItem", ddlSelect.SelectedValue.ToString());
             HshIn.Add("LEAVING", chkleaving.Checked);
             Dt = objSms.GetTable("USP_tblExamHWAR", HshIn);
+            GridStudentOtherDetails.DataSource = Dt;
+            GridStudentOtherDetails.DataBind();
             if (ddlSelect.SelectedValue == "Term1ObtAttendance" || ddlSelect.SelectedValue == "Term2ObtAttendance" || ddlSelect.SelectedValue == "Term3ObtAttendance" || ddlSelect.SelectedValue == "PTMObtAtt")
             {
                 lblTotalAtt.Visible = true;
@@ -224,8 +226,6 @@ public partial class Exam_StudentExamAtt : System.Web.UI.Page
                     Ch.Visible = false;
                 }
             }
-            GridStudentOtherDetails.DataSource = Dt;
-            GridStudentOtherDetails.DataBind();
             lblRecordCount.Text = Dt.Rows.Count.ToString();
             objSms = null; HshIn = null; Dt = null;
         }
@@ -318,7 +318,8 @@ public partial class Exam_StudentExamAtt : System.Web.UI.Page
                     {
                         TextBox txtActionother = (TextBox)gr.FindControl("txtAction");
                         TextBox txtActiontotal = (TextBox)gr.FindControl("txtAction2");
-                        if (txtActionother.Text.ToString().Trim() != "" && txtActiontotal.Text.ToString().Trim() != "" && Convert.ToInt32(txtActionother.Text) >0 && Convert.ToInt32(txtActiontotal.Text) >0)
+                        bool isAttItem = ddlSelect.SelectedValue == "Term1ObtAttendance" || ddlSelect.SelectedValue == "Term2ObtAttendance" || ddlSelect.SelectedValue == "Term3ObtAttendance" || ddlSelect.SelectedValue == "PTMObtAtt";
+                        if (txtActionother.Text.ToString().Trim() != "" && (!isAttItem || (txtActiontotal.Text.ToString().Trim() != "" && Convert.ToDecimal(txtActionother.Text) > 0 && Convert.ToDecimal(txtActiontotal.Text) > 0)))
                         {
                             WebService.SmsServicesClient objSms = new WebService.SmsServicesClient();
                             Hashtable HshIn = new Hashtable();
