@@ -57,7 +57,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Admission.aspx", false);
+            Response.Redirect("~/Admission.aspx", true);
         }
     }
     private void CheckPermission()
@@ -242,6 +242,11 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
 
             htbl.Add("Identity", "mstExamGroup");
             int pos = ddlClass.SelectedValue.ToString().IndexOf('-');
+            if (pos < 0)
+            {
+                ddlClassGroup.Items.Clear();
+                return;
+            }
             string classid = ddlClass.SelectedValue.ToString().Substring(0, pos);
             string sectionid = ddlClass.SelectedValue.ToString().Substring(pos + 1);
             htbl.Add("ClassID", Convert.ToInt32(classid));
