@@ -79,9 +79,8 @@ public partial class OnlineTestMarks : System.Web.UI.Page
         }
         else
         {
-            // Passing false skips Response.End, so the rest of the page lifecycle still runs for
-            // the redirect response.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the request, so no postback handler runs without a session.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     /// <summary>
@@ -178,8 +177,8 @@ public partial class OnlineTestMarks : System.Web.UI.Page
         }
     }
     /// <summary>
-    /// Loads exam titles for the chosen class and subject. The class value is passed as it stands,
-    /// so it must be the plain class ID and not the "ClassID-SectionID" form.
+    /// Loads exam titles for the chosen class and subject. Only the class part of the class value is
+    /// passed, so both the plain class ID and the "ClassID-SectionID" form are accepted.
     /// </summary>
     private void BindTitle()
     {
@@ -189,7 +188,8 @@ public partial class OnlineTestMarks : System.Web.UI.Page
             WebService.SmsServicesClient objHttp = new WebService.SmsServicesClient();
             DataTable dtbl = new DataTable();
             htIn.Add("Identity", "BindTitle");
-            htIn.Add("ClassID", ddlClass.SelectedValue);
+            int iDash = ddlClass.SelectedValue.IndexOf('-');
+            htIn.Add("ClassID", iDash >= 0 ? ddlClass.SelectedValue.Substring(0, iDash) : ddlClass.SelectedValue);
             htIn.Add("SubjectID", ddlSubject.SelectedValue);
             dtbl = objHttp.GetTable("USP_OnlineCreateTestQuestion", htIn);
             DataRow dr = dtbl.NewRow();
@@ -524,8 +524,8 @@ public partial class OnlineTestMarks : System.Web.UI.Page
     #endregion
     #region"GetTotalMarks"
     /// <summary>
-    /// Reads the marking plan for the chosen group, unit and subject. Row 0 must exist; with no
-    /// plan, Rows[0] throws, and btnview_Click has no catch around this call.
+    /// Reads the marking plan for the chosen group, unit and subject. With no plan, the theory
+    /// maximum is set to 0 and the enter mode is cleared, so btnview_Click shows the plan message.
     /// </summary>
     private void GetTotalMarks()
     {
@@ -538,6 +538,12 @@ public partial class OnlineTestMarks : System.Web.UI.Page
         htIn.Add("SubjectID", Convert.ToInt32(ddlSubject.SelectedValue.ToString()));
         htIn.Add("Identity", "BindTotal");
         dtbl = objHttp.GetTable("USP_tblExamMarksEntry", htIn);
+        if (dtbl.Rows.Count == 0)
+        {
+            lblEnterModeType.Text = string.Empty;
+            lblcCThMaxMark.Text = "0";
+            return;
+        }
         lblEnterMode.Text = "Enter Mode :";
         // EnterMode is compared with "M" and "G" in btnview_Click.
         lblEnterModeType.Text = dtbl.Rows[0]["EnterMode"].ToString();
@@ -623,10 +629,11 @@ public partial class OnlineTestMarks : System.Web.UI.Page
                 htIn.Add("Identity", "GridBind");
                 htIn.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
                 htIn.Add("FY", Session["FY"]);
-                // Here the class value is converted directly, so it must be a plain integer. A
-                // "ClassID-SectionID" value throws and ends up in the catch.
-                htIn.Add("ClassID", Convert.ToInt32(ddlClass.SelectedValue));
-                htIn.Add("SectionID", Convert.ToInt32(ddlsection.SelectedValue));
+                // A "ClassID-SectionID" value is split at the dash; a plain class value uses the
+                // section list instead.
+                int iDash = ddlClass.SelectedValue.IndexOf('-');
+                htIn.Add("ClassID", Convert.ToInt32(iDash >= 0 ? ddlClass.SelectedValue.Substring(0, iDash) : ddlClass.SelectedValue));
+                htIn.Add("SectionID", Convert.ToInt32(iDash >= 0 ? ddlClass.SelectedValue.Substring(iDash + 1) : ddlsection.SelectedValue));
                 htIn.Add("ExamTitleID", Convert.ToInt32(ddlExamTitle.SelectedValue));
                 dtbl = objHttp.GetTable("USP_OnlineCheckTestQuestion", htIn);
                 if (dtbl.Rows.Count > 0)
@@ -729,7 +736,7 @@ public partial class OnlineTestMarks : System.Web.UI.Page
     /// <summary>
     /// The button caption selects the action. "Save" writes per-question marks from the answer
     /// popup, and "Update" writes term marks from the student grid. Each action also needs its
-    /// permission flag to be "True". Exceptions in this handler produce no message.
+    /// permission flag to be "True". Exceptions in this handler are shown in an alert.
     /// </summary>
     protected void btnSave_Click(object sender, EventArgs e)
     {
@@ -852,8 +859,9 @@ public partial class OnlineTestMarks : System.Web.UI.Page
                     "</div></div>";
             }
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            ShowMessage(ex.Message);
         }
     }
     /// <summary>
