@@ -59,7 +59,7 @@ public partial class Fees_AssignClassTeacher : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void BindClass()
@@ -449,6 +449,8 @@ public partial class Fees_AssignClassTeacher : System.Web.UI.Page
                 
                 ddlBranchID.SelectedValue = dt.Rows[0]["BranchID"].ToString(); 
                 ddlclassTeacher.SelectedValue = dt.Rows[0]["Isct"].ToString();
+                BindTeacher();
+                BindSection();
                 ddlTeacher.SelectedValue = dt.Rows[0]["ID"].ToString();
                 BindClass();
                 ddlClass.SelectedValue = dt.Rows[0]["ClassID"].ToString();
