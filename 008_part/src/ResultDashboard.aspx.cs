@@ -13,9 +13,9 @@ public partial class ResultDashboard : System.Web.UI.Page
     {
         if (Session["Userid"] == null)
         {
-            // Passing false skips ending the response, so the rest of the page lifecycle still
-            // runs after the redirect is queued.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the response, so the rest of the page lifecycle does not
+            // run after the redirect is queued.
+            Response.Redirect("~/Login.aspx", true);
         }
       
     }
