@@ -350,6 +350,8 @@ public partial class Masters_FeeHeaderName : System.Web.UI.Page // System.Web.UI
     }
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        txtPageNo.Text = string.Empty;
+        ViewState["PageNumber"] = 1;
         bindGridHeaderFee();
     }
     protected void btnPrev_Click(object sender, EventArgs e)

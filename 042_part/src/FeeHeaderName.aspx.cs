@@ -80,9 +80,9 @@ public partial class Masters_FeeHeaderName : System.Web.UI.Page
         }
         else
         {
-            // Passing false does not end the response at once, so no ThreadAbortException is
-            // raised here.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the response here, so no postback event handler runs after the
+            // redirect.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     /// <summary>
@@ -141,6 +141,11 @@ public partial class Masters_FeeHeaderName : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrormsg.Text = ex.Message;
         }
     }
