@@ -255,6 +255,7 @@ public partial class Communication_sms : System.Web.UI.Page
     }
     protected void DdlBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        GetAPI();
         BindClass();
         BindSection();
 
@@ -363,7 +364,7 @@ public partial class Communication_sms : System.Web.UI.Page
         {
                 if (this.ViewState["Active"].ToString().ToUpper() == "YES")
                 {
-                    if (rbSms.Checked == true)
+                    if (rbSms.Checked == true || rbBoth.Checked == true)
                     {
                         GetMacAddress();
                         GetIPAddress();
@@ -445,7 +446,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
                             if (rbmother.Checked == true)
                             {
-                                api = api.Replace("[mob]", Convert.ToInt64(grdData.DataKeys[grdRow.RowIndex].Values[1]).ToString());
+                                api = api.Replace("[mob]", Convert.ToInt64(grdData.DataKeys[grdRow.RowIndex].Values[1].ToString() != "" ? grdData.DataKeys[grdRow.RowIndex].Values[1] : grdData.DataKeys[grdRow.RowIndex].Values[0]).ToString());
                             }
                             else
                             {
@@ -456,6 +457,10 @@ public partial class Communication_sms : System.Web.UI.Page
                             StringBuilder sb = new StringBuilder();
                             sb.AppendFormat(api);
                             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                            if (response != null)
+                            {
+                                response.Close();
+                            }
                             response = (HttpWebResponse)req.GetResponse();
                             PostDoneFlag = 1;
 
@@ -469,7 +474,7 @@ public partial class Communication_sms : System.Web.UI.Page
                 {
                     api = this.ViewState["API"].ToString();
                     MessageMatter = txtMessageBody.Text.ToString();
-                    api = api.Replace("[mob]", Convert.ToInt64(txtMobile.Text).ToString());
+                    api = api.Replace("[mob]", string.Join(",", txtMobile.Text.Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(n => Convert.ToInt64(n.Trim()).ToString()).ToArray()));
                     api = api.Replace("[msg]", HttpUtility.UrlEncode(MessageMatter));
 
                     StringBuilder sb = new StringBuilder();
@@ -586,7 +591,7 @@ public partial class Communication_sms : System.Web.UI.Page
                 {
                     api = this.ViewState["API"].ToString();
                     MessageMatter = txtMessageBody.Text.ToString();
-                    api = api.Replace("[mob]", Convert.ToInt64(txtMobile.Text).ToString());
+                    api = api.Replace("[mob]", string.Join(",", txtMobile.Text.Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(n => Convert.ToInt64(n.Trim()).ToString()).ToArray()));
                     api = api.Replace("[msg]", HttpUtility.UrlEncode(MessageMatter));
 
                     StringBuilder sb = new StringBuilder();
@@ -698,7 +703,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
     private void ShowMessage(string msg)
     {
-        string script = "alert('" + msg + "');";
+        string script = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');";
         ScriptManager.RegisterStartupScript(this, GetType(), "Confirmation", script, true);
     }
 

@@ -44,11 +44,11 @@ public partial class Communication_sms : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        // Without a session user the page redirects to login and builds nothing else. The false
-        // argument lets the request finish instead of aborting the thread.
+        // Without a session user the page redirects to login and builds nothing else. The true
+        // argument ends the request so that no postback handler runs afterwards.
         if (Session["UserID"] == null)
         {
-            this.Response.Redirect("~/Login.aspx", false);
+            this.Response.Redirect("~/Login.aspx", true);
         }
         else
         {
@@ -2133,6 +2133,7 @@ public partial class Communication_sms : System.Web.UI.Page
                         StringBuilder sb = new StringBuilder();
                         sb.AppendFormat(api);
                         HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                        CloseResponse(myHttpWebResponse);
                         myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
                         count = 0;
                         i = 0;
@@ -2153,6 +2154,7 @@ public partial class Communication_sms : System.Web.UI.Page
                 StringBuilder sb = new StringBuilder();
                 sb.AppendFormat(api);
                 HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                CloseResponse(myHttpWebResponse);
                 myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
                 count = 0;
                 i = 0;
@@ -2170,6 +2172,7 @@ public partial class Communication_sms : System.Web.UI.Page
                 StringBuilder sb = new StringBuilder();
                 sb.AppendFormat(api);
                 HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                CloseResponse(myHttpWebResponse);
                 myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
                 string[] MobileNo = txtMobile.Text.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string s in MobileNo)
