@@ -58,7 +58,7 @@ public partial class Library_ReturnBook : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
 
     }
@@ -115,6 +115,8 @@ public partial class Library_ReturnBook : System.Web.UI.Page
             if ((txtPagenoGo.Text != null) && (txtPagenoGo.Text != string.Empty) && (txtPagenoGo.Text != "") && (txtPagenoGo.Text != "0"))
             {
                 ht.Add("PageNumber", Convert.ToInt32(txtPagenoGo.Text.Trim()));
+                this.ViewState["PageNumber"] = Convert.ToInt32(txtPagenoGo.Text.Trim());
+                txtPagenoGo.Text = string.Empty;
             }
             else
             {

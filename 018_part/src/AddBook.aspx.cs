@@ -76,13 +76,13 @@ public partial class Library_ReserveBook : System.Web.UI.Page
             }
             else
             {
-                Response.Redirect("~/Login.aspx", false);
+                Response.Redirect("~/Login.aspx", true);
                 return;
             }
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
             return;
         }
     }
