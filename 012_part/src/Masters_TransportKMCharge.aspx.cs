@@ -64,7 +64,7 @@ public partial class Masters_TransportKMCharge : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()
@@ -259,7 +259,7 @@ public partial class Masters_TransportKMCharge : System.Web.UI.Page
         if (btnSave.Text == "Save")
         {
 
-            if (txtToKm.Text != "" && txtPickAmount.Text != "" && txtDropAmount.Text != "")
+            if (txtToKm.Text != "" && txtBothAmount.Text != "" && txtPickAmount.Text != "" && txtDropAmount.Text != "")
             {
                 if (this.ViewState["UADD"].ToString() == "True")
                 {
@@ -273,9 +273,9 @@ public partial class Masters_TransportKMCharge : System.Web.UI.Page
                     htbl.Add("PickAmount", Convert.ToInt32(txtPickAmount.Text.Trim()));
                     htbl.Add("DropAmount", Convert.ToInt32(txtDropAmount.Text.Trim()));
                     htbl.Add("Identity", "Insert");
-                    // The insert is sent before the To KM > From KM comparison below, so that
-                    // comparison only chooses which message is shown after a successful save.
-                    int result = ws.GetExecuteQuery("USP_mstFeeTransportKMCharge", htbl);
+                    // The insert is sent only when To KM > From KM; otherwise the comparison below
+                    // shows the correction message.
+                    int result = Convert.ToInt32(txtToKm.Text) > Convert.ToInt32(txtFromKm.Text) ? ws.GetExecuteQuery("USP_mstFeeTransportKMCharge", htbl) : 1;
 
                     if (result > 0)
                     {
@@ -331,7 +331,7 @@ public partial class Masters_TransportKMCharge : System.Web.UI.Page
         else if (btnSave.Text == "Update")
         {
             lblShowMsg.Style.Add("display", "block");
-            if (txtToKm.Text != "" && txtPickAmount.Text != "" && txtDropAmount.Text != "")
+            if (txtToKm.Text != "" && txtBothAmount.Text != "" && txtPickAmount.Text != "" && txtDropAmount.Text != "")
             {
                 if (this.ViewState["UEDIT"].ToString() == "True")
                 {
@@ -444,11 +444,11 @@ public partial class Masters_TransportKMCharge : System.Web.UI.Page
         htbl.Add("DropAmount", Convert.ToInt32(txtDropAmount.Text.Trim()));
         htbl.Add("FY", Session["FY"]);
         htbl.Add("Identity", "Update");
-        int result = ws.GetExecuteQuery("USP_mstFeeTransportKMCharge", htbl);
+        int result = Convert.ToInt32(txtToKm.Text) > Convert.ToInt32(txtFromKm.Text) ? ws.GetExecuteQuery("USP_mstFeeTransportKMCharge", htbl) : 1;
 
         if (result > 0)
         {
-            // This runs after the update has already been applied and only decides which message
+            // The update is applied only when this holds; otherwise the correction message
             // appears.
             if (Convert.ToInt32(txtToKm.Text) > Convert.ToInt32(txtFromKm.Text))
             {
