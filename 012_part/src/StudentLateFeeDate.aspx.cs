@@ -92,7 +92,7 @@ public partial class Fees_StudentLateFeeDate : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
 
 
@@ -242,12 +242,14 @@ public partial class Fees_StudentLateFeeDate : System.Web.UI.Page
                 else
                 {
                     lblMessage.Text = "<div class='overlay2'><div id='fadeandscale_Error' class='well'><h4>Record Not Exists</h4><button class='popupclose2 btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
+                    lblAdmissionID.Text = string.Empty;
                 }
                 WebClient = null; HshIn = null; dt = null;
             }
             else
             {
                 lblMessage.Text = string.Empty;
+                lblAdmissionID.Text = string.Empty;
                 lblName.Text = "Name";
                 lblClass.Text = "Class";
                 lblSection.Text = "Sec";
@@ -269,7 +271,7 @@ public partial class Fees_StudentLateFeeDate : System.Web.UI.Page
         {
             if (btnSave.Text == "Save" && ViewState["UADD"].ToString() == "True")
             {
-                if (lblName.Text != "" && lblClass.Text != "" && lblSection.Text != "" && lblStream.Text != "")
+                if (lblAdmissionID.Text != "" && lblName.Text != "" && lblClass.Text != "" && lblSection.Text != "" && lblStream.Text != "")
                 {
 
                     WebService.SmsServicesClient WebClient = new WebService.SmsServicesClient();
