@@ -37,6 +37,7 @@ namespace GARLALIN.Parent.Exam
             {
                 if ((Request["TitleID"] != null) && (!IsPostBack))
                 {
+                    ViewState["ID"] = Convert.ToInt32(Request["TitleID"]);
                     GetData(Convert.ToInt32(Request["TitleID"]));
                     // Startup scripts run after the page loads, so the timeout display starts only
                     // once the labels and question data are rendered.
@@ -104,8 +105,7 @@ namespace GARLALIN.Parent.Exam
             WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
             Hashtable htData = new Hashtable();
             htData.Add("Identity", "BindPanel");
-            // ViewState is empty on a first request and nothing shown sets "ID", so the procedure
-            // receives a null ID here.
+            // "ID" is set from the TitleID query value when the page first loads.
             htData.Add("ID", ViewState["ID"]);
             dt = objService.GetTable("USP_OnlineStudentTest", htData);
             if (dt.Rows.Count > 0)
