@@ -747,6 +747,7 @@ public partial class Student_OnlineReg2 : System.Web.UI.Page
         protected void ddlBranchID_SelectedIndexChanged(object sender, EventArgs e)
         {
             BindClass();
+            GetRegistrationAmount();
         }
 
         void ShowMessage(string msg)
@@ -1158,10 +1159,6 @@ public partial class Student_OnlineReg2 : System.Web.UI.Page
                         btnSave.Visible = false;
                         btnReset.Visible = false;
                         btnPrintInfo.Visible = true;
-                        GetRegistrationID(Regnnos);
-
-                        SendSMS(Regnnos.ToString(), txtFirstName.Text.ToString().Trim() + " " + txtLastName.Text.ToString().Trim(), txtFatherMobNo.Text.ToString().Trim(), txtFatherName.Text.ToString().Trim(), ddlClass.SelectedItem.Text);
-                        SentEmail(Regnnos, txtFirstName.Text.ToString().Trim() + " " + txtLastName.Text.ToString().Trim());
                     }
                 }
                 else
@@ -1204,7 +1201,7 @@ public partial class Student_OnlineReg2 : System.Web.UI.Page
             }
             catch (Exception err)
             {
-
+                throw;
             }
         }
 
