@@ -59,7 +59,7 @@ public partial class SchoolOnline_LiveClass : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()
@@ -252,7 +252,7 @@ public partial class SchoolOnline_LiveClass : System.Web.UI.Page
             Hashtable ht = new Hashtable();
             DataTable dtable = new DataTable();
             ht.Add("Identity", "mstBindClassReg");
-            ht.Add("BranchID", ddlBranch.SelectedValue);
+            ht.Add("BranchID", ddlSerachBranch.SelectedValue);
             dtable = mySmsService.GetTable("USP_tblRegistrationOnline", ht);
             DataRow row = dtable.NewRow();
             row["Class"] = "Select";
@@ -404,10 +404,10 @@ public partial class SchoolOnline_LiveClass : System.Web.UI.Page
             {
                 string ID = e.CommandArgument.ToString();
             }
-        }
-        else
-        {
-            lblErrorMsg.Text = "<div class='overlay1'><div id='fadeandscale_Error1' class='well'><h4>Permission Denied...</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
+            else
+            {
+                lblErrorMsg.Text = "<div class='overlay1'><div id='fadeandscale_Error1' class='well'><h4>Permission Denied...</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
+            }
         }
     }
     private void BindTeacher()
@@ -451,7 +451,8 @@ public partial class SchoolOnline_LiveClass : System.Web.UI.Page
             txtClassTitle.Text = dtable.Rows[0]["QuickUrl"].ToString();
             txtLink.Text = dtable.Rows[0]["LinkTitle"].ToString();
             txtSubject.Text = dtable.Rows[0]["SubjectName"].ToString();
-            ddlTeacher.SelectedValue = dtable.Rows[0]["CreatedID"].ToString();
+            if (ddlTeacher.Items.FindByValue(dtable.Rows[0]["CreatedID"].ToString()) != null)
+                ddlTeacher.SelectedValue = dtable.Rows[0]["CreatedID"].ToString();
             ViewState["ClassID"] = dtable.Rows[0]["classid"];
             ClassSection = dtable.Rows[0]["ClassSection"].ToString().Trim();
             HiddenID.Value = dtable.Rows[0]["ID"].ToString();
