@@ -87,7 +87,7 @@ public class Masters_SchoolEvent : System.Web.UI.Page, System.Web.SessionState.I
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -392,7 +392,7 @@ public class Masters_SchoolEvent : System.Web.UI.Page, System.Web.SessionState.I
                 {
                     lblErrorMsg.Text = string.Empty;
                     this.ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
-                    grdShowEventDetails();
+                    btnSearch_Click1(null, null);
                 }
             }
             else
