@@ -432,12 +432,20 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
 
     #region [ Homeworkupload_Click ]
 
+    static readonly string[] ServerTypes = { ".aspx", ".asp", ".ashx", ".asmx", ".ascx", ".asax", ".axd", ".svc", ".config", ".cshtml", ".vbhtml", ".master", ".shtml", ".stm", ".cer", ".cs", ".vb" };
+
     protected void Upload_Click(object sender, EventArgs e)
     {
-        string filepath = System.IO.Path.GetExtension(FileUpload1.FileName);
+        string filepath = System.IO.Path.GetExtension(FileUpload1.FileName.TrimEnd('.', ' ')).ToLowerInvariant();
         if (FileUpload1.HasFile)
         {
-            SaveHomework();
+            if (Array.IndexOf(ServerTypes, filepath) >= 0)
+            {
+                lblAttachment.Text = "";
+                lblAttachmentVal.Text = "";
+                ShowMessage("This file type is not allowed.");
+                return;
+            }
             string Appendstring = string.Empty;
             Appendstring = GetRandomAlphanumericString(5);
             FileUpload1.SaveAs(Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["MediaFolder"] + "Others/" + Appendstring + FileUpload1.FileName));
@@ -1809,6 +1817,8 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             string SaveLocation = Guid.NewGuid() +
                      System.IO.Path.GetFileName(e.FileName);
             var fileName = e.FileName;
+            if (Array.IndexOf(ServerTypes, System.IO.Path.GetExtension(fileName.TrimEnd('.', ' ')).ToLowerInvariant()) >= 0)
+                return;
             System.IO.Stream stream = e.GetStreamContents();
             vs = FTPUpload(fileName, stream);
 
@@ -1866,6 +1876,8 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
         string SaveLocation = Guid.NewGuid() +
                  System.IO.Path.GetFileName(e.FileName);
         var fileName = e.FileName;
+        if (Array.IndexOf(ServerTypes, System.IO.Path.GetExtension(fileName.TrimEnd('.', ' ')).ToLowerInvariant()) >= 0)
+            return;
         string vs = @"\Media\Others\" + SaveLocation;
         Session["newadd"] = vs;
         var path = Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["MediaFolder"] + "Others/" + SaveLocation);
@@ -2033,9 +2045,9 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             response.Close();
             return fullurl + SaveLocation + fileName;
         }
-        catch (WebException ex)
+        catch (WebException)
         {
-            return ex.Response.ToString();
+            throw;
         }
     }
     public static void CopyStream(Stream input, Stream output, byte[] filelenght)
