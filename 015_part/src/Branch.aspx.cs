@@ -23,7 +23,7 @@ public partial class Masters_Branch : System.Web.UI.Page
                 {
                     ViewState["TableName"] = Request.QueryString["value"];
                     TableName = Convert.ToString(ViewState["TableName"]);
-                    lblPageName.Text = TableName;
+                    lblPageName.Text = HttpUtility.HtmlEncode(TableName);
                 }
                 
                 if (Session["UserType"].ToString().ToUpper() == "ADMIN")
@@ -72,7 +72,7 @@ public partial class Masters_Branch : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void BindMonths()
@@ -923,6 +923,8 @@ public partial class Masters_Branch : System.Web.UI.Page
         light.Style.Add("display", "block");
         fade.Style.Add("display", "block");
         ClearReset();
+        try
+        {
         if (ViewState["UADD"].ToString() == "True")
         {
             lblmsg.Style.Add("display", "Block");
@@ -975,6 +977,12 @@ public partial class Masters_Branch : System.Web.UI.Page
         else
         {
             lblmsg.Text = "<div class='overlay1'><div id='fadeandscale_Error' class='well'><h4>Permission Denied...</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
+        }
+        }
+        catch (Exception ex)
+        {
+            lblmsg.ForeColor = Color.Red;
+            lblmsg.Text = ex.Message;
         }
     }
     protected void btnpermission_Click(object sender, EventArgs e)

@@ -82,7 +82,8 @@ BEGIN
     ELSEIF Identity = 'Update' THEN
         SET vID = COALESCE(BranchID, ID);
         UPDATE mstBranch b
-        SET b.ShortCode = ShortCode, b.FullName = FullName, b.Email = Email, b.ContactNos = ContactNos,
+        SET b.ShortCode = ShortCode, b.FullName = FullName, b.BranchType = COALESCE(BranchType, b.BranchType),
+            b.Email = Email, b.ContactNos = ContactNos,
             b.WebSite = WebSite, b.Logo = COALESCE(Logo, b.Logo)
         WHERE b.ID = vID;
         IF EXISTS (SELECT 1 FROM mstBranchFYSetting s WHERE s.BranchID = vID AND s.FY = FY) THEN
