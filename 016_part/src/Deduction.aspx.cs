@@ -75,7 +75,7 @@ public partial class Payroll_Deduction : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
             return;
 
         }
@@ -195,7 +195,7 @@ public partial class Payroll_Deduction : System.Web.UI.Page
         Label lblPresent = gvRow.FindControl("LblPresent") as Label;
         Label lblWD = gvRow.FindControl("LblWD") as Label;
 
-        if (Convert.ToInt32(txtabsent.Text) > Convert.ToInt32(lblDays.Text))
+        if (Convert.ToDouble(txtabsent.Text) > Convert.ToDouble(lblDays.Text))
         {
             Lblmarkmessage.Text = "Absent can not Be Greater Than Present!";
         }
@@ -219,7 +219,7 @@ public partial class Payroll_Deduction : System.Web.UI.Page
         Label lblWD = gvRow.FindControl("LblWD") as Label;
 
 
-        if (Convert.ToInt32(txtabsent.Text) > Convert.ToInt32(lblDays.Text))
+        if (Convert.ToDouble(txtabsent.Text) > Convert.ToDouble(lblDays.Text))
         {
             Lblmarkmessage.Text = "<div class='overlay1'><div id='fadeandscale_Error4' class='well'><h4>Absent can not Be Greater Than Present!</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
             return;
@@ -378,7 +378,7 @@ public partial class Payroll_Deduction : System.Web.UI.Page
                     if (txtAmnt.Text == "")
                         txtAmnt.Text = "0";
 
-                    if (Convert.ToInt32(txtAmnt.Text) > 0)
+                    if (Convert.ToDecimal(txtAmnt.Text) > 0)
                     {
                         SmsServicesClient client = new SmsServicesClient();
                         Label lb = gvr.FindControl("LblEmpID") as Label;
@@ -545,6 +545,10 @@ public partial class Payroll_Deduction : System.Web.UI.Page
 
     private void GridBind(string orderby)
     {
+        if (string.IsNullOrEmpty(TxtCalendar.Text))
+        {
+            return;
+        }
         DateTime d;
         d = DateTime.ParseExact(TxtCalendar.Text.ToString(), "MMMM yyyy", null);
 
