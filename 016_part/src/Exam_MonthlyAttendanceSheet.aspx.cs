@@ -58,7 +58,7 @@ public partial class Exam_MonthlyAttendanceSheet : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -153,6 +153,13 @@ public partial class Exam_MonthlyAttendanceSheet : System.Web.UI.Page
         Hashtable ht = new Hashtable();
         DataTable dt = new DataTable();
 
+        if (string.IsNullOrEmpty(ddlBranch.SelectedValue))
+        {
+            grdShowAttendance.DataSource = null;
+            grdShowAttendance.DataBind();
+            lblWorkingDays.Text = "0";
+            return;
+        }
         ht.Add("Identity", "GridBindMonthAtt");
         ht.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
         ht.Add("AttMonthID", Convert.ToInt32(ddlMonth.SelectedValue));
