@@ -60,7 +60,7 @@ public partial class Exam_MonthlyPunchDetails : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -150,6 +150,10 @@ public partial class Exam_MonthlyPunchDetails : System.Web.UI.Page
 
     private void GridEmpPunchLoad()
     {
+        if (string.IsNullOrEmpty(ddlBranch.SelectedValue))
+        {
+            return;
+        }
         SmsServicesClient o_WebService = new SmsServicesClient();
         Hashtable ht = new Hashtable();
         DataTable dt = new DataTable();
