@@ -18,7 +18,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
             }
             else
             {
-                Response.Redirect("~/Login.aspx", false);
+                Response.Redirect("~/Login.aspx", true);
             }
             if (!IsPostBack)
             {
@@ -62,7 +62,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     #region CheckPermission
@@ -113,8 +113,10 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
         Label LblPresent = (Label)row.FindControl("LblPresent") as Label;
         Label LblWD = (Label)row.FindControl("LblWD") as Label;
 
-        double txtabsent = Convert.ToDouble(Txtabsents.Text); 
-        double txtpaidheloday = Convert.ToDouble(TxtPaidHoliday.Text.Trim());
+        double txtabsent;
+        double.TryParse(Txtabsents.Text, out txtabsent);
+        double txtpaidheloday;
+        double.TryParse(TxtPaidHoliday.Text.Trim(), out txtpaidheloday);
         LblPaidDays.Text = Convert.ToString((Convert.ToDouble(LblDays.Text) - Convert.ToDouble(txtabsent) + Convert.ToDouble(txtpaidheloday)));
         LblPresent.Text = Convert.ToString((Convert.ToInt32(LblWD.Text) - Convert.ToDouble(txtabsent) + Convert.ToDouble(txtpaidheloday)));
     }
@@ -252,6 +254,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
         {
             if (Btnmarkattendance.Text == "Save" && ViewState["UADD"].ToString() == "True")
             {
+                bool anyFailed = false;
                 foreach (GridViewRow row in GridView1.Rows)
                 {
                     TextBox Txtabsent = (TextBox)row.FindControl("Txtabsent") as TextBox;
@@ -289,11 +292,13 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
                     if (qurey_value > 0)
                     {
                         GridView1.Visible = true;
-                        Lblmarkmessage.Text = "<div class='overlay1'><div id='fadeandscale' class='well'><h4>Record Saved Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
+                        if (!anyFailed)
+                            Lblmarkmessage.Text = "<div class='overlay1'><div id='fadeandscale' class='well'><h4>Record Saved Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                     }
                     else
                     {
                         Lblmarkmessage.Text = "<div class='overlay1'><div id='fadeandscale_Error1' class='well'><h4>Record Exist or Employee Payhead Not Defined!</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
+                        anyFailed = true;
                     }
                     clsser = null; htable = null;
                 }
