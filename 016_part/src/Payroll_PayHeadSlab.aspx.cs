@@ -48,7 +48,7 @@ public partial class Payroll_PayHeadSlab : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()
@@ -305,6 +305,8 @@ public partial class Payroll_PayHeadSlab : System.Web.UI.Page
         txtPercent.Text = string.Empty;
         txtFrom.Text = string.Empty;
         txtTo.Text = string.Empty;
+        lblId.Text = string.Empty;
+        btnSave.Text = "Save";
         lblMessage.Text = string.Empty;
         lblMsg.Text = string.Empty;
         lblMessage.Style.Add("display", "none");
