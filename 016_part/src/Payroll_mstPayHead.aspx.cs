@@ -14,7 +14,7 @@ public partial class Payroll_mstPayHead : System.Web.UI.Page
         {
             if ((Session["FullName"] == null) && (Session["FY"] == null) && (Session["UserName"] == null))
             {
-                Response.Redirect("~/Login.aspx", false);
+                Response.Redirect("~/Login.aspx", true);
             }
 
             if (!IsPostBack)
@@ -50,7 +50,7 @@ public partial class Payroll_mstPayHead : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     #endregion
@@ -154,8 +154,8 @@ public partial class Payroll_mstPayHead : System.Web.UI.Page
                 }
                 else { htIn.Add("PresenceDependent", DDLPresencedependent.SelectedItem.Text); }
                 htIn.Add("PrintOrderInPaySlip", TxtPOIP.Text.Trim());
-                htIn.Add("Taxable", "");
-                htIn.Add("ShowOnPaySlip", "");
+                htIn.Add("Taxable", DDLtaxable.SelectedItem.Text);
+                htIn.Add("ShowOnPaySlip", DDLShowonpayslip.SelectedItem.Text);
                 htIn.Add("Identity", "Insert");
                 int iResult = nClient.GetExecuteQuery("USP_MstPayHeads", htIn);
                 if (iResult > 0)
@@ -229,6 +229,9 @@ public partial class Payroll_mstPayHead : System.Web.UI.Page
             TxtPOIP.Text = dtb.Rows[0]["PrintOrderInPaySlip"].ToString();
             TxtPayEquation.Text = dtb.Rows[0]["PayEquation"].ToString();
             ddlSlab.SelectedValue = dtb.Rows[0]["IsSlab"].ToString();
+            DDLtaxable.SelectedIndex = DDLtaxable.Items.IndexOf(DDLtaxable.Items.FindByValue(dtb.Rows[0]["Taxable"].ToString()));
+            DDLShowonpayslip.SelectedIndex = DDLShowonpayslip.Items.IndexOf(DDLShowonpayslip.Items.FindByValue(dtb.Rows[0]["ShowOnPaySlip"].ToString()));
+            ddlInclude.SelectedValue = dtb.Rows[0]["Active"].ToString();
             Btnsave.Text = "Update";
             TxtCode.Enabled = false;
         }
