@@ -68,7 +68,7 @@ public partial class Student_MastersNew : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -326,6 +326,8 @@ public partial class Student_MastersNew : System.Web.UI.Page
 
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {        
+        txtPageNo.Text = string.Empty;
+        this.ViewState["PageNumber"] = 1;
         GridBind();
         lblMessage.Style.Add("display", "none");
     }
