@@ -116,8 +116,9 @@ public partial class AtomPay_CallbackHandler : System.Web.UI.Page
             ObjService = null;
             hstInput = null;
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            WriteOnlineLog1("Response on SaveFeeT " + ex.Message);
         }
     }
     private void WriteOnlineLog1(string message)
