@@ -421,7 +421,12 @@ public partial class Library_ReserveBook : System.Web.UI.Page
 
         try
         {
-            if (btnSave.Text == "Save")
+            if (Convert.ToString(ViewState["UADD"]) != "True" && Convert.ToString(ViewState["UEDIT"]) != "True")
+            {
+                lblMessage.Text = "<div class='overlay1'><div id='fadeandscale_Error' class='well'><h4>Permission Denied...</h4>"
+           + "<button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
+            }
+            else if (btnSave.Text == "Save")
             {
                 WebService.SmsServicesClient objservice = new WebService.SmsServicesClient();
                 System.Collections.Hashtable hst = new System.Collections.Hashtable();
@@ -517,6 +522,12 @@ public partial class Library_ReserveBook : System.Web.UI.Page
             hst.Add("ID", id);
             hst.Add("Identity", "GetDataBookRecord");
             dt = objservice.GetTable("USP_libMstBook", hst);
+            txtBookname.Text = string.Empty;
+            txtAuthor.Text = string.Empty;
+            txtPublisher.Text = string.Empty;
+            txtID.Text = string.Empty;
+            txtAvailableDate.Text = string.Empty;
+            txtRemarks1.Text = string.Empty;
             if (dt.Rows.Count > 0)
             {
                 if (dt.Rows[0]["BookName"].ToString() != null && dt.Rows[0]["BookName"].ToString() != "")
