@@ -44,7 +44,7 @@ public partial class Library_DueAdvanceFine : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -271,6 +271,7 @@ public partial class Library_DueAdvanceFine : System.Web.UI.Page
 
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["Pagenumber"] = 1;
         if (rbDueFine.Checked == true)
         {
             BindDueLibFineGrid();
@@ -376,7 +377,8 @@ public partial class Library_DueAdvanceFine : System.Web.UI.Page
 
     protected void btnSave_Click(object sender, EventArgs e)
     {
-        if (Convert.ToInt32(txtLibDueFine.Text) > 0)
+        decimal dueFine;
+        if (decimal.TryParse(txtLibDueFine.Text, out dueFine) && dueFine > 0)
         {
             try
             {
@@ -431,6 +433,7 @@ public partial class Library_DueAdvanceFine : System.Web.UI.Page
             fade.Style.Add("display", "block");
             txtLibAdvPaidFine.Text = "0";
             txtFinallibFine.Text = "0";
+            txtLibDueFine.Text = "0";
             string Id = e.CommandArgument.ToString();
             Session["AdvId"] = Id;
             GetAdvanceFineDetails(Convert.ToInt32(Id));
