@@ -381,10 +381,10 @@ public partial class Library_MastersNew : System.Web.UI.Page
         try
         {
             txtPageNo.Text = string.Empty;
-            double a = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+            double a = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
 
             double b = Math.Ceiling(a);
-            if (b > 5)
+            if (b > Convert.ToInt32(ViewState["PageNumber"]))
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
 
