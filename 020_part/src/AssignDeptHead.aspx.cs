@@ -50,7 +50,7 @@ public partial class _AssignDeptHead : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -251,7 +251,6 @@ public partial class _AssignDeptHead : System.Web.UI.Page
             dt = st.GetTable("USP_mstDepartment", hst);
             if (dt.Rows.Count > 0)
             {
-                ddlDeptSearch.SelectedValue = ddlDept.SelectedValue;
                 grdClassShow.DataSource = dt;
                 grdClassShow.DataBind();
                 lblRecordCount.Text = dt.Rows[0]["count"].ToString();
@@ -313,6 +312,7 @@ public partial class _AssignDeptHead : System.Web.UI.Page
         if (dt.Rows.Count > 0)
         {
             ddlBranch.SelectedValue = dt.Rows[0]["BranchID"].ToString();
+            ddlBindEmployee();
             ddlDept.SelectedValue = dt.Rows[0]["DepartmentID"].ToString();
             ddlEmployee.SelectedValue = dt.Rows[0]["EmpID"].ToString();
             btnSave.Text = "Update";
