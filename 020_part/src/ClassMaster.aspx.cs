@@ -50,7 +50,7 @@ public partial class _Class : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -273,12 +273,11 @@ public partial class _Class : System.Web.UI.Page
             {
                 htIn.Add("PageNumber", Convert.ToInt32(this.ViewState["PageNumber"]));
             }
-            htIn.Add("search", ddlClassGroup.SelectedValue);
+            htIn.Add("search", ddlClassGroupSearch.SelectedValue);
             dtbl = objWSSM.GetTable("USP_mstClass", htIn);
 
             if (dtbl.Rows.Count > 0)
             {
-                ddlClassGroupSearch.SelectedValue = ddlClassGroup.SelectedValue;
                 grdClassShow.DataSource = dtbl;
                 grdClassShow.DataBind();
                 lblRecordCount.Text = dtbl.Rows[0]["count"].ToString();
@@ -389,6 +388,8 @@ public partial class _Class : System.Web.UI.Page
     {
         lblErrorMsg.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         try
         {
             if (ddlClassGroupSearch.SelectedItem.Text.Trim() != "Select")
