@@ -153,6 +153,13 @@ public partial class Masters_AreaPoint : System.Web.UI.Page
                 ht.Add("Points", txtPoint.Text.Trim());
                 ht.Add("Identity", "Insert");
 
+                if (Convert.ToInt32(txtToDistance.Text) <= Convert.ToInt32(txtFromDistance.Text))
+                {
+                    lblShowMsg.ForeColor = Color.Red;
+                    lblShowMsg.Text = "Please Insert Correct Value";
+                    return;
+                }
+
                 Int32 ExecutData = objapi.GetExecuteQuery("USP_mstAreaPoints", ht);
                 if (ExecutData > 0)
                 {
