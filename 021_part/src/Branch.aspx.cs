@@ -226,6 +226,7 @@ public partial class Masters_Branch : System.Web.UI.Page
                 // the grid lists.
                 param.Add("FY", Session["FY"]);
                 param.Add("ShortCode", txtShortCode.Text);
+                param.Add("BranchType", ddlBranchType.SelectedItem.Text);
                 param.Add("FullName", txtFullName.Text);
                 param.Add("Email", txtEmail.Text);
                 param.Add("ContactNos", txtContact.Text);
