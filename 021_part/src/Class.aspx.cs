@@ -298,6 +298,12 @@ public partial class _Class : System.Web.UI.Page
     {
         try
         {
+            // A new group choice starts again at page 1.
+            if (sender == ddlClassGroupSearch)
+            {
+                ViewState["PageNumber"] = 1;
+                txtPageNo.Text = string.Empty;
+            }
             // The "Select" placeholder means no filter, so the full unfiltered grid is shown
             // instead of a search.
             if (ddlClassGroupSearch.SelectedItem.Text.Trim() != "Select")
@@ -308,7 +314,7 @@ public partial class _Class : System.Web.UI.Page
 
                 ht.Add("Identity", "Search");
                 // The search uses the same page source as the normal grid, so a page number typed
-                // earlier also applies to the filtered result.
+                // for paging also applies to the filtered result.
                 if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
                 {
                     ht.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
@@ -377,6 +383,18 @@ public partial class _Class : System.Web.UI.Page
         ddlClassGroup.SelectedIndex = -1;
     }
 
+    private void BindCurrentGrid()
+    {
+        if (ddlClassGroupSearch.SelectedItem != null)
+        {
+            ddlClassGroupSearch_SelectedIndexChanged(this, EventArgs.Empty);
+        }
+        else
+        {
+            grdShowClassDetails();
+        }
+    }
+
     protected void btnPrev_Click(object sender, EventArgs e)
     {
         try
@@ -389,7 +407,7 @@ public partial class _Class : System.Web.UI.Page
                 // The page never goes below 1. On page 1 the click does nothing.
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) - 1;
 
-                grdShowClassDetails();
+                BindCurrentGrid();
             }
         }
         catch (Exception ex)
@@ -409,7 +427,7 @@ public partial class _Class : System.Web.UI.Page
             if (j > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
-                grdShowClassDetails();
+                BindCurrentGrid();
             }
         }
         catch (Exception ex)
@@ -434,7 +452,7 @@ public partial class _Class : System.Web.UI.Page
                 {
                     lblErrorMsg.Text = string.Empty;
                     ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
-                    grdShowClassDetails();
+                    BindCurrentGrid();
                 }
             }
             else
