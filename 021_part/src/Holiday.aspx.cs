@@ -38,9 +38,14 @@ public partial class Control_Holiday : System.Web.UI.Page
         Cmd.Add("FY", Session["FY"]);
         Cmd.Add("Identity", "GridBind");
         dt = Rpt.GetTable("USP_mstAttHoliday", Cmd);
-        // When no rows come back the grid is not rebound, so after the last holiday is deleted the
-        // old rows stay visible.
+        // When no rows come back the grid is bound to the empty table, so no old rows stay
+        // visible.
         if (dt.Rows.Count > 0)
+        {
+            grdHoliDay.DataSource = dt;
+            grdHoliDay.DataBind();
+        }
+        else
         {
             grdHoliDay.DataSource = dt;
             grdHoliDay.DataBind();
