@@ -28,7 +28,7 @@ public partial class Masters_mstArea : System.Web.UI.Page
 
                     ViewState["TableName"] = Request.QueryString["value"];
                     string TableName = Convert.ToString(ViewState["TableName"]);
-                    lblPageName.Text = TableName;
+                    lblPageName.Text = HttpUtility.HtmlEncode(TableName);
                 }
                 grdAreaBind();
                 grdMonthwiseDetails();
