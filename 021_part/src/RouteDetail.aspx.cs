@@ -326,13 +326,13 @@ public class Masters_RouteDetail : System.Web.UI.Page, System.Web.SessionState.I
         {
             string ID = e.CommandArgument.ToString();
             ViewState["ID"] = ID;
-            GetData(Convert.ToInt32(ID));
             // The route drop-down is locked in edit mode, so an update changes only the stop, time
             // and stoppage. Add new and Reset unlock it again.
             ddlRoute.Enabled = false;
             light.Style.Add("display", "block");
             fade.Style.Add("display", "block");
             lblShowMsg.Text = string.Empty;
+            GetData(Convert.ToInt32(ID));
         }
         if (e.CommandName == "Deletes")
         {
@@ -347,7 +347,7 @@ public class Masters_RouteDetail : System.Web.UI.Page, System.Web.SessionState.I
 
     /// <summary>
     /// Fills the pop-up from one record. The caption switches to "Update" only when a row comes
-    /// back, so a missing record leaves the form in its current mode.
+    /// back; a missing record clears the form, returns it to insert mode and closes the pop-up.
     /// </summary>
     private void GetData(int ID)
     {
@@ -365,10 +365,14 @@ public class Masters_RouteDetail : System.Web.UI.Page, System.Web.SessionState.I
                 txtArivalTime.Text = DataTable.Rows[0]["ArrivalTime"].ToString();
                 txtStoppage.Text = DataTable.Rows[0]["Stoppage"].ToString();              
                 // Setting SelectedValue throws when the id is not among the bound items. The
-                // exception is caught below and the caption is then not changed.
+                // exception is caught below and the form is cleared and closed.
                 ddlStop.SelectedValue = DataTable.Rows[0]["StandID"].ToString();                
                 ddlRoute.SelectedValue = DataTable.Rows[0]["RouteID"].ToString();             
                 btnSave.Text = "Update";
+            }
+            else
+            {
+                AbandonEdit();
             }
             SMSServices = null;
             HashTable = null;
@@ -376,8 +380,18 @@ public class Masters_RouteDetail : System.Web.UI.Page, System.Web.SessionState.I
         }
         catch(Exception Ex)
         {
-            lblShowMsg.Text = Ex.Message;
+            AbandonEdit();
+            lblMsgSearch.Text = Ex.Message;
         }
+    }
+
+    private void AbandonEdit()
+    {
+        Clear();
+        btnSave.Text = "Save";
+        ddlRoute.Enabled = true;
+        light.Style.Add("display", "none");
+        fade.Style.Add("display", "none");
     }
 
     #endregion
@@ -420,6 +434,8 @@ public class Masters_RouteDetail : System.Web.UI.Page, System.Web.SessionState.I
 
     protected void btnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrdMain();
     }
 
