@@ -25,7 +25,7 @@ public partial class Student_MastersNew : System.Web.UI.Page
 
                 ViewState["TableName"] = Request.QueryString["value"];
                 TableName = Convert.ToString(ViewState["TableName"]);
-                lblPageName.Text = TableName;
+                lblPageName.Text = HttpUtility.HtmlEncode(TableName);
             }
             GridBind();
         }
