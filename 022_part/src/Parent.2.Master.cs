@@ -8,7 +8,7 @@ public partial class Parent_MasterPage : System.Web.UI.MasterPage
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-       if(!IsPostBack)
+       if(!IsPostBack || Session["AdmissionNo"] == null)
         {
             if (Session["AdmissionNo"] == null)
             {
