@@ -36,6 +36,7 @@ public partial class Parent_passwordchange : System.Web.UI.Page
             }
             catch (Exception ex)
             {
+                Label1.Text = "Password could not be reset. Please try again...!";
 
             }
         }
