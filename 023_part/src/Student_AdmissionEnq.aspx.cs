@@ -115,15 +115,15 @@ public partial class Student_AdmissionEnq : System.Web.UI.Page
             ht.Add("Identity", "Insert");
 
             int str = objservice.GetExecuteQueryWithReturnID("USP_tblAdmissionEnquiry", ht);
-            // Both branches show the same success alert and send the browser to AdmissionEnq.aspx,
-            // whatever ID is returned.
+            // A positive ID shows the success alert and sends the browser to AdmissionEnq.aspx;
+            // any other ID shows a failure message and keeps the form as entered.
             if (str > 0)
             {
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "alertMessage", "alert('Form Submitted Successfully');window.location='AdmissionEnq.aspx';", true);
             }
             else
             {
-                ScriptManager.RegisterStartupScript(this, this.GetType(), "alertMessage", "alert('Form Submitted Successfully');window.location='AdmissionEnq.aspx';", true);
+                ShowMessage("Form could not be submitted. Please try again.");
 
 
 
@@ -137,16 +137,15 @@ public partial class Student_AdmissionEnq : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-
+            ShowMessage(ex.Message);
         }
     }
     protected void btnReset_Click(object sender, EventArgs e)
     {
         Clear();
         btnSave.Text = "Save";
-        // Save stays hidden after a reset until the page is loaded fresh, since only the first
-        // load shows it.
-        btnSave.Visible = false;
+        // Save stays visible after a reset so the form can be submitted again.
+        btnSave.Visible = true;
         BindClass();
     }
     private void Clear()
