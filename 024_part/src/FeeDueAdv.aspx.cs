@@ -69,9 +69,9 @@ public partial class Masters_PaymentVoucher : System.Web.UI.Page
         }
         else
         {
-            // Passing false keeps the response going, so the rest of the page lifecycle still runs
+            // Passing true ends the response, so the rest of the page lifecycle does not run
             // after the redirect is issued.
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -600,6 +600,8 @@ public partial class Masters_PaymentVoucher : System.Web.UI.Page
 
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGridShowDetail();
         Div1.Style.Add("display", "none");
         fade.Style.Add("display", "none");

@@ -88,7 +88,14 @@ public partial class Inventory_FeeDueAdv : System.Web.UI.Page
             dt = null;
         }
         catch (Exception ex)
-        { lblMsgSearch.Text = ex.Message; }
+        {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
+            lblMsgSearch.Text = ex.Message;
+        }
     }
     #endregion
     #region Function and Procedure
