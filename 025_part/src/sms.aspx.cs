@@ -714,6 +714,7 @@ public partial class Communication_sms : System.Web.UI.Page
     protected void ddlBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
         grdDataDefaulter.Visible = true;
+        this.GetAPI();
         this.BindEmp();
         this.BindClass();
         this.BindSection();
@@ -1633,6 +1634,22 @@ public partial class Communication_sms : System.Web.UI.Page
             this.ddlRoute.Visible = true;
             this.ddlRoute.Enabled = true;
         }
+        if (this.Request.QueryString["value"].ToString() == "Religion")
+        {
+            this.GetReligion();
+        }
+        if (this.Request.QueryString["value"].ToString() == "Club")
+        {
+            this.GetClub();
+        }
+        if (this.Request.QueryString["value"].ToString() == "House")
+        {
+            this.GetHouse();
+        }
+        if (this.Request.QueryString["value"].ToString() == "AdmissionCategory")
+        {
+            this.GetAdmissionCategory();
+        }
         if (this.Request.QueryString["value"].ToString() == "ALLS")
         {
             if (ddlSelect.SelectedValue == "Admission Category")
@@ -1802,6 +1819,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             // caller lets it reach the page.
                             sb.AppendFormat(api);
                             HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                            CloseResponse(myHttpWebResponse);
                             myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
                             flag = 1;
                             // In grdData the log is written after the request succeeds. A throwing
@@ -1864,6 +1882,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             StringBuilder sb = new StringBuilder();
                             sb.AppendFormat(api);
                             HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                            CloseResponse(myHttpWebResponse);
                             myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
                             flag = 1;
                         }
@@ -1880,6 +1899,7 @@ public partial class Communication_sms : System.Web.UI.Page
                     StringBuilder sb = new StringBuilder();
                     sb.AppendFormat(api);
                     HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                    CloseResponse(myHttpWebResponse);
                     myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
                     string[] MobileNo = txtMobile.Text.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (string s in MobileNo)
@@ -1945,6 +1965,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 StringBuilder sb = new StringBuilder();
                                 sb.AppendFormat(api);
                                 HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                                CloseResponse(myHttpWebResponse);
                                 myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
                                 count = 0;
                                 ch = 0;
@@ -1965,6 +1986,7 @@ public partial class Communication_sms : System.Web.UI.Page
                         StringBuilder sb = new StringBuilder();
                         sb.AppendFormat(api);
                         HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                        CloseResponse(myHttpWebResponse);
                         myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
 
                         this.SaveHomework();
@@ -2012,6 +2034,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 StringBuilder sb = new StringBuilder();
                                 sb.AppendFormat(api);
                                 HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                                CloseResponse(myHttpWebResponse);
                                 myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
 
                                 SaveHomework();
@@ -2033,6 +2056,7 @@ public partial class Communication_sms : System.Web.UI.Page
                         StringBuilder sb = new StringBuilder();
                         sb.AppendFormat(api);
                         HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                        CloseResponse(myHttpWebResponse);
                         myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
 
                         count = 0;
@@ -2054,6 +2078,7 @@ public partial class Communication_sms : System.Web.UI.Page
                     StringBuilder sb = new StringBuilder();
                     sb.AppendFormat(api);
                     HttpWebRequest myHttpWebRequest = (HttpWebRequest)WebRequest.Create(sb.ToString());
+                    CloseResponse(myHttpWebResponse);
                     myHttpWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
                     string[] MobileNo = txtMobile.Text.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (string s in MobileNo)
@@ -2064,7 +2089,8 @@ public partial class Communication_sms : System.Web.UI.Page
                     SaveHomework();
                 }
             }
-            // Only the last response is read and shown. Earlier responses are not closed here.
+            // Only the last response is read and shown. Earlier responses are closed before each
+            // next request.
             if (flag == 1)
             {
                 myHttpWebResponse.GetResponseHeader("Content-Length");
@@ -2116,8 +2142,8 @@ public partial class Communication_sms : System.Web.UI.Page
                     i++;
                     this.api = this.ViewState["API"].ToString();
                     this.MessageMatter = this.txtMessageBody.Text.ToString();
-                    // A row with an empty mobile keeps temp from the previous row. After a batch
-                    // flush temp is null, which adds only a bare comma.
+                    // A row with an empty mobile leaves temp empty, which adds only a bare comma.
+                    temp = string.Empty;
                     if (this.grdEmployee.DataKeys[row.RowIndex].Values[2].ToString() != null && this.grdEmployee.DataKeys[row.RowIndex].Values[2].ToString() != "")
                     {
                         temp = this.grdEmployee.DataKeys[row.RowIndex].Values[2].ToString();
@@ -2388,6 +2414,14 @@ public partial class Communication_sms : System.Web.UI.Page
         return string.Join(",", parts);
     }
 
+    private static void CloseResponse(HttpWebResponse response)
+    {
+        if (response != null)
+        {
+            response.Close();
+        }
+    }
+
     /// <summary>
     /// JavaScriptStringEncode keeps quotes and newlines in msg from breaking the alert string.
     /// </summary>
@@ -2640,10 +2674,10 @@ public partial class Communication_sms : System.Web.UI.Page
             this.ddlRoute.Visible = true;
             this.ddlRoute.Enabled = true;
             this.ddlRoute.Enabled = true;
-            grdDataDefaulter.DataSource = null;
-            grdDataDefaulter.DataBind();
-            grdDataDefaulter.Visible = false;
-            grdData.Visible = true;
+            grdData.DataSource = null;
+            grdData.DataBind();
+            grdDataDefaulter.Visible = true;
+            grdData.Visible = false;
             this.GetTransportDefaulter();
         }
         if (this.ViewState["TableName"].ToString() == "Holiday" || this.ViewState["TableName"].ToString() == "Homework" || this.ViewState["TableName"].ToString() == "PTM")
