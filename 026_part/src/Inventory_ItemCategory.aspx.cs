@@ -47,7 +47,7 @@ public partial class Inventory_ItemCategory : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()
@@ -80,6 +80,8 @@ public partial class Inventory_ItemCategory : System.Web.UI.Page
         catch (Exception es)
         {
             lblerrormsg.Text = es.Message;
+            this.ViewState["UADD"] = "False"; this.ViewState["UDELETE"] = "False";
+            this.ViewState["UEDIT"] = "False"; this.ViewState["UPRINT"] = "False"; this.ViewState["UVIEW"] = "False";
         }
     }
     #endregion
