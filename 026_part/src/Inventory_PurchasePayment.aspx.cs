@@ -29,6 +29,7 @@ public partial class Inventory_PurchasePayment : System.Web.UI.Page
             }
             catch (Exception)
             {
+                throw;
             }
         }
     }
