@@ -49,7 +49,7 @@ public partial class Inventory_Return : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     #endregion
@@ -664,7 +664,15 @@ public partial class Inventory_Return : System.Web.UI.Page
     {
         lblMsg.Style.Add("display", "none");
         lblErrorMsg.Style.Add("display", "none");
-        txtAmountG.Text = Convert.ToString(Convert.ToInt32(TxtQtyG.Text) * Convert.ToInt32(txtRateG.Text));
+        int qtyG, rateG;
+        if (int.TryParse(TxtQtyG.Text.Trim(), out qtyG) && int.TryParse(txtRateG.Text.Trim(), out rateG))
+        {
+            txtAmountG.Text = Convert.ToString(qtyG * rateG);
+        }
+        else
+        {
+            txtAmountG.Text = string.Empty;
+        }
     }
 
     protected void txtSetQty_TextChanged(object sender, EventArgs e)
@@ -681,7 +689,8 @@ public partial class Inventory_Return : System.Web.UI.Page
             TextBox txtSetQty = (TextBox)row2.Cells[0].FindControl("txtSetQty");
             Label lblRate2 = (Label)row2.Cells[0].FindControl("lblRate");
 
-            if (txtSetQty.Text != null && txtSetQty.Text != "" && Convert.ToInt32(txtSetQty.Text) > 0)
+            int setQty;
+            if (int.TryParse(txtSetQty.Text, out setQty) && setQty > 0)
             {
                 txt.Focus();
             }
