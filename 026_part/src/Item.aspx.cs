@@ -37,8 +37,8 @@ public partial class Inventory_Item : System.Web.UI.Page
                 }
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
-                    // CheckPermission must run before UVIEW is read. If it throws, the rights stay
-                    // unset and the ToString call below fails.
+                    // CheckPermission must run before UVIEW is read. If it fails, every right is
+                    // set to "False".
                     CheckPermission();
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
@@ -56,9 +56,8 @@ public partial class Inventory_Item : System.Web.UI.Page
         }
         else
         {
-            // Passing false means the rest of the page lifecycle still runs after the redirect is
-            // queued.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the request here, so no later lifecycle step or handler runs.
+            Response.Redirect("~/Login.aspx", true);
         }
 
     }
@@ -106,6 +105,11 @@ public partial class Inventory_Item : System.Web.UI.Page
         catch (Exception ex)
         {
             lblErrorMsg.Text = ex.Message;
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
         }
     }
     /// <summary>
@@ -617,12 +621,13 @@ public partial class Inventory_Item : System.Web.UI.Page
             // 5 are accepted and page 6 is ignored without any message.
             double DbCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             double decCount = Math.Ceiling(DbCount);
-            // Convert.ToInt32 throws on text that is not numeric, and this handler has no catch. A
+            // Text that is not numeric is ignored. A
             // page number past the last page leaves ViewState["PageNumber"] unchanged and shows
             // nothing.
-            if (decCount >= Convert.ToInt32(txtPageNo.Text))
+            int pageNo;
+            if (int.TryParse(txtPageNo.Text, out pageNo) && decCount >= pageNo)
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = pageNo;
                 BindgrdItem();
             }
         }
