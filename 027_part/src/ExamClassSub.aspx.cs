@@ -68,9 +68,8 @@ public partial class Exam_ExamClassSub : System.Web.UI.Page, System.Web.SessionS
         }
         else
         {
-            // Passing false skips the thread abort that Response.Redirect would otherwise raise.
-            // Nothing else runs here anyway, since everything else sits in the other branch.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the request so that no postback handler runs without a user.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()
@@ -133,8 +132,8 @@ public partial class Exam_ExamClassSub : System.Web.UI.Page, System.Web.SessionS
             if (dt.Rows.Count > 0)
             {
                 // The "Select" placeholder gets ID "0", so picking it makes later Convert.ToInt32
-                // calls send group 0. It is added only when rows come back. With no rows the
-                // dropdown is not rebound and keeps its earlier items.
+                // calls send group 0. With no rows the dropdown is left holding only the
+                // placeholder.
                 DataRow dtr = dt.NewRow();
 
                 dtr["FullName"] = "Select";
@@ -145,6 +144,11 @@ public partial class Exam_ExamClassSub : System.Web.UI.Page, System.Web.SessionS
                 ddlGroup.DataValueField = "ID";
                 ddlGroup.DataBind();
 
+            }
+            else
+            {
+                ddlGroup.Items.Clear();
+                ddlGroup.Items.Add(new ListItem("Select", "0"));
             }
 
             client = null;
