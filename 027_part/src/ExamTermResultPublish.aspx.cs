@@ -40,8 +40,8 @@ public partial class Exam_ExamTermResultPublish : System.Web.UI.Page
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
                     CheckPermission();
-                    // CheckPermission always sets UVIEW unless the service call throws. In that
-                    // case UVIEW stays unset, and this ToString throws.
+                    // CheckPermission always sets UVIEW. If the service call throws, UVIEW is
+                    // set to "False".
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;
@@ -62,9 +62,8 @@ public partial class Exam_ExamTermResultPublish : System.Web.UI.Page
         }
         else
         {
-            // Passing false lets the page finish its lifecycle instead of aborting the thread.
-            // Nothing else in Page_Load runs on this branch.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the request so that no postback handler runs without a user.
+            Response.Redirect("~/Login.aspx", true);
         }
 
 
@@ -116,6 +115,7 @@ public partial class Exam_ExamTermResultPublish : System.Web.UI.Page
         catch (Exception ex)
         {
             lblContentMessage.Text = ex.Message;
+            ViewState["UVIEW"] = "False";
         }
     }
 
@@ -335,7 +335,14 @@ public partial class Exam_ExamTermResultPublish : System.Web.UI.Page
             {
                 lblTermmsg.Style.Add("display", "block");
                 string commandArg = e.CommandArgument.ToString();
-                Delete(Convert.ToInt32(commandArg));
+                try
+                {
+                    Delete(Convert.ToInt32(commandArg));
+                }
+                catch (Exception ex)
+                {
+                    ShowMessage(ex.Message);
+                }
 
             }
             else
@@ -372,9 +379,9 @@ public partial class Exam_ExamTermResultPublish : System.Web.UI.Page
                 btnSave.Text = "Update";
                 lblID.Text = dt.Rows[0]["ID"].ToString();
                 // Setting SelectedValue throws if the stored value is not in the list. The class
-                // list was bound for the branch that was selected earlier, which may differ from
-                // this record's branch.
+                // list is rebound for this record's branch before its class is selected.
                 ddlBranch.SelectedValue = dt.Rows[0]["branchid"].ToString();
+                Bindclass();
                 ddlClass.SelectedValue = dt.Rows[0]["classid"].ToString();
                 ddlTermname.SelectedValue = dt.Rows[0]["TermName"].ToString();
                 txtResultpubDate.Text = Convert.ToString(dt.Rows[0]["ResultpublishDate"]);
@@ -676,10 +683,14 @@ public partial class Exam_ExamTermResultPublish : System.Web.UI.Page
     protected void ddlbranchid_SelectedIndexChanged(object sender, EventArgs e)
     {
         Bindclassid();
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGridresultDate();
     }
     protected void ddlclassid_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGridresultDate();
     }
 
