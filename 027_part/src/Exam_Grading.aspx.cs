@@ -9,8 +9,8 @@ public partial class Exam_Grading : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        // Without a session user, the request is redirected to login. Passing false lets the page
-        // finish its lifecycle instead of aborting the thread.
+        // Without a session user, the request is redirected to login. Passing true ends the
+        // response so that no postback handler runs afterwards.
         if (Session["UserID"] != null)
         {
             if (!IsPostBack)
@@ -66,7 +66,7 @@ public partial class Exam_Grading : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     /// <summary>
@@ -312,7 +312,8 @@ public partial class Exam_Grading : System.Web.UI.Page
             HT.Add("PerformanceID", ddlPerformance.SelectedValue);
             HT.Add("PassFail", ddlstatus.SelectedValue.ToString());
             HT.Add("ExamFinalRemarks", txtExamfinalRemarks.Text.Trim().ToString());
-            if (Convert.ToDouble(txtFrom.Text.ToString()) < Convert.ToDouble(txtTo.Text.ToString()))
+            double fromPer, toPer;
+            if (double.TryParse(txtFrom.Text, out fromPer) && double.TryParse(txtTo.Text, out toPer) && fromPer < toPer)
             {
                 HT.Add("Identity", "Insert");
                 int result = obj.GetExecuteQuery("USP_mstExamGrade", HT);
@@ -350,7 +351,8 @@ public partial class Exam_Grading : System.Web.UI.Page
             HT.Add("PerformanceID", ddlPerformance.SelectedValue);
             HT.Add("PassFail", ddlstatus.SelectedValue.ToString());
             HT.Add("ExamFinalRemarks", txtExamfinalRemarks.Text.Trim().ToString());
-            if (Convert.ToDouble(txtFrom.Text) < Convert.ToDouble(txtTo.Text))
+            double fromPer, toPer;
+            if (double.TryParse(txtFrom.Text, out fromPer) && double.TryParse(txtTo.Text, out toPer) && fromPer < toPer)
             {
                 HT.Add("Identity", "Update");
                 int result = obj.GetExecuteQuery("USP_mstExamGrade", HT);
