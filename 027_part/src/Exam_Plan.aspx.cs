@@ -70,7 +70,7 @@ public partial class Exam_Plan : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -407,7 +407,7 @@ public partial class Exam_Plan : System.Web.UI.Page
         lblMsg.Style.Add("display", "block");
         try
         {
-            if (ViewState["UADD"].ToString() == "True")
+            if (ViewState["UEDIT"].ToString() == "True")
             {
                 foreach (GridViewRow GR in GridExamPlan.Rows)
                 {
