@@ -92,7 +92,7 @@ public class Exam_IndicatorEntry : System.Web.UI.Page
             }
         }
         else
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
     }
 
     /// <summary>
@@ -403,14 +403,19 @@ public class Exam_IndicatorEntry : System.Web.UI.Page
                 HtSearch.Add("LEAVING", chkleaving.Checked);
 
                 dt = Proxyobj.GetTable("USP_tblExamIndicatorEntry", HtSearch);
-                // When no rows come back the grid keeps whatever it showed before and the record
-                // count is not updated.
+                // When no rows come back the grid is cleared and the record count is reset.
                 if (dt.Rows.Count > 0)
                 {
                     GridIndicatorEntry.DataSource = dt;
                     GridIndicatorEntry.DataBind();
                     lblRecordCount.Text = dt.Rows.Count.ToString();
                   
+                }
+                else
+                {
+                    GridIndicatorEntry.DataSource = null;
+                    GridIndicatorEntry.DataBind();
+                    lblRecordCount.Text = "0";
                 }
                 Proxyobj = null;
                 HtSearch = null;
@@ -531,6 +536,7 @@ public class Exam_IndicatorEntry : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ShowMessage(ex.Message);
         }
     }
     /// <summary>
