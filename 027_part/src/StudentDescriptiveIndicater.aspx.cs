@@ -56,7 +56,7 @@ public partial class Exam_StudentDescriptiveIndicater : System.Web.UI.Page, IReq
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     #endregion
@@ -93,6 +93,10 @@ public partial class Exam_StudentDescriptiveIndicater : System.Web.UI.Page, IReq
     #region “ GetData ”
     private void GetData()
     {
+        if (string.IsNullOrEmpty(ddlRollNo.SelectedValue))
+        {
+            return;
+        }
         WebService.SmsServicesClient svc = new WebService.SmsServicesClient();
         Hashtable ht = new Hashtable();
         DataTable dt = new DataTable();
@@ -433,6 +437,10 @@ public partial class Exam_StudentDescriptiveIndicater : System.Web.UI.Page, IReq
             ht.Add("Identity", "BindGrade");
             ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
             int index = ddlClass.SelectedValue.ToString().IndexOf('-');
+            if (index < 0)
+            {
+                return;
+            }
             string classid = ddlClass.SelectedValue.ToString().Substring(0, index);
             string sectionid = ddlClass.SelectedValue.ToString().Substring(index + 1);
 
@@ -609,7 +617,7 @@ public partial class Exam_StudentDescriptiveIndicater : System.Web.UI.Page, IReq
             DataTable dt = new DataTable();
             ht.Add("Identity", "Delete");
             ht.Add("FY", Session["FY"]);
-            ht.Add("AdmissionID", Convert.ToInt32(lblAdmissionID.Text.ToString()));
+            ht.Add("AdmissionID", Convert.ToInt32(ddlRollNo.SelectedValue));
             ht.Add("SubjectID", ddlSubject.SelectedValue.ToString());
             int result = svc.GetExecuteQuery("USP_tblExamIndicatorEntry", ht);
             if (result > 0)
