@@ -87,8 +87,8 @@ public partial class Fees_fy : System.Web.UI.Page
         }
         else
         {
-            // Passing false lets the request finish instead of ending it with a thread abort.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the request here so no postback handlers run without a user.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -227,8 +227,13 @@ public partial class Fees_fy : System.Web.UI.Page
         }
         catch (Exception e)
         {
-            // On a failure nothing is written to ViewState, so the UVIEW check in Page_Load would
-            // throw.
+            // On a failure every right is set to "False" so the UVIEW check in Page_Load still
+            // finds a value.
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             ShowMessage(e.Message);
         }
     }
@@ -327,9 +332,8 @@ public partial class Fees_fy : System.Web.UI.Page
                 if (result > 0)
                 {
                     lblMessage.Text = "<div class='overlay2'><div id='fadeandscale' class='well'><h4>Record Updated Successfully</h4><button class='popupclose2 btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
-                    // After a successful update the caption becomes "Submit", which this handler
-                    // treats as permission denied until the page is reset or reloaded.
-                    btnSave.Text = "Submit";
+                    // After a successful update the caption returns to "Assign".
+                    btnSave.Text = "Assign";
                     ddlBranchID.Enabled = true;
 
                 }
@@ -466,8 +470,8 @@ public partial class Fees_fy : System.Web.UI.Page
     {
         Clear();
         lblMessage.Style.Add("display", "none");
-        // The caption "Save" matches neither branch in btnSave_Click.
-        btnSave.Text = "Save";
+        // The caption returns to "Assign", the add branch in btnSave_Click.
+        btnSave.Text = "Assign";
     }
 
 
