@@ -21,8 +21,8 @@ public partial class Accounts_NoticeForm : System.Web.UI.Page
                 {
                     ViewState.Add("TableName", Request.QueryString["value"]);
                     TableName = Convert.ToString(ViewState["TableName"]);
-                    lblPageName.Text = TableName;
-                    lblShowPageName.Text = TableName;
+                    lblPageName.Text = System.Web.HttpUtility.HtmlEncode(TableName);
+                    lblShowPageName.Text = System.Web.HttpUtility.HtmlEncode(TableName);
                 }              
                 if (Session["UserType"].ToString().ToUpper() == "ADMIN")
                 {
@@ -53,7 +53,7 @@ public partial class Accounts_NoticeForm : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     #region Methods
