@@ -61,7 +61,7 @@ public partial class Exam_AttGrading : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -106,6 +106,11 @@ public partial class Exam_AttGrading : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblMsg.Text = ex.Message;
         }
     }
@@ -152,9 +157,9 @@ public partial class Exam_AttGrading : System.Web.UI.Page
             ht.Add("ToPer", txtTo.Text);
 
                   // The lower bound must be strictly less than the upper bound; equal bounds are
-                  // rejected. Text that is empty or not a number throws here, and nothing catches
-                  // it.
-                  if (Convert.ToDouble(txtFrom.Text.ToString()) < Convert.ToDouble(txtTo.Text.ToString()))
+                  // rejected. Text that is empty or not a number is rejected the same way.
+                  double fromPer, toPer;
+                  if (double.TryParse(txtFrom.Text, out fromPer) && double.TryParse(txtTo.Text, out toPer) && fromPer < toPer)
                 {
                     ht.Add("Identity", "Insert");
                     int ret = obj.GetExecuteQuery("USP_mstExamAttGrade", ht);
@@ -191,7 +196,8 @@ public partial class Exam_AttGrading : System.Web.UI.Page
             ht.Add("ID", HDID.Value);
 
             // Applies the same strict From < To rule as an insert.
-            if (Convert.ToDouble(txtFrom.Text)<Convert.ToDouble(txtTo.Text))
+            double fromPer, toPer;
+            if (double.TryParse(txtFrom.Text, out fromPer) && double.TryParse(txtTo.Text, out toPer) && fromPer < toPer)
             {
                 ht.Add("Identity", "Update");
                 int ret = obj.GetExecuteQuery("USP_mstExamAttGrade", ht);
