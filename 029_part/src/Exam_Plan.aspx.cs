@@ -317,11 +317,11 @@ public partial class Exam_Plan : System.Web.UI.Page
                 dt.Rows.InsertAt(dr2, 0);
                 ddlCopyExamPlan.DataTextField = "UnitName";
                 ddlCopyExamPlan.DataValueField = "ID";
-                // When the class group has no other unit plans, the data source is set to null, so
-                // the list ends up with no items and the "Select" row is never shown.
-                // btnCopyExamPlan_Click then sees an index of -1 or 0 and asks the user to pick a
+                // When the class group has no other unit plans, the list holds only the "Select"
+                // row.
+                // btnCopyExamPlan_Click then sees an index of 0 and asks the user to pick a
                 // plan.
-                ddlCopyExamPlan.DataSource = null;
+                ddlCopyExamPlan.DataSource = dt;
                 ddlCopyExamPlan.DataBind();
             }
             objservice = null;
@@ -368,8 +368,8 @@ public partial class Exam_Plan : System.Web.UI.Page
         lblMsg.Style.Add("display", "block");
         try
         {
-            // Saving is gated on the add permission, not the edit permission.
-            if (ViewState["UADD"].ToString() == "True")
+            // Saving is gated on the edit permission.
+            if (ViewState["UEDIT"].ToString() == "True")
             {
                 // Every grid row is sent as its own "Update" call. i keeps only the result of the
                 // last call, so the success message reflects that last row alone, and when the
