@@ -77,7 +77,7 @@ public partial class Exam_SubjectIndicator : System.Web.UI.Page
         {
             // Passing false means the rest of the request is not aborted while the redirect is
             // sent.
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     #endregion
@@ -122,6 +122,11 @@ public partial class Exam_SubjectIndicator : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblMessage.Text = ex.Message;
         }
     }
@@ -567,7 +572,13 @@ public partial class Exam_SubjectIndicator : System.Web.UI.Page
             htSave.Add("SubjectID", Convert.ToInt32(ddlSubject.SelectedValue));
             htSave.Add("Code", txtIndicatorCode.Text.Trim());
             htSave.Add("IndicatorDescription", txtIndicatorDesc.Text.Trim());
-            htSave.Add("Weightage", Convert.ToInt32(txtWeightage.Text.Trim()));
+            int weightage;
+            if (!int.TryParse(txtWeightage.Text.Trim(), out weightage))
+            {
+                lblMsg.Text = "<div class='overlay1'><div id='fadeandscale_Error' class='well'><h4>Please enter a valid Weightage.</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
+                return;
+            }
+            htSave.Add("Weightage", weightage);
             htSave.Add("Identity", "Insert");
             int exeflag = ws.GetExecuteQuery("USP_mstExamSubjectIndicators", htSave);
             if (exeflag > 0)
@@ -707,6 +718,8 @@ public partial class Exam_SubjectIndicator : System.Web.UI.Page
     #region ddlSubName_SelectedIndexChanged
     protected void ddlSubName_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         grdViewSubIndicatorLoad();
         lblContentMessage.Style.Add("display", "none");
         lblMessage.Style.Add("display", "none");
@@ -737,6 +750,8 @@ public partial class Exam_SubjectIndicator : System.Web.UI.Page
         // After the subject list is rebound for the new group, nothing is selected, so the first
         // entry, the "Subject" placeholder when rows exist, becomes the filter.
         ddlSubName.SelectedIndex = -1;
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         // The grid reloads with the new group and the reset subject filter.
         grdViewSubIndicatorLoad();
         lblContentMessage.Style.Add("display", "none");
