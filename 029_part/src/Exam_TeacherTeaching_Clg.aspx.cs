@@ -96,7 +96,7 @@ public partial class Exam_TeacherTeaching_Clg : System.Web.UI.Page
         {
             // The false argument keeps the current request from being aborted, so the rest of the
             // page lifecycle still runs after the redirect is set.
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -141,6 +141,11 @@ public partial class Exam_TeacherTeaching_Clg : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblMsg.Text = ex.Message;
         }
     }
@@ -367,12 +372,14 @@ public partial class Exam_TeacherTeaching_Clg : System.Web.UI.Page
                 // The row count comes from a "count" column on the first row, so the procedure is
                 // expected to return the total on every row of the page.
                 lblRecordCount.Text = "Records:" + dt.Rows[0]["count"].ToString();
+                ViewState["CountRecord"] = dt.Rows[0]["count"].ToString();
             }
             else
             {
                 GridSubjectTeacher.DataSource = null;
                 GridSubjectTeacher.DataBind();
                 lblRecordCount.Text = "Records:0";
+                ViewState["CountRecord"] = 0;
             }
             objSmsService = null;
             ht = null;
@@ -393,6 +400,11 @@ public partial class Exam_TeacherTeaching_Clg : System.Web.UI.Page
         {
             if (ViewState["UADD"].ToString() == "True")
             {
+                if (ddlTeacher.SelectedIndex <= 0)
+                {
+                    ShowMessage("Please select a teacher");
+                    return;
+                }
                 bool ischecked = false;
                 bool checkedSubj = false;
 
@@ -425,8 +437,8 @@ public partial class Exam_TeacherTeaching_Clg : System.Web.UI.Page
                                 ht.Add("ClassID", Convert.ToInt32(GridClass.DataKeys[gr.RowIndex].Values[0].ToString()));
                                 ht.Add("SectionID", Convert.ToInt32(GridClass.DataKeys[gr.RowIndex].Values[1].ToString()));
                                 // The teacher id is sent as the raw dropdown value. "0" is the
-                                // "Select" placeholder from BindEmp, and nothing here stops it
-                                // being inserted.
+                                // "Select" placeholder from BindEmp, which is turned away before
+                                // the loop.
                                 ht.Add("EmpID", ddlTeacher.SelectedValue);
 
                                 n = objSmsService.GetExecuteQuery("USP_mstExamTeacherSubject", ht);
@@ -573,9 +585,12 @@ public partial class Exam_TeacherTeaching_Clg : System.Web.UI.Page
         chkSelectAll2.Checked = false;
 
         // HeaderRow is null when GridSubject has never been bound with rows, for example before Go
-        // is clicked. In that case this line throws.
-        CheckBox chkSelectSub1 = (CheckBox)GridSubject.HeaderRow.FindControl("chkParentSub");
-        chkSelectSub1.Checked = false;
+        // is clicked. In that case the header checkbox is skipped.
+        if (GridSubject.HeaderRow != null)
+        {
+            CheckBox chkSelectSub1 = (CheckBox)GridSubject.HeaderRow.FindControl("chkParentSub");
+            chkSelectSub1.Checked = false;
+        }
 
 
         lblMsg.Text = string.Empty;
@@ -776,8 +791,8 @@ public partial class Exam_TeacherTeaching_Clg : System.Web.UI.Page
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
                 // Assumes ten rows per page, e.g. 25 records give Math.Ceiling(2.5) = 3 pages.
-                // Nothing shown sets ViewState["CountRecord"], so it converts to 0 and only page
-                // numbers up to 0 would pass this check.
+                // ViewState["CountRecord"] is set by BindGridSubjectTeacher from the last loaded
+                // page.
                 double dblPageCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
                 double pageCount = Math.Ceiling(dblPageCount);
                 if (pageCount >= Convert.ToInt32(txtPageNo.Text))
