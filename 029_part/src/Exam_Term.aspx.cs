@@ -54,9 +54,9 @@ public partial class Exam_Term : System.Web.UI.Page
         }
         else
         {
-            // Passing false skips the ThreadAbortException that ending the response would raise,
-            // so the rest of Page_Load still runs after the redirect.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the response, so no later part of the page lifecycle runs after
+            // the redirect.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -113,6 +113,11 @@ public partial class Exam_Term : System.Web.UI.Page
             // A lookup failure shows the exception text in the page content label instead of an
             // alert.
             lblContentMessage.Text = ex.Message;
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
         }
     }
 
@@ -129,6 +134,10 @@ public partial class Exam_Term : System.Web.UI.Page
         // back to none.
         light.Style.Add("display", "block");
         fade.Style.Add("display", "block");
+        btnSaveTerm.Text = "Save";
+        lblID.Text = string.Empty;
+        txtName.Text = string.Empty;
+        txtName.Enabled = true;
     }
 
     /// <summary>
@@ -234,6 +243,7 @@ public partial class Exam_Term : System.Web.UI.Page
 
                 Ht.Add("TermName", txtName.Text);
                 Ht.Add("Round", ddlRoundMark.SelectedValue);
+                Ht.Add("DecimalPoint", ddlDecimalPoint.SelectedValue);
                 Ht.Add("feePaidUptoMonth", ddlpaiduptomonth.SelectedValue);
                 Ht.Add("PercentageRound", ddlPerDecimal.SelectedValue);
                 Ht.Add("AlertMessage", txtAlert.Text.ToString().Trim());

@@ -3,7 +3,7 @@ DELIMITER //
 -- Exam terms (mstExamTerm), chosen by Identity:
 --   BindTerm  the terms: ID, TermName, Round, DecimalPoint, PercentageRound
 --   GetData      (ID) the term: ID, TermName, Round, DecimalPoint, PercentageRound, FeePaiduptoMonth, AlertMessage
---   Insert       (TermName, Round, PercentageRound, feePaidUptoMonth, AlertMessage) adds the term unless one has
+--   Insert       (TermName, Round, DecimalPoint, PercentageRound, feePaidUptoMonth, AlertMessage) adds the term unless one has
 --                that name (then nothing is saved)
 --   Update       (ID, the same and DecimalPoint) changes the term unless the name is empty or another term has it
 --   mstBindMonth the twelve months from April: ID (1-12), MonthName
@@ -29,8 +29,8 @@ BEGIN
         WHERE t.ID = ID;
 
     ELSEIF Identity = 'Insert' THEN
-        INSERT INTO mstExamTerm (TermName, OrderID, Round, PercentageRound, FeePaiduptoMonth, AlertMessage)
-        SELECT TRIM(TermName), (SELECT COALESCE(MAX(t.OrderID), 0) + 1 FROM mstExamTerm t), Round, PercentageRound,
+        INSERT INTO mstExamTerm (TermName, OrderID, Round, DecimalPoint, PercentageRound, FeePaiduptoMonth, AlertMessage)
+        SELECT TRIM(TermName), (SELECT COALESCE(MAX(t.OrderID), 0) + 1 FROM mstExamTerm t), Round, DecimalPoint, PercentageRound,
                NULLIF(feePaidUptoMonth, ''), AlertMessage
         FROM DUAL
         WHERE NULLIF(TRIM(TermName), '') IS NOT NULL
