@@ -63,7 +63,7 @@ public partial class Student_MastersNew : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -120,6 +120,11 @@ public partial class Student_MastersNew : System.Web.UI.Page
         }
         catch (Exception Ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblMessage.Text = Ex.Message;
         }
     }
