@@ -101,7 +101,7 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
             // re-rendered.
             ScriptManager.RegisterStartupScript(this, this.GetType(), "InitializeDropdown2", "calldropdow();", true);
         }
-        else Response.Redirect("~/Login.aspx", false);
+        else Response.Redirect("~/Login.aspx", true);
     }
     #region Checkpermission
     /// <summary>
@@ -144,6 +144,11 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblMsg.Text = ex.Message;
         }
     }
@@ -324,7 +329,7 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
                 }
                 else
                 {
-                    Types = "WihtoutDed";
+                    Types = "WithDed";
                 }
                 string Url = HttpContext.Current.Request.Url.Authority;
                 Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PayStructure&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue  + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue + "&Types=" + Types, false);
@@ -343,7 +348,7 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
                 // and shows the client picker.
                 month = ddlmon.Value;
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalarySlip&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Excel=" + Value + "&Month=" + month + "&EmpID=" + ddlEmployee.SelectedValue + "&EmpName=" + ddlEmployee.SelectedItem.Text + "&Department=" + ddlDepartment.SelectedValue + "&MonthName=" + ddlMonth.SelectedItem.ToString() + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalarySlip&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Excel=" + Value + "&Month=" + month + "&EmpID=" + ddlEmployee.SelectedValue + "&EmpName=" + ddlEmployee.SelectedItem.Text + "&Department=" + ddlDepartment.SelectedValue + "&MonthName=" + Month + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
 
             else if (rbPayGrandSummary.Checked)
@@ -407,7 +412,7 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
 
     /// <summary>
     /// Same routing as btnPreview, with Excel set to "True". Some reports send fewer parameters
-    /// here, for example no MonthName or Format for SalaryDetail.
+    /// here, for example no MonthName for SalarySlip.
     /// </summary>
     protected void btnExport_Click(object sender, EventArgs e)
     {
@@ -438,17 +443,20 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
                 if (rbFormat1.Checked)
                 {
                     monthID = ddlMonth.SelectedValue;
+                    Month = ddlMonth.SelectedItem.Text.ToString();
+                    month = "Format1";
                 }
                 else
                 {
                     monthID = ddlmon.Value;
+                    month = "Format2";
                 }
 
 
                 string Url = HttpContext.Current.Request.Url.Authority;
-                // MonthName still holds the hidden-field name here, since neither format branch
-                // above changes it.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalaryDetail&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Month=" + monthID + "&MonthName=" + Month + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                // MonthName holds the hidden-field name for Format2 and the server dropdown name
+                // for Format1.
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalaryDetail&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Month=" + monthID + "&MonthName=" + Month + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue + "&Format=" + month, false);
             }
 
             else if (rbSalarySlip.Checked == true)
@@ -495,7 +503,7 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
                 }
                 else
                 {
-                    Types = "WihtoutDed";
+                    Types = "WithDed";
                 }
                 string Url = HttpContext.Current.Request.Url.Authority;
                 Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PayStructure&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue + "&Types=" + Types, false);

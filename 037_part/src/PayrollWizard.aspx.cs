@@ -69,7 +69,7 @@ public partial class OnlineReports_PayrollWizard : System.Web.UI.Page
         }
         else
         {
-            HttpContext.Current.Response.Redirect("~/Login.aspx", false);
+            HttpContext.Current.Response.Redirect("~/Login.aspx", true);
         }
 
     }
@@ -108,6 +108,11 @@ public partial class OnlineReports_PayrollWizard : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblMsg.Text = ex.Message;
         }
     }
