@@ -57,10 +57,10 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                         if (dt.Rows.Count > 0)
                         {
 
-                            // Every export of a given type writes to the same fixed file name in
-                            // this folder, so two users exporting the same list at the same time
-                            // share one file.
+                            // The employee export writes to a file name unique to this request in
+                            // this folder, so concurrent exports do not share one file.
                             string serverpath = Server.MapPath("exportedfiles\\");
+                            string exportFile = "EmployeeList_" + Guid.NewGuid().ToString("N") + ".xlsx";
                             if (!Directory.Exists(serverpath))
                                 Directory.CreateDirectory(serverpath);
 
@@ -70,8 +70,8 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                                 // The earlier export is deleted before SaveAs, because a file
                                 // already at that path would make SaveAs prompt or fail on the
                                 // server.
-                                if (File.Exists(serverpath + "EmployeeList.xlsx"))
-                                    File.Delete(serverpath + "EmployeeList.xlsx");
+                                if (File.Exists(serverpath + exportFile))
+                                    File.Delete(serverpath + exportFile);
                             }
 
                             Application ExcelApp = new Microsoft.Office.Interop.Excel.ApplicationClass();
@@ -176,7 +176,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                             {
                                 // SaveAs on the worksheet saves the whole workbook in the format
                                 // implied by the .xlsx extension.
-                                ExcelWorkSheet.SaveAs(serverpath + "EmployeeList.xlsx", Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+                                ExcelWorkSheet.SaveAs(serverpath + exportFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                                 Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                             }
                             // Workbooks are closed before Quit so that Excel exits without a
@@ -190,9 +190,16 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                             {
                                 // The download is sent only when the save produced the file, so a
                                 // failed save gives no response body from this branch.
-                                if ((Directory.Exists(serverpath)) && (File.Exists(serverpath + "EmployeeList.xlsx")))
+                                if ((Directory.Exists(serverpath)) && (File.Exists(serverpath + exportFile)))
                                 {
-                                    Download("EmployeeList.xlsx", "exportedfiles/EmployeeList.xlsx");
+                                    try
+                                    {
+                                        Download("EmployeeList.xlsx", "exportedfiles/" + exportFile);
+                                    }
+                                    finally
+                                    {
+                                        File.Delete(serverpath + exportFile);
+                                    }
                                 }
                             }
                         }
@@ -277,14 +284,15 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                             {
 
                                 string serverpath = Server.MapPath("exportedfiles\\");
+                                string exportFile = "StudentList_" + Guid.NewGuid().ToString("N") + ".xlsx";
                                 if (!Directory.Exists(serverpath))
                                     Directory.CreateDirectory(serverpath);
 
 
                                 if (ddlSelectFields.SelectedItem.Text == "StudentList")
                                 {
-                                    if (File.Exists(serverpath + "StudentList.xlsx"))
-                                        File.Delete(serverpath + "StudentList.xlsx");
+                                    if (File.Exists(serverpath + exportFile))
+                                        File.Delete(serverpath + exportFile);
                                 }
 
                                 Application ExcelApp = new Microsoft.Office.Interop.Excel.ApplicationClass();
@@ -308,8 +316,8 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                                 ExcelWorkSheet.Range["A1", "N1"].MergeCells = true;
 
                                 // Header and data writes for the student list each have their own
-                                // try, so a failure is logged and the save and download still go
-                                // ahead with a partly filled sheet.
+                                // try; a header failure is logged and the export goes ahead, while
+                                // a data failure is logged and rethrown.
                                 try
                                 {
                                     int ParentColumn = 1;
@@ -376,11 +384,12 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                                     var st = new System.Diagnostics.StackTrace(ex, true);
                                     WriteOnlineLog("Error On Export Lits " + st.GetFrame(0).GetMethod().ReflectedType.FullName + "~" + st.GetFrame(0).GetFileLineNumber() + "~" + st.GetFrame(0).GetFileColumnNumber());
                                     WriteOnlineLog("Error On Export Lits " + ex.ToString());
+                                    throw;
                                 }
 
                                 if (ddlSelectFields.SelectedItem.Text == "StudentList")
                                 {
-                                    ExcelWorkSheet.SaveAs(serverpath + "StudentList.xlsx", Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+                                    ExcelWorkSheet.SaveAs(serverpath + exportFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                                     Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                                 }
 
@@ -390,9 +399,16 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                                 ExcelWorkSheet = null;
                                 if (ddlSelectFields.SelectedItem.Text == "StudentList")
                                 {
-                                    if ((Directory.Exists(serverpath)) && (File.Exists(serverpath + "StudentList.xlsx")))
+                                    if ((Directory.Exists(serverpath)) && (File.Exists(serverpath + exportFile)))
                                     {
-                                        Download("StudentList.xlsx", "exportedfiles/StudentList.xlsx");
+                                        try
+                                        {
+                                            Download("StudentList.xlsx", "exportedfiles/" + exportFile);
+                                        }
+                                        finally
+                                        {
+                                            File.Delete(serverpath + exportFile);
+                                        }
                                     }
                                 }
                             }
@@ -491,6 +507,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                             {
 
                                 string serverpath = Server.MapPath("exportedfiles\\");
+                                string exportFile = ddlSelectFields.SelectedItem.Text + "_" + Guid.NewGuid().ToString("N") + ".xlsx";
                                 if (!Directory.Exists(serverpath))
 
                                     Directory.CreateDirectory(serverpath);
@@ -498,13 +515,13 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                                 // the file name and title chosen by the dropdown text.
                                 if (ddlSelectFields.SelectedItem.Text == "Registration")
                                 {
-                                    if (File.Exists(serverpath + "RegistrationDetails.xlsx"))
-                                        File.Delete(serverpath + "RegistrationDetails.xlsx");
+                                    if (File.Exists(serverpath + exportFile))
+                                        File.Delete(serverpath + exportFile);
                                 }
                                 if (ddlSelectFields.SelectedItem.Text == "Admission")
                                 {
-                                    if (File.Exists(serverpath + "AdmissionDetails.xlsx"))
-                                        File.Delete(serverpath + "AdmissionDetails.xlsx");
+                                    if (File.Exists(serverpath + exportFile))
+                                        File.Delete(serverpath + exportFile);
                                 }
 
                                 Application ExcelApp = new Microsoft.Office.Interop.Excel.ApplicationClass();
@@ -584,12 +601,12 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
 
                                 if (ddlSelectFields.SelectedItem.Text == "Registration")
                                 {
-                                    ExcelWorkSheet.SaveAs(serverpath + "RegistrationDetails.xlsx", Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+                                    ExcelWorkSheet.SaveAs(serverpath + exportFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                                     Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                                 }
                                 if (ddlSelectFields.SelectedItem.Text == "Admission")
                                 {
-                                    ExcelWorkSheet.SaveAs(serverpath + "AdmissionDetails.xlsx", Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+                                    ExcelWorkSheet.SaveAs(serverpath + exportFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                                         Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                                 }
 
@@ -599,16 +616,30 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                                 ExcelWorkSheet = null;
                                 if (ddlSelectFields.SelectedItem.Text == "Registration")
                                 {
-                                    if ((Directory.Exists(serverpath)) && (File.Exists(serverpath + "RegistrationDetails.xlsx")))
+                                    if ((Directory.Exists(serverpath)) && (File.Exists(serverpath + exportFile)))
                                     {
-                                        Download("RegistrationDetails.xlsx", "exportedfiles/RegistrationDetails.xlsx");
+                                        try
+                                        {
+                                            Download("RegistrationDetails.xlsx", "exportedfiles/" + exportFile);
+                                        }
+                                        finally
+                                        {
+                                            File.Delete(serverpath + exportFile);
+                                        }
                                     }
                                 }
                                 if (ddlSelectFields.SelectedItem.Text == "Admission")
                                 {
-                                    if ((Directory.Exists(serverpath)) && (File.Exists(serverpath + "AdmissionDetails.xlsx")))
+                                    if ((Directory.Exists(serverpath)) && (File.Exists(serverpath + exportFile)))
                                     {
-                                        Download("AdmissionDetails.xlsx", "exportedfiles/AdmissionDetails.xlsx");
+                                        try
+                                        {
+                                            Download("AdmissionDetails.xlsx", "exportedfiles/" + exportFile);
+                                        }
+                                        finally
+                                        {
+                                            File.Delete(serverpath + exportFile);
+                                        }
                                     }
                                 }
                             }
@@ -660,7 +691,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
         String Header = "Attachment; Filename=" + sFileName;
         HttpContext.Current.Response.AppendHeader("Content-Disposition", Header);
         System.IO.FileInfo Dfile = new System.IO.FileInfo(HttpContext.Current.Server.MapPath(sFilePath));
-        HttpContext.Current.Response.WriteFile(Dfile.FullName);
+        HttpContext.Current.Response.WriteFile(Dfile.FullName, true);
         // Response.End stops the page here, so nothing written to the response after this point
         // reaches the browser, and the workbook bytes are the whole body.
         HttpContext.Current.Response.End();
