@@ -37,8 +37,7 @@ public partial class elsaTec_TimeTableReportWizard : System.Web.UI.Page
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
                     CheckPermission();
-                    // If CheckPermission threw before setting ViewState, UVIEW is null here and
-                    // this line throws a NullReferenceException.
+                    // CheckPermission always leaves UVIEW set, to "False" when the lookup failed.
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;
@@ -59,7 +58,7 @@ public partial class elsaTec_TimeTableReportWizard : System.Web.UI.Page
         {
             // The false argument avoids the thread abort from ending the response, but page
             // processing then continues after this method returns.
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -105,8 +104,12 @@ public partial class elsaTec_TimeTableReportWizard : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            // On a service failure the error text is shown and ViewState stays unset for every
-            // right.
+            // On a service failure the error text is shown and every right is denied.
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblMessage.Text = ex.Message;
         }
 
