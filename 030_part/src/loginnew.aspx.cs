@@ -204,7 +204,15 @@ public partial class elsaTec_loginnew : System.Web.UI.Page
 
         }
         catch (Exception Ex)
-        { }
+        {
+            Session["UserID"] = null;
+            Session["UserType"] = null;
+            Session["UserName"] = null;
+            Session["Password"] = null;
+            Session["FY"] = null;
+            Session["BranchName"] = null;
+            ShowMessagePS("Login failed! Please try again.");
+        }
 
     }
 
