@@ -27,9 +27,10 @@ public partial class TimeTable_Section : System.Web.UI.Page
         Hashtable ht = new Hashtable();
         DataTable dt = new DataTable();
         ht.Add("Identity", "SectionGridBind");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            ht.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            ht.Add("PageNumber", typedPage);
         }
         else
         {
@@ -41,8 +42,7 @@ public partial class TimeTable_Section : System.Web.UI.Page
             ht.Add("Search", txtSearch.Text);
         }
         dt = ws.GetTable("USP_TTmstSection", ht);
-        // An empty result leaves the grid, the count label and CountRecord unchanged, so the old
-        // page stays on screen.
+        // An empty result clears the grid and sets the count label and CountRecord to zero.
         if (dt.Rows.Count > 0)
         {
             grdMainQuick.DataSource = dt;
@@ -50,6 +50,13 @@ public partial class TimeTable_Section : System.Web.UI.Page
             // Every row carries the total match count, so row 0 is enough.
             lblRecordCount.Text = dt.Rows[0]["count"].ToString();
             ViewState["CountRecord"] = dt.Rows[0]["count"];
+        }
+        else
+        {
+            grdMainQuick.DataSource = dt;
+            grdMainQuick.DataBind();
+            lblRecordCount.Text = "0";
+            ViewState["CountRecord"] = 0;
         }
     }
     #endregion
@@ -233,15 +240,16 @@ public partial class TimeTable_Section : System.Web.UI.Page
     protected void btnGrdGO_Click(object sender, EventArgs e)
     {
         lblmsg.Style.Add("display", "block");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int goPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
             // Assumes ten rows per page. For example, 21 records gives 3 pages, and any request
             // above 3 is dropped with no message.
             double TxtPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             double Pcount = Math.Ceiling(TxtPage);
-            if (Pcount >= Convert.ToInt32(txtPageNo.Text))
+            if (Pcount >= goPage)
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = goPage;
                 SectionGridBind();
             }
         }
