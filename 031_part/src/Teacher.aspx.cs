@@ -33,11 +33,11 @@ public partial class TimeTable_Teacher : System.Web.UI.Page
         DataTable dt = new DataTable();
 
         ht.Add("Identity", "ClassGridBind");
-        // A non-numeric page number throws a FormatException here. Only "0" and blank fall back to
-        // ViewState.
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        // "0", blank and non-numeric page numbers fall back to ViewState.
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            ht.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            ht.Add("PageNumber", typedPage);
         }
         else
         {
@@ -50,8 +50,8 @@ public partial class TimeTable_Teacher : System.Web.UI.Page
         // Every call sends the same procedure name, and the "Identity" entry chooses which
         // operation it runs.
         dt = ws.GetTable("USP_TTmstTeacher", ht);
-        // When no rows come back, the grid, the count label and CountRecord all keep their
-        // previous values. A search with no matches therefore leaves the old list showing.
+        // When no rows come back, the grid is emptied and the count label and CountRecord are
+        // set to zero.
         if (dt.Rows.Count > 0)
         {
             grdMainTeacher.DataSource = dt;
@@ -60,6 +60,13 @@ public partial class TimeTable_Teacher : System.Web.UI.Page
             // the total across all pages.
             lblRecordCount.Text = dt.Rows[0]["count"].ToString();
             ViewState["CountRecord"] = dt.Rows[0]["count"];
+        }
+        else
+        {
+            grdMainTeacher.DataSource = dt;
+            grdMainTeacher.DataBind();
+            lblRecordCount.Text = "0";
+            ViewState["CountRecord"] = 0;
         }
     }
     #endregion
@@ -252,15 +259,14 @@ public partial class TimeTable_Teacher : System.Web.UI.Page
         clear();
     }
     /// <summary>
-    /// Inserts a new teacher. ClassGroupSID, DeptSubjectID and LimitSubstitution are sent as fixed
-    /// values, not taken from the form, so ddlClassGroup, ddlSubject and txtSubstituteLimit have no
-    /// effect on insert.
+    /// Inserts a new teacher. ClassGroupSID, DeptSubjectID and LimitSubstitution are taken from
+    /// ddlClassGroup, ddlSubject and txtSubstituteLimit.
     /// </summary>
     public void Save()
     {
         WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
         Hashtable ht = new Hashtable();
-        ht.Add("ClassGroupSID", 5);
+        ht.Add("ClassGroupSID", ddlClassGroup.SelectedValue);
         ht.Add("TeacherCode", txtCode.Text);
         ht.Add("TeacherName", txtName.Text);
         if (chkClassTeacher.Checked)
@@ -275,11 +281,11 @@ public partial class TimeTable_Teacher : System.Web.UI.Page
         // "Select" is chosen.
         ht.Add("ClassID", ddlClass.Text);
         ht.Add("SectionID", ddlSection.Text);
-        ht.Add("DeptSubjectID", 0);
+        ht.Add("DeptSubjectID", ddlSubject.Text);
         if (chkIsSubstitute.Checked)
         {
             ht.Add("IsSubstitution", 1);
-            ht.Add("LimitSubstitution", 50);
+            ht.Add("LimitSubstitution", txtSubstituteLimit.Text);
         }
         else
         {
@@ -446,16 +452,17 @@ public partial class TimeTable_Teacher : System.Web.UI.Page
         lblShowMsg.Text = string.Empty;
         lblmsg.Text = string.Empty;
         lblmsg.Style.Add("display", "block");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int goPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
             // Ten rows per page is assumed. For example, 35 records gives ceil(3.5) = 4 pages, and
             // a requested page above 4 is ignored without any message.
             double TxtPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             double Pcount = Math.Ceiling(TxtPage);
-            // A non-numeric entry throws here, and this handler has no try/catch.
-            if (Pcount >= Convert.ToInt32(txtPageNo.Text))
+            // A non-numeric entry does not reach here; it gets the message below.
+            if (Pcount >= goPage)
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = goPage;
                 GridBind();
             }
         }
