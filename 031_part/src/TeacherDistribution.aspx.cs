@@ -298,7 +298,7 @@ public partial class TimeTable_TeacherDistribution : System.Web.UI.Page
         Hashtable htGetClass = new Hashtable();
         DataTable DtModules = new DataTable();
         htGetClass.Add("Identity", "BindTeacher");
-        htGetClass.Add("NeweworExist", "New");
+        htGetClass.Add("NeweworExist", lbStatusofneworExisiting.Text.Trim() == "Exist" ? "Exist" : "New");
         DtModules = Client.GetTable("USP_TTTeacherDistribution", htGetClass);
         DataRow NewRow = DtModules.NewRow();
         NewRow["TeacherCode"] = "-Select-";
