@@ -23,8 +23,8 @@ public partial class TimeTable_AutoAllocation : System.Web.UI.Page
     string ClassSecCount = "0";
     protected void Page_Load(object sender, EventArgs e)
     {
-        // With no user in session the page redirects and skips the summary. Passing false keeps
-        // the current request from being aborted.
+        // With no user in session the page redirects and skips the summary. Passing
+        // true ends the current request so no event handler runs.
         if (Session["UserId"] != null)
         {
             if (!IsPostBack)
@@ -34,7 +34,7 @@ public partial class TimeTable_AutoAllocation : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     /// <summary>
@@ -53,6 +53,7 @@ public partial class TimeTable_AutoAllocation : System.Web.UI.Page
         Hashtable hashtable = new Hashtable();
         DataSet dt = new DataSet();
         dt = service.GetDataset("Usp_TTRemainingPeriodSummary", hashtable);
+        ViewState["dirState"] = dt.Tables[0];
         if (dt.Tables[0].Rows.Count > 0)
         {
             GridView1.DataSource = dt.Tables[0];
@@ -74,6 +75,14 @@ public partial class TimeTable_AutoAllocation : System.Web.UI.Page
             TotalMatrixPeriod = dt.Tables[2].Rows[0]["TotalMatrixPeriod"].ToString();
             TotalNoOfPeriods = dt.Tables[2].Rows[0]["TotalNoOfPeriods"].ToString();
             ClassSecCount = dt.Tables[2].Rows[0]["ClassSecCount"].ToString();
+        }
+        if (TotalDistribution == "")
+        {
+            TotalDistribution = "0";
+        }
+        if (TotalMatrixPeriod == "")
+        {
+            TotalMatrixPeriod = "0";
         }
         lblDist.Text = "Total Distribution Periods : " + TotalDistribution;
         // This shows the weekly matrix multiplied by the class-section count. For example, 40 x 12
