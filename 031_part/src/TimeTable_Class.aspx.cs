@@ -67,11 +67,11 @@ public partial class TimeTable_Class : System.Web.UI.Page
         Hashtable ht = new Hashtable();
         DataTable dt = new DataTable();
         ht.Add("Identity", "ClassGridBind");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            // Convert.ToInt32 throws on non-numeric text here, and nothing in this method catches
-            // it.
-            ht.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            // Non-numeric text falls back to ViewState like "0" and blank.
+            ht.Add("PageNumber", typedPage);
         }
         else
         {
@@ -90,8 +90,8 @@ public partial class TimeTable_Class : System.Web.UI.Page
         }
 
         dt = ws.GetTable("USP_TTmstClass", ht);
-        // When no rows come back, the grid, record count and CountRecord keep their previous
-        // values.
+        // When no rows come back, the grid is emptied and the record count and CountRecord are
+        // set to zero.
         if (dt.Rows.Count > 0)
         {
             grdMainQuick.DataSource = dt;
@@ -100,6 +100,13 @@ public partial class TimeTable_Class : System.Web.UI.Page
             // carry the same count column.
             lblRecordCount.Text = dt.Rows[0]["count"].ToString();
             ViewState["CountRecord"] = dt.Rows[0]["count"];
+        }
+        else
+        {
+            grdMainQuick.DataSource = dt;
+            grdMainQuick.DataBind();
+            lblRecordCount.Text = "0";
+            ViewState["CountRecord"] = 0;
         }
     }
 
@@ -150,9 +157,8 @@ public partial class TimeTable_Class : System.Web.UI.Page
                 {
                     WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
                     Hashtable ht = new Hashtable();
-                    // Inserts always send group 5, whatever the dropdown shows; only updates read
-                    // the group from ddlGroup.
-                    ht.Add("ClassGroupID", 5);
+                    // Inserts and updates both read the group from ddlGroup.
+                    ht.Add("ClassGroupID", ddlGroup.SelectedValue);
                     ht.Add("ClassCode", txtCode.Text);
                     ht.Add("ClassName", txtClass.Text);
                     ht.Add("OrderID", txtOrder.Text);
@@ -365,16 +371,17 @@ public partial class TimeTable_Class : System.Web.UI.Page
     protected void btnGrdGO_Click(object sender, EventArgs e)
     {
         lblmsg.Style.Add("display", "block");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int goPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
             // The page count assumes 10 rows per page; for example, 45 records gives ceil(4.5) = 5
             // pages.
             double totalcount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             double number = Math.Ceiling(totalcount);
             // Page numbers above the last page are ignored without any message.
-            if (number >= Convert.ToInt32(txtPageNo.Text))
+            if (number >= goPage)
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = goPage;
                 ClassGridBind();
             }
         }
