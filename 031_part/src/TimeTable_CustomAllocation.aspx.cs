@@ -222,6 +222,7 @@ public partial class TimeTable_CustomAllocation : System.Web.UI.Page
             ht.Add("Period", Period);
             ht.Add("GroupID", GID);
             ds = objsms.GetDataset("USP_TTCustomAllocation", ht);
+            string mgs;
             if (ds.Tables[0].Rows.Count > 0)
             {
                 mgs = "DuplicateRecord";
@@ -265,6 +266,7 @@ public partial class TimeTable_CustomAllocation : System.Web.UI.Page
 
 
 
+            string statusRemainingPeriod = null;
             foreach (DataRow item in ds.Tables[3].Rows)
             {
                 int RemainingPeriod = Convert.ToInt32(item["RemainingPeriod"]);
