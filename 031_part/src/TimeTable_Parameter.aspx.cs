@@ -101,9 +101,9 @@ public partial class TimeTable_Parameter : System.Web.UI.Page
         {
             TxtPeriodLimit.Text = dt.Rows[0]["Limit"].ToString();
             TxtContinuousPeriod.Text = dt.Rows[0]["ContinuousPeriod"].ToString();
-            // Convert.ToInt32 of a DBNull column returns 0, so a null flag leaves its box
+            // A DBNull column is read as 0, so a null flag leaves its box
             // unticked.
-            int Cga = Convert.ToInt32(dt.Rows[0]["CGA"]);
+            int Cga = dt.Rows[0].IsNull("CGA") ? 0 : Convert.ToInt32(dt.Rows[0]["CGA"]);
             if (Cga > 0)
             {
                 ChKCGA.Checked = true;
@@ -113,7 +113,7 @@ public partial class TimeTable_Parameter : System.Web.UI.Page
                 ChKCGA.Checked = false;
             }
 
-            int ss = Convert.ToInt32(dt.Rows[0]["SS"]);
+            int ss = dt.Rows[0].IsNull("SS") ? 0 : Convert.ToInt32(dt.Rows[0]["SS"]);
             if (ss > 0)
             {
                 ChkSameSubject.Checked = true;
@@ -123,7 +123,7 @@ public partial class TimeTable_Parameter : System.Web.UI.Page
                 ChkSameSubject.Checked = false;
             }
 
-            int Ctis = Convert.ToInt32(dt.Rows[0]["CTIS"]);
+            int Ctis = dt.Rows[0].IsNull("CTIS") ? 0 : Convert.ToInt32(dt.Rows[0]["CTIS"]);
             if (Ctis > 0)
             {
                 ChkCT.Checked = true;
@@ -133,7 +133,7 @@ public partial class TimeTable_Parameter : System.Web.UI.Page
                 ChkCT.Checked = false;
             }
 
-            int Ca = Convert.ToInt32(dt.Rows[0]["CustomAllocation"]);
+            int Ca = dt.Rows[0].IsNull("CustomAllocation") ? 0 : Convert.ToInt32(dt.Rows[0]["CustomAllocation"]);
             if (Ca > 0)
             {
                 ChkCustomAllocation.Checked = true;
