@@ -22,7 +22,7 @@ public partial class TimeTable_Subject : System.Web.UI.Page
 
     /// <summary>
     /// Loads one page of subjects, filtered by the search box when it has text. With no rows the
-    /// grid and count keep their previous values.
+    /// grid is emptied and the count set to zero.
     /// </summary>
     private void BindgrdSubject()
     {
@@ -30,11 +30,12 @@ public partial class TimeTable_Subject : System.Web.UI.Page
         System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
         DataTable dt = new DataTable();
         hashtable.Add("Identity", "SubjectGridBind");
-        // A typed page number wins over the stored one; empty or "0" falls back to ViewState, and
-        // text that is not a number throws here.
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        // A typed page number wins over the stored one; empty, "0" or text that is not a number
+        // falls back to ViewState.
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            hashtable.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            hashtable.Add("PageNumber", typedPage);
         }
         else
         {
@@ -52,6 +53,13 @@ public partial class TimeTable_Subject : System.Web.UI.Page
             lblRecordCount.Text = dt.Rows[0]["count"].ToString();
             ViewState["CountRecord"] = dt.Rows[0]["count"];
            
+        }
+        else
+        {
+            grdSubject.DataSource = dt;
+            grdSubject.DataBind();
+            lblRecordCount.Text = "0";
+            ViewState["CountRecord"] = 0;
         }
      }
     protected void grdSubject_RowCommand(object sender, GridViewCommandEventArgs e)
@@ -205,14 +213,14 @@ public partial class TimeTable_Subject : System.Web.UI.Page
         Clear();
     }
     /// <summary>
-    /// Clear does not reset the caption to "Save", so after an edit the form stays in update mode
-    /// for the last loaded ID.
+    /// Clear resets the caption to "Save", so the next save inserts a new subject.
     /// </summary>
     private void Clear()
     {
         txtCode.Text = string.Empty;
         txtName.Text = string.Empty;
         lblmsg.Text = string.Empty;
+        btnSave.Text = "Save";
 
     }
     protected void btnPrev_Click(object sender, ImageClickEventArgs e)
@@ -261,9 +269,10 @@ public partial class TimeTable_Subject : System.Web.UI.Page
             // to 3 are accepted and 4 is silently ignored.
             double decResult = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             double decResultCeiling = Math.Ceiling(decResult);
-            if (decResultCeiling >= Convert.ToInt32(txtPageNo.Text))
+            int pageNo;
+            if (int.TryParse(txtPageNo.Text, out pageNo) && decResultCeiling >= pageNo)
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = pageNo;
                 BindgrdSubject();
             }
         }
