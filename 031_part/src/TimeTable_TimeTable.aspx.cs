@@ -33,10 +33,12 @@ public partial class TimeTable_TimeTable : System.Web.UI.Page
         DataTable dt = new DataTable();
         hashtable.Add("Identity", "GridBind");
         // A page typed into the box wins over the stored page number; "0" and empty fall back to
-        // ViewState. Text that is not a number makes Convert.ToInt32 throw.
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        // ViewState, and so does text that is not a number.
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            hashtable.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            ViewState["PageNumber"] = typedPage;
+            hashtable.Add("PageNumber", Convert.ToInt32(ViewState["PageNumber"]));
         }
         else
         {
@@ -47,8 +49,8 @@ public partial class TimeTable_TimeTable : System.Web.UI.Page
             hashtable.Add("Search", txtSearch.Text.Trim());
         }
         dt = obj.GetTable("USP_TTTimeTable", hashtable);
-        // With no rows the grid, the record count and ViewState["CountRecord"] are all left as
-        // they were, so an empty search shows the previous results.
+        // With no rows the grid is emptied and the record count and ViewState["CountRecord"] are
+        // set to zero.
         if (dt.Rows.Count > 0)
         {
             grdTimeTable.DataSource = dt;
@@ -72,6 +74,13 @@ public partial class TimeTable_TimeTable : System.Web.UI.Page
                     ImgbtnDefault.BackColor = Color.LightGreen;
                 }
             }
+        }
+        else
+        {
+            grdTimeTable.DataSource = dt;
+            grdTimeTable.DataBind();
+            lblRecordCount.Text = "0";
+            ViewState["CountRecord"] = 0;
         }
     }
 
