@@ -1386,7 +1386,7 @@ public partial class TimeTable_WeeklyMatrix : System.Web.UI.Page
         {
 
             lblContentMessage.Text = "<div class='overlay1'><div id='fadeandscale_Error' class='well'>"
-                   + "<h4>" + "Record Updated Successfully" + "</h4>"
+                   + "<h4>" + "Record Not Saved" + "</h4>"
                    + "<button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
         }
 
