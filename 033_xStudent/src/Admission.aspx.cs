@@ -624,19 +624,24 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
         }
         catch (Exception ex)
         {
-            // Any exception in the update is swallowed here. The user sees no error message, and
-            // lblMessage keeps whatever it held before.
+            // Any exception in the update is caught here, and the user is shown an error message.
             ex.ToString();
+            lblMessage.Text = "<div class='overlay1'><div id='fadeandscale_Error' class='well'><h4>Record could not be updated</h4>" +
+                "<button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
         }
     }
     /// <summary>
     /// Queues an admission confirmation through InsertSMS on a background task. Because the method
     /// is async void, a caller cannot await it or observe its exceptions. Session and ddlBranchID
-    /// are read inside the task, not before it starts.
+    /// are read before the task starts.
     /// </summary>
     private async void SendSMS(string AdmnID, string StuName, string MobileNo)
 
     {
+        try
+        {
+        int compID = Convert.ToInt32(Session["comp"]);
+        string branchID = ddlBranchID.SelectedValue.ToString();
         await Task.Run(() =>
         {
             //For Admission confirmation 
@@ -673,9 +678,14 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
 
                 // The log entry is written with the flag value true, the plain message and the
                 // filled WhatsApp URL. The message is queued here, not sent directly.
-                InsertSMS.InsertSMSLog(Convert.ToInt32(Session["comp"]), ddlBranchID.SelectedValue.ToString(), "STUDENT", "Admission Confirmation", MobileNo, true, Message, strWhatsApp);
+                InsertSMS.InsertSMSLog(compID, branchID, "STUDENT", "Admission Confirmation", MobileNo, true, Message, strWhatsApp);
             }
         });
+        }
+        catch (Exception ex)
+        {
+            ex.ToString();
+        }
     }
     /// <summary>
     /// Sends the admission confirmation e-mail only when the template's ENewAdmSMS column is "Yes".
