@@ -53,7 +53,7 @@ public partial class Staff_StaffGatePass : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
          #endregion
     }
