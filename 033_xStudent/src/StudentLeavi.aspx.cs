@@ -50,7 +50,7 @@ public partial class Student_StudentLeavi : Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -667,7 +667,8 @@ public partial class Student_StudentLeavi : Page
                 txtGames.Text = dt.Rows[0]["GamesPlayed"].ToString();
                 txtExtraAct.Text = dt.Rows[0]["ExtraCurricularActivities"].ToString();
                 ddlWhetherfailed.SelectedValue = dt.Rows[0]["WhetherFailed"].ToString();
-                ddlCount.SelectedItem.Text = dt.Rows[0]["FailCount"].ToString();
+                ListItem failItem = ddlCount.Items.FindByValue(dt.Rows[0]["FailCount"].ToString());
+                if (failItem != null) ddlCount.SelectedValue = failItem.Value;
                 btnSave.Text = "Update";
             }
             dc = null;
