@@ -510,6 +510,7 @@ public partial class Student_Admission : System.Web.UI.Page
                 htParm.Add("AnnualIncome", txtAnnualIncome.Text.ToString().Trim());
                 htParm.Add("OrderCount", ddlCertificateCount.SelectedValue.ToString().Trim());
                 int chk = ssc.GetExecuteQuery("USP_tblAdmission", htParm);
+                if (chk > 0) btnSaveCertificate.Text = "Save";
 
                 if (chk > 0)
                 {
