@@ -515,7 +515,7 @@ public partial class Student_Admission : System.Web.UI.Page
                     htAdmission.Add("OTMarksObt", txtOTMarksObt.Text.Trim());
                     htAdmission.Add("OTCGPA", txtOTCGPA.Text.Trim());
                     htAdmission.Add("Height", txtHeight.Text.Trim());
-                    htAdmission.Add("Weight", txtHeight.Text.Trim());
+                    htAdmission.Add("Weight", txtWeight.Text.Trim());
                     htAdmission.Add("OTResultS", "");
 
                     // The checkbox is sent as 1 or 0.
@@ -595,6 +595,7 @@ public partial class Student_Admission : System.Web.UI.Page
         }
         catch (Exception)
         {
+            lblMessage.Text = "<div class='overlay1'><div id='fadeandscale_Error1' class='well'><h4>Record could not be saved. Please check the entered details and try again.</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
         }
     }
     #endregion
