@@ -80,7 +80,7 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                 // The dropout check runs first and the leaving check second, so a leaving search
                 // hides every action even after an earlier branch showed one.
                 if (rbDropout.Checked == true) { btnDropout.Visible = false; btnCancel.Visible = false; btnReAdmit.Visible = true; }
-                else btnDropout.Visible = true;
+                else { btnDropout.Visible = true; btnReAdmit.Visible = false; }
                 if (rbLeaving.Checked == true) { btnDropout.Visible = false; btnCancel.Visible = false; btnReAdmit.Visible = false; }
             }
             else if (ViewState["TableName"].ToString() == "Admission")
@@ -88,7 +88,7 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                 // The same rule applies to admissions: cancelled records offer only re-admit, and
                 // the "All" filter, checked last, hides every action.
                 if (rbCancel.Checked == true) { btnDropout.Visible = false; btnCancel.Visible = false; btnReAdmit.Visible = true; }
-                else btnCancel.Visible = true;
+                else { btnCancel.Visible = true; btnReAdmit.Visible = false; }
                 if (rbAll.Checked == true) { btnDropout.Visible = false; btnCancel.Visible = false; btnReAdmit.Visible = false; }
             }
             if (lblInstututeType.Value.ToString() == "College")
