@@ -170,7 +170,7 @@ public partial class Student_Admission : System.Web.UI.Page
                     txtDplMarksOb.Text = ds.Tables[7].Rows[0]["MarksObtained"].ToString();
                     txtDplCgpa.Text = ds.Tables[7].Rows[0]["ObtainPerCgpa"].ToString();
                     txtDplDegree.Text = ds.Tables[7].Rows[0]["Degree"].ToString();
-                    txtDplDegree.Text = ds.Tables[7].Rows[0]["Country"].ToString();
+                    txtDplDegree.Text = ds.Tables[7].Rows[0]["Degree"].ToString();
                 }
 
                 if (ds.Tables[8].Rows.Count > 0)
@@ -527,7 +527,7 @@ public partial class Student_Admission : System.Web.UI.Page
                     ddlDropArea.SelectedValue = ds.Tables[0].Rows[0]["PAreaID"].ToString();
                     ddlPvtdriver.SelectedValue = ds.Tables[21].Rows[0]["PrivateDriverID"].ToString();
                     txtPickTime.Text = ds.Tables[22].Rows[0]["ArrivalTime"].ToString();
-                    txtDropTime.Text = ds.Tables[22].Rows[0]["ArrivalTime"].ToString();
+                    txtDropTime.Text = ds.Tables[22].Rows[0]["DropTime"].ToString();
                     string str = ds.Tables[21].Rows[0]["TransportMonthID"].ToString();
 
                     grdMonthName.DataSource = ds.Tables[3];
