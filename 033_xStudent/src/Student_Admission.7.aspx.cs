@@ -737,6 +737,7 @@ public partial class Student_Admission : System.Web.UI.Page
                     // The message is markup rendered into the label as a popup overlay, which the
                     // label shows as HTML.
                     lblMessage.Text = "<div class='overlay1'><div id='fadeandscale_Error' class='well'><h4>No Record Found</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
+                    lblMessage.Style.Remove("display");
 
                 }
 
@@ -751,6 +752,7 @@ public partial class Student_Admission : System.Web.UI.Page
             // found in its list, ends here, and its message is shown in the same label used for
             // the no-record popup.
             lblMessage.Text = ex.Message.ToString();
+            lblMessage.Style.Remove("display");
         }
     }
 
