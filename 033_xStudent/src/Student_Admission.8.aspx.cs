@@ -348,10 +348,12 @@ public partial class Student_Admission : System.Web.UI.Page
             else
             {
                 // With no rows, the whole DataSet is bound, so the grid binds to its first table
-                // and shows its empty state. The summary labels keep whatever text they had
-                // before.
+                // and shows its empty state. The summary labels are cleared.
                 grdAttendanceHistory.DataSource = dstShowAttendanceHistory;
                 grdAttendanceHistory.DataBind();
+                Label8.Text = string.Empty;
+                Label9.Text = string.Empty;
+                Label10.Text = string.Empty;
             }
             smsWebService = null;
             htlShowAttendanceHistory = null;
