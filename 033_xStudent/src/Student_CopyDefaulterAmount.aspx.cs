@@ -89,7 +89,7 @@ public partial class Student_CopyDefaulterAmount : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
 
     }
@@ -593,7 +593,8 @@ public partial class Student_CopyDefaulterAmount : System.Web.UI.Page
 
             }
         }
-        lblMsg.Text = "<div class='overlay1'><div id='fadeandscale5' class='well'><h4>Promoted Successful..!</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
+        if (j > 0 && string.IsNullOrEmpty(BlankAdm) && string.IsNullOrEmpty(ddlFee))
+            lblMsg.Text = "<div class='overlay1'><div id='fadeandscale5' class='well'><h4>Promoted Successful..!</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
 
     }
     protected void ddlFromBranch_SelectedIndexChanged(object sender, EventArgs e)
