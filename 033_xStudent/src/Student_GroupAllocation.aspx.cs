@@ -280,6 +280,10 @@ public partial class Student_GroupAllocation : System.Web.UI.Page
 
     protected void btnSave_Click(object sender, EventArgs e)
     {
+        if (Session["UserID"] == null)
+        {
+            return;
+        }
         lblMessage.Style.Add("display", "block");
         try
         {
