@@ -89,7 +89,7 @@ public partial class Student_StudentPermosition : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -562,6 +562,7 @@ public partial class Student_StudentPermosition : System.Web.UI.Page
                     ShowMessage("Atleast one Student must be selected");
                 }
             }
+            if (j > 0 && string.IsNullOrEmpty(ddlFee) && string.IsNullOrEmpty(BlankAdm))
             lblMsg.Text = "<div class='overlay1'>" +
                             "<div id='fadeandscale5' class='well'>" +
                             "<h4>Promoted Successful..!</h4>" +
