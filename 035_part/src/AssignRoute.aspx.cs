@@ -14,8 +14,8 @@ public partial class Student_AssignRoute : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
 
-        // Without a UserID in session the user is sent to the login page; the false argument lets
-        // the rest of the request finish instead of ending the thread.
+        // Without a UserID in session the user is sent to the login page; the true argument ends
+        // the request so no postback event runs.
         if (Session["UserID"] != null)
         {
             // Rights and lists load only on the first request; postbacks rely on ViewState and the
@@ -70,7 +70,7 @@ public partial class Student_AssignRoute : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -528,11 +528,11 @@ public partial class Student_AssignRoute : System.Web.UI.Page
             // numbers 1 to 3 are accepted and 4 is ignored without a message.
             double totalRowCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             double totalPageIndex = Math.Ceiling(totalRowCount);
-            // Convert.ToInt32 throws on non-numeric text here, since nothing in this method
-            // catches it.
-            if (totalPageIndex >= Convert.ToInt32(txtPageNo.Text))
+            // Non-numeric text is ignored without a message, like an out-of-range page.
+            int pageNo;
+            if (int.TryParse(txtPageNo.Text, out pageNo) && totalPageIndex >= pageNo)
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = pageNo;
                 BindGrid();
             }
         }
@@ -645,6 +645,8 @@ public partial class Student_AssignRoute : System.Web.UI.Page
     }
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblContentMessage.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");
         BindGrid();
