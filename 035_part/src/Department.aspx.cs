@@ -78,7 +78,7 @@ public partial class Payroll_Department : System.Web.UI.Page
 
         }
         else
-            Response.Redirect("~/Login.aspx",false);
+            Response.Redirect("~/Login.aspx", true);
     }
 
     /// <summary>
@@ -3713,6 +3713,8 @@ public partial class Payroll_Department : System.Web.UI.Page
 
     protected void BtnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         Gridbind();
     }
 
