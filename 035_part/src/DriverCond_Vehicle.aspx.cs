@@ -121,7 +121,7 @@ public class DriverCond_Vehicle : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -370,6 +370,8 @@ public class DriverCond_Vehicle : System.Web.UI.Page
 
     protected void ImgSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindgrdVehicle();
         lblerrormsg.Style.Add("display", "none");
     }
@@ -552,9 +554,10 @@ public class DriverCond_Vehicle : System.Web.UI.Page
         {
             double TotalPageCountd = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             double TotalPageCount = Math.Ceiling(TotalPageCountd);
-            if(TotalPageCount>= Convert.ToInt32(txtPageNo.Text))
+            int pageNo;
+            if(int.TryParse(txtPageNo.Text, out pageNo) && TotalPageCount>= pageNo)
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = pageNo;
                 BindgrdVehicle();
             }
         }
