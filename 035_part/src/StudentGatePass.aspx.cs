@@ -33,8 +33,8 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
                 {
                     this.ViewState["TableName"] = Request.QueryString["value"];
                     TableName = Convert.ToString(this.ViewState["TableName"]);
-                    lblPageName.Text = TableName;
-                    lblShowPageName.Text = TableName;
+                    lblPageName.Text = HttpUtility.HtmlEncode(TableName);
+                    lblShowPageName.Text = HttpUtility.HtmlEncode(TableName);
                 }
                 if (Session["UserType"].ToString().ToUpper() == "ADMIN")
                 {
@@ -68,7 +68,7 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()
@@ -795,9 +795,12 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
                 obj_ht.Add("MobileNo", txtReceiverMobileNo.Text);
                 obj_ht.Add("Description", txtReason.Text);
                 obj_ht.Add("AuthorizedPersonNActionTaken", txtAuthPerson.Text);
-                if (lblShowPageName.Text == "REQUEST" || lblShowPageName.Text == "COMPLAINT")
+                if (lblShowPageName.Text == "REQUEST" || lblShowPageName.Text == "COMPLAINT" || lblShowPageName.Text == "NOTICE" || lblShowPageName.Text == "ACHIEVEMENT")
                 {
                     obj_ht.Add("Subject", txtSubject.Text);
+                }
+                if (lblShowPageName.Text == "REQUEST" || lblShowPageName.Text == "COMPLAINT" || lblShowPageName.Text == "NOTICE")
+                {
                     obj_ht.Add("RCStatus", ddlStatus.SelectedValue);
                 }
 
@@ -881,6 +884,8 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
     }
     protected void imgbtnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblErrormsg.Style.Add("display", "none");
         BindGrdShowAllGatePassStudent();
     }
