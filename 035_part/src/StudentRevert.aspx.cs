@@ -83,9 +83,8 @@ public partial class Student_StudentRevert : System.Web.UI.Page
         }
         else
         {
-            // Passing false lets the rest of the page lifecycle run instead of ending the response
-            // with an exception, so code after this point still executes for the request.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the response here, so no event handler runs for the request.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     #region BindControl
@@ -560,6 +559,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
 
             lblMsg.Style.Add("display", "Block");
             bool checkIfChecked = false;
+            bool canRevert = false;
             foreach (GridViewRow row in grdPrmoteTo.Rows)
             {
                 CheckBox chkChild = (CheckBox)row.FindControl("chkChildTo");
@@ -581,23 +581,26 @@ public partial class Student_StudentRevert : System.Web.UI.Page
                     // non-empty one is reported.
                     if (dsCheck.Tables[0].Rows.Count == 0 && dsCheck.Tables[1].Rows.Count == 0 && dsCheck.Tables[2].Rows.Count == 0)
                     {
-                        // Revert() walks every checked row of grdPrmoteTo itself; it does not take
-                        // the current row as an argument.
-                        Revert();
+                        // Revert() walks every checked row of grdPrmoteTo itself after this loop;
+                        // blocked rows are unchecked so it skips them.
+                        canRevert = true;
                     }
                     else if (dsCheck.Tables[0].Rows.Count > 0)
                     {
                         ShowMessage("Can not Revert becouse Student Fees Exists");
+                        chkChild.Checked = false;
 
                     }
                     else if (dsCheck.Tables[1].Rows.Count > 0)
                     {
                         ShowMessage("Can not Revert becouse Student Attendance Exists");
+                        chkChild.Checked = false;
 
                     }
                     else if (dsCheck.Tables[2].Rows.Count > 0)
                     {
                         ShowMessage("Can not Revert becouse Student Marks Exists");
+                        chkChild.Checked = false;
 
                     }
 
@@ -613,6 +616,10 @@ public partial class Student_StudentRevert : System.Web.UI.Page
             {
                 ShowMessage("Atleast one Student must be selected");
                 return;
+            }
+            if (canRevert)
+            {
+                Revert();
             }
         }
         else
