@@ -62,7 +62,7 @@ public partial class Student_Alumini : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -363,6 +363,7 @@ public partial class Student_Alumini : System.Web.UI.Page
             if (Convert.ToInt32(ViewState["PageNumber"]) > 1)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) - 1;
+                txtPageNo.Text = string.Empty;
                 BindGridShowDetail();
             }
         }
@@ -529,6 +530,8 @@ public partial class Student_Alumini : System.Web.UI.Page
 
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblShowMsg.Style.Add("display", "none");
         lblShowMsg.Style.Add("display", "none");
         BindGridShowDetail();
@@ -625,6 +628,7 @@ public partial class Student_Alumini : System.Web.UI.Page
             if (RecordPage > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
+                txtPageNo.Text = string.Empty;
                 BindGridShowDetail();
             }
         }
