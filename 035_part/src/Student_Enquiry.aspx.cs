@@ -82,7 +82,7 @@ public partial class Student_Enquiry : System.Web.UI.Page, System.Web.SessionSta
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -298,6 +298,7 @@ public partial class Student_Enquiry : System.Web.UI.Page, System.Web.SessionSta
             dt = db.GetTable("USP_tblEnquiry", ht);
             if (dt.Rows.Count > 0)
             {
+                Clear();
                 if (dt.Rows[0]["Date"].ToString() != null && dt.Rows[0]["Date"].ToString() != "")
                 {
                     txtDate.Text = dt.Rows[0]["Date"].ToString();
@@ -416,6 +417,8 @@ public partial class Student_Enquiry : System.Web.UI.Page, System.Web.SessionSta
     }
     protected void imgbtnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGridShowAll();
         lblShowMsg.Style.Add("display", "none");
         lblErrormsg.Style.Add("display", "none");
@@ -602,6 +605,11 @@ public partial class Student_Enquiry : System.Web.UI.Page, System.Web.SessionSta
         {
             var serverURL = HttpContext.Current.Request.Url.Authority; // For Ports
 
+            if (this.ViewState["ID"] == null)
+            {
+                ShowMessage("Please select a record to print.");
+                return;
+            }
             Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EnquiryForm&ID=" + this.ViewState["ID"].ToString(), false);
         }
         else
