@@ -81,9 +81,8 @@ public partial class Student_TransportStudent : System.Web.UI.Page
         }
         else
         {
-            // Passing false keeps the current response from being aborted, so the rest of the page
-            // lifecycle still runs.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the response, so no postback event handler runs.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -633,8 +632,8 @@ public partial class Student_TransportStudent : System.Web.UI.Page
                 }
                 htSave.Add("AreaID",Convert.ToInt32(ddlArea.SelectedValue));
                 htSave.Add("PAreaID",Convert.ToInt32(ddlDArea.SelectedValue));
-                // The text of the pick/drop item is sent, not its value. GetData and clear rewrite
-                // that item text.
+                // The text of the pick/drop item is sent, not its value. GetData and clear select
+                // that item by its text.
                 htSave.Add("TransportType",ddlPickDrop.SelectedItem.Text);
                 htSave.Add("PickRouteID", ddlPickRoute.SelectedValue.ToString());
                 htSave.Add("PickStandID", ddlPickStand.SelectedValue.ToString());
@@ -776,6 +775,7 @@ public partial class Student_TransportStudent : System.Web.UI.Page
             txtAdmissionNo.Enabled = false;
             ImgAdmSearch.Enabled = false;
             BindMonth();
+            ViewState["ID"] = Convert.ToInt32(ID);
             GetData(Convert.ToInt32(ID));
             // GetData may already have bound private drivers. Binding again here replaces the list
             // and can drop the selection GetData made.
@@ -889,9 +889,8 @@ public partial class Student_TransportStudent : System.Web.UI.Page
                 }
                 if (dsGetData.Tables[0].Rows[0]["TransportType"].ToString() != null && dsGetData.Tables[0].Rows[0]["TransportType"].ToString() != "")
                 {
-                    // This renames the currently selected item rather than selecting a matching
-                    // one.
-                    ddlPickDrop.SelectedItem.Text = dsGetData.Tables[0].Rows[0]["TransportType"].ToString();
+                    // The item whose text matches the saved type is selected.
+                    ddlPickDrop.SelectedIndex = ddlPickDrop.Items.IndexOf(ddlPickDrop.Items.FindByText(dsGetData.Tables[0].Rows[0]["TransportType"].ToString()));
                 }
                 if (dsGetData.Tables[0].Rows[0]["PickStandID"].ToString() != null && dsGetData.Tables[0].Rows[0]["PickStandID"].ToString() != "")
                 {
@@ -956,6 +955,7 @@ public partial class Student_TransportStudent : System.Web.UI.Page
         if (ViewState["UADD"].ToString() == "True")
         {
             btnSave.Text = "Save";
+            ViewState["ID"] = null;
             txtAdmissionNo.Enabled = true;
             ImgAdmSearch.Enabled = true;
             light.Style.Add("display", "block");
@@ -979,6 +979,8 @@ public partial class Student_TransportStudent : System.Web.UI.Page
 
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindClass(Convert.ToInt32(ddlSerachBranch.SelectedValue));
         BindgrdMainQuick(ViewState["OrderBy"].ToString());
         lblSearchMeassage.Text = string.Empty;
@@ -1030,7 +1032,7 @@ public partial class Student_TransportStudent : System.Web.UI.Page
                         }
                         if (dtStudent.Tables[0].Rows[0]["TransportType"].ToString() != null && dtStudent.Tables[0].Rows[0]["TransportType"].ToString() != "")
                         {
-                            ddlPickDrop.SelectedItem.Text = dtStudent.Tables[0].Rows[0]["TransportType"].ToString();
+                            ddlPickDrop.SelectedIndex = ddlPickDrop.Items.IndexOf(ddlPickDrop.Items.FindByText(dtStudent.Tables[0].Rows[0]["TransportType"].ToString()));
                         }
 
                         if (dtStudent.Tables[0].Rows[0]["PickRouteID"].ToString() != null && dtStudent.Tables[0].Rows[0]["PickRouteID"].ToString() != "")
@@ -1087,8 +1089,8 @@ public partial class Student_TransportStudent : System.Web.UI.Page
                         }
 
                         ddlArea.SelectedIndex = -1;
-                        // As in clear, the selected item's text is overwritten with "BOTH".
-                        ddlPickDrop.SelectedItem.Text = "BOTH";
+                        // As in clear, the "BOTH" item is selected.
+                        ddlPickDrop.SelectedIndex = ddlPickDrop.Items.IndexOf(ddlPickDrop.Items.FindByText("BOTH"));
                         ddlPickRoute.SelectedIndex = -1;
                         ddlPickStand.SelectedIndex = -1;
                         ddlDropRoute.SelectedIndex = -1;
@@ -1227,6 +1229,8 @@ public partial class Student_TransportStudent : System.Web.UI.Page
 
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindgrdMainQuick(ViewState["OrderBy"].ToString());
     }
 
@@ -1234,6 +1238,7 @@ public partial class Student_TransportStudent : System.Web.UI.Page
     {
         clear();
         btnSave.Text = "Save";
+        ViewState["ID"] = null;
     }
 
     private void clear()
@@ -1256,7 +1261,7 @@ public partial class Student_TransportStudent : System.Web.UI.Page
         lblStuName.Text = "Name";
         lblStuClass.Text = "Class";
         lblStuSection.Text = "Sec";
-        ddlPickDrop.SelectedItem.Text = "BOTH";
+        ddlPickDrop.SelectedIndex = ddlPickDrop.Items.IndexOf(ddlPickDrop.Items.FindByText("BOTH"));
         ddlPickRoute.SelectedIndex = -1;
         ddlPickStand.SelectedIndex = -1;
         ddlDropRoute.SelectedIndex = -1;
@@ -1351,6 +1356,7 @@ public partial class Student_TransportStudent : System.Web.UI.Page
             // School mode rebinds the driver list to school drivers and hides the private-driver
             // controls.
             BindSchDriver();
+            grdMonthName.Enabled = true;
             ddlPvtdriver.Enabled = true;
             lblPvtdriver.Enabled = true;
             ddlPvtdriver.Visible = false;
@@ -1391,6 +1397,8 @@ public partial class Student_TransportStudent : System.Web.UI.Page
         lblmsg.Style.Add("display", "none");
         lblSearchMeassage.Style.Add("display", "none");
         BindStand();
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindgrdMainQuick(ViewState["OrderBy"].ToString());
     }
 
@@ -1667,6 +1675,8 @@ public partial class Student_TransportStudent : System.Web.UI.Page
 
     protected void ddlStandSearch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblmsg.Style.Add("display", "none");
         lblSearchMeassage.Style.Add("display", "none");
         BindgrdMainQuick(ViewState["OrderBy"].ToString());
@@ -1685,16 +1695,22 @@ public partial class Student_TransportStudent : System.Web.UI.Page
     }
     protected void rbNormal_CheckedChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindgrdMainQuick(ViewState["OrderBy"].ToString());
     }
 
     protected void rbDropout_CheckedChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindgrdMainQuick(ViewState["OrderBy"].ToString());
     }
 
     protected void rbLeaving_CheckedChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindgrdMainQuick(ViewState["OrderBy"].ToString());
     }
 }
