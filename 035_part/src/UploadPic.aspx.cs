@@ -41,7 +41,7 @@ public partial class Student_UploadPic : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     void CheckPermission()
@@ -168,7 +168,7 @@ public partial class Student_UploadPic : System.Web.UI.Page
                     // Check File was uploaded 
                     HttpPostedFile File = FileUpload2.PostedFile;
                     // Check File is not larger than 250 KB 
-                    int fileSizeInBytes = FileUpload2.PostedFile.ContentLength;
+                    int fileSizeInBytes = Fileitem.ContentLength;
                     decimal fileSizeInKB = Math.Round(Convert.ToDecimal(fileSizeInBytes) / Convert.ToDecimal(1024), 2);
                     if (fileSizeInKB > 250)
                     {
@@ -241,7 +241,7 @@ public partial class Student_UploadPic : System.Web.UI.Page
                     // Check File was uploaded 
                     HttpPostedFile File = FileUpload3.PostedFile;
                     // Check File is not larger than 250 KB 
-                    int fileSizeInBytes = FileUpload3.PostedFile.ContentLength;
+                    int fileSizeInBytes = Fileitem.ContentLength;
                     decimal fileSizeInKB = Math.Round(Convert.ToDecimal(fileSizeInBytes) / Convert.ToDecimal(1024), 2);
                     if (fileSizeInKB > 250)
                     {
@@ -314,7 +314,7 @@ public partial class Student_UploadPic : System.Web.UI.Page
                     // Check File was uploaded 
                     HttpPostedFile File = FileUpload4.PostedFile;
                     // Check File is not larger than 250 KB 
-                    int fileSizeInBytes = FileUpload4.PostedFile.ContentLength;
+                    int fileSizeInBytes = Fileitem.ContentLength;
                     decimal fileSizeInKB = Math.Round(Convert.ToDecimal(fileSizeInBytes) / Convert.ToDecimal(1024), 2);
                     if (fileSizeInKB > 250)
                     {
@@ -423,7 +423,7 @@ public partial class Student_UploadPic : System.Web.UI.Page
                     // Check File was uploaded 
                     HttpPostedFile File = FileUpload5.PostedFile;
                     // Check File is not larger than 250 KB 
-                    int fileSizeInBytes = FileUpload5.PostedFile.ContentLength;
+                    int fileSizeInBytes = Fileitem.ContentLength;
                     decimal fileSizeInKB = Math.Round(Convert.ToDecimal(fileSizeInBytes) / Convert.ToDecimal(1024), 2);
                     if (fileSizeInKB > 250)
                     {
