@@ -404,6 +404,11 @@ public partial class Assignment : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            this.ViewState["UADD"] = "False";
+            this.ViewState["UDELETE"] = "False";
+            this.ViewState["UEDIT"] = "False";
+            this.ViewState["UPRINT"] = "False";
+            this.ViewState["UVIEW"] = "False";
             lblErrorMsg.Text = ex.Message;
         }
     }
@@ -675,7 +680,7 @@ public partial class Assignment : System.Web.UI.Page
         int count = 0;
         HttpWebResponse wr = null;
         txtResponse.Text = string.Empty;
-        if (this.ViewState["MobCount"].ToString() != null && this.ViewState["MobCount"].ToString() != "")
+        if (this.ViewState["MobCount"] != null && !string.IsNullOrEmpty(this.ViewState["MobCount"].ToString()))
         {
             count = Convert.ToInt32(this.ViewState["MobCount"].ToString());
         }
@@ -874,6 +879,7 @@ public partial class Assignment : System.Web.UI.Page
                         {
                             flaginsert = 1;
                             n = n + 1;
+                            mob = null;
                             api = this.ViewState["API"].ToString();
 
                             MessageMatter = txtMessageBody.Text.ToString();
@@ -1038,6 +1044,7 @@ public partial class Assignment : System.Web.UI.Page
                         {
                             flaginsert = 1;
                             n = n + 1;
+                            mob = null;
                             api = this.ViewState["API"].ToString();
                             MessageMatter = txtMessageBody.Text.ToString();
                             if (chkMTM.Checked)
