@@ -59,7 +59,7 @@ public partial class CreateNotes : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()
@@ -96,6 +96,11 @@ public partial class CreateNotes : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrorMsg.Text = ex.Message;
         }
     }
@@ -497,6 +502,11 @@ public partial class CreateNotes : System.Web.UI.Page
 
     protected void btnUploadDocuments_Click(object sender, EventArgs e)
     {
+        if (ViewState["UADD"] == null || ViewState["UADD"].ToString() != "True")
+        {
+            lblErrorMsg.Text = "<div class='overlay1'><div id='fadeandscale_Error' class='well'><h4>Permission Denied...</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
+            return;
+        }
         DataTable myDataTable = new DataTable();
         myDataTable.TableName = "UDT_UploadNotes";
         myDataTable.Columns.Add("Url", typeof(string));
