@@ -47,7 +47,7 @@ public partial class Masters_Event : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()
@@ -84,6 +84,11 @@ public partial class Masters_Event : System.Web.UI.Page
         }
         catch (Exception Ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrorMsg.Text = Ex.Message;
         }
     }
@@ -377,6 +382,19 @@ public partial class Masters_Event : System.Web.UI.Page
     private void Reset()
     {
         txtQuestion.Text = string.Empty;
+        txtOpt1.Text = string.Empty;
+        txtOpt2.Text = string.Empty;
+        txtOpt3.Text = string.Empty;
+        txtOpt4.Text = string.Empty;
+        txtOpt5.Text = string.Empty;
+        txtOrder.Text = string.Empty;
+        if (ddlGroup.Items.Count > 0)
+        {
+            ddlGroup.SelectedIndex = 0;
+        }
+        rbRate.Checked = true;
+        rbDesc.Checked = false;
+        rbYesNo.Checked = false;
         lblErrorMsg.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");
     }
