@@ -269,7 +269,7 @@ public partial class OnlineReports_PayrollWizard : System.Web.UI.Page
                 _dr1["Name"] = "--Select Teacher--";
                 _dr1["ID"] = "0";
                 _dtbl.Rows.InsertAt(_dr1, 0);
-                ddlEmployee.DataSource = null;
+                ddlEmployee.DataSource = _dtbl;
                 ddlEmployee.DataTextField = "Name";
                 ddlEmployee.DataValueField = "ID";
                 ddlEmployee.DataBind();
@@ -292,6 +292,7 @@ public partial class OnlineReports_PayrollWizard : System.Web.UI.Page
             DataTable _dtbl = new DataTable();
 
             _htPerm.Add("Identity", "BindFeedbackClass");
+            _htPerm.Add("BranchID", BranchID);
             _htPerm.Add("UserID", Session["UserID"].ToString());
             _htPerm.Add("FY", Session["FY"].ToString());
             _dtbl = _ws.GetTable("USP_masterBindData", _htPerm);
