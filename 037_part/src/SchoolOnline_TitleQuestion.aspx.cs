@@ -51,7 +51,7 @@ public partial class SchoolOnline_TitleQuestion : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     #region Method
@@ -169,6 +169,11 @@ public partial class SchoolOnline_TitleQuestion : System.Web.UI.Page
         }
         catch (Exception exp)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblSearchMeassage.Text = exp.Message;
         }
     }
@@ -435,6 +440,9 @@ public partial class SchoolOnline_TitleQuestion : System.Web.UI.Page
             Hashtable htCol = new Hashtable();
             DataTable dt = new DataTable();
             htCol.Add("Identity", "GridBind");
+            htCol.Add("SubjectID", ddlSubjectsearch.SelectedValue != "0" ? ddlSubjectsearch.SelectedValue : string.Empty);
+            htCol.Add("QuesType", ddlTypeSearch.SelectedValue != "Select" ? ddlTypeSearch.SelectedItem.Text : string.Empty);
+            htCol.Add("ExamTitle", txtTitle.Text.Trim());
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
                 htCol.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
