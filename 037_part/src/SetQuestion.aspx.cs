@@ -112,7 +112,7 @@ public class SchoolOnline_SetQuestion : System.Web.UI.Page, System.Web.SessionSt
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
 
     }
@@ -152,6 +152,11 @@ public class SchoolOnline_SetQuestion : System.Web.UI.Page, System.Web.SessionSt
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrorMsg.Text = ex.Message;
         }
     }
@@ -419,6 +424,7 @@ public class SchoolOnline_SetQuestion : System.Web.UI.Page, System.Web.SessionSt
             SmsServicesClient objsms = new SmsServicesClient();
             Hashtable ht = new Hashtable();
             ht.Add("Identity", "Delete");
+            ht.Add("ID", ID);
             int result = objsms.GetExecuteQuery("USP_mstEvent", ht);
             if (result > 0)
             {
