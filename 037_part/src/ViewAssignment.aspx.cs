@@ -95,7 +95,7 @@ public partial class SchoolOnline_ViewAssignment : System.Web.UI.Page
 
             _htassignment.Add("UserID", Convert.ToInt32(Session["UserID"].ToString()));
             _htassignment.Add("Identity", "BindViewAssigments");
-            _htassignment.Add("Type", ddlAssignment.SelectedItem.ToString());
+            _htassignment.Add("Type", ddlAssignment.SelectedValue != "0" ? ddlAssignment.SelectedItem.ToString() : string.Empty);
             _dtassignment = _ws.GetTable("USP_tblStudentGatePass", _htassignment);
             if (_dtassignment.Rows.Count > 0)
             {
@@ -286,11 +286,12 @@ public partial class SchoolOnline_ViewAssignment : System.Web.UI.Page
                 {
                     lblErrorMsg.Text = string.Empty;
                     ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
-                    BindGridAssignment();
+                    btnSearch_Click(null, null);
                 }
             }
             else
             {
+                lblErrorMsg.Style.Remove("display");
                 lblErrorMsg.Text = "<div class='overlay1'><div " + "id='fadeandscale_Error' class='well'>" +
                                     "<h4>Can't go by Zero(0) or blank text.</h4><button " +
                                     "class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' " +
@@ -301,6 +302,7 @@ public partial class SchoolOnline_ViewAssignment : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            lblErrorMsg.Style.Remove("display");
             lblErrorMsg.Text = ex.Message;
         }
     }
