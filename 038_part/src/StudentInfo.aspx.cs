@@ -82,6 +82,7 @@ public partial class Parent_StudentInfo : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            throw;
         }
     }
     public static string RemoveSpecialCharacters(string str)
@@ -177,6 +178,7 @@ public partial class Parent_StudentInfo : System.Web.UI.Page
             }
             catch (Exception ex)
             {
+                Lblpswrd.Text = "Unable to change password, please try again...!";
             }
         }
         else
