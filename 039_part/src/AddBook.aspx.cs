@@ -1016,7 +1016,7 @@ public partial class Library_IssueBook : System.Web.UI.Page
             DateTime selectedIssueDate = DateTime.ParseExact(txtIssueDate.Text, "dd/MM/yyyy", CultureInfo.InvariantCulture);
             WebService.SmsServicesClient obj = new WebService.SmsServicesClient();
             Hashtable ht = new Hashtable();
-            ht.Add("identity", "SelectDaysForStudent");
+            ht.Add("identity", RbStudent.Checked ? "SelectDaysForStudent" : "SelectDaysForEmployee");
             ht.Add("fy", Session["fy"]);
             DataTable dtbl = obj.GetTable("Usp_libMstFineCharge", ht);
 
@@ -1175,7 +1175,7 @@ public partial class Library_IssueBook : System.Web.UI.Page
     protected void btnSaverecord_Click(object sender, EventArgs e)
     {
         lblMessage.Style.Add("display", "block");
-        if (btnSaverecord.Text == "Save")
+        if (btnSaverecord.Text == "Save" && ViewState["UADD"].ToString() == "True")
         {
 
             if (txtAdmissionIDEmpID.Text.ToUpper().Equals(lblAdmno.Text.ToUpper()) || DDLEmployees.SelectedIndex > 0)
