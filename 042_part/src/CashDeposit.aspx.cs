@@ -22,8 +22,8 @@ public partial class Fees_CashDeposit : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        // Without a session user the page redirects. Passing false lets the request finish instead
-        // of aborting the thread.
+        // Without a session user the page redirects. Passing true ends the request there, so no
+        // event handler runs.
         if (Session["UserID"] != null)
         {
             if (!IsPostBack)
@@ -73,7 +73,7 @@ public partial class Fees_CashDeposit : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -127,7 +127,12 @@ public partial class Fees_CashDeposit : System.Web.UI.Page
         }
         catch (Exception Ex)
         {
-            // On failure the flags stay as they were before the call.
+            // On failure every right is denied.
+            this.ViewState["UADD"] = "False";
+            this.ViewState["UDELETE"] = "False";
+            this.ViewState["UEDIT"] = "False";
+            this.ViewState["UPRINT"] = "False";
+            this.ViewState["UVIEW"] = "False";
             lblErrormsg.Text = Ex.Message;
         }
     }
@@ -248,6 +253,13 @@ public partial class Fees_CashDeposit : System.Web.UI.Page
                 // Update Logic
                 parameters.Add("ID", Convert.ToInt32(this.ViewState["ID"]));
                 parameters.Add("Identity", "Update");
+                parameters.Add("FY", Session["FY"].ToString());
+                parameters.Add("Date", txtDate.Text);
+                parameters.Add("DepositAmount", txtDepositAmount.Text);
+                parameters.Add("DepositBy", txtDepositBY.Text);
+                parameters.Add("Remarks", txtRemarks.Text);
+                parameters.Add("UserID", Session["UserID"].ToString());
+                parameters.Add("BranchID", ddlBranchIDs.SelectedValue.ToString());
 
                 resultCount = objws.GetExecuteQuery("UPS_Cashdeposite", parameters);
 
