@@ -97,9 +97,9 @@ public partial class Masters_FeeGroup : System.Web.UI.Page
         }
         else
         {
-            // Passing false ends the redirect without a ThreadAbortException. The rest of this
-            // method still completes, but it does nothing more.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the response here, so no postback event handler runs after the
+            // redirect.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -167,6 +167,11 @@ public partial class Masters_FeeGroup : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             // If the call throws, the rights stay as they were before. On a first load for a user
             // they may be unset, and reading them later would then throw.
             lblMessage.Text = ex.Message;
@@ -530,7 +535,7 @@ public partial class Masters_FeeGroup : System.Web.UI.Page
                 WebService.SmsServicesClient _objWebServices = new WebService.SmsServicesClient();
                 Hashtable _hstInput = new Hashtable();
                 {
-                    // A non-numeric branch value throws here. The exception is caught below and no
+                    // A non-numeric branch value throws here. The exception is caught below and its
                     // message is shown.
                     _hstInput.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
                     _hstInput.Add("TableName", "feeGroup");
@@ -585,9 +590,9 @@ public partial class Masters_FeeGroup : System.Web.UI.Page
             }
 
         }
-        catch (Exception )
+        catch (Exception ex)
         {
-
+            lblMessage.Text = ex.Message;
         }
 
 
