@@ -201,11 +201,11 @@ public partial class Masters_FeeHeaderName : System.Web.UI.Page
         Hashtable ht = new Hashtable();
         DataTable dt = new System.Data.DataTable();
         ht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
-        // "0" and blank both fall back to the stored page. Non-numeric text makes Convert.ToInt32
-        // throw, and there is no catch in this method.
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        // "0", blank and non-numeric text all fall back to the stored page.
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            ht.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            ht.Add("PageNumber", typedPage);
         }
         else
         {
@@ -305,11 +305,11 @@ public partial class Masters_FeeHeaderName : System.Web.UI.Page
             // UpdateGrid reads it on a later postback.
             String ID = e.CommandArgument.ToString();
             ViewState["ID"] = ID;
-            GetData(Convert.ToInt32(ID));
             light.Style.Add("display", "block");
             fade.Style.Add("display", "block");
             lblErrormsg.Style.Add("display", "none");
             lblShowMsg.Style.Add("display", "none");
+            GetData(Convert.ToInt32(ID));
             // The branch stays locked while editing, and Reset unlocks it.
             ddlBranch.Enabled = false;
         }
@@ -410,6 +410,11 @@ public partial class Masters_FeeHeaderName : System.Web.UI.Page
         catch (Exception ex)
         {
             lblShowMsg.Text = ex.Message;
+            Reset();
+            light.Style.Add("display", "none");
+            fade.Style.Add("display", "none");
+            lblErrormsg.Style.Add("display", "block");
+            lblErrormsg.Text = ex.Message;
         }
     }
     private void UpdateGrid()
@@ -476,6 +481,8 @@ public partial class Masters_FeeHeaderName : System.Web.UI.Page
     }
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         bindGridHeaderFee();
         lblErrormsg.Style.Add("display", "none");
         lblShowMsg.Style.Add("display", "none");
@@ -520,6 +527,8 @@ public partial class Masters_FeeHeaderName : System.Web.UI.Page
     }
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         bindGridHeaderFee();
         lblErrormsg.Style.Add("display", "none");
         lblShowMsg.Style.Add("display", "none");
