@@ -60,7 +60,7 @@ public partial class Masters_LateFeeChargeDay : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     protected void GetInstututionType()
@@ -110,6 +110,11 @@ public partial class Masters_LateFeeChargeDay : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrormsg.Text = ex.Message;
         }
     }
@@ -254,6 +259,11 @@ public partial class Masters_LateFeeChargeDay : System.Web.UI.Page
     }
     private void UpdateGrid()
     {
+        if (Convert.ToInt32(txtToDays.Text) < Convert.ToInt32(txtFromDays.Text))
+        {
+            lblShowMsg.Text = "<div class='overlay1'><div id='fadeandscale_Error' class='well'><h4>Please Insert Correct Value</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
+            return;
+        }
         WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
         Hashtable ht = new Hashtable();
         ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
