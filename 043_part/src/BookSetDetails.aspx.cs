@@ -61,9 +61,9 @@ public partial class Inventory_BookSetDetails : System.Web.UI.Page
         }
         else
         {
-            // Passing false skips Response.End, so the rest of the request still runs after the
-            // redirect is queued.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true calls Response.End, so no event handler runs after the redirect is
+            // queued.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()
@@ -105,6 +105,11 @@ public partial class Inventory_BookSetDetails : System.Web.UI.Page
         catch (Exception ex)
 
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblMsg.Text = ex.Message;
         }
     }
