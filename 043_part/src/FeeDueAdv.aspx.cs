@@ -49,7 +49,7 @@ public partial class Inventory_FeeDueAdv : System.Web.UI.Page
             }
         }
 
-        else { Response.Redirect("~/Login.aspx", false); }
+        else { Response.Redirect("~/Login.aspx", true); }
     }
 
     #region CheckPermission
