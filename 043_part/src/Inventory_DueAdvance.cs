@@ -413,7 +413,7 @@ public class Inventory_DueAdvance : System.Web.UI.Page, System.Web.SessionState.
         if (!IsPostBack) {
             this.ViewState["PageNumber"] = 1;
             DueAmountGridBind();
-            AllContent.Visible = true;
+            AllContent.Visible = false;
 
             if (Session["UserType"].ToString().ToUpper() == "ADMIN") // Admin
             {
@@ -486,6 +486,12 @@ public class Inventory_DueAdvance : System.Web.UI.Page, System.Web.SessionState.
                 lblRecordCount.Text = dt.Rows[0]["Count"].ToString();
                 this.ViewState["CountRecord"] = dt.Rows[0]["Count"].ToString();
                 
+            }
+            else {
+                grdDueAmount.DataSource = null;
+                grdDueAmount.DataBind();
+                lblRecordCount.Text = "0";
+                this.ViewState["CountRecord"] = "0";
             }
             ws = null;
             dt = null;
@@ -609,6 +615,12 @@ public class Inventory_DueAdvance : System.Web.UI.Page, System.Web.SessionState.
                 lblRecordCount.Text = dt.Rows[0]["Count"].ToString();
                 this.ViewState["CountRecord"] = dt.Rows[0]["Count"].ToString();
             }
+            else {
+                grdAdvAmount.DataSource = null;
+                grdAdvAmount.DataBind();
+                lblRecordCount.Text = "0";
+                this.ViewState["CountRecord"] = "0";
+            }
             ws = null;
             dt = null;
             ht = null;
@@ -701,7 +713,7 @@ public class Inventory_DueAdvance : System.Web.UI.Page, System.Web.SessionState.
         }
     }
     protected void btnSave_Click(object sender, EventArgs e) {
-        if (int.Parse(txtDueAmount.Text) > 0) {
+        if (txtDueAmount.Visible) {
             try {
                  WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
                  System.Collections.Hashtable ht;
