@@ -51,9 +51,8 @@ public partial class Inventory_Vendor : System.Web.UI.Page
         }
         else
         {
-            // Passing false lets the request finish instead of aborting the thread, so the rest of
-            // the page lifecycle still runs.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the response here, so no postback event handler runs.
+            Response.Redirect("~/Login.aspx", true);
         }
 
     }
@@ -101,6 +100,11 @@ public partial class Inventory_Vendor : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrorMsg.Text = ex.Message;
         }
     }
@@ -316,10 +320,12 @@ public partial class Inventory_Vendor : System.Web.UI.Page
     }
 
     /// <summary>
-    /// Rebinds with the current search text. A typed page number still applies.
+    /// Rebinds with the current search text, starting from the first page.
     /// </summary>
     protected void ImgSearch_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
+        txtPageNo.Text = string.Empty;
+        ViewState["PageNumber"] = 1;
         BindgrdVendor();
         lblErrorMsg.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");
@@ -467,7 +473,9 @@ public partial class Inventory_Vendor : System.Web.UI.Page
         lblErrorMsg.Style.Add("display", "block");
 
         // Blank and "0" are rejected up front. Text that is not a number throws in Convert below,
-        // and this handler has no catch.
+        // and the catch turns that into an alert.
+        try
+        {
         if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
         {
 
@@ -486,6 +494,11 @@ public partial class Inventory_Vendor : System.Web.UI.Page
         else
         {
             lblErrorMsg.Text = "<div class='overlay1'><div id='fadeandscale_Error1' class='well'><h4>Can't go by Zero(0) or blank text.</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
+        }
+        }
+        catch (Exception ex)
+        {
+            ShowMessage(ex.Message);
         }
 
     }
