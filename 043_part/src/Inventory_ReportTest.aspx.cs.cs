@@ -26,6 +26,7 @@ public partial class Inventory_ReportTest : System.Web.UI.Page
             }
             catch (Exception)
             { 
+                throw;
             
             }
         }
