@@ -49,7 +49,7 @@ public partial class Inventory_Scrap: System.Web.UI.Page
             }
         }
         else
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
     }
 
     private void CheckPermission()
@@ -87,6 +87,11 @@ public partial class Inventory_Scrap: System.Web.UI.Page
         }
         catch (Exception Ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrorMsg.Text = Ex.Message;
         }
     }
@@ -247,6 +252,7 @@ public partial class Inventory_Scrap: System.Web.UI.Page
                 hshIn.Add("Remarks", txtRemarks.Text);
                 hshIn.Add("UserID", Convert.ToInt32(Session["UserID"].ToString()));
                 hshIn.Add("Status", ddlStatus.SelectedItem.Text);
+                hshIn.Add("ItemID", Convert.ToInt32(ddlItem.SelectedValue.ToString()));
                 hshIn.Add("ScrapDate", txtScrapDate.Text);
                 hshIn.Add("Identity", "Update");
 

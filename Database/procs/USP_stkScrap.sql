@@ -4,7 +4,7 @@ DELIMITER //
 --   GridBind  (PageNumber, 10 a page; search = part of the item's name; Status, '' for all) ID, ItemID, ItemName,
 --             ScrapDate, QTY, Amount, Status, Remarks, count (all matching)
 --   Insert    (ItemID, ScrapDate, Qty, Amount, Status, Remarks, UserID)
---   Update    (ID, ScrapDate, Qty, Amount, Status, Remarks, UserID) the stock follows the new quantity
+--   Update    (ID, ItemID, ScrapDate, Qty, Amount, Status, Remarks, UserID) the stock follows the new item and quantity
 --   GetData   (ID) ID, ItemID, ScrapDate, QTY, Amount, Status, Remarks
 --   Delete    (ID) the quantity goes back into stock
 --   GetRate   (ItemID) the item's SaleRate
@@ -46,9 +46,12 @@ BEGIN
     ELSEIF Identity = 'Update' THEN
         UPDATE stkMstItem i
         JOIN stkScrap s ON s.ItemID = i.ID AND s.ID = ID
-        SET i.StockInHand = i.StockInHand + s.Qty - COALESCE(Qty, 0);
+        SET i.StockInHand = i.StockInHand + s.Qty;
+        UPDATE stkMstItem i
+        JOIN stkScrap s ON i.ID = COALESCE(ItemID, s.ItemID) AND s.ID = ID
+        SET i.StockInHand = i.StockInHand - COALESCE(Qty, 0);
         UPDATE stkScrap s
-        SET s.ScrapDate = STR_TO_DATE(ScrapDate, '%d/%m/%Y'), s.Qty = COALESCE(Qty, 0), s.Amount = COALESCE(Amount, 0),
+        SET s.ItemID = COALESCE(ItemID, s.ItemID), s.ScrapDate = STR_TO_DATE(ScrapDate, '%d/%m/%Y'), s.Qty = COALESCE(Qty, 0), s.Amount = COALESCE(Amount, 0),
             s.Status = Status, s.Remarks = Remarks, s.UserID = UserID
         WHERE s.ID = ID;
 
