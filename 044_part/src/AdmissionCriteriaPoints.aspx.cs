@@ -46,7 +46,7 @@ public partial class Control_AdmissionCriteriaPoints : System.Web.UI.Page
             }
         }
         else
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
     }
     #endregion
 
@@ -85,6 +85,11 @@ public partial class Control_AdmissionCriteriaPoints : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrormsg.Text = ex.Message;
         }
 
@@ -369,6 +374,8 @@ public partial class Control_AdmissionCriteriaPoints : System.Web.UI.Page
                 textBox1.Text = string.Empty;
             }
         }
+        txtShortName.Text = string.Empty;
+        txtShortName.Enabled = true;
         ddlBranch.Enabled = true;
     }
     #endregion
