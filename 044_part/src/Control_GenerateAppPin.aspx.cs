@@ -108,7 +108,7 @@ public class Control_GenerateAppPin : System.Web.UI.Page, IRequiresSessionState
         }
         else
         {
-            Response.Redirect("~/Login.aspx",false);
+            Response.Redirect("~/Login.aspx", true);
         }            
     }
     #endregion
@@ -151,6 +151,11 @@ public class Control_GenerateAppPin : System.Web.UI.Page, IRequiresSessionState
         }
         catch (Exception e1)
         {
+            this.ViewState["UADD"] = "False";
+            this.ViewState["UDELETE"] = "False";
+            this.ViewState["UEDIT"] = "False";
+            this.ViewState["UPRINT"] = "False";
+            this.ViewState["UVIEW"] = "False";
             lblSearchMeassage.Text = e1.Message;
         }
     }
@@ -544,6 +549,8 @@ public class Control_GenerateAppPin : System.Web.UI.Page, IRequiresSessionState
     }
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        BindClass(Convert.ToInt32(ddlSerachBranch.SelectedValue));
+        BindClassSection();
         BindMainGrid();
     }
     protected void ddlSectionSearch_SelectedIndexChanged(object sender, EventArgs e)
