@@ -65,7 +65,7 @@ public partial class Control_ParentLoginUser : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -106,6 +106,11 @@ public partial class Control_ParentLoginUser : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblSearchMeassage.Text = Server.HtmlEncode(ex.Message);
         }
     }
@@ -403,6 +408,8 @@ public partial class Control_ParentLoginUser : System.Web.UI.Page
     }
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
     }
 
@@ -503,6 +510,8 @@ public partial class Control_ParentLoginUser : System.Web.UI.Page
     }
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        BindClass(Convert.ToInt32(ddlSerachBranch.SelectedValue));
+        BindClassSection();
         BindMainGrid();
     }
 }
