@@ -40,7 +40,7 @@ public partial class Exam_RolePermision : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()
@@ -78,6 +78,11 @@ public partial class Exam_RolePermision : System.Web.UI.Page
         catch (Exception ex)
         {
             lblMsg.Text = ex.Message;
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
         }
 
     }
