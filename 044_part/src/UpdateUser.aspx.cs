@@ -62,9 +62,9 @@ public partial class UpdateUser : System.Web.UI.Page
         }
         else
         {
-            // Passing false avoids ending the response with a ThreadAbortException. Nothing else
-            // runs here, because all the work sits in the other branch.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the response here, so no postback event handler runs after the
+            // redirect.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -112,6 +112,11 @@ public partial class UpdateUser : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             this.lblSearchMeassage.Text = ex.Message;
         }
     }
@@ -880,10 +885,14 @@ public partial class UpdateUser : System.Web.UI.Page
         // Unchecking does nothing, so previously numbered values stay in the boxes.
         if (this.chkResetRollNo.Checked)
         {
-            // The first row's text must parse as an Int32, otherwise Convert.ToInt32 throws. At
+            // The first row's text must parse as an Int32, otherwise nothing is renumbered. At
             // least one grid row is also required.
             TextBox txtAction = (TextBox)this.grdMain.Rows[0].Cells[0].FindControl("txtAction");
-            int rollNo = Convert.ToInt32(txtAction.Text);
+            int rollNo;
+            if (!int.TryParse(txtAction.Text, out rollNo))
+            {
+                return;
+            }
             // Numbers go up by one per row in grid order. For example, if row 0 holds 101, three
             // rows become 101, 102, 103.
             foreach (GridViewRow gvr in this.grdMain.Rows)
