@@ -41,7 +41,7 @@ public partial class User : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     #endregion
@@ -81,6 +81,11 @@ public partial class User : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            this.ViewState["UADD"] = "False";
+            this.ViewState["UDELETE"] = "False";
+            this.ViewState["UEDIT"] = "False";
+            this.ViewState["UPRINT"] = "False";
+            this.ViewState["UVIEW"] = "False";
             lblMsg.Text = ex.Message;
         }
     }
@@ -702,7 +707,7 @@ public partial class User : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            Console.WriteLine(ex);
+            ShowMessage(ex.Message);
         }
     }
     #endregion
@@ -773,6 +778,13 @@ public partial class User : System.Web.UI.Page
         txtUsername.Enabled = true;
         rbUserActive.Enabled = true;
         rbUserDeActive.Enabled = true;
+        txtPassword.Enabled = true;
+        ddlRole.Enabled = true;
+        chkFrontDesk.Enabled = true;
+        chkInventory.Enabled = true;
+        chkLibrary.Enabled = true;
+        chkPayroll.Enabled = true;
+        chkResult.Enabled = true;
         chkFrontDesk.Checked = false;
         chkInventory.Checked = false;
         chkLibrary.Checked = false;
