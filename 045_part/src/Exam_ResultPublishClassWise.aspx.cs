@@ -45,6 +45,7 @@ public partial class Exam_ResultPublishClassWise : System.Web.UI.Page
                         AllContent.Visible = true;
                         ddlBindBranch();
                         BindExamClassGroupID();
+                        BindGridExamGroupClass();
                     }
                     else
                     {
@@ -62,7 +63,7 @@ public partial class Exam_ResultPublishClassWise : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     /// <summary>
@@ -183,7 +184,6 @@ public partial class Exam_ResultPublishClassWise : System.Web.UI.Page
             // checked rows are inserted, so after a save only the rows checked in the grid remain.
             // The delete is not filtered by branch. If an insert fails partway, the earlier delete
             // is not undone.
-            DeleteAllClass();
             try
             {
                 bool check = false;
@@ -193,6 +193,10 @@ public partial class Exam_ResultPublishClassWise : System.Web.UI.Page
                     CheckBox chbox = (CheckBox)gvrow.FindControl("ChkChild");
                     if (chbox.Checked)
                     {
+                        if (check == false)
+                        {
+                            DeleteAllClass();
+                        }
                         check = true;
                         SmsServicesClient trans = new SmsServicesClient();
                         Hashtable ht = new Hashtable();
