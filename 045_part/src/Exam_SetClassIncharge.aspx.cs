@@ -57,7 +57,7 @@ public partial class Exam_SetClassIncharge : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     /// <summary>
@@ -187,14 +187,28 @@ public partial class Exam_SetClassIncharge : System.Web.UI.Page
         System.Web.UI.ScriptManager.RegisterStartupScript(this, GetType(), "Confirmation", jsMsg, true);
     }
     /// <summary>
-    /// Replaces all of the employee's assignments for the year. The old rows are deleted before any
-    /// checks, so if nothing is checked the employee ends up with none.
+    /// Replaces all of the employee's assignments for the year. The old rows are deleted only when
+    /// at least one class is checked; otherwise the existing assignments are kept.
     /// </summary>
     protected void btnSave_Click(object sender, EventArgs e)
     {
         lblmsg.Style.Add("display", "block");
         if (this.ViewState["UADD"].ToString() == "True")
         {
+            bool anyChecked = false;
+            foreach (System.Web.UI.WebControls.GridViewRow chkRow in GridExamGroupClass.Rows)
+            {
+                System.Web.UI.WebControls.CheckBox box = (System.Web.UI.WebControls.CheckBox)chkRow.FindControl("ChkChild");
+                if (box != null && box.Checked)
+                {
+                    anyChecked = true;
+                }
+            }
+            if (!anyChecked)
+            {
+                ShowMessage("Atleast one Class must be selected");
+                return;
+            }
 
             DeleteAllClass();
 
