@@ -35,8 +35,8 @@ public partial class Exam_SubjectGroup : System.Web.UI.Page
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
                     CheckPermission();
-                    // The flags come from CheckPermission as strings. If that call threw, UVIEW
-                    // was never set and this ToString throws instead.
+                    // The flags come from CheckPermission as strings. If that call failed, every
+                    // flag is "False".
                     if (this.ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;
@@ -52,9 +52,9 @@ public partial class Exam_SubjectGroup : System.Web.UI.Page
         }
         else
         {
-            // Passing false skips ending the response, so the rest of the page lifecycle still
-            // runs. Nothing else in this method executes because the branch above is skipped.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the response, so no postback event handler runs after the
+            // redirect.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     /// <summary>
@@ -102,6 +102,11 @@ public partial class Exam_SubjectGroup : System.Web.UI.Page
         catch (Exception ex)
         {
             lblMsg.Text = ex.Message;
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
         }
     }
     /// <summary>
@@ -528,6 +533,8 @@ public partial class Exam_SubjectGroup : System.Web.UI.Page
 
     protected void btnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         grdSubjectLoad();
         lblMessage.Text = string.Empty;
         lblContentMessage.Style.Add("display", "none");
