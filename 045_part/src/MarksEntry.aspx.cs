@@ -51,7 +51,7 @@ public partial class Exam_MarksEntry : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()
@@ -736,8 +736,9 @@ public partial class Exam_MarksEntry : System.Web.UI.Page
             }
 
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            ShowMessage(ex.Message);
         }
     }
 
