@@ -74,7 +74,7 @@ public class _Symbol : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     

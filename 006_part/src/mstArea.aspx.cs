@@ -60,7 +60,7 @@ public partial class Masters_mstArea : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     #endregion

@@ -66,7 +66,7 @@ public partial class Exam_Subject : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     /// <summary>

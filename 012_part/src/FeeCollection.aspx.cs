@@ -106,7 +106,7 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 

@@ -56,7 +56,7 @@ public partial class Fees_FeeLateChargeMonth : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     protected void GetInstututionType()

@@ -16,7 +16,7 @@ public partial class Payroll_GradePayLevel : System.Web.UI.Page
         {
             if (Session["FullName"] == null && Session["FY"] == null && Session["UserName"] == null)
             {
-                Response.Redirect("~/Login.aspx",false);
+                Response.Redirect("~/Login.aspx", true);
             }
             if (!IsPostBack)
             {
@@ -48,7 +48,7 @@ public partial class Payroll_GradePayLevel : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx",false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     //------------------Check Permission for Given MenuName---------------------------------------

@@ -62,7 +62,7 @@ public partial class Payroll_PayHead : System.Web.UI.Page
         }
         else //if session is null
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
 
     }

@@ -53,7 +53,7 @@ public partial class Masters_AreaPoint : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
 
     }

@@ -106,7 +106,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
 
         // A filter value of "0" means the default whole-class choice, so the filter list is locked

@@ -68,7 +68,7 @@ public partial class Exam_DateSheet : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     /// <summary>

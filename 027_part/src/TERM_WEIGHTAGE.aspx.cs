@@ -89,9 +89,8 @@ public class TERM_WEIGHTAGE : System.Web.UI.Page
         }
         else
         {
-            // Passing false ends the response without aborting the thread, so the rest of the page
-            // lifecycle still runs.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the request so that no postback handler runs without a user.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 

@@ -268,7 +268,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 }
             }
         }
-        else Response.Redirect("~/Login.aspx", false);
+        else Response.Redirect("~/Login.aspx", true);
     }
 
     /// <summary>
@@ -322,6 +322,11 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblMsg.Text = ex.Message;
         }
     }

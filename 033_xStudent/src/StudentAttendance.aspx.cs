@@ -91,7 +91,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     #region Method

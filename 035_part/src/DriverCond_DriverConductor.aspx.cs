@@ -56,7 +56,7 @@ public partial class DriverCond_DriverConductor : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
 
     }
@@ -644,9 +644,10 @@ public partial class DriverCond_DriverConductor : System.Web.UI.Page
         {
             double data = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             double roundValue = Math.Ceiling(data);
-            if (roundValue >= Convert.ToInt32(txtPageNo.Text))
+            int pageNo;
+            if (int.TryParse(txtPageNo.Text, out pageNo) && roundValue >= pageNo)
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = pageNo;
                 BindGrdCond_Driver();
             }
         }

@@ -76,9 +76,8 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
         }
         else
         {
-            // Passing false does not end the response, so the rest of the request still runs.
-            // Nothing else in Page_Load executes because this is the else branch.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the response, so no postback event handler runs.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 

@@ -83,7 +83,7 @@ public partial class Inventory_BookSet : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     #endregion
@@ -123,6 +123,11 @@ public partial class Inventory_BookSet : System.Web.UI.Page
         }
         catch (Exception Ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrorMsg.Text = Ex.Message;
         }
     }

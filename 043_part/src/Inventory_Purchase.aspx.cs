@@ -52,7 +52,7 @@ public partial class Inventory_Purchase : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()
@@ -89,6 +89,11 @@ public partial class Inventory_Purchase : System.Web.UI.Page
         }
         catch (Exception ec)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrorMsg.Text = ec.Message;
         }
     }

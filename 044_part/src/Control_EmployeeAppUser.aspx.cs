@@ -59,12 +59,12 @@ public partial class Control_EmployeeAppUser : System.Web.UI.Page, System.Web.Se
                     }
 
                 }               
-                else { Response.Redirect("~/Login.aspx", false); }
+                else { Response.Redirect("~/Login.aspx", true); }
             }
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 
@@ -94,6 +94,11 @@ public partial class Control_EmployeeAppUser : System.Web.UI.Page, System.Web.Se
         }
         catch (Exception err)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblSearchMeassage.Text = err.Message;
         }
     }

@@ -53,7 +53,7 @@ public partial class Exam_ExamShowDisplay : System.Web.UI.Page
                 }
             }
         }
-        else { Response.Redirect("~/Login.aspx", false); }
+        else { Response.Redirect("~/Login.aspx", true); }
     }
     /// <summary>
     /// Copies the row from USP_login for this menu entry into the five ViewState flags. If no row
