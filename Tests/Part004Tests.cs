@@ -92,6 +92,36 @@ public class Part004ChequeBounceTests
     }
 
     [Fact]
+    public void SaveWithALaterReceiptLeftUntickedSaysBounced()
+    {
+        string adm = Part004Db.Unique("P004U");
+        string cheque = Part004Db.Unique("CQ");
+        long bank = Part004Db.Master("Bank", Part004Db.Unique("P004 Bank "));
+        long reason = Part004Db.Master("ChqBounceReason", Part004Db.Unique("P004 Funds "));
+        long student = Part004Db.Student(adm), student2 = Part004Db.Student(adm + "S");
+        Part004Db.ChequeReceipt(student, adm + "-R1", cheque, bank);
+        Part004Db.ChequeReceipt(student2, adm + "-R2", cheque, bank);
+        try
+        {
+            var site = Site.SignIn().Get("/Fees/CheqBounceDetail.aspx").Click("btnAddNew");
+            site.Set("ddlBank", bank.ToString()).Set("txtChequeNo", cheque).Event("txtChequeNo");
+            Assert.Contains(adm + "-R2", site.Html);
+            site.Set("ctl00$ContentPlaceHolder1$grdCheqGridBind$ctl02$chk", "on")
+                .Set("txtChequeBounceDate", "05/01/2026").Set("ddlChequeBounceReasonID", reason.ToString()).Click("btnSave");
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID IN (@a, @b) AND ChequeBounce = TRUE", ("@a", student), ("@b", student2)));
+            Assert.Contains("Cheque Bounce Successfully", site.Html);
+            Assert.DoesNotContain("Record Not Saved", site.Html);
+        }
+        finally
+        {
+            Part004Db.RemoveStudent(student);
+            Part004Db.RemoveStudent(student2);
+            Part004Db.RemoveMaster(bank);
+            Part004Db.RemoveMaster(reason);
+        }
+    }
+
+    [Fact]
     public void DeleteTakesTheBounceBackAndTheReceiptCountsAgain()
     {
         string adm = Part004Db.Unique("P004D");

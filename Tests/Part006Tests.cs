@@ -203,6 +203,35 @@ public class Part006RouteDetailTests
     }
 
     [Fact]
+    public void StopCanBeAddedAfterEditingAnother()
+    {
+        string route = Part006Db.Unique("P006 Route"), stop = Part006Db.Unique("P006 Stop"), stop2 = Part006Db.Unique("P006 Stop");
+        Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Route', 'PICK', @r), ('Busstop', 'S', @s), ('Busstop', 'S', @t)",
+            ("@r", route), ("@s", stop), ("@t", stop2));
+        try
+        {
+            var site = Site.SignIn().Get("/Masters/RouteDetail.aspx");
+            string routeId = Site.Option(site.Html, "ddlRoute", route), stopId = Site.Option(site.Html, "ddlStop", stop),
+                stop2Id = Site.Option(site.Html, "ddlStop", stop2);
+            site.Event("hlinkbtnAddnew").Set("ddlRoute", routeId).Set("ddlStop", stopId)
+                .Set("txtArivalTime", "07:30").Set("txtStoppage", "2 min").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+
+            site.Set("ddlSearchRoute", routeId).Event("ddlSearchRoute").Event("lnkEdit");
+            site.Event("hlinkbtnAddnew");
+            Assert.Contains("ddlStop", site.Html);
+            site.Set("ddlRoute", routeId).Set("ddlStop", stop2Id).Set("txtArivalTime", "07:40").Set("txtStoppage", "1 min").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstRouteDetails WHERE RouteID = @r AND StandID = @s AND ArrivalTime = '07:40'", ("@r", routeId), ("@s", stop2Id)));
+        }
+        finally
+        {
+            Site.Sql("DELETE d FROM mstRouteDetails d JOIN mstMasters m ON m.ID = d.RouteID WHERE m.FullName = @r", ("@r", route));
+            Site.Sql("DELETE FROM mstMasters WHERE FullName IN (@r, @s, @t)", ("@r", route), ("@s", stop), ("@t", stop2));
+        }
+    }
+
+    [Fact]
     public void StopWithoutARouteIsRefused()
     {
         var site = Site.SignIn().Get("/Masters/RouteDetail.aspx").Event("hlinkbtnAddnew").Click("btnSave");

@@ -123,6 +123,21 @@ public class Part007ExamClassGroupTests
     }
 
     [Fact]
+    public void SavingWithNoClassTickedKeepsTheGroupsClasses()
+    {
+        Part007Data.Given(7115);
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/ExamClassGroup.aspx").Set("ddlExamClass", "7115").Event("ddlExamClass");
+            site.Fields.Remove(Site.FieldInRow(site.Html, "ChkChild", "<td>P007 Class 7115</td><td>P007 Sec 7115</td>"));
+            site.Click("btnSave");
+            Assert.Contains("Atleast one Class must be selected", site.Html);
+            Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM mstExamClassGroup x WHERE x.ExamGroupID = @id AND x.ClassID = @id AND x.SectionID = @id", 7115));
+        }
+        finally { Part007Data.CleanUp(7115); }
+    }
+
+    [Fact]
     public void ClassSectionOfAnotherExamGroupIsRefused()
     {
         Part007Data.Given(7120);

@@ -246,6 +246,23 @@ public class Part012TransportKMChargeTests
     }
 
     [Fact]
+    public void BandEndingBeforeItStartsIsNotSaved()
+    {
+        long branch = Part012Db.Branch(Part012Db.Unique("P012K"));
+        Site.Sql("INSERT INTO mstFeeTransportKMCharge (BranchID, FY, FromKM, ToKM, PickDropAmount, PickAmount, DropAmount) VALUES (@b, @fy, 0, 5, 400, 250, 200)",
+            ("@b", branch), ("@fy", Part012Db.FY));
+        try
+        {
+            var site = Site.SignIn().Get("/Masters/TransportKMCharge.aspx").Click("btnAddnew")
+                .Set("ddlBranch", branch.ToString()).Event("ddlBranch")
+                .Set("txtToKm", "4").Set("txtBothAmount", "700").Set("txtPickAmount", "450").Set("txtDropAmount", "400").Click("btnSave");
+            Assert.Contains("Please Insert Correct Value", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstFeeTransportKMCharge WHERE BranchID = @b", ("@b", branch)));
+        }
+        finally { Part012Db.DropBranch(branch); }
+    }
+
+    [Fact]
     public void BandWithoutAmountsIsRefused()
     {
         long branch = Part012Db.Branch(Part012Db.Unique("P012K"));
@@ -263,8 +280,8 @@ public class Part012TransportKMChargeTests
 
 public class Part012StudentLateFeeDateTests
 {
-    [Fact]
-    public void StudentsLateFeeDayIsSavedAndListed()
+    /// <summary>A student admitted to a class, section and stream of a new branch.</summary>
+    static (long branch, string tag, string admNo, long student) AdmittedStudent()
     {
         long branch = Part012Db.Branch(Part012Db.Unique("P012D"));
         string tag = Part012Db.Unique("P012 ");
@@ -275,6 +292,20 @@ public class Part012StudentLateFeeDateTests
         Site.Sql("UPDATE tblAdmission SET AdmitClassID = (SELECT ID FROM mstClass WHERE Class = @c), " +
                  "AdmitSectionID = (SELECT ID FROM mstMasters WHERE FullName = @s), StreamID = (SELECT ID FROM mstMasters WHERE FullName = @t) WHERE ID = @a",
             ("@c", tag + " Class"), ("@s", tag + " Sec"), ("@t", tag + " Stream"), ("@a", student));
+        return (branch, tag, admNo, student);
+    }
+
+    static void Drop(long branch, string tag)
+    {
+        Part012Db.DropBranch(branch);
+        Site.Sql("DELETE FROM mstClass WHERE Class = @c", ("@c", tag + " Class"));
+        Site.Sql("DELETE FROM mstMasters WHERE FullName IN (@s, @t)", ("@s", tag + " Sec"), ("@t", tag + " Stream"));
+    }
+
+    [Fact]
+    public void StudentsLateFeeDayIsSavedAndListed()
+    {
+        var (branch, tag, admNo, student) = AdmittedStudent();
         try
         {
             var site = Site.SignIn().Get("/Fees/StudentLateFeeDate.aspx").Set("txtAdmissionNo", admNo).Click("btnAddmissionSearch");
@@ -285,12 +316,24 @@ public class Part012StudentLateFeeDateTests
             site.Set("txtSearch", admNo).Click("ImgSearch");
             Assert.Contains("Student " + admNo, site.Html);
         }
-        finally
+        finally { Drop(branch, tag); }
+    }
+
+    [Fact]
+    public void SaveAfterAnUnknownAdmissionNoKeepsNoDayForTheStudentBefore()
+    {
+        var (branch, tag, admNo, student) = AdmittedStudent();
+        try
         {
-            Part012Db.DropBranch(branch);
-            Site.Sql("DELETE FROM mstClass WHERE Class = @c", ("@c", tag + " Class"));
-            Site.Sql("DELETE FROM mstMasters WHERE FullName IN (@s, @t)", ("@s", tag + " Sec"), ("@t", tag + " Stream"));
+            var site = Site.SignIn().Get("/Fees/StudentLateFeeDate.aspx").Set("txtAdmissionNo", admNo).Click("btnAddmissionSearch");
+            Assert.Equal("Student " + admNo, Part012Db.Label(site.Html, "lblName"));
+            site.Set("txtAdmissionNo", Part012Db.Unique("P012X")).Click("btnAddmissionSearch");
+            Assert.Contains("Record Not Exists", site.Html);
+            site.Set("ddlDate", "10").Click("btnSave");
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstFeeStudentLateDate WHERE AdmissionID = @a", ("@a", student)));
+            Assert.DoesNotContain("Fee Received Successfully", site.Html);
         }
+        finally { Drop(branch, tag); }
     }
 
     [Fact]

@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Net;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests;
@@ -78,6 +80,36 @@ public class Part013OnlineRegistrationTests
             "AND FOccupation = @o AND Fsalute IN (SELECT m.ID FROM mstMasters m WHERE m.TableName = 'Salute' AND m.FullName = 'Mr.') " +
             "AND Msalute IN (SELECT m.ID FROM mstMasters m WHERE m.TableName = 'Salute' AND m.FullName = 'Mrs.') AND MotherName = 'P013 Mother' AND RegnNo > 0",
             ("@n", form.Name), ("@fy", form.FY), ("@f", form.First), ("@c", form.ClassID), ("@s", form.State), ("@o", form.Occupation)));
+    }
+
+    [Fact]
+    public void SendsTheFatherOneRegistrationSms()
+    {
+        using var form = new Part013RegForm(0);
+        string mobile = "98" + new Random().Next(10000000, 99999999);
+        long api = Site.Insert("INSERT INTO mstSmsAPI (URL, Active, RegistrationSMS) VALUES ('" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes', 'Yes')");
+        long template = Site.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('RegSms', 'P013 Registration', 'P013 registered [SNAME]')");
+        try
+        {
+            var site = form.Fill().Set("txtFatherMobNo", mobile).Set("chkDeclearation", "on").Click("btnpayFee");
+
+            Assert.Contains("alert('Registration Successful')", site.Html);
+            Assert.Single(Regex.Matches(Uri.UnescapeDataString(SmsLog()).Replace('+', ' '), "mobile=" + mobile + "&msg=P013 registered " + form.Name));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstMessageTemplate WHERE ID = @id", ("@id", template));
+            Site.Sql("DELETE FROM mstSmsAPI WHERE ID = @id", ("@id", api));
+        }
+    }
+
+    static string SmsLog()
+    {
+        var dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "Web", "App_Data")))
+            dir = dir.Parent;
+        string path = dir == null ? "" : Path.Combine(dir.FullName, "Web", "App_Data", "sms-sent.log");
+        return File.Exists(path) ? File.ReadAllText(path) : "";
     }
 
     [Fact]

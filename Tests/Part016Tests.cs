@@ -106,6 +106,27 @@ public class Part016PayHeadTests
             Part016Db.DropPayHead(head);
         }
     }
+
+    [Fact]
+    public void EditingAPayHeadKeepsItsTaxableAndPayslipChoices()
+    {
+        string code = Part016Db.Unique("P16T");
+        string head = Part016Db.PayHead(code, "F", "Earning");
+        Site.Sql("UPDATE mstPayHeads SET Taxable = 'Yes', ShowOnPaySlip = 'No', PresenceDependent = 'Yes', PrintOrderInPaySlip = 2 WHERE ID = @h", ("@h", head));
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/mstPayHead.aspx").Set("TxtSearch", code).Click("BtnGO");
+            site.Event(Site.RowLink(site.Html, code, "lnkEdit"));
+            site.Set("Txtdescription", code + " renamed").Click("Btnsave");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstPayHeads WHERE ID = @h AND PayDesc = @d AND Taxable = 'Yes' AND ShowOnPaySlip = 'No'",
+                ("@h", head), ("@d", code + " renamed")));
+        }
+        finally
+        {
+            Part016Db.DropPayHead(head);
+        }
+    }
 }
 
 public class Part016PayHeadSlabTests

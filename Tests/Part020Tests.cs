@@ -39,6 +39,31 @@ public class Part020ClassTests
     }
 
     [Fact]
+    public void NextPageKeepsTheChosenGroup()
+    {
+        string group = Part020Db.Unique("P020 Group"), other = Part020Db.Unique("P020 Other"), prefix = Part020Db.Unique("P020 Paged");
+        long groupId = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('ClassGroup', 'P020', @g)", ("@g", group));
+        long otherId = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('ClassGroup', 'P020', @g)", ("@g", other));
+        for (int i = 1; i <= 12; i++)
+            Site.Sql("INSERT INTO mstClass (BranchID, Class, OrderID, ClassGroupID) VALUES (1, @c, @o, @g)", ("@c", prefix + " G" + i), ("@o", i), ("@g", groupId));
+        Site.Sql("INSERT INTO mstClass (BranchID, Class, OrderID, ClassGroupID) VALUES (1, @c, 11, @g)", ("@c", prefix + " H"), ("@g", otherId));
+        try
+        {
+            var site = Site.SignIn().Get("/Class.aspx").Set("ddlClassGroupSearch", groupId.ToString()).Event("ddlClassGroupSearch");
+            Assert.Contains(prefix + " G10<", site.Html);
+            site.Click("imgNext");
+            Assert.Contains(prefix + " G12<", site.Html);
+            Assert.DoesNotContain(prefix + " H<", site.Html);
+            Assert.Equal("12", Site.Label(site.Html, "lblRecordCount"));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstClass WHERE Class LIKE CONCAT(@p, '%')", ("@p", prefix));
+            Site.Sql("DELETE FROM mstMasters WHERE ID IN (@g, @h)", ("@g", groupId), ("@h", otherId));
+        }
+    }
+
+    [Fact]
     public void ClassNameTheBranchHasAlreadyIsRefused()
     {
         string group = Part020Db.Unique("P020 Group"), name = Part020Db.Unique("P020 Class");

@@ -148,6 +148,27 @@ public class Part021BranchTests
     }
 
     [Fact]
+    public void BranchTypeChangedOnEditIsSaved()
+    {
+        string name = "P021 TypeBranch " + Guid.NewGuid().ToString("N")[..8];
+        try
+        {
+            var site = Site.SignIn().Get("/Masters/Branch.aspx").Click("btnAddNew");
+            FillBranch(site, name).Click("btnSaveBranch");
+            Assert.Equal("School", Site.Text("SELECT BranchType FROM mstBranch WHERE FullName = @n", ("@n", name)));
+            site = Site.SignIn().Get("/Masters/Branch.aspx");
+            site.Event(Site.RowLink(site.Html, name, "lnkEdit"));
+            site.Set("ddlBranchType", "College").Click("btnSaveBranch");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal("College", Site.Text("SELECT BranchType FROM mstBranch WHERE FullName = @n", ("@n", name)));
+        }
+        finally
+        {
+            Remove(name);
+        }
+    }
+
+    [Fact]
     public void BranchWithAChargeThatIsNotANumberIsNotSaved()
     {
         string name = "P021 BadBranch " + Guid.NewGuid().ToString("N")[..8];

@@ -426,6 +426,23 @@ public class Part027IndicatorTests
     }
 
     [Fact]
+    public void DeleteRemovesTheChosenStudentsIndicatorEntry()
+    {
+        Given(27066);
+        Site.Sql("INSERT INTO tblExamIndicatorEntry (FY, AdmissionID, SubjectID, ClassID, SectionID, Term1Grade, Term1IndicatorDesc) VALUES ('2025-2026', @id + 1, @id + 2, @id, @id, 'B', 'Draws neatly')", ("@id", 27066));
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/StudentDescriptiveIndicater.aspx")
+                .Set("ddlClass", "27066-27066").Event("ddlClass").Set("ddlTerm", "27066")
+                .Set("ddlGroup", "27066").Event("ddlGroup").Set("ddlSubject", "27068").Event("ddlSubject")
+                .Set("ddlRollNo", "27067").Event("ddlRollNo").Click("btnDelete");
+            Assert.Contains("Record Deleted Successfully", site.Html);
+            Assert.Equal(0, Part027Data.Count("SELECT COUNT(*) FROM tblExamIndicatorEntry WHERE AdmissionID = @id + 1", 27066));
+        }
+        finally { Part027Data.CleanUp(27066); }
+    }
+
+    [Fact]
     public void AUserWithoutTheRightCannotSeeTheDescriptivePage()
     {
         Site.Sql("INSERT INTO mstUser (ID, EmpID, UserName, Password, UserType, Active) VALUES (27070, 27070, 'p27clerk', 'clerk27', 'User', TRUE)");

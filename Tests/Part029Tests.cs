@@ -66,6 +66,41 @@ public class Part029TermTests
             Site.Sql("DELETE FROM mstExamTerm WHERE TermName IN (@t, @r)", ("@t", term), ("@r", renamed));
         }
     }
+
+    [Fact]
+    public void TermSavesTheChosenDecimalPoint()
+    {
+        string term = Part029Db.Unique("P029 Term");
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/Term.aspx").Click("btnADD")
+                .Set("txtName", term).Set("ddlRoundMark", "YES").Set("ddlDecimalPoint", "2").Click("btnSaveTerm");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamTerm WHERE TermName = @t AND DecimalPoint = '2'", ("@t", term)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstExamTerm WHERE TermName = @t", ("@t", term));
+        }
+    }
+
+    [Fact]
+    public void TermAddedAfterAnEditIsSavedAsANewTerm()
+    {
+        string first = Part029Db.Unique("P029 Term"), second = Part029Db.Unique("P029 Term");
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/Term.aspx").Click("btnADD").Set("txtName", first).Click("btnSaveTerm");
+            site.Event(Site.RowLink(site.Html, first, "lnkEdit")).Click("btnADD").Set("txtName", second).Click("btnSaveTerm");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamTerm WHERE TermName = @t", ("@t", first)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamTerm WHERE TermName = @t", ("@t", second)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstExamTerm WHERE TermName IN (@t, @s)", ("@t", first), ("@s", second));
+        }
+    }
 }
 
 public class Part029AssesmentTests

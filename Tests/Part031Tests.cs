@@ -251,6 +251,26 @@ public class Part031TeacherTests
     }
 
     [Fact]
+    public void NewTeacherKeepsTheChosenGroupAndSubstituteLimit()
+    {
+        string code = Part031Db.Unique("P031T"), group = Part031Db.Unique("P031 Group ");
+        long groupId = Site.Insert("INSERT INTO TTmstClassGroup (ClassGroupName, OrderID) VALUES (@g, 1)", ("@g", group));
+        try
+        {
+            var site = Site.SignIn().Get("/TimeTable/Teacher.aspx").Click("btnAddnew").Set("txtCode", code).Set("txtName", "P031 Teacher")
+                .Set("ddlClassGroup", groupId.ToString()).Set(Part031Db.Prefix + "chkIsSubstitute", "on").Set("txtSubstituteLimit", "3").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTmstTeacher WHERE TeacherCode = @c AND ClassGroupID = @g AND IsSubstitution = 1 AND LimitSubstitution = 3",
+                ("@c", code), ("@g", groupId)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM TTmstTeacher WHERE TeacherCode = @c", ("@c", code));
+            Site.Sql("DELETE FROM TTmstClassGroup WHERE ID = @g", ("@g", groupId));
+        }
+    }
+
+    [Fact]
     public void TeacherOfAnExistingCodeIsRefused()
     {
         string code = Part031Db.Unique("P031T");

@@ -294,6 +294,32 @@ public class Part033StudentLeavingTests
     }
 
     [Fact]
+    public void ReopenedCertificateKeepsItsFailCountOnUpdate()
+    {
+        var (cls, sec, _, _) = Part033Db.ClassSection("P033F");
+        string no = Part033Db.Unique("P033F");
+        long student = Part033Db.Student(no, "Hema 033", cls, sec);
+        try
+        {
+            var site = Site.SignIn().Get("/Student/StudentLeavi.aspx").Click("btnAddNew").Set("txtAdmissionNo", no).Click("btnSearchStudent");
+            site.Set("ddlWhetherfailed", "Yes").Event("ddlWhetherfailed");
+            site.Set("ddlCount", "Twice").Set("txtTCCharge", "50").Set("txtConduct", "Good").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblStudentLeaving WHERE AdmissionID = @a AND FailCount = 'Twice'", ("@a", student)));
+            site = Site.SignIn().Get("/Student/StudentLeavi.aspx").Set("txtSearch", no).Click("ImgSearch");
+            site.Event(Site.RowLink(site.Html, no, "lnkEdit"));
+            site.Set("txtConduct", "Fair").Click("btnSave");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblStudentLeaving WHERE AdmissionID = @a AND Conduct = 'Fair' AND FailCount = 'Twice'", ("@a", student)));
+        }
+        finally
+        {
+            Part033Db.RemoveStudents(no);
+            Part033Db.RemoveClassSection(cls, sec);
+        }
+    }
+
+    [Fact]
     public void UnknownAdmissionNoIsRefused()
     {
         var site = Site.SignIn().Get("/Student/StudentLeavi.aspx").Click("btnAddNew")

@@ -451,6 +451,35 @@ public class Part035StudentRevertTests
     }
 
     [Fact]
+    public void StudentWithMarksStaysWhenTickedWithARevertableOne()
+    {
+        using var student = new Part035Student();
+        string otherNo = Part035Db.Code(), otherName = Part035Db.Unique("Ravi Kumar");
+        long otherId = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, AdmissionDate, StudentName, FatherName, AdmitClassID, AdmitSectionID, StreamID, RollNo) " +
+                                   "VALUES (@fy, 1, @no, '2025-04-01', @n, 'Mohan Kumar', @c, @s, @st, 2)",
+            ("@fy", Part035Db.FY), ("@no", otherNo), ("@n", otherName), ("@c", student.ClassID), ("@s", student.SectionID), ("@st", student.StreamID));
+        try
+        {
+            foreach (var (no, name) in new[] { (student.AdmissionNo, student.Name), (otherNo, otherName) })
+                Site.Sql("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, AdmitClassID) VALUES ('2024-2025', 1, @no, @n, 'Mohan Kumar', @c)",
+                    ("@no", no), ("@n", name), ("@c", student.ClassID));
+            Site.Sql("INSERT INTO tblExamMarksEntry (FY, AdmissionID, SubjectID, UnitID, TMarks) VALUES (@fy, @id, 1, 1, '55')", ("@fy", Part035Db.FY), ("@id", otherId));
+            var site = OpenToClass(student);
+            Assert.Contains(otherName, site.Html);
+            foreach (Match box in Regex.Matches(site.Html, @"name=""([^""]*\$chkChildTo)""")) site.Set(box.Groups[1].Value, "on");
+            site.Click("btnRevert");
+            Assert.Contains("Can not Revert becouse Student Marks Exists", site.Html);
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id", ("@id", otherId)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblExamMarksEntry WHERE AdmissionID = @id", ("@id", otherId));
+            Site.Sql("DELETE FROM tblAdmission WHERE AdmissionNo = @no", ("@no", otherNo));
+        }
+    }
+
+    [Fact]
     public void RevertWithoutAStudentTickedIsRefused()
     {
         using var student = new Part035Student();

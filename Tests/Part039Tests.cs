@@ -75,6 +75,24 @@ public class Part039IssueBookTests
     }
 
     [Fact]
+    public void IssueDateForStaffGivesTheStaffLendingDays()
+    {
+        long before = Site.Count("SELECT COALESCE(MAX(ID), 0) FROM libMstFineCharge");
+        Site.Sql("INSERT INTO libMstFineCharge (FY, ForWhom, Days, LateFinePerDay) VALUES ('2025-2026', 'Student', 7, 1), ('2025-2026', 'Employee', 30, 1)");
+        try
+        {
+            var site = Site.SignIn(module: "RbLibrary").Get("/Library/IssueBook.aspx").Click("btnAddNew");
+            site.Pick("RbEmployee").Event("RbEmployee");
+            site.Set("txtIssueDate", "01/07/2025").Event("txtIssueDate");
+            Assert.Equal("31/07/2025", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtReturnDate"))]);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM libMstFineCharge WHERE ID > @b", ("@b", before));
+        }
+    }
+
+    [Fact]
     public void BookAlreadyOutCannotBePicked()
     {
         using var reader = new Part039Reader("Issued");

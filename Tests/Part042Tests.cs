@@ -168,6 +168,27 @@ public class Part042LateFeeChargeDayTests
             Site.Sql("DELETE FROM mstBranch WHERE ID = @b", ("@b", branch));
         }
     }
+
+    [Fact]
+    public void UpdatingASlabToEndBeforeItStartsIsRefused()
+    {
+        int branch = NewBranch();
+        try
+        {
+            Site.Sql("INSERT INTO mstFeeLateChargeDays (BranchID, FY, FYID, FromDays, ToDays, LateFeeCharge) VALUES (@b, '2025-2026', 1, 1, 10, 7341)", ("@b", branch));
+            var site = Site.SignIn().Get("/Masters/LateFeeChargeDay.aspx");
+            site.Set("ddlSerachBranch", branch.ToString()).Event("ddlSerachBranch");
+            site.Event(Site.RowLink(site.Html, "7341", "lnkEdit"));
+            site.Set("txtFromDays", "5").Set("txtToDays", "3").Click("btnSave");
+            Assert.Contains("Please Insert Correct Value", site.Html);
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstFeeLateChargeDays WHERE BranchID = @b AND FromDays = 1 AND ToDays = 10", ("@b", branch)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstFeeLateChargeDays WHERE BranchID = @b", ("@b", branch));
+            Site.Sql("DELETE FROM mstBranch WHERE ID = @b", ("@b", branch));
+        }
+    }
 }
 
 public class Part042CashDepositTests

@@ -275,6 +275,32 @@ public class Part043ScrapTests
             Part026Db.DropItem(category, item);
         }
     }
+
+    [Fact]
+    public void EditingAScrapOntoAnotherItemMovesItAndItsStock()
+    {
+        var (category, item, itemName) = Part026Db.Item(10, 15);
+        var (category2, item2, itemName2) = Part026Db.Item(10, 15);
+        string remarks = Part026Db.Unique("P043 scrap");
+        try
+        {
+            var site = Site.SignIn().Get("/Inventory/Scrap.aspx").Click("btnAddNew").Set("ddlItem", item.ToString()).Event("ddlItem");
+            site.Set("txtQTY", "2").Set("ddlStatus", "Damaged").Set("txtRemarks", remarks).Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            site.Event(Site.RowLink(site.Html, remarks, "lnkEdit"));
+            site.Set("ddlItem", item2.ToString()).Click("btnSave");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM stkScrap WHERE ItemID = @i AND Qty = 2 AND Remarks = @r", ("@i", item2), ("@r", remarks)));
+            Assert.Equal(10, Site.Count("SELECT StockInHand FROM stkMstItem WHERE ID = @i", ("@i", item)));
+            Assert.Equal(8, Site.Count("SELECT StockInHand FROM stkMstItem WHERE ID = @i", ("@i", item2)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM stkScrap WHERE Remarks = @r", ("@r", remarks));
+            Part026Db.DropItem(category, item);
+            Part026Db.DropItem(category2, item2);
+        }
+    }
 }
 
 public class Part043FeeDueAdvTests

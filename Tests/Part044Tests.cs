@@ -82,6 +82,33 @@ public class Part044AdmissionCriteriaPointsTests
     }
 
     [Fact]
+    public void AddNewAfterEditingABuiltInCriterionTakesTheCodeTyped()
+    {
+        string code = Part044Db.Unique("P"), name = "P044 Criterion " + code, builtIn = "P044 Distance " + code;
+        try
+        {
+            Site.Sql("INSERT INTO mstAdmissionCriteriaPoints (ShortName, AdmissionCriteriaName, BranchID, FY, Points) VALUES ('DIST', @n, 1, @fy, 3)",
+                ("@n", builtIn), ("@fy", Site.NewestFinancialYear()));
+            var site = Site.SignIn().Get("/Control/AdmissionCriteriaPoints.aspx");
+            site.Event(Site.RowLink(site.Html, builtIn, "lnkEdit"));
+            // A browser does not post a disabled box.
+            foreach (var key in site.Fields.Keys.Where(k => k.EndsWith("$txtShortName") && Regex.IsMatch(site.Html, "<input[^>]*name=\"" + Regex.Escape(k) + "\"[^>]*disabled")).ToList())
+                site.Fields.Remove(key);
+            site.Click("btnAddNew");
+            foreach (var key in site.Fields.Keys.Where(k => k.EndsWith("$txtShortName") && Regex.IsMatch(site.Html, "<input[^>]*name=\"" + Regex.Escape(k) + "\"[^>]*disabled")).ToList())
+                site.Fields.Remove(key);
+            if (site.Fields.Keys.Any(k => k.EndsWith("$txtShortName"))) site.Set("txtShortName", code);
+            site.Set("ddlBranch", "1").Set("txtCriteriaName", name).Set("txtPoints", "7").Click("btnSave");
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstAdmissionCriteriaPoints WHERE ShortName = @c AND AdmissionCriteriaName = @n",
+                ("@c", code), ("@n", name)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstAdmissionCriteriaPoints WHERE AdmissionCriteriaName IN (@n, @b)", ("@n", name), ("@b", builtIn));
+        }
+    }
+
+    [Fact]
     public void GoingToABlankPageIsRefused()
     {
         var site = Site.SignIn().Get("/Control/AdmissionCriteriaPoints.aspx").Set("txtPageNo", "").Click("btnGo");

@@ -288,4 +288,30 @@ public class Part045SetClassInchargeTests
             Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", empId));
         }
     }
+
+    [Fact]
+    public void SavingWithEveryClassUntickedKeepsTheStaffsClasses()
+    {
+        var (cls, sec, className, section) = Part045Db.ClassSection();
+        string emp = Part045Db.Unique("P045 Staff");
+        long empId = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", emp));
+        Site.Sql("INSERT INTO mstClassIncharge (FY, BranchID, EmpID, ClassID, SectionID) VALUES (@fy, 1, @e, @c, @s)",
+            ("@fy", Part045Db.FY), ("@e", empId), ("@c", cls), ("@s", sec));
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/SetClassIncharge.aspx").Set("ddlExamClass", empId.ToString()).Event("ddlExamClass");
+            string box = Site.FieldInRow(site.Html, "ChkChild", className, section);
+            Assert.True(site.Fields.Remove(box));
+            site.Click("btnSave");
+            Assert.Contains("Atleast one Class must be selected", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstClassIncharge WHERE FY = @fy AND EmpID = @e AND ClassID = @c AND SectionID = @s",
+                ("@fy", Part045Db.FY), ("@e", empId), ("@c", cls), ("@s", sec)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstClassIncharge WHERE EmpID = @e", ("@e", empId));
+            Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", empId));
+            Part045Db.DropClassSection(cls, sec);
+        }
+    }
 }
