@@ -48,7 +48,7 @@ public partial class Masters_CustomReport : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 

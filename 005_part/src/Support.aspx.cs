@@ -48,7 +48,7 @@ public partial class Masters_Support : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()

@@ -138,7 +138,7 @@ public class elsaTec_InventoryReportWizard : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
 
         }
     }

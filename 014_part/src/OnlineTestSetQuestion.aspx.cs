@@ -68,7 +68,7 @@ public partial class SchoolOnline_OnlineTestSetQuestion : System.Web.UI.Page
 
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
 
     }

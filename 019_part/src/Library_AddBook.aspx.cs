@@ -56,12 +56,12 @@ public partial class Library_AddBook : System.Web.UI.Page
             }
             else
             {
-                Response.Redirect("~/Login.aspx", false);
+                Response.Redirect("~/Login.aspx", true);
             }
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     // Check user's Permission for Particular page

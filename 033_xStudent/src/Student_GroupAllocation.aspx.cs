@@ -80,9 +80,8 @@ public partial class Student_GroupAllocation : System.Web.UI.Page
         }
         else
         {
-            // The false argument lets the page finish its lifecycle instead of aborting the
-            // thread. This is why the branches above only run when a session user exists.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the request so that no postback handler runs without a user.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     /// <summary>

@@ -54,7 +54,7 @@ public partial class Reports_Account_AccountReportWizard : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()

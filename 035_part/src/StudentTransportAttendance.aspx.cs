@@ -62,7 +62,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 

@@ -160,9 +160,8 @@ public partial class Communication_sms : System.Web.UI.Page
         }
         else
         {
-            // Passing false avoids ending the response with a thread abort. The rest of the page
-            // lifecycle still runs, but it does nothing because the session check failed.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the request so that no postback handler runs without a user.
+            Response.Redirect("~/Login.aspx", true);
         }
         #endregion
     }

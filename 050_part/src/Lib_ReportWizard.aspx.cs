@@ -58,7 +58,7 @@ public partial class Lib_Reports_BookIssued_Lib_ReportWizard : System.Web.UI.Pag
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()

@@ -65,7 +65,7 @@ public partial class Masters_FeeDueAdv :System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
 
 

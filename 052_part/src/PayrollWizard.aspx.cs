@@ -114,8 +114,8 @@ public partial class Reports_Payroll_EmployeeWizard : System.Web.UI.Page
         }
         else
         {
-            // Passing false lets the response finish normally instead of aborting the thread.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the request so that no postback handler runs without a user.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 

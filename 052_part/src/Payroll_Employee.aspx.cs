@@ -43,7 +43,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
         {
             if (Session["FullName"] == null && Session["FY"] == null && Session["UserName"] == null)
             {
-                Response.Redirect("~/Login.aspx", false);
+                Response.Redirect("~/Login.aspx", true);
             }
 
             #region Page Load

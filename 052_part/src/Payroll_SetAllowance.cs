@@ -68,7 +68,7 @@ public class Payroll_SetAllowance : System.Web.UI.Page, System.Web.SessionState.
             }
         }
         else {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 

@@ -195,12 +195,12 @@ public class Library_AddBook : System.Web.UI.Page, System.Web.SessionState.IRequ
             }
             else
             {
-                Response.Redirect("~/Login.aspx", false);
+                Response.Redirect("~/Login.aspx", true);
             }
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 

@@ -18,9 +18,9 @@ public partial class Fees_ChequeClear : System.Web.UI.Page
 
         if ((Session["UserID"] == null))
         {
-            // Passing false avoids the thread abort that Response.Redirect would otherwise raise.
+            // Passing true ends the request so that no postback handler runs without a user.
             // The explicit return is what stops the rest of the page load from running.
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
             return;
         }
         if (!IsPostBack)

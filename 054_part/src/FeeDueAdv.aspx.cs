@@ -140,7 +140,7 @@ public partial class Masters_StudentFeeDueAdv : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
 
     }

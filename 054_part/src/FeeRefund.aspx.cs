@@ -397,7 +397,7 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()

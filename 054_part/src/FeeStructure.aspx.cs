@@ -91,7 +91,7 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
             }
         }
         else
-        { Response.Redirect("~/Login.aspx", false); }
+        { Response.Redirect("~/Login.aspx", true); }
     }
     private void CheckPermission()
     {

@@ -107,7 +107,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 

@@ -63,7 +63,7 @@ public partial class Student_OptionalFees : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     protected void GetInstututionType()

@@ -82,7 +82,7 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
 
         }
     }

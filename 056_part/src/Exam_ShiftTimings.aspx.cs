@@ -76,7 +76,7 @@ public partial class Exam_ShiftTimings : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 

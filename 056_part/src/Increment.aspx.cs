@@ -90,9 +90,8 @@ public partial class Payroll_Increment : System.Web.UI.Page
         }
         else
         {
-            // Passing false keeps the current request from being aborted, so the rest of the page
-            // lifecycle still runs after the redirect is queued.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the request so that no postback handler runs without a user.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 

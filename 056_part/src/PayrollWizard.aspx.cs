@@ -83,9 +83,8 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
         }
         else
         {
-            // Passing false does not end the response at once, so the rest of the page lifecycle
-            // still runs.
-            Response.Redirect("~/Login.aspx", false);
+            // Passing true ends the request so that no postback handler runs without a user.
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     private void CheckPermission()

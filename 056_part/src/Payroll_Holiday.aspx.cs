@@ -51,7 +51,7 @@ public partial class Payroll_StaffHoliday : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 

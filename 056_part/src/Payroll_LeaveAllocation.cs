@@ -466,11 +466,9 @@ public partial class Payroll_LeaveAllocation : System.Web.UI.Page {
     private const int PageSize = 10;
 
     protected void Page_Load(object sender, EventArgs e) {
-        // Every request without a session user goes to the login page. Passing false as the second
-        // argument means the response is not ended, so the return is needed to stop further
-        // processing.
+        // Every request without a session user goes to the login page; passing true ends the request, so no handler runs without a user.
         if (Session["UserID"] == null) {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
             return;
         }
         // Permissions, lists and defaults are set only on the first request and then kept in

@@ -27,7 +27,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
         {
             if (Session["FullName"] == null && Session["FY"] == null && Session["UserName"] == null)
             {
-                Response.Redirect("~/Login.aspx",false);
+                Response.Redirect("~/Login.aspx",true);
             }
 
             if (!IsPostBack)
@@ -94,7 +94,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
 

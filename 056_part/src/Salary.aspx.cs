@@ -61,7 +61,7 @@ public partial class Payroll_Salary :System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
      
         }

@@ -99,7 +99,7 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
             }
         }
         else
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
     }
 
     //This function is used to check the Permission for the authenticate User
