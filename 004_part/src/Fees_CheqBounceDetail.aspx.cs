@@ -193,6 +193,11 @@ public class Fees_CheqBounceDetail : System.Web.UI.Page, System.Web.SessionState
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrormsg.ForeColor = System.Drawing.Color.Red;
             lblErrormsg.Text = ex.Message;
         }

@@ -87,6 +87,11 @@ public partial class Masters_CustomReport : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblSearchMeassage.Text = ex.Message;
         }
     }

@@ -221,6 +221,11 @@ public class Masters_FeeConcession : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrormsg.Text = ex.Message;
         }
     }

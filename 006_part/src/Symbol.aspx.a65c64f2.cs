@@ -112,6 +112,11 @@ public class _Symbol : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
         }
         catch (System.Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrorMsg.Text = ex.Message;
         }
     }

@@ -109,6 +109,11 @@ public partial class Exam_Subject : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
 
         }
     }

@@ -100,6 +100,11 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblmsg.Text = ex.Message;
         }
         }

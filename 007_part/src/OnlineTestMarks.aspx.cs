@@ -252,6 +252,11 @@ public partial class OnlineTestMarks : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             // An error here leaves the ViewState flags unset, so later ToString calls on them
             // throw.
             lblmsg.Text = ex.Message;

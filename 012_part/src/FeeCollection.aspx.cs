@@ -175,6 +175,11 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblSearchMeassage.Text = ex.Message;
         }
 

@@ -151,6 +151,11 @@ public partial class Fees_FeeLateChargeMonth : System.Web.UI.Page
         }
         catch (Exception err)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             ShowMessage(err.Message);
         }
     }

@@ -150,6 +150,11 @@ public partial class Fees_StudentLateFeeDate : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             ShowMessage(ex.Message);
         }
     }

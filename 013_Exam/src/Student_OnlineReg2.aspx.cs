@@ -97,6 +97,11 @@ public partial class Student_OnlineReg2 : System.Web.UI.Page
             }
             catch (Exception err)
             {
+                ViewState["UADD"] = "False";
+                ViewState["UDELETE"] = "False";
+                ViewState["UEDIT"] = "False";
+                ViewState["UPRINT"] = "False";
+                ViewState["UVIEW"] = "False";
 
             }
         }

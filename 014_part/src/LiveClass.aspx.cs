@@ -97,6 +97,11 @@ public partial class SchoolOnline_LiveClass : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrorMsg.Text = ex.Message;
         }
     }

@@ -109,6 +109,11 @@ public partial class SchoolOnline_OnlineTestSetQuestion : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             this.lblErrorMsg.Text = ex.Message;
 
         }

@@ -101,6 +101,11 @@ public partial class Exam_MonthlyPunchDetails : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblShowMsg.Text = ex.Message;
         }
     }

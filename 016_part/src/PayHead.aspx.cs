@@ -108,6 +108,11 @@ public partial class Payroll_PayHead : System.Web.UI.Page
         }
         catch (Exception err)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
 
             lblmessage.Text = err.Message;
             return;

@@ -106,6 +106,11 @@ public partial class Library_MastersNew : System.Web.UI.Page
         }
         catch (Exception g)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblMessage.Text = g.Message;
         }
     }

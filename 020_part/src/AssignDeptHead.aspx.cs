@@ -89,6 +89,11 @@ public partial class _AssignDeptHead : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrorMsg.Text = HttpUtility.HtmlEncode(ex.Message);
         }
     }

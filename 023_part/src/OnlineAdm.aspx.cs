@@ -105,6 +105,11 @@ public partial class Student_OnlineAdm : System.Web.UI.Page
             }
             catch (Exception ex)
             {
+                ViewState["UADD"] = "False";
+                ViewState["UDELETE"] = "False";
+                ViewState["UEDIT"] = "False";
+                ViewState["UPRINT"] = "False";
+                ViewState["UVIEW"] = "False";
             }
         }
 

@@ -117,6 +117,11 @@ public partial class Masters_PaymentVoucher : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblMsgSearch.Text = HttpUtility.HtmlEncode(ex.Message);
         }
     }

@@ -109,6 +109,11 @@ public partial class Exam_ExamClassSub : System.Web.UI.Page, System.Web.SessionS
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblmsg.Text = ex.Message;
         }
     }

@@ -169,6 +169,11 @@ public partial class Exam_StudentDescriptiveIndicater : System.Web.UI.Page, IReq
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblMsg.Text = ex.Message;
         }
     }

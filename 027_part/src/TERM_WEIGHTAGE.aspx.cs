@@ -136,6 +136,11 @@ public class TERM_WEIGHTAGE : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
            // If the permission call throws, the flags are left unset. Later ViewState lookups in
            // Page_Load and the button handlers then return null.
            lblContentMessage.Text = ex.Message;

@@ -97,6 +97,11 @@ public partial class Staff_StaffGatePass : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrormsg.Text = ex.Message;
         }
         #endregion

@@ -92,6 +92,11 @@ public partial class Student_StudentLeavi : Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblMessage.Text = ex.Message;
         }
     }

@@ -120,6 +120,11 @@ public partial class Student_GroupAllocation : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblMessage.Text = ex.Message;
         }
     }

@@ -131,6 +131,11 @@ public partial class Student_StudentPermosition : System.Web.UI.Page
         }
         catch (Exception Ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblMsg.Text = Ex.Message;
         }
     }

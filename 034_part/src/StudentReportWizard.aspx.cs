@@ -93,6 +93,11 @@ public partial class Reports_Account_AccountReportWizard : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             this.lblMsg.Text = ex.Message;
         }
     }

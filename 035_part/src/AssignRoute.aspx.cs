@@ -114,6 +114,11 @@ public partial class Student_AssignRoute : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             // On a service error the flags stay unset, so a later ToString on them would throw.
             lblMsg.Text = ex.Message;
 

@@ -96,6 +96,11 @@ public partial class DriverCond_DriverConductor : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblerrormsg.Text = ex.Message;
         }
     }

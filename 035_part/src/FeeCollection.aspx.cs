@@ -121,6 +121,11 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
         }
         catch(Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblSearchMeassage.Text = ex.Message;
         }
     }

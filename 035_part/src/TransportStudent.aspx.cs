@@ -125,6 +125,11 @@ public partial class Student_TransportStudent : System.Web.UI.Page
         }
         catch (Exception exc)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblSearchMeassage.Text = exc.Message;
         }
     }

@@ -95,7 +95,14 @@ public partial class Exam_ExamShowDisplay : System.Web.UI.Page
             dt = null;
         }
         catch (Exception ex)
-        { lblMessage.Text = ex.Message; }
+        {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
+            lblMessage.Text = ex.Message;
+        }
     }
 
     /// <summary>

@@ -107,6 +107,11 @@ public partial class Exam_ResultPublishClassWise : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             // The exception text is HTML-encoded because the label renders raw markup.
             lblContentMessage.Text = HttpUtility.HtmlEncode(ex.Message);
         }

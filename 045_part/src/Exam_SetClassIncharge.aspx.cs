@@ -101,6 +101,11 @@ public partial class Exam_SetClassIncharge : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblContentMessage.Text = ex.Message;
         }
     }

@@ -213,6 +213,11 @@ public partial class Communication_sms : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             // A service failure is shown to the user rather than thrown, and the view-state flags
             // keep whatever values they had before.
             ShowMessage(ex.Message);

@@ -109,6 +109,11 @@ public partial class Masters_FeeDueAdv :System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblMsgSearch.Text = HttpUtility.HtmlEncode(ex.Message);
         }
     }

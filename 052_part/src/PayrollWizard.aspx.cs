@@ -166,6 +166,11 @@ public partial class Reports_Payroll_EmployeeWizard : System.Web.UI.Page
         }
         catch (Exception e1)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             // If the call throws, the flags keep whatever values they had before, and the message
             // is shown in lblMsg.
             lblMsg.Text = e1.Message;

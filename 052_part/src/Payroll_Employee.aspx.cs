@@ -193,6 +193,11 @@ public partial class Payroll_Employee : System.Web.UI.Page
         }
         catch (Exception e)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             this.lblErrormsg.Text = e.Message;
         }
     }

@@ -101,6 +101,11 @@ public class Payroll_SetAllowance : System.Web.UI.Page, System.Web.SessionState.
             dt = null;
         }
         catch (Exception ex) {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             this.lblMsg.Text = ex.Message;
         }
     }

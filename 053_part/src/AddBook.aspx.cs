@@ -239,6 +239,11 @@ public class Library_AddBook : System.Web.UI.Page, System.Web.SessionState.IRequ
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblShowMsg.Text = ex.Message;
         }
     }

@@ -158,6 +158,11 @@ public partial class Fees_ChequeClear : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblErrormsg.ForeColor = System.Drawing.Color.Red;
             lblErrormsg.Text = ex.Message;
         }

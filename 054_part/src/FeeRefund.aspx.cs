@@ -431,6 +431,11 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblSearchMeassage.Text = ex.Message;
         }
     }

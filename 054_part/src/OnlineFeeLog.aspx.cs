@@ -162,6 +162,11 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             this.lblErrormsg.ForeColor = System.Drawing.Color.Red;
             this.lblErrormsg.Text = ex.Message;
         }

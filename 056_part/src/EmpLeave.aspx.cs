@@ -129,6 +129,11 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             this.lblErrormsg.Text = HttpUtility.HtmlEncode(ex.Message);
         }
     }

@@ -117,6 +117,11 @@ public partial class Exam_ShiftTimings : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblShowMsg.Text = ex.Message;
         }
     }

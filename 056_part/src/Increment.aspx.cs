@@ -135,6 +135,11 @@ public partial class Payroll_Increment : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             Lblmarkmessage.Text = ex.Message;
         }
     }

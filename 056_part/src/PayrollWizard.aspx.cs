@@ -124,6 +124,11 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             // The lookup's error is shown on the page, and the flags stay unset.
             lblMsg.Text = ex.Message;
         }

@@ -134,6 +134,11 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             Lblmarkmessage.Text = ex.Message;
         }
     }

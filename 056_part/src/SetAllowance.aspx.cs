@@ -138,7 +138,14 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
             HtProc = null;
             dt = null;
         }
-        catch (Exception ex) { Lblmarkmessage.Text = ex.Message; }
+        catch (Exception ex) {
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
+            Lblmarkmessage.Text = ex.Message;
+        }
     }
     #endregion
 
