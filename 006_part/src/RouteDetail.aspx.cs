@@ -593,7 +593,8 @@ public partial class Masters_RouteDetail : System.Web.UI.Page
     protected void btnSearch_Click(object sender, ImageClickEventArgs e)
     {
         lblMsgSearch.Style.Add("display", "none");
-        // The search uses the current page number, not page 1.
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrdMain();
     }
     private void Clear()

@@ -390,6 +390,8 @@ public partial class Student_MastersNew : System.Web.UI.Page
     #region "Search Button Click Event"
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        txtPageNo.Text = string.Empty;
+        ViewState["PageNumber"] = 1;
         GridBind();
         lblMessage.Style.Add("display", "none");
     }

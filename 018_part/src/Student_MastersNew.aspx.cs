@@ -331,6 +331,8 @@ public partial class Library_MastersNew : System.Web.UI.Page
     //=============================== Image Button for Searching Data =============================================
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        txtPageNo.Text = string.Empty;
+        ViewState["PageNumber"] = 1;
         GridBind();
         lblMessage.Style.Add("display", "none");
     }

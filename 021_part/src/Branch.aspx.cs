@@ -631,11 +631,13 @@ public partial class Masters_Branch : System.Web.UI.Page
         lblBranchPrintMsg.Text = string.Empty;
     }
     /// <summary>
-    /// Adds a settings row for a new financial year to the branch in ViewState["ID"]. This handler
-    /// has no try/catch, so a non-numeric amount ends the request with an exception.
+    /// Adds a settings row for a new financial year to the branch in ViewState["ID"]. A non-numeric
+    /// amount is caught and its message shown in lblmsg; nothing is saved.
     /// </summary>
     protected void btnAddNewFY_Click(object sender, EventArgs e)
     {
+        try
+        {
         WebService.SmsServicesClient obj = new WebService.SmsServicesClient();
 
         Hashtable param = new Hashtable();
@@ -680,6 +682,11 @@ public partial class Masters_Branch : System.Web.UI.Page
         }
         obj = null;
         param = null;
-
+        }
+        catch (Exception ex)
+        {
+            lblmsg.ForeColor = System.Drawing.Color.Red;
+            lblmsg.Text = ex.Message;
+        }
     }
 }

@@ -357,7 +357,7 @@ public partial class Student_OnlineAdm : System.Web.UI.Page
                             MessageMatter = MessageMatter.Replace("[FNAME]", Fname);
                             MessageMatter = MessageMatter.Replace("[REGNO]", AdmnID);
                             strURL = strURL.Replace("[mob]", MobileNo);
-                            strURL = strURL.Replace("[msg]", MessageMatter);
+                            strURL = strURL.Replace("[msg]", HttpUtility.UrlEncode(MessageMatter));
                             strURL = strURL.Replace("[peid]", peid);
                             strURL = strURL.Replace("[templateid]", templateid);
 

@@ -360,7 +360,7 @@ public partial class Exam_Plan : System.Web.UI.Page
 
                 ddlCopyExamPlan.DataTextField = "UnitName";
                 ddlCopyExamPlan.DataValueField = "ID";
-                ddlCopyExamPlan.DataSource = null;
+                ddlCopyExamPlan.DataSource = dt;
                 ddlCopyExamPlan.DataBind();
             }
 

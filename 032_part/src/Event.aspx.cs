@@ -498,6 +498,19 @@ public partial class Masters_Event : System.Web.UI.Page
     private void Reset()
     {
         txtQuestion.Text = string.Empty;
+        txtOpt1.Text = string.Empty;
+        txtOpt2.Text = string.Empty;
+        txtOpt3.Text = string.Empty;
+        txtOpt4.Text = string.Empty;
+        txtOpt5.Text = string.Empty;
+        txtOrder.Text = string.Empty;
+        if (ddlGroup.Items.Count > 0)
+        {
+            ddlGroup.SelectedIndex = 0;
+        }
+        rbRate.Checked = true;
+        rbDesc.Checked = false;
+        rbYesNo.Checked = false;
         lblErrorMsg.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");
     }

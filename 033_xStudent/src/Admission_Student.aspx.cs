@@ -46,12 +46,12 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                             string templte = ds.Tables[0].Rows[0]["TemplateName"].ToString();
                             string whatsType = ds.Tables[0].Rows[0]["WhatsappType"].ToString();
 
-                            message1 = message1.Replace("[CLASS]", HttpUtility.UrlEncode(cls).Replace("+", " "));
+                            message1 = message1.Replace("[CLASS]", cls);
                             message1 = message1.Replace("[SNAME]", StuName);
-                            message1 = message1.Replace("[ADMNO]", HttpUtility.UrlEncode(adNo));
+                            message1 = message1.Replace("[ADMNO]", adNo);
 
                         whatapi = whatapi.Replace("[mob]",countrycode+ Convert.ToInt64(MobileNo));
-                        whatapi = whatapi.Replace("[msg]", message1);
+                        whatapi = whatapi.Replace("[msg]", HttpUtility.UrlEncode(message1));
                         whatapi = whatapi.Replace("[pdf]", "");
                         whatapi = whatapi.Replace("[img]", "");
 
@@ -100,7 +100,7 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                                 message1 = message1.Replace("[ADMNO]", adNo);
 
                                 api = api.Replace("[mob]", countrycode +Convert.ToInt64(MobileNo).ToString());
-                                api = api.Replace("[msg]", message1);
+                                api = api.Replace("[msg]", HttpUtility.UrlEncode(message1));
                                 api = api.Replace("[peid]", PEID);
                                 api = api.Replace("[templateid]", templateid);
 

@@ -1417,7 +1417,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
                             msg = msg.Replace("[ADMNO]", StuAdmn);
                             msg = msg.Replace("[DATED]", DateValue);
                             Url = Url.Replace("[mob]", CountryCode + Convert.ToInt64(MobileNo));
-                            Url = Url.Replace("[msg]", msg);
+                            Url = Url.Replace("[msg]", HttpUtility.UrlEncode(msg));
                             Url = Url.Replace("[pdf]", "");
                             Url = Url.Replace("[img]", "");
                             Url = Url.Replace("[", "");
@@ -1488,7 +1488,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
                                     msg = msg.Replace("[ADMNO]", AdmNo);
                                     msg = msg.Replace("[RPTNO]", ds.Tables[1].Rows[0]["ReceiptNo"].ToString());
                                     Url = Url.Replace("[mob]", CountryCode + Convert.ToInt64(MobileNo));
-                                    Url = Url.Replace("[msg]", msg);
+                                    Url = Url.Replace("[msg]", HttpUtility.UrlEncode(msg));
                                     Url = Url.Replace("[peid]", peid);
                                     Url = Url.Replace("[templateid]", templateId);
                                     Url = Url.Replace("[pdf]", "");

@@ -773,7 +773,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
                         msgBody = msgBody.Replace("[DATED]", Date);
                         
                         URL = URL.Replace("[mob]", CountryCode + Convert.ToInt64(MobileNo));
-                        URL = URL.Replace("[msg]", msgBody);
+                        URL = URL.Replace("[msg]", HttpUtility.UrlEncode(msgBody));
 
                         URL = URL.Replace("[pdf]", "");
                         URL = URL.Replace("[img]", "");
@@ -848,7 +848,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
                                 msgBody = msgBody.Replace("[RPTNO]", ds.Tables[1].Rows[0]["ReceiptNo"].ToString());
 
                                 URL = URL.Replace("[mob]", CountryCode + Convert.ToInt64(MobileNo));
-                                URL = URL.Replace("[msg]", msgBody);
+                                URL = URL.Replace("[msg]", HttpUtility.UrlEncode(msgBody));
                                 URL = URL.Replace("[peid]", peid);
                                 URL = URL.Replace("[templateid]", templateid);
 

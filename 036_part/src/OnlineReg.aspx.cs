@@ -910,7 +910,7 @@ public partial class Student_OnlineReg : System.Web.UI.Page
             MessageMatter = MessageMatter.Replace("[FNAME]", Fname);
             MessageMatter = MessageMatter.Replace("[REGNO]", AdmnID);
             URL = URL.Replace("[mob]", Convert.ToInt64(MobileNo).ToString());
-            URL = URL.Replace("[msg]", MessageMatter);
+            URL = URL.Replace("[msg]", HttpUtility.UrlEncode(MessageMatter));
             URL = URL.Replace("[peid]", peid);
             URL = URL.Replace("[templateid]", templateid);
 

@@ -484,6 +484,8 @@ public partial class Inventory_FeeDueAdv : System.Web.UI.Page
     protected void btnSearch_Click(object sender, EventArgs e)
     {
         lblMsgSearch.Style.Add("Display", "none");
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindgrdFee();
         Div1.Style.Add("display", "none");
         fade.Style.Add("display", "none");

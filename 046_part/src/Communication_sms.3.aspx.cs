@@ -374,10 +374,10 @@ public partial class Communication_sms : System.Web.UI.Page
                 ddlAdmissionCategory.SelectedIndex = -1;
                 this.ddlAdmissionCategory.Enabled = false;
                 this.ddlRoute.Enabled = true;
-                this.grdDataDefaulter.DataSource = null;
-                this.grdDataDefaulter.DataBind();
-                this.grdDataDefaulter.Visible = false;
-                this.grdData.Visible = true;
+                this.grdData.DataSource = null;
+                this.grdData.DataBind();
+                this.grdDataDefaulter.Visible = true;
+                this.grdData.Visible = false;
                 this.GridView1.Visible = false;
                 this.GridView2.Visible = false;
                 GetTransportDefaulter();
@@ -654,6 +654,7 @@ public partial class Communication_sms : System.Web.UI.Page
     /// </summary>
     protected void ddlBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        GetAPI();
         if (this.rbStaff.Checked)
         {
             BindEmp();

@@ -710,6 +710,7 @@ public partial class Masters_Support : System.Web.UI.Page
                 if (dt.Rows[0]["ComplaintStatus"].ToString() != null && dt.Rows[0]["ComplaintStatus"].ToString() != "")
                 {
                     ViewState["ViewCompstus"] = dt.Rows[0]["ComplaintStatus"].ToString();
+                    BindddlComplaintStatus();
                     ddlComplaintStatus.SelectedValue = dt.Rows[0]["ComplaintStatus"].ToString();
                 }
                 if (dt.Rows[0]["ResponseDate"].ToString() != null && dt.Rows[0]["ResponseDate"].ToString() != "")

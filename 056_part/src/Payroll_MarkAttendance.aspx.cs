@@ -153,8 +153,8 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
         var Present = gr.FindControl("LblPresent") as Label;
         var Workingdays = gr.FindControl("LblWD") as Label;
 
-        double abctxt = Convert.ToDouble(Absent.Text);
-        double abctxt1 = Convert.ToDouble(Holidays.Text.Trim());
+        double.TryParse(Absent.Text, out double abctxt);
+        double.TryParse(Holidays.Text.Trim(), out double abctxt1);
         Paiddays.Text = Convert.ToString(Convert.ToDouble(monthdays.Text) - abctxt + abctxt1);
         Present.Text = Convert.ToString(Convert.ToInt32(Workingdays.Text) - abctxt + abctxt1);
     }
@@ -169,8 +169,8 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
         var Present = gr.FindControl("LblPresent") as Label;
         var Workingdays = gr.FindControl("LblWD") as Label;
 
-        double abctxt = Convert.ToDouble(Absent.Text);
-        double abctxt1 = Convert.ToDouble(Holidays.Text.Trim());
+        double.TryParse(Absent.Text, out double abctxt);
+        double.TryParse(Holidays.Text.Trim(), out double abctxt1);
         Paiddays.Text = Convert.ToString(Convert.ToDouble(monthdays.Text) - abctxt + abctxt1);
         Present.Text = Convert.ToString(Convert.ToInt32(Workingdays.Text) - abctxt + abctxt1);
     }
@@ -352,6 +352,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
             if (Btnmarkattendance.Text == "Save" && ViewState["UADD"].ToString() == "True")
             {
                 Lblmarkmessage.Style["display"] = "block";
+                bool anyFailed = false;
                 foreach (GridViewRow gr in GridView1.Rows)
                 {
                     var Absent = gr.FindControl("Txtabsent") as TextBox;
@@ -407,6 +408,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
                     if (Result > 0)
                     {
                         GridView1.Visible = true;
+                        if (!anyFailed)
                         Lblmarkmessage.Text = "<div class='overlay1'>" +
                                   "<div id='fadeandscale' class='well'>" +
                                      "<h4>Record Saved Successfully</h4>" +
@@ -422,6 +424,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
                                "<button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a>" +
                            "</div>" +
                        "</div>";
+                        anyFailed = true;
                     }
                     Obj = null;
                     HshIn = null;
@@ -534,6 +537,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
     }
     protected void Update()
     {
+        bool anyFailed = false;
         foreach (GridViewRow gr in GridView1.Rows)
         {
             var Absent = gr.FindControl("Txtabsent") as TextBox;
@@ -583,6 +587,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
             int Result = Obj.GetExecuteQuery("USP_MarkAttendance", HshIn);
             if (Result > 0)
             {
+                if (!anyFailed)
                 Lblmarkmessage.Text = "<div class='overlay1'>" +
                           "<div id='fadeandscale' class='well'>" +
                              "<h4>Record Updated Successfully</h4>" +
@@ -598,6 +603,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
                              "<button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a>" +
                          "</div>" +
                      "</div>";
+                anyFailed = true;
             }
 
             Btnmarkattendance.Text = "Update";
