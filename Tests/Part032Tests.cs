@@ -55,6 +55,23 @@ public class Part032FeedbackQuestionTests
     }
 
     [Fact]
+    public void AddNewAfterAnEditStartsWithEmptyOptions()
+    {
+        using var group = new Part032Group();
+        string first = "P032 Are the classes on time? " + Guid.NewGuid().ToString("N")[..6];
+        string second = "P032 Anything to add? " + Guid.NewGuid().ToString("N")[..6];
+        Site.Sql("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType, Option1, Option2, QuesOrder) VALUES (@g, @q, 'T', 'Yes', 'No', 3)",
+            ("@g", group.ID), ("@q", first));
+        var site = Site.SignIn().Get("/Masters/Event.aspx");
+        site.Event(Site.RowLink(site.Html, first, "lnkEdit"));
+        Assert.Contains("value=\"Update\"", site.Html);
+        site.Click("btnAddNew").Set("ddlGroup", group.ID.ToString()).Set("txtQuestion", second).Click("btnSave");
+        Assert.Contains("Record Saved Successfully", site.Html);
+        Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstFeedbackQuestion WHERE GroupID = @g AND FeedbackQuestion = @q AND QuestionType = 'R' AND COALESCE(Option1, '') = '' AND COALESCE(Option2, '') = ''",
+            ("@g", group.ID), ("@q", second)));
+    }
+
+    [Fact]
     public void TheSameQuestionTwiceInAGroupIsRefused()
     {
         using var group = new Part032Group();

@@ -105,6 +105,42 @@ public class Part036OnlineRegistrationTests
     }
 
     [Fact]
+    public void RegistrationSmsReachesTheGatewayWhole()
+    {
+        string fy = Site.NewestFinancialYear();
+        var masters = new List<long>();
+        string first = Part036Db.Unique("P036S"), name = first + " Das";
+        long course = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 97)", ("@c", Part036Db.Unique("P036 Course ")));
+        long api = Site.Insert("INSERT INTO mstSmsAPI (URL, BalanceURL, Active, RegistrationSMS) VALUES (@u, @u, 'Yes', 'Yes')",
+            ("@u", Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]"));
+        long template = Site.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('RegSms', 'P036 Reg', 'Dear [FNAME], [SNAME] is registered & the fee is due')");
+        Action restoreCharge = Part036Db.Charge(fy, 200);
+        try
+        {
+            new Site().Get("/OnlineReg.aspx").Set("ddlClass", course.ToString()).Event("ddlClass")
+                .Set("txtFirstName", first).Set("txtLastName", "Das").Set("txtDateOfBirth", "2008-03-14").Pick("rbFemale")
+                .Set("txtContactNo", "9123400039").Set("txtFatherName", "P036 Father").Set("txtFatherMobNo", "9123400040")
+                .Set("txtPresentaddress", "P036 Present Street").Set("txtpaddress", "P036 Home Street")
+                .Set("txt10thSchool", "P036 School").Set("txt10thYearOfPass", "2023").Set("ddl10thMarkingScheme", "CGPA")
+                .Set("txt10thPercentageCGPA", "9.2").Set("ddlAfter10th", "Diploma").Set("ddlResultStatus", "Appearing")
+                .Set("txtDiploma", "P036 Polytechnic").Set("txtAmountPay", "200").Click("btnpayFee");
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.Directory.Exists(System.IO.Path.Combine(dir!.FullName, "Web"))) dir = dir.Parent;
+            string sent = System.Linq.Enumerable.Last(System.IO.File.ReadAllLines(System.IO.Path.Combine(dir.FullName, "Web", "App_Data", "sms-sent.log")),
+                l => l.Contains(first)).Split('\t')[2];
+            Assert.Equal("Dear P036 Father, " + name + " is registered & the fee is due", System.Web.HttpUtility.ParseQueryString(sent)["msg"]);
+        }
+        finally
+        {
+            Part036Db.Clean(masters, name);
+            Site.Sql("DELETE FROM mstClass WHERE ID = @id", ("@id", course));
+            Site.Sql("DELETE FROM mstSmsAPI WHERE ID = @id", ("@id", api));
+            Site.Sql("DELETE FROM mstMessageTemplate WHERE ID = @id", ("@id", template));
+            restoreCharge();
+        }
+    }
+
+    [Fact]
     public void RefusesAnAmountBelowTheRegistrationFee()
     {
         string fy = Site.NewestFinancialYear();

@@ -116,6 +116,29 @@ public class Part046SmsTests
         }
     }
 
+    /// <summary>Transport Defaulter lists the class's students who owe in the grid that is shown, so they can be ticked.</summary>
+    [Fact]
+    public void TransportDefaulterShowsTheStudentWhoOwes()
+    {
+        string marker = Setup();
+        long group = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('FeeGroup', 'P046', 'P046 Group')");
+        try
+        {
+            Site.Sql("UPDATE tblAdmission SET FeeGroupID = @g WHERE ID = @id", ("@g", group), ("@id", Id));
+            Site.Sql("INSERT INTO mstFeeStructure (FY, BranchID, FeeGroupID, FeeHeaderID, MonthSemesterID, FeeAmount) " +
+                     "VALUES ('2025-2026', 1, @g, 1, 4, 500)", ("@g", group));
+            var site = Tick(Site.SignIn().Get(Page), "chkChild", "P046 Class").Set("ddlSelect", "Transport Defaulter").Click("btnGo");
+            Assert.Matches(@"(?s)>P046 Asha<(?:(?!</tr>).)*>500.00<", site.Html);
+            Tick(site, "chkGrdDataDefaulterChild", "P046 Asha");
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstFeeStructure WHERE FeeGroupID = @g", ("@g", group));
+            Site.Sql("DELETE FROM mstMasters WHERE ID = @g", ("@g", group));
+            Cleanup(marker);
+        }
+    }
+
     /// <summary>Issue 18: each gateway reply is closed, so Mono's two connections to one host are free again for the
     /// next send: three students twice, then a parent's one-time code, all reach the gateway.</summary>
     [Fact]

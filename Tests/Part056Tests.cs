@@ -349,6 +349,26 @@ public class Part056MarkAttendanceTests
     }
 
     [Fact]
+    public void AbsentBoxEmptiedCountsNoAbsence()
+    {
+        string name = Part016Db.Unique("P56E");
+        var b = Part016Db.BranchWithEmployee(name);
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/MarkAttendance.aspx?Page=Payroll").Set("ddlBranch", b.Branch).Click("BtnGenerate");
+            Assert.Contains("Record Generated Successfully", site.Html);
+            string holidays = site.Fields[site.Fields.Keys.First(k => k.EndsWith("$TxtPaidHolidays"))];
+            site.Set("Txtabsent", "").Event("Txtabsent");
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+            Assert.Equal(Convert.ToDouble(Site.Label(site.Html, "LblDays")) + Convert.ToDouble(holidays), Convert.ToDouble(Site.Label(site.Html, "LblPaidDays")));
+        }
+        finally
+        {
+            Part016Db.DropBranch(b);
+        }
+    }
+
+    [Fact]
     public void AttendanceOfAnEmployeeWithoutPayStructureIsRefused()
     {
         string name = Part016Db.Unique("P56X");
