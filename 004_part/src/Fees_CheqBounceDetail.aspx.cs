@@ -997,6 +997,8 @@ public class Fees_CheqBounceDetail : System.Web.UI.Page, System.Web.SessionState
     #region "Search, Close Click"
     protected void imgbtnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblShowMsg.Style.Add("display", "none");
         lblErrormsg.Style.Add("display", "none");
         try

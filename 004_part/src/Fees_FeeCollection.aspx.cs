@@ -274,6 +274,8 @@ public partial class Masters_CustomReport : System.Web.UI.Page
 
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
         lblSearchMeassage.Style.Add("display", "none");
         lblShowMessage.Style.Add("display", "none");
@@ -483,6 +485,8 @@ public partial class Masters_CustomReport : System.Web.UI.Page
 
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
         lblSearchMeassage.Style.Add("display", "none");
         lblShowMessage.Style.Add("display", "none");

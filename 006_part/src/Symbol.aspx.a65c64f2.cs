@@ -488,6 +488,8 @@ public class _Symbol : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
     
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, System.EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         grdShowSymbolDetails();
         lblErrorMsg.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");

@@ -427,6 +427,8 @@ public partial class Masters_UserCredentials : System.Web.UI.Page
 
     protected void imgbtnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrdShowAllGatePassStudent();
     }
     protected void btnAddnew_Click(object sender, EventArgs e)
@@ -575,6 +577,8 @@ public partial class Masters_UserCredentials : System.Web.UI.Page
     }
    protected void imgbtnSearch_Click1(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrdShowAllGatePassStudent();
     }
    protected void imgbtnSearchAdmnoNo_Click(object sender, ImageClickEventArgs e)

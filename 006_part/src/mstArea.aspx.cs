@@ -622,6 +622,8 @@ public partial class Masters_mstArea : System.Web.UI.Page
     #region "<<<<<<<----search-------->>>>>"
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblnotify.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");
         lblMsgSearch.Style.Add("display", "none");

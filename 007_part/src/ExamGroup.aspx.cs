@@ -294,6 +294,8 @@ public partial class Exam_ExamGroup : System.Web.UI.Page
     #region Pagenation
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridBind();
         this.lblMessage.Style.Add("display", "none");
     }
@@ -394,6 +396,8 @@ public partial class Exam_ExamGroup : System.Web.UI.Page
     }
     protected void ddlBran_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblContentMessage.Text = "";
         GridBind();
     }

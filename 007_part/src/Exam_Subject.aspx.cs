@@ -686,6 +686,8 @@ public partial class Exam_Subject : System.Web.UI.Page
     #endregion
     protected void ddlSearchGroup_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         txtSearchSubjectName.Text = string.Empty;
         grdSubjectLoad();
         lblMessage.Text = string.Empty;
@@ -700,6 +702,8 @@ public partial class Exam_Subject : System.Web.UI.Page
     }     
     protected void btnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         grdSubjectLoad();
         lblMessage.Text = string.Empty;
         lblMessage.Style.Add("display", "none");
@@ -708,6 +712,8 @@ public partial class Exam_Subject : System.Web.UI.Page
 
     protected void ddlSubIndicator_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         // The search group is cleared before the list is rebound for the other kind, so a stale
         // group ID is not sent with the new kind.
         ddlSearchGroup.SelectedIndex = -1;

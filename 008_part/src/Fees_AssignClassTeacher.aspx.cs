@@ -635,6 +635,8 @@ public partial class Fees_AssignClassTeacher : System.Web.UI.Page
     }
     protected void ddlbranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblContentMessage.Style.Add("display", "none");
         BindTeacherid();
         BindClassid();
@@ -642,11 +644,15 @@ public partial class Fees_AssignClassTeacher : System.Web.UI.Page
     }
     protected void ddlTeacherid_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblContentMessage.Style.Add("display", "none");
         BindgrdData();
     }
     protected void ddlclassid_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblContentMessage.Style.Add("display", "none");
         BindgrdData();
     }
@@ -671,6 +677,8 @@ public partial class Fees_AssignClassTeacher : System.Web.UI.Page
     }
     protected void ddInchargeID_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblContentMessage.Style.Add("display", "none");
         BindgrdData();
     }

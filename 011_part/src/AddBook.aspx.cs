@@ -357,6 +357,8 @@ public partial class Library_ReturnBook : System.Web.UI.Page
     }
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPagenoGo.Text = string.Empty;
         if (RbStudent.Checked)
         {
             BindgrdBookIsssuedStudent();
@@ -510,12 +512,16 @@ public partial class Library_ReturnBook : System.Web.UI.Page
     }
     protected void ddlClass_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPagenoGo.Text = string.Empty;
         BindClassWiseSection();
         lblContentMessage.Style.Add("display", "none");
         lblShowMsg.Style.Add("display", "none");
     }
     protected void ddlSection_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPagenoGo.Text = string.Empty;
         BindgrdBookIsssuedStudent();
         lblContentMessage.Style.Add("display", "none");
         lblShowMsg.Style.Add("display", "none");
@@ -798,6 +804,8 @@ public partial class Library_ReturnBook : System.Web.UI.Page
     }
     protected void txtSearch_TextChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPagenoGo.Text = string.Empty;
         string search = txtSearch.Text.ToString();
         if (search.Length > 4)
         {

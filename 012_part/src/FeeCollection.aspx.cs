@@ -1991,6 +1991,8 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
 
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
         lblMessage.Style.Add("display", "none");
     }
@@ -2686,6 +2688,8 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
     //On Branch Selection Change
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
     }
 
@@ -3456,6 +3460,8 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
     //On Fee Type Selection Change
     protected void ddlPaymentType_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
         lblSearchMeassage.Style.Add("display", "none");
         lblMessage.Style.Add("display", "none");

@@ -578,6 +578,8 @@ public partial class Masters_TransportKMCharge : System.Web.UI.Page
     }
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblErrormsg.Style.Add("display", "none");
         bindGridTransportFee();
     }

@@ -488,6 +488,8 @@ public partial class Fees_StudentLateFeeDate : System.Web.UI.Page
     }
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindgrdFee();
         lblMessage.Style.Add("display", "none");
     }

@@ -325,6 +325,8 @@ public partial class SchoolOnline_LiveClass : System.Web.UI.Page
     }
     protected void ddlSerachBranch_SelectedIndexChanged1(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindClass();
         grdShowEventDetails();
     }
@@ -606,6 +608,8 @@ public partial class SchoolOnline_LiveClass : System.Web.UI.Page
     }
     protected void btnSearch_Click1(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         grdShowEventDetails();
     }
     protected void GridClass_RowDataBound(Object sender, GridViewRowEventArgs e)
@@ -627,6 +631,8 @@ public partial class SchoolOnline_LiveClass : System.Web.UI.Page
     }
     protected void ddlSearchClass_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         grdShowEventDetails();
     }
 }

@@ -458,6 +458,8 @@ public partial class SchoolOnline_OnlineTestSetQuestion : System.Web.UI.Page
     }
     protected void btnSearch_Click1(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         try
         {
             string EventDate = string.Empty;

@@ -1346,6 +1346,8 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
     #region [ btnSearch_Click ]
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         try
         {
             string appliaction = string.Empty;

@@ -675,6 +675,8 @@ public partial class Payroll_PayHead : System.Web.UI.Page
     /// <param name="e"></param>
     protected void ddlPayGroup_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblContentMessage.Style.Add("display", "none");
         lblmessage.Style.Add("display", "none");
         lblmsg.Style.Add("display", "none");
@@ -798,6 +800,8 @@ public partial class Payroll_PayHead : System.Web.UI.Page
     /// <param name="e"></param>
     protected void BtnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridBind();
         lblContentMessage.Style.Add("display", "none");
         lblmessage.Style.Add("display", "none");
@@ -811,6 +815,8 @@ public partial class Payroll_PayHead : System.Web.UI.Page
     /// <param name="e"></param>
     protected void ddlBranchID_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindPayGroup();
         GridBind();
         lblContentMessage.Style.Add("display", "none");

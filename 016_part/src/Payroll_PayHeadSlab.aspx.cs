@@ -377,6 +377,8 @@ public partial class Payroll_PayHeadSlab : System.Web.UI.Page
     }
     protected void ddlPayHeads_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
     }
 }

@@ -409,6 +409,7 @@ public partial class Library_ReserveBook : System.Web.UI.Page
     }
     protected void txtSearch_TextChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
         if (txtSearch.Text.ToString().Length > 5)
         {
             SearchGridNBind();

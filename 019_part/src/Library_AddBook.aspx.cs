@@ -557,6 +557,7 @@ public partial class Library_AddBook : System.Web.UI.Page
     }
     protected void txtSearch_TextChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
         if (txtSearch.Text.ToString().Length > 5)
         {
             SearchGridNBind();
@@ -598,6 +599,7 @@ public partial class Library_AddBook : System.Web.UI.Page
     #endregion
     protected void ddltypesearch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
         lblShowMsg.Style.Add("display", "none");
         SearchGridNBind();
     }

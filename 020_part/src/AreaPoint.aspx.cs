@@ -482,6 +482,8 @@ public partial class Masters_AreaPoint : System.Web.UI.Page
     }
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         bindGridAreaPoint();
     }
     protected void ddlBranch_SelectedIndexChanged(object sender, EventArgs e)

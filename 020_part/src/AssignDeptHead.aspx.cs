@@ -441,6 +441,8 @@ public partial class _AssignDeptHead : System.Web.UI.Page
     }
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         grdShowDeptDetails();
         lblErrorMsg.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");
@@ -490,6 +492,8 @@ public partial class _AssignDeptHead : System.Web.UI.Page
     }
     protected void ddlDeptSearch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblErrorMsg.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");
         try

@@ -509,6 +509,8 @@ public partial class _Class : System.Web.UI.Page
 
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         grdShowClassDetails();
         lblErrorMsg.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");

@@ -322,6 +322,8 @@ public partial class Student_MastersNew : System.Web.UI.Page
 
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridBind();
     }
 

@@ -395,6 +395,8 @@ public partial class Masters_NoticeBoard : System.Web.UI.Page
     }
     protected void imgbtnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrdShowAllGatePassStudent();
     }
     protected void btnAddnew_Click(object sender, EventArgs e)
@@ -549,6 +551,8 @@ public partial class Masters_NoticeBoard : System.Web.UI.Page
     }
     protected void imgbtnSearch_Click1(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrdShowAllGatePassStudent();
     }
     protected void imgbtnSearchAdmnoNo_Click(object sender, ImageClickEventArgs e)

@@ -321,6 +321,8 @@ public partial class MasterRoute : System.Web.UI.Page
 
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridBind();
         lblMessage.Style.Add("display", "none");
     }

@@ -390,6 +390,8 @@ public partial class Masters_mstArea : System.Web.UI.Page
     }
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         grdAreaBind();
     }
     protected void btnPrev_Click(object sender, EventArgs e)

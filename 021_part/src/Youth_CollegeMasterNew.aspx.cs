@@ -232,6 +232,8 @@ public partial class Student_MastersNew : System.Web.UI.Page
     }
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridBind();
     }
     protected void btnGo_Click(object sender, EventArgs e)

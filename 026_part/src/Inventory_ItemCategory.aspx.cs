@@ -318,6 +318,8 @@ public partial class Inventory_ItemCategory : System.Web.UI.Page
     #region "For Search, Next, Previous"
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblerrormsg.Text = string.Empty;
         lblerrormsg.Style.Add("display", "none");
         BindgrdClassShow();

@@ -439,6 +439,8 @@ public partial class Inventory_Return : System.Web.UI.Page
     #region ImageButton
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         bindMainGrd();
         lblMsg.Style.Add("display", "none");
         lblErrorMsg.Style.Add("display", "none");

@@ -558,6 +558,8 @@ public partial class Inventory_Item : System.Web.UI.Page
     /// <param name="e"></param>
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindgrdItem();
         lblErrorMsg.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");
@@ -569,6 +571,8 @@ public partial class Inventory_Item : System.Web.UI.Page
     /// <param name="e"></param>
     protected void ddlItemCategory_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindgrdItem();
         lblErrorMsg.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");

@@ -654,6 +654,8 @@ public partial class Exam_Grading : System.Web.UI.Page
     /// </summary>
     protected void ddlClassGroup_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         ddlBindCopyGroup();
         GradingGridBind();
         lblMessage.Style.Add("display", "none");
@@ -737,6 +739,8 @@ public partial class Exam_Grading : System.Web.UI.Page
     /// </summary>
     protected void ddlBran_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblMessage.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");
         GradingGridBind();

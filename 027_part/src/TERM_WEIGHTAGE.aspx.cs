@@ -569,6 +569,8 @@ public class TERM_WEIGHTAGE : System.Web.UI.Page
 
     protected void ddlClassGroupIDs_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblContentMessage.Style.Add("display", "none");
         BindMainGrid();
         LblErrorMsg.Style.Add("display", "none");
@@ -711,6 +713,8 @@ public class TERM_WEIGHTAGE : System.Web.UI.Page
     }
     protected void ddlBran_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblContentMessage.Style.Add("display", "none");
         BindMainGrid();
         // The grid is queried with the class group chosen under the previous branch, before

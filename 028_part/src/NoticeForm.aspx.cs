@@ -418,6 +418,8 @@ public partial class Accounts_NoticeForm : System.Web.UI.Page
     #region Link  Button Event
     protected void imgbtnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrdShowAllGatePassStudent();
     }
     protected void btnAddnew_Click(object sender, EventArgs e)
@@ -570,6 +572,8 @@ public partial class Accounts_NoticeForm : System.Web.UI.Page
     #region Search Events
     protected void imgbtnSearch_Click1(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblErrormsg.Text = "";
         BindGrdShowAllGatePassStudent();
     }

@@ -772,6 +772,8 @@ public partial class Exam_Assesment : System.Web.UI.Page
     }
     protected void ddlBran_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         MsgAssesment.Style.Add("display", "none");
         lblContentMessage.Text = "";
         BindExamClassGroupID();

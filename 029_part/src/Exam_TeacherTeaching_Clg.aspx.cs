@@ -809,12 +809,16 @@ public partial class Exam_TeacherTeaching_Clg : System.Web.UI.Page
 
     protected void ddlClassSearch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblMsg.Text = "";
         BindGridSubjectTeacher();
     }
 
     protected void ddlSectionSearch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblMsg.Text = "";
         BindGridSubjectTeacher();
     }

@@ -371,6 +371,8 @@ public partial class Student_MastersNew : System.Web.UI.Page
     // method for search button 
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridBind(); //calling method
         lblMessage.Style.Add("display", "none"); // hide the message label.
 

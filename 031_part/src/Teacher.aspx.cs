@@ -481,6 +481,8 @@ public partial class TimeTable_Teacher : System.Web.UI.Page
     }
     protected void imgbtnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridBind();
         lblmsg.Style.Add("display", "none");
     }

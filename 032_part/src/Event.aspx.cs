@@ -634,6 +634,8 @@ public partial class Masters_Event : System.Web.UI.Page
     }
     protected void ddlSection_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         grdShowEventDetails();
     }
 }

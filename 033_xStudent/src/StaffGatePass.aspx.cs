@@ -594,6 +594,8 @@ public partial class Staff_StaffGatePass : System.Web.UI.Page
     #region Search202012310200
     protected void imgbtnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblErrormsg.Style.Add("display", "none");
         BindGrdShowAllGatePassEmp();
         lblErrormsg.Style.Add("display", "none");

@@ -341,6 +341,8 @@ public partial class Student_StudentLeavi : Page
     #region Protected Events
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
 
         BindMainGrid();
         lblMessage.Style.Add("display", "none");
@@ -1043,6 +1045,8 @@ public partial class Student_StudentLeavi : Page
     }
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblShowMessage.Style.Add("display", "none");
         BindMainGrid();
     }

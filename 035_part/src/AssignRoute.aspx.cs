@@ -370,6 +370,8 @@ public partial class Student_AssignRoute : System.Web.UI.Page
     }
     protected void ddlRouteMain_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrid();
         lblRouteMsg.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");
@@ -662,6 +664,8 @@ public partial class Student_AssignRoute : System.Web.UI.Page
     /// </summary>
     protected void ddldroplist_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblShowMsg.Style.Add("display", "none");
         BindGrid();
         BindRouteDrop();
@@ -703,6 +707,8 @@ public partial class Student_AssignRoute : System.Web.UI.Page
     }
     protected void ddlPickRoute_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblShowMsg.Style.Add("display", "none");
         BindGrid();
     }

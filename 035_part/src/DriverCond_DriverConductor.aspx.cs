@@ -284,6 +284,8 @@ public partial class DriverCond_DriverConductor : System.Web.UI.Page
 
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblerrormsg.Style.Add("display", "none");
         BindGrdCond_Driver();
     }

@@ -1066,6 +1066,8 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
     }
     protected void imgbtnSearch_Click1(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblErrormsg.Style.Add("display", "none");
         BindGrdShowAllGatePassStudent();
     }

@@ -465,6 +465,8 @@ public partial class CreateNotes : System.Web.UI.Page
 
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         grdShowEventDetails();
     }
 

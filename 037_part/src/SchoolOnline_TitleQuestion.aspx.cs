@@ -564,6 +564,8 @@ public partial class SchoolOnline_TitleQuestion : System.Web.UI.Page
 
     protected void ddlSubjectsearch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         try
         {
             string subjectsearch = string.Empty;
@@ -611,6 +613,8 @@ public partial class SchoolOnline_TitleQuestion : System.Web.UI.Page
     }
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         try
         {
             string subjectsearch = string.Empty;

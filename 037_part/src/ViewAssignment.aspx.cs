@@ -123,6 +123,8 @@ public partial class SchoolOnline_ViewAssignment : System.Web.UI.Page
     }
     protected void ddlAssignment_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         try
         {
             BindGridAssignment();
@@ -135,6 +137,8 @@ public partial class SchoolOnline_ViewAssignment : System.Web.UI.Page
     }
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         try
         {
             String type = string.Empty;
@@ -358,6 +362,8 @@ public partial class SchoolOnline_ViewAssignment : System.Web.UI.Page
     
     protected void btnSearch_Click1(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         try
         {
             String type = string.Empty;

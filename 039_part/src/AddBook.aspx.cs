@@ -775,6 +775,8 @@ public partial class Library_IssueBook : System.Web.UI.Page
     }
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPagenoGo.Text = string.Empty;
         if (RbStudentgrd.Checked)
         {
             BindgrdBookIsssuedStudent();
@@ -1007,6 +1009,8 @@ public partial class Library_IssueBook : System.Web.UI.Page
     }
     protected void ddlSection_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPagenoGo.Text = string.Empty;
         BindgrdBookIsssuedStudent();
     }
     protected void txtIssueDate_TextChanged(object sender, EventArgs e)
@@ -1100,6 +1104,8 @@ public partial class Library_IssueBook : System.Web.UI.Page
     }
     protected void txtSearch_TextChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPagenoGo.Text = string.Empty;
         if (txtSearch.Text.ToString().Length > 4)
         {
             if (RbStudent.Checked)

@@ -417,6 +417,8 @@ public partial class Fees_CashDeposit : System.Web.UI.Page
     #region Search Button Event : imgbtnSearch_Click
     protected void imgbtnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGridShowAll();
         lblShowMsg.Style.Add("display", "none");
         lblErrormsg.Style.Add("display", "none");
@@ -655,6 +657,8 @@ public partial class Fees_CashDeposit : System.Web.UI.Page
     /// </summary>
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGridShowAll();
     }
 

@@ -356,6 +356,8 @@ public partial class Masters_FeeGroup : System.Web.UI.Page
     #region"SEARCH & LINKBUTTON EVENTS"
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridBind();
         lblMessage.Style.Add("display", "none");
     }
@@ -480,6 +482,8 @@ public partial class Masters_FeeGroup : System.Web.UI.Page
     }
     protected void ddlBran_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblContentMessage.Text = "";
         GridBind();
     }

@@ -333,6 +333,8 @@ public partial class Inventory_BookSet : System.Web.UI.Page
     #region "ImgSearch_Click"
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         bindGrdBookSet();
         lblErrorMsg.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");

@@ -565,6 +565,7 @@ public class Inventory_DueAdvance : System.Web.UI.Page, System.Web.SessionState.
         }
     }
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e) {
+        this.ViewState["PageNumber"] = 1;
         if (rbDueAmount.Checked) {
             DueAmountGridBind();
         }

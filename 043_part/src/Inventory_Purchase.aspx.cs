@@ -521,6 +521,8 @@ public partial class Inventory_Purchase : System.Web.UI.Page
 
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
 
         lblBillSearch.Style.Add("display", "none");
         lblBillSearch.Text = string.Empty;

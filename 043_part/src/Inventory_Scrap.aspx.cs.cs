@@ -288,6 +288,8 @@ public partial class Inventory_Scrap: System.Web.UI.Page
 
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindgrdScrap();
         lblErrorMsg.Style.Add("display", "none");
     }
@@ -449,6 +451,8 @@ public partial class Inventory_Scrap: System.Web.UI.Page
     }
     protected void ddlStatusSearch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindgrdScrap();
     }
 }

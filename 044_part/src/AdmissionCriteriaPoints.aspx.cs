@@ -461,6 +461,8 @@ public partial class Control_AdmissionCriteriaPoints : System.Web.UI.Page
     #region "ddlSerachBranch_SelectedIndexChanged"
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         MainGrdBind();
         lblErrormsg.Style.Add("display", "none");
         lblShowMsg.Style.Add("display", "none");

@@ -398,6 +398,8 @@ public partial class Control_EmployeeAppUser : System.Web.UI.Page, System.Web.Se
     }
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
 
     }
@@ -426,6 +428,8 @@ public partial class Control_EmployeeAppUser : System.Web.UI.Page, System.Web.Se
     }
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
     }
     protected void btngenerateAll_Click(object sender, EventArgs e)

@@ -300,6 +300,8 @@ public class Control_GenerateAppPin : System.Web.UI.Page, IRequiresSessionState
 
     protected void ddlClassSearch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindClassSectionWise();
         BindMainGrid();
     }
@@ -526,10 +528,14 @@ public class Control_GenerateAppPin : System.Web.UI.Page, IRequiresSessionState
     }
     protected void ddlParent_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
     }
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
     }
     protected void grdGenerateAppPin_RowDataBound(object sender, GridViewRowEventArgs e)
@@ -549,12 +555,16 @@ public class Control_GenerateAppPin : System.Web.UI.Page, IRequiresSessionState
     }
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindClass(Convert.ToInt32(ddlSerachBranch.SelectedValue));
         BindClassSection();
         BindMainGrid();
     }
     protected void ddlSectionSearch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
     }
     protected void grdGenerateAppPin_SelectedIndexChanged(object sender, EventArgs e)

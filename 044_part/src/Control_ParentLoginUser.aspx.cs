@@ -510,6 +510,8 @@ public partial class Control_ParentLoginUser : System.Web.UI.Page
     }
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindClass(Convert.ToInt32(ddlSerachBranch.SelectedValue));
         BindClassSection();
         BindMainGrid();

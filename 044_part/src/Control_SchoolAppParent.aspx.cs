@@ -258,6 +258,8 @@ public partial class Control_SchoolAppParent : System.Web.UI.Page
     #region Search
     protected void ddlClassSearch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindClassSectionWise();
         BindMainGrid();
     }
@@ -491,11 +493,15 @@ public partial class Control_SchoolAppParent : System.Web.UI.Page
 
     protected void ddlParent_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
     }
 
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
     }
 
@@ -520,11 +526,15 @@ public partial class Control_SchoolAppParent : System.Web.UI.Page
 
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
     }
 
     protected void ddlSectionSearch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
     }
 }

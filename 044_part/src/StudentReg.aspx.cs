@@ -461,6 +461,8 @@ public partial class Student_StudentReg : System.Web.UI.Page
     #endregion
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrdStudentReg();
     }
 
@@ -953,6 +955,8 @@ public partial class Student_StudentReg : System.Web.UI.Page
     }
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrdStudentReg();
         lblMessage.Style.Add("display", "none");
     }
@@ -1049,6 +1053,8 @@ public partial class Student_StudentReg : System.Web.UI.Page
     }
     protected void ddlSerachBranch_SelectedIndexChanged1(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrdStudentReg();
     }
     protected void ddlBranchID_SelectedIndexChanged(object sender, EventArgs e)

@@ -253,6 +253,8 @@ public partial class User : System.Web.UI.Page
     }
     protected void btnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridUserBindLoad();
         lblShowMsg.Text = string.Empty;
         lblMsg.Text = string.Empty;
@@ -911,6 +913,8 @@ public partial class User : System.Web.UI.Page
     #endregion
     protected void ddlUserTyp_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
 
         GridUserBindLoad();
         lblShowMsg.Text = string.Empty;
@@ -920,6 +924,8 @@ public partial class User : System.Web.UI.Page
     }
     protected void ddlRoleType_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridUserBindLoad();
         lblShowMsg.Text = string.Empty;
         lblMsg.Text = string.Empty;

@@ -516,6 +516,8 @@ public partial class Exam_SubjectGroup : System.Web.UI.Page
     /// </summary>
     protected void ddlSubIndicator_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         grdSubjectLoad();
         lblMessage.Text = string.Empty;
         lblContentMessage.Style.Add("display", "none");
@@ -525,6 +527,8 @@ public partial class Exam_SubjectGroup : System.Web.UI.Page
 
     protected void ddlSearchGroup_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         grdSubjectLoad();
         lblContentMessage.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");

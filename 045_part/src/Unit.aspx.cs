@@ -857,6 +857,8 @@ public partial class Unit : System.Web.UI.Page
     }
     protected void ddlBran_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblContentMessage.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");
         BindExamClassGroupID();

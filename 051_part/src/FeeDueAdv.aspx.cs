@@ -637,6 +637,8 @@ public partial class Masters_FeeDueAdv :System.Web.UI.Page
     #region "Search"
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGridShowDetail();
         Div1.Style.Add("display", "none");
         fade.Style.Add("display", "none");

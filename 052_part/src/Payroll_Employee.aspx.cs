@@ -2011,6 +2011,8 @@ public partial class Payroll_Employee : System.Web.UI.Page
     }
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridBind("Name");
         lblContentMessage.Style.Add("display", "none");
         lblErrormsg.Style.Add("display", "none");
@@ -2118,12 +2120,16 @@ public partial class Payroll_Employee : System.Web.UI.Page
     }
     protected void DDldesig_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridBind("Name"); lblContentMessage.Style.Add("display", "none");
         lblErrormsg.Style.Add("display", "none");
         Lblmessage.Style.Add("display", "none");
     }
     protected void DDldepart_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridBind("Name");
         lblContentMessage.Style.Add("display", "none");
             lblErrormsg.Style.Add("display", "none");

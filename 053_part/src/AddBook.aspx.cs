@@ -1392,6 +1392,7 @@ public class Library_AddBook : System.Web.UI.Page, System.Web.SessionState.IRequ
     }
     protected void txtSearch_TextChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
         if (txtSearch.Text.ToString().Length > 5)
         {
             SearchGridNBind();
@@ -1403,6 +1404,7 @@ public class Library_AddBook : System.Web.UI.Page, System.Web.SessionState.IRequ
     }
     protected void ddltypesearch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
         lblShowMsg.Style.Add("display", "none");
         SearchGridNBind();
     }

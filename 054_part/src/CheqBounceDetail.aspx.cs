@@ -300,6 +300,8 @@ public partial class Fees_ChequeClear : System.Web.UI.Page
     }
     protected void imgbtnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblErrormsg.Style.Add("display", "none");
         BindGrdShowChequeBounceDetail();
     }
@@ -472,6 +474,8 @@ public partial class Fees_ChequeClear : System.Web.UI.Page
     }
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblErrormsg.Style.Add("display", "none");
         BindGrdShowChequeBounceDetail();
     }

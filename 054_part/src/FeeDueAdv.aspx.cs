@@ -677,12 +677,16 @@ public partial class Masters_StudentFeeDueAdv : System.Web.UI.Page
     }
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindgrdFee();
         lblMsgSearch.Style.Add("display", "none");
         lblShowMsg.Style.Add("display", "none");
     }
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindgrdFee();
         Div1.Style.Add("display", "none");
         fade.Style.Add("display", "none");

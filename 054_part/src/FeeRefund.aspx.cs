@@ -1354,6 +1354,8 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
     }
     protected void DdlPaymentType_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
         lblSearchMeassage.Style.Add("display", "none");
         lblMessage.Style.Add("display", "none");
@@ -1390,6 +1392,8 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
     }
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
         lblMessage.Style.Add("display", "none");
     }
@@ -1763,6 +1767,8 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
 
     protected void DdlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
     }
 

@@ -411,6 +411,8 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
     #region Class Search Changed
     protected void ddlClassSearch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         bindGridFeeStructure();
         lblShowMsg.Style.Add("display", "none");
         lblErrormsg.Style.Add("display", "none");
@@ -720,6 +722,8 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
     #endregion
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         bindGridFeeStructure();
         lblShowMsg.Style.Add("display", "none");
         lblErrormsg.Style.Add("display", "none");
@@ -793,6 +797,8 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
     }
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GetInstututionType();
         bindGridFeeStructure();
         lblShowMsg.Style.Add("display", "none");

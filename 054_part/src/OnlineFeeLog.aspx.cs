@@ -270,6 +270,8 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
     
     protected void imgbtnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         try
         {
             this.BindGrdShowChequeBounceDetail();
@@ -1401,6 +1403,8 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
   
     protected void DdlMonthSearch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         this.BindGrdShowChequeBounceDetail();
     }
 }

@@ -312,6 +312,8 @@ public partial class Student_MastersNew : System.Web.UI.Page
     }
     protected void ImgSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridBind();
     }
     private void Clear()

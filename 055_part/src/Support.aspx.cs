@@ -841,11 +841,15 @@ public partial class Masters_Support : System.Web.UI.Page
 
     protected void imgbtnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGridShowAll();
     }
 
     protected void imgmodSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGridShowAll();
     }
 

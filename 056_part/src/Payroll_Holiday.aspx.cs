@@ -399,6 +399,8 @@ public partial class Payroll_StaffHoliday : System.Web.UI.Page
     }
     protected void ddlBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         lblpermission.Text = "";
         GridBind();
     }
@@ -425,6 +427,8 @@ public partial class Payroll_StaffHoliday : System.Web.UI.Page
 
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGridShowDetail();
         Div1.Style.Add("display", "none");
         fade.Style.Add("display", "none");

@@ -1009,6 +1009,8 @@ public partial class Payroll_LeaveAllocation : System.Web.UI.Page {
     }
 
     protected void ddlEmployee_SelectedIndexChanged(object sender, EventArgs e) {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         HideMessages();
         BindMainGridEmp();
     }

@@ -2531,6 +2531,8 @@ public partial class parent_student : System.Web.UI.Page
     }
     protected void btnSearch_Click(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         try
         {
             string type = string.Empty, date = string.Empty, subject = string.Empty;

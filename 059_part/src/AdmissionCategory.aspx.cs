@@ -468,6 +468,8 @@ public partial class Masters_AdmissionCategory : System.Web.UI.Page
     #region Grid Paging & SearchCategory - AddNew
     protected void imgbtnSearch_Click(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrdShowAllGatePassStudent();
     }
     protected void btnAddnew_Click(object sender, EventArgs e)
@@ -669,6 +671,8 @@ public partial class Masters_AdmissionCategory : System.Web.UI.Page
     /// </summary>
     protected void imgbtnSearch_Click1(object sender, ImageClickEventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrdShowAllGatePassStudent();
     }
 
