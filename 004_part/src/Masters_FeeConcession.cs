@@ -1179,7 +1179,7 @@ public class Masters_FeeConcession : System.Web.UI.Page
     }
     /// <summary>
     /// Searches students. Each filter is sent only when its box is non-empty. With no match the
-    /// grid keeps its previous rows.
+    /// grid is emptied.
     /// </summary>
     private void BindgrdShowAllStudent()
     {
@@ -1200,6 +1200,11 @@ public class Masters_FeeConcession : System.Web.UI.Page
             }
             dt = SmsClient.GetTable("USP_masterBindData", hashTable);
             if (dt.Rows.Count > 0)
+            {
+                grdShowAllStudent.DataSource = dt;
+                grdShowAllStudent.DataBind();
+            }
+            else
             {
                 grdShowAllStudent.DataSource = dt;
                 grdShowAllStudent.DataBind();

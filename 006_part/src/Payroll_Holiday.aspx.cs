@@ -285,9 +285,10 @@ public partial class Payroll_Holiday : System.Web.UI.Page
         Hashtable ht = new Hashtable();
         DataTable dt = new DataTable();
         ht.Add("Identity", "GridBind");
-        if ((txtPageNo.Text != null) && (txtPageNo.Text != string.Empty) && (txtPageNo.Text != "") && (txtPageNo.Text != "0"))
+        int typedPage;
+        if ((txtPageNo.Text != null) && (txtPageNo.Text != string.Empty) && (txtPageNo.Text != "") && (txtPageNo.Text != "0") && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            ht.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            ht.Add("PageNumber", typedPage);
         }
         else
         {

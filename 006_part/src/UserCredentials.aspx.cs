@@ -311,6 +311,11 @@ public partial class Masters_UserCredentials : System.Web.UI.Page
                 grdShowAllStudent.DataSource = dt;
                 grdShowAllStudent.DataBind();
             }
+            else
+            {
+                grdShowAllStudent.DataSource = dt;
+                grdShowAllStudent.DataBind();
+            }
             Obj = null;
             HstColumn = null;
             dt = null;

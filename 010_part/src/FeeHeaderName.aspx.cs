@@ -107,9 +107,10 @@ public partial class Masters_FeeHeaderName : System.Web.UI.Page // System.Web.UI
         DataTable dt = new DataTable();
         // A page number typed in the box wins over the stored one; Prev and Next clear the box
         // first so that their stored page is the one used.
-        if (txtPageNo.Text != null && txtPageNo.Text != String.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != String.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            ht.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            ht.Add("PageNumber", typedPage);
         }
         else
         {

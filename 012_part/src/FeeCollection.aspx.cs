@@ -1271,6 +1271,11 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
                 grdShowAllStudent.DataSource = dt;
                 grdShowAllStudent.DataBind();
             }
+            else
+            {
+                grdShowAllStudent.DataSource = dt;
+                grdShowAllStudent.DataBind();
+            }
             objSMS = null;
             HshIn = null;
             dt = null;

@@ -128,9 +128,10 @@ public partial class Masters_TransportKMCharge : System.Web.UI.Page
         // A page number typed in the box takes precedence. When the box is blank or "0", the page
         // stored in ViewState is used; the Prev and Next buttons clear the box so that stored page
         // applies.
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            htbl.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            htbl.Add("PageNumber", typedPage);
         }
         else
         {

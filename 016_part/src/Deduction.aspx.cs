@@ -269,9 +269,10 @@ public partial class Payroll_Deduction : System.Web.UI.Page
             ht.Add("FY", this.Session["FY"]);
             ht.Add("PayheadID", DDLPayheadId.SelectedValue.ToString());
             ht.Add("Branchid", ddlBranchId.SelectedValue.ToString());
-            if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+            int typedPage;
+            if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
             {
-                ht.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+                ht.Add("PageNumber", typedPage);
             }
             else
             {
@@ -315,9 +316,10 @@ public partial class Payroll_Deduction : System.Web.UI.Page
             ht.Add("Orderby", orderby);
             ht.Add("Branchid", ddlBranchId.SelectedValue.ToString());
             ht.Add("PayheadID", this.DDLPayheadId.SelectedValue.ToString());
-            if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+            int typedPage;
+            if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
             {
-                ht.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+                ht.Add("PageNumber", typedPage);
             }
             else
             {

@@ -365,9 +365,10 @@ public partial class Payroll_GradePayLevel : System.Web.UI.Page
         Hashtable param = new Hashtable();
         DataTable dt = new DataTable();
         param.Add("Identity", "GridBind");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            param.Add("PageNumber",Convert.ToInt32(txtPageNo.Text.Trim()));
+            param.Add("PageNumber",typedPage);
         }
         else
         {

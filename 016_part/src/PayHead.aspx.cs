@@ -169,9 +169,10 @@ public partial class Payroll_PayHead : System.Web.UI.Page
         DDO.Add("search", ddlPayGroup.SelectedValue);
         DDO.Add("search1", TxtSearch.Text.ToString().Trim());
         DDO.Add("Branchid", Convert.ToInt32(ddlBranchID.SelectedValue));
-        if(txtPageNo.Text!=null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if(txtPageNo.Text!=null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-             DDO.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+             DDO.Add("PageNumber", typedPage);
         }
         else
         {
@@ -739,13 +740,14 @@ public partial class Payroll_PayHead : System.Web.UI.Page
     {
         lblmsg.Text = string.Empty;
         lblmessage.Style.Add("display", "block");
-        if(txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int goPage;
+        if(txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
             var pageCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             var cPage = Math.Ceiling(pageCount);
-            if (cPage >= Convert.ToInt32(txtPageNo.Text))
+            if (cPage >= goPage)
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = goPage;
                 GridBind();
             }
         }

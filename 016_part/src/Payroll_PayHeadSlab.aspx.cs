@@ -128,9 +128,10 @@ public partial class Payroll_PayHeadSlab : System.Web.UI.Page
         Hashtable Hst = new Hashtable();
         DataTable dt = new DataTable();
         Hst.Add("Identity", "GridBind");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            Hst.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            Hst.Add("PageNumber", typedPage);
         }
         else
         {
@@ -355,13 +356,14 @@ public partial class Payroll_PayHeadSlab : System.Web.UI.Page
     {
         lblMsg.Text = string.Empty;
         lblMsg.Style.Add("display", "block");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int goPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
             double PageCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             double PageNumber = Math.Ceiling(PageCount);
-            if (PageNumber >= Convert.ToInt32(txtPageNo.Text))
+            if (PageNumber >= goPage)
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = goPage;
                 BindMainGrid();
             }
         }

@@ -356,9 +356,10 @@ public partial class Payroll_mstPayHead : System.Web.UI.Page
         Hashtable htIn = new Hashtable();
         DataTable dtb = new DataTable();
         htIn.Add("Identity", "GridBind");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            htIn.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            htIn.Add("PageNumber", typedPage);
         }
         else
         {

@@ -256,13 +256,17 @@ public class Library_FineCharge : System.Web.UI.Page
             ht.Add("Pagesize", "10");
             ht.Add("Fy", Session["fy"]);
             dt = ws.GetTable("Usp_libMstFineCharge", ht);
-            // Unlike BindGridviewFine, an empty result leaves the previously bound rows in the
-            // grid.
+            // Like BindGridviewFine, an empty result empties the grid.
             if (dt.Rows.Count > 0)
                 {
                 grdAddFineCharg.DataSource = dt;
                 grdAddFineCharg.DataBind();
                 }
+            else
+            {
+                grdAddFineCharg.DataSource = dt;
+                grdAddFineCharg.DataBind();
+            }
         }
         catch (Exception ex)
         {

@@ -138,9 +138,10 @@ public partial class Masters_AreaPoint : System.Web.UI.Page
         htServicelocCode.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
         htServicelocCode.Add("FY", Session["FY"]);
         htServicelocCode.Add("Identity", "GridBind");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            htServicelocCode.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            htServicelocCode.Add("PageNumber", typedPage);
         }
         else
         {

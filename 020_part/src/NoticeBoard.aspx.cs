@@ -263,7 +263,7 @@ public partial class Masters_NoticeBoard : System.Web.UI.Page
     }
     /// <summary>
     /// Student lookup through USP_masterBindData. Each filter is sent only when its box has text.
-    /// When no rows come back the grid is not rebound, so it keeps what it showed before.
+    /// When no rows come back the grid is bound to the empty table.
     /// </summary>
     private void BindgrdShowAllStudent()
     {
@@ -284,6 +284,11 @@ public partial class Masters_NoticeBoard : System.Web.UI.Page
             }
             DtblSchool = _smsSRV.GetTable("USP_masterBindData", htUserDatetl);
             if (DtblSchool.Rows.Count > 0)
+            {
+                grdShowAllStudent.DataSource = DtblSchool;
+                grdShowAllStudent.DataBind();
+            }
+            else
             {
                 grdShowAllStudent.DataSource = DtblSchool;
                 grdShowAllStudent.DataBind();

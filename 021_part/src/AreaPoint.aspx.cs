@@ -39,9 +39,10 @@ public partial class Masters_AreaPoint : System.Web.UI.Page
 
         // A typed page number wins over the one kept in ViewState, so Go can jump without first
         // changing the stored page. An empty box or "0" falls back to ViewState.
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            ht.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            ht.Add("PageNumber", typedPage);
         }
         else
         {

@@ -357,13 +357,14 @@ public partial class Inventory_ItemCategory : System.Web.UI.Page
     {
         lblerrormsg.Text = string.Empty;
         lblerrormsg.Style.Add("display", "block");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int goPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
             double dr = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
             double totalValues = Math.Ceiling(dr);
-            if (totalValues >= Convert.ToInt32(txtPageNo.Text))
+            if (totalValues >= goPage)
             {
-                this.ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                this.ViewState["PageNumber"] = goPage;
                 BindgrdClassShow();
             }
         }

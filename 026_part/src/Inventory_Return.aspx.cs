@@ -553,13 +553,14 @@ public partial class Inventory_Return : System.Web.UI.Page
     {
         lblErrorMsg.Text = string.Empty;
         lblErrorMsg.Style.Add("display", "blcok");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int goPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
             double d = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             double n = Math.Ceiling(d);
-            if (n >= Convert.ToInt32(txtPageNo.Text))
+            if (n >= goPage)
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = goPage;
                 bindMainGrd();
             }
         }

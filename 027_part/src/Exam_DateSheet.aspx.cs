@@ -348,11 +348,11 @@ public partial class Exam_DateSheet : System.Web.UI.Page
         ht.Add("Identity", "GridBind");
         // A typed page number takes precedence over the stored one. Prev and Next clear this box
         // before they rebind, so the stored ViewState number is used instead.
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            // A non-numeric page box throws here, and GridBind has no handler of its own, so the
-            // caller's catch, if it has one, is the only guard.
-            ht.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            // A non-numeric page box falls back to ViewState like blank and "0".
+            ht.Add("PageNumber", typedPage);
         }
         else
         {

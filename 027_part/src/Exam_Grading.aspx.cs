@@ -630,16 +630,17 @@ public partial class Exam_Grading : System.Web.UI.Page
     protected void btnGrdGO_Click(object sender, EventArgs e)
     {
         lblMsg.Style.Add("display", "block");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int goPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
             // The page count assumes ten rows per page. For example, 23 records gives Ceiling(2.3)
             // = 3 pages, so page numbers 1 to 3 are accepted and any higher number is silently
             // ignored.
             double result = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             double page = Math.Ceiling(result);
-            if (page >= Convert.ToInt32(txtPageNo.Text))
+            if (page >= goPage)
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = goPage;
                 GradingGridBind();
             }
         }

@@ -236,10 +236,11 @@ public class TERM_WEIGHTAGE : System.Web.UI.Page
         htIn.Add("FYID", Session["ID"]);
         // A typed page number wins over the stored one. Prev and Next clear the box first so that
         // ViewState["PageNumber"] is used; Go stores the typed value and also leaves it in the
-        // box. A non-numeric entry makes Convert.ToInt32 throw.
-        if (txtPageNo.Text != null &&  txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text!="0")
+        // box. A non-numeric entry falls back to ViewState.
+        int typedPage;
+        if (txtPageNo.Text != null &&  txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text!="0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            htIn.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            htIn.Add("PageNumber", typedPage);
         }
         else
         {

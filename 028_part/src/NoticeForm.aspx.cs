@@ -298,6 +298,11 @@ public partial class Accounts_NoticeForm : System.Web.UI.Page
                 grdShowAllStudent.DataSource = Dt;
                 grdShowAllStudent.DataBind();
             }
+            else
+            {
+                grdShowAllStudent.DataSource = Dt;
+                grdShowAllStudent.DataBind();
+            }
             Obj = null;
             ht = null;
             Dt = null;

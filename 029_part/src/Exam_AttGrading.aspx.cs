@@ -452,17 +452,17 @@ public partial class Exam_AttGrading : System.Web.UI.Page
     protected void btnGrdGO_Click(object sender, EventArgs e)
     {
         lblMsg.Style.Add("display", "block");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int goPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
             // Uses 10 rows per page; 25 records give ceil(2.5) = 3 pages, so the page numbers 1 to
-            // 3 are accepted. A non-numeric entry throws here, because this handler has no try
-            // block.
+            // 3 are accepted. A non-numeric entry does not reach here.
             double a = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             double b = Math.Ceiling(a);
 
-            if (b >= Convert.ToInt32(txtPageNo.Text))
+            if (b >= goPage)
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = goPage;
                 GradingGridBind();
 
             }

@@ -854,6 +854,11 @@ public partial class Student_StudentLeavi : Page
                 grdShowAllStudent.DataSource = dt;
                 grdShowAllStudent.DataBind();
             }
+            else
+            {
+                grdShowAllStudent.DataSource = dt;
+                grdShowAllStudent.DataBind();
+            }
             dc = null;
             htUsers = null;
             dt = null;

@@ -402,6 +402,11 @@ public partial class Admission : System.Web.UI.Page
                 grdShowAllStudent.DataSource = dt;
                 grdShowAllStudent.DataBind();
             }
+            else
+            {
+                grdShowAllStudent.DataSource = dt;
+                grdShowAllStudent.DataBind();
+            }
         }
         catch (Exception)
         {

@@ -174,9 +174,10 @@ public partial class Student_AssignRoute : System.Web.UI.Page
         htInOut.Add("droppick", ddldroplist.SelectedValue.ToString());
         // A typed page number takes priority over the one kept in ViewState; the paging buttons
         // clear the box first so their ViewState value is the one used.
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            htInOut.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            htInOut.Add("PageNumber", typedPage);
         }
         else
         {

@@ -1534,11 +1534,11 @@ public partial class Payroll_Department : System.Web.UI.Page
         DataTable dt = new DataTable();
         hash.Add("Identity", "GridBind");
 
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            // Convert.ToInt32 throws when the text is not a whole number. Callers that wrap this
-            // in a try block show the exception text in that case.
-            hash.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            // Text that is not a whole number falls back to ViewState like blank and "0".
+            hash.Add("PageNumber", typedPage);
         }
         else
         {

@@ -629,6 +629,11 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
                 grdShowAllStudent.DataSource = dt;
                 grdShowAllStudent.DataBind();
             }
+            else
+            {
+                grdShowAllStudent.DataSource = dt;
+                grdShowAllStudent.DataBind();
+            }
             obj = null;
             obj_ht = null;
             dt = null;

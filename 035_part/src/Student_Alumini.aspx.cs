@@ -333,6 +333,8 @@ public partial class Student_Alumini : System.Web.UI.Page
             }
             else
             {
+                grdshowAccount.DataSource = dt;
+                grdshowAccount.DataBind();
                 lblRecordCount.Text = "0";
                 ViewState["CountRecord"] = 0;
             }

@@ -1307,9 +1307,13 @@ public partial class Student_TransportStudent : System.Web.UI.Page
             }
 
             dtList = objSms.GetTable("USP_masterBindData", htSearch);
-            // With no matches the grid keeps its previous rows, because it is only rebound when
-            // rows come back.
+            // With no matches the grid is bound to the empty table, so no previous rows remain.
             if (dtList.Rows.Count > 0)
+            {
+                grdShowAllStudent.DataSource = dtList;
+                grdShowAllStudent.DataBind();
+            }
+            else
             {
                 grdShowAllStudent.DataSource = dtList;
                 grdShowAllStudent.DataBind();

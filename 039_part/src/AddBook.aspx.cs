@@ -322,6 +322,11 @@ public partial class Library_IssueBook : System.Web.UI.Page
                 grdShowAllStudent.DataSource = dtbl;
                 grdShowAllStudent.DataBind();
             }
+            else
+            {
+                grdShowAllStudent.DataSource = dtbl;
+                grdShowAllStudent.DataBind();
+            }
             obj = null;
             ht = null;
             dtbl = null;

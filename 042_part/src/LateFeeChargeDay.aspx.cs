@@ -126,9 +126,10 @@ public partial class Masters_LateFeeChargeDay : System.Web.UI.Page
         ht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
         ht.Add("FY", Session["FY"]);
         ht.Add("FYID", Session["ID"]);
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            ht.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            ht.Add("PageNumber", typedPage);
         }
         else
         {

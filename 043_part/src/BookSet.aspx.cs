@@ -412,13 +412,14 @@ public partial class Inventory_BookSet : System.Web.UI.Page
     {
         lblErrorMsg.Text = string.Empty;
         lblErrorMsg.Style.Add("display", "block");
-        if (txtPageNo.Text != null && txtPageNo.Text != String.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int goPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != String.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
             double dblPageCount2 = (double)(Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10));
             decimal PageCount2 = (int)Math.Ceiling(dblPageCount2);
-            if (PageCount2 >= Convert.ToInt32(txtPageNo.Text))
+            if (PageCount2 >= goPage)
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = goPage;
                 bindGrdBookSet();
             }
         }

@@ -546,6 +546,11 @@ public partial class Inventory_FeeDueAdv : System.Web.UI.Page
                 grdShowAllStudent.DataSource = dt;
                 grdShowAllStudent.DataBind();
             }
+            else
+            {
+                grdShowAllStudent.DataSource = dt;
+                grdShowAllStudent.DataBind();
+            }
             ws = null;
             htcolumn = null;
             dt = null;

@@ -630,13 +630,14 @@ public partial class Inventory_Purchase : System.Web.UI.Page
     {
         lblErrorMsg.Text = string.Empty;
         lblErrorMsg.Style.Add("display", "block");
-        if ((txtPageNo.Text != null) && (txtPageNo.Text != string.Empty) && (txtPageNo.Text != "") && (txtPageNo.Text != "0"))
+        int goPage;
+        if ((txtPageNo.Text != null) && (txtPageNo.Text != string.Empty) && (txtPageNo.Text != "") && (txtPageNo.Text != "0") && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
             double result = Convert.ToDouble(ViewState["CountRecord"]) / 10;
             double res = Math.Ceiling(result);
-            if (res >= Convert.ToInt32(txtPageNo.Text))
+            if (res >= goPage)
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = goPage;
                 bindMainGrd();
             }
         }

@@ -412,13 +412,14 @@ public partial class Inventory_Scrap: System.Web.UI.Page
     {
         lblErrorMsg.Text = string.Empty;
         lblErrorMsg.Style.Add("display", "block");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int goPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
             double Count = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             double CountRecord = Math.Ceiling(Count);
-            if (CountRecord >= (Convert.ToInt32(txtPageNo.Text)))
+            if (CountRecord >= (goPage))
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = goPage;
                 BindgrdScrap();
             }
         }

@@ -124,9 +124,10 @@ public partial class Control_AdmissionCriteriaPoints : System.Web.UI.Page
         HshInput.Add("FY", Session["FY"]);
         HshInput.Add("BranchID", ddlSerachBranch.SelectedValue.ToString()); 
         HshInput.Add("Identity", "MainGridBind");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            HshInput.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            HshInput.Add("PageNumber", typedPage);
         }
         else
         {

@@ -222,9 +222,10 @@ public partial class User : System.Web.UI.Page
         Hashtable hashUser = new Hashtable();
         DataTable dtUser = new DataTable();
         hashUser.Add("Identity", "Search");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            hashUser.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            hashUser.Add("PageNumber", typedPage);
         }
         else
         {

@@ -828,6 +828,11 @@ public partial class Masters_FeeDueAdv :System.Web.UI.Page
                     grdShowAllStudent.DataBind();
 
                 }
+                else
+                {
+                    grdShowAllStudent.DataSource = dt;
+                    grdShowAllStudent.DataBind();
+                }
             }
             catch (Exception ex)
             {

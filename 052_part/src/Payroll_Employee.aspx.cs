@@ -1320,9 +1320,10 @@ public partial class Payroll_Employee : System.Web.UI.Page
         HshIn.Add("OrderBy", OrderBy);
         HshIn.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
 
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            HshIn.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            HshIn.Add("PageNumber", typedPage);
         }
         else
         {

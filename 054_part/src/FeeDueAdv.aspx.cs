@@ -761,6 +761,11 @@ public partial class Masters_StudentFeeDueAdv : System.Web.UI.Page
                     // whichever row the user picks later.
                     bindDdlFeeDescription(Convert.ToInt32(dt.Rows[0]["BranchID"].ToString()));
                 }
+                else
+                {
+                    grdShowAllStudent.DataSource = dt;
+                    grdShowAllStudent.DataBind();
+                }
             }
             catch (Exception ex)
             {

@@ -838,6 +838,11 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                     grdShowAllStudent.DataSource = dt;
                     grdShowAllStudent.DataBind();
                 }
+                else
+                {
+                    grdShowAllStudent.DataSource = dt;
+                    grdShowAllStudent.DataBind();
+                }
             }
             catch (Exception ex)
             {

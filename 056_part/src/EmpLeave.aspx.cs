@@ -152,11 +152,11 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
 
         ht.Add("FY", Session["FY"]);
         // A page number typed in the box wins over the stored one. Blank or "0" falls back to
-        // ViewState. Text that is not a number throws here, and this method has no catch of its
-        // own.
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        // ViewState, and so does text that is not a number.
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            ht.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            ht.Add("PageNumber", typedPage);
         }
         else
         {

@@ -297,9 +297,10 @@ public partial class Payroll_Increment : System.Web.UI.Page
         ht.Add("Branchid", ddlBranchId.SelectedValue.ToString());
         ht.Add("PayheadID", DDLPayheadId.SelectedValue.ToString());
         // A typed page number takes precedence over the one kept in ViewState.
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            ht.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            ht.Add("PageNumber", typedPage);
         }
         else
         {

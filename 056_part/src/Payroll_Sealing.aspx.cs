@@ -359,13 +359,14 @@ public partial class Payroll_Sealing : System.Web.UI.Page
     {
         lblMsg.Text = string.Empty;
         lblMsg.Style.Add("display", "block");
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int goPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
             double val = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             double val1 = Math.Ceiling(val);
-            if (val1 >= Convert.ToInt32(txtPageNo.Text))
+            if (val1 >= goPage)
             {
-                ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
+                ViewState["PageNumber"] = goPage;
                 BindMainGrid();
             }
         }

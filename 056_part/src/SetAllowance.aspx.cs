@@ -324,9 +324,10 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
         HtProc.Add("MonthID", month);
         HtProc.Add("Branchid", ddlBranchId.SelectedValue.ToString());
         HtProc.Add("PayheadID", DDLPayheadId.SelectedValue.ToString());
-        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
+        int typedPage;
+        if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
-            HtProc.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
+            HtProc.Add("PageNumber", typedPage);
         }
         else
             HtProc.Add("PageNumber", Convert.ToInt32(this.ViewState["PageNumber"]));
@@ -810,6 +811,11 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
             // procedure's result and vary by department.
             grdColumn = dt.Columns.Count;
             ViewState["grdColumn"] = grdColumn;
+            GridSetAllowance.DataSource = dt;
+            GridSetAllowance.DataBind();
+        }
+        else
+        {
             GridSetAllowance.DataSource = dt;
             GridSetAllowance.DataBind();
         }

@@ -321,9 +321,13 @@ public partial class Masters_AdmissionCategory : System.Web.UI.Page
                 htparam.Add("SearchMob", txtSarchFatherName.Text);
             }
             dt = obj.GetTable("USP_masterBindData", htparam);
-            // With no matching rows the grid is not rebound, so it keeps whatever it showed
-            // before.
+            // With no matching rows the grid is bound to the empty table.
             if (dt.Rows.Count > 0)
+            {
+                grdShowAllStudent.DataSource = dt;
+                grdShowAllStudent.DataBind();
+            }
+            else
             {
                 grdShowAllStudent.DataSource = dt;
                 grdShowAllStudent.DataBind();
