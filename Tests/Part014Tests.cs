@@ -55,6 +55,26 @@ public class Part014EventTests
     }
 
     [Fact]
+    public void NextAfterASearchShowsTheSecondPageOfTheMatches()
+    {
+        string tag = "P014 Page " + Guid.NewGuid().ToString("N")[..8];
+        try
+        {
+            for (int i = 1; i <= 11; i++)
+                Site.Sql("INSERT INTO mstEvent (EventDate, EventTitle) VALUES (@d, @t)", ("@d", new DateTime(2031, 1, i)), ("@t", tag + " " + i.ToString("00")));
+            var site = Site.SignIn().Get("/Masters/SchoolEvent.aspx").Set("txtTitle", tag).Click("btnSearch");
+            Assert.Contains(tag + " 11", site.Html);
+            site.Click("imgNext");
+            Assert.Contains(tag + " 01", site.Html);
+            Assert.DoesNotContain(tag + " 11", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstEvent WHERE EventTitle LIKE @t", ("@t", tag + "%"));
+        }
+    }
+
+    [Fact]
     public void RefusesADateNotInDayMonthYear()
     {
         string title = "P014 Event " + Guid.NewGuid().ToString("N")[..8];

@@ -69,7 +69,7 @@ public partial class Masters_RouteDetail : System.Web.UI.Page
     /// <summary>
     /// Asks USP_login for this user's rights on the "Route Details" menu and copies them into
     /// ViewState as strings. If no row comes back, every right is set to "False". If the call
-    /// throws, the message is shown and the flags stay as they were.
+    /// throws, the message is shown and every right is also set to "False".
     /// </summary>
     private void CheckPermission()
     {
@@ -693,11 +693,13 @@ public partial class Masters_RouteDetail : System.Web.UI.Page
 
 
     /// <summary>
-    /// A change of route filter rebinds at the current page number, which is not reset to 1.
+    /// A change of route filter rebinds the list from page 1.
     /// </summary>
     protected void ddlSearchRoute_SelectedIndexChanged(object sender,EventArgs e)
     {
         lblMsgSearch.Style.Add("display","none");
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindGrdMain();
     }
 }

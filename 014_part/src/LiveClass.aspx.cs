@@ -608,8 +608,11 @@ public partial class SchoolOnline_LiveClass : System.Web.UI.Page
     }
     protected void btnSearch_Click1(object sender, EventArgs e)
     {
-        ViewState["PageNumber"] = 1;
-        txtPageNo.Text = string.Empty;
+        if (sender != null)
+        {
+            ViewState["PageNumber"] = 1;
+            txtPageNo.Text = string.Empty;
+        }
         grdShowEventDetails();
     }
     protected void GridClass_RowDataBound(Object sender, GridViewRowEventArgs e)

@@ -467,8 +467,11 @@ public class Masters_SchoolEvent : System.Web.UI.Page, System.Web.SessionState.I
 
     protected void btnSearch_Click1(object sender, EventArgs e)
     {
-        this.ViewState["PageNumber"] = 1;
-        txtPageNo.Text = string.Empty;
+        if (sender != null)
+        {
+            this.ViewState["PageNumber"] = 1;
+            txtPageNo.Text = string.Empty;
+        }
         try
         {
             string EventDate = string.Empty;

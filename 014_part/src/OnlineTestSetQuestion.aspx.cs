@@ -458,8 +458,11 @@ public partial class SchoolOnline_OnlineTestSetQuestion : System.Web.UI.Page
     }
     protected void btnSearch_Click1(object sender, EventArgs e)
     {
-        ViewState["PageNumber"] = 1;
-        txtPageNo.Text = string.Empty;
+        if (sender != null)
+        {
+            ViewState["PageNumber"] = 1;
+            txtPageNo.Text = string.Empty;
+        }
         try
         {
             string EventDate = string.Empty;

@@ -1346,8 +1346,11 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
     #region [ btnSearch_Click ]
     protected void btnSearch_Click(object sender, EventArgs e)
     {
-        ViewState["PageNumber"] = 1;
-        txtPageNo.Text = string.Empty;
+        if (sender != null)
+        {
+            ViewState["PageNumber"] = 1;
+            txtPageNo.Text = string.Empty;
+        }
         try
         {
             string appliaction = string.Empty;

@@ -1576,8 +1576,11 @@ public partial class Assignment : System.Web.UI.Page
 
     protected void btnSearch_Click(object sender, EventArgs e)
     {
-        this.ViewState["PageNumber"] = 1;
-        txtPageNo.Text = string.Empty;
+        if (sender != null)
+        {
+            this.ViewState["PageNumber"] = 1;
+            txtPageNo.Text = string.Empty;
+        }
         try
         {
 

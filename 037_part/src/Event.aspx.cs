@@ -479,8 +479,11 @@ public partial class Masters_Event : System.Web.UI.Page
     }
     protected void btnSearch_Click1(object sender, EventArgs e)
     {
-        ViewState["PageNumber"] = 1;
-        txtPageNo.Text = string.Empty;
+        if (sender != null)
+        {
+            ViewState["PageNumber"] = 1;
+            txtPageNo.Text = string.Empty;
+        }
         try
         {
             WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();

@@ -578,8 +578,11 @@ public partial class parent_student : System.Web.UI.Page
     }
     protected void btnSearch_Click(object sender, EventArgs e)
     {
-        this.ViewState["PageNumber"] = 1;
-        txtPageNo.Text = string.Empty;
+        if (sender != null)
+        {
+            this.ViewState["PageNumber"] = 1;
+            txtPageNo.Text = string.Empty;
+        }
         try
         {
             string Submission = string.Empty;

@@ -2531,8 +2531,11 @@ public partial class parent_student : System.Web.UI.Page
     }
     protected void btnSearch_Click(object sender, EventArgs e)
     {
-        this.ViewState["PageNumber"] = 1;
-        txtPageNo.Text = string.Empty;
+        if (sender != null)
+        {
+            this.ViewState["PageNumber"] = 1;
+            txtPageNo.Text = string.Empty;
+        }
         try
         {
             string type = string.Empty, date = string.Empty, subject = string.Empty;
