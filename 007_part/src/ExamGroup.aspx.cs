@@ -13,8 +13,8 @@ public partial class Exam_ExamGroup : System.Web.UI.Page
     private string TableName = "ExamClassGroup";
     protected void Page_Load(object sender, EventArgs e)
     {
-        // Without a session user, the page redirects without ending the response, so no further
-        // page logic runs in this handler.
+        // Without a session user, the page redirects and ends the response, so no further page
+        // logic runs.
         if (Session["UserID"] != null)
         {
             if (!IsPostBack)
@@ -121,8 +121,11 @@ public partial class Exam_ExamGroup : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            // If the service call throws, the flags are never written and the UVIEW check in
-            // Page_Load then fails on a null ViewState entry.
+            this.ViewState["UADD"] = "False";
+            this.ViewState["UDELETE"] = "False";
+            this.ViewState["UEDIT"] = "False";
+            this.ViewState["UPRINT"] = "False";
+            this.ViewState["UVIEW"] = "False";
             this.lblMessage.Text = ex.Message;
         }
     }

@@ -17,8 +17,8 @@ public partial class Exam_DateSheet : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        // With no session user, the page redirects without ending the response, so the rest of the
-        // page lifecycle still runs.
+        // With no session user, the page redirects and ends the response, so the rest of the page
+        // lifecycle does not run.
         if (Session["UserID"] != null)
         {
             if (!IsPostBack)
@@ -110,8 +110,11 @@ public partial class Exam_DateSheet : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            // If the service call throws, the flags stay unset, and Page_Load's check of UVIEW
-            // then throws a null reference.
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             LblMessage.Text = ex.Message;
         }
     }

@@ -110,8 +110,11 @@ public partial class Student_PTMAttendance : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            // If the service call throws, the flags stay unset and Page_Load's UVIEW read will
-            // fail on a null.
+            ViewState["UADD"] = "False";
+            ViewState["UDELETE"] = "False";
+            ViewState["UEDIT"] = "False";
+            ViewState["UPRINT"] = "False";
+            ViewState["UVIEW"] = "False";
             lblShowMsg.Text = ex.Message;
         }
     }

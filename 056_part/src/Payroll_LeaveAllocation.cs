@@ -492,8 +492,6 @@ public partial class Payroll_LeaveAllocation : System.Web.UI.Page {
         }
         if (userType == "USER") {
             CheckPermission();
-            // CheckPermission writes nothing to ViewState if the service call throws. In that case
-            // ViewState["UVIEW"] is null and this line throws.
             if (ViewState["UVIEW"].ToString() == "True") {
                 AllContent.Visible = true;
                 LoadLists();
@@ -555,8 +553,7 @@ public partial class Payroll_LeaveAllocation : System.Web.UI.Page {
 
     /// <summary>
     /// The permission row is looked up by user name, password and the menu name "Leave Allocation".
-    /// No row means every flag is "False". A service error shows only its message and leaves the
-    /// flags unset.
+    /// No row, or a service error, means every flag is "False"; the error's message is shown.
     /// </summary>
     private void CheckPermission() {
         try {
@@ -578,6 +575,7 @@ public partial class Payroll_LeaveAllocation : System.Web.UI.Page {
                 SetPermissions("False");
             }
         } catch (Exception ex) {
+            SetPermissions("False");
             lblMessage.Text = ex.Message;
         }
     }
