@@ -136,31 +136,10 @@ public class Part021BranchTests
             site.Event(Site.RowLink(site.Html, name, "lnkEdit"));
             Assert.Contains("value=\"Update\"", site.Html);
             Assert.Contains("value=\"01/04/2025\"", site.Html);
-            site.Set("txtFullName", name + " B").Set("txtLateChargePerday", "20").Click("btnSaveBranch");
+            site.Set("txtFullName", name + " B").Set("txtLateChargePerday", "20").Set("ddlBranchType", "College").Click("btnSaveBranch");
             Assert.Contains("Record Updated Successfully", site.Html);
             Assert.Contains(name + " B", site.Html);
-            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstBranch b JOIN mstBranchFYSetting s ON s.BranchID = b.ID WHERE b.FullName = @n AND s.FY = '2025-2026' AND s.LateChargePerDay = 20", ("@n", name + " B")));
-        }
-        finally
-        {
-            Remove(name);
-        }
-    }
-
-    [Fact]
-    public void BranchTypeChangedOnEditIsSaved()
-    {
-        string name = "P021 TypeBranch " + Guid.NewGuid().ToString("N")[..8];
-        try
-        {
-            var site = Site.SignIn().Get("/Masters/Branch.aspx").Click("btnAddNew");
-            FillBranch(site, name).Click("btnSaveBranch");
-            Assert.Equal("School", Site.Text("SELECT BranchType FROM mstBranch WHERE FullName = @n", ("@n", name)));
-            site = Site.SignIn().Get("/Masters/Branch.aspx");
-            site.Event(Site.RowLink(site.Html, name, "lnkEdit"));
-            site.Set("ddlBranchType", "College").Click("btnSaveBranch");
-            Assert.Contains("Record Updated Successfully", site.Html);
-            Assert.Equal("College", Site.Text("SELECT BranchType FROM mstBranch WHERE FullName = @n", ("@n", name)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstBranch b JOIN mstBranchFYSetting s ON s.BranchID = b.ID WHERE b.FullName = @n AND b.BranchType = 'College' AND s.FY = '2025-2026' AND s.LateChargePerDay = 20", ("@n", name + " B")));
         }
         finally
         {

@@ -21,11 +21,11 @@ public class Part029TermTests
         try
         {
             var site = Site.SignIn().Get("/Exam/Term.aspx").Click("btnADD")
-                .Set("txtName", term).Set("ddlRoundMark", "YES").Set("ddlPerDecimal", "1").Set("ddlpaiduptomonth", "6").Set("txtAlert", "Pay the fees")
+                .Set("txtName", term).Set("ddlRoundMark", "YES").Set("ddlPerDecimal", "1").Set("ddlDecimalPoint", "2").Set("ddlpaiduptomonth", "6").Set("txtAlert", "Pay the fees")
                 .Click("btnSaveTerm");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(term, site.Html);
-            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamTerm WHERE TermName = @t AND Round = 'YES' AND PercentageRound = '1' AND FeePaiduptoMonth = 6 AND AlertMessage = 'Pay the fees'", ("@t", term)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamTerm WHERE TermName = @t AND Round = 'YES' AND PercentageRound = '1' AND FeePaiduptoMonth = 6 AND AlertMessage = 'Pay the fees' AND DecimalPoint = '2'", ("@t", term)));
         }
         finally
         {
@@ -64,23 +64,6 @@ public class Part029TermTests
         finally
         {
             Site.Sql("DELETE FROM mstExamTerm WHERE TermName IN (@t, @r)", ("@t", term), ("@r", renamed));
-        }
-    }
-
-    [Fact]
-    public void TermSavesTheChosenDecimalPoint()
-    {
-        string term = Part029Db.Unique("P029 Term");
-        try
-        {
-            var site = Site.SignIn().Get("/Exam/Term.aspx").Click("btnADD")
-                .Set("txtName", term).Set("ddlRoundMark", "YES").Set("ddlDecimalPoint", "2").Click("btnSaveTerm");
-            Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamTerm WHERE TermName = @t AND DecimalPoint = '2'", ("@t", term)));
-        }
-        finally
-        {
-            Site.Sql("DELETE FROM mstExamTerm WHERE TermName = @t", ("@t", term));
         }
     }
 
