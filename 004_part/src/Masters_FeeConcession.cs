@@ -89,8 +89,8 @@ public class Masters_FeeConcession : System.Web.UI.Page
     protected UpdatePanel UpdatePanel1;
 
     /// <summary>
-    /// Sessions without UserID are sent to login. Passing false avoids the thread abort that
-    /// Redirect would otherwise raise.
+    /// Sessions without UserID are sent to login. Passing true ends the response there, so the
+    /// rest of the page does not run.
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -409,8 +409,8 @@ public partial class Student_Admission : System.Web.UI.Page
                 Matter = Matter.Replace("[CLASS]", LClass);
                 Matter = Matter.Replace("[SNAME]", StuName);
                 Matter = Matter.Replace("[ADMNO]", AdmnNumber);
-                // The mobile number and message are substituted straight into the gateway URL
-                // template taken from the database.
+                // The mobile number and message are URL-encoded and substituted into the gateway
+                // URL template taken from the database.
                 URL = URL.Replace("[mob]", HttpUtility.UrlEncode(MobileNo));
                 URL = URL.Replace("[msg]", HttpUtility.UrlEncode(Matter));
                 System.Text.StringBuilder myUri = new System.Text.StringBuilder();

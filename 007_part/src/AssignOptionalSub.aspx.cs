@@ -40,8 +40,8 @@ public partial class Exam_AssignOptionalSub : System.Web.UI.Page
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
                     CheckPermission();
-                    // CheckPermission sets UVIEW in both of its normal branches. If its service
-                    // call throws, the flag is never set and this ToString fails.
+                    // CheckPermission sets UVIEW in every branch. If its service call throws, the
+                    // flag is set to "False" and the permission message is shown.
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;
@@ -214,8 +214,8 @@ public partial class Exam_AssignOptionalSub : System.Web.UI.Page
             ht.Add("Identity", "BindSubject");
             ht.Add("FY", Session["FY"]);
             // This uses the same "classId-sectionId" split as GridStudentLoad and
-            // DeleteAllStudent. On first load the class list still shows "Select" (value 0), so
-            // the split throws and the catch reports it through ShowMessage.
+            // DeleteAllStudent. On first load the class list still shows "Select" (value 0), which
+            // has no '-', so the subject list is cleared and nothing is loaded.
             int idx = ddlClass.SelectedValue.ToString().IndexOf('-');
             if (idx < 0)
             {

@@ -45,8 +45,8 @@ public partial class Exam_Subject : System.Web.UI.Page
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
                     CheckPermission();
-                    // UVIEW comes from CheckPermission. If that call throws, the flag is never
-                    // set, and ToString on it fails here.
+                    // UVIEW comes from CheckPermission. If that call throws, the flag is set to
+                    // "False" and the denied message is shown.
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;

@@ -57,8 +57,8 @@ public partial class OnlineTestMarks : System.Web.UI.Page
                 }
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
-                    // CheckPermission always fills UVIEW unless the service call throws. If it
-                    // throws, UVIEW stays null and the next line raises an exception.
+                    // CheckPermission always fills UVIEW. If the service call throws, UVIEW is set
+                    // to "False" and the permission message is shown.
                     this.CheckPermission();
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
@@ -257,8 +257,8 @@ public partial class OnlineTestMarks : System.Web.UI.Page
             ViewState["UEDIT"] = "False";
             ViewState["UPRINT"] = "False";
             ViewState["UVIEW"] = "False";
-            // An error here leaves the ViewState flags unset, so later ToString calls on them
-            // throw.
+            // An error here sets every ViewState flag to "False", so the user is denied every
+            // right.
             lblmsg.Text = ex.Message;
         }
     }
@@ -748,8 +748,7 @@ public partial class OnlineTestMarks : System.Web.UI.Page
         lblmsg.Style.Add("display", "block");
         try
         {
-            // Reads ViewState UADD, which throws if CheckPermission failed before the flags were
-            // set.
+            // Reads ViewState UADD, which CheckPermission sets to "False" if its lookup failed.
             if (btnSave.Text == "Save" && ViewState["UADD"].ToString() == "True")
             {
                 int Save = 0;

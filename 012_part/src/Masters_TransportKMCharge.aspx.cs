@@ -16,8 +16,8 @@ public partial class Masters_TransportKMCharge : System.Web.UI.Page
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
-        // Without a logged-in user the page redirects to login. Passing false means the response
-        // is not ended there, so the rest of the page lifecycle still runs.
+        // Without a logged-in user the page redirects to login. Passing true ends the response
+        // there, so the rest of the page lifecycle does not run.
         if (Session["UserID"] != null)
         {
             if (!IsPostBack)
@@ -256,7 +256,7 @@ public partial class Masters_TransportKMCharge : System.Web.UI.Page
         }
     }
     /// <summary>
-    /// Only To KM and the pick and drop amounts are checked for blank text. All values are
+    /// Only To KM and the three amounts are checked for blank text. All values are
     /// converted with Convert.ToInt32, which throws on non-numeric text.
     /// </summary>
     protected void btnSave_Click(object sender, EventArgs e)

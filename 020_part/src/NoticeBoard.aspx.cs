@@ -23,8 +23,8 @@ public partial class Masters_NoticeBoard : System.Web.UI.Page
                 string DbName = Session["DbName"].ToString();
                 if (DbName == "DEMO PUBLIC SCHOOL")
                 {
-                    // Paging starts at page 1. Prev, Next and Go change this value, and
-                    // BindGrdShowAllGatePassStudent reads it whenever txtPageNo is empty or "0".
+                    // Paging starts at page 1. Prev, Next and Go change this value, a search resets it,
+                    // and BindGrdShowAllGatePassStudent reads it whenever txtPageNo is empty or "0".
                     this.ViewState["PageNumber"] = 1;
                     if (Request.QueryString["Value"] != null)
                     {

@@ -38,7 +38,8 @@ public partial class Masters_AreaPoint : System.Web.UI.Page
         ht.Add("Identity", "GridBind");
 
         // A typed page number wins over the one kept in ViewState, so Go can jump without first
-        // changing the stored page. An empty box or "0" falls back to ViewState.
+        // changing the stored page. An empty box, "0" or text that is not a number falls back to
+        // ViewState.
         int typedPage;
         if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {

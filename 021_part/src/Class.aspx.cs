@@ -399,8 +399,8 @@ public partial class _Class : System.Web.UI.Page
     {
         try
         {
-            // The typed page is cleared first, or grdShowClassDetails would use it instead of the
-            // page stored in ViewState.
+            // The typed page is cleared first, or the grid bind would use it instead of the page
+            // stored in ViewState.
             txtPageNo.Text = string.Empty;
             if (Convert.ToInt32(ViewState["PageNumber"]) > 1)
             {

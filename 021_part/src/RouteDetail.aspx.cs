@@ -327,7 +327,7 @@ public class Masters_RouteDetail : System.Web.UI.Page, System.Web.SessionState.I
             string ID = e.CommandArgument.ToString();
             ViewState["ID"] = ID;
             // The route drop-down is locked in edit mode, so an update changes only the stop, time
-            // and stoppage. Add new and Reset unlock it again.
+            // and stoppage. Add new, Reset and a failed load unlock it again.
             ddlRoute.Enabled = false;
             light.Style.Add("display", "block");
             fade.Style.Add("display", "block");

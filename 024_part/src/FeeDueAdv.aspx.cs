@@ -43,11 +43,8 @@ public partial class Masters_PaymentVoucher : System.Web.UI.Page
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
                     // For users, permissions come from the "Payment" menu row. If there is no row,
-                    // everything is "False", and if the call fails, the permission keys stay
-                    // unset.
+                    // or the call fails, everything is "False".
                     CheckPermission();
-                    // If CheckPermission threw before setting UVIEW, ViewState["UVIEW"] is null
-                    // and this line throws.
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;

@@ -41,7 +41,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
     /// <summary>
     /// Setup runs only on the first GET. Admins get every right; users get what CheckPermission
     /// returns. Without a UserID in session the page redirects to login, and the second argument
-    /// false lets the rest of this method keep running.
+    /// true ends the response, so the rest of this method does not run.
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -79,8 +79,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
                     this.CheckPermission();
-                    // CheckPermission sets UVIEW on every path unless it throws, in which case the
-                    // ViewState entry stays unset.
+                    // CheckPermission sets UVIEW on every path, to "False" when the lookup fails.
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;

@@ -713,8 +713,8 @@ public partial class Communication_sms : System.Web.UI.Page
     }
 
     /// <summary>
-    /// A branch change reloads employees, classes, sections and the current group's students for
-    /// the new branch.
+    /// A branch change reloads the gateway settings, employees, classes, sections and the current
+    /// group's students for the new branch.
     /// </summary>
     protected void ddlBranch_SelectedIndexChanged(object sender, EventArgs e)
     {

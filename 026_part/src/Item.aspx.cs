@@ -625,9 +625,8 @@ public partial class Inventory_Item : System.Web.UI.Page
             // 5 are accepted and page 6 is ignored without any message.
             double DbCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             double decCount = Math.Ceiling(DbCount);
-            // Text that is not numeric is ignored. A
-            // page number past the last page leaves ViewState["PageNumber"] unchanged and shows
-            // nothing.
+            // Text that is not numeric is ignored. A page number past the last page leaves
+            // ViewState["PageNumber"] unchanged and shows nothing.
             int pageNo;
             if (int.TryParse(txtPageNo.Text, out pageNo) && decCount >= pageNo)
             {

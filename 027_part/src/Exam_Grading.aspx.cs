@@ -44,8 +44,8 @@ public partial class Exam_Grading : System.Web.UI.Page
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
                     CheckPermission();
-                    // If CheckPermission failed inside its catch, UVIEW is never set and this
-                    // ToString throws.
+                    // If CheckPermission failed inside its catch, UVIEW is "False" and the denial
+                    // message is shown.
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;

@@ -16,8 +16,8 @@ public partial class Exam_Plan : System.Web.UI.Page
     int i;
     protected void Page_Load(object sender, EventArgs e)
     {
-        // A postback without a session is redirected. The false argument lets the page lifecycle
-        // finish instead of ending the response immediately.
+        // A postback without a session is redirected. The true argument ends the response
+        // immediately, so the rest of the page lifecycle does not run.
         if (Session["UserID"] != null)
         {
             if (!IsPostBack)
@@ -48,7 +48,7 @@ public partial class Exam_Plan : System.Web.UI.Page
                 {
 
                     // This fills the permission flags from the service before UVIEW is read. If
-                    // the call throws, the flags stay unset and the read below fails.
+                    // the call throws, every flag is set to "False".
                     CheckPermission();
                     if (ViewState["UVIEW"].ToString() == "True")
                     {

@@ -70,7 +70,7 @@ public class Exam_IndicatorEntry : System.Web.UI.Page
                 {
                     CheckPermission();
                     // ViewState["UVIEW"] is always set here, either from the permission row or as
-                    // "False" when no row matches, unless the service call throws.
+                    // "False" when no row matches or the service call throws.
                     if (this.ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;

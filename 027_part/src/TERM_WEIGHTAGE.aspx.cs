@@ -141,8 +141,8 @@ public class TERM_WEIGHTAGE : System.Web.UI.Page
             ViewState["UEDIT"] = "False";
             ViewState["UPRINT"] = "False";
             ViewState["UVIEW"] = "False";
-           // If the permission call throws, the flags are left unset. Later ViewState lookups in
-           // Page_Load and the button handlers then return null.
+           // If the permission call throws, every right is set to "False", so the user sees
+           // Permission Denied.
            lblContentMessage.Text = ex.Message;
         }
     }

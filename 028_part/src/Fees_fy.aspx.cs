@@ -285,8 +285,7 @@ public partial class Fees_fy : System.Web.UI.Page
         {
 
             // The action is chosen by the button caption, and each one also needs its own right.
-            // Any other caption, such as "Save" or "Submit", falls through to the permission
-            // denied message.
+            // Any other caption falls through to the permission denied message.
             if (btnSave.Text == "Assign" && ViewState["UADD"].ToString() == "True")
             {
              

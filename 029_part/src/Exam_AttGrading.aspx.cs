@@ -13,7 +13,7 @@ public partial class Exam_AttGrading : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         // Everything below requires a logged-in session; without one the page redirects to the
-        // login page. Passing false lets the request finish instead of aborting the thread.
+        // login page. Passing true ends the request there, so nothing else runs.
         if (Session["UserID"] != null)
         {
             if (!IsPostBack)
@@ -67,8 +67,8 @@ public partial class Exam_AttGrading : System.Web.UI.Page
 
     /// <summary>
     /// Loads the add, delete, edit, print and view rights for the "Grading System" menu into view
-    /// state as the strings "True" or "False". If no row comes back, all rights are denied. If the
-    /// call throws, the flags are not set, and Page_Load then fails on UVIEW.
+    /// state as the strings "True" or "False". If no row comes back, or the call throws, all
+    /// rights are denied.
     /// </summary>
     private void CheckPermission()
     {

@@ -41,8 +41,8 @@ public partial class Exam_Plan : System.Web.UI.Page
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
                     CheckPermission();
-                    // If CheckPermission threw, UVIEW was never set and this line throws a
-                    // NullReferenceException.
+                    // If CheckPermission threw, UVIEW was set to "False" and the denial message is
+                    // shown.
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;
@@ -318,8 +318,7 @@ public partial class Exam_Plan : System.Web.UI.Page
                 ddlCopyExamPlan.DataTextField = "UnitName";
                 ddlCopyExamPlan.DataValueField = "ID";
                 // When the class group has no other unit plans, the list holds only the "Select"
-                // row.
-                // btnCopyExamPlan_Click then sees an index of 0 and asks the user to pick a
+                // row. btnCopyExamPlan_Click then sees an index of 0 and asks the user to pick a
                 // plan.
                 ddlCopyExamPlan.DataSource = dt;
                 ddlCopyExamPlan.DataBind();

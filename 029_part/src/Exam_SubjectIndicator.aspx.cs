@@ -53,7 +53,7 @@ public partial class Exam_SubjectIndicator : System.Web.UI.Page
                 if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
                     CheckPermission();
-                    // UVIEW is always set here unless CheckPermission threw before assigning it.
+                    // UVIEW is always set here; CheckPermission sets it to "False" if it throws.
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;
@@ -75,8 +75,7 @@ public partial class Exam_SubjectIndicator : System.Web.UI.Page
         #endregion
         else
         {
-            // Passing false means the rest of the request is not aborted while the redirect is
-            // sent.
+            // Passing true ends the request once the redirect is sent, so nothing else runs.
             Response.Redirect("~/Login.aspx", true);
         }
     }

@@ -94,16 +94,15 @@ public partial class Exam_TeacherTeaching_Clg : System.Web.UI.Page
         }
         else
         {
-            // The false argument keeps the current request from being aborted, so the rest of the
-            // page lifecycle still runs after the redirect is set.
+            // The true argument ends the current request, so the rest of the page lifecycle does
+            // not run after the redirect is set.
             Response.Redirect("~/Login.aspx", true);
         }
     }
 
     /// <summary>
     /// Loads the add, delete, edit, print and view flags for this menu into ViewState. With no
-    /// matching row, every flag is "False". If the service call throws, the flags are never set and
-    /// the UVIEW check in Page_Load throws.
+    /// matching row, or if the service call throws, every flag is "False".
     /// </summary>
     private void CheckPermission()
     {

@@ -39,8 +39,8 @@ public partial class Exam_Term : System.Web.UI.Page
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
                     this.CheckPermission();
-                    // CheckPermission fills UVIEW on both of its branches. A user with no
-                    // permission row gets "False" and sees the denial message.
+                    // CheckPermission fills UVIEW on every path. A user with no permission row, or
+                    // whose lookup fails, gets "False" and sees the denial message.
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;

@@ -106,8 +106,8 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
     #region Checkpermission
     /// <summary>
     /// Loads this user's rights for the "Payroll REPORTS" menu into view state as the strings
-    /// "True"/"False". If no row matches, every right is set to "False". If the call fails, only
-    /// the message label is set.
+    /// "True"/"False". If no row matches, every right is set to "False". If the call fails, every
+    /// right is set to "False" as well and the message label shows the error.
     /// </summary>
     private void CheckPermission()
     {

@@ -67,9 +67,8 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
 
                             if (ddlSelectFields.SelectedItem.Text == "EmployeeList")
                             {
-                                // The earlier export is deleted before SaveAs, because a file
-                                // already at that path would make SaveAs prompt or fail on the
-                                // server.
+                                // Any file already at this path is deleted before SaveAs,
+                                // because it would make SaveAs prompt or fail on the server.
                                 if (File.Exists(serverpath + exportFile))
                                     File.Delete(serverpath + exportFile);
                             }

@@ -56,8 +56,8 @@ public partial class elsaTec_TimeTableReportWizard : System.Web.UI.Page
         }
         else
         {
-            // The false argument avoids the thread abort from ending the response, but page
-            // processing then continues after this method returns.
+            // The true argument ends the response, so page processing does not continue after
+            // this method returns.
             Response.Redirect("~/Login.aspx", true);
         }
     }

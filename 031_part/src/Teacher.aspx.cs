@@ -339,8 +339,8 @@ public partial class TimeTable_Teacher : System.Web.UI.Page
         ht.Add("ID", lblID.Text);
         ht.Add("TeacherCode", txtCode.Text);
         ht.Add("TeacherName", txtName.Text);
-        // Unlike Save, the substitution limit is taken as typed, and an empty box is sent as an
-        // empty string.
+        // Unlike Save, the substitution limit is sent as typed even when substitution is off, and
+        // an empty box is sent as an empty string.
         ht.Add("LimitSubstitution", txtSubstituteLimit.Text);
         ht.Add("ClassGroupSID", ddlClassGroup.SelectedValue);
         ht.Add("ClassID", ddlClass.SelectedValue);

@@ -23,8 +23,8 @@ public partial class TimeTable_AutoAllocation : System.Web.UI.Page
     string ClassSecCount = "0";
     protected void Page_Load(object sender, EventArgs e)
     {
-        // With no user in session the page redirects and skips the summary. Passing
-        // true ends the current request so no event handler runs.
+        // With no user in session the page redirects and skips the summary. Passing true ends the
+        // current request so no event handler runs.
         if (Session["UserId"] != null)
         {
             if (!IsPostBack)

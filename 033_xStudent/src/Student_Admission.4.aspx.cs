@@ -93,8 +93,8 @@ public partial class Student_Admission : System.Web.UI.Page
                     strID = strID.Remove(strID.LastIndexOf(',')); // select all documents
 
                     // Hashtable.Add throws on a repeated key, so each parameter name may be added
-                    // only once on any path. Such an exception would be swallowed by the outer
-                    // catch and nothing would be saved.
+                    // only once on any path. Such an exception would be caught by the outer
+                    // catch, which shows an error message, and nothing would be saved.
                     htAdmission.Add("DocumentID", strID);
                     htAdmission.Add("Disablityid", strDisablityID);
                     htAdmission.Add("Identity", "Insert");
@@ -112,7 +112,7 @@ public partial class Student_Admission : System.Web.UI.Page
                     htAdmission.Add("SFirstName", txtFirstName.Text.Trim());
                     htAdmission.Add("SLastName", txtLastName.Text.Trim());
                     // Convert.ToInt32 throws if the selected value is not a whole number. The
-                    // outer catch then ends the save silently, with no record written.
+                    // outer catch then shows an error message, and no record is written.
                     htAdmission.Add("Fsalute", Convert.ToInt32(ddlFather.SelectedValue.ToString()));
                     htAdmission.Add("FatherName", txtFatherName.Text.Trim());
                     htAdmission.Add("Msalute", Convert.ToInt32(ddlMother.SelectedValue.ToString()));

@@ -58,7 +58,7 @@ public partial class Student_GroupAllocation : System.Web.UI.Page
                 {
                     CheckPermission();
                     // CheckPermission always sets UVIEW, either from the service or "False" when
-                    // no row comes back, so this read has a value unless the call itself threw.
+                    // no row comes back or the call fails, so this read always has a value.
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;

@@ -76,7 +76,7 @@ public partial class Student_AssignRoute : System.Web.UI.Page
 
     /// <summary>
     /// Fills the five right flags in ViewState from the login procedure for the "Route Staff" menu;
-    /// with no matching row every flag is "False".
+    /// with no matching row or a service error every flag is "False".
     /// </summary>
     private void CheckPermission()
     {
@@ -119,7 +119,7 @@ public partial class Student_AssignRoute : System.Web.UI.Page
             ViewState["UEDIT"] = "False";
             ViewState["UPRINT"] = "False";
             ViewState["UVIEW"] = "False";
-            // On a service error the flags stay unset, so a later ToString on them would throw.
+            // On a service error every flag is "False", so the page shows Permission Denied.
             lblMsg.Text = ex.Message;
 
         }

@@ -23,7 +23,7 @@ public partial class Payroll_Department : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         // Every request needs a logged-in session. Without one, the user is sent to the login
-        // page. Passing false to Redirect lets the request finish instead of aborting the thread.
+        // page. Passing true to Redirect ends the request there.
         if (Session["UserID"] != null)
         {
             if (!IsPostBack)
@@ -84,7 +84,7 @@ public partial class Payroll_Department : System.Web.UI.Page
     /// <summary>
     /// Reads the add, delete, edit, print and view rights for the "Master 1 &amp; 2" menu from the
     /// first row returned by USP_login. When no row comes back, every right is stored as "False".
-    /// On an exception, only the error text is shown and no rights are stored.
+    /// On an exception, the error text is shown and every right is stored as "False".
     /// </summary>
     private void CheckPermission()
     {

@@ -84,7 +84,7 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
     /// <summary>
     /// Asks the USP_login procedure for this user's rights on the "Update Details" menu. Only the
     /// first row returned is used. With no rows, all five flags are set to "False". If the service
-    /// call throws, only the message label is set and no flag is written.
+    /// call throws, the message label is set and all five flags are set to "False".
     /// </summary>
     private void CheckPermission()
     {

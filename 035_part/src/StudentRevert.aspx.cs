@@ -57,8 +57,8 @@ public partial class Student_StudentRevert : System.Web.UI.Page
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
                     CheckPermission();
-                    // CheckPermission leaves UVIEW unset if the service call throws. UVIEW is only
-                    // set from a returned row or forced to "False" when no row comes back.
+                    // CheckPermission always sets UVIEW: from a returned row, or forced to "False"
+                    // when no row comes back or the service call throws.
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;

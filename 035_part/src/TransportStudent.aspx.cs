@@ -53,8 +53,8 @@ public partial class Student_TransportStudent : System.Web.UI.Page
                     // For non-admins, every right comes from the login procedure for the menu
                     // "Transport Student".
                     CheckPermission();
-                    // If CheckPermission failed before setting UVIEW, this ToString throws. Its
-                    // catch only writes a message and leaves the flag unset.
+                    // CheckPermission always sets UVIEW; if its call fails, its catch writes a
+                    // message and sets every flag to "False".
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;
@@ -648,8 +648,8 @@ public partial class Student_TransportStudent : System.Web.UI.Page
                 htSave.Add("PrivateDriverID", Convert.ToInt32(ddlPvtdriver.SelectedValue));
                 htSave.Add("FY",Session["FY"].ToString());
                 htSave.Add("AdmissionNo", txtAdmissionNo.Text.Trim());
-                // ViewState["ID"] is never assigned in this page, so this sends whatever the state
-                // bag holds for that key.
+                // ViewState["ID"] is set by the Edits command and cleared by Assign Transport and
+                // Reset, so a new assignment sends null.
                 htSave.Add("AdmissionID", ViewState["ID"]);
                 htSave.Add("Identity", "SaveTransport");
                 string MonthId = "";

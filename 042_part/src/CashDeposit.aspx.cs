@@ -652,7 +652,7 @@ public partial class Fees_CashDeposit : System.Web.UI.Page
     }
 
     /// <summary>
-    /// A change of the branch filter rebinds the grid with the current page, search text and
+    /// A change of the branch filter rebinds the grid from page 1 with the current search text and
     /// branch.
     /// </summary>
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)

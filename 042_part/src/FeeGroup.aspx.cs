@@ -167,13 +167,12 @@ public partial class Masters_FeeGroup : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            // If the call throws, every right is denied.
             ViewState["UADD"] = "False";
             ViewState["UDELETE"] = "False";
             ViewState["UEDIT"] = "False";
             ViewState["UPRINT"] = "False";
             ViewState["UVIEW"] = "False";
-            // If the call throws, the rights stay as they were before. On a first load for a user
-            // they may be unset, and reading them later would then throw.
             lblMessage.Text = ex.Message;
         }
     }

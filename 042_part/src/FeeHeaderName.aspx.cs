@@ -104,8 +104,7 @@ public partial class Masters_FeeHeaderName : System.Web.UI.Page
     }
     /// <summary>
     /// Looks up this user's rights on the "Fee Head" menu. With no matching row, every flag is
-    /// "False". If an exception occurs, the flags keep whatever they held before, and for a USER
-    /// that is nothing.
+    /// "False". If an exception occurs, every flag is also "False".
     /// </summary>
     private void CheckPermission()
     {
@@ -372,7 +371,7 @@ public partial class Masters_FeeHeaderName : System.Web.UI.Page
             if (dt.Rows.Count > 0)
             {
                 // Setting SelectedValue to a value missing from the list throws. The catch below
-                // then shows the message.
+                // then resets the form, closes the popup and shows the message.
                 ddlBranch.SelectedValue = dt.Rows[0]["BranchID"].ToString();
                 txtName.Text = dt.Rows[0]["FeeHeaderName"].ToString();
                 txtOrder.Text = dt.Rows[0]["OrderID"].ToString();

@@ -42,8 +42,7 @@ public partial class Inventory_BookSetDetails : System.Web.UI.Page
                 }
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
-                    // CheckPermission leaves UVIEW unset if the service call throws.
-                    // ViewState["UVIEW"].ToString() then fails with a null reference.
+                    // CheckPermission sets UVIEW to "False" if the service call throws.
                     CheckPermission();
                     if (ViewState["UVIEW"].ToString() == "True")
                     {

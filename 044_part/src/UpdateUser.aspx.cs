@@ -44,8 +44,8 @@ public partial class UpdateUser : System.Web.UI.Page
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
                     CheckPermission();
-                    // This relies on CheckPermission having stored UVIEW. It stores it on both its
-                    // success and empty-result paths, but not when it catches an exception.
+                    // This relies on CheckPermission having stored UVIEW. It stores it on its
+                    // success, empty-result and exception paths.
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;

@@ -61,7 +61,7 @@ public partial class Exam_ExamShowDisplay : System.Web.UI.Page
     /// </summary>
     private void CheckPermission()
     {
-        // If the service call throws, the flags stay unset and only the message is shown.
+        // If the service call throws, every flag is "False" and the message is shown.
         try
         {
             SmsServicesClient client = new SmsServicesClient();

@@ -31,15 +31,14 @@ public partial class Exam_ResultPublishClassWise : System.Web.UI.Page
                     AllContent.Visible = true;
                     ddlBindBranch();
                     BindExamClassGroupID();
-                    // The grid is only filled at first load for ADMIN users. USER users see an
-                    // empty grid until they change the branch or term.
+                    // The grid is filled at first load, here and for USER users with UVIEW below.
                     BindGridExamGroupClass();
                 }
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
                     CheckPermission();
-                    // CheckPermission always sets UVIEW, even when no permission row is found. If
-                    // the service call throws, UVIEW stays unset and this line throws.
+                    // CheckPermission always sets UVIEW, even when no permission row is found or
+                    // the service call throws (then it is "False").
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;
@@ -185,8 +184,9 @@ public partial class Exam_ResultPublishClassWise : System.Web.UI.Page
         // Saving is gated on UADD, not UEDIT, even though it also deletes rows.
         if (ViewState["UADD"].ToString() == "True")
         {
-            // Every saved publish row for this term and financial year is deleted before the
-            // checked rows are inserted, so after a save only the rows checked in the grid remain.
+            // Every saved publish row for this term and financial year is deleted just before the
+            // first checked row is inserted, so after a save only the rows checked in the grid
+            // remain. With no row checked nothing is deleted.
             // The delete is not filtered by branch. If an insert fails partway, the earlier delete
             // is not undone.
             try

@@ -511,8 +511,8 @@ public partial class Exam_SubjectGroup : System.Web.UI.Page
     }
 
     /// <summary>
-    /// A filter change reloads from the stored page number. The page number is not reset, so the
-    /// stored page may exceed the filtered total.
+    /// A filter change resets the page number to 1 and clears the page-number box before
+    /// reloading.
     /// </summary>
     protected void ddlSubIndicator_SelectedIndexChanged(object sender, EventArgs e)
     {

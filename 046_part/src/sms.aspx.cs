@@ -218,8 +218,8 @@ public partial class Communication_sms : System.Web.UI.Page
             ViewState["UEDIT"] = "False";
             ViewState["UPRINT"] = "False";
             ViewState["UVIEW"] = "False";
-            // A service failure is shown to the user rather than thrown, and the view-state flags
-            // keep whatever values they had before.
+            // A service failure is shown to the user rather than thrown, and every view-state
+            // flag is set to "False".
             ShowMessage(ex.Message);
         }
     }

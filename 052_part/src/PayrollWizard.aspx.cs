@@ -171,8 +171,8 @@ public partial class Reports_Payroll_EmployeeWizard : System.Web.UI.Page
             ViewState["UEDIT"] = "False";
             ViewState["UPRINT"] = "False";
             ViewState["UVIEW"] = "False";
-            // If the call throws, the flags keep whatever values they had before, and the message
-            // is shown in lblMsg.
+            // If the call throws, every flag is set to "False", and the message is shown in
+            // lblMsg.
             lblMsg.Text = e1.Message;
         }
     }

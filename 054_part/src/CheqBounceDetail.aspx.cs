@@ -19,7 +19,7 @@ public partial class Fees_ChequeClear : System.Web.UI.Page
         if ((Session["UserID"] == null))
         {
             // Passing true ends the request so that no postback handler runs without a user.
-            // The explicit return is what stops the rest of the page load from running.
+            // The explicit return is only a fallback; Response.End already stops the page load.
             Response.Redirect("~/Login.aspx", true);
             return;
         }
@@ -118,7 +118,7 @@ public partial class Fees_ChequeClear : System.Web.UI.Page
     /// <summary>
     /// Loads the add, delete, edit, print and view flags for the "ChequeClear" menu into ViewState
     /// as the strings "True" or "False". With no matching row, every flag is "False". If the call
-    /// throws, the flags keep whatever they held before, and the error text is shown instead.
+    /// throws, every flag is "False" too, and the error text is shown.
     /// </summary>
     private void CheckPermission()
     {

@@ -163,8 +163,8 @@ public partial class Masters_StudentFeeDueAdv : System.Web.UI.Page
     }
     /// <summary>
     /// Copies the five permission flags from the first returned row into ViewState as the text
-    /// "True" or "False". With no row, every right is denied. If the service call throws, the flags
-    /// are left as they were and the message is shown in lblMsgSearch.
+    /// "True" or "False". With no row, every right is denied. If the service call throws, every
+    /// right is denied too and the message is shown in lblMsgSearch.
     /// </summary>
     private void CheckPermission()
     {

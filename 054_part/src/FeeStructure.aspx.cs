@@ -16,8 +16,8 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
     string Branchtype = string.Empty;
     protected void Page_Load(object sender, EventArgs e)
     {
-        // Without a session the user is redirected, with endResponse set to false, so the rest of
-        // the page lifecycle still runs.
+        // Without a session the user is redirected, with endResponse set to true, so no postback
+        // handler runs.
         if (Session["UserID"] != null)
         {
             if (!IsPostBack)
@@ -66,7 +66,7 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
                 {
 
                     // For users, permissions come only from CheckPermission. If it throws, UVIEW
-                    // stays unset and the ToString call on the next line throws.
+                    // is "False" and the page is denied.
                     CheckPermission();
                     if (this.ViewState["UVIEW"].ToString() == "True")
                     {

@@ -57,8 +57,8 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
                 }
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
-                    // CheckPermission must run before UVIEW is read. If it throws, the flags stay
-                    // unset and the ToString call below throws.
+                    // CheckPermission must run before UVIEW is read. If it throws, every flag is
+                    // "False".
                     CheckPermission();
                     if (ViewState["UVIEW"].ToString() == "True")
                     {

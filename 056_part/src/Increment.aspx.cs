@@ -296,7 +296,8 @@ public partial class Payroll_Increment : System.Web.UI.Page
         ht.Add("MonthID", month);
         ht.Add("Branchid", ddlBranchId.SelectedValue.ToString());
         ht.Add("PayheadID", DDLPayheadId.SelectedValue.ToString());
-        // A typed page number takes precedence over the one kept in ViewState.
+        // A typed page number takes precedence over the one kept in ViewState, unless it is not
+        // a number.
         int typedPage;
         if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {

@@ -129,7 +129,7 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
             ViewState["UEDIT"] = "False";
             ViewState["UPRINT"] = "False";
             ViewState["UVIEW"] = "False";
-            // The lookup's error is shown on the page, and the flags stay unset.
+            // The lookup's error is shown on the page, and every flag is set to "False".
             lblMsg.Text = ex.Message;
         }
     }

@@ -72,8 +72,8 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
                     CheckPermission();
-                    // If CheckPermission fails, the rights are never set and this line throws. The
-                    // same happens if the procedure returns a row with a null UVIEW.
+                    // If CheckPermission fails, every right is set to "False" and the user is
+                    // denied.
                     if (this.ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;

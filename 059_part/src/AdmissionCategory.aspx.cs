@@ -59,8 +59,8 @@ public partial class Masters_AdmissionCategory : System.Web.UI.Page
                 }
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
-                    // If CheckPermission throws, it sets no flags, so the UVIEW lookup below fails
-                    // with a null reference.
+                    // If CheckPermission throws, it sets every flag to "False", so the UVIEW
+                    // lookup below denies the page.
                     CheckPermission();
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
