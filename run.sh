@@ -75,6 +75,9 @@ http {
   access_log $RUN/nginx/access.log;
   client_body_temp_path $RUN/nginx/body; fastcgi_temp_path $RUN/nginx/fastcgi;
   proxy_temp_path $RUN/nginx/proxy; uwsgi_temp_path $RUN/nginx/uwsgi; scgi_temp_path $RUN/nginx/scgi;
+  # Mono's FastCGI server now and then ends a request with no output (nginx: "upstream sent unexpected FastCGI
+  # record: 3", a 502); the same server, listed again as a backup, gets that request once more.
+  upstream mono { server 127.0.0.1:$FCGI_PORT max_fails=0; server 127.0.0.1:$FCGI_PORT max_fails=0 backup; }
   server {
     listen 127.0.0.1:$WEB_PORT;
     root $ROOT/Web;
@@ -84,7 +87,8 @@ http {
       include /etc/nginx/fastcgi_params;
       fastcgi_param PATH_INFO "";
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
-      fastcgi_pass 127.0.0.1:$FCGI_PORT;
+      fastcgi_next_upstream invalid_header non_idempotent;
+      fastcgi_pass mono;
     }
   }
 }
