@@ -97,6 +97,11 @@ public class Part045UnitTests
         long termId = Site.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", term));
         long assessId = Site.Insert("INSERT INTO mstExamAssesment (FY, ExamClassGroupID, TermID, AssesmentName, ReportName, OrderID) VALUES (@fy, @g, @t, 'FA1', @r, 1)",
             ("@fy", Part045Db.FY), ("@g", groupId), ("@t", termId), ("@r", report));
+        long group2 = Site.Insert("INSERT INTO mstExamGroup (TableName, BranchID, ShortName, FullName, FY) VALUES ('ExamClassGroup', 1, 'P045', @g, @fy)",
+            ("@g", Part045Db.Unique("P045 Group")), ("@fy", Part045Db.FY));
+        Site.Sql("INSERT INTO mstUser (ID, EmpID, UserName, Password, UserType, RoleID, Active) VALUES (45045, 45045, 'p045clerk', 'p045pw', 'User', 45045, TRUE)");
+        Site.Sql("INSERT INTO mstModulePermission (UserID, Result) VALUES (45045, TRUE)");
+        Site.Sql("INSERT INTO mstRolePermission (RoleID, MenuID, UVIEW) SELECT 45045, ID, TRUE FROM mstMenu WHERE MenuName = 'Unit'");
         try
         {
             var site = Site.SignIn().Get("/Unit.aspx").Click("btnADD")
@@ -111,10 +116,24 @@ public class Part045UnitTests
                 "SELECT COUNT(*) FROM mstExamUnit WHERE FY = @fy AND ExamClassGroupID = @g AND TermID = @t AND AssesmentID = @a AND UnitName = @u " +
                 "AND OrderID = 3 AND RoundPlace = 1 AND FeePaidUpToMonth = 6 AND PublishDate = '2026-03-15'",
                 ("@fy", Part045Db.FY), ("@g", groupId), ("@t", termId), ("@a", assessId), ("@u", report)));
+
+            // A page number typed earlier gives way to the search's first page.
+            site.Set("txtPageNo", "2").Set("txtSearchUnitName", report).Click("btnSearch");
+            Assert.Contains(">" + report + "<", site.Html);
+
+            // A user who may only view the page cannot copy the group's units to another group.
+            site = Site.SignIn("p045clerk", "p045pw", "RbResult").Get("/Unit.aspx")
+                .Set("ddlexamgroup", groupId.ToString()).Set("ddlexamgroupCopy", group2.ToString()).Click("btnExamGroupCopy");
+            Assert.Contains("Permission Denied...", site.Html);
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstExamUnit WHERE ExamClassGroupID = @g", ("@g", group2)));
         }
         finally
         {
-            Site.Sql("DELETE FROM mstExamUnit WHERE ExamClassGroupID = @g", ("@g", groupId));
+            Site.Sql("DELETE FROM mstRolePermission WHERE RoleID = 45045");
+            Site.Sql("DELETE FROM mstModulePermission WHERE UserID = 45045");
+            Site.Sql("DELETE FROM mstUser WHERE ID = 45045");
+            Site.Sql("DELETE FROM mstExamUnit WHERE ExamClassGroupID IN (@g, @g2)", ("@g", groupId), ("@g2", group2));
+            Site.Sql("DELETE FROM mstExamGroup WHERE ID = @g", ("@g", group2));
             Site.Sql("DELETE FROM mstExamAssesment WHERE ID = @a", ("@a", assessId));
             Site.Sql("DELETE FROM mstExamTerm WHERE ID = @t", ("@t", termId));
             Site.Sql("DELETE FROM mstExamGroup WHERE ID = @g", ("@g", groupId));

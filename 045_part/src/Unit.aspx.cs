@@ -697,6 +697,7 @@ public partial class Unit : System.Web.UI.Page
     protected void ddlexamgroup_SelectedIndexChanged(object sender, EventArgs e)
     {
         ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridViewUnitLoad();
         txtSearchUnitName.Text = string.Empty;
         lblContentMessage.Style.Add("display", "none");
@@ -787,6 +788,11 @@ public partial class Unit : System.Web.UI.Page
         lblContentMessage.Style.Add("display", "none");
         lblMsg.Style.Add("display", "block");
         lblUnitMassage.Style.Add("display", "none");
+        if (ViewState["UADD"].ToString() != "True")
+        {
+            lblMsg.Text = "<div class='overlay1'><div id='fadeandscale_Error' class='well'><h4>Permission Denied...</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
+            return;
+        }
         WebService.SmsServicesClient client = new WebService.SmsServicesClient();
         Hashtable ht = new Hashtable();
         ht.Add("FY", Session["FY"]);
@@ -812,6 +818,7 @@ public partial class Unit : System.Web.UI.Page
     protected void btnSearch_Click(object sender, ImageClickEventArgs e)
     {
         ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridViewUnitLoad();
         lblContentMessage.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");
@@ -1050,6 +1057,7 @@ public partial class Unit : System.Web.UI.Page
     protected void ddlTermG_SelectedIndexChanged(object sender, EventArgs e)
     {
         ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         GridViewUnitLoad();
         txtSearchUnitName.Text = string.Empty;
         lblContentMessage.Style.Add("display", "none");
