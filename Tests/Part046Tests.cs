@@ -197,6 +197,18 @@ public class Part046SmsTests
             Assert.Contains("submitted", Response(site));
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblStudentGatePass WHERE PersonName = 'P046 Ravi' AND Subject = 'Staff' " +
                                   "AND Description = 'P046+staff+meeting+at+noon'"));
+
+            // WhatsApp (type O): the template's [ECODE] is filled, and a typed number after ", " is sent too.
+            string run = Guid.NewGuid().ToString("N").Substring(0, 6), extra = "97" + new Random().Next(10000000, 99999999);
+            Site.Sql("UPDATE mstSmsAPI SET WhatsappType = 'O' WHERE USERNAME = @u", ("@u", marker));
+            Site.Sql("UPDATE mstMessageTemplate SET MessageMatter = @m WHERE ShortCode = 'P046T'", ("@m", "P046 {[ECODE] " + run + "}"));
+            site = Site.SignIn().Get(Page).Pick("rbStaff").Event("rbStaff").Set("ddlTemplate", "P046T").Event("ddlTemplate");
+            Tick(site, "chkGrdEmpChild", "P046E").Set("txtMobile", "9460460003, " + extra).Click("btnSend2");
+            string sent = "";
+            for (int i = 0; i < 40 && !sent.Contains("\"phone\":\"" + extra + "\""); i++, System.Threading.Thread.Sleep(250))
+                sent = Part022OtpTests.SmsLog();
+            Assert.Matches("\"phone\":\"9460460002\".*\"text\":\"P046E " + run + "\"", sent);
+            Assert.Contains("\"phone\":\"" + extra + "\"", sent);
         }
         finally { Cleanup(marker); }
     }

@@ -85,6 +85,7 @@ public partial class Communication_sms : System.Web.UI.Page
                         childrenCount++;
                         Counter++;
                         MessageMatter = txtMessageBody.Text.ToString();
+                        MessageMatter = MessageMatter.Replace("[ECODE]", grdEmployee.DataKeys[row.RowIndex].Values[3].ToString());
                         if (grdEmployee.DataKeys[row.RowIndex].Values[2].ToString() != null && grdEmployee.DataKeys[row.RowIndex].Values[2].ToString() != "" && grdEmployee.DataKeys[row.RowIndex].Values[2].ToString().Length == 10)
                         {
                             List<string> lst1 = new List<string>();
@@ -110,14 +111,15 @@ public partial class Communication_sms : System.Web.UI.Page
                 string dd = string.Empty;
                 foreach (var k in lst) { dd = k; };
                 string[] msg = { dd };
-                // Blank entries are dropped, but spaces are not trimmed, so " 9876543210" has
-                // eleven characters and is skipped.
+                // Blank entries are dropped, spaces around each entry are trimmed, and an entry that
+                // is not ten digits is skipped.
                 string[] MobileNumbers = txtMobile.Text.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (var Mob in MobileNumbers)
                 {
-                    if (Mob.ToString().Length == 10)
+                    long MobNumber;
+                    if (Mob.Trim().Length == 10 && long.TryParse(Mob.Trim(), out MobNumber))
                     {
-                        response = await whatsappWeb.SendMessageAsync(api, TokenUrl, TemplateId, CountryCode + Convert.ToInt64(Mob), msg);
+                        response = await whatsappWeb.SendMessageAsync(api, TokenUrl, TemplateId, CountryCode + MobNumber, msg);
                         txtResponse.Text = response;
                     }
                 }
