@@ -222,7 +222,6 @@ public partial class Communication_sms : System.Web.UI.Page
                                     api = ViewState["API"].ToString();
                                 }
 
-                                api = ViewState["API"].ToString();
                                 peid = ViewState["peid"].ToString();
                                 templateid = ViewState["templateid"].ToString();
                                 MessageMatter = txtMessageBody.Text.ToString();
@@ -516,7 +515,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     var strRemoveLastChar = mobileNumber;
                                     strRemoveLastChar = strRemoveLastChar.TrimEnd(',');
                                     var mobiles = strRemoveLastChar;
-                                    api = api.Replace("[mob]", Convert.ToInt64(mobiles).ToString());
+                                    api = api.Replace("[mob]", mobiles);
 
                                     api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                                     api = api.Replace("[peid]", peid);
@@ -548,7 +547,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             var strRemoveLastChar = mobileNumber;
                             strRemoveLastChar = strRemoveLastChar.TrimEnd(',');
                             var mobiles = strRemoveLastChar;
-                            api = api.Replace("[mob]", Convert.ToInt64(mobiles).ToString());
+                            api = api.Replace("[mob]", mobiles);
                             api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                             api = api.Replace("[peid]", peid);
                             api = api.Replace("[templateid]", templateid);
@@ -599,7 +598,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     var strRemoveLastChar = mobileNumber;
                                     strRemoveLastChar = strRemoveLastChar.TrimEnd(',');
                                     var mobiles = strRemoveLastChar;
-                                    api = api.Replace("[mob]", Convert.ToInt64(mobiles).ToString());
+                                    api = api.Replace("[mob]", mobiles);
                                     api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                                     api = api.Replace("[peid]", peid);
                                     api = api.Replace("[templateid]", templateid);
@@ -629,7 +628,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             var strRemoveLastChar = mobileNumber;
                             strRemoveLastChar = strRemoveLastChar.TrimEnd(',');
                             var mobiles = strRemoveLastChar;
-                            api = api.Replace("[mob]", Convert.ToInt64(mobiles).ToString());
+                            api = api.Replace("[mob]", mobiles);
                             api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                             api = api.Replace("[peid]", peid);
                             api = api.Replace("[templateid]", templateid);
@@ -711,7 +710,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     var strRemoveLastChar = mobileNumber;
                                     strRemoveLastChar = strRemoveLastChar.TrimEnd(',');
                                     var mobiles = strRemoveLastChar;
-                                    api = api.Replace("[mob]", Convert.ToInt64(mobiles).ToString());
+                                    api = api.Replace("[mob]", mobiles);
                                     api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                                     api = api.Replace("[peid]", peid);
                                     api = api.Replace("[templateid]", templateid);
@@ -741,7 +740,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             var strRemoveLastChar = mobileNumber;
                             strRemoveLastChar = strRemoveLastChar.TrimEnd(',');
                             var mobiles = strRemoveLastChar;
-                            api = api.Replace("[mob]", Convert.ToInt64(mobiles).ToString());
+                            api = api.Replace("[mob]", mobiles);
                             api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                             api = api.Replace("[peid]", peid);
                             api = api.Replace("[templateid]", templateid);
@@ -824,7 +823,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     var strRemoveLastChar = mobileNumber;
                                     strRemoveLastChar = strRemoveLastChar.TrimEnd(',');
                                     var mobiles = strRemoveLastChar;
-                                    api = api.Replace("[mob]", Convert.ToInt64(mobiles).ToString());
+                                    api = api.Replace("[mob]", mobiles);
                                     api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                                     api = api.Replace("[peid]", peid);
                                     api = api.Replace("[templateid]", templateid);
@@ -853,7 +852,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             var strRemoveLastChar = mobileNumber;
                             strRemoveLastChar = strRemoveLastChar.TrimEnd(',');
                             var mobiles = strRemoveLastChar;
-                            api = api.Replace("[mob]", Convert.ToInt64(mobiles).ToString());
+                            api = api.Replace("[mob]", mobiles);
                             api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                             api = api.Replace("[peid]", peid);
                             api = api.Replace("[templateid]", templateid);
@@ -904,6 +903,7 @@ public partial class Communication_sms : System.Web.UI.Page
                         ServicePointManager.Expect100Continue = true;
                         ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                         HttpWebRequest requestd = (HttpWebRequest)WebRequest.Create(api);
+                        if (response != null) response.Close();
                         response = (HttpWebResponse)requestd.GetResponse();
                         i = 1;
                         #endregion
@@ -913,9 +913,11 @@ public partial class Communication_sms : System.Web.UI.Page
                             StreamReader sr1 = new StreamReader(response.GetResponseStream());
                             txtResponse.Text = "Response : " + sr1.ReadToEnd().Trim().Trim();
                             response.Close();
+                            i = 0;
                         }
+                        SaveHomework();
                     }
-                    if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+                    if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "" && (GridView2.Visible == true || ddlTemplate.SelectedValue != "True"))
                     {
                         api = ViewState["API"].ToString();
                         peid = ViewState["peid"].ToString();
