@@ -948,9 +948,12 @@ public partial class Communication_sms : System.Web.UI.Page
             // drops leading zeros, for example country code "CC" and "0123" give "CC123".
             // CountryCode is a plain field set only by GetAPI, so it is empty on requests where
             // GetAPI has not run.
-            CheckedStudent = CheckedStudent + CountryCode + Convert.ToInt64(txtMobile.Text).ToString() + ",";
-            // The list is never empty here, because the mobile entry was just appended with a
-            // trailing comma. Replace collapses one level of doubled commas left by empty keys,
+            if (txtMobile.Text.Trim() != "")
+            {
+                CheckedStudent = CheckedStudent + CountryCode + Convert.ToInt64(txtMobile.Text).ToString() + ",";
+            }
+            // The list is empty here only when no row is checked and no mobile was typed.
+            // Replace collapses one level of doubled commas left by empty keys,
             // for example "5,,9" becomes "5,9".
             if (CheckedStudent != "")
             {
