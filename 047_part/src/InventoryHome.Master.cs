@@ -98,7 +98,7 @@ public partial class InventoryHome : System.Web.UI.MasterPage
     /// </summary>
     protected void ddlSession_SelectedIndexChanged(object sender, EventArgs e)
     {
-        if (!this.IsPostBack)
+        if (this.IsPostBack)
         {
             Session["FY"] = this.ddlSession.SelectedItem.Text.ToString();
             Response.Redirect(Request.RawUrl);
