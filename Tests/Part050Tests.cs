@@ -79,6 +79,19 @@ public class Part050LibraryReportWizardTests
     public void BookListShowsOnlyTheBooksOfTheChosenStatus()
     {
         using var data = new Part050Books();
+        long year = Site.Insert("INSERT INTO mstFinancialYear (FY) VALUES ('1990-1991')");
+        try
+        {
+            // picking another year in the master's list loads the page anew for that year
+            var wizard = Part050Db.OpenWizard();
+            wizard.Location = "";
+            wizard.Set("ddlSession", year.ToString()).Event("ddlSession");
+            Assert.Equal("/Lib_Reports/BookIssued/Lib_ReportWizard.aspx", wizard.Location);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstFinancialYear WHERE ID = @id", ("@id", year));
+        }
 
         var site = Part050Db.OpenWizard();
         site.Pick("RbItemList").Event("RbItemList");

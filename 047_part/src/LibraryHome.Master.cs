@@ -90,6 +90,7 @@ public partial class LibraryHome : System.Web.UI.MasterPage
         if (this.IsPostBack == true)
         {
             Session["FY"] = ddlSession.SelectedItem.Text.ToString();
+            Response.Redirect(Request.RawUrl);
         }
         else
         {
