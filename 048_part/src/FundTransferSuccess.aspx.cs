@@ -14,7 +14,7 @@ public partial class AtomPay_FundTransferSuccess : System.Web.UI.Page
         string clientcode;
 
 
-        string StrRequestParameter1 = "http://localhost:1188/Atompay/FundTransferSuccess.aspx";
+        string StrRequestParameter1 = RedirectUrl;
 
         try
         {
