@@ -38,6 +38,7 @@ public partial class Parent_forgetpassword : System.Web.UI.Page
         MySqlDataAdapter sda = new MySqlDataAdapter(cmd);
         DataTable dt = new DataTable();
         sda.Fill(dt);
+        con.Close();
         if (dt.Rows.Count > 0)
         {
             String mobile = dt.Rows[0]["SMSALERT"].ToString();
