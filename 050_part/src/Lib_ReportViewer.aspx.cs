@@ -27,7 +27,7 @@ public partial class Lib_Reports_Lib_ReportViewer : System.Web.UI.Page
         {
 
 
-            ReportDocument crystalReport = new ReportDocument();
+            using ReportDocument crystalReport = new ReportDocument();
             crystalReport.Load(Server.MapPath("~/Lib_Reports/BookIssued/BookIssuedStud.rpt"));
             WebService.SmsServicesClient Client = new WebService.SmsServicesClient();
             Hashtable HT = new Hashtable();
@@ -59,14 +59,13 @@ public partial class Lib_Reports_Lib_ReportViewer : System.Web.UI.Page
             Client = null;
             HT = null;
             DS = null;
-            crystalReport = null;
 
         }
         else if (Request.QueryString["Value"] == "LibRptBookIssuedEmp")
         {
 
 
-            ReportDocument crystalReport = new ReportDocument();
+            using ReportDocument crystalReport = new ReportDocument();
             crystalReport.Load(Server.MapPath("~/Lib_Reports/BookIssued/BookIssuedEmp.rpt"));
             WebService.SmsServicesClient Client = new WebService.SmsServicesClient();
             Hashtable HT = new Hashtable();
@@ -90,14 +89,13 @@ public partial class Lib_Reports_Lib_ReportViewer : System.Web.UI.Page
             Client = null;
             HT = null;
             DS = null;
-            crystalReport = null;
 
         }
         else if (Request.QueryString["Value"] == "LibRptBookReturned")
         {
             try
             {
-                ReportDocument crystalReport = new ReportDocument();
+                using ReportDocument crystalReport = new ReportDocument();
                 crystalReport.Load(Server.MapPath("~/Lib_Reports/BookIssued/BookIssuedReturned.rpt"));
                 WebService.SmsServicesClient Client = new WebService.SmsServicesClient();
                 Hashtable HT = new Hashtable();
@@ -126,7 +124,6 @@ public partial class Lib_Reports_Lib_ReportViewer : System.Web.UI.Page
                 Client = null;
                 HT = null;
                 DS = null;
-                crystalReport = null;
             }
             catch(Exception ae)
             {
@@ -140,7 +137,7 @@ public partial class Lib_Reports_Lib_ReportViewer : System.Web.UI.Page
         {
 
 
-            ReportDocument crystalReport = new ReportDocument();
+            using ReportDocument crystalReport = new ReportDocument();
             crystalReport.Load(Server.MapPath("~/Lib_Reports/BookIssued/ItemList.rpt"));
             WebService.SmsServicesClient Client = new WebService.SmsServicesClient();
             Hashtable HT = new Hashtable();
@@ -163,14 +160,13 @@ public partial class Lib_Reports_Lib_ReportViewer : System.Web.UI.Page
             Client = null;
             HT = null;
             DS = null;
-            crystalReport = null;
 
         }
         else if (Request.QueryString["value"] == "DueAdvance")
         {
             try
             {
-                ReportDocument crystalReport = new ReportDocument();
+                using ReportDocument crystalReport = new ReportDocument();
                 crystalReport.Load(Server.MapPath("~/Lib_Reports/BookIssued/DueAdvance.rpt"));
                 WebService.SmsServicesClient Client = new WebService.SmsServicesClient();
                 Hashtable HT = new Hashtable();
@@ -203,7 +199,6 @@ public partial class Lib_Reports_Lib_ReportViewer : System.Web.UI.Page
                 Client = null;
                 HT = null;
                 DS = null;
-                crystalReport = null;
             }
             catch (Exception ae)
             {
@@ -215,7 +210,7 @@ public partial class Lib_Reports_Lib_ReportViewer : System.Web.UI.Page
         {
             try
             {
-                ReportDocument crystalReport = new ReportDocument();
+                using ReportDocument crystalReport = new ReportDocument();
                 crystalReport.Load(Server.MapPath("~/Lib_Reports/BookIssued/EmpBookReturned.rpt"));
                 WebService.SmsServicesClient Client = new WebService.SmsServicesClient();
                 Hashtable HT = new Hashtable();
@@ -237,7 +232,6 @@ public partial class Lib_Reports_Lib_ReportViewer : System.Web.UI.Page
                 Client = null;
                 HT = null;
                 DS = null;
-                crystalReport = null;
             }
             catch (Exception ae)
             {
