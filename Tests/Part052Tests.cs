@@ -194,9 +194,13 @@ public class Part052EmployeeWizardTests
         var b = Part052Db.BranchWithEmployee();
         Site.Sql("INSERT INTO tblAttStaffPunchDetails (EmpID, AttendanceDate, PunchIn, PunchOut, InSource, OutSource) " +
                  "VALUES (@e, '2025-06-10', '08:47', '15:12', 'B', 'B')", ("@e", b.Emp));
+        string desig = Part052Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID) VALUES ('Designation', @n, @n, @b)",
+            ("@n", b.Code + " Desig"), ("@b", b.Branch));
         try
         {
             var site = Site.SignIn().Get("/Reports/Payroll/EmployeeWizard.aspx").Set("ddlBranch", b.Branch).Event("ddlBranch");
+            // the branch's own designations are listed once the branch is picked
+            Assert.Equal(desig, Site.Option(site.Html, "ddlDesignation", b.Code + " Desig"));
             site.Pick("rbAttendance").Event("rbAttendance")
                 .Set("txtFromDate", "09/06/2025").Set("txtToDate", "10/06/2025").Click("btnPreview");
             Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
@@ -206,6 +210,7 @@ public class Part052EmployeeWizardTests
         }
         finally
         {
+            Site.Sql("DELETE FROM mstMasters WHERE ID = @d", ("@d", desig));
             Part052Db.DropBranch(b);
         }
     }

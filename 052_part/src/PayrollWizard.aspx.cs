@@ -345,8 +345,7 @@ public partial class Reports_Payroll_EmployeeWizard : System.Web.UI.Page
     #endregion
 
     /// <summary>
-    /// Filtered by branch, but only bound at first load; ddlBranch_SelectedIndexChanged does not
-    /// call it.
+    /// Filtered by branch, so this is rebound from ddlBranch_SelectedIndexChanged.
     /// </summary>
     private void BindDesignation()
     {
@@ -372,13 +371,14 @@ public partial class Reports_Payroll_EmployeeWizard : System.Web.UI.Page
         dtData = null;
     }
     /// <summary>
-    /// Rebinds the branch-dependent employee and service type lists. Each rebind resets that list's
+    /// Rebinds the branch-dependent employee, service type and designation lists. Each rebind resets that list's
     /// selection to the "Select" row.
     /// </summary>
     protected void ddlBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
         BindEmpName();
         Servicetype();
+        BindDesignation();
     }
 
     /// <summary>
