@@ -56,6 +56,7 @@ public class Payroll_SetAllowance : System.Web.UI.Page, System.Web.SessionState.
                         this.CheckPermission();
                         if ((this.ViewState["UVIEW"].ToString() == "True")) {
                             this.AllContent.Visible = true;
+                            this.BindSetAllowanceGrid();
                             this.Dropdowndepartment();
                         }
                         else {
@@ -115,7 +116,7 @@ public class Payroll_SetAllowance : System.Web.UI.Page, System.Web.SessionState.
         if ((this.ViewState["UADD"].ToString() == "True")) {
             try {
                 grdColumn = Convert.ToInt32(this.ViewState["grdColumn"].ToString());
-                for (int i = 2; (i < grdColumn); i++) {
+                for (i = 2; (i < grdColumn); i++) {
                     int rowInd;
                     string cntrlName;
                     foreach (GridViewRow gRow in GridSetAllowance.Rows) {
