@@ -262,6 +262,11 @@ public class Part054FeeRefundTests
             Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
             Assert.Contains(refundNo, site.Html);
             Assert.Contains("Student " + no, site.Html);
+
+            // the refund opened from the list shows what was paid back, not what is left to pay back
+            site.Get("/Fees/FeeRefund.aspx");
+            site.Click(Site.FieldAfter(site.Html, ">" + refundNo + "<", "ImgbtnEdit"));
+            Assert.Contains("value=\"400\"", site.Html);
         }
         finally
         {

@@ -1958,6 +1958,10 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                         txtChqDDDate.Enabled = false;
                     }
                     BindStudentInfo(txtAdmnNo.Text.Trim());
+                    grdShowFee.DataSource = dt;
+                    grdShowFee.DataBind();
+                    txtToatalPaid.Text = dt.Rows[0]["PaidAmount"].ToString();
+                    lblTotalFees.Text = dt.Rows[0]["FeeAmount"].ToString();
                     btnReceive.Text = "Update";
                 }
             }
