@@ -7,12 +7,12 @@ namespace Tests;
 /// The page names the client after the installation's licence row (LicenceTo, the seeded school's details).</summary>
 public class Part055SupportTests
 {
-    /// <summary>A ticket of the client (the first licence row) in the signed-in year, in the given status.</summary>
-    static void AddTicket(string desc, string status) =>
-        Site.Sql(@"INSERT INTO tblSupport (FY, customerName, Date, ComplaintGivenBy, ComplaintContactNo, ComplaintDesc, ComplaintStatus)
+    /// <summary>A ticket of the client (the first licence row) in the signed-in year, in the given status, answered by the given person.</summary>
+    static void AddTicket(string desc, string status, string person = null) =>
+        Site.Sql(@"INSERT INTO tblSupport (FY, customerName, Date, ComplaintGivenBy, ComplaintContactNo, ComplaintDesc, ComplaintStatus, PelderixResponsePerson)
                    SELECT (SELECT f.FY FROM mstFinancialYear f ORDER BY f.FY DESC LIMIT 1),
-                          (SELECT l.LicenceTo FROM mstLicense l ORDER BY l.ID LIMIT 1), NOW(), 'Ravi', '9800000055', @d, @s",
-                 ("@d", desc), ("@s", status));
+                          (SELECT l.LicenceTo FROM mstLicense l ORDER BY l.ID LIMIT 1), NOW(), 'Ravi', '9800000055', @d, @s, @p",
+                 ("@d", desc), ("@s", status), ("@p", (object)person ?? DBNull.Value));
 
     static void RemoveTickets(string mark) =>
         Site.Sql("DELETE FROM tblSupport WHERE ComplaintDesc LIKE @m", ("@m", "%" + mark + "%"));
@@ -21,6 +21,8 @@ public class Part055SupportTests
     public void RaisedTicketIsSavedOpenAndListed()
     {
         string desc = "P055 printer jams " + Guid.NewGuid().ToString("N")[..8];
+        Site.Sql("INSERT INTO mstUser (ID, EmpID, UserName, Password, UserType, RoleID, Active) VALUES (55055, 55055, 'p055clerk', 'p055pw', 'User', 55055, TRUE)");
+        Site.Sql("INSERT INTO mstModulePermission (UserID, FrontDesk) VALUES (55055, TRUE)");
         try
         {
             var site = Site.SignIn().Get("/Masters/Support.aspx?value=FrontDesk");
@@ -34,8 +36,20 @@ public class Part055SupportTests
             Assert.Equal(Part035Db.Png, new Site().Get(Site.Text("SELECT img1 FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%"))).Body);
             Assert.Equal("OPEN", Site.Scalar("SELECT ComplaintStatus FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
             Assert.Equal("Meena", Site.Scalar("SELECT ComplaintGivenBy FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
+
+            // a user without the Support right is refused
+            site = Site.SignIn("p055clerk", "p055pw").Get("/Masters/Support.aspx?value=FrontDesk");
+            site.Click("btnAddnew");
+            site.Set("txtComplaintGivenBy", "Meena").Set("txtComplaintContactNo", "9811100055").Set("txtComplaintDesc", desc + " again").Click("btnSave");
+            Assert.Contains("Permission Denied...", site.Html);
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
         }
-        finally { RemoveTickets(desc); }
+        finally
+        {
+            RemoveTickets(desc);
+            Site.Sql("DELETE FROM mstModulePermission WHERE UserID = 55055");
+            Site.Sql("DELETE FROM mstUser WHERE ID = 55055");
+        }
     }
 
     [Fact]
@@ -69,7 +83,9 @@ public class Part055SupportTests
     public void ClosedTicketIsReopenedWithItsReason()
     {
         string desc = "P055 fee receipt " + Guid.NewGuid().ToString("N")[..8];
-        AddTicket(desc, "CLOSE");
+        // answered by a staff member: the edit selects that person by name
+        long emp = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @n)", ("@n", desc));
+        AddTicket(desc, "CLOSE", desc);
         try
         {
             var site = EditClosedTicketAsReopened();
@@ -77,8 +93,13 @@ public class Part055SupportTests
             Assert.Contains("Record Updated Sucessfully", site.Html);
             Assert.Equal("RE-OPEN", Site.Scalar("SELECT ComplaintStatus FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
             Assert.Equal("Still wrong total", Site.Scalar("SELECT ReopenDesc FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
+            Assert.Equal(desc, Site.Scalar("SELECT PelderixResponsePerson FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
         }
-        finally { RemoveTickets(desc); }
+        finally
+        {
+            RemoveTickets(desc);
+            Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", emp));
+        }
     }
 
     [Fact]

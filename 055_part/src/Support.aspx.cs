@@ -103,10 +103,11 @@ public partial class Masters_Support : System.Web.UI.Page
                         ddlResponsePerson.Visible = false;
                     }
                 }
-                ViewState["UADD"] = "True";
-                ViewState["UDELETE"] = "True";
-                ViewState["UEDIT"] = "True";
-                ViewState["UVIEW"] = "True";
+                ViewState["UADD"] = "False";
+                ViewState["UDELETE"] = "False";
+                ViewState["UEDIT"] = "False";
+                ViewState["UVIEW"] = "False";
+                CheckPermission();
 
                 AllContent.Visible = true;
                 txtDate.Text = DateTime.Now.ToString("dd/MM/yyyy HH:mm");
@@ -391,7 +392,7 @@ public partial class Masters_Support : System.Web.UI.Page
 
                             if (ddlComplaintStatus.SelectedValue == "RE-OPEN")
                             {
-                                SendSMS(i.ToString(), "NewComplain");
+                                SendSMS(Convert.ToInt32(ViewState["ID"]).ToString(), "NewComplain");
                             }
                         }
                         else
@@ -604,7 +605,7 @@ public partial class Masters_Support : System.Web.UI.Page
                 dt.Rows.InsertAt(dr, 0);
                 ddlPelderixResponsePerson.DataSource = dt;
                 ddlPelderixResponsePerson.DataTextField = "EmpFullName";
-                ddlPelderixResponsePerson.DataValueField = "ID";
+                ddlPelderixResponsePerson.DataValueField = "EmpFullName";
                 ddlPelderixResponsePerson.DataBind();
             }
             service = null;
@@ -1169,6 +1170,8 @@ public partial class Masters_Support : System.Web.UI.Page
 
    private async void SendSMS(string TicketID, string Status)
     {
+        try
+        {
         GetSupportSMSApi();
 
         string mobile = string.Empty;
@@ -1281,6 +1284,11 @@ public partial class Masters_Support : System.Web.UI.Page
                 myResp.Close();
             }
 
+        }
+        }
+        catch (Exception ex)
+        {
+            lblErrormsg.Text = ex.Message;
         }
     }
 
