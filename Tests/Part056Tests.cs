@@ -39,7 +39,8 @@ public class Part056LeaveTests
         {
             var site = Site.SignIn().Get("/Payroll/EmpLeave.aspx").Click("btnAddNew")
                 .Set("ddlEmpID", emp).Event("ddlEmpID")
-                .Set("ddlLeaveID", type).Set("txtFromDate", "04/05/2026").Set("txtToDate", "06/05/2026").Event("txtToDate");
+                .Set("txtFromDate", "04/05/2026").Set("txtToDate", "04/05/2026").Event("txtToDate").Pick("rbfHalf").Event("rbfHalf")
+                .Set("ddlLeaveID", type).Set("txtToDate", "06/05/2026").Event("txtToDate");
             Assert.Equal("3.0", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtLeaveDays"))]);
             site.Set("txtLeaveReason", "family function").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
@@ -95,6 +96,10 @@ public class Part056LeaveTests
             site.Event(Site.RowLink(site.Html, code, "lnkEdit")).Click("btnStatus");
             Assert.Contains("Please Select Response", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblEmpLeave WHERE EmpID = @e AND HrApprove IS NULL", ("@e", emp)));
+
+            site.Pick("rbfHalf").Event("rbfHalf").Click("btnSave");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblEmpLeave WHERE EmpID = @e AND HalfDay = 'FH' AND LeaveDays = 0.5", ("@e", emp)));
         }
         finally
         {

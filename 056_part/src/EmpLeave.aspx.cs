@@ -361,6 +361,8 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
     {
         // A leave spanning more than one day can only be counted in full days, so one half-day
         // option is hidden. The selection is always set back to full day before the recount.
+        rbfHalf.Checked = false;
+        rbHalf.Checked = false;
         if (txtFromDate.Text.ToString() != txtToDate.Text.ToString())
         {
             rbHalf.Visible = false;
@@ -446,15 +448,18 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
                 ht.Add("FromDate", txtFromDate.Text.Trim());
                 ht.Add("ToDate", txtToDate.Text.Trim());
                 ht.Add("LeaveDays", txtLeaveDays.Text.Trim());
-                // On update, HalfDay is sent as 0 or 1 depending on whether the dates match, not
-                // as the radio-button code.
-                if (txtFromDate.Text == txtToDate.Text)
+                // On update, HalfDay is sent as the same radio-button code as on save.
+                if (rbfHalf.Checked == true)
                 {
-                    ht.Add("HalfDay", 0);
+                    ht.Add("HalfDay", "FH");
+                }
+                else if (rbHalf.Checked == true)
+                {
+                    ht.Add("HalfDay", "SH");
                 }
                 else
                 {
-                    ht.Add("HalfDay", 1);
+                    ht.Add("HalfDay", "FD");
                 }
                 ht.Add("LeaveReason", txtLeaveReason.Text);
                 ht.Add("Identity", "Update");
@@ -823,6 +828,7 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
     /// </summary>
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
+        txtPageNo.Text = string.Empty;
         ViewState["PageNumber"] = 1;
         bindGridEmpLeave(ViewState["Orderby"].ToString());
         lblShowMsg.Style.Add("display", "none");
@@ -835,6 +841,7 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
     /// </summary>
     protected void ddlSerachBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        txtPageNo.Text = string.Empty;
         ViewState["PageNumber"] = 1;
         bindGridEmpLeave(ViewState["Orderby"].ToString());
         lblShowMsg.Style.Add("display", "none");
@@ -842,6 +849,7 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
     }
     protected void Code_Click(object sender, EventArgs e)
     {
+        txtPageNo.Text = string.Empty;
         ViewState["PageNumber"] = 1;
         ViewState["Orderby"] = "Code";
         bindGridEmpLeave(ViewState["Orderby"].ToString());
@@ -850,6 +858,7 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
     }
     protected void Name_Click(object sender, EventArgs e)
     {
+        txtPageNo.Text = string.Empty;
         ViewState["PageNumber"] = 1;
         ViewState["Orderby"] = "Name";
         bindGridEmpLeave(ViewState["Orderby"].ToString());
@@ -882,6 +891,7 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
     }
     protected void From_Click(object sender, EventArgs e)
     {
+        txtPageNo.Text = string.Empty;
         ViewState["PageNumber"] = 1;
         ViewState["Orderby"] = "From";
         bindGridEmpLeave(ViewState["Orderby"].ToString());

@@ -15,7 +15,7 @@ DELIMITER //
 --                   FromDate or the employee has a request on one of those days (then nothing is saved); LeaveDays
 --                   empty: the days counted as TotalLeaveDay does
 --   Update          (ID, LeaveID, FromDate, ToDate, LeaveDays, HalfDay, LeaveReason) changes a pending request (with the
---                   same rules); HalfDay 0/1 (as the page sends it) keeps its half day when it is one day, else 'FD'
+--                   same rules); HalfDay 'FD' / 'FH' / 'SH' is kept when it is one day, else 'FD'
 --   GetData         (ID) the request: ID, EmpID, LeaveID, FromDate, ToDate, LeaveDays, HalfDay, LeaveReason,
 --                   HrApprove ('0' while pending), HrRemarks
 --   Delete          (ID) removes the request unless it was approved
