@@ -135,6 +135,33 @@ public class Part056LeaveAllocationTests
     }
 
     [Fact]
+    public void EmployeeAllocationIsEditedAndDeletedInTheEmployeeList()
+    {
+        string code = Part016Db.Unique("P56B");
+        string type = Part056Db.Master("LeaveType", code + " Earned");
+        string other = Part056Db.Master("LeaveType", code + " Casual");
+        string emp = Part056Db.MainEmployee(code);
+        Site.Sql("INSERT INTO mstLeaveAllocation (LeaveTypeID, DeptID, EmpID, FromDate, ToDate, Days) VALUES (@t, 0, @e, '2025-04-01', '2026-03-31', 8)", ("@t", type), ("@e", emp));
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/LeaveAllocation.aspx").Pick("rbFEmployee").Event("rbFEmployee")
+                .Set("ddlEmployee", emp).Event("ddlEmployee").Pick("rbDept").Event("rbDept");
+            site.Event(Site.RowLink(site.Html, code + " Emp", "lnkEdit")).Set("ddlLeaveType", other).Click("btnSave");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstLeaveAllocation WHERE LeaveTypeID = @o AND DeptID = 0 AND EmpID = @e AND Days = 8", ("@o", other), ("@e", emp)));
+
+            site.Event(Site.RowLink(site.Html, code + " Emp", "lnkDelete"));
+            Assert.Contains("Record Deleted Successfully", site.Html);
+            Assert.Throws<InvalidOperationException>(() => Site.RowLink(site.Html, code + " Emp", "lnkEdit"));
+        }
+        finally
+        {
+            Part016Db.DropEmployee(emp);
+            Site.Sql("DELETE FROM mstMasters WHERE ID IN (@t, @o)", ("@t", type), ("@o", other));
+        }
+    }
+
+    [Fact]
     public void AllocationOfNoDaysIsRefused()
     {
         string code = Part016Db.Unique("P56Z");

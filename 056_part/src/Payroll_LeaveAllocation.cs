@@ -606,8 +606,8 @@ public partial class Payroll_LeaveAllocation : System.Web.UI.Page {
             lblMsg.Style.Add("display", "block");
             if (ViewState["UDELETE"].ToString() == "True") {
                 Delete(Convert.ToInt32(e.CommandArgument.ToString()));
-                // The department grid is rebound even when the employee grid is the one showing.
-                BindMainGrid();
+                // The listing that is showing is rebound after the delete.
+                BindCurrentGrid();
                 return;
             }
             lblMsg.Text = PermissionDenied();
@@ -749,6 +749,7 @@ public partial class Payroll_LeaveAllocation : System.Web.UI.Page {
         WebService.SmsServicesClient client = new WebService.SmsServicesClient();
         Hashtable parameters = new Hashtable();
         parameters.Add("ID", lblId.Text);
+        parameters.Add("LeaveID", ddlLeaveType.SelectedValue);
         AddAllocationParameters(parameters);
         parameters.Add("Identity", "UpdateLeaveDetails");
         int result = client.GetExecuteQuery("USP_tblEmpLeave", parameters);
@@ -777,6 +778,13 @@ public partial class Payroll_LeaveAllocation : System.Web.UI.Page {
             // added would fail here.
             ddlLeaveType.SelectedValue = row["LeaveTypeID"].ToString();
             ddlDept.SelectedValue = row["DeptID"].ToString();
+            bool byDepartment = row["DeptID"].ToString() != "0";
+            rbDept.Checked = byDepartment;
+            rbEmp.Checked = !byDepartment;
+            lblDepp.Visible = byDepartment;
+            ddlDept.Visible = byDepartment;
+            lblEmp.Visible = !byDepartment;
+            ddlEmp.Visible = !byDepartment;
             txtFromDate.Text = row["FromDate"].ToString();
             txtToDate.Text = row["ToDate"].ToString();
             ddlEmp.SelectedValue = row["Empid"].ToString();
@@ -864,10 +872,10 @@ public partial class Payroll_LeaveAllocation : System.Web.UI.Page {
     }
 
     /// <summary>
-    /// The grid to refresh follows the form's rbDept radio button, not the filter radio buttons.
+    /// The grid to refresh is the department listing when it is visible, otherwise the employee listing.
     /// </summary>
     private void BindCurrentGrid() {
-        if (rbDept.Checked) {
+        if (PayHeadSlabGrid.Visible) {
             BindMainGrid();
         } else {
             BindMainGridEmp();
@@ -963,11 +971,11 @@ public partial class Payroll_LeaveAllocation : System.Web.UI.Page {
     }
 
     /// <summary>
-    /// Changing the leave type refreshes the department listing only.
+    /// Changing the leave type refreshes the listing that is showing.
     /// </summary>
     protected void ddlLeaveType_SelectedIndexChanged(object sender, EventArgs e) {
         HideMessages();
-        BindMainGrid();
+        BindCurrentGrid();
     }
 
     protected void rbDept_CheckedChanged(object sender, EventArgs e) {
