@@ -312,7 +312,8 @@ public class Part056SealingTests
     [Fact]
     public void SealingSavesForADeductionHead()
     {
-        string head = Part056Db.PayHead(Part016Db.Unique("P56PF"), "V", "Deduction");
+        string code = Part016Db.Unique("P56PF");
+        string head = Part056Db.PayHead(code, "V", "Deduction");
         try
         {
             var site = Site.SignIn().Get("/Payroll/Sealing.aspx").Click("btnADD")
@@ -320,6 +321,11 @@ public class Part056SealingTests
                 .Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstPayHeadSealing WHERE PayHeadID = @h AND MaxAmount = 1800 AND PayEquation = '15000*12/100' AND Wef = '2025-04-01'", ("@h", head)));
+
+            site.Event(Site.RowLink(site.Html, code + " head", "lnkEdit")).Click("imgClose").Click("btnADD")
+                .Set("ddlPayHead", head).Set("txtFrom", "2000").Set("Txtcalender", "01/04/2026").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(2, Site.Count("SELECT COUNT(*) FROM mstPayHeadSealing WHERE PayHeadID = @h", ("@h", head)));
         }
         finally
         {

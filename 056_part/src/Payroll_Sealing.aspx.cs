@@ -314,6 +314,8 @@ public partial class Payroll_Sealing : System.Web.UI.Page
         ddlPayHead.SelectedIndex = -1;       
         ddlPayHeads.SelectedIndex = -1;
         txtFrom.Text = string.Empty;
+        lblId.Text = string.Empty;
+        btnSave.Text = "Save";
         lblMessage.Text = string.Empty;
         lblMsg.Text = string.Empty;
         lblMessage.Style.Add("display", "none");
