@@ -450,12 +450,34 @@ public class Part056SalaryTests
             site.Click("BtnView");
             Assert.Contains(name + " Emp", site.Html);
             Assert.Contains("13200.00", site.Html);
+
+            site.Set("Txtabsent", "").Event("Txtabsent");
+            Assert.Equal("30", Site.Label(site.Html, "LblPaidDays"));
         }
         finally
         {
             Part016Db.DropBranch(b);
             Part016Db.DropPayHead(basic);
             Part016Db.DropPayHead(pf);
+        }
+    }
+
+    [Fact]
+    public void SalaryDeleteOfAUserWithoutTheDeleteRightIsRefused()
+    {
+        Site.Sql("INSERT INTO mstUser (ID, EmpID, UserName, Password, UserType, RoleID, Active) VALUES (56058, 56058, 'p056payclerk', 'clerk56', 'User', 56058, TRUE)");
+        Site.Sql("INSERT INTO mstModulePermission (UserID, Payroll) VALUES (56058, TRUE)");
+        Site.Sql("INSERT INTO mstRolePermission (RoleID, MenuID, UVIEW, UADD) SELECT 56058, ID, TRUE, TRUE FROM mstMenu WHERE MenuName = 'Generate Salary'");
+        try
+        {
+            var site = Site.SignIn("p056payclerk", "clerk56", "RbPayroll").Get("/Payroll/Salary.aspx").Click("Btnmarkattendance");
+            Assert.Contains("Permission Denied...", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstRolePermission WHERE RoleID = 56058");
+            Site.Sql("DELETE FROM mstModulePermission WHERE UserID = 56058");
+            Site.Sql("DELETE FROM mstUser WHERE ID = 56058");
         }
     }
 

@@ -143,8 +143,10 @@ public partial class Payroll_Salary :System.Web.UI.Page
         Label LblPresent = gvrow.FindControl("LblPresent") as Label;
         Label LblWD = gvrow.FindControl("LblWD") as Label;
 
-        double absdays = Convert.ToDouble(Txtwdays.Text);
-        int Holiday = Convert.ToInt32(Txtphol.Text);
+        double absdays;
+        double.TryParse(Txtwdays.Text, out absdays);
+        double Holiday;
+        double.TryParse(Txtphol.Text, out Holiday);
         LblPaidays.Text = Convert.ToString((Convert.ToDouble(LblDays.Text) - (absdays) + Holiday));
         LblPresent.Text = Convert.ToString(Convert.ToInt32(LblWD.Text) - absdays + Holiday);
     }
@@ -159,8 +161,10 @@ public partial class Payroll_Salary :System.Web.UI.Page
         Label LblPresent = gvrow.FindControl("LblPresent") as Label;
         Label LblWD = gvrow.FindControl("LblWD") as Label;
 
-        double absdays = Convert.ToDouble(Txtwdays.Text);
-        int Holiday = Convert.ToInt32(Txtphol.Text);
+        double absdays;
+        double.TryParse(Txtwdays.Text, out absdays);
+        double Holiday;
+        double.TryParse(Txtphol.Text, out Holiday);
         LblPaidays.Text = Convert.ToString((Convert.ToDouble(LblDays.Text) - (absdays) + Holiday));
         LblPresent.Text = Convert.ToString(Convert.ToInt32(LblWD.Text) - absdays + Holiday);
     }
@@ -291,7 +295,7 @@ public partial class Payroll_Salary :System.Web.UI.Page
     {
         try
         {
-            if (ViewState["UADD"].ToString() == "True")
+            if (ViewState["UDELETE"].ToString() == "True")
             {
                 WebService.SmsServicesClient client = new WebService.SmsServicesClient();
                 Hashtable htEmp = new Hashtable();
