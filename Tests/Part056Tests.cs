@@ -531,6 +531,7 @@ public class Part056SetAllowanceTests
         string name = Part016Db.Unique("P56E");
         var b = Part016Db.BranchWithEmployee(name);
         string head = Part056Db.PayHead(name + "TA", "F", "Earning");
+        string empty = Part016Db.Insert("INSERT INTO mstBranch (ShortCode, FullName) VALUES (@c, @c)", ("@c", name + "X"));
         try
         {
             var site = Site.SignIn().Get("/Payroll/SetAllowance.aspx?value=SetAllowance")
@@ -539,9 +540,13 @@ public class Part056SetAllowanceTests
             site.Click("Btnmarkattendance");
             Assert.Contains("Record Exist!", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstPayStructure WHERE EmpID = @e AND PayHeadID = @h", ("@e", b.Emp), ("@h", head)));
+
+            site.Set("ddlBranchId", empty).Event("ddlBranchId");
+            Assert.Equal("0", Site.Label(site.Html, "lblRecordCount"));
         }
         finally
         {
+            Site.Sql("DELETE FROM mstBranch WHERE ID = @b", ("@b", empty));
             Part016Db.DropBranch(b);
             Part016Db.DropPayHead(head);
         }

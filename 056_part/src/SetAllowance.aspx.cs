@@ -23,6 +23,7 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
             if (!IsPostBack)
             {
                 PageType = Request.QueryString["PageType"];
+                this.ViewState["PageType"] = PageType;
                 if (PageType == "SetAllowances")
                 {
                     ImgBtncalender.Visible = false;
@@ -282,8 +283,9 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
         {
             GridView1.DataSource = ds.Tables[0];
             GridView1.DataBind();
-            lblRecordCount.Text = ds.Tables[0].Rows[0]["count"].ToString();
-            this.ViewState["CountRecord"] = ds.Tables[0].Rows[0]["count"];
+            object count = ds.Tables[0].Rows.Count > 0 ? ds.Tables[0].Rows[0]["count"] : (object)"0";
+            lblRecordCount.Text = count.ToString();
+            this.ViewState["CountRecord"] = count;
 
             // Only heads of type "V" accept a formula. For any other type the formula box is
             // cleared and disabled, so Apply All copies an empty value.
@@ -406,10 +408,9 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
                         // bracketed form of the same input.
                         HtProc.Add("PayEquation", txtAmount.Text.Replace("%", "/100"));
                         HtProc.Add("Active", "1");
-                        // PageType is assigned only inside the first (non-postback) load and is
-                        // not kept in ViewState. On this postback it is a fresh instance field, so
-                        // the value sent here is null.
-                        HtProc.Add("PageType", PageType);
+                        // PageType is assigned on the first (non-postback) load and kept in
+                        // ViewState, so it is read back from there on this postback.
+                        HtProc.Add("PageType", this.ViewState["PageType"] as string);
                         HtProc.Add("TxtForEquation", txforequation);
                         HtProc.Add("Identity", "Insert");
                         int cmdout = obj.GetExecuteQuery("USP_mstPayStructure", HtProc);
@@ -769,10 +770,9 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
     }
     protected void GridView1_RowDataBound(object sender, GridViewRowEventArgs e)
     {
-        // Walks every row already bound rather than only e.Row. Rows are added to GridView1.Rows
-        // only after their RowDataBound event, so the row being bound is not covered on this call
-        // and the last row is never set. Each call re-applies the earlier rows.
-        foreach (GridViewRow row in GridView1.Rows)
+        // Sets the tick of the data row being bound from its isChecked value.
+        GridViewRow row = e.Row;
+        if (row.RowType == DataControlRowType.DataRow)
         {
             Label isChecked = row.FindControl("isChecked") as Label;
             // An isChecked value of "0" unticks the box, and any other value ticks it.
