@@ -361,7 +361,6 @@ public partial class parent_student : System.Web.UI.Page, System.Web.SessionStat
         catch (Exception ex)
         {
             lblMessage.Text = ex.Message;
-            lblMessage.Text = string.Empty;
         }
         finally
         {
@@ -386,7 +385,7 @@ public partial class parent_student : System.Web.UI.Page, System.Web.SessionStat
             ht.Add("ReceiptDate", Session["Date"].ToString());
             ht.Add("Identity", "LogStatus");
             ht.Add("mihpayid", Session["mihpayid"].ToString());
-            ht.Add("txnid", Session["txnid"].ToString());
+            ht.Add("txnid", "PP" + Session["txnid"].ToString());
             dt = ws.GetTable("USP_Parent", ht);
             if (dt.Rows.Count > 0)
             {
@@ -863,8 +862,9 @@ public partial class parent_student : System.Web.UI.Page, System.Web.SessionStat
             Hashtable ht = new Hashtable();
             DataTable dt = new DataTable();
             ht.Add("AdmissionID", Convert.ToInt32(Session["AdmissionID"]));
-            // Unlike CalculateFee, this sends no FeeType and always converts PayMonth. A "Partial"
-            // selection throws here and the click does nothing visible.
+            // Unlike CalculateFee, this sends no FeeType. "Partial" is not a month number, so
+            // PayMonth is sent only for numbered months.
+            if (PayMonth != "Partial")
             ht.Add("PayMonth", Convert.ToInt32(PayMonth));
             ht.Add("FY", Session["STUFY"]);
             ht.Add("Identity", "GetFeeToPayMonth");
