@@ -879,9 +879,14 @@ public partial class parent_student : System.Web.UI.Page
                 Response.Write("Unknow Error Occured Please Re-Login And Try Angain");
             }
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
+        }
         catch (Exception ex)
         {
-
+            WriteOnlineLog("error online payment" + ex.ToString());
+            ShowMessage("Payment could not be started. Please try again.");
         }
     }
 
@@ -931,7 +936,12 @@ public partial class parent_student : System.Web.UI.Page
                 // id here.
                 Session["UserID"] = Session["AdmissionID"].ToString();
 
-                string Concat = ViewState["ConCat"].ToString();
+                string Concat = Convert.ToString(ViewState["ConCat"]);
+                if (Concat == "")
+                {
+                    ShowMessage("Fee status could not be verified. Please try again.");
+                    return;
+                }
 
                 // "NA" means no concession category, so the paid-up month rule is applied. Any
                 // other value prints straight away.
