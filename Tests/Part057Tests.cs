@@ -76,6 +76,8 @@ public class Part057StudentPageTests
         Assert.Equal("Class " + student.Tag, Part057Db.Label(site.Html, "lblClass"));
         Assert.Equal("P057 Branch " + student.Tag, Part057Db.Label(site.Html, "lblSchoolName"));
         Assert.Equal("P057 Father , P057 Mother", Part057Db.Label(site.Html, "lblParents"));
+        // With no active online test, the exam link stays hidden.
+        Assert.Matches("DVexamactive\" style=\"display: ?none;", site.Event("lnkOnlineTest").Html);
     }
 
     [Fact]

@@ -532,7 +532,7 @@ public partial class parent_student : System.Web.UI.Page
             {
                 DVexamactive.Style.Add("display", "none");
             }
-            else
+            else if (ViewState["TitleID"] != null)
             {
                 DVexamactive.Style.Add("display", "block");
             }
