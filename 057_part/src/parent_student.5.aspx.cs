@@ -22,7 +22,7 @@ public partial class parent_student : System.Web.UI.Page
     /// <summary>
     /// Replaces the 10th-mark-sheet document (Doc2); the same upload-then-update pattern repeats
     /// for Doc3 through Doc10 below. With no file chosen, nothing is uploaded or stored and the
-    /// page just redraws.
+    /// page redraws with the upload control and button shown.
     /// </summary>
     protected void editTenMark_Click(object sender, EventArgs e)
     {
@@ -40,11 +40,17 @@ public partial class parent_student : System.Web.UI.Page
         lblMessage.Style.Add("display", "none");
         lblSearchMeassage.Style.Add("display", "none");
         // These visibility settings are only the fallback state; Bindimages runs afterwards and
-        // hides the upload control again when a Doc2 row exists.
+        // hides the upload control again when a Doc2 row exists, so with no file chosen the
+        // upload control and button are shown again after it.
         file_Doc2.Visible = true;
         viewTenMark.Visible = false;
         editTenMark.Visible = false;
         Bindimages();
+        if (filename == null)
+        {
+            file_Doc2.Visible = true;
+            editTenMark.Visible = true;
+        }
 
         // Re-selects the 'rad7' tab on the client after the postback, so the parent stays on the
         // documents section instead of returning to the default tab.
@@ -87,6 +93,11 @@ public partial class parent_student : System.Web.UI.Page
         viewTwel.Visible = false;
         editTwel.Visible = false;
         Bindimages();
+        if (filename == null)
+        {
+            file_Doc3.Visible = true;
+            editTwel.Visible = true;
+        }
         ScriptManager.RegisterStartupScript(this, this.GetType(), "function", "OnClickLbrad('rad7');", true);
     }
 
@@ -127,6 +138,11 @@ public partial class parent_student : System.Web.UI.Page
         viewDiploma.Visible = false;
         editDiploma.Visible = false;
         Bindimages();
+        if (filename == null)
+        {
+            file_Doc4.Visible = true;
+            editDiploma.Visible = true;
+        }
         ScriptManager.RegisterStartupScript(this, this.GetType(), "function", "OnClickLbrad('rad7');", true);
     }
     /// <summary>
@@ -165,6 +181,11 @@ public partial class parent_student : System.Web.UI.Page
         viewGrad.Visible = false;
         editGrad.Visible = false;
         Bindimages();
+        if (filename == null)
+        {
+            file_Doc5.Visible = true;
+            editGrad.Visible = true;
+        }
         ScriptManager.RegisterStartupScript(this, this.GetType(), "function", "OnClickLbrad('rad7');", true);
     }
     /// <summary>
@@ -202,6 +223,11 @@ public partial class parent_student : System.Web.UI.Page
         viewMC.Visible = false;
         editMC.Visible = false;
         Bindimages();
+        if (filename == null)
+        {
+            file_Doc6.Visible = true;
+            editMC.Visible = true;
+        }
         ScriptManager.RegisterStartupScript(this, this.GetType(), "function", "OnClickLbrad('rad7');", true);
     }
     /// <summary>
@@ -239,6 +265,11 @@ public partial class parent_student : System.Web.UI.Page
         viewCC.Visible = false;
         editCC.Visible = false;
         Bindimages();
+        if (filename == null)
+        {
+            file_Doc7.Visible = true;
+            editCC.Visible = true;
+        }
         ScriptManager.RegisterStartupScript(this, this.GetType(), "function", "OnClickLbrad('rad7');", true);
     }
     /// <summary>
@@ -276,6 +307,11 @@ public partial class parent_student : System.Web.UI.Page
         viewAadhaar.Visible = false;
         editAadhaar.Visible = false;
         Bindimages();
+        if (filename == null)
+        {
+            file_Doc8.Visible = true;
+            editAadhaar.Visible = true;
+        }
       
         ScriptManager.RegisterStartupScript(this, this.GetType(), "function", "OnClickLbrad('rad7');", true);
     }
@@ -312,6 +348,11 @@ public partial class parent_student : System.Web.UI.Page
         viewaddressproof1.Visible = false;
         editaddressproof1.Visible = false;
         Bindimages();
+        if (filename == null)
+        {
+            file_Doc9.Visible = true;
+            editaddressproof1.Visible = true;
+        }
         ScriptManager.RegisterStartupScript(this, this.GetType(), "function", "OnClickLbrad('rad7');", true);
     }
     /// <summary>
@@ -348,6 +389,11 @@ public partial class parent_student : System.Web.UI.Page
         viewaddressproof2.Visible = false;
         editaddressproof2.Visible = false;
         Bindimages();
+        if (filename == null)
+        {
+            file_Doc10.Visible = true;
+            editaddressproof2.Visible = true;
+        }
         ScriptManager.RegisterStartupScript(this, this.GetType(), "function", "OnClickLbrad('rad7');", true);
     }
     /// <summary>
