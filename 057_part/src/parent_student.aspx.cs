@@ -823,8 +823,8 @@ public partial class parent_student : System.Web.UI.Page
             }
 
             // This check runs after every branch has added its items. A list that holds any entry
-            // at all enables the button here.
-            if (listItems.Count > 0)
+            // other than a Value "0" one enables the button here.
+            if (listItems.Any(li => li.Value != "0"))
             {
                 btnProPay.Enabled = true;
             }
