@@ -160,9 +160,10 @@ public partial class parent_student : System.Web.UI.Page
             }
             lblMessageReport.Text = "";
         }
-        catch
+        catch (Exception ex)
         {
-            // Any exception during loading sends the visitor to login.
+            // Any exception during loading is logged and sends the visitor to login.
+            WriteOnlineLog("parent_student Page_Load failed for admission " + Convert.ToString(Session["AdmissionNo"]) + ", payment " + Convert.ToString(Session["mihpayid"]) + ": " + ex.ToString());
             Response.Redirect("../Parent/Login.aspx", false);
         }
     }
