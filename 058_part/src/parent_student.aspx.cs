@@ -703,7 +703,7 @@ public partial class parent_student : System.Web.UI.Page
         catch (Exception Ex)
         {
             lblMessage.Text = Ex.Message;
-            lblMessage.Text = string.Empty;
+            lblPayementStatus.Text = Ex.Message;
         }
         finally
         {
@@ -929,7 +929,7 @@ public partial class parent_student : System.Web.UI.Page
         MessageMatter = MessageMatter.Replace("[Amount]", amt);
         MessageMatter = MessageMatter.Replace("[Dated]", Session["Date"].ToString());
         api = Convert.ToString(this.ViewState["API"]);
-        api = api.Replace("[mob]", Convert.ToInt32(Session["MobileNo"]).ToString());
+        api = api.Replace("[mob]", Convert.ToString(Session["MobileNo"]));
         api = api.Replace("[msg]", MessageMatter);
         StringBuilder sb = new StringBuilder();
         sb.AppendFormat(api);
@@ -1193,7 +1193,10 @@ public partial class parent_student : System.Web.UI.Page
         objClient = new WebService.SmsServicesClient();
         hashTable = new Hashtable();
         hashTable.Add("AdmissionID", Convert.ToInt32(Session["AdmissionID"]));
-        hashTable.Add("PayMonth", Convert.ToInt32(FeetypeID));
+        if (FeetypeID != "Partial")
+        {
+            hashTable.Add("PayMonth", Convert.ToInt32(FeetypeID));
+        }
         hashTable.Add("FY", Session["STUFY"]);
 
         hashTable.Add("Identity", "GetFeeToPayMonth");
@@ -1942,7 +1945,7 @@ public partial class parent_student : System.Web.UI.Page
     {
         if (ddlTerm.SelectedIndex > 0)
         {
-            string ConCat = this.ViewState["ConCat"].ToString();
+            string ConCat = Convert.ToString(this.ViewState["ConCat"]);
             if (ConCat == "NA")
             {
                 int monthid = Convert.ToInt32(this.ViewState["feepaiduptomonthnew"].ToString());
@@ -3256,6 +3259,7 @@ public partial class parent_student : System.Web.UI.Page
             else
             {
                 DVexamactive.Style.Add("display", "none");
+                ViewState["TitleID"] = null;
             }
             objClient = null;
             htTable = null;
@@ -3286,7 +3290,7 @@ public partial class parent_student : System.Web.UI.Page
             {
                 DVexamactive.Style.Add("display", "none");
             }
-            else
+            else if (ViewState["TitleID"] != null)
             {
                 DVexamactive.Style.Add("display", "block");
             }
@@ -3764,6 +3768,7 @@ public partial class parent_student : System.Web.UI.Page
         {
             ddlSelMonth.Enabled = false;
             btnProPay.Visible = true;
+            if (lblPreviousFee.Text == "YES") { ValidationCheckDefaulterUnpaid(); }
             lblchkmessage.Visible = true;
         }
         else
