@@ -18,8 +18,8 @@ public partial class Masters_AdmissionCategory : System.Web.UI.Page
     #region Load
     protected void Page_Load(object sender, System.EventArgs e)
     {
-        // Without a UserID in session, the user is sent to login; passing false skips ending the
-        // response, so the page lifecycle still runs to completion.
+        // Without a UserID in session, the user is sent to login; passing true ends the
+        // response, so no further page lifecycle or event handlers run.
         if (Session["UserID"] != null)
         {
             if (!IsPostBack)
@@ -76,7 +76,7 @@ public partial class Masters_AdmissionCategory : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
     }
     #endregion
