@@ -104,7 +104,7 @@ namespace BusinessLayer.BusinessImplementation
             }
             catch (Exception )
             {
-                return _dt;
+                throw;
             }
             finally
             {
@@ -149,7 +149,7 @@ namespace BusinessLayer.BusinessImplementation
             }
             catch (Exception)
             {
-                return Convert.ToInt32(_dt.Rows[0][0]);
+                throw;
             }
             finally
             {
@@ -187,7 +187,7 @@ namespace BusinessLayer.BusinessImplementation
             }
             catch (Exception )
             {
-                return sid;
+                throw;
             }
             finally
             {
@@ -224,7 +224,7 @@ namespace BusinessLayer.BusinessImplementation
             }
             catch (Exception )
             {
-                return result;
+                throw;
             }
             finally
             {
@@ -279,7 +279,7 @@ namespace BusinessLayer.BusinessImplementation
             }
             catch (Exception)
             {
-                return result;
+                throw;
             }
             finally
             {
@@ -320,7 +320,7 @@ namespace BusinessLayer.BusinessImplementation
             }
             catch (Exception )
             {
-                return _ds;
+                throw;
             }
             finally
             {
@@ -391,8 +391,7 @@ namespace BusinessLayer.BusinessImplementation
             }
             catch (Exception )
             {
-                Tables = t;
-                return _ds;
+                throw;
             }
             finally
             {
@@ -458,8 +457,7 @@ namespace BusinessLayer.BusinessImplementation
             }
             catch (Exception )
             {
-                dss = _ds;Tablez = tt;
-                return;
+                throw;
 
             }
             finally
