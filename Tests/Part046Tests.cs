@@ -149,6 +149,7 @@ public class Part046SmsTests
         string mobile = "96" + new Random().Next(10000000, 99999999);
         using var parent = new Part038Student(null, mobile);
         long template = Site.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('OTP', 'P046 OTP', 'Your OTP for PELRORIA is {[OTP]}')");
+        long flag = Site.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('True', 'P046 Flag', 'P046')");
         try
         {
             foreach (var (n, name) in new[] { (2, "P046 Bela"), (3, "P046 Chitra") })
@@ -164,6 +165,17 @@ public class Part046SmsTests
                 foreach (string name in new[] { "P046 Asha", "P046 Bela", "P046 Chitra" })
                     Assert.Contains("P046 " + run + " round " + round + " for " + name, log);
             }
+            // One text without [SNAME] goes to the three numbers in one batch, by SMS and by WhatsApp, and once
+            // to the typed number under the template flag.
+            Site.Sql("UPDATE mstSmsAPI SET BalanceURL = URL WHERE USERNAME = @u", ("@u", marker));
+            foreach (string mode in new[] { "rbSms", "rbwhatsapp" })
+            {
+                site.Set("ddlTemplate", "True").Event("ddlTemplate").Set("txtMobile", mobile)
+                    .Set("txtMessageBody", "P046 " + run + " all by " + mode).Pick(mode).Click("btnSend");
+                string log = Uri.UnescapeDataString(Part022OtpTests.SmsLog()).Replace('+', ' ');
+                Assert.Contains("mobile=9460460001,9460460102,9460460103&msg=P046 " + run + " all by " + mode, log);
+                Assert.Single(Regex.Matches(log, "mobile=" + mobile + "&msg=P046 " + run + " all by " + mode));
+            }
 
             var portal = new Site().Get("/Parent/Login.aspx").Set("txtUName", parent.AdmissionNo).Click("btnLogin");
             portal.Set("txtMobile", mobile).Click("btnLogin");
@@ -178,7 +190,7 @@ public class Part046SmsTests
         }
         finally
         {
-            Site.Sql("DELETE FROM mstMessageTemplate WHERE ID = @id", ("@id", template));
+            Site.Sql("DELETE FROM mstMessageTemplate WHERE ID IN (@id, @f)", ("@id", template), ("@f", flag));
             Cleanup(marker);
         }
     }

@@ -585,10 +585,9 @@ public partial class Communication_sms : System.Web.UI.Page
                                     {
                                         Final = Batch;
                                         Final = Final.TrimEnd(new char[] { ',' });
-                                        // The trimmed batch is passed through Convert.ToInt64
-                                        // before it is put into the URL. With a single number,
-                                        // "9876543210" stays as the same digits.
-                                        api = api.Replace("[mob]", Convert.ToInt64(Final).ToString());
+                                        // The trimmed batch is put into the URL as it is, for
+                                        // example "9876543210,9876543211".
+                                        api = api.Replace("[mob]", Final);
                                         // A batch carries one text, taken from the last row added.
                                         // Any pupil placeholders in it were filled for that row
                                         // only.
@@ -626,7 +625,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             {
                                 Final = Batch;
                                 Final = Final.TrimEnd(new char[] { ',' });
-                                api = api.Replace("[mob]", Convert.ToInt64(Final).ToString());
+                                api = api.Replace("[mob]", Final);
                                 api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                                 api = api.Replace("[pdf]", PdfUrl.Value.ToString());
                                 api = api.Replace("[img]", ImgUrl.Value.ToString());
@@ -685,7 +684,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     {
                                         Final = Batch;
                                         Final = Final.TrimEnd(new char[] { ',' });
-                                        api = api.Replace("[mob]", Convert.ToInt64(Final).ToString());
+                                        api = api.Replace("[mob]", Final);
                                         api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                                         api = api.Replace("[pdf]", PdfUrl.Value.ToString());
                                         api = api.Replace("[img]", ImgUrl.Value.ToString());
@@ -716,7 +715,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             {
                                 Final = Batch;
                                 Final = Final.TrimEnd(new char[] { ',' });
-                                api = api.Replace("[mob]", Convert.ToInt64(Final).ToString());
+                                api = api.Replace("[mob]", Final);
                                 api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                                 api = api.Replace("[pdf]", PdfUrl.Value.ToString());
                                 api = api.Replace("[img]", ImgUrl.Value.ToString());
@@ -803,7 +802,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     {
                                         Final = Batch;
                                         Final = Final.TrimEnd(new char[] { ',' });
-                                        api = api.Replace("[mob]", Convert.ToInt64(Final).ToString());
+                                        api = api.Replace("[mob]", Final);
                                         api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                                         api = api.Replace("[pdf]", PdfUrl.Value.ToString());
                                         api = api.Replace("[img]", ImgUrl.Value.ToString());
@@ -833,7 +832,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             {
                                 Final = Batch;
                                 Final = Final.TrimEnd(new char[] { ',' });
-                                api = api.Replace("[mob]", Convert.ToInt64(Final).ToString());
+                                api = api.Replace("[mob]", Final);
                                 api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                                 api = api.Replace("[pdf]", PdfUrl.Value.ToString());
                                 api = api.Replace("[img]", ImgUrl.Value.ToString());
@@ -922,7 +921,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     {
                                         Final = Batch;
                                         Final = Final.TrimEnd(new char[] { ',' });
-                                        api = api.Replace("[mob]", Convert.ToInt64(Final).ToString());
+                                        api = api.Replace("[mob]", Final);
                                         api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                                         api = api.Replace("[pdf]", PdfUrl.Value.ToString());
                                         api = api.Replace("[img]", ImgUrl.Value.ToString());
@@ -953,7 +952,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             {
                                 Final = Batch;
                                 Final = Final.TrimEnd(new char[] { ',' });
-                                api = api.Replace("[mob]", Convert.ToInt64(Final).ToString());
+                                api = api.Replace("[mob]", Final);
                                 api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                                 api = api.Replace("[pdf]", PdfUrl.Value.ToString());
                                 api = api.Replace("[img]", ImgUrl.Value.ToString());
@@ -1014,6 +1013,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
 
                             HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(api);
+                            if (response != null) response.Close();
                             response = (HttpWebResponse)myReq.GetResponse();
                             k = 1;
 
@@ -1023,12 +1023,13 @@ public partial class Communication_sms : System.Web.UI.Page
                             StreamReader newStreamReader = new StreamReader(response.GetResponseStream());
                             txtResponse.Text = "Response : " + newStreamReader.ReadToEnd().Trim();
                             response.Close();
+                            k = 0;
                         }
 
-                        // A typed number is sent again here whenever it is non-empty, including
-                        // after the template branch above. Any 10-digit format is not checked
-                        // before Convert.ToInt64.
-                        if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+                        // A typed number is sent here whenever it is non-empty, unless the template
+                        // branch above sent it. Any 10-digit format is not checked before
+                        // Convert.ToInt64.
+                        if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "" && (GridView2.Visible == true || this.ddlTemplate.SelectedValue.ToString() != "True"))
                         {
                             if (rbwhatsapp.Checked == true)
                             {
