@@ -351,14 +351,13 @@ public partial class Communication_sms : System.Web.UI.Page, System.Web.SessionS
                     }
                     string[] templateParame = { templateParameter };
                     // Only commas separate the numbers. RemoveEmptyEntries drops empty entries
-                    // such as the one between ",,", but spaces are kept. So " 9876543210" has 11
-                    // characters and is skipped.
+                    // such as the one between ",,", and spaces around each entry are trimmed.
                     string[] txtMobileNumber = txtMobile.Text.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (string mobileNumber in txtMobileNumber)
                     {
                         // Only entries of exactly 10 characters are sent. Entries of any other
                         // length are skipped without notice.
-                        if (mobileNumber.ToString().Length == 10)
+                        if (mobileNumber.Trim().Length == 10)
                         {
                             // If a 10-character entry is not a whole number, this throws. Numbers
                             // before it have already been sent, and numbers after it are not.
