@@ -72,6 +72,7 @@ public partial class ResultHome : System.Web.UI.MasterPage
         if (this.IsPostBack == true)
         {
             Session["FY"] = ddlSession.SelectedItem.Text.ToString();
+            Response.Redirect(Request.RawUrl);
         }
         else
         {
