@@ -90,6 +90,37 @@ public class Part054FeeStructureTests
             Site.Sql("DELETE FROM mstFeeHeader WHERE ID = @h", ("@h", headId));
         }
     }
+
+    [Fact]
+    public void AClerkCopiesLastYearsStructure()
+    {
+        string group = Part054Db.Unique("P054 Group ");
+        long last = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID, FY) VALUES ('FeeGroup', 'G', @g, 1, '2024-2025')", ("@g", group));
+        long now = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID, FY) VALUES ('FeeGroup', 'G', @g, 1, @fy)",
+            ("@g", group), ("@fy", Part054Db.FY));
+        long headId = Part054Db.FeeHead(Part054Db.Unique("P054 Tuition "));
+        Site.Sql("INSERT INTO mstUser (ID, EmpID, UserName, Password, UserType, RoleID, Active) VALUES (54054, 54054, 'p054clerk', 'p054pw', 'User', 54054, TRUE)");
+        Site.Sql("INSERT INTO mstModulePermission (UserID, FrontDesk) VALUES (54054, TRUE)");
+        Site.Sql("INSERT INTO mstRolePermission (RoleID, MenuID, UADD, UVIEW) SELECT 54054, ID, TRUE, TRUE FROM mstMenu WHERE MenuName = 'Fee Structure'");
+        try
+        {
+            Site.Sql("INSERT INTO mstFeeStructure (FY, BranchID, FeeGroupID, FeeHeaderID, MonthSemesterID, FeeAmount) VALUES ('2024-2025', 1, @g, @h, 4, 300)",
+                ("@g", last), ("@h", headId));
+            var site = Site.SignIn("p054clerk", "p054pw").Get("/Masters/FeeStructure.aspx").Click("btnSCopy").Click("btnCOPY1");
+            Assert.Contains("Record Copy Successfully", site.Html);
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstFeeStructure WHERE FeeGroupID = @g AND FY = @fy AND FeeHeaderID = @h AND FeeAmount = 300",
+                ("@g", now), ("@fy", Part054Db.FY), ("@h", headId)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstFeeStructure WHERE FeeGroupID IN (@a, @b)", ("@a", last), ("@b", now));
+            Site.Sql("DELETE FROM mstMasters WHERE ID IN (@a, @b)", ("@a", last), ("@b", now));
+            Site.Sql("DELETE FROM mstFeeHeader WHERE ID = @h", ("@h", headId));
+            Site.Sql("DELETE FROM mstRolePermission WHERE RoleID = 54054");
+            Site.Sql("DELETE FROM mstModulePermission WHERE UserID = 54054");
+            Site.Sql("DELETE FROM mstUser WHERE ID = 54054");
+        }
+    }
 }
 
 public class Part054OptionalFeesTests

@@ -78,6 +78,8 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
                         bindDdlMonth();
                         bindGridFeeStructure();
                         GetInstututionType();
+                        BindData();
+                        BindData1();
                       
 
                     }
