@@ -21,6 +21,22 @@ static class Part056Db
         Part016Db.Insert("INSERT INTO mstPayHeads (PayCode, PayDesc, HeadType, PayType, PresenceDependent) VALUES (@c, @d, @h, @p, @r)",
             ("@c", code), ("@d", code + " head"), ("@h", headType), ("@p", payType), ("@r", presence));
 
+    /// <summary>Signs in a user of type 'User' with the payroll module and only the view right on the menu entry.</summary>
+    public static Site Clerk(int id, string menu)
+    {
+        Site.Sql("INSERT INTO mstUser (ID, EmpID, UserName, Password, UserType, RoleID, Active) VALUES (@i, @i, @n, 'clerk56', 'User', @i, TRUE)", ("@i", id), ("@n", "p056clerk" + id));
+        Site.Sql("INSERT INTO mstModulePermission (UserID, Payroll) VALUES (@i, TRUE)", ("@i", id));
+        Site.Sql("INSERT INTO mstRolePermission (RoleID, MenuID, UVIEW) SELECT @i, ID, TRUE FROM mstMenu WHERE MenuName = @m", ("@i", id), ("@m", menu));
+        return Site.SignIn("p056clerk" + id, "clerk56", "RbPayroll");
+    }
+
+    public static void DropClerk(int id)
+    {
+        Site.Sql("DELETE FROM mstRolePermission WHERE RoleID = @i", ("@i", id));
+        Site.Sql("DELETE FROM mstModulePermission WHERE UserID = @i", ("@i", id));
+        Site.Sql("DELETE FROM mstUser WHERE ID = @i", ("@i", id));
+    }
+
     /// <summary>The month the attendance and salary pages open on: the one before this.</summary>
     public static DateTime OpeningMonth => new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-1);
 }
@@ -258,6 +274,24 @@ public class Part056StaffHolidayTests
         Assert.Contains("Please Enter Name!", site.Html);
         Assert.Equal(before, Site.Count("SELECT COUNT(*) FROM mstAttHoliday"));
     }
+
+    [Fact]
+    public void HolidayOfAUserWithoutTheAddRightIsRefused()
+    {
+        string name = Part016Db.Unique("P56 Holiday ");
+        try
+        {
+            var site = Part056Db.Clerk(56056, "Holiday").Get("/Payroll/StaffHoliday.aspx")
+                .Set("ddlBranchID", "1").Set("TxtHolidayName", name).Set("TxtCalendarFromDate", "14/03/2026").Set("TxtCalendarToDate", "15/03/2026").Click("BtnSave");
+            Assert.Contains("Permission Denied...", site.Html);
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstAttHoliday WHERE HolidayName = @n", ("@n", name)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstAttHoliday WHERE HolidayName = @n", ("@n", name));
+            Part056Db.DropClerk(56056);
+        }
+    }
 }
 
 public class Part056IncrementTests
@@ -423,6 +457,7 @@ public class Part056MarkAttendanceTests
             Part016Db.DropBranch(b);
         }
     }
+
 }
 
 public class Part056SalaryTests

@@ -133,6 +133,12 @@ public partial class Payroll_StaffHoliday : System.Web.UI.Page
         LblMessage.Style.Add("display", "block");
         try
         {
+            string perm = BtnSave.Text == "Save" ? "UADD" : "UEDIT";
+            if (Convert.ToString(ViewState[perm]) != "True")
+            {
+                LblMessage.Text = "<div class='overlay1'><div id='fadeandscale_Error' class='well'><h4>Permission Denied...</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
+                return;
+            }
             if (BtnSave.Text == "Save")
             {
                 if (TxtHolidayName.Text == "")
