@@ -458,6 +458,19 @@ public class Part056MarkAttendanceTests
         }
     }
 
+    [Fact]
+    public void AttendanceLockOfAUserWithoutTheAddRightIsRefused()
+    {
+        try
+        {
+            var site = Part056Db.Clerk(56057, "Generate Attendance").Get("/Payroll/MarkAttendance.aspx?Page=Payroll").Click("btnLock");
+            Assert.Contains("Permission Denied...", site.Html);
+        }
+        finally
+        {
+            Part056Db.DropClerk(56057);
+        }
+    }
 }
 
 public class Part056SalaryTests

@@ -696,6 +696,17 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
 
     protected void btnLock_Click(object sender, EventArgs e)
     {
+        if (ViewState["UADD"].ToString() != "True")
+        {
+            Lblmarkmessage.Style["display"] = "block";
+            Lblmarkmessage.Text = "<div class='overlay1'>" +
+                                "<div id='fadeandscale_Error' class='well'>" +
+                                   "<h4>Permission Denied...</h4>" +
+                             "<button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a>" +
+                         "</div>" +
+                     "</div>";
+            return;
+        }
         SmsServicesClient Obj = new SmsServicesClient();
         Hashtable HshIn = new Hashtable();
         HshIn.Add("Identity", "LockAtt");
