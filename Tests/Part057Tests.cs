@@ -178,6 +178,26 @@ public class Part057FeePaymentTests
         Assert.Contains("No Fee Pending..!", site.Html);
         Assert.DoesNotContain("btnProPay", site.Html);
     }
+
+    [Fact]
+    public void RefusesToPayWhileAnEarlierYearsFeeIsUnpaid()
+    {
+        using var student = new Part057Student();
+        using var fees = new Fees(student);
+        Site.Sql("UPDATE mstBranchFYSetting SET PrevPayment = 'YES' WHERE BranchID = @b", ("@b", student.BranchID));
+        long earlier = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FeeGroupID) VALUES ('2000-2001', @b, @no, @n, @g)",
+            ("@b", student.BranchID), ("@no", student.AdmissionNo), ("@n", student.Name), ("@g", student.FeeGroupID));
+        Site.Insert("INSERT INTO mstFeeStructure (FY, BranchID, FeeGroupID, FeeHeaderID, MonthSemesterID, FeeAmount) VALUES ('2000-2001', @b, @g, 0, 4, 1000)",
+            ("@b", student.BranchID), ("@g", student.FeeGroupID));
+        try
+        {
+            const string box = "ctl00$ctl00$ContentPlaceHolder1$ContentPlaceHolder1$CheckBox1";
+            var site = student.SignIn().Event("lnkbtnPayFee").Set(box, "on").Event(box);
+            Assert.Contains("You Can't Pay Fees due to non payment of Previous Year Fees.", site.Html);
+            Assert.DoesNotContain("btnProPay", site.Html);
+        }
+        finally { Site.Sql("DELETE FROM tblAdmission WHERE ID = @a", ("@a", earlier)); }
+    }
 }
 
 public class Part057SignOutTests

@@ -465,6 +465,7 @@ public partial class parent_student : System.Web.UI.Page
         {
             ddlSelMonth.Enabled = false;
             btnProPay.Visible = true;
+            if (lblPreviousFee.Text == "YES") { ValidationCheckDefaulterUnpaid(); }
             lblchkmessage.Visible = true;
             Session["TList"] = lblTlists.Value.ToString();
         }
@@ -987,6 +988,11 @@ public partial class parent_student : System.Web.UI.Page
         viewSign.Visible = false;
         editSign.Visible = false;
         Bindimages();
+        if (fileName == null)
+        {
+            file_Doc1.Visible = true;
+            editSign.Visible = true;
+        }
         ScriptManager.RegisterStartupScript(this, this.GetType(),
   "function", "OnClickLbrad('rad7');", true);
     }
