@@ -116,9 +116,7 @@ public partial class PayrollHome : System.Web.UI.MasterPage
 
     protected void ddlSession_SelectedIndexChanged(object sender, EventArgs e)
     {
-        // This handler runs only on postbacks, so the first branch is never reached and the year
-        // is stored without a redirect.
-        if (!IsPostBack)
+        if (IsPostBack)
         {
             Session["FY"] = ddlSession.SelectedItem.Text.ToString();
             Response.Redirect(Request.RawUrl);

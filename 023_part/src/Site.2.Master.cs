@@ -121,7 +121,7 @@ public class All : System.Web.UI.MasterPage
 
     protected void ddlSession_SelectedIndexChanged(object sender, EventArgs e)
     {
-        if (!IsPostBack)
+        if (IsPostBack)
         {
             Session["FY"] = ddlSession.SelectedItem.Text.ToString();
             Response.Redirect(Request.RawUrl);

@@ -89,9 +89,7 @@ public partial class TimeTable : System.Web.UI.MasterPage
 
     protected void ddlSession_SelectedIndexChanged(object sender, EventArgs e)
     {
-        // This event only fires on a postback, so in practice only the else branch stores the
-        // year, without reloading the page.
-        if (!IsPostBack)
+        if (IsPostBack)
         {
             Session["FY"] = ddlSession.SelectedItem.Text.ToString();
             Response.Redirect(Request.RawUrl);
