@@ -56,7 +56,7 @@ DELIMITER //
 --   LedgerVoucher  (VoucherID) the receipt / payment voucher (tblVoucher): VoucherNo, VoucherType, Voucherdate
 --       (dd/MM/yyyy), Amountgivento, AdmissionNo, Class, Section, Ledger, Amount, Paymentmode, Bank, Chequeno,
 --       Chequedate, Description
---   Report wizards' reports (030/034_part: Reports/Student/StudentReportWizard, Reports/Payroll/PayrollWizard,
+--   Report wizards' reports (Reports/Student/StudentReportWizard, Reports/Payroll/PayrollWizard,
 --       elsaTec/TimeTableReportWizard, Reports/Account/AccountReportWizard): see the comments at their branches.
 CREATE PROCEDURE USP_GetReportsData(
     IN Identity VARCHAR(100),
@@ -85,7 +85,7 @@ CREATE PROCEDURE USP_GetReportsData(
     IN ReportType VARCHAR(50),
     IN VoucherID VARCHAR(20),
     IN FeesID VARCHAR(20),
-    -- 030/034_part report wizards (payroll, student, time table, account reports)
+    -- The report wizards (payroll, student, time table, account reports)
     IN EmpID VARCHAR(20),
     IN EmpName VARCHAR(200),
     IN MonthName VARCHAR(50),
@@ -112,15 +112,15 @@ CREATE PROCEDURE USP_GetReportsData(
     IN TeacherID VARCHAR(20),
     IN Mode VARCHAR(20),
     IN Ledger VARCHAR(20),
-    -- 052_part employee report wizard
+    -- The employee report wizard (Reports/Payroll/EmployeeWizard)
     IN ServiceType VARCHAR(20),
     IN Designation VARCHAR(20),
-    -- 035_part: the gate pass's date (dd/MM/yyyy) and a transport route
+    -- The gate pass's date (dd/MM/yyyy) and a transport route
     IN GatePassDate VARCHAR(20),
     IN RouteID VARCHAR(20),
     IN SubjectID VARCHAR(20),
     IN LectureID VARCHAR(20),
-    -- 032_part: the feedback question of Masters/Event.aspx's print
+    -- The feedback question of Masters/Event.aspx's print
     IN FeedbackID VARCHAR(20)
 )
 BEGIN
@@ -995,7 +995,7 @@ BEGIN
           AND (NULLIF(NULLIF(Ledger, ''), '0') IS NULL OR v.Vendorid = Ledger)
         ORDER BY v.Voucherdate, v.VoucherNo, v.ID;
     ELSEIF Identity IN ('EmpAttendancePunchDetails', 'AttendanceDetails', 'EmpAttendanceSummary', 'Attreport') THEN
-        -- Staff attendance from the punches (Reports/Payroll/EmployeeWizard; 052_part): the days FD..TD (dd/MM/yyyy) of
+        -- Staff attendance from the punches (Reports/Payroll/EmployeeWizard): the days FD..TD (dd/MM/yyyy) of
         -- EmpAttendancePunchDetails, else the month FD (1-12; Attreport: the month's name in Month) of the year FY. The
         -- branch's staff (EmpID, Department, ServiceType '0' or empty: all; not left before the first day), by code
         -- (Orderby 'EmpCode') or name. A day's Status: 'P' punched, 'S' Sunday, 'H' holiday (mstAttHoliday), 'A'
@@ -1157,7 +1157,7 @@ BEGIN
         LEFT JOIN mstMasters bk ON bk.ID = e.Bank
         WHERE e.ID = EmpID;
 
-    -- 035_part (front desk, transport):
+    -- The front desk and transport pages:
     ELSEIF Identity = 'PTMAttendance' THEN
         -- Student_PTMAttendance's print: the class-section's current students of the year and their attendance at the
         -- parent-teacher meeting of ToMonth (the meeting's date, dd/MM/yyyy).
@@ -1221,7 +1221,7 @@ BEGIN
           AND (COALESCE(NULLIF(RouteID, ''), '0') = '0' OR r.ID = RouteID)
         GROUP BY r.ID, r.FullName
         ORDER BY r.FullName;
-    -- 033_xStudent:
+    -- Staff gate passes, the admission form and class attendance:
     --   StaffGatePass  (AdmissionID = the employee, GatePassDate dd/MM/yyyy) the employee's gate passes of that day:
     --       EmpCode, Employee, GatePassDate, Outtime, Description, AuthorizedPersonNActionTaken
     --   AdmissionForm / AdmissionInfo (BranchID, StuAdmnNo) / AdmissionForm2 (StuAdmnNo) the admission form of the
@@ -1303,7 +1303,7 @@ BEGIN
               AND ELT(vDay, t.`1`, t.`2`, t.`3`, t.`4`, t.`5`, t.`6`, t.`7`, t.`8`, t.`9`, t.`10`, t.`11`, t.`12`, t.`13`, t.`14`, t.`15`, t.`16`, t.`17`, t.`18`, t.`19`, t.`20`, t.`21`, t.`22`, t.`23`, t.`24`, t.`25`, t.`26`, t.`27`, t.`28`, t.`29`, t.`30`, t.`31`) = 'A'
             ORDER BY c.OrderID, s.FullName, a.RollNo, a.StudentName;
         END;
-    -- FeedbackSummary (037_part OnlineReports/PayrollWizard; FY, BranchID, EmpID = the teacher, SubjectID, ClassID,
+    -- FeedbackSummary (OnlineReports/PayrollWizard; FY, BranchID, EmpID = the teacher, SubjectID, ClassID,
     --   SectionID, '0' or empty: all; Excel) the parents' feedback of the year (tblFeedback, given for the students'
     --   class-sections), counted by answer: Class, Section, SubjectName, Teacher, GroupName, FeedbackQuestion,
     --   QuestionType, FeedBack (the answer), Responses
@@ -1329,7 +1329,7 @@ BEGIN
                  q.FeedbackQuestion, q.QuestionType, d.FeedBack
         ORDER BY c.OrderID, c.Class, s.FullName, sb.SubjectName, e.EmpFullName, q.QuesOrder, q.ID, d.FeedBack;
 
-    -- SubstituteTT (031_part TimeTable/Substitute.aspx; ToMonth = the date dd/MM/yyyy, Types 'SubstituteTT1' by period,
+    -- SubstituteTT (TimeTable/Substitute.aspx; ToMonth = the date dd/MM/yyyy, Types 'SubstituteTT1' by period,
     --   'SubstituteTT2' by substitute teacher) the date's substitutes (TTtblSubstitute): Period, Class, Section, Subject,
     --   AbsentTeacher, Substitute ('No Substitute' when none was found)
     ELSEIF Identity = 'SubstituteTT' THEN
@@ -1344,7 +1344,7 @@ BEGIN
         WHERE st.SubDate = STR_TO_DATE(NULLIF(ToMonth, ''), '%d/%m/%Y')
         ORDER BY IF(Types = 'SubstituteTT2', COALESCE(t.TeacherCode, '~'), ''), st.Period, c.OrderID, c.ClassCode, se.Section;
 
-    -- FeedbackForm (032_part Masters/Event.aspx; FeedbackID = a feedback question, BranchID unused) the question with
+    -- FeedbackForm (Masters/Event.aspx; FeedbackID = a feedback question, BranchID unused) the question with
     --   the answers given to it (tblFeedbackDetails) in the year: GroupName, FeedbackQuestion, QuestionType, Option1..
     --   Option5, FeedbackDate (dd/MM/yyyy), StudentName, Class, Section, FeedBack
     ELSEIF Identity = 'FeedbackForm' THEN

@@ -9,7 +9,7 @@ DELIMITER //
 --   TermPublishdate  (TermID, UnitID) the unit's result date (yyyy-mm-dd) and fee month: publishdate, feepaiduptomonth
 --   UnitMarks        (FY, AID) the units of the student's class-section: ID ('TermID-UnitID'), UnitTerm
 --   UnitmarksRecord  (FY, Aid, TermID, UnitID) the student's marks in the unit: SubjectName, TMarks, PMarks
--- The feedback summary wizard (037_part OnlineReports/PayrollWizard):
+-- The feedback summary wizard (OnlineReports/PayrollWizard):
 --   BindSubjectFeedback (FY, ClassID, SectionID) the subjects taught in the class-section in the year: ID, SubjectName
 --   FBTeacherSummary    (FY, ClassID, SectionID, SubjectID) their teachers of that subject: ID, Name
 CREATE PROCEDURE USP_MarksDetails(

@@ -2,7 +2,7 @@ DROP PROCEDURE IF EXISTS USP_OnlineCreateTestQuestion;
 DELIMITER //
 -- Questions of the online tests (tblOnlineTestQuestion; tests in tblOnlineTestTitle), chosen by Identity:
 --   BindTitle  (ClassID, SubjectID) the class's online tests of the subject: titleid, titlename
--- 037_part (SchoolOnline/SetQuestion, SchoolOnline/TitleQuestion):
+-- The question pages (SchoolOnline/SetQuestion, SchoolOnline/TitleQuestion):
 --   BindExamTitle  (SubjectID, ClassID, SectionID) the online tests of the subject for the class-section ('0': any
 --                  class / section): ID, ExamTitle, SubjectID
 --   InsertQuestion (SubjectID, ClassID, SectionID, ExamTitleID, QuestionDesc, QuesType, Marks[, Option1..Option4,

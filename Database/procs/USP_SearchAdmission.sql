@@ -31,10 +31,10 @@ BEGIN
                CASE WHEN EXISTS (SELECT 1 FROM tblAdmission o WHERE o.FY = a.FY AND o.ID <> a.ID AND o.Cancel = FALSE
                                  AND COALESCE(a.FMobileNo, '') <> '' AND o.FMobileNo = a.FMobileNo) THEN 'Yes' ELSE 'No' END AS Sibling,
                a.TokenID AS tokenID, st.FullName
-               -- Student_StudentLeavi (033_xStudent): the class admitted to, the roll no., the class in words and the
+               -- Student_StudentLeavi: the class admitted to, the roll no., the class in words and the
                -- subjects studied
                , a.AdmitClassID AS admitclass, a.RollNo, c.ClassInWords, a.SubjectsStudied
-               -- Masters_FeeConcession (004_part): the student's fee group
+               -- Masters_FeeConcession: the student's fee group
                , a.FeeGroupID AS feegroupid
         FROM tblAdmission a
         LEFT JOIN mstClass c ON c.ID = a.AdmitClassID

@@ -1,7 +1,7 @@
 DROP PROCEDURE IF EXISTS USP_TblTransportAttendance;
 DELIMITER //
 -- Students' attendance in the school transport (tblTransportAttendance: a row a student, month and route of a year, a
--- mark a day in `1`..`31`; 035_part Student_StudentTransportAttendance), chosen by Identity (EnterDate dd/MM/yyyy,
+-- mark a day in `1`..`31`; Student_StudentTransportAttendance), chosen by Identity (EnterDate dd/MM/yyyy,
 -- MonthID the calendar month 1-12); a route's students are the year's current students whose pick route (droppick
 -- 'PICK') or drop route ('DROP') it is:
 --   GridBindHalf (FY, BranchID, RouteID, droppick, MonthID, EnterDate, OrderBy 'RollNo'/'AdmnNo'/'StudentName') the

@@ -1,6 +1,6 @@
 DROP PROCEDURE IF EXISTS USP_TransportDetails;
 DELIMITER //
--- A route's details for a student's transport (035_part Student_TransportStudent), chosen by Identity:
+-- A route's details for a student's transport (Student_TransportStudent), chosen by Identity:
 --   ArrivalTime (RouteID, StandID, FY) the route's time at the stop in the year (mstRouteDetails): PickTime
 --   RouteStaff  (RouteID, FY) the route's staff in the year (mstRouteStaff): RouteStaff, the driver's and conductor's
 --               names when no note was kept

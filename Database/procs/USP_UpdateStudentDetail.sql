@@ -1,6 +1,6 @@
 DROP PROCEDURE IF EXISTS USP_UpdateStudentDetail;
 DELIMITER //
--- One detail of a class-section's students updated at once (035_part Student_UpdateDetails; 044_part UpdateUser), chosen
+-- One detail of a class-section's students updated at once (Student_UpdateDetails; UpdateUser), chosen
 -- by Identity; SelectItem names the detail as the page's list shows it: typed ones (ROLLNO, STUDENT NAME, FATHER NAME,
 -- MOTHER NAME, FATHER MOBILE, MOTHER MOBILE, DOB dd/MM/yyyy, SRNO, EMAIL, AADHAR NO, FAnnual Income, MAnnual Income) and
 -- chosen ones, an ID of the list the page offers (STREAM, SECTION, GROUP (tblStudentGroup), BLOOD GROUP, HOUSE, CLUB,

@@ -1,7 +1,7 @@
 DROP PROCEDURE IF EXISTS USP_examBindData;
 DELIMITER //
 -- Lists for the exam-related pages, chosen by Identity:
---   BindSubjectTc  the subjects a leaving certificate can name (033_xStudent Student_StudentLeavi): the exam subjects
+--   BindSubjectTc  the subjects a leaving certificate can name (Student_StudentLeavi): the exam subjects
 --                  (not indicators): ID, SubjectName
 CREATE PROCEDURE USP_examBindData(
     IN Identity VARCHAR(50)

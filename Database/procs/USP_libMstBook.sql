@@ -171,7 +171,7 @@ BEGIN
         DELETE b FROM libMstBook b
         WHERE b.ID = ID
           AND NOT EXISTS (SELECT 1 FROM libTblBookIssue bi WHERE bi.BookID = b.ID);
-    -- Reserve page (Library/ReserveBook.aspx, 018_part); reservations in libTblBookReserve, the one in force not
+    -- Reserve page (Library/ReserveBook.aspx); reservations in libTblBookReserve, the one in force not
     -- cancelled and not past its AvailableDate:
     --   GridBindReserved (search = title, access no. or bar code; CoAuthors = author; Status; PageNumber, PageSize)
     --                    and GridViewBookShow (all, first page): ID, BookTitle, AccessNO, AuthorName, PublisherName,
@@ -231,7 +231,7 @@ BEGIN
                           WHERE x.BookID = b.ID AND x.Cancel = FALSE
                             AND (x.AvailableDate IS NULL OR x.AvailableDate >= CURDATE()));
 
-    -- Parent portal (057_part parent_student):
+    -- Parent portal (parent_student):
     --   Reserve          (BookTitle[, AuthorName, PublisherName], AdmissionID) reserves for the student the first copy of
     --                    that title that has no reservation in force, unless the student already holds one of it
     --   GridViewBookReserved (AdmissionID) the student's reservations in force: ID, BookTitle, AccessNO, AuthorName,

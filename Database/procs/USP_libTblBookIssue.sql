@@ -190,8 +190,8 @@ BEGIN
           AND bi.IssueTo = IssueTo
           AND bi.IssueStatus = 'Issued'
         ORDER BY bi.ID DESC;
-    -- Return page (Library/ReturnBook.aspx, 011_part) and due / advance fine page (Library/DueAdvanceFine.aspx,
-    -- 018_part); the returns and their fines in libTblBookReturn:
+    -- Return page (Library/ReturnBook.aspx) and due / advance fine page (Library/DueAdvanceFine.aspx);
+    -- the returns and their fines in libTblBookReturn:
     --   GridBindStudReturn / GridBindEmpReturn  as GridBindStudent / GridBindEmployee (above)
     --   BookReturnDetails  (ID) the student's issue: IssueTo, admissionno, StudentName, Class, FullName (section),
     --                      Gender, IssueDate, ReturnDate, AccessNo, BarCodeNo, FullName1 (book)

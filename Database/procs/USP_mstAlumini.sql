@@ -1,6 +1,6 @@
 DROP PROCEDURE IF EXISTS USP_mstAlumini;
 DELIMITER //
--- Former students (mstAlumini; 035_part Student_Alumini and the public alumni registration form Admission.aspx), chosen
+-- Former students (mstAlumini; Student_Alumini and the public alumni registration form Admission.aspx), chosen
 -- by Identity; a student's admission is their newest tblAdmission row of that admission no.:
 --   AdmissionSearch  (AdmissionNo) the admission: AdmissionID, AdmissionNo, SFirstName, SLastName (the name's first
 --                    word and the rest when the admission keeps no split name), FatherName, DOB (dd/MM/yyyy), Address,

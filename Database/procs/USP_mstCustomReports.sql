@@ -2,8 +2,8 @@ DROP PROCEDURE IF EXISTS USP_mstCustomReports;
 DELIMITER //
 -- The branches' print-outs (mstCustomReports), chosen by Identity:
 --   GetReportNameByAdmnID (ShortName, AdmissionID) the print-out of that kind for the student's branch: CRPName
---                  (033_xStudent Student_StudentLeavi; no row: none set)
--- 004_part Masters_CustomReport (Masters/CustomReport.aspx) keeps them:
+--                  (Student_StudentLeavi; no row: none set)
+-- Masters_CustomReport (Masters/CustomReport.aspx) keeps them:
 --   GridBind  (BranchID, PageNumber, SeachItem = part of the code or name) ten a page: ID, BranchID, Branch,
 --             ShortName, ReportName, CRPName, count (all matching rows)
 --   Insert    (BranchID, ShortName, ReportName, CRPName) unless the branch has that code already

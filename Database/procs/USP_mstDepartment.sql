@@ -7,7 +7,7 @@ DELIMITER //
 --   UpdateDeptHead   (ID, EmpID, DeptID) changes a head unless its department of the branch has another
 --   GetDataDeptHead  (ID) BranchID, DepartmentID, EmpID
 --   DeleteDeptHead   (ID, BranchID)
--- Departments and their working days (035_part Payroll_Department; mstDepartmentWeek: a row a week of the month 1-5,
+-- Departments and their working days (Payroll_Department; mstDepartmentWeek: a row a week of the month 1-5,
 -- Sun..Sat 1 a working day):
 --   GridBind (PageNumber[, search = part of the code or name]) ten a page: ID, ShortName, FullName, WorkingDays (the
 --            days marked over the five weeks), count;  Search (search) every match, the same columns

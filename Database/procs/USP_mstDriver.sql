@@ -3,7 +3,7 @@ DELIMITER //
 -- Chosen by Identity:
 --   feesbind  (FY, AdmissionNo) the student's admission of the year: ID, AdmissionNo, StudentName, FeeGroupID
 --             (Masters_FeeStructure: a college student's fee group)
--- The drivers and conductors (mstDriver; 035_part DriverCond_DriverConductor, Student_TransportStudent):
+-- The drivers and conductors (mstDriver; DriverCond_DriverConductor, Student_TransportStudent):
 --   GridBind  (PageNumber[, Search = part of the name, mobile or licence no.]) ten a page: ID, EmpName, FatherName,
 --             DriverType, DriverTypeName, MobileNo, LicenceNo, Validity (dd/MM/yyyy), count (all matching rows)
 --   GetData   (ID) every field, dates as dd/MM/yyyy, EmpPic the photo's bytes
@@ -124,7 +124,7 @@ BEGIN
                 WHERE rs.RouteID = a.PickRouteID AND (rs.FY IS NULL OR rs.FY = a.FY) ORDER BY rs.ID DESC LIMIT 1) AS PickStaff,
                (SELECT rs.RouteStaff FROM mstRouteStaff rs
                 WHERE rs.RouteID = a.DropRouteID AND (rs.FY IS NULL OR rs.FY = a.FY) ORDER BY rs.ID DESC LIMIT 1) AS DropStaff,
-               -- Masters_FeeConcession (004_part): the admission's ID and fee group
+               -- Masters_FeeConcession: the admission's ID and fee group
                a.ID, a.FeeGroupID AS feegroupid
         FROM tblAdmission a
         LEFT JOIN mstClass c ON c.ID = a.AdmitClassID

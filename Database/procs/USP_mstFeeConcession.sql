@@ -1,7 +1,7 @@
 DROP PROCEDURE IF EXISTS USP_mstFeeConcession;
 DELIMITER //
 -- Fee concessions (mstFeeConcession; Masters_FeeConcession), chosen by Identity:
---   BindDdlHeader  (BranchID) the branch's fee heads (and those of no branch): ID, FeeHeaderName (also 033_xStudent
+--   BindDdlHeader  (BranchID) the branch's fee heads (and those of no branch): ID, FeeHeaderName (also
 --                  Student_StudentPermosition)
 --   GridBind       (FY, BranchID, ConcCategoryID ('0' or empty: all), Admissionno (part of it; empty: all), Type ('False':
 --                  the common ones, 'True': the students' ones; none: both), PageNumber) ten a page: ID, Branch,

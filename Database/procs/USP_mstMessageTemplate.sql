@@ -177,7 +177,7 @@ BEGIN
         WHERE t.ShortCode = ShortCode
         ORDER BY t.ID DESC
         LIMIT 1;
-    -- 035_part (gate passes, enquiries, the alumni form, transport attendance):
+    -- The front desk pages (gate passes, enquiries, the alumni form, transport attendance):
     --   GetDataForMessageSendingONGatepass (ShortCode = the note's kind, e.g. 'GATEPASS'; FY, AdmissionID) as
     --             GetDataForMessageSendingONAdmission (below; the page reads MessageMatter, NewAdmSMS and URL)
     --   GetDataForMessageSendingONGatepassEmail (ShortCode, FY, AdmissionID) EGatepass ('Yes': e-mailed), MessageMatter,
@@ -207,7 +207,7 @@ BEGIN
         LEFT JOIN mstClass c ON c.ID = r.ClassID
         WHERE r.ID = RegID;
 
-    -- 013_Exam (Student/OnlineReg2.aspx, the registration e-mail):
+    -- The online registration (Student/OnlineReg2.aspx, the registration e-mail):
     --   GetDataForMessageSendingRegEmail (ShortCode, FY, RegID = the registration number, BranchID) ERegistrationSMS
     --             ('Yes': e-mailed), the template's MessageMatter, the sender's Emailid, Emailpassword and the
     --             registration's SEmailAddreses
@@ -237,7 +237,7 @@ BEGIN
         WHERE t.ShortCode = ShortCode
         ORDER BY t.ID DESC
         LIMIT 1;
-    -- 033_xStudent (Student_Admission, the admission message; InsertSMS.GetStudentByID reads table 1 only):
+    -- Student_Admission (the admission message; InsertSMS.GetStudentByID reads table 1 only):
     --   GetDataForMessageSendingONAdmission (ShortCode, AdmissionID) table 0 the template and the gateway in force
     --             (mstSmsAPI, newest row): MessageMatter, peid, templateid, TemplateName, NewAdmSMS, Url, WhatsappUrl (its
     --             BalanceURL), TokenID (SENDERID), CountryCode, WhatsappType; table 1 the admission: AdmnNo, Class

@@ -1,6 +1,6 @@
 DROP PROCEDURE IF EXISTS USP_mstPic;
 DELIMITER //
--- Photos uploaded in bulk (035_part Student_UploadPic): each file is named after its student, by admission no.
+-- Photos uploaded in bulk (Student_UploadPic): each file is named after its student, by admission no.
 -- (Uploadby 'Admissionno': every admission of that number) or by admission ID (Uploadby 'Admissionid'); the path is the
 -- file's on the FTP server. Chosen by Identity:
 --   InsertSImage (SPhoto) the student's photo (SPhotoURl);  InsertFImage (FPhoto) the father's (FPhotoURl);
@@ -37,8 +37,8 @@ BEGIN
         SELECT vAdm, COALESCE((SELECT MAX(d.DocNo) FROM tblAdmissionDocument d WHERE d.AdmissionID = vAdm), 0) + 1, DPhoto
         FROM (SELECT 1 AS One) x
         WHERE vAdm IS NOT NULL;
-    -- BindDocImages (AdmissionNo) the documents handed in for the admissions of that number (033_xStudent
-    -- Student_Admission's document list): ID, DocNo, DPhoto (tblAdmissionDocument)
+    -- BindDocImages (AdmissionNo) the documents handed in for the admissions of that number
+    -- (Student_Admission's document list): ID, DocNo, DPhoto (tblAdmissionDocument)
     ELSEIF Identity = 'BindDocImages' THEN
         SELECT d.ID, d.DocNo, d.DPhoto
         FROM tblAdmissionDocument d

@@ -9,7 +9,7 @@ DELIMITER //
 --   GetData     (ID) the admission for the student's edit form (Fees_FeeCollection reads table 0 (dates dd/MM/yyyy, a
 --               list's ID 0 when the admission has none) and table 3 (the months, Selected: those the transport is
 --               used); the admission form all its tables): one branch for both, see 'GetData', 'GetDataAdmNo' below
--- 035_part (transport of the students, revert):
+-- The transport of the students and the revert page:
 --   TransportGrid    (FY, BranchID, PageNumber[, OrderBy 'PickStop'/'DropStop'][, DropOut / Leaving = 1: those
 --                    students, else the current ones][, AdmissionNo (also StudentName) = part of the no. or name]
 --                    [, AdmitClassID, AdmitSectionID, PickRouteID, PickStandID]) the year's students who use the
@@ -269,7 +269,7 @@ BEGIN
             a.RouteID = IF(TransportMode IN ('School', 'Private'), NULLIF(NULLIF(PickRouteID, ''), '0'), NULL),
             a.TransportMonthID = IF(TransportMode IN ('School', 'Private'), TRIM(TRAILING ',' FROM TransportMonthID), NULL)
         WHERE a.ID = ID;
-    -- 033_xStudent (Student_Admission, Student_GroupAllocation, Student_StudentPermosition, Student_CopyDefaulterAmount);
+    -- The admission pages (Student_Admission, Student_GroupAllocation, Student_StudentPermosition, Student_CopyDefaulterAmount);
     -- dates are the text dd/MM/yyyy, an ID of '0' or '' means none:
     --   GridBind   (BranchID, FY ('' = every year), PageNumber[, AdmissionNo = an admission no., a name or a
     --              registration no. (StudentName, ProspectusNo); FatherName / MotherName; FMobileNo / MMobileNo;

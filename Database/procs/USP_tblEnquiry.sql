@@ -1,6 +1,6 @@
 DROP PROCEDURE IF EXISTS USP_tblEnquiry;
 DELIMITER //
--- Enquiries at the front desk (tblEnquiry; 035_part Student_Enquiry), chosen by Identity (Date is dd/MM/yyyy text):
+-- Enquiries at the front desk (tblEnquiry; Student_Enquiry), chosen by Identity (Date is dd/MM/yyyy text):
 --   GridBind (FY, PageNumber[, Date: that day's only][, search = part of the name, mobile or subject]) ten a page,
 --            newest first: ID, Date, EnquiryBy, MobileNo, Subject, Description, Address, count (all matching rows)
 --   Insert   (FY, Date, EnquiryBy, MobileNo, Subject, Description, Address);  Update (ID and the same)

@@ -96,7 +96,7 @@ BEGIN
         DELETE FROM tblExamMarksEntry
         WHERE tblExamMarksEntry.FY = FY AND tblExamMarksEntry.AdmissionID = AdmissionID
           AND tblExamMarksEntry.SubjectID = SubjectID AND tblExamMarksEntry.UnitID = UnitID;
-    -- 033_xStudent Student_StudentAttendance (UserId = the signed-in user's EmpID; an Admin user gets every one):
+    -- Student_StudentAttendance (UserId = the signed-in user's EmpID; an Admin user gets every one):
     --   BindClassAtt (FY, BranchID, UserId) the branch's classes the user teaches (mstExamTeacherSubject): ID, Class
     --   BindSectionAtt (FY, BranchID, ClassID, UserId) the class's sections the user teaches: ID, Section
     --   BindAttSubject (Fy, ClassID, SectionID, UserId) the subjects the user teaches the class-section: SubjectID,

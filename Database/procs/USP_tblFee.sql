@@ -158,8 +158,8 @@ BEGIN
         UPDATE tblFee f
         SET f.Cancel = TRUE, f.CancelUserID = NULLIF(CancelUserID, ''), f.CancelDate = NOW()
         WHERE f.ID = ID AND f.Cancel = FALSE AND vLater = 0;
-    -- GridFeesHistory (FY, BranchID, AdmissionNo) the year's receipts of the admission of that number (033_xStudent
-    -- Student_Admission's history): ReceiptNo, ReceiptDate (dd/MM/yyyy), FeeType, Months, TotalAmount, PaidAmount,
+    -- GridFeesHistory (FY, BranchID, AdmissionNo) the year's receipts of the admission of that number
+    -- (Student_Admission's history): ReceiptNo, ReceiptDate (dd/MM/yyyy), FeeType, Months, TotalAmount, PaidAmount,
     -- DueAmount, PayMode
     ELSEIF Identity = 'GridFeesHistory' THEN
         SELECT f.ReceiptNo, DATE_FORMAT(f.ReceiptDate, '%d/%m/%Y') AS ReceiptDate, f.FeeType, f.Months,

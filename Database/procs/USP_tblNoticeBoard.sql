@@ -7,7 +7,7 @@ DELIMITER //
 --   Update   (ID, NoticeDate, Subject, Description)
 --   GetData  (ID) id, NoticeDate (dd/MM/yyyy), Subject, Description
 --   Delete   (ID)
--- 006_part's Masters_UserCredentials keeps a school's app and payment credentials here with the same identities:
+-- Masters_UserCredentials keeps a school's app and payment credentials here with the same identities:
 -- Insert/Update also take (and GetData/GridBind also return) schoolid, DBname, Schoolcode, schoollogo, SchoolName,
 -- Status, tdate, merchantid, username, password, apikey, private_key, success_url, WifiIp, OnlinePayActive,
 -- paymenttype, PaymentGateWay, IsAppActive, OnlineAppUrl; search also matches the school's name and code.

@@ -300,8 +300,8 @@ BEGIN
 
     ELSEIF Identity = 'Delete' THEN
         DELETE FROM tblRegistration WHERE tblRegistration.ID = ID;
-    -- GetDataForAdmission (FY, RegNo) the year's registration of that number for the admission form (033_xStudent
-    -- Student_Admission's fetch): SFirstName, SLastName, Address, FY, StreamID, BranchID, AdmitClassID, AdmitSectionID,
+    -- GetDataForAdmission (FY, RegNo) the year's registration of that number for the admission form
+    -- (Student_Admission's fetch): SFirstName, SLastName, Address, FY, StreamID, BranchID, AdmitClassID, AdmitSectionID,
     -- Gender, DOB (dd/MM/yyyy), the parents, mobiles and e-mails, ReligionID, CategoryID, ContactNo, PinCode, SingleParent,
     -- CityID, StateID, PPin, BloodGroupID, AdmissioncategoryID, SMSALERT, SAadharNo, SEmailAddreses, FOccupation,
     -- FDesignation, MOccupation, MDesignation, Classgroupid (the class's group), TransportMode, TransportArea,

@@ -91,7 +91,7 @@ BEGIN
         FROM seq_1_to_12 m
         ORDER BY (m.seq + 8) % 12;
     ELSEIF Identity = 'AttendenceGenrate' THEN
-        -- (035_part transport attendance's "Generate") makes this month's attendance rows of the newest year's current
+        -- (the transport attendance's "Generate") makes this month's attendance rows of the newest year's current
         -- students that have none yet, with Sundays marked 'S' and the year's holidays 'H'; the other days stay empty.
         BEGIN
             DECLARE vFirst DATE DEFAULT DATE_SUB(CURDATE(), INTERVAL DAY(CURDATE()) - 1 DAY);
@@ -134,7 +134,7 @@ BEGIN
               AND NOT EXISTS (SELECT 1 FROM tblStudentAttendance t
                               WHERE t.FY = a.FY AND t.AdmissionID = a.ID AND t.MonthID = MONTH(CURDATE()));
         END;
-    -- 033_xStudent Student_StudentAttendance (the class's attendance; MonthID the calendar month, EnterDate dd/MM/yyyy,
+    -- Student_StudentAttendance (the class's attendance; MonthID the calendar month, EnterDate dd/MM/yyyy,
     -- LectureSubjectID / AttendanceLectureID / GroupID '0' for a school) and Student_Admission (the student's history):
     --   GridBindHalf (BranchID, FY, AdmitClassID, AdmitSectionID, MonthID, LectureSubjectID, AttendanceLectureID, GroupID
     --                (a group: its students only), EnterDate, OrderBy 'RollNo'/'AdmnNo'/'StudentName') table 0 the

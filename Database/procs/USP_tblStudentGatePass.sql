@@ -13,7 +13,7 @@ DELIMITER //
 --   InsertWebSms     (FY, AdmissionNo, UserID, Date, Description, Subject, Type) notes the message on the record
 --                    of the year's student with that admission number (Subject 'Student') or of the staff member
 --                    with that ID (PersonName), then returns the recipient's app token: TokenID, Tittle, Message
--- The parent portal (057_part parent_student):
+-- The parent portal (parent_student):
 --   PPGridBind (FY, AdmissionID, GPRCANType) the student's notes of that type ('SMS' also lists the SMS sent):
 --                    ID, Date, PersonName, Subject, Description;  ptm_attendanceGridBind the same for 'PTM'
 --   pphomework (AdmissionID) the homework of the student's class-section: Date, Subject, HomeWork, Type
@@ -71,7 +71,7 @@ BEGIN
 
     ELSEIF Identity = 'InsertHomeWork' THEN
         -- Att1, IP2..IP5 (the pictures' FTP paths) and VP1 (a video's path): SchoolOnline_Gallery.
-        -- MaxMarks, Mode, Submissiondate (dd/MM/yyyy): an assignment's (037_part Assignment).
+        -- MaxMarks, Mode, Submissiondate (dd/MM/yyyy): an assignment's (SchoolOnline/Assignment).
         INSERT INTO tblHomeWork (FY, ClassID, SectionID, Date, HomeWork, Type, Subject, UserID, Att1, IP2, IP3, IP4, IP5, VP1,
                                  MaxMarks, Mode, Submissiondate)
         SELECT FY, ClassID, SectionID, STR_TO_DATE(Date, '%d/%m/%Y'), HomeWork, Type, Subject, UserID, NULLIF(Att1, ''),
@@ -191,7 +191,7 @@ BEGIN
         FROM tblHomeWork h
         WHERE h.ClassID = ClassID AND h.SectionID = SectionID AND h.Type LIKE '%Video%'
         ORDER BY h.Date DESC, h.ID DESC;
-    -- Staff gate passes (033_xStudent Staff_StaffGatePass; GPRCANType 'EGATEPASS', AdmissionID = the employee's ID):
+    -- Staff gate passes (Staff_StaffGatePass; GPRCANType 'EGATEPASS', AdmissionID = the employee's ID):
     --   BindEmp     the staff: ID, Employee (name and code)
     --   GridBindEmp (FY, GPRCANType, PageNumber[, search = part of the name or code]) ten passes a page: ID, EmpId,
     --               Employee, GatePassDate, Outtime, Description, AuthorizedPersonNActionTaken, count (all matching)
@@ -225,7 +225,7 @@ BEGIN
         UPDATE tblStudentGatePass g
         SET g.Date = STR_TO_DATE(Date, '%d/%m/%Y'), g.Outtime = Outtime, g.Description = Description,
             g.AuthorizedPersonNActionTaken = AuthorizedPersonNActionTaken,
-            -- 035_part Student_StudentGatePass also sends these (a value left out keeps the note's own)
+            -- Student_StudentGatePass also sends these (a value left out keeps the note's own)
             g.PersonName = COALESCE(PersonName, g.PersonName), g.MobileNo = COALESCE(MobileNo, g.MobileNo),
             g.Subject = COALESCE(Subject, g.Subject), g.RCStatus = COALESCE(RCStatus, g.RCStatus),
             g.Photo = COALESCE(Photo, g.Photo)
@@ -234,7 +234,7 @@ BEGIN
     ELSEIF Identity = 'Delete' THEN
         DELETE g FROM tblStudentGatePass g
         WHERE g.ID = ID;
-    -- Students' gate passes, parents' requests, complaints, notices, achievements (035_part Student_StudentGatePass;
+    -- Students' gate passes, parents' requests, complaints, notices, achievements (Student_StudentGatePass;
     -- GPRCANType 'SGATEPASS', 'REQUEST', 'COMPLAINT', 'NOTICE', 'ACHIEVEMENT'; Insert and Update above also keep
     -- RCStatus, the request's or complaint's status, and Photo, the receiver's picture):
     --   GridBind (FY, GPRCANType, PageNumber[, search = part of the student's name or admission no.]) ten a page:
@@ -311,7 +311,7 @@ BEGIN
         FROM tblHomeWork h
         WHERE h.Type = 'GALLERY'
         ORDER BY h.Date DESC, h.ID DESC;
-    -- 037_part (SchoolOnline/Assignment, SchoolOnline/ViewAssignment): the messages and assignments posted to
+    -- The online school's posts (SchoolOnline/Assignment, SchoolOnline/ViewAssignment): the messages and assignments posted to
     -- class-sections (tblHomeWork, posted with InsertHomeWork). An Admin user (mstUser.UserType of the employee
     -- UserID) sees and removes everyone's, another user his own:
     --   BindAssignment (PageNumber[, UserID, Type, Subject = part of the title, Date dd/MM/yyyy]) the posts (the

@@ -1,6 +1,6 @@
 DROP PROCEDURE IF EXISTS USP_tblStudentLeaving;
 DELIMITER //
--- Leaving (transfer) certificates (tblStudentLeaving; 033_xStudent Student_StudentLeavi), chosen by Identity (dates are
+-- Leaving (transfer) certificates (tblStudentLeaving; Student_StudentLeavi), chosen by Identity (dates are
 -- the text dd/MM/yyyy):
 --   GridBind   (FY, BranchID, PageNumber[, Cancel = 1: the cancelled ones, else those in force; AdmissionNo]) ten
 --              certificates of the year a page, newest first: ID, AdmissionID, TCno, AdmissionNo, StudentName,

@@ -175,7 +175,7 @@ BEGIN
         ORDER BY m.FullName, m.ID;
 
     ELSEIF Identity = 'mstBindDD' THEN
-        -- TableName 'Routeatt' (035_part transport attendance, route staff): the routes (TableName 'Route').
+        -- TableName 'Routeatt' (the transport attendance, route staff): the routes (TableName 'Route').
         SELECT m.ID, m.ShortName, m.FullName
         FROM mstMasters m
         WHERE m.TableName = IF(TableName = 'Routeatt', 'Route', TableName)
@@ -438,7 +438,7 @@ BEGIN
         FROM mstMasters m
         WHERE m.TableName = TableName AND (COALESCE(NULLIF(StateID, ''), '0') = '0' OR m.StateID = StateID OR m.StateID IS NULL)
         ORDER BY m.FullName, m.ID;
-    -- 033_xStudent (admission form, promotion):
+    -- The admission form and the promotion:
     --   BindCopyBranch (BranchID) the other branches a student can be copied to: ID, ShortCode
     --   BindStandWiseRoute (StandId, Fy) the routes (mstMasters 'Route') that stop at the bus stop in the year: ID, FullName
     --   PickArrivalTime (FY, RouteID, StandID) the route's time at the stop: ArrivalTime, EmpName (the route's driver:
@@ -474,7 +474,7 @@ BEGIN
     ELSEIF Identity IN ('BindFromPromotionGrid', 'BindPromotionGrid') THEN
         SELECT a.ID, a.AdmissionNo, a.StudentName, a.FatherName, a.RollNo, ac.FullName AS AdmissionCategory, a.FeeGroupID,
                COUNT(*) OVER () AS count,
-               -- 035_part Student_StudentRevert binds the same grid from these names too
+               -- Student_StudentRevert binds the same grid from these names too
                a.ID AS AdmissionID, ac.FullName AS Category
         FROM tblAdmission a
         LEFT JOIN mstMasters ac ON ac.ID = a.AdmissionCategoryID
@@ -486,7 +486,7 @@ BEGIN
         ORDER BY CASE OrderBy WHEN 'AdmNo' THEN a.AdmissionNo WHEN 'StdName' THEN a.StudentName
                               WHEN 'Category' THEN ac.FullName ELSE NULL END,
                  a.RollNo, a.StudentName;
-    -- 035_part (transport, update of student details):
+    -- The transport and the update of student details:
     --   BindRouteWiseStand (RouteID, FY) the bus stops (mstMasters 'Busstop') of the route in the year: ID, FullName
     --   MINORITY (TableName) the minority categories (mstMasters of that TableName): ID, Name
     ELSEIF Identity = 'BindRouteWiseStand' THEN
@@ -501,7 +501,7 @@ BEGIN
         FROM mstMasters m
         WHERE m.TableName = TableName
         ORDER BY m.FullName, m.ID;
-    -- 037_part (online school: assignments, notes, online test questions, feedback summary). A user "teaches" a
+    -- The online school (assignments, notes, online test questions, feedback summary). A user "teaches" a
     -- class-section in the year when mstExamTeacherSubject or mstAssignClassTeacher says so; an Admin user
     -- (mstUser.UserType of the employee Userid) may post to every one:
     --   mstBindClassAssigner (BranchID, FY, Userid) the branch's classes the user may post to: ID, Class

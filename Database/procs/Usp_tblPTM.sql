@@ -1,6 +1,6 @@
 DROP PROCEDURE IF EXISTS Usp_tblPTM;
 DELIMITER //
--- Attendance at parent-teacher meetings (tblPTM; 035_part Student_PTMAttendance), chosen by Identity (PtmDate is
+-- Attendance at parent-teacher meetings (tblPTM; Student_PTMAttendance), chosen by Identity (PtmDate is
 -- the meeting's date, dd/MM/yyyy):
 --   GridBind (FY, ClassID, SectionID, PtmDate, OrderBy 'RollNo'/'AdmnNo'/'StudentName') the class-section's current
 --            students of the year with their attendance at that meeting ('P' when none is kept yet): AdmissionID,

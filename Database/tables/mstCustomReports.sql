@@ -1,5 +1,5 @@
 -- The print-out (Crystal report file, CRPName) a branch uses for a kind of report (ShortName, e.g. 'TC' for leaving
--- certificates; 004_part Fees_FeeCollection keeps them, 033_xStudent Student_StudentLeavi reads them through
+-- certificates; Fees_FeeCollection keeps them, Student_StudentLeavi reads them through
 -- USP_mstCustomReports GetReportNameByAdmnID).
 CREATE TABLE mstCustomReports (
     ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

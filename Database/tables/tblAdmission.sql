@@ -64,7 +64,7 @@ CREATE TABLE tblAdmission (
     DropOutDate DATE NULL,
     LeavingDate DATE NULL,
     Disablityid VARCHAR(200) NULL,
-    -- The admission form (033_xStudent Student_Admission, USP_tblAdmission Insert/Update/GetData): joining date, the
+    -- The admission form (Student_Admission, USP_tblAdmission Insert/Update/GetData): joining date, the
     -- student's first / last name, the parents' salutations (mstMasters 'Salute'), Aadhaar, UDISE and APAAR numbers,
     -- the birth date in words and the age, the present (Address, CityID, StateID, PinCode) and permanent (PAddress,
     -- PCityID, PStateID, PPinCode) addresses, the fee book no., the parents' qualification, occupation, designation,

@@ -1,5 +1,5 @@
--- Certificates of a student's admission category (income, caste ...) on the admission form (033_xStudent
--- Student_Admission; USP_tblAdmission InsertCertificate, UpdateCertificate, GridBindCertificate, GetCertificateData,
+-- Certificates of a student's admission category (income, caste ...) on the admission form
+-- (Student_Admission; USP_tblAdmission InsertCertificate, UpdateCertificate, GridBindCertificate, GetCertificateData,
 -- DeleteCertificate). DocUrl is the file's path on the FTP server; OrderCount which certificate of the category it is.
 CREATE TABLE tblAdmissionCertificate (
     ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

@@ -1,4 +1,4 @@
--- A student's earlier education on the admission form (033_xStudent Student_Admission; USP_tblAdmission Insert/Update
+-- A student's earlier education on the admission form (Student_Admission; USP_tblAdmission Insert/Update
 -- write it, GetData tables 5-9 read it): one row per EduType '10th', '12th', 'Diploma', 'Graduation', 'Other'.
 CREATE TABLE tblAdmissionEducation (
     ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

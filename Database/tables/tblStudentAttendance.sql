@@ -36,7 +36,7 @@ CREATE TABLE tblStudentAttendance (
     `29` VARCHAR(5) NULL,
     `30` VARCHAR(5) NULL,
     `31` VARCHAR(5) NULL,
-    -- Class attendance (033_xStudent Student_StudentAttendance, USP_tblStudentAttendance Insert): colleges mark it by
+    -- Class attendance (Student_StudentAttendance, USP_tblStudentAttendance Insert): colleges mark it by
     -- subject (LectureSubjectID), lecture (AttendanceLectureID, mstMasters 'Lecture') and group (GroupID, mstMasters
     -- 'Group'); schools leave them 0. The class-section marked in, the month's working days and who marked it.
     LectureSubjectID INT NOT NULL DEFAULT 0,

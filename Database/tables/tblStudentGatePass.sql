@@ -15,7 +15,7 @@ CREATE TABLE tblStudentGatePass (
     -- the time the person went out and who allowed it / the action taken.
     Outtime VARCHAR(30) NULL,
     AuthorizedPersonNActionTaken TEXT NULL,
-    -- Student gate passes, parents' requests, complaints, notices (035_part Student_StudentGatePass; GPRCANType
+    -- Student gate passes, parents' requests, complaints, notices (Student_StudentGatePass; GPRCANType
     -- 'SGATEPASS', 'REQUEST', ...): a request's or complaint's status and the receiver's photo (bytes).
     RCStatus VARCHAR(50) NULL,
     Photo LONGBLOB NULL,

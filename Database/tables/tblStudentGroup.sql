@@ -1,4 +1,4 @@
--- The students a group (mstMasters 'Group') is given to in a year (033_xStudent Student_GroupAllocation;
+-- The students a group (mstMasters 'Group') is given to in a year (Student_GroupAllocation;
 -- USP_tblAdmission BindStudentGroup, DeleteGroup, InsertGroup).
 CREATE TABLE tblStudentGroup (
     ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

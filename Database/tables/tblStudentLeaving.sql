@@ -1,4 +1,4 @@
--- Leaving (transfer) certificates (033_xStudent Student_StudentLeavi; USP_tblStudentLeaving). Dates are kept as dates,
+-- Leaving (transfer) certificates (Student_StudentLeavi; USP_tblStudentLeaving). Dates are kept as dates,
 -- the page sends and reads them as dd/MM/yyyy. A certificate of a student who is readmitted is cancelled (Cancel,
 -- ReadmitTCDate, CancelRemarks), not deleted.
 CREATE TABLE tblStudentLeaving (
