@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Admission" Title="Alumni registration" %>
-<%-- The public alumni registration form (035_part's Admission copy of the Student_Admission class): a former student
+<%-- The public alumni registration form (the Admission class, a copy of Student_Admission under its own name): a former student
      finds the admission by its number and saves what they do now. --%>
 <!DOCTYPE html>
 <html xmlns="http://www.w3.org/1999/xhtml">

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="StudentTest" Title="Online test" %>
-<%-- The online test a student answers (057_part StudentTest), opened from the parent portal's online tests
+<%-- The online test a student answers (StudentTest), opened from the parent portal's online tests
      (?ExamId= or ?TitleId=): one item per question, an objective one's options or a text answer. --%>
 <!DOCTYPE html>
 <html xmlns="http://www.w3.org/1999/xhtml">

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Exam_Subject" MasterPageFile="~/ResultHome.master" Title="Subject" EnableEventValidation="false" %>
-<%-- The first commit's Exam_Subject.aspx (moved here from 007_part/src) on the result master: its own page frame, header images and
+<%-- Exam_Subject's markup on the result master: its own page frame, header images and
      outside style sheets left to the master; the Edit/Delete columns carry the subject's ID, which the code reads. --%>
 <asp:Content ID="Content2" ContentPlaceHolderID="head" runat="server">
         <style type="text/css">

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Login" Title="Online services" %>
-<%-- 023_part's Login: the school's online services page (the parent master's repeat sends signed-out parents to
+<%-- The Login class: the school's online services page (the parent master's repeat sends signed-out parents to
      ../OnlineAppUrl/Login.aspx); the staff sign-in is ~/Login.aspx (class login). --%>
 <!DOCTYPE html>
 <html xmlns="http://www.w3.org/1999/xhtml">

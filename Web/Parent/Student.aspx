@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="parent_student" MasterPageFile="~/Parent/parent.master" Title="Student" %>
-<%-- The parent's student page (057_part parent_student): the student's details and one section per link below;
+<%-- The parent's student page (parent_student): the student's details and one section per link below;
      each link's handler shows its section (display:block) and hides the others. --%>
 <asp:Content ID="Content1" ContentPlaceHolderID="head" runat="server">
     <script type="text/javascript">

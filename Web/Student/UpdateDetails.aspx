@@ -1,5 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Student_UpdateDetails" MasterPageFile="~/All.master" Title="Update Student Details" %>
-<%-- 035_part's FeeCollection.aspx.cs copy of Fees_FeeCollection is this page: one detail of a class-section's students
+<%-- Student_UpdateDetails (its code began as a copy of Fees_FeeCollection): one detail of a class-section's students
      updated at once, chosen from a list (check the students) or typed per student. --%>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <asp:Label ID="lblContentMessage" runat="server"></asp:Label>
