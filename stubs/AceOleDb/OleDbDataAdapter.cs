@@ -1,5 +1,5 @@
 // Stands in for System.Data.OleDb's data adapter on the Microsoft ACE OLE DB provider (see OleDbConnection.cs):
-// fills a data set with the rows of the query's sheet, read by OleDbCommand (Fees_OnlineFees, 012_part).
+// fills a data set with the rows of the query's sheet, read by OleDbCommand (Fees_OnlineFees).
 namespace System.Data.OleDb
 {
     public class OleDbDataAdapter : IDisposable

@@ -1,5 +1,5 @@
 // Stand-in for the Atom (atomtech) payment page the parent portal sends a parent to
-// (https://payment.atomtech.in/paynetz/epi/fts, 057_part parent_student TransferFundAtom), which cannot be reached
+// (https://payment.atomtech.in/paynetz/epi/fts, parent_student TransferFundAtom), which cannot be reached
 // from here. The setting AtomPaymentUrl points the portal at this handler (Web/AtomStandIn/fts.ashx). No payment is
 // ever taken through this machine: the transaction is answered as unpaid (f_code F) on a page whose form posts the
 // answer back to the return address (ru) with the fields Atom sends (mmp_txn, mer_txn, amt, prod, date, bank_txn,

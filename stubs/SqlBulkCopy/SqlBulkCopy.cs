@@ -1,7 +1,7 @@
 // Stands in for System.Data.SqlClient's SqlBulkCopy, SQL Server's bulk copy, which can't be had here (the database is
 // MariaDB): copies the rows of a DataTable into the destination table over the page's MySqlConnector connection, each
 // mapped source column (found by name, as SqlBulkCopy does) into its destination column, with parameterised INSERTs
-// in one transaction. Only what the pages call (Fees_OnlineFees, 012_part).
+// in one transaction. Only what the pages call (Fees_OnlineFees).
 using System.Collections.Generic;
 using System.Text;
 using MySqlConnector;

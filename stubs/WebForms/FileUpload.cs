@@ -1,6 +1,6 @@
 // Stands in for the members of ASP.NET 4.5's FileUpload that Mono's System.Web lacks (calling them there throws
 // MissingMethodException): AllowMultiple, which lets the browser pick several files (rendered as "multiple"), and
-// PostedFiles, every file posted under the control's name (035_part Student_UploadPic). Pages use it with
+// PostedFiles, every file posted under the control's name (Student_UploadPic). Pages use it with
 // <%@ Register TagPrefix="sms" Namespace="WebFormsStandIn" Assembly="SchoolManagement" %> and <sms:FileUpload>.
 using System.Collections.Generic;
 using System.Web;
