@@ -4,17 +4,17 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Test data of 034_part's tests (Reports/Account/AccountReportWizard.aspx, the account reports page).</summary>
-static class Part034Db
+static class AccountReportWizardDb
 {
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
 }
 
-public class Part034AccountReportWizardTests
+public class AccountReportWizardTests
 {
     [Fact]
     public void PaymentListShowsTheYearsPaymentsOfTheDates()
     {
-        string inJuly = Part034Db.Unique("P034 July"), inAugust = Part034Db.Unique("P034 August"), receipt = Part034Db.Unique("P034 Receipt");
+        string inJuly = AccountReportWizardDb.Unique("P034 July"), inAugust = AccountReportWizardDb.Unique("P034 August"), receipt = AccountReportWizardDb.Unique("P034 Receipt");
         long a = Site.Insert("INSERT INTO tblVoucher (FY, Type, VoucherNo, Voucherdate, Amountgivento, Amount, Paymentmode) VALUES ('2025-2026', 'P', 1, '2025-07-10', @n, 777, 'Cash')", ("@n", inJuly));
         long b = Site.Insert("INSERT INTO tblVoucher (FY, Type, VoucherNo, Voucherdate, Amountgivento, Amount, Paymentmode) VALUES ('2025-2026', 'P', 2, '2025-08-10', @n, 888, 'Cash')", ("@n", inAugust));
         long c = Site.Insert("INSERT INTO tblVoucher (FY, Type, VoucherNo, Voucherdate, Amountgivento, Amount, Paymentmode) VALUES ('2025-2026', 'R', 1, '2025-07-11', @n, 999, 'Cash')", ("@n", receipt));
@@ -38,7 +38,7 @@ public class Part034AccountReportWizardTests
     [Fact]
     public void AUserWithoutRightsIsRefusedThePage()
     {
-        string user = Part034Db.Unique("p034acc").Replace(" ", "");
+        string user = AccountReportWizardDb.Unique("p034acc").Replace(" ", "");
         long id = Site.Insert("INSERT INTO mstUser (EmpID, UserName, Password, UserType, Active) VALUES (0, @u, 'p034pw', 'User', TRUE)", ("@u", user));
         Site.Sql("INSERT INTO mstModulePermission (UserID, FrontDesk) VALUES (@id, TRUE)", ("@id", id));
         try

@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Unique names and library masters for the test data of 053_part's tests.</summary>
-static class Part053Db
+static class AddBookDb
 {
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
 
@@ -17,14 +17,14 @@ static class Part053Db
     }
 }
 
-public class Part053AddBookTests
+public class AddBookTests
 {
     [Fact]
     public void NewBookIsSavedAsManyCopiesWithCountingAccessNumbers()
     {
-        string title = Part053Db.Unique("P053 Title");
+        string title = AddBookDb.Unique("P053 Title");
         long accessNo = 700000000 + new Random().Next(1, 99999999);
-        long titleId = Part053Db.Master("Title", title);
+        long titleId = AddBookDb.Master("Title", title);
         try
         {
             var site = Site.SignIn(module: "RbLibrary").Get("/Library/AddBook.aspx");
@@ -48,7 +48,7 @@ public class Part053AddBookTests
     [Fact]
     public void AccessNumberAnotherCopyHasIsRefused()
     {
-        string accessNo = Part053Db.Unique("P053A").Replace(" ", "");
+        string accessNo = AddBookDb.Unique("P053A").Replace(" ", "");
         Site.Sql("INSERT INTO libMstBook (AccessNO, Status, Issuable) VALUES (@a, 'Available', 'Yes')", ("@a", accessNo));
         try
         {
@@ -68,9 +68,9 @@ public class Part053AddBookTests
     [Fact]
     public void EditedCopyKeepsItsNewStatusAndShowsUnderThatFilter()
     {
-        string title = Part053Db.Unique("P053 Lost");
-        long titleId = Part053Db.Master("Title", title);
-        string accessNo = Part053Db.Unique("P053E").Replace(" ", "");
+        string title = AddBookDb.Unique("P053 Lost");
+        long titleId = AddBookDb.Master("Title", title);
+        string accessNo = AddBookDb.Unique("P053E").Replace(" ", "");
         Site.Sql("INSERT INTO libMstBook (AccessNO, BookTitleID, Status, Issuable) VALUES (@a, @t, 'Available', 'Yes')", ("@a", accessNo), ("@t", titleId));
         try
         {

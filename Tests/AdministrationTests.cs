@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Database reads and test data of 044_part's tests.</summary>
-static class Part044Db
+static class AdministrationDb
 {
     static readonly Random random = new();
 
@@ -59,12 +59,12 @@ static class Part044Db
     }
 }
 
-public class Part044AdmissionCriteriaPointsTests
+public class AdmissionCriteriaPointsTests
 {
     [Fact]
     public void CriterionSavesForTheBranchAndShowsInTheList()
     {
-        string code = Part044Db.Unique("P"), name = "P044 Criterion " + code;
+        string code = AdministrationDb.Unique("P"), name = "P044 Criterion " + code;
         try
         {
             var site = Site.SignIn().Get("/Control/AdmissionCriteriaPoints.aspx").Click("btnAddNew")
@@ -84,7 +84,7 @@ public class Part044AdmissionCriteriaPointsTests
     [Fact]
     public void AddNewAfterEditingABuiltInCriterionTakesTheCodeTyped()
     {
-        string code = Part044Db.Unique("P"), name = "P044 Criterion " + code, builtIn = "P044 Distance " + code;
+        string code = AdministrationDb.Unique("P"), name = "P044 Criterion " + code, builtIn = "P044 Distance " + code;
         try
         {
             Site.Sql("INSERT INTO mstAdmissionCriteriaPoints (ShortName, AdmissionCriteriaName, BranchID, FY, Points) VALUES ('DIST', @n, 1, @fy, 3)",
@@ -116,7 +116,7 @@ public class Part044AdmissionCriteriaPointsTests
     }
 }
 
-public class Part044BackUpTests
+public class BackUpTests
 {
     [Fact]
     public void BackupWritesEveryTableIntoTheFolder()
@@ -128,7 +128,7 @@ public class Part044BackUpTests
         try
         {
             var site = Site.SignIn().Get("/Control/BackUp.aspx").Set("txtLocation", dir + "/").Click("btnBackUp");
-            Assert.Contains("Backup taken successfully.", Part044Db.Alerts(site.Html));
+            Assert.Contains("Backup taken successfully.", AdministrationDb.Alerts(site.Html));
             string users = Assert.Single(Directory.GetFiles(dir, "dbo_*_mstuser.txt"));
             Assert.Contains("admin", File.ReadAllText(users));
             Assert.True(Directory.GetFiles(dir, "dbo_*_tbladmission.txt").Length == 1);
@@ -140,12 +140,12 @@ public class Part044BackUpTests
     }
 }
 
-public class Part044EmployeeAppUserTests
+public class EmployeeAppUserTests
 {
     [Fact]
     public void StaffMemberBecomesAnAppUserWithThePinTyped()
     {
-        string code = Part044Db.Unique("P044E"), mobile = Part044Db.Mobile();
+        string code = AdministrationDb.Unique("P044E"), mobile = AdministrationDb.Mobile();
         long emp = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode, EmpMobileNo1) VALUES (1, @n, @c, @m)",
             ("@n", "P044 Staff " + code), ("@c", code), ("@m", mobile));
         try
@@ -153,7 +153,7 @@ public class Part044EmployeeAppUserTests
             var site = Site.SignIn().Get("/Control/EmployeeAppUser.aspx").Set("txtSearchEmployeeNo", code).Click("btnSearch");
             Assert.Contains("P044 Staff " + code, site.Html);
             site.Set("lblpassword", "4821").Click("imgbtnView1");
-            Assert.Contains("PIN Generated Successfully.", Part044Db.Alerts(site.Html));
+            Assert.Contains("PIN Generated Successfully.", AdministrationDb.Alerts(site.Html));
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE UserType = 'Staff' AND EmpID = @e AND PIN = '4821' AND MobileNo = @m AND BranchID = 1",
                 ("@e", emp), ("@m", mobile)));
         }
@@ -167,7 +167,7 @@ public class Part044EmployeeAppUserTests
     [Fact]
     public void PinOfOtherThanFourDigitsIsRefused()
     {
-        string code = Part044Db.Unique("P044E"), mobile = Part044Db.Mobile();
+        string code = AdministrationDb.Unique("P044E"), mobile = AdministrationDb.Mobile();
         long emp = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode, EmpMobileNo1) VALUES (1, @n, @c, @m)",
             ("@n", "P044 Staff " + code), ("@c", code), ("@m", mobile));
         Site.Sql("INSERT INTO tblGenerateAppPin (UserType, EmpID, MobileNo, PIN, BranchID) VALUES ('Staff', @e, @m, '1234', 1)", ("@e", emp), ("@m", mobile));
@@ -175,7 +175,7 @@ public class Part044EmployeeAppUserTests
         {
             var site = Site.SignIn().Get("/Control/EmployeeAppUser.aspx").Set("txtSearchEmployeeNo", code).Click("btnSearch")
                 .Set("lblpassword", "12").Click("imgbtnupdate");
-            Assert.Contains("PIN Must be 4 Digit..", Part044Db.Alerts(site.Html));
+            Assert.Contains("PIN Must be 4 Digit..", AdministrationDb.Alerts(site.Html));
             Assert.Equal("1234", Site.Text("SELECT PIN FROM tblGenerateAppPin WHERE EmpID = @e", ("@e", emp)));
         }
         finally
@@ -186,19 +186,19 @@ public class Part044EmployeeAppUserTests
     }
 }
 
-public class Part044GenerateAppPinTests
+public class GenerateAppPinTests
 {
     [Fact]
     public void FatherGetsThePinOfHisMobilesLastFourDigits()
     {
-        string mobile = Part044Db.Mobile();
-        var student = Part044Db.Student(fatherMobile: mobile);
+        string mobile = AdministrationDb.Mobile();
+        var student = AdministrationDb.Student(fatherMobile: mobile);
         try
         {
             var site = Site.SignIn().Get("/Control/GenerateAppPin.aspx").Set("txtSearchAdmissionNo", student.AdmissionNo).Click("ImgSearch");
             Assert.Contains(student.AdmissionNo, site.Html);
             site.Click("imgbtnView1");
-            Assert.Contains("PIN Generated Successfully.Your PIN is your Mobile No last four Digit", Part044Db.Alerts(site.Html));
+            Assert.Contains("PIN Generated Successfully.Your PIN is your Mobile No last four Digit", AdministrationDb.Alerts(site.Html));
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE UserType = 'Parent' AND AdmissionID = @a AND ParentType = 'Father' AND MobileNo = @m AND PIN = @p",
                 ("@a", student.ID), ("@m", mobile), ("@p", mobile[^4..])));
         }
@@ -212,14 +212,14 @@ public class Part044GenerateAppPinTests
     [Fact]
     public void MobileAnAppUserHasAlreadyIsRefused()
     {
-        string mobile = Part044Db.Mobile();
-        var student = Part044Db.Student(fatherMobile: mobile);
+        string mobile = AdministrationDb.Mobile();
+        var student = AdministrationDb.Student(fatherMobile: mobile);
         long other = Site.Insert("INSERT INTO tblGenerateAppPin (UserType, MobileNo, PIN, BranchID) VALUES ('Staff', @m, '9999', 1)", ("@m", mobile));
         try
         {
             var site = Site.SignIn().Get("/Control/GenerateAppPin.aspx").Set("txtSearchAdmissionNo", student.AdmissionNo).Click("ImgSearch")
                 .Click("imgbtnView1");
-            Assert.Contains("Pin not generated, duplicate mobile no found, use another mobile no.", Part044Db.Alerts(site.Html));
+            Assert.Contains("Pin not generated, duplicate mobile no found, use another mobile no.", AdministrationDb.Alerts(site.Html));
             Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE AdmissionID = @a", ("@a", student.ID)));
         }
         finally
@@ -230,20 +230,20 @@ public class Part044GenerateAppPinTests
     }
 }
 
-public class Part044SchoolAppParentTests
+public class SchoolAppParentTests
 {
     [Fact]
     public void MotherGetsAnAppPin()
     {
-        string mobile = Part044Db.Mobile();
-        var student = Part044Db.Student(motherMobile: mobile);
+        string mobile = AdministrationDb.Mobile();
+        var student = AdministrationDb.Student(motherMobile: mobile);
         try
         {
             var site = Site.SignIn().Get("/Control/SchoolAppParent.aspx").Set("ddlParent", "Mother").Event("ddlParent")
                 .Set("txtSearchAdmissionNo", student.AdmissionNo).Click("ImgSearch");
             Assert.Contains(mobile, site.Html);
             site.Click("imgbtnView1");
-            Assert.Contains("PIN Generated Successfully. ", Part044Db.Alerts(site.Html));
+            Assert.Contains("PIN Generated Successfully. ", AdministrationDb.Alerts(site.Html));
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblGenerateAppPin WHERE UserType = 'Parent' AND AdmissionID = @a AND ParentType = 'Mother' AND MobileNo = @m AND PIN = @p",
                 ("@a", student.ID), ("@m", mobile), ("@p", mobile[^4..])));
         }
@@ -262,18 +262,18 @@ public class Part044SchoolAppParentTests
     }
 }
 
-public class Part044ParentLoginUserTests
+public class ParentLoginUserTests
 {
     [Fact]
     public void PasswordSetForAStudentLetsTheParentsSignInToThePortal()
     {
-        var student = Part044Db.Student(fatherMobile: Part044Db.Mobile());
+        var student = AdministrationDb.Student(fatherMobile: AdministrationDb.Mobile());
         try
         {
             var site = Site.SignIn().Get("/Control/ParentLoginUser.aspx").Set("txtSearchAdmissionNo", student.AdmissionNo).Click("ImgSearch");
             Assert.Contains(student.AdmissionNo, site.Html);
             site.Set("ShowPassword", "Portal-44").Click("imgbtnView1");
-            Assert.Contains("Password Updated Successfully ", Part044Db.Alerts(site.Html));
+            Assert.Contains("Password Updated Successfully ", AdministrationDb.Alerts(site.Html));
             Assert.Equal("Portal-44", Site.Text("SELECT SPassword FROM tblAdmission WHERE ID = @a", ("@a", student.ID)));
 
             var parent = new Site().Get("/Parent/Login.aspx").Set("txtUName", student.AdmissionNo).Click("btnLogin")
@@ -289,12 +289,12 @@ public class Part044ParentLoginUserTests
     [Fact]
     public void PasswordLongerThanTwentyFiveCharactersIsRefused()
     {
-        var student = Part044Db.Student(password: "old-044");
+        var student = AdministrationDb.Student(password: "old-044");
         try
         {
             var site = Site.SignIn().Get("/Control/ParentLoginUser.aspx").Set("txtSearchAdmissionNo", student.AdmissionNo).Click("ImgSearch")
                 .Set("ShowPassword", new string('x', 26)).Click("imgbtnView1");
-            Assert.Contains("Password Must be less than or equal to 25 character", Part044Db.Alerts(site.Html));
+            Assert.Contains("Password Must be less than or equal to 25 character", AdministrationDb.Alerts(site.Html));
             Assert.Equal("old-044", Site.Text("SELECT SPassword FROM tblAdmission WHERE ID = @a", ("@a", student.ID)));
         }
         finally
@@ -304,7 +304,7 @@ public class Part044ParentLoginUserTests
     }
 }
 
-public class Part044LicenceToTests
+public class LicenceToTests
 {
     [Fact]
     public void SchoolDetailsSaveOnTheSeededRow()
@@ -337,7 +337,7 @@ public class Part044LicenceToTests
     [Fact]
     public void UserWithoutRightsOnThePageIsDenied()
     {
-        var clerk = Part044Db.ClerkUser();
+        var clerk = AdministrationDb.ClerkUser();
         try
         {
             var site = Site.SignIn(clerk.Name, clerk.Password).Get("/Control/LincenseTo.aspx");
@@ -346,20 +346,20 @@ public class Part044LicenceToTests
         }
         finally
         {
-            Part044Db.DropUser(clerk.Emp);
+            AdministrationDb.DropUser(clerk.Emp);
         }
     }
 }
 
-public class Part044RolePermissionTests
+public class RolePermissionTests
 {
     [Fact]
     public void RightsSavedForARoleOpenThePageToItsUsers()
     {
-        string module = Part044Db.Unique("P044 Module ");
-        long role = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('UserRole', 'P044', @r)", ("@r", Part044Db.Unique("P044 Role ")));
+        string module = AdministrationDb.Unique("P044 Module ");
+        long role = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('UserRole', 'P044', @r)", ("@r", AdministrationDb.Unique("P044 Role ")));
         long menu = Site.Insert("INSERT INTO mstMenu (Menu, MenuName) VALUES (@m, 'Staff AppUser')", ("@m", module));
-        var clerk = Part044Db.ClerkUser(role);
+        var clerk = AdministrationDb.ClerkUser(role);
         try
         {
             Assert.Contains("Permission Denied...You can't see the Page!", Site.SignIn(clerk.Name, clerk.Password).Get("/Control/EmployeeAppUser.aspx").Html);
@@ -367,7 +367,7 @@ public class Part044RolePermissionTests
             var site = Site.SignIn().Get("/Exam/RolePermision.aspx").Set("ddlRole", role.ToString()).Event("ddlRole")
                 .Set("ddlModule", module).Event("ddlModule");
             Assert.Contains("Staff AppUser", site.Html);
-            site.Set(Part044Db.InputName(site.Html, "chkViewC"), "on").Click("btnSave");
+            site.Set(AdministrationDb.InputName(site.Html, "chkViewC"), "on").Click("btnSave");
             Assert.Contains("Record Saved Succesfully", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstRolePermission WHERE RoleID = @r AND MenuID = @m AND UVIEW = TRUE AND UADD = FALSE", ("@r", role), ("@m", menu)));
 
@@ -377,7 +377,7 @@ public class Part044RolePermissionTests
         }
         finally
         {
-            Part044Db.DropUser(clerk.Emp);
+            AdministrationDb.DropUser(clerk.Emp);
             Site.Sql("DELETE FROM mstRolePermission WHERE RoleID = @r", ("@r", role));
             Site.Sql("DELETE FROM mstMenu WHERE ID = @m", ("@m", menu));
             Site.Sql("DELETE FROM mstMasters WHERE ID = @r", ("@r", role));
@@ -387,7 +387,7 @@ public class Part044RolePermissionTests
     [Fact]
     public void RoleGivenViewOnOnePageOpensItToItsUserAndNoOther()
     {
-        string roleName = Part044Db.Unique("P044 Role "), name = Part044Db.Unique("p044r").ToLower();
+        string roleName = AdministrationDb.Unique("P044 Role "), name = AdministrationDb.Unique("p044r").ToLower();
         long emp = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @n)", ("@n", "P044 Clerk " + name));
         try
         {
@@ -397,7 +397,7 @@ public class Part044RolePermissionTests
             admin.Get("/User.aspx").Click("hlnkAddNew");
             string role = Site.Option(admin.Html, "ddlRole", roleName);
             admin.Set("ddlEmployee", emp.ToString()).Set("ddlUserType", "User").Set("ddlRole", role).Set("txtUsername", name).Set("txtPassword", "Secret-44")
-                .Set(Part044Db.InputName(admin.Html, "chkFrontDesk"), "on").Set(Part044Db.InputName(admin.Html, "chkChild"), "on").Click("btnSave");
+                .Set(AdministrationDb.InputName(admin.Html, "chkFrontDesk"), "on").Set(AdministrationDb.InputName(admin.Html, "chkChild"), "on").Click("btnSave");
             Assert.Contains("Record Saved Successfully", admin.Html);
 
             admin.Get("/Exam/RolePermision.aspx").Set("ddlRole", role).Event("ddlRole").Set("ddlModule", "Front Desk").Event("ddlModule");
@@ -411,7 +411,7 @@ public class Part044RolePermissionTests
         }
         finally
         {
-            Part044Db.DropUser(emp);
+            AdministrationDb.DropUser(emp);
             Site.Sql("DELETE rp FROM mstRolePermission rp JOIN mstMasters m ON m.ID = rp.RoleID WHERE m.TableName = 'UserRole' AND m.FullName = @r", ("@r", roleName));
             Site.Sql("DELETE FROM mstMasters WHERE TableName = 'UserRole' AND FullName = @r", ("@r", roleName));
         }
@@ -427,7 +427,7 @@ public class Part044RolePermissionTests
     }
 }
 
-public class Part044StudentRegTests
+public class StudentRegTests
 {
     static Site Register(string last, string contact) =>
         Site.SignIn().Get("/Student/StudentReg.aspx").Click("btnAddNew")
@@ -439,11 +439,11 @@ public class Part044StudentRegTests
     [Fact]
     public void RegistrationSavesWithItsNumberAndPrints()
     {
-        string last = Part044Db.Unique("Reg"), contact = Part044Db.Mobile();
+        string last = AdministrationDb.Unique("Reg"), contact = AdministrationDb.Mobile();
         try
         {
             var site = Register(last, contact);
-            string alert = Assert.Single(Part044Db.Alerts(site.Html), a => a.StartsWith("Registration  Successful"));
+            string alert = Assert.Single(AdministrationDb.Alerts(site.Html), a => a.StartsWith("Registration  Successful"));
             string regnNo = Site.Text("SELECT RegnNo FROM tblRegistration WHERE SLastName = @l", ("@l", last));
             Assert.Equal("Registration  Successful  Registration NO is= " + regnNo, alert);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE SLastName = @l AND StudentName = @n AND FY = @fy AND BranchID = 1 " +
@@ -464,12 +464,12 @@ public class Part044StudentRegTests
     [Fact]
     public void SameStudentRegisteredTwiceIsRefused()
     {
-        string last = Part044Db.Unique("Reg"), contact = Part044Db.Mobile();
+        string last = AdministrationDb.Unique("Reg"), contact = AdministrationDb.Mobile();
         try
         {
             Register(last, contact);
             var site = Register(last, contact);
-            Assert.Contains("Registration not Successful", Part044Db.Alerts(site.Html));
+            Assert.Contains("Registration not Successful", AdministrationDb.Alerts(site.Html));
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE SLastName = @l", ("@l", last)));
         }
         finally
@@ -479,13 +479,13 @@ public class Part044StudentRegTests
     }
 }
 
-public class Part044UpdateUserTests
+public class UpdateUserTests
 {
     [Fact]
     public void UserUntickedIsDeactivatedAndCannotSignIn()
     {
-        long dept = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Department', 'P044', @d)", ("@d", Part044Db.Unique("P044 Dept ")));
-        var clerk = Part044Db.ClerkUser();
+        long dept = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Department', 'P044', @d)", ("@d", AdministrationDb.Unique("P044 Dept ")));
+        var clerk = AdministrationDb.ClerkUser();
         Site.Sql("UPDATE mstEmployee SET DepartmentID = @d WHERE ID = @e", ("@d", dept), ("@e", clerk.Emp));
         try
         {
@@ -500,7 +500,7 @@ public class Part044UpdateUserTests
         }
         finally
         {
-            Part044Db.DropUser(clerk.Emp);
+            AdministrationDb.DropUser(clerk.Emp);
             Site.Sql("DELETE FROM mstMasters WHERE ID = @d", ("@d", dept));
         }
     }
@@ -513,20 +513,20 @@ public class Part044UpdateUserTests
     }
 }
 
-public class Part044UserTests
+public class UserTests
 {
     [Fact]
     public void NewUserSavesWithRoleModulesAndBranchAndCanSignIn()
     {
-        string name = Part044Db.Unique("p044n").ToLower();
+        string name = AdministrationDb.Unique("p044n").ToLower();
         long emp = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @n)", ("@n", "P044 New " + name));
-        long role = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('UserRole', 'P044', @r)", ("@r", Part044Db.Unique("P044 Role ")));
+        long role = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('UserRole', 'P044', @r)", ("@r", AdministrationDb.Unique("P044 Role ")));
         try
         {
             var site = Site.SignIn().Get("/User.aspx").Click("hlnkAddNew");
             site.Set("ddlEmployee", emp.ToString()).Set("ddlUserType", "User").Set("ddlRole", role.ToString())
                 .Set("txtUsername", name).Set("txtPassword", "Secret-44")
-                .Set(Part044Db.InputName(site.Html, "chkFrontDesk"), "on").Set(Part044Db.InputName(site.Html, "chkChild"), "on")
+                .Set(AdministrationDb.InputName(site.Html, "chkFrontDesk"), "on").Set(AdministrationDb.InputName(site.Html, "chkChild"), "on")
                 .Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             long user = Site.Count("SELECT ID FROM mstUser WHERE UserName = @n AND EmpID = @e AND RoleID = @r AND UserType = 'User' AND Active = TRUE AND Password = 'Secret-44'",
@@ -538,7 +538,7 @@ public class Part044UserTests
         }
         finally
         {
-            Part044Db.DropUser(emp);
+            AdministrationDb.DropUser(emp);
             Site.Sql("DELETE FROM mstMasters WHERE ID = @r", ("@r", role));
         }
     }
@@ -546,27 +546,27 @@ public class Part044UserTests
     [Fact]
     public void UserEditedAndSavedKeepsItsModules()
     {
-        string name = Part044Db.Unique("p044n").ToLower();
+        string name = AdministrationDb.Unique("p044n").ToLower();
         long emp = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @n)", ("@n", "P044 New " + name));
         try
         {
             var site = Site.SignIn().Get("/User.aspx").Click("hlnkAddNew");
             site.Set("ddlEmployee", emp.ToString()).Set("ddlUserType", "User").Set("txtUsername", name).Set("txtPassword", "Secret-44")
-                .Set(Part044Db.InputName(site.Html, "chkFrontDesk"), "on").Click("btnSave");
+                .Set(AdministrationDb.InputName(site.Html, "chkFrontDesk"), "on").Click("btnSave");
             site.Set("TxtSearch", name).Click("btnSearch").Event(Site.RowLink(site.Html, name, "lnkEdit")).Click("btnSave");
             Assert.Contains("Record Updated Successfully", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstModulePermission mp JOIN mstUser u ON u.ID = mp.UserID WHERE u.EmpID = @e AND mp.FrontDesk = TRUE", ("@e", emp)));
         }
         finally
         {
-            Part044Db.DropUser(emp);
+            AdministrationDb.DropUser(emp);
         }
     }
 
     [Fact]
     public void PasswordSameAsTheUserNameIsRefused()
     {
-        string name = Part044Db.Unique("p044n").ToLower();
+        string name = AdministrationDb.Unique("p044n").ToLower();
         long emp = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @n)", ("@n", "P044 New " + name));
         try
         {
@@ -578,7 +578,7 @@ public class Part044UserTests
         }
         finally
         {
-            Part044Db.DropUser(emp);
+            AdministrationDb.DropUser(emp);
         }
     }
 }

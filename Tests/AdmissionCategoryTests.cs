@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Database reads of the admission-category tests.</summary>
-static class Part059Db
+static class AdmissionCategoryDb
 {
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
 
@@ -24,12 +24,12 @@ static class Part059Db
         Site.SignIn().Get("/Masters/AdmissionCategory.aspx").Set("txtSearchDate", name).Click("imgbtnSearch");
 }
 
-public class Part059AdmissionCategoryTests
+public class AdmissionCategoryTests
 {
     [Fact]
     public void CategoryNeedingACertificateSavesWithItsValidity()
     {
-        string name = Part059Db.Unique("P059 Category");
+        string name = AdmissionCategoryDb.Unique("P059 Category");
         try
         {
             var site = Site.SignIn().Get("/Masters/AdmissionCategory.aspx");
@@ -40,19 +40,19 @@ public class Part059AdmissionCategoryTests
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE TableName = 'AdmissionCategory' AND FullName = @n AND ShortName = 'RTE' AND FY = '1' AND FYID = 12",
                 ("@n", name)));
-            Assert.Contains(name, Part059Db.Open(name).Html);
+            Assert.Contains(name, AdmissionCategoryDb.Open(name).Html);
         }
-        finally { Part059Db.DropCategory(name); }
+        finally { AdmissionCategoryDb.DropCategory(name); }
     }
 
     [Fact]
     public void OpenedCategoryUpdates()
     {
-        string name = Part059Db.Unique("P059 Category"), renamed = Part059Db.Unique("P059 Renamed");
-        long id = Part059Db.AddCategory(name, "1", 6);
+        string name = AdmissionCategoryDb.Unique("P059 Category"), renamed = AdmissionCategoryDb.Unique("P059 Renamed");
+        long id = AdmissionCategoryDb.AddCategory(name, "1", 6);
         try
         {
-            var site = Part059Db.Open(name).Event("lnkEdit");
+            var site = AdmissionCategoryDb.Open(name).Event("lnkEdit");
             Assert.Equal(name, site.Fields[site.Fields.Keys.First(k => k.EndsWith("$txtFullName"))]);
             Assert.Equal("6", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$ddlFYID"))]);
             site.Set("txtFullName", renamed).Set("ddlFYID", "24").Click("btnSave");
@@ -60,39 +60,39 @@ public class Part059AdmissionCategoryTests
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE ID = @id AND FullName = @n AND FY = '1' AND FYID = 24",
                 ("@id", id), ("@n", renamed)));
         }
-        finally { Part059Db.DropCategory(name); Part059Db.DropCategory(renamed); }
+        finally { AdmissionCategoryDb.DropCategory(name); AdmissionCategoryDb.DropCategory(renamed); }
     }
 
     [Fact]
     public void UnusedCategoryDeletes()
     {
-        string name = Part059Db.Unique("P059 Category");
-        long id = Part059Db.AddCategory(name, "0", 0);
+        string name = AdmissionCategoryDb.Unique("P059 Category");
+        long id = AdmissionCategoryDb.AddCategory(name, "0", 0);
         try
         {
-            var site = Part059Db.Open(name).Event("lnkDelete");
+            var site = AdmissionCategoryDb.Open(name).Event("lnkDelete");
             Assert.Contains("Record Deleted Successfully", site.Html);
             Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE ID = @id", ("@id", id)));
         }
-        finally { Part059Db.DropCategory(name); }
+        finally { AdmissionCategoryDb.DropCategory(name); }
     }
 
     [Fact]
     public void CategoryAStudentIsInIsNotDeleted()
     {
-        string name = Part059Db.Unique("P059 Category"), student = Part059Db.Unique("P059 Student");
-        long id = Part059Db.AddCategory(name, "0", 0);
+        string name = AdmissionCategoryDb.Unique("P059 Category"), student = AdmissionCategoryDb.Unique("P059 Student");
+        long id = AdmissionCategoryDb.AddCategory(name, "0", 0);
         Site.Sql("INSERT INTO tblAdmission (FY, StudentName, AdmissionCategoryID) VALUES ('2025-2026', @s, @c)", ("@s", student), ("@c", id));
         try
         {
-            var site = Part059Db.Open(name).Event("lnkDelete");
+            var site = AdmissionCategoryDb.Open(name).Event("lnkDelete");
             Assert.Contains("Record Not Deleted", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE ID = @id", ("@id", id)));
         }
         finally
         {
             Site.Sql("DELETE FROM tblAdmission WHERE StudentName = @s", ("@s", student));
-            Part059Db.DropCategory(name);
+            AdmissionCategoryDb.DropCategory(name);
         }
     }
 

@@ -3,7 +3,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Fees/AssignClassTeacher.aspx: a teacher's class, section, class-teacher and incharge for the year.</summary>
-public class Part008AssignClassTeacherTests
+public class AssignClassTeacherTests
 {
     // Each test has its own teacher, class and section (ids 81xx) on the seeded branch 1.
     static void Given(int id)
@@ -99,7 +99,7 @@ public class Part008AssignClassTeacherTests
     }
 }
 
-public class Part008AssignClassTeacherRuleTests
+public class AssignClassTeacherRuleTests
 {
     [Fact]
     public void AssigningWithoutChoosingATeacherIsRefused()
@@ -123,7 +123,7 @@ public class Part008AssignClassTeacherRuleTests
 }
 
 /// <summary>GetApiData.aspx: asks the payment gateway (its local stand-in) about an online transaction.</summary>
-public class Part008PaymentStatusTests
+public class PaymentStatusTests
 {
     [Fact]
     public void AskingAboutATransactionShowsItUnpaid()
@@ -145,7 +145,7 @@ public class Part008PaymentStatusTests
 }
 
 /// <summary>ResultDashboard.aspx: the results module's start page.</summary>
-public class Part008ResultDashboardTests
+public class ResultDashboardTests
 {
     [Fact]
     public void SigningInToResultsOpensTheResultDashboard()

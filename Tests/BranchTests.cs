@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests;
 
-public class Part021HolidayTests
+public class ControlHolidayTests
 {
     [Fact]
     public void HolidaySavesForTheYearAndShowsInTheList()
@@ -82,7 +82,7 @@ public class Part021HolidayTests
     }
 }
 
-public class Part021BranchTests
+public class BranchTests
 {
     static Site FillBranch(Site site, string name)
     {

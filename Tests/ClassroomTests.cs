@@ -7,7 +7,7 @@ namespace Tests;
 
 /// <summary>Test data of 037_part's tests: a class of the seeded branch, a section with one student (with an app
 /// token), a subject taught there, an assignment kind and an online test; all removed again by Dispose.</summary>
-public sealed class Part037Data : IDisposable
+public sealed class ClassroomData : IDisposable
 {
     public const string FY = "2025-2026";
     public readonly string Tag = Guid.NewGuid().ToString("N")[..8];
@@ -18,7 +18,7 @@ public sealed class Part037Data : IDisposable
     public string KindName => "P037 Kind " + Tag;
     public string TestName => "P037 Test " + Tag;
 
-    public Part037Data()
+    public ClassroomData()
     {
         ClassID = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @n, 9990)", ("@n", ClassName));
         SectionID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P37', @n)", ("@n", SectionName));
@@ -52,10 +52,10 @@ public sealed class Part037Data : IDisposable
 
 }
 
-public class Part037AssignmentTests : IClassFixture<Part037Data>
+public class AssignmentTests : IClassFixture<ClassroomData>
 {
-    readonly Part037Data d;
-    public Part037AssignmentTests(Part037Data data) { d = data; }
+    readonly ClassroomData d;
+    public AssignmentTests(ClassroomData data) { d = data; }
 
     Site NewAssignment(string title, string message)
     {
@@ -67,7 +67,7 @@ public class Part037AssignmentTests : IClassFixture<Part037Data>
     }
 
     [Fact]
-    public void Part037Assignment_SendPostsTheAssignmentToTheTickedClassSection()
+    public void Assignment_SendPostsTheAssignmentToTheTickedClassSection()
     {
         string title = "Essay " + Guid.NewGuid().ToString("N")[..6];
         var site = NewAssignment(title, "Write one page").Click("btnSend");
@@ -81,30 +81,30 @@ public class Part037AssignmentTests : IClassFixture<Part037Data>
     }
 
     [Fact]
-    public void Part037Assignment_AttachmentIsViewedAndDownloadedByTheParentWithTheSameBytes()
+    public void Assignment_AttachmentIsViewedAndDownloadedByTheParentWithTheSameBytes()
     {
-        using var student = new Part057Student();
+        using var student = new OwnBranchStudent();
         string title = "Attached " + student.Tag;
         var site = Site.SignIn().Get("/SchoolOnline/Assignment.aspx").Click("btnAddNew").Set("ddlBranch", student.BranchID.ToString()).Event("ddlBranch");
-        site.Upload("FileUpload1", "p037" + student.Tag + ".png", Part035Db.Png, "Upload");
+        site.Upload("FileUpload1", "p037" + student.Tag + ".png", FrontDeskDb.Png, "Upload");
         site.Set(Site.FieldInRow(site.Html, "chkChild", ">C" + student.Tag + "<"), "on")
             .Set(Site.FieldInRow(site.Html, "chkSectionChild", ">S" + student.Tag + "<"), "on")
             .Set("ddlSelect", Site.Option(site.Html, "ddlSelect", d.KindName)).Set("txttype", title).Set("txtMessageBody", "See the picture").Click("btnSend");
         Assert.Contains("Record Saved Sucessfully.", site.Html);
 
         site.Click(Site.FieldInRow(site.Html, "imgbtnView", title));
-        Assert.Contains("base64," + Convert.ToBase64String(Part035Db.Png), site.Html);
+        Assert.Contains("base64," + Convert.ToBase64String(FrontDeskDb.Png), site.Html);
         string link = Regex.Match(site.Html, "id=\"[^\"]*lnkResume\"[^>]*href=\"(/Media/Others/[^\"]*)\"").Groups[1].Value;
-        Assert.Equal(Part035Db.Png, new Site().Get(link).Body);
+        Assert.Equal(FrontDeskDb.Png, new Site().Get(link).Body);
 
         var parent = student.SignIn().Event("lnkbtnassigner");
         parent.Event(Site.RowLink(parent.Html, title, "lnkView"));
-        Assert.Equal(Part035Db.Png, parent.Event("ImgDownload").Body);
+        Assert.Equal(FrontDeskDb.Png, parent.Event("ImgDownload").Body);
         Site.Sql("DELETE FROM tblHomeWork WHERE Subject = @t", ("@t", title));
     }
 
     [Fact]
-    public void Part037Assignment_SendWithoutMessageIsRefused()
+    public void Assignment_SendWithoutMessageIsRefused()
     {
         string title = "Empty " + Guid.NewGuid().ToString("N")[..6];
         var site = NewAssignment(title, "").Click("btnSend");
@@ -114,7 +114,7 @@ public class Part037AssignmentTests : IClassFixture<Part037Data>
     }
 
     [Fact]
-    public void Part037Assignment_DeleteRemovesThePost()
+    public void Assignment_DeleteRemovesThePost()
     {
         string title = "Delete " + Guid.NewGuid().ToString("N")[..6];
         var site = NewAssignment(title, "To be removed").Click("btnSend");
@@ -127,18 +127,18 @@ public class Part037AssignmentTests : IClassFixture<Part037Data>
     }
 }
 
-public class Part037ViewAssignmentTests : IClassFixture<Part037Data>
+public class ViewAssignmentTests : IClassFixture<ClassroomData>
 {
-    readonly Part037Data d;
-    public Part037ViewAssignmentTests(Part037Data data) { d = data; }
+    readonly ClassroomData d;
+    public ViewAssignmentTests(ClassroomData data) { d = data; }
 
     [Fact]
-    public void Part037ViewAssignment_SearchListsThePostedAssignment()
+    public void ViewAssignment_SearchListsThePostedAssignment()
     {
         string title = "View " + Guid.NewGuid().ToString("N")[..6];
         Site.Insert("INSERT INTO tblHomeWork (FY, ClassID, SectionID, Date, HomeWork, Type, Subject, UserID, Mode, Submissiondate) " +
                            "VALUES (@fy, @c, @s, '2025-12-01', 'Read chapter 3', @k, @t, 1, 'Online', '2025-12-10')",
-            ("@fy", Part037Data.FY), ("@c", d.ClassID), ("@s", d.SectionID), ("@k", d.KindName), ("@t", title));
+            ("@fy", ClassroomData.FY), ("@c", d.ClassID), ("@s", d.SectionID), ("@k", d.KindName), ("@t", title));
 
         var site = Site.SignIn().Get("/SchoolOnline/ViewAssignment.aspx").Set("txtTitle", title).Click("btnSearch");
 
@@ -148,7 +148,7 @@ public class Part037ViewAssignmentTests : IClassFixture<Part037Data>
     }
 
     [Fact]
-    public void Part037ViewAssignment_GoToBlankPageIsRefused()
+    public void ViewAssignment_GoToBlankPageIsRefused()
     {
         var site = Site.SignIn().Get("/SchoolOnline/ViewAssignment.aspx").Set("txtPageNo", "").Click("btnGo");
 
@@ -156,10 +156,10 @@ public class Part037ViewAssignmentTests : IClassFixture<Part037Data>
     }
 }
 
-public class Part037CreateNotesTests : IClassFixture<Part037Data>
+public class CreateNotesTests : IClassFixture<ClassroomData>
 {
-    readonly Part037Data d;
-    public Part037CreateNotesTests(Part037Data data) { d = data; }
+    readonly ClassroomData d;
+    public CreateNotesTests(ClassroomData data) { d = data; }
 
     Site Notes(string title, string document = null, byte[] content = null)
     {
@@ -171,7 +171,7 @@ public class Part037CreateNotesTests : IClassFixture<Part037Data>
     }
 
     [Fact]
-    public void Part037CreateNotes_SavePostsTheNotesToTheClassSection()
+    public void CreateNotes_SavePostsTheNotesToTheClassSection()
     {
         string title = "Notes " + Guid.NewGuid().ToString("N")[..6];
         var site = Notes(title);
@@ -179,12 +179,12 @@ public class Part037CreateNotesTests : IClassFixture<Part037Data>
         Assert.Contains("Record Saved Successfully", site.Html);
         Assert.Equal(1, Site.Count(
             "SELECT COUNT(*) FROM mstUploadNotes WHERE FY = @fy AND ClassID = @c AND SectionID = @s AND SubjectID = @sb AND Title = @t AND FileUrl = @u",
-            ("@fy", Part037Data.FY), ("@c", d.ClassID), ("@s", d.SectionID), ("@sb", d.SubjectID), ("@t", title), ("@u", "http://notes.invalid/" + d.Tag)));
+            ("@fy", ClassroomData.FY), ("@c", d.ClassID), ("@s", d.SectionID), ("@sb", d.SubjectID), ("@t", title), ("@u", "http://notes.invalid/" + d.Tag)));
         Assert.Contains(title, Site.SignIn().Get("/CreateNotes.aspx").Html);
     }
 
     [Fact]
-    public void Part037CreateNotes_DocumentIsKeptAndOpenGivesItsBytes()
+    public void CreateNotes_DocumentIsKeptAndOpenGivesItsBytes()
     {
         string title = "Document " + Guid.NewGuid().ToString("N")[..6], document = "notes" + d.Tag + ".pdf";
         byte[] content = System.Text.Encoding.ASCII.GetBytes("%PDF-1.4 notes " + title);
@@ -199,7 +199,7 @@ public class Part037CreateNotesTests : IClassFixture<Part037Data>
     }
 
     [Fact]
-    public void Part037CreateNotes_SameTitleAgainIsRefused()
+    public void CreateNotes_SameTitleAgainIsRefused()
     {
         string title = "Twice " + Guid.NewGuid().ToString("N")[..6];
         Notes(title);
@@ -211,10 +211,10 @@ public class Part037CreateNotesTests : IClassFixture<Part037Data>
     }
 }
 
-public class Part037SetQuestionTests : IClassFixture<Part037Data>
+public class SetQuestionTests : IClassFixture<ClassroomData>
 {
-    readonly Part037Data d;
-    public Part037SetQuestionTests(Part037Data data) { d = data; }
+    readonly ClassroomData d;
+    public SetQuestionTests(ClassroomData data) { d = data; }
 
     Site Question(string text)
     {
@@ -230,7 +230,7 @@ public class Part037SetQuestionTests : IClassFixture<Part037Data>
     }
 
     [Fact]
-    public void Part037SetQuestion_SaveAddsTheQuestionToTheTest()
+    public void SetQuestion_SaveAddsTheQuestionToTheTest()
     {
         string text = "What is 2+2? " + Guid.NewGuid().ToString("N")[..6];
         var site = Question(text);
@@ -243,7 +243,7 @@ public class Part037SetQuestionTests : IClassFixture<Part037Data>
     }
 
     [Fact]
-    public void Part037SetQuestion_SameQuestionAgainIsRefused()
+    public void SetQuestion_SameQuestionAgainIsRefused()
     {
         string text = "Twice asked " + Guid.NewGuid().ToString("N")[..6];
         Question(text);
@@ -255,13 +255,13 @@ public class Part037SetQuestionTests : IClassFixture<Part037Data>
     }
 }
 
-public class Part037TitleQuestionTests : IClassFixture<Part037Data>
+public class TitleQuestionTests : IClassFixture<ClassroomData>
 {
-    readonly Part037Data d;
-    public Part037TitleQuestionTests(Part037Data data) { d = data; }
+    readonly ClassroomData d;
+    public TitleQuestionTests(ClassroomData data) { d = data; }
 
     [Fact]
-    public void Part037TitleQuestion_SearchListsTheTestsQuestionsAndEditLoadsOne()
+    public void TitleQuestion_SearchListsTheTestsQuestionsAndEditLoadsOne()
     {
         string text = "Capital of France? " + Guid.NewGuid().ToString("N")[..6];
         Site.Insert("INSERT INTO tblOnlineTestQuestion (ExamTitleID, ClassID, SectionID, SubjectID, QuesType, QuestionDesc, Marks, UserID) " +
@@ -281,7 +281,7 @@ public class Part037TitleQuestionTests : IClassFixture<Part037Data>
     }
 
     [Fact]
-    public void Part037TitleQuestion_GoToBlankPageIsRefused()
+    public void TitleQuestion_GoToBlankPageIsRefused()
     {
         var site = Site.SignIn().Get("/SchoolOnline/TitleQuestion.aspx").Set("txtPageNo", "").Click("btnGo");
 
@@ -289,20 +289,20 @@ public class Part037TitleQuestionTests : IClassFixture<Part037Data>
     }
 }
 
-public class Part037FeedbackReportTests : IClassFixture<Part037Data>
+public class FeedbackReportTests : IClassFixture<ClassroomData>
 {
-    readonly Part037Data d;
-    public Part037FeedbackReportTests(Part037Data data) { d = data; }
+    readonly ClassroomData d;
+    public FeedbackReportTests(ClassroomData data) { d = data; }
 
     [Fact]
-    public void Part037FeedbackReport_PreviewShowsTheClassSectionsFeedback()
+    public void FeedbackReport_PreviewShowsTheClassSectionsFeedback()
     {
         long question = Site.Insert("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType, Option1, Option2) " +
                                            "VALUES (0, @q, 'R', 'Good', 'Poor')", ("@q", "P037 Is the teaching clear " + d.Tag));
         for (int i = 0; i < 2; i++)
         {
             long feedback = Site.Insert("INSERT INTO tblFeedback (FY, BranchID, UserID, UserType, GroupID, SubjectID, TeacherID, FeedbackDate) " +
-                                               "VALUES (@fy, 1, @a, 'P', 0, @sb, 1, NOW())", ("@fy", Part037Data.FY), ("@a", d.StudentID), ("@sb", d.SubjectID));
+                                               "VALUES (@fy, 1, @a, 'P', 0, @sb, 1, NOW())", ("@fy", ClassroomData.FY), ("@a", d.StudentID), ("@sb", d.SubjectID));
             Site.Insert("INSERT INTO tblFeedbackDetails (FeedbackID, QuestionID, FeedBack) VALUES (@f, @q, 'Good')", ("@f", feedback), ("@q", question));
         }
 
@@ -322,7 +322,7 @@ public class Part037FeedbackReportTests : IClassFixture<Part037Data>
     }
 
     [Fact]
-    public void Part037FeedbackReport_PreviewWithoutChoosingTheReportStaysOnThePage()
+    public void FeedbackReport_PreviewWithoutChoosingTheReportStaysOnThePage()
     {
         var site = Site.SignIn().Get("/OnlineReports/PayrollWizard.aspx").Click("btnPreview");
 

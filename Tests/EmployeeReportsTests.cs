@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests;
 
-public class Part002EmployeeReportsTests
+public class EmployeeReportsTests
 {
     [Fact]
     public void TheEmployeeReportsPageOpensFromTheMenu()

@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Database reads and test data of 052_part's tests.</summary>
-static class Part052Db
+static class EmployeeDb
 {
     /// <summary>Runs an INSERT and gives the new row's id.</summary>
     public static string Insert(string sql, params (string, object)[] values) => Site.Insert(sql, values).ToString();
@@ -34,7 +34,7 @@ static class Part052Db
     }
 }
 
-public class Part052EmployeeTests
+public class EmployeeTests
 {
     /// <summary>Opens the add form and fills every field the page requires, with the test's own masters.</summary>
     static Site FilledForm(string code, string name, string[] masters)
@@ -52,9 +52,9 @@ public class Part052EmployeeTests
 
     static string[] Masters(string tag)
     {
-        string state = Part052Db.Master("State", tag + " State");
-        return new[] { Part052Db.Master("Department", tag + " Dept"), Part052Db.Master("Designation", tag + " Desig"),
-                       state, Part052Db.Master("City", tag + " City", state) };
+        string state = EmployeeDb.Master("State", tag + " State");
+        return new[] { EmployeeDb.Master("Department", tag + " Dept"), EmployeeDb.Master("Designation", tag + " Desig"),
+                       state, EmployeeDb.Master("City", tag + " City", state) };
     }
 
     static void Drop(string code, string[] masters)
@@ -66,7 +66,7 @@ public class Part052EmployeeTests
     [Fact]
     public void SavesANewEmployee()
     {
-        string code = Part052Db.Unique("E52");
+        string code = EmployeeDb.Unique("E52");
         var masters = Masters(code);
         try
         {
@@ -89,17 +89,17 @@ public class Part052EmployeeTests
     [Fact]
     public void SavesANewEmployeesPhotoAndServesItAtItsStoredAddress()
     {
-        string code = Part052Db.Unique("E52");
+        string code = EmployeeDb.Unique("E52");
         var masters = Masters(code);
         try
         {
             var site = Site.SignIn().Get("/PayrollDashboard.aspx");
             Assert.Contains("href=\"Payroll/Employee.aspx?Page=Payroll\"", site.Html);
-            site = FilledForm(code, code + " Teacher", masters).Upload("EFile", code + ".png", Part035Db.Png, "Btnsave");
+            site = FilledForm(code, code + " Teacher", masters).Upload("EFile", code + ".png", FrontDeskDb.Png, "Btnsave");
             Assert.Contains("Record Saved Successfully", site.Html);
             string stored = Site.Text("SELECT EmpPic FROM mstEmployee WHERE EmpCode = @c", ("@c", code));
             Assert.Matches(@"^\\Media\\Photos\\\w+" + code + @"\.png$", stored);
-            Assert.Equal(Part035Db.Png, site.Get(stored.Replace('\\', '/')).Body);
+            Assert.Equal(FrontDeskDb.Png, site.Get(stored.Replace('\\', '/')).Body);
         }
         finally
         {
@@ -110,7 +110,7 @@ public class Part052EmployeeTests
     [Fact]
     public void RefusesAnEmployeeWithoutName()
     {
-        string code = Part052Db.Unique("E52");
+        string code = EmployeeDb.Unique("E52");
         var masters = Masters(code);
         try
         {
@@ -127,7 +127,7 @@ public class Part052EmployeeTests
     [Fact]
     public void CityMadeOnTheMastersPageIsListedUnderTheStateChosen()
     {
-        string state = Part052Db.Unique("P52 State "), city = Part052Db.Unique("P52 City ");
+        string state = EmployeeDb.Unique("P52 State "), city = EmployeeDb.Unique("P52 City ");
         try
         {
             var site = Site.SignIn().Get("/Student/MastersNew.aspx?value=State").Set("txtShortName", "P52").Set("txtFullName", state).Click("btnSave");
@@ -143,7 +143,7 @@ public class Part052EmployeeTests
     }
 }
 
-public class Part052StaffPunchTests
+public class StaffPunchTests
 {
     static Site DayOfBranch((string Branch, string Emp, string Code) b) =>
         Site.SignIn().Get("/Exam/StaffPunchDetails.aspx").Set("ddlBranch", b.Branch).Set("txtDate", "10/06/2025").Event("ddlBranch");
@@ -151,7 +151,7 @@ public class Part052StaffPunchTests
     [Fact]
     public void SavesTheDaysPunchesByHand()
     {
-        var b = Part052Db.BranchWithEmployee();
+        var b = EmployeeDb.BranchWithEmployee();
         try
         {
             var site = DayOfBranch(b);
@@ -165,14 +165,14 @@ public class Part052StaffPunchTests
         }
         finally
         {
-            Part052Db.DropBranch(b);
+            EmployeeDb.DropBranch(b);
         }
     }
 
     [Fact]
     public void SavesNothingWhenNoTimeIsEntered()
     {
-        var b = Part052Db.BranchWithEmployee();
+        var b = EmployeeDb.BranchWithEmployee();
         try
         {
             var site = DayOfBranch(b).Click("btnSave");
@@ -181,20 +181,20 @@ public class Part052StaffPunchTests
         }
         finally
         {
-            Part052Db.DropBranch(b);
+            EmployeeDb.DropBranch(b);
         }
     }
 }
 
-public class Part052EmployeeWizardTests
+public class EmployeeWizardTests
 {
     [Fact]
     public void PunchDetailsReportShowsTheDaysPunches()
     {
-        var b = Part052Db.BranchWithEmployee();
+        var b = EmployeeDb.BranchWithEmployee();
         Site.Sql("INSERT INTO tblAttStaffPunchDetails (EmpID, AttendanceDate, PunchIn, PunchOut, InSource, OutSource) " +
                  "VALUES (@e, '2025-06-10', '08:47', '15:12', 'B', 'B')", ("@e", b.Emp));
-        string desig = Part052Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID) VALUES ('Designation', @n, @n, @b)",
+        string desig = EmployeeDb.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID) VALUES ('Designation', @n, @n, @b)",
             ("@n", b.Code + " Desig"), ("@b", b.Branch));
         try
         {
@@ -211,7 +211,7 @@ public class Part052EmployeeWizardTests
         finally
         {
             Site.Sql("DELETE FROM mstMasters WHERE ID = @d", ("@d", desig));
-            Part052Db.DropBranch(b);
+            EmployeeDb.DropBranch(b);
         }
     }
 

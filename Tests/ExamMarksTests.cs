@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Test data and database reads of 045_part's tests.</summary>
-static class Part045Db
+static class ExamMarksDb
 {
     public const string FY = "2025-2026";
 
@@ -28,12 +28,12 @@ static class Part045Db
     }
 }
 
-public class Part045ExamShowDisplayTests
+public class ExamShowDisplayTests
 {
     [Fact]
     public void MarkingCodeSavesWithItsMaxMarksChoice()
     {
-        string code = "Q" + Guid.NewGuid().ToString("N")[..6].ToUpper(), name = Part045Db.Unique("P045 Marking");
+        string code = "Q" + Guid.NewGuid().ToString("N")[..6].ToUpper(), name = ExamMarksDb.Unique("P045 Marking");
         try
         {
             var site = Site.SignIn().Get("/Exam/ExamShowDisplay.aspx").Click("btnADD")
@@ -56,12 +56,12 @@ public class Part045ExamShowDisplayTests
     }
 }
 
-public class Part045SubjectGroupTests
+public class SubjectGroupTests
 {
     [Fact]
     public void GroupSavesAndShowsInTheSearch()
     {
-        string name = Part045Db.Unique("P045 Group");
+        string name = ExamMarksDb.Unique("P045 Group");
         try
         {
             var site = Site.SignIn().Get("/Exam/SubjectGroup.aspx").Click("btnADD")
@@ -86,19 +86,19 @@ public class Part045SubjectGroupTests
     }
 }
 
-public class Part045UnitTests
+public class ExamUnitTests
 {
     [Fact]
     public void UnitSavesForTheGroupTermAndAssessment()
     {
-        string group = Part045Db.Unique("P045 Group"), term = Part045Db.Unique("P045 Term"), report = Part045Db.Unique("P045 Unit");
+        string group = ExamMarksDb.Unique("P045 Group"), term = ExamMarksDb.Unique("P045 Term"), report = ExamMarksDb.Unique("P045 Unit");
         long groupId = Site.Insert("INSERT INTO mstExamGroup (TableName, BranchID, ShortName, FullName, FY) VALUES ('ExamClassGroup', 1, 'P045', @g, @fy)",
-            ("@g", group), ("@fy", Part045Db.FY));
+            ("@g", group), ("@fy", ExamMarksDb.FY));
         long termId = Site.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", term));
         long assessId = Site.Insert("INSERT INTO mstExamAssesment (FY, ExamClassGroupID, TermID, AssesmentName, ReportName, OrderID) VALUES (@fy, @g, @t, 'FA1', @r, 1)",
-            ("@fy", Part045Db.FY), ("@g", groupId), ("@t", termId), ("@r", report));
+            ("@fy", ExamMarksDb.FY), ("@g", groupId), ("@t", termId), ("@r", report));
         long group2 = Site.Insert("INSERT INTO mstExamGroup (TableName, BranchID, ShortName, FullName, FY) VALUES ('ExamClassGroup', 1, 'P045', @g, @fy)",
-            ("@g", Part045Db.Unique("P045 Group")), ("@fy", Part045Db.FY));
+            ("@g", ExamMarksDb.Unique("P045 Group")), ("@fy", ExamMarksDb.FY));
         Site.Sql("INSERT INTO mstUser (ID, EmpID, UserName, Password, UserType, RoleID, Active) VALUES (45045, 45045, 'p045clerk', 'p045pw', 'User', 45045, TRUE)");
         Site.Sql("INSERT INTO mstModulePermission (UserID, Result) VALUES (45045, TRUE)");
         Site.Sql("INSERT INTO mstRolePermission (RoleID, MenuID, UVIEW) SELECT 45045, ID, TRUE FROM mstMenu WHERE MenuName = 'Unit'");
@@ -115,7 +115,7 @@ public class Part045UnitTests
             Assert.Equal(1, Site.Count(
                 "SELECT COUNT(*) FROM mstExamUnit WHERE FY = @fy AND ExamClassGroupID = @g AND TermID = @t AND AssesmentID = @a AND UnitName = @u " +
                 "AND OrderID = 3 AND RoundPlace = 1 AND FeePaidUpToMonth = 6 AND PublishDate = '2026-03-15'",
-                ("@fy", Part045Db.FY), ("@g", groupId), ("@t", termId), ("@a", assessId), ("@u", report)));
+                ("@fy", ExamMarksDb.FY), ("@g", groupId), ("@t", termId), ("@a", assessId), ("@u", report)));
 
             // A page number typed earlier gives way to the search's first page.
             site.Set("txtPageNo", "2").Set("txtSearchUnitName", report).Click("btnSearch");
@@ -148,25 +148,25 @@ public class Part045UnitTests
     }
 }
 
-public class Part045MarksEntryTests
+public class MarksEntryTests
 {
     /// <summary>A student of a new class-section in a new exam group with one unit and one planned subject, and a
     /// teacher of the branch (the teacher list, and the class list after it, are filled only when the branch has staff).</summary>
     static (long cls, long sec, long group, long unit, long subject, long student, long teacher) Plan(decimal theoryMax, decimal practicalMax)
     {
-        var (cls, sec, _, _) = Part045Db.ClassSection();
-        long teacher = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", Part045Db.Unique("P045 Teacher")));
+        var (cls, sec, _, _) = ExamMarksDb.ClassSection();
+        long teacher = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", ExamMarksDb.Unique("P045 Teacher")));
         long group = Site.Insert("INSERT INTO mstExamGroup (TableName, BranchID, ShortName, FullName, FY) VALUES ('ExamClassGroup', 1, 'P045', @g, @fy)",
-            ("@g", Part045Db.Unique("P045 Group")), ("@fy", Part045Db.FY));
+            ("@g", ExamMarksDb.Unique("P045 Group")), ("@fy", ExamMarksDb.FY));
         Site.Sql("INSERT INTO mstExamClassGroup (FY, FYID, BranchID, ExamGroupID, ClassID, SectionID) VALUES (@fy, 1, 1, @g, @c, @s)",
-            ("@fy", Part045Db.FY), ("@g", group), ("@c", cls), ("@s", sec));
+            ("@fy", ExamMarksDb.FY), ("@g", group), ("@c", cls), ("@s", sec));
         long unit = Site.Insert("INSERT INTO mstExamUnit (FY, FYID, ExamClassGroupID, UnitName, OrderID) VALUES (@fy, 1, @g, @u, 1)",
-            ("@fy", Part045Db.FY), ("@g", group), ("@u", Part045Db.Unique("P045 Unit")));
-        long subject = Site.Insert("INSERT INTO mstExamSubject (SubjectName, Display, OrderID) VALUES (@n, 'YES', 1)", ("@n", Part045Db.Unique("P045 Subject")));
+            ("@fy", ExamMarksDb.FY), ("@g", group), ("@u", ExamMarksDb.Unique("P045 Unit")));
+        long subject = Site.Insert("INSERT INTO mstExamSubject (SubjectName, Display, OrderID) VALUES (@n, 'YES', 1)", ("@n", ExamMarksDb.Unique("P045 Subject")));
         Site.Sql("INSERT INTO mstExamPlan (FY, FYID, ExamClassGroupID, UnitID, SubjectID, EnterMode, CTheoryMaxMarks, CPracticalMaxMarks) VALUES (@fy, 1, @g, @u, @s, 'M', @t, @p)",
-            ("@fy", Part045Db.FY), ("@g", group), ("@u", unit), ("@s", subject), ("@t", theoryMax), ("@p", practicalMax));
+            ("@fy", ExamMarksDb.FY), ("@g", group), ("@u", unit), ("@s", subject), ("@t", theoryMax), ("@p", practicalMax));
         long student = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID, RollNo) VALUES (@fy, 1, 'P045', @n, @c, @s, 1)",
-            ("@fy", Part045Db.FY), ("@n", Part045Db.Unique("P045 Student")), ("@c", cls), ("@s", sec));
+            ("@fy", ExamMarksDb.FY), ("@n", ExamMarksDb.Unique("P045 Student")), ("@c", cls), ("@s", sec));
         return (cls, sec, group, unit, subject, student, teacher);
     }
 
@@ -180,7 +180,7 @@ public class Part045MarksEntryTests
         Site.Sql("DELETE FROM mstExamUnit WHERE ID = @u", ("@u", p.unit));
         Site.Sql("DELETE FROM mstExamClassGroup WHERE ExamGroupID = @g", ("@g", p.group));
         Site.Sql("DELETE FROM mstExamGroup WHERE ID = @g", ("@g", p.group));
-        Part045Db.DropClassSection(p.cls, p.sec);
+        ExamMarksDb.DropClassSection(p.cls, p.sec);
     }
 
     /// <summary>Signs in and picks the class-section, unit and subject of the plan.</summary>
@@ -201,7 +201,7 @@ public class Part045MarksEntryTests
             site.Set("lblThMarks", "67").Set("lblPrMarks", "15").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblExamMarksEntry WHERE FY = @fy AND AdmissionID = @a AND SubjectID = @s AND UnitID = @u AND TMarks = '67' AND PMarks = '15'",
-                ("@fy", Part045Db.FY), ("@a", p.student), ("@s", p.subject), ("@u", p.unit)));
+                ("@fy", ExamMarksDb.FY), ("@a", p.student), ("@s", p.subject), ("@u", p.unit)));
         }
         finally
         {
@@ -226,33 +226,33 @@ public class Part045MarksEntryTests
     }
 }
 
-public class Part045ResultPublishClassWiseTests
+public class ResultPublishClassWiseTests
 {
     [Fact]
     public void CheckedClassIsPublishedForTheTerm()
     {
-        var (cls, sec, className, section) = Part045Db.ClassSection();
-        long termId = Site.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", Part045Db.Unique("P045 Term")));
+        var (cls, sec, className, section) = ExamMarksDb.ClassSection();
+        long termId = Site.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", ExamMarksDb.Unique("P045 Term")));
         try
         {
             var site = Site.SignIn().Get("/Exam/ResultPublishClassWise.aspx").Set("ddlBranch", "1").Set("ddlterm", termId.ToString()).Event("ddlterm");
             site.Set(Site.FieldInRow(site.Html, "ChkChild", className, section), "on").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamPublishDate WHERE FY = @fy AND BranchID = 1 AND TermID = @t AND ClassID = @c AND SectionID = @s",
-                ("@fy", Part045Db.FY), ("@t", termId), ("@c", cls), ("@s", sec)));
+                ("@fy", ExamMarksDb.FY), ("@t", termId), ("@c", cls), ("@s", sec)));
         }
         finally
         {
             Site.Sql("DELETE FROM mstExamPublishDate WHERE TermID = @t", ("@t", termId));
             Site.Sql("DELETE FROM mstExamTerm WHERE ID = @t", ("@t", termId));
-            Part045Db.DropClassSection(cls, sec);
+            ExamMarksDb.DropClassSection(cls, sec);
         }
     }
 
     [Fact]
     public void SavingWithNoClassCheckedIsRefused()
     {
-        long termId = Site.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", Part045Db.Unique("P045 Term")));
+        long termId = Site.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", ExamMarksDb.Unique("P045 Term")));
         try
         {
             var site = Site.SignIn().Get("/Exam/ResultPublishClassWise.aspx").Set("ddlterm", termId.ToString()).Event("ddlterm").Click("btnSave");
@@ -266,13 +266,13 @@ public class Part045ResultPublishClassWiseTests
     }
 }
 
-public class Part045SetClassInchargeTests
+public class SetClassInchargeTests
 {
     [Fact]
     public void CheckedClassGetsTheStaffAsIncharge()
     {
-        var (cls, sec, className, section) = Part045Db.ClassSection();
-        string emp = Part045Db.Unique("P045 Staff");
+        var (cls, sec, className, section) = ExamMarksDb.ClassSection();
+        string emp = ExamMarksDb.Unique("P045 Staff");
         long empId = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", emp));
         try
         {
@@ -281,20 +281,20 @@ public class Part045SetClassInchargeTests
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(emp, site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstClassIncharge WHERE FY = @fy AND BranchID = 1 AND EmpID = @e AND ClassID = @c AND SectionID = @s",
-                ("@fy", Part045Db.FY), ("@e", empId), ("@c", cls), ("@s", sec)));
+                ("@fy", ExamMarksDb.FY), ("@e", empId), ("@c", cls), ("@s", sec)));
         }
         finally
         {
             Site.Sql("DELETE FROM mstClassIncharge WHERE EmpID = @e", ("@e", empId));
             Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", empId));
-            Part045Db.DropClassSection(cls, sec);
+            ExamMarksDb.DropClassSection(cls, sec);
         }
     }
 
     [Fact]
     public void SavingWithNoClassCheckedIsRefused()
     {
-        string emp = Part045Db.Unique("P045 Staff");
+        string emp = ExamMarksDb.Unique("P045 Staff");
         long empId = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", emp));
         try
         {
@@ -311,11 +311,11 @@ public class Part045SetClassInchargeTests
     [Fact]
     public void SavingWithEveryClassUntickedKeepsTheStaffsClasses()
     {
-        var (cls, sec, className, section) = Part045Db.ClassSection();
-        string emp = Part045Db.Unique("P045 Staff");
+        var (cls, sec, className, section) = ExamMarksDb.ClassSection();
+        string emp = ExamMarksDb.Unique("P045 Staff");
         long empId = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", emp));
         Site.Sql("INSERT INTO mstClassIncharge (FY, BranchID, EmpID, ClassID, SectionID) VALUES (@fy, 1, @e, @c, @s)",
-            ("@fy", Part045Db.FY), ("@e", empId), ("@c", cls), ("@s", sec));
+            ("@fy", ExamMarksDb.FY), ("@e", empId), ("@c", cls), ("@s", sec));
         try
         {
             var site = Site.SignIn().Get("/Exam/SetClassIncharge.aspx").Set("ddlExamClass", empId.ToString()).Event("ddlExamClass");
@@ -324,13 +324,13 @@ public class Part045SetClassInchargeTests
             site.Click("btnSave");
             Assert.Contains("Atleast one Class must be selected", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstClassIncharge WHERE FY = @fy AND EmpID = @e AND ClassID = @c AND SectionID = @s",
-                ("@fy", Part045Db.FY), ("@e", empId), ("@c", cls), ("@s", sec)));
+                ("@fy", ExamMarksDb.FY), ("@e", empId), ("@c", cls), ("@s", sec)));
         }
         finally
         {
             Site.Sql("DELETE FROM mstClassIncharge WHERE EmpID = @e", ("@e", empId));
             Site.Sql("DELETE FROM mstEmployee WHERE ID = @e", ("@e", empId));
-            Part045Db.DropClassSection(cls, sec);
+            ExamMarksDb.DropClassSection(cls, sec);
         }
     }
 }

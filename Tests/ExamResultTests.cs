@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Test data of the exam pages of 027_part: ids 27xxx on the seeded branch 1 and year 2025-2026.</summary>
-static class Part027Data
+static class ExamResultData
 {
     public static long Count(string sql, int id) => Site.Count(sql, ("@id", id));
 
@@ -62,7 +62,7 @@ static class Part027Data
 }
 
 /// <summary>The exam pages are on the result master's menu; the fees page on the front desk's.</summary>
-public class Part027MenuTests
+public class ExamResultMenuTests
 {
     [Fact]
     public void ExamPagesOpenFromTheResultMenu()
@@ -92,65 +92,65 @@ public class Part027MenuTests
 }
 
 /// <summary>Exam/ExamClassSub.aspx: the subjects of an exam group.</summary>
-public class Part027ClassSubjectTests
+public class ClassSubjectTests
 {
     static Site Open(int id) => Site.SignIn().Get("/Exam/ExamClassSub.aspx").Set("ddlGroup", id.ToString()).Event("ddlGroup");
 
     [Fact]
     public void TickedSubjectsJoinTheExamGroup()
     {
-        Part027Data.Group(27001);
+        ExamResultData.Group(27001);
         try
         {
             var site = Open(27001);
-            site.Fields[Part027Data.RowField(site, "GridSubject", "chk", "P27 Maths 27001")] = "on";
-            site.Fields[Part027Data.RowField(site, "GridSubject", "chk", "P27 Science 27001")] = "on";
+            site.Fields[ExamResultData.RowField(site, "GridSubject", "chk", "P27 Maths 27001")] = "on";
+            site.Fields[ExamResultData.RowField(site, "GridSubject", "chk", "P27 Science 27001")] = "on";
             site.Click("btnAdd");
             Assert.Contains("Subject Added Successfully", site.Html);
-            Assert.Equal(2, Part027Data.Count("SELECT COUNT(*) FROM mstExamClassSubject WHERE ExamClassGroupID = @id AND FY = '2025-2026'", 27001));
+            Assert.Equal(2, ExamResultData.Count("SELECT COUNT(*) FROM mstExamClassSubject WHERE ExamClassGroupID = @id AND FY = '2025-2026'", 27001));
             Assert.Contains("P27 Science 27001", site.Html.Substring(site.Html.IndexOf("GridMovedSubject")));
         }
-        finally { Part027Data.CleanUp(27001); }
+        finally { ExamResultData.CleanUp(27001); }
     }
 
     [Fact]
     public void UpdateSavesOptionalAndReportCardOrder()
     {
-        Part027Data.Group(27002);
+        ExamResultData.Group(27002);
         Site.Sql("INSERT INTO mstExamClassSubject (FY, FYID, ExamClassGroupID, SubjectID) VALUES ('2025-2026', 1, 27002, 27002)");
         try
         {
             var site = Open(27002);
-            site.Fields[Part027Data.RowField(site, "GridMovedSubject", "txtOptional", "P27 Maths 27002")] = "Y";
-            site.Fields[Part027Data.RowField(site, "GridMovedSubject", "txtOrderID", "P27 Maths 27002")] = "4";
+            site.Fields[ExamResultData.RowField(site, "GridMovedSubject", "txtOptional", "P27 Maths 27002")] = "Y";
+            site.Fields[ExamResultData.RowField(site, "GridMovedSubject", "txtOrderID", "P27 Maths 27002")] = "4";
             site.Click("btnUpdate");
             Assert.Contains("Record Updated Successfully", site.Html);
-            Assert.Equal(1, Part027Data.Count("SELECT COUNT(*) FROM mstExamClassSubject WHERE ExamClassGroupID = @id AND Optional AND ReportCardOrderID = 4", 27002));
+            Assert.Equal(1, ExamResultData.Count("SELECT COUNT(*) FROM mstExamClassSubject WHERE ExamClassGroupID = @id AND Optional AND ReportCardOrderID = 4", 27002));
         }
-        finally { Part027Data.CleanUp(27002); }
+        finally { ExamResultData.CleanUp(27002); }
     }
 
     [Fact]
     public void AddingWithNoSubjectTickedIsRefused()
     {
-        Part027Data.Group(27003);
+        ExamResultData.Group(27003);
         try
         {
             var site = Open(27003).Click("btnAdd");
             Assert.Contains("Atleast one subject must be selected", site.Html);
             Assert.Contains("Record Not Saved", site.Html);
-            Assert.Equal(0, Part027Data.Count("SELECT COUNT(*) FROM mstExamClassSubject WHERE ExamClassGroupID = @id", 27003));
+            Assert.Equal(0, ExamResultData.Count("SELECT COUNT(*) FROM mstExamClassSubject WHERE ExamClassGroupID = @id", 27003));
         }
-        finally { Part027Data.CleanUp(27003); }
+        finally { ExamResultData.CleanUp(27003); }
     }
 }
 
 /// <summary>Exam/Plan.aspx: the subjects planned for an exam unit and their marks.</summary>
-public class Part027ExamPlanTests
+public class ExamPlanTests
 {
     static void Given(int id)
     {
-        Part027Data.Group(id);
+        ExamResultData.Group(id);
         Site.Sql("INSERT INTO mstExamClassSubject (FY, FYID, ExamClassGroupID, SubjectID) VALUES ('2025-2026', 1, @id, @id)", ("@id", id));
         Site.Sql("INSERT INTO mstExamUnit (ID, FY, FYID, ExamClassGroupID, UnitName, OrderID) VALUES (@id, '2025-2026', 1, @id, @n, 1)", ("@id", id), ("@n", "P27 Unit " + id));
     }
@@ -166,13 +166,13 @@ public class Part027ExamPlanTests
         {
             var site = Open(27011).Click("AddSubject");
             Assert.Contains("P27 Maths 27011", site.Html);
-            site.Fields[Part027Data.RowField(site, "GridExamPlan", "txtConductedTheory", "P27 Maths 27011")] = "80";
-            site.Fields[Part027Data.RowField(site, "GridExamPlan", "txtPracticalConducted", "P27 Maths 27011")] = "20";
+            site.Fields[ExamResultData.RowField(site, "GridExamPlan", "txtConductedTheory", "P27 Maths 27011")] = "80";
+            site.Fields[ExamResultData.RowField(site, "GridExamPlan", "txtPracticalConducted", "P27 Maths 27011")] = "20";
             site.Click("btnSave");
             Assert.Contains("Record Updated Successfully", site.Html);
-            Assert.Equal(1, Part027Data.Count("SELECT COUNT(*) FROM mstExamPlan WHERE UnitID = @id AND SubjectID = @id AND CTheoryMaxMarks = 80 AND CPracticalMaxMarks = 20", 27011));
+            Assert.Equal(1, ExamResultData.Count("SELECT COUNT(*) FROM mstExamPlan WHERE UnitID = @id AND SubjectID = @id AND CTheoryMaxMarks = 80 AND CPracticalMaxMarks = 20", 27011));
         }
-        finally { Part027Data.CleanUp(27011); }
+        finally { ExamResultData.CleanUp(27011); }
     }
 
     [Fact]
@@ -187,7 +187,7 @@ public class Part027ExamPlanTests
             Assert.Contains("Mark Entry Done Can't Modify!!", site.Html);
             Assert.DoesNotContain("$btnSave\"", site.Html);
         }
-        finally { Part027Data.CleanUp(27012); }
+        finally { ExamResultData.CleanUp(27012); }
     }
 
     [Fact]
@@ -198,14 +198,14 @@ public class Part027ExamPlanTests
         {
             var site = Open(27013).Click("btnCopyExamPlan");
             Assert.Contains("Please select a Exam Plan", site.Html);
-            Assert.Equal(0, Part027Data.Count("SELECT COUNT(*) FROM mstExamPlan WHERE ExamClassGroupID = @id", 27013));
+            Assert.Equal(0, ExamResultData.Count("SELECT COUNT(*) FROM mstExamPlan WHERE ExamClassGroupID = @id", 27013));
         }
-        finally { Part027Data.CleanUp(27013); }
+        finally { ExamResultData.CleanUp(27013); }
     }
 }
 
 /// <summary>Exam/Grading.aspx: the grade bands of an exam group.</summary>
-public class Part027GradingTests
+public class GradingTests
 {
     static Site AddForm(int id) =>
         Site.SignIn().Get("/Exam/Grading.aspx?Type=ClassGroup").Click("btnADD")
@@ -214,34 +214,34 @@ public class Part027GradingTests
     [Fact]
     public void SavingAGradeBandListsItUnderTheGroup()
     {
-        Part027Data.Group(27021);
+        ExamResultData.Group(27021);
         try
         {
             var site = AddForm(27021).Set("txtFrom", "90").Set("txtTo", "100").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part027Data.Count("SELECT COUNT(*) FROM PELDERIX_mstExamGrade WHERE ExamClassGroupID = @id AND FromPer = 90 AND ToPer = 100 AND PassFail = 'PASS' AND BranchId = 1", 27021));
+            Assert.Equal(1, ExamResultData.Count("SELECT COUNT(*) FROM PELDERIX_mstExamGrade WHERE ExamClassGroupID = @id AND FromPer = 90 AND ToPer = 100 AND PassFail = 'PASS' AND BranchId = 1", 27021));
             site.Set("ddlClassGroup", "27021").Event("ddlClassGroup");
             Assert.Matches("<td>P27 Group 27021</td><td>A27021</td><td>90.00</td><td>100.00</td>", site.Html);
         }
-        finally { Part027Data.CleanUp(27021); }
+        finally { ExamResultData.CleanUp(27021); }
     }
 
     [Fact]
     public void FromPercentNotBelowToPercentIsRefused()
     {
-        Part027Data.Group(27022);
+        ExamResultData.Group(27022);
         try
         {
             var site = AddForm(27022).Set("txtFrom", "80").Set("txtTo", "70").Click("btnSave");
             Assert.Contains("To Percent must be greater than For Percent", site.Html);
-            Assert.Equal(0, Part027Data.Count("SELECT COUNT(*) FROM PELDERIX_mstExamGrade WHERE ExamClassGroupID = @id", 27022));
+            Assert.Equal(0, ExamResultData.Count("SELECT COUNT(*) FROM PELDERIX_mstExamGrade WHERE ExamClassGroupID = @id", 27022));
         }
-        finally { Part027Data.CleanUp(27022); }
+        finally { ExamResultData.CleanUp(27022); }
     }
 }
 
 /// <summary>TERM_WEIGHTAGE.aspx: the weightage of a term in an exam group's result.</summary>
-public class Part027TermWeightageTests
+public class TermWeightageTests
 {
     static Site Save(Site site, int id, string weightage) =>
         site.Click("btnADD").Set("ddlClassGroupID", id.ToString()).Set("ddlTerm", id.ToString()).Set("txtWeightage", weightage).Click("btnSave");
@@ -249,39 +249,39 @@ public class Part027TermWeightageTests
     [Fact]
     public void SavingAWeightageListsIt()
     {
-        Part027Data.Group(27031);
+        ExamResultData.Group(27031);
         try
         {
             var site = Save(Site.SignIn().Get("/TERM_WEIGHTAGE.aspx"), 27031, "40");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Matches("<td>P27 Group 27031</td><td>P27 TERM 27031</td><td>40.00</td>", site.Html);
-            Assert.Equal(1, Part027Data.Count("SELECT COUNT(*) FROM mstExamTermWeightage WHERE ClassGroupID = @id AND TermID = @id AND Weightage = 40", 27031));
+            Assert.Equal(1, ExamResultData.Count("SELECT COUNT(*) FROM mstExamTermWeightage WHERE ClassGroupID = @id AND TermID = @id AND Weightage = 40", 27031));
         }
-        finally { Part027Data.CleanUp(27031); }
+        finally { ExamResultData.CleanUp(27031); }
     }
 
     [Fact]
     public void ASecondWeightageForTheSameTermIsRefused()
     {
-        Part027Data.Group(27032);
+        ExamResultData.Group(27032);
         Site.Sql("INSERT INTO mstExamTermWeightage (FY, FYID, ClassGroupID, TermID, Weightage) VALUES ('2025-2026', 1, 27032, 27032, 40)");
         try
         {
             var site = Save(Site.SignIn().Get("/TERM_WEIGHTAGE.aspx"), 27032, "60");
             Assert.Contains("Already exists!", site.Html);
-            Assert.Equal(0, Part027Data.Count("SELECT COUNT(*) FROM mstExamTermWeightage WHERE ClassGroupID = @id AND Weightage = 60", 27032));
+            Assert.Equal(0, ExamResultData.Count("SELECT COUNT(*) FROM mstExamTermWeightage WHERE ClassGroupID = @id AND Weightage = 60", 27032));
         }
-        finally { Part027Data.CleanUp(27032); }
+        finally { ExamResultData.CleanUp(27032); }
     }
 }
 
 /// <summary>Exam/ExamTermResultPublish.aspx: the date a class's term result is published.</summary>
-public class Part027ResultPublishTests
+public class ResultPublishTests
 {
     [Fact]
     public void SavingAPublishDateListsItAndEditChangesIt()
     {
-        Part027Data.Group(27041);
+        ExamResultData.Group(27041);
         try
         {
             var site = Site.SignIn().Get("/Exam/ExamTermResultPublish.aspx").Click("btnADD")
@@ -292,9 +292,9 @@ public class Part027ResultPublishTests
             Assert.Contains("btnSave\" value=\"Update\"", site.Html);
             site.Set("txtResultpubDate", "20/03/2026").Click("btnSave");
             Assert.Contains("Record updated Successfully", site.Html);
-            Assert.Equal(1, Part027Data.Count("SELECT COUNT(*) FROM mstExamTermResultPublish WHERE ClassID = @id AND ResultPublishDate = '2026-03-20'", 27041));
+            Assert.Equal(1, ExamResultData.Count("SELECT COUNT(*) FROM mstExamTermResultPublish WHERE ClassID = @id AND ResultPublishDate = '2026-03-20'", 27041));
         }
-        finally { Part027Data.CleanUp(27041); }
+        finally { ExamResultData.CleanUp(27041); }
     }
 
     [Fact]
@@ -306,53 +306,53 @@ public class Part027ResultPublishTests
 }
 
 /// <summary>Exam/DateSheet.aspx: an exam's date for the ticked class-sections.</summary>
-public class Part027DateSheetTests
+public class DateSheetTests
 {
     // Opens the add form and picks the date, which fills the day and the to-date.
     static Site AddForm(int id)
     {
         var site = Site.SignIn().Get("/Exam/DateSheet.aspx").Click("btnAddNew").Set("TxtCalendarFromDate", "20/03/2026").Event("TxtCalendarFromDate");
         Assert.Equal("Friday", site.Fields[site.Fields.Keys.First(k => k.EndsWith("$TxtdayName"))]);
-        site.Fields[Part027Data.RowField(site, "GridClass", "ChkChild", "P27 Sec " + id)] = "on";
+        site.Fields[ExamResultData.RowField(site, "GridClass", "ChkChild", "P27 Sec " + id)] = "on";
         return site.Set("ddlSymbol", id.ToString()).Set("TxtTiming", "9-12");
     }
 
     [Fact]
     public void SavingAnExamDateListsItForTheTickedClass()
     {
-        Part027Data.Group(27051);
+        ExamResultData.Group(27051);
         try
         {
             var site = AddForm(27051).Set("TxtExamName", "P27 Half Yearly").Click("BtnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Matches("<td>P27 Half Yearly</td><td>P27 Maths 27051</td><td>P27 Class 27051</td><td>P27 Sec 27051</td><td>20/03/2026</td>", site.Html);
-            Assert.Equal(1, Part027Data.Count("SELECT COUNT(*) FROM Pelderix_mstDatesheet WHERE ClassID = @id AND SectionID = @id AND FromDate = '2026-03-20' AND DayName = 'Friday'", 27051));
+            Assert.Equal(1, ExamResultData.Count("SELECT COUNT(*) FROM Pelderix_mstDatesheet WHERE ClassID = @id AND SectionID = @id AND FromDate = '2026-03-20' AND DayName = 'Friday'", 27051));
         }
-        finally { Part027Data.CleanUp(27051); }
+        finally { ExamResultData.CleanUp(27051); }
     }
 
     [Fact]
     public void AnExamWithoutANameIsRefused()
     {
-        Part027Data.Group(27052);
+        ExamResultData.Group(27052);
         try
         {
             var site = AddForm(27052).Set("TxtExamName", "").Click("BtnSave");
             Assert.Contains("Please Exam Name!", site.Html);
-            Assert.Equal(0, Part027Data.Count("SELECT COUNT(*) FROM Pelderix_mstDatesheet WHERE ClassID = @id", 27052));
+            Assert.Equal(0, ExamResultData.Count("SELECT COUNT(*) FROM Pelderix_mstDatesheet WHERE ClassID = @id", 27052));
         }
-        finally { Part027Data.CleanUp(27052); }
+        finally { ExamResultData.CleanUp(27052); }
     }
 }
 
 /// <summary>Exam/IndicatorEntry.aspx and Exam/StudentDescriptiveIndicater.aspx: indicator grades of the students.</summary>
-public class Part027IndicatorTests
+public class IndicatorTests
 {
     // A teacher of the class-section (id) for the indicator subject id + 2 of an indicator group, two students
     // with roll numbers, two indicators of the subject and a grade band of the exam group.
     static void Given(int id)
     {
-        Part027Data.Group(id);
+        ExamResultData.Group(id);
         Site.Sql("INSERT INTO mstEmployee (ID, BranchID, EmpFullName) VALUES (@id, 1, @n)", ("@id", id), ("@n", "P27 Teacher " + id));
         Site.Sql("INSERT INTO mstExamSubjectGroup (ID, Name, OrderID, SubjectOrIndicator) VALUES (@id, @n, 1, 'Indicator')", ("@id", id), ("@n", "P27 Co-Scholastic " + id));
         Site.Sql("INSERT INTO mstExamSubject (ID, SubjectGroupID, SubjectName, Display, OrderID) VALUES (@id + 2, @id, @n, 'YES', 1)", ("@id", id), ("@n", "P27 Art " + id));
@@ -375,17 +375,17 @@ public class Part027IndicatorTests
         {
             var site = OpenEntry(27061);
             Assert.Contains("P27 Asha", site.Html);
-            string grade = Part027Data.RowField(site, "GridIndicatorEntry", "txtGrade", "P27 Asha");
+            string grade = ExamResultData.RowField(site, "GridIndicatorEntry", "txtGrade", "P27 Asha");
             site.Fields[grade] = "A";
             site.Event(grade);
             Assert.Equal("Draws with great care", site.Fields[grade.Replace("$txtGrade", "$txtDescp")]);
-            site.Fields[Part027Data.RowField(site, "GridIndicatorEntry", "txtGrade", "P27 Ravi")] = "B";
+            site.Fields[ExamResultData.RowField(site, "GridIndicatorEntry", "txtGrade", "P27 Ravi")] = "B";
             site.Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part027Data.Count("SELECT COUNT(*) FROM tblExamIndicatorEntry WHERE AdmissionID = @id AND Term1Grade = 'A' AND Term1IndicatorDesc = 'Draws with great care'", 27061));
-            Assert.Equal(1, Part027Data.Count("SELECT COUNT(*) FROM tblExamIndicatorEntry WHERE AdmissionID = @id + 1 AND Term1Grade = 'B' AND Term1IndicatorDesc = 'Draws neatly'", 27061));
+            Assert.Equal(1, ExamResultData.Count("SELECT COUNT(*) FROM tblExamIndicatorEntry WHERE AdmissionID = @id AND Term1Grade = 'A' AND Term1IndicatorDesc = 'Draws with great care'", 27061));
+            Assert.Equal(1, ExamResultData.Count("SELECT COUNT(*) FROM tblExamIndicatorEntry WHERE AdmissionID = @id + 1 AND Term1Grade = 'B' AND Term1IndicatorDesc = 'Draws neatly'", 27061));
         }
-        finally { Part027Data.CleanUp(27061); }
+        finally { ExamResultData.CleanUp(27061); }
     }
 
     [Fact]
@@ -399,7 +399,7 @@ public class Part027IndicatorTests
             site.Set("ddlSubject", "0").Event("ddlSubject");
             Assert.DoesNotContain("P27 Asha", site.Html);
         }
-        finally { Part027Data.CleanUp(27062); }
+        finally { ExamResultData.CleanUp(27062); }
     }
 
     [Fact]
@@ -414,15 +414,15 @@ public class Part027IndicatorTests
                 .Set("ddlRollNo", "27064").Event("ddlRollNo");
             string band = Regex.Match(site.Html, "<option value=\"(\\d+)\">B</option>").Groups[1].Value;
             site.Set("ddlGrade", band).Event("ddlGrade");
-            string tick = Part027Data.RowField(site, "GridIndicatorEntry", "chkIndicator", "Draws neatly");
+            string tick = ExamResultData.RowField(site, "GridIndicatorEntry", "chkIndicator", "Draws neatly");
             site.Fields[tick] = "on";
             site.Event(tick);
             site.Fields[tick] = "on";
             site.Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part027Data.Count("SELECT COUNT(*) FROM tblExamIndicatorEntry WHERE AdmissionID = @id + 1 AND Term1Grade = 'B' AND Term1IndicatorDesc LIKE '%Draws neatly'", 27063));
+            Assert.Equal(1, ExamResultData.Count("SELECT COUNT(*) FROM tblExamIndicatorEntry WHERE AdmissionID = @id + 1 AND Term1Grade = 'B' AND Term1IndicatorDesc LIKE '%Draws neatly'", 27063));
         }
-        finally { Part027Data.CleanUp(27063); }
+        finally { ExamResultData.CleanUp(27063); }
     }
 
     [Fact]
@@ -437,9 +437,9 @@ public class Part027IndicatorTests
                 .Set("ddlGroup", "27066").Event("ddlGroup").Set("ddlSubject", "27068").Event("ddlSubject")
                 .Set("ddlRollNo", "27067").Event("ddlRollNo").Click("btnDelete");
             Assert.Contains("Record Deleted Successfully", site.Html);
-            Assert.Equal(0, Part027Data.Count("SELECT COUNT(*) FROM tblExamIndicatorEntry WHERE AdmissionID = @id + 1", 27066));
+            Assert.Equal(0, ExamResultData.Count("SELECT COUNT(*) FROM tblExamIndicatorEntry WHERE AdmissionID = @id + 1", 27066));
         }
-        finally { Part027Data.CleanUp(27066); }
+        finally { ExamResultData.CleanUp(27066); }
     }
 
     [Fact]

@@ -7,17 +7,17 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Unique names and page helpers for 029_part's tests.</summary>
-static class Part029Db
+static class ExamTermDb
 {
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
 }
 
-public class Part029TermTests
+public class TermTests
 {
     [Fact]
     public void TermSavesWithItsSettingsAndShowsInTheList()
     {
-        string term = Part029Db.Unique("P029 Term");
+        string term = ExamTermDb.Unique("P029 Term");
         try
         {
             var site = Site.SignIn().Get("/Exam/Term.aspx").Click("btnADD")
@@ -36,7 +36,7 @@ public class Part029TermTests
     [Fact]
     public void TermNameThatExistsIsNotSavedAgain()
     {
-        string term = Part029Db.Unique("P029 Term");
+        string term = ExamTermDb.Unique("P029 Term");
         Site.Sql("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 90)", ("@t", term));
         try
         {
@@ -53,7 +53,7 @@ public class Part029TermTests
     [Fact]
     public void TermEditedUnderANewNameIsRenamed()
     {
-        string term = Part029Db.Unique("P029 Term"), renamed = term + " R";
+        string term = ExamTermDb.Unique("P029 Term"), renamed = term + " R";
         try
         {
             var site = Site.SignIn().Get("/Exam/Term.aspx").Click("btnADD").Set("txtName", term).Click("btnSaveTerm");
@@ -70,7 +70,7 @@ public class Part029TermTests
     [Fact]
     public void TermAddedAfterAnEditIsSavedAsANewTerm()
     {
-        string first = Part029Db.Unique("P029 Term"), second = Part029Db.Unique("P029 Term");
+        string first = ExamTermDb.Unique("P029 Term"), second = ExamTermDb.Unique("P029 Term");
         try
         {
             var site = Site.SignIn().Get("/Exam/Term.aspx").Click("btnADD").Set("txtName", first).Click("btnSaveTerm");
@@ -86,12 +86,12 @@ public class Part029TermTests
     }
 }
 
-public class Part029AssesmentTests
+public class AssesmentTests
 {
     [Fact]
     public void AssesmentSavesForTheGroupsTermAndShowsInTheList()
     {
-        string group = Part029Db.Unique("P029 Group"), term = Part029Db.Unique("P029 Term"), report = Part029Db.Unique("Formative");
+        string group = ExamTermDb.Unique("P029 Group"), term = ExamTermDb.Unique("P029 Term"), report = ExamTermDb.Unique("Formative");
         Site.Sql("INSERT INTO mstExamGroup (TableName, BranchID, ShortName, FullName, FY) VALUES ('ExamClassGroup', 1, 'P029', @g, '2025-2026')", ("@g", group));
         Site.Sql("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 90)", ("@t", term));
         try
@@ -122,7 +122,7 @@ public class Part029AssesmentTests
     }
 }
 
-public class Part029AttGradingTests
+public class AttGradingTests
 {
     [Fact]
     public void AttendanceGradeSavesForTheYearAndShowsInTheList()
@@ -160,7 +160,7 @@ public class Part029AttGradingTests
     }
 }
 
-public class Part029SubjectIndicatorTests
+public class SubjectIndicatorTests
 {
     static void Setup(string group, string subject)
     {
@@ -178,7 +178,7 @@ public class Part029SubjectIndicatorTests
     [Fact]
     public void IndicatorSavesForTheGroupsSubjectAndShowsInTheList()
     {
-        string group = Part029Db.Unique("P029 IGroup"), subject = Part029Db.Unique("P029 ISubject"), text = Part029Db.Unique("Reads fluently");
+        string group = ExamTermDb.Unique("P029 IGroup"), subject = ExamTermDb.Unique("P029 ISubject"), text = ExamTermDb.Unique("Reads fluently");
         Setup(group, subject);
         try
         {
@@ -200,7 +200,7 @@ public class Part029SubjectIndicatorTests
     [Fact]
     public void IndicatorWithoutASubjectIsNotSaved()
     {
-        string group = Part029Db.Unique("P029 IGroup"), subject = Part029Db.Unique("P029 ISubject"), text = Part029Db.Unique("No subject");
+        string group = ExamTermDb.Unique("P029 IGroup"), subject = ExamTermDb.Unique("P029 ISubject"), text = ExamTermDb.Unique("No subject");
         Setup(group, subject);
         try
         {
@@ -217,12 +217,12 @@ public class Part029SubjectIndicatorTests
     }
 }
 
-public class Part029TeacherTeachingTests
+public class TeacherTeachingTests
 {
     sealed class Data : IDisposable
     {
-        public readonly string Teacher = Part029Db.Unique("P029 Teacher"), Class = Part029Db.Unique("P029 Class"),
-            Section = Part029Db.Unique("P029 Sec"), Subject = Part029Db.Unique("P029 Subject"), Group = Part029Db.Unique("P029 Group");
+        public readonly string Teacher = ExamTermDb.Unique("P029 Teacher"), Class = ExamTermDb.Unique("P029 Class"),
+            Section = ExamTermDb.Unique("P029 Sec"), Subject = ExamTermDb.Unique("P029 Subject"), Group = ExamTermDb.Unique("P029 Group");
 
         public Data()
         {

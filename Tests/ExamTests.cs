@@ -8,7 +8,7 @@ namespace Tests;
 /// a class and a section in an exam group, an optional and a main subject of the group, two students of the
 /// class-section, a teacher of the main subject there, a unit whose plan has both subjects.
 /// </summary>
-static class Part007Data
+static class ExamData
 {
     public static void Given(int id)
     {
@@ -56,7 +56,7 @@ static class Part007Data
 }
 
 /// <summary>The result master's menu reaches every page of the part after sign-in.</summary>
-public class Part007MenuTests
+public class ExamMenuTests
 {
     [Fact]
     public void EveryExamPageOpensFromTheResultMenu()
@@ -80,7 +80,7 @@ public class Part007MenuTests
 }
 
 /// <summary>Exam/ExamGroup.aspx: the year's exam groups of a branch.</summary>
-public class Part007ExamGroupTests
+public class ExamGroupTests
 {
     [Fact]
     public void AddingAnExamGroupSavesAndListsIt()
@@ -91,9 +91,9 @@ public class Part007ExamGroupTests
                 .Set("txtshortName", "P7G").Set("txtfullname", "P007 Group 7100").Click("btnSave");
             Assert.Contains("Record save Successfully", site.Html);
             Assert.Contains("<td>P007 Group 7100</td>", site.Html);
-            Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM mstExamGroup g WHERE g.FullName = CONCAT('P007 Group ', @id) AND g.FY = '2025-2026' AND g.BranchID = 1 AND g.ShortName = 'P7G'", 7100));
+            Assert.Equal(1, ExamData.Count("SELECT COUNT(*) FROM mstExamGroup g WHERE g.FullName = CONCAT('P007 Group ', @id) AND g.FY = '2025-2026' AND g.BranchID = 1 AND g.ShortName = 'P7G'", 7100));
         }
-        finally { Part007Data.CleanUp(7100); }
+        finally { ExamData.CleanUp(7100); }
     }
 
     [Fact]
@@ -105,56 +105,56 @@ public class Part007ExamGroupTests
 }
 
 /// <summary>Exam/ExamClassGroup.aspx: the class-sections of an exam group.</summary>
-public class Part007ExamClassGroupTests
+public class ExamClassGroupTests
 {
     [Fact]
     public void TickedClassSectionIsPutInTheExamGroup()
     {
-        Part007Data.Given(7110);
+        ExamData.Given(7110);
         Site.Sql("DELETE FROM mstExamClassGroup WHERE ExamGroupID = 7110");
         try
         {
             var site = Site.SignIn().Get("/Exam/ExamClassGroup.aspx").Set("ddlExamClass", "7110").Event("ddlExamClass");
             site.Set(Site.FieldInRow(site.Html, "ChkChild", "<td>P007 Class 7110</td><td>P007 Sec 7110</td>"), "on").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM mstExamClassGroup x WHERE x.ExamGroupID = @id AND x.ClassID = @id AND x.SectionID = @id AND x.FY = '2025-2026'", 7110));
+            Assert.Equal(1, ExamData.Count("SELECT COUNT(*) FROM mstExamClassGroup x WHERE x.ExamGroupID = @id AND x.ClassID = @id AND x.SectionID = @id AND x.FY = '2025-2026'", 7110));
         }
-        finally { Part007Data.CleanUp(7110); }
+        finally { ExamData.CleanUp(7110); }
     }
 
     [Fact]
     public void SavingWithNoClassTickedKeepsTheGroupsClasses()
     {
-        Part007Data.Given(7115);
+        ExamData.Given(7115);
         try
         {
             var site = Site.SignIn().Get("/Exam/ExamClassGroup.aspx").Set("ddlExamClass", "7115").Event("ddlExamClass");
             site.Fields.Remove(Site.FieldInRow(site.Html, "ChkChild", "<td>P007 Class 7115</td><td>P007 Sec 7115</td>"));
             site.Click("btnSave");
             Assert.Contains("Atleast one Class must be selected", site.Html);
-            Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM mstExamClassGroup x WHERE x.ExamGroupID = @id AND x.ClassID = @id AND x.SectionID = @id", 7115));
+            Assert.Equal(1, ExamData.Count("SELECT COUNT(*) FROM mstExamClassGroup x WHERE x.ExamGroupID = @id AND x.ClassID = @id AND x.SectionID = @id", 7115));
         }
-        finally { Part007Data.CleanUp(7115); }
+        finally { ExamData.CleanUp(7115); }
     }
 
     [Fact]
     public void ClassSectionOfAnotherExamGroupIsRefused()
     {
-        Part007Data.Given(7120);
+        ExamData.Given(7120);
         Site.Sql("INSERT INTO mstExamGroup (ID, TableName, BranchID, ShortName, FullName, FY) VALUES (7121, 'ExamClassGroup', 1, 'P7', 'P007 Other 7120', '2025-2026')");
         try
         {
             var site = Site.SignIn().Get("/Exam/ExamClassGroup.aspx").Set("ddlExamClass", "7121").Event("ddlExamClass");
             site.Set(Site.FieldInRow(site.Html, "ChkChild", "<td>P007 Class 7120</td><td>P007 Sec 7120</td>"), "on").Click("btnSave");
             Assert.Contains("Class/Section Exist in Another Exam Group", site.Html);
-            Assert.Equal(0, Part007Data.Count("SELECT COUNT(*) FROM mstExamClassGroup x WHERE x.ExamGroupID = @id + 1", 7120));
+            Assert.Equal(0, ExamData.Count("SELECT COUNT(*) FROM mstExamClassGroup x WHERE x.ExamGroupID = @id + 1", 7120));
         }
-        finally { Part007Data.CleanUp(7120); }
+        finally { ExamData.CleanUp(7120); }
     }
 }
 
 /// <summary>Exam/Subject.aspx: exam subjects and indicators in their groups.</summary>
-public class Part007SubjectTests
+public class ExamSubjectTests
 {
     [Fact]
     public void AddingASubjectToAGroupSavesIt()
@@ -166,9 +166,9 @@ public class Part007SubjectTests
             Assert.Equal("P007 Subjects 7130", site.Fields.First(f => f.Key.EndsWith("$txtCode")).Value);
             site.Set("txtName", "P007 Hindi 7130").Set("txtOrder", "4").Set("ddlDisplay", "NO").Click("btnSaveSubject");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM mstExamSubject s WHERE s.SubjectGroupID = @id AND s.SubjectName = 'P007 Hindi 7130' AND s.ReportCoverName = 'P007 Subjects 7130' AND s.OrderID = 4 AND s.Display = 'NO'", 7130));
+            Assert.Equal(1, ExamData.Count("SELECT COUNT(*) FROM mstExamSubject s WHERE s.SubjectGroupID = @id AND s.SubjectName = 'P007 Hindi 7130' AND s.ReportCoverName = 'P007 Subjects 7130' AND s.OrderID = 4 AND s.Display = 'NO'", 7130));
         }
-        finally { Part007Data.CleanUp(7130); }
+        finally { ExamData.CleanUp(7130); }
     }
 
     [Fact]
@@ -180,7 +180,7 @@ public class Part007SubjectTests
 }
 
 /// <summary>Exam/AssignOptionalSub.aspx: which students of a class-section take an optional subject.</summary>
-public class Part007AssignOptionalSubTests
+public class AssignOptionalSubTests
 {
     static Site Open(int id) =>
         Site.SignIn().Get("/Exam/AssignOptionalSub.aspx").Set("ddlClass", id + "-" + id).Event("ddlClass")
@@ -189,35 +189,35 @@ public class Part007AssignOptionalSubTests
     [Fact]
     public void TickedStudentIsAssignedTheOptionalSubject()
     {
-        Part007Data.Given(7140);
+        ExamData.Given(7140);
         try
         {
             var site = Open(7140);
             Assert.Contains("P007 Ravi 7140", site.Html);
             site.Set(Site.FieldInRow(site.Html, "chkChild", "P007 Asha 7140"), "on").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM mstExamStudentOptionalSubject o WHERE o.SubjectID = @id AND o.FY = '2025-2026'", 7140));
-            Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM mstExamStudentOptionalSubject o WHERE o.SubjectID = @id AND o.AdmissionID = @id", 7140));
+            Assert.Equal(1, ExamData.Count("SELECT COUNT(*) FROM mstExamStudentOptionalSubject o WHERE o.SubjectID = @id AND o.FY = '2025-2026'", 7140));
+            Assert.Equal(1, ExamData.Count("SELECT COUNT(*) FROM mstExamStudentOptionalSubject o WHERE o.SubjectID = @id AND o.AdmissionID = @id", 7140));
         }
-        finally { Part007Data.CleanUp(7140); }
+        finally { ExamData.CleanUp(7140); }
     }
 
     [Fact]
     public void SavingWithNoStudentTickedIsRefused()
     {
-        Part007Data.Given(7150);
+        ExamData.Given(7150);
         try
         {
             var site = Open(7150).Click("btnSave");
             Assert.Contains("Atleast one Student must be selected", site.Html);
-            Assert.Equal(0, Part007Data.Count("SELECT COUNT(*) FROM mstExamStudentOptionalSubject o WHERE o.SubjectID = @id", 7150));
+            Assert.Equal(0, ExamData.Count("SELECT COUNT(*) FROM mstExamStudentOptionalSubject o WHERE o.SubjectID = @id", 7150));
         }
-        finally { Part007Data.CleanUp(7150); }
+        finally { ExamData.CleanUp(7150); }
     }
 }
 
 /// <summary>Exam/StudentExamAtt.aspx: the students' attendance of a term, out of its days.</summary>
-public class Part007StudentExamAttTests
+public class StudentExamAttTests
 {
     static Site Open(int id) =>
         Site.SignIn().Get("/Exam/StudentExamAtt.aspx").Set("ddlTeacher", id.ToString()).Event("ddlTeacher")
@@ -226,35 +226,35 @@ public class Part007StudentExamAttTests
     [Fact]
     public void TermAttendanceIsSaved()
     {
-        Part007Data.Given(7160);
+        ExamData.Given(7160);
         try
         {
             var site = Open(7160);
             site.Set(Site.FieldInRow(site.Html, "txtAction", "P007 Asha 7160"), "45")
                 .Set(Site.FieldInRow(site.Html, "txtAction2", "P007 Asha 7160"), "50").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM tblExamHWAR h WHERE h.AdmissionID = @id AND h.FY = '2025-2026' AND h.Term1ObtAttendance = '45' AND h.Term1MaxAttendance = '50'", 7160));
-            Assert.Equal(0, Part007Data.Count("SELECT COUNT(*) FROM tblExamHWAR h WHERE h.AdmissionID = @id + 1", 7160));
+            Assert.Equal(1, ExamData.Count("SELECT COUNT(*) FROM tblExamHWAR h WHERE h.AdmissionID = @id AND h.FY = '2025-2026' AND h.Term1ObtAttendance = '45' AND h.Term1MaxAttendance = '50'", 7160));
+            Assert.Equal(0, ExamData.Count("SELECT COUNT(*) FROM tblExamHWAR h WHERE h.AdmissionID = @id + 1", 7160));
         }
-        finally { Part007Data.CleanUp(7160); }
+        finally { ExamData.CleanUp(7160); }
     }
 
     [Fact]
     public void SavingWithoutAttendanceIsRefused()
     {
-        Part007Data.Given(7170);
+        ExamData.Given(7170);
         try
         {
             var site = Open(7170).Click("btnSave");
             Assert.Contains("Record Not Saved !!", site.Html);
-            Assert.Equal(0, Part007Data.Count("SELECT COUNT(*) FROM tblExamHWAR h WHERE h.AdmissionID IN (@id, @id + 1)", 7170));
+            Assert.Equal(0, ExamData.Count("SELECT COUNT(*) FROM tblExamHWAR h WHERE h.AdmissionID IN (@id, @id + 1)", 7170));
         }
-        finally { Part007Data.CleanUp(7170); }
+        finally { ExamData.CleanUp(7170); }
     }
 }
 
 /// <summary>Exam/MarksEntrySubjectWise.aspx: one student's marks in the unit's planned subjects.</summary>
-public class Part007MarksEntryTests
+public class MarksEntrySubjectWiseTests
 {
     // The first student of the class-section (P007 Asha) is chosen with the unit.
     static Site Open(int id) =>
@@ -264,7 +264,7 @@ public class Part007MarksEntryTests
     [Fact]
     public void MarksOfTheStudentAreSaved()
     {
-        Part007Data.Given(7180);
+        ExamData.Given(7180);
         try
         {
             var site = Open(7180);
@@ -273,29 +273,29 @@ public class Part007MarksEntryTests
             site.Set(Site.FieldInRow(site.Html, "txtTHObtMarks", "P007 Main 7180"), "70")
                 .Set(Site.FieldInRow(site.Html, "txtPRObtMarks", "P007 Main 7180"), "15").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM tblExamMarksEntry m WHERE m.AdmissionID = @id AND m.SubjectID = @id + 1 AND m.UnitID = @id AND m.TMarks = '70' AND m.PMarks = '15'", 7180));
+            Assert.Equal(1, ExamData.Count("SELECT COUNT(*) FROM tblExamMarksEntry m WHERE m.AdmissionID = @id AND m.SubjectID = @id + 1 AND m.UnitID = @id AND m.TMarks = '70' AND m.PMarks = '15'", 7180));
         }
-        finally { Part007Data.CleanUp(7180); }
+        finally { ExamData.CleanUp(7180); }
     }
 
     [Fact]
     public void MarksAboveTheMaximumAreRefused()
     {
-        Part007Data.Given(7190);
+        ExamData.Given(7190);
         try
         {
             var site = Open(7190);
             site.Set(Site.FieldInRow(site.Html, "txtTHObtMarks", "P007 Main 7190"), "95").Click("btnSave");
             Assert.Contains("Invalid  Marks", site.Html);
             Assert.Contains("Record Not Saved !!", site.Html);
-            Assert.Equal(0, Part007Data.Count("SELECT COUNT(*) FROM tblExamMarksEntry m WHERE m.AdmissionID = @id", 7190));
+            Assert.Equal(0, ExamData.Count("SELECT COUNT(*) FROM tblExamMarksEntry m WHERE m.AdmissionID = @id", 7190));
         }
-        finally { Part007Data.CleanUp(7190); }
+        finally { ExamData.CleanUp(7190); }
     }
 }
 
 /// <summary>OnlineTestMarks.aspx: marks given to a student's answers of an online test.</summary>
-public class Part007OnlineTestMarksTests
+public class OnlineTestMarksTests
 {
     static void Test(int id)
     {
@@ -311,7 +311,7 @@ public class Part007OnlineTestMarksTests
     [Fact]
     public void MarksGivenToTheAnswersAreSaved()
     {
-        Part007Data.Given(7200);
+        ExamData.Given(7200);
         Test(7200);
         try
         {
@@ -323,16 +323,16 @@ public class Part007OnlineTestMarksTests
             site.Set(Site.FieldInRow(site.Html, "lblThMarks", "P007 What is 2+2?"), "2")
                 .Set(Site.FieldInRow(site.Html, "lblThMarks", "P007 Name a prime."), "0").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM tblOnlineTestAnswer a WHERE a.ExamTitleID = @id AND a.QuestionID = @id AND a.Marks = 2", 7200));
-            Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM tblOnlineTestAnswer a WHERE a.ExamTitleID = @id AND a.QuestionID = @id + 1 AND a.Marks = 0", 7200));
+            Assert.Equal(1, ExamData.Count("SELECT COUNT(*) FROM tblOnlineTestAnswer a WHERE a.ExamTitleID = @id AND a.QuestionID = @id AND a.Marks = 2", 7200));
+            Assert.Equal(1, ExamData.Count("SELECT COUNT(*) FROM tblOnlineTestAnswer a WHERE a.ExamTitleID = @id AND a.QuestionID = @id + 1 AND a.Marks = 0", 7200));
         }
-        finally { Part007Data.CleanUp(7200); }
+        finally { ExamData.CleanUp(7200); }
     }
 
     [Fact]
     public void MarksAboveTheQuestionsMaximumAreSavedAsZero()
     {
-        Part007Data.Given(7220);
+        ExamData.Given(7220);
         Test(7220);
         try
         {
@@ -340,28 +340,28 @@ public class Part007OnlineTestMarksTests
             site.Event("lnkAnswers");
             site.Set(Site.FieldInRow(site.Html, "lblThMarks", "P007 What is 2+2?"), "5").Click("btnSave");
             Assert.Contains("Max Marks.", site.Html);
-            Assert.Equal(1, Part007Data.Count("SELECT COUNT(*) FROM tblOnlineTestAnswer a WHERE a.ExamTitleID = @id AND a.QuestionID = @id AND a.Marks = 0", 7220));
+            Assert.Equal(1, ExamData.Count("SELECT COUNT(*) FROM tblOnlineTestAnswer a WHERE a.ExamTitleID = @id AND a.QuestionID = @id AND a.Marks = 0", 7220));
         }
-        finally { Part007Data.CleanUp(7220); }
+        finally { ExamData.CleanUp(7220); }
     }
 
     [Fact]
     public void SavingBeforeOpeningAStudentsAnswersIsRefused()
     {
-        Part007Data.Given(7210);
+        ExamData.Given(7210);
         Test(7210);
         try
         {
             var site = Open(7210).Click("btnSave");
             Assert.Contains("Record Not Saved !!", site.Html);
-            Assert.Equal(0, Part007Data.Count("SELECT COUNT(*) FROM tblOnlineTestAnswer a WHERE a.ExamTitleID = @id AND a.Marks IS NOT NULL", 7210));
+            Assert.Equal(0, ExamData.Count("SELECT COUNT(*) FROM tblOnlineTestAnswer a WHERE a.ExamTitleID = @id AND a.Marks IS NOT NULL", 7210));
         }
-        finally { Part007Data.CleanUp(7210); }
+        finally { ExamData.CleanUp(7210); }
     }
 }
 
 /// <summary>SetQuestionPaperManually.aspx: the question bank's questions of the chosen chapters.</summary>
-public class Part007QuestionPaperTests
+public class QuestionPaperTests
 {
     static Site Open(int id)
     {
@@ -374,7 +374,7 @@ public class Part007QuestionPaperTests
     [Fact]
     public void QuestionsOfTheTickedChapterAreShown()
     {
-        Part007Data.Given(7220);
+        ExamData.Given(7220);
         try
         {
             var site = Open(7220);
@@ -383,19 +383,19 @@ public class Part007QuestionPaperTests
             Assert.Contains("<td>P007 Solve x+1=2</td>", site.Html);
             Assert.DoesNotContain("P007 Prove Pythagoras", site.Html);
         }
-        finally { Part007Data.CleanUp(7220); }
+        finally { ExamData.CleanUp(7220); }
     }
 
     [Fact]
     public void NoChapterTickedShowsNoQuestions()
     {
-        Part007Data.Given(7230);
+        ExamData.Given(7230);
         try
         {
             var site = Open(7230).Click("btnViewQues");
             Assert.DoesNotContain("P007 Solve x+1=2", site.Html);
             Assert.DoesNotContain("P007 Prove Pythagoras", site.Html);
         }
-        finally { Part007Data.CleanUp(7230); }
+        finally { ExamData.CleanUp(7230); }
     }
 }

@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Database reads and test data of 012_part's tests (fees: transport fee collection, late fees, KM charges).</summary>
-static class Part012Db
+static class FeeCollectionDb
 {
     public const string FY = "2025-2026";
 
@@ -50,27 +50,27 @@ static class Part012Db
         site.Set("ctl00$ContentPlaceHolder1$chkMonthList$" + index, month.ToString());
 }
 
-public class Part012FeeCollectionTests
+public class FeeCollectionTests
 {
     /// <summary>A branch with a KM charge band, a transport fee head and a student living in an area 7 km away.</summary>
     static (long branch, long area, long student, string admNo, string head) Setup(string transportType)
     {
-        long branch = Part012Db.Branch(Part012Db.Unique("P012B"));
-        string area = Part012Db.Unique("P012 Area ");
-        Site.Sql("INSERT INTO mstArea (FY, AreaName, Distance) VALUES (@fy, @a, 7)", ("@fy", Part012Db.FY), ("@a", area));
+        long branch = FeeCollectionDb.Branch(FeeCollectionDb.Unique("P012B"));
+        string area = FeeCollectionDb.Unique("P012 Area ");
+        Site.Sql("INSERT INTO mstArea (FY, AreaName, Distance) VALUES (@fy, @a, 7)", ("@fy", FeeCollectionDb.FY), ("@a", area));
         long areaId = Site.Count("SELECT ID FROM mstArea WHERE AreaName = @a", ("@a", area));
         Site.Sql("INSERT INTO mstFeeTransportKMCharge (BranchID, FY, FromKM, ToKM, PickDropAmount, PickAmount, DropAmount) VALUES (@b, @fy, 0, 10, 500, 300, 250)",
-            ("@b", branch), ("@fy", Part012Db.FY));
-        string head = Part012Db.Unique("P012 Transport ");
+            ("@b", branch), ("@fy", FeeCollectionDb.FY));
+        string head = FeeCollectionDb.Unique("P012 Transport ");
         Site.Sql("INSERT INTO mstFeeHeader (FeeHeaderName, FeeHeaderCode) VALUES (@h, 'TF')", ("@h", head));
-        string admNo = Part012Db.Unique("P012S");
-        long student = Part012Db.Student(admNo, branch, areaId, transportType);
+        string admNo = FeeCollectionDb.Unique("P012S");
+        long student = FeeCollectionDb.Student(admNo, branch, areaId, transportType);
         return (branch, areaId, student, admNo, head);
     }
 
     static void Cleanup((long branch, long area, long student, string admNo, string head) d)
     {
-        Part012Db.DropBranch(d.branch);
+        FeeCollectionDb.DropBranch(d.branch);
         Site.Sql("DELETE FROM mstArea WHERE ID = @a", ("@a", d.area));
         Site.Sql("DELETE FROM mstFeeHeader WHERE FeeHeaderName = @h", ("@h", d.head));
     }
@@ -85,9 +85,9 @@ public class Part012FeeCollectionTests
         try
         {
             var site = OpenStudent(d.admNo);
-            Assert.Equal("Student " + d.admNo, Part012Db.Label(site.Html, "lblFillName"));
+            Assert.Equal("Student " + d.admNo, FeeCollectionDb.Label(site.Html, "lblFillName"));
             site.Month(0, 4).Month(1, 5).Click("btnCalculate");
-            Assert.Equal("600", Part012Db.Label(site.Html, "lblTotalToPay"));
+            Assert.Equal("600", FeeCollectionDb.Label(site.Html, "lblTotalToPay"));
             site.Click("btnReceive");
             Assert.Contains("Fee Received Successfully", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND FeeType = 'Transport' AND FeeMonthIDs = '4,5' " +
@@ -103,7 +103,7 @@ public class Part012FeeCollectionTests
     {
         var d = Setup("Both");
         Site.Sql("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, FeeMonthIDs, TotalAmount, PaidAmount, PayMode) " +
-                 "VALUES (@fy, @b, @a, '1', CURDATE(), 'Transport', 'April', '4', 500, 500, 'Cash')", ("@fy", Part012Db.FY), ("@b", d.branch), ("@a", d.student));
+                 "VALUES (@fy, @b, @a, '1', CURDATE(), 'Transport', 'April', '4', 500, 500, 'Cash')", ("@fy", FeeCollectionDb.FY), ("@b", d.branch), ("@a", d.student));
         try
         {
             var site = OpenStudent(d.admNo).Month(0, 4).Click("btnCalculate").Click("btnReceive");
@@ -132,7 +132,7 @@ public class Part012FeeCollectionTests
     {
         var d = Setup("Both");
         Site.Sql("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, FeeMonthIDs, TotalAmount, PaidAmount, PayMode) " +
-                 "VALUES (@fy, @b, @a, '7', CURDATE(), 'Transport', 'April', '4', 500, 500, 'Cash')", ("@fy", Part012Db.FY), ("@b", d.branch), ("@a", d.student));
+                 "VALUES (@fy, @b, @a, '7', CURDATE(), 'Transport', 'April', '4', 500, 500, 'Cash')", ("@fy", FeeCollectionDb.FY), ("@b", d.branch), ("@a", d.student));
         try
         {
             var site = Site.SignIn().Get("/Fees/FeeCollection.aspx").Set("ddlSerachBranch", d.branch.ToString()).Event("ddlSerachBranch");
@@ -185,7 +185,7 @@ public class Part012FeeCollectionTests
     {
         var d = Setup("Both");
         Site.Sql("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, FeeMonthIDs, TotalAmount, PaidAmount, PayMode) " +
-                 "VALUES (@fy, @b, @a, '42', CURDATE(), 'Transport', 'April-May', '4,5', 1000, 1000, 'Cash')", ("@fy", Part012Db.FY), ("@b", d.branch), ("@a", d.student));
+                 "VALUES (@fy, @b, @a, '42', CURDATE(), 'Transport', 'April-May', '4,5', 1000, 1000, 'Cash')", ("@fy", FeeCollectionDb.FY), ("@b", d.branch), ("@a", d.student));
         try
         {
             long fee = Site.Count("SELECT ID FROM tblFee WHERE AdmissionID = @a", ("@a", d.student));
@@ -197,13 +197,13 @@ public class Part012FeeCollectionTests
     }
 }
 
-public class Part012FeeLateChargeMonthTests
+public class FeeLateChargeMonthTests
 {
     [Fact]
     public void BranchLateFeesAreSavedAndListed()
     {
-        string code = Part012Db.Unique("P012L");
-        long branch = Part012Db.Branch(code);
+        string code = FeeCollectionDb.Unique("P012L");
+        long branch = FeeCollectionDb.Branch(code);
         try
         {
             var site = Site.SignIn().Get("/Fees/FeeLateChargeMonth.aspx").Set("ddlBranch", branch.ToString()).Event("ddlBranch")
@@ -211,9 +211,9 @@ public class Part012FeeLateChargeMonthTests
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(code, site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstFeeLateChargeMonth WHERE BranchID = @b AND FY = @fy AND LateFeeinSameMonth = 15 AND LateFeeinAfterMonths = 40",
-                ("@b", branch), ("@fy", Part012Db.FY)));
+                ("@b", branch), ("@fy", FeeCollectionDb.FY)));
         }
-        finally { Part012Db.DropBranch(branch); }
+        finally { FeeCollectionDb.DropBranch(branch); }
     }
 
     [Fact]
@@ -224,14 +224,14 @@ public class Part012FeeLateChargeMonthTests
     }
 }
 
-public class Part012TransportKMChargeTests
+public class TransportKMChargeTests
 {
     [Fact]
     public void BandStartsAfterTheBranchsLastAndIsSaved()
     {
-        long branch = Part012Db.Branch(Part012Db.Unique("P012K"));
+        long branch = FeeCollectionDb.Branch(FeeCollectionDb.Unique("P012K"));
         Site.Sql("INSERT INTO mstFeeTransportKMCharge (BranchID, FY, FromKM, ToKM, PickDropAmount, PickAmount, DropAmount) VALUES (@b, @fy, 0, 5, 400, 250, 200)",
-            ("@b", branch), ("@fy", Part012Db.FY));
+            ("@b", branch), ("@fy", FeeCollectionDb.FY));
         try
         {
             var site = Site.SignIn().Get("/Masters/TransportKMCharge.aspx").Click("btnAddnew")
@@ -240,17 +240,17 @@ public class Part012TransportKMChargeTests
             site.Set("txtToKm", "12").Set("txtBothAmount", "700").Set("txtPickAmount", "450").Set("txtDropAmount", "400").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstFeeTransportKMCharge WHERE BranchID = @b AND FY = @fy AND FromKM = 6 AND ToKM = 12 " +
-                                            "AND PickDropAmount = 700 AND PickAmount = 450 AND DropAmount = 400", ("@b", branch), ("@fy", Part012Db.FY)));
+                                            "AND PickDropAmount = 700 AND PickAmount = 450 AND DropAmount = 400", ("@b", branch), ("@fy", FeeCollectionDb.FY)));
         }
-        finally { Part012Db.DropBranch(branch); }
+        finally { FeeCollectionDb.DropBranch(branch); }
     }
 
     [Fact]
     public void BandEndingBeforeItStartsIsNotSaved()
     {
-        long branch = Part012Db.Branch(Part012Db.Unique("P012K"));
+        long branch = FeeCollectionDb.Branch(FeeCollectionDb.Unique("P012K"));
         Site.Sql("INSERT INTO mstFeeTransportKMCharge (BranchID, FY, FromKM, ToKM, PickDropAmount, PickAmount, DropAmount) VALUES (@b, @fy, 0, 5, 400, 250, 200)",
-            ("@b", branch), ("@fy", Part012Db.FY));
+            ("@b", branch), ("@fy", FeeCollectionDb.FY));
         try
         {
             var site = Site.SignIn().Get("/Masters/TransportKMCharge.aspx").Click("btnAddnew")
@@ -259,13 +259,13 @@ public class Part012TransportKMChargeTests
             Assert.Contains("Please Insert Correct Value", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstFeeTransportKMCharge WHERE BranchID = @b", ("@b", branch)));
         }
-        finally { Part012Db.DropBranch(branch); }
+        finally { FeeCollectionDb.DropBranch(branch); }
     }
 
     [Fact]
     public void BandWithoutAmountsIsRefused()
     {
-        long branch = Part012Db.Branch(Part012Db.Unique("P012K"));
+        long branch = FeeCollectionDb.Branch(FeeCollectionDb.Unique("P012K"));
         try
         {
             var site = Site.SignIn().Get("/Masters/TransportKMCharge.aspx").Click("btnAddnew")
@@ -274,21 +274,21 @@ public class Part012TransportKMChargeTests
             Assert.Contains("Please Fill All Fields..!", site.Html);
             Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstFeeTransportKMCharge WHERE BranchID = @b", ("@b", branch)));
         }
-        finally { Part012Db.DropBranch(branch); }
+        finally { FeeCollectionDb.DropBranch(branch); }
     }
 }
 
-public class Part012StudentLateFeeDateTests
+public class StudentLateFeeDateTests
 {
     /// <summary>A student admitted to a class, section and stream of a new branch.</summary>
     static (long branch, string tag, string admNo, long student) AdmittedStudent()
     {
-        long branch = Part012Db.Branch(Part012Db.Unique("P012D"));
-        string tag = Part012Db.Unique("P012 ");
+        long branch = FeeCollectionDb.Branch(FeeCollectionDb.Unique("P012D"));
+        string tag = FeeCollectionDb.Unique("P012 ");
         Site.Sql("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (@b, @c, 1)", ("@b", branch), ("@c", tag + " Class"));
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P012', @s), ('Stream', 'P012', @t)", ("@s", tag + " Sec"), ("@t", tag + " Stream"));
-        string admNo = Part012Db.Unique("P012D");
-        long student = Part012Db.Student(admNo, branch);
+        string admNo = FeeCollectionDb.Unique("P012D");
+        long student = FeeCollectionDb.Student(admNo, branch);
         Site.Sql("UPDATE tblAdmission SET AdmitClassID = (SELECT ID FROM mstClass WHERE Class = @c), " +
                  "AdmitSectionID = (SELECT ID FROM mstMasters WHERE FullName = @s), StreamID = (SELECT ID FROM mstMasters WHERE FullName = @t) WHERE ID = @a",
             ("@c", tag + " Class"), ("@s", tag + " Sec"), ("@t", tag + " Stream"), ("@a", student));
@@ -297,7 +297,7 @@ public class Part012StudentLateFeeDateTests
 
     static void Drop(long branch, string tag)
     {
-        Part012Db.DropBranch(branch);
+        FeeCollectionDb.DropBranch(branch);
         Site.Sql("DELETE FROM mstClass WHERE Class = @c", ("@c", tag + " Class"));
         Site.Sql("DELETE FROM mstMasters WHERE FullName IN (@s, @t)", ("@s", tag + " Sec"), ("@t", tag + " Stream"));
     }
@@ -309,7 +309,7 @@ public class Part012StudentLateFeeDateTests
         try
         {
             var site = Site.SignIn().Get("/Fees/StudentLateFeeDate.aspx").Set("txtAdmissionNo", admNo).Click("btnAddmissionSearch");
-            Assert.Equal("Student " + admNo, Part012Db.Label(site.Html, "lblName"));
+            Assert.Equal("Student " + admNo, FeeCollectionDb.Label(site.Html, "lblName"));
             site.Set("ddlDate", "10").Click("btnSave");
             Assert.Contains("Fee Received Successfully", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstFeeStudentLateDate WHERE AdmissionID = @a AND LateFeeStartDate = 10 AND FYID = 1", ("@a", student)));
@@ -326,8 +326,8 @@ public class Part012StudentLateFeeDateTests
         try
         {
             var site = Site.SignIn().Get("/Fees/StudentLateFeeDate.aspx").Set("txtAdmissionNo", admNo).Click("btnAddmissionSearch");
-            Assert.Equal("Student " + admNo, Part012Db.Label(site.Html, "lblName"));
-            site.Set("txtAdmissionNo", Part012Db.Unique("P012X")).Click("btnAddmissionSearch");
+            Assert.Equal("Student " + admNo, FeeCollectionDb.Label(site.Html, "lblName"));
+            site.Set("txtAdmissionNo", FeeCollectionDb.Unique("P012X")).Click("btnAddmissionSearch");
             Assert.Contains("Record Not Exists", site.Html);
             site.Set("ddlDate", "10").Click("btnSave");
             Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstFeeStudentLateDate WHERE AdmissionID = @a", ("@a", student)));
@@ -339,12 +339,12 @@ public class Part012StudentLateFeeDateTests
     [Fact]
     public void UnknownAdmissionNoIsRefused()
     {
-        var site = Site.SignIn().Get("/Fees/StudentLateFeeDate.aspx").Set("txtAdmissionNo", Part012Db.Unique("P012X")).Click("btnAddmissionSearch");
+        var site = Site.SignIn().Get("/Fees/StudentLateFeeDate.aspx").Set("txtAdmissionNo", FeeCollectionDb.Unique("P012X")).Click("btnAddmissionSearch");
         Assert.Contains("Record Not Exists", site.Html);
     }
 }
 
-public class Part012OnlineFeesTests
+public class OnlineFeesTests
 {
     /// <summary>The columns of the gateway's transaction log sheet, as the page's query names them.</summary>
     static readonly string[] Columns = ("MerchantName,MerchantID,ClientCode,AtomTxnID,MerchantTxnID,Amount,Currency,TxnDate,Product,TxnType,BankName," +
@@ -409,7 +409,7 @@ public class Part012OnlineFeesTests
     [Fact]
     public void GatewayLogSheetIsImported()
     {
-        string txn = Part012Db.Unique("P012TXN");
+        string txn = FeeCollectionDb.Unique("P012TXN");
         var row = Array.ConvertAll(Columns, c => c switch { "MerchantTxnID" => txn, "Amount" => "1500", "TxnStatus" => "SUCCESS", "AuthNo." => "A77", "GST(18%)" => "27", _ => "" });
         try
         {

@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Test data of the 004_part tests: each test makes its own rows and removes them.</summary>
-static class Part004Db
+static class FeeConcessionDb
 {
     public const string FY = "2025-2026";
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -34,18 +34,18 @@ static class Part004Db
     public static void RemoveMaster(long id) => Site.Sql("DELETE FROM mstMasters WHERE ID = @i", ("@i", id));
 }
 
-public class Part004ChequeBounceTests
+public class ChequeBounceTests
 {
     /// <summary>A student's receipt paid by a cheque of a bank of the test's own, found on the add form by the bank and
     /// the cheque no.; the test is given the page, the admission no., the bounce reason's and the receipt's ids.</summary>
     static void WithChequeFound(string prefix, Action<Site, string, long, long> test)
     {
-        string adm = Part004Db.Unique(prefix);
-        string cheque = Part004Db.Unique("CQ");
-        long bank = Part004Db.Master("Bank", Part004Db.Unique("P004 Bank "));
-        long reason = Part004Db.Master("ChqBounceReason", Part004Db.Unique("P004 Funds "));
-        long student = Part004Db.Student(adm);
-        long fee = Part004Db.ChequeReceipt(student, adm + "-R1", cheque, bank);
+        string adm = FeeConcessionDb.Unique(prefix);
+        string cheque = FeeConcessionDb.Unique("CQ");
+        long bank = FeeConcessionDb.Master("Bank", FeeConcessionDb.Unique("P004 Bank "));
+        long reason = FeeConcessionDb.Master("ChqBounceReason", FeeConcessionDb.Unique("P004 Funds "));
+        long student = FeeConcessionDb.Student(adm);
+        long fee = FeeConcessionDb.ChequeReceipt(student, adm + "-R1", cheque, bank);
         try
         {
             var site = Site.SignIn().Get("/Fees/CheqBounceDetail.aspx").Click("btnAddNew");
@@ -54,9 +54,9 @@ public class Part004ChequeBounceTests
         }
         finally
         {
-            Part004Db.RemoveStudent(student);
-            Part004Db.RemoveMaster(bank);
-            Part004Db.RemoveMaster(reason);
+            FeeConcessionDb.RemoveStudent(student);
+            FeeConcessionDb.RemoveMaster(bank);
+            FeeConcessionDb.RemoveMaster(reason);
         }
     }
 
@@ -94,13 +94,13 @@ public class Part004ChequeBounceTests
     [Fact]
     public void SaveWithALaterReceiptLeftUntickedSaysBounced()
     {
-        string adm = Part004Db.Unique("P004U");
-        string cheque = Part004Db.Unique("CQ");
-        long bank = Part004Db.Master("Bank", Part004Db.Unique("P004 Bank "));
-        long reason = Part004Db.Master("ChqBounceReason", Part004Db.Unique("P004 Funds "));
-        long student = Part004Db.Student(adm), student2 = Part004Db.Student(adm + "S");
-        Part004Db.ChequeReceipt(student, adm + "-R1", cheque, bank);
-        Part004Db.ChequeReceipt(student2, adm + "-R2", cheque, bank);
+        string adm = FeeConcessionDb.Unique("P004U");
+        string cheque = FeeConcessionDb.Unique("CQ");
+        long bank = FeeConcessionDb.Master("Bank", FeeConcessionDb.Unique("P004 Bank "));
+        long reason = FeeConcessionDb.Master("ChqBounceReason", FeeConcessionDb.Unique("P004 Funds "));
+        long student = FeeConcessionDb.Student(adm), student2 = FeeConcessionDb.Student(adm + "S");
+        FeeConcessionDb.ChequeReceipt(student, adm + "-R1", cheque, bank);
+        FeeConcessionDb.ChequeReceipt(student2, adm + "-R2", cheque, bank);
         try
         {
             var site = Site.SignIn().Get("/Fees/CheqBounceDetail.aspx").Click("btnAddNew");
@@ -114,23 +114,23 @@ public class Part004ChequeBounceTests
         }
         finally
         {
-            Part004Db.RemoveStudent(student);
-            Part004Db.RemoveStudent(student2);
-            Part004Db.RemoveMaster(bank);
-            Part004Db.RemoveMaster(reason);
+            FeeConcessionDb.RemoveStudent(student);
+            FeeConcessionDb.RemoveStudent(student2);
+            FeeConcessionDb.RemoveMaster(bank);
+            FeeConcessionDb.RemoveMaster(reason);
         }
     }
 
     [Fact]
     public void DeleteTakesTheBounceBackAndTheReceiptCountsAgain()
     {
-        string adm = Part004Db.Unique("P004D");
-        long bank = Part004Db.Master("Bank", Part004Db.Unique("P004 Bank "));
-        long student = Part004Db.Student(adm);
-        long fee = Part004Db.ChequeReceipt(student, adm + "-R1", Part004Db.Unique("CQ"), bank);
+        string adm = FeeConcessionDb.Unique("P004D");
+        long bank = FeeConcessionDb.Master("Bank", FeeConcessionDb.Unique("P004 Bank "));
+        long student = FeeConcessionDb.Student(adm);
+        long fee = FeeConcessionDb.ChequeReceipt(student, adm + "-R1", FeeConcessionDb.Unique("CQ"), bank);
         Site.Sql("UPDATE tblFee SET ChequeBounce = TRUE, Cancel = TRUE WHERE ID = @f", ("@f", fee));
         Site.Sql("INSERT INTO tblChequeBounce (FY, BranchID, FeeID, ReceiptNo, ChequeBounceDate) VALUES (@fy, 1, @f, @r, '2026-01-05')",
-            ("@fy", Part004Db.FY), ("@f", fee), ("@r", adm + "-R1"));
+            ("@fy", FeeConcessionDb.FY), ("@f", fee), ("@r", adm + "-R1"));
         try
         {
             var site = Site.SignIn().Get("/Fees/CheqBounceDetail.aspx").Set("txtSearchStudentName", adm).Click("imgbtnSearch");
@@ -142,23 +142,23 @@ public class Part004ChequeBounceTests
         }
         finally
         {
-            Part004Db.RemoveStudent(student);
-            Part004Db.RemoveMaster(bank);
+            FeeConcessionDb.RemoveStudent(student);
+            FeeConcessionDb.RemoveMaster(bank);
         }
     }
 }
 
-public class Part004FeeConcessionTests
+public class FeeConcessionTests
 {
     static long FeeHead(string name) =>
         Site.Insert("INSERT INTO mstFeeHeader (FeeHeaderName, FeeHeaderCode, BranchID, FY, OrderID) VALUES (@n, @n, 1, @fy, 1)",
-            ("@n", name), ("@fy", Part004Db.FY));
+            ("@n", name), ("@fy", FeeConcessionDb.FY));
 
     [Fact]
     public void SaveKeepsACommonConcessionOfACategoryOnAFeeHead()
     {
-        long category = Part004Db.Master("ConcCategory", Part004Db.Unique("P004 Staff Ward "));
-        long head = FeeHead(Part004Db.Unique("P004 Tuition "));
+        long category = FeeConcessionDb.Master("ConcCategory", FeeConcessionDb.Unique("P004 Staff Ward "));
+        long head = FeeHead(FeeConcessionDb.Unique("P004 Tuition "));
         try
         {
             var site = Site.SignIn().Get("/Masters/FeeConcession.aspx").Click("btnAddNew");
@@ -167,24 +167,24 @@ public class Part004FeeConcessionTests
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstFeeConcession WHERE ConcCategoryID = @c AND FeeHeaderID = @h AND AdmissionID IS NULL " +
                 "AND FY = @fy AND BranchID = 1 AND ConcessionAmount = 500 AND ConcessionPercent = 0",
-                ("@c", category), ("@h", head), ("@fy", Part004Db.FY)));
+                ("@c", category), ("@h", head), ("@fy", FeeConcessionDb.FY)));
         }
         finally
         {
             Site.Sql("DELETE FROM mstFeeConcession WHERE ConcCategoryID = @c", ("@c", category));
             Site.Sql("DELETE FROM mstFeeHeader WHERE ID = @h", ("@h", head));
-            Part004Db.RemoveMaster(category);
+            FeeConcessionDb.RemoveMaster(category);
         }
     }
 
     [Fact]
     public void EditChangesACommonConcessionToAPercent()
     {
-        long category = Part004Db.Master("ConcCategory", Part004Db.Unique("P004 Sibling "));
-        string headName = Part004Db.Unique("P004 Lab ");
+        long category = FeeConcessionDb.Master("ConcCategory", FeeConcessionDb.Unique("P004 Sibling "));
+        string headName = FeeConcessionDb.Unique("P004 Lab ");
         long head = FeeHead(headName);
         long id = Site.Insert("INSERT INTO mstFeeConcession (FY, BranchID, ConcCategoryID, FeeHeaderID, ConcessionAmount, ConcessionPercent) " +
-            "VALUES (@fy, 1, @c, @h, 300, 0)", ("@fy", Part004Db.FY), ("@c", category), ("@h", head));
+            "VALUES (@fy, 1, @c, @h, 300, 0)", ("@fy", FeeConcessionDb.FY), ("@c", category), ("@h", head));
         try
         {
             var site = Site.SignIn().Get("/Masters/FeeConcession.aspx").Set("ddlSearch", category.ToString()).Event("ddlSearch");
@@ -199,7 +199,7 @@ public class Part004FeeConcessionTests
         {
             Site.Sql("DELETE FROM mstFeeConcession WHERE ConcCategoryID = @c", ("@c", category));
             Site.Sql("DELETE FROM mstFeeHeader WHERE ID = @h", ("@h", head));
-            Part004Db.RemoveMaster(category);
+            FeeConcessionDb.RemoveMaster(category);
         }
     }
 
@@ -207,29 +207,29 @@ public class Part004FeeConcessionTests
     static Site StudentDialog(string adm, out long group, out long head, out long student)
     {
         group = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID, FY) VALUES ('FeeGroup', 'G', @g, 1, @fy)",
-            ("@g", Part004Db.Unique("P004 Group ")), ("@fy", Part004Db.FY));
-        head = FeeHead(Part004Db.Unique("P004 Bus "));
+            ("@g", FeeConcessionDb.Unique("P004 Group ")), ("@fy", FeeConcessionDb.FY));
+        head = FeeHead(FeeConcessionDb.Unique("P004 Bus "));
         Site.Sql("INSERT INTO mstFeeStructure (FY, BranchID, FeeGroupID, FeeHeaderID, MonthSemesterID, FeeAmount) VALUES (@fy, 1, @g, @h, 4, 1000), (@fy, 1, @g, @h, 5, 1000)",
-            ("@fy", Part004Db.FY), ("@g", group), ("@h", head));
-        student = Part004Db.Student(adm, group);
+            ("@fy", FeeConcessionDb.FY), ("@g", group), ("@h", head));
+        student = FeeConcessionDb.Student(adm, group);
         var site = Site.SignIn().Get("/Masters/FeeConcession.aspx").Pick("rbindividual").Event("rbindividual").Click("btnAddNew");
         return site.Set("txtAdmissionNo", adm).Click("imgbtnSearchOneAdmission");
     }
 
     static void RemoveStudentDialog(long group, long head, long student, long category)
     {
-        Part004Db.RemoveStudent(student);
+        FeeConcessionDb.RemoveStudent(student);
         Site.Sql("DELETE FROM mstFeeStructure WHERE FeeGroupID = @g", ("@g", group));
         Site.Sql("DELETE FROM mstFeeHeader WHERE ID = @h", ("@h", head));
-        Part004Db.RemoveMaster(group);
-        Part004Db.RemoveMaster(category);
+        FeeConcessionDb.RemoveMaster(group);
+        FeeConcessionDb.RemoveMaster(category);
     }
 
     [Fact]
     public void SaveStudentKeepsTheStudentsConcessionOnTheTickedHead()
     {
-        string adm = Part004Db.Unique("P004S");
-        long category = Part004Db.Master("ConcCategory", Part004Db.Unique("P004 Merit "));
+        string adm = FeeConcessionDb.Unique("P004S");
+        long category = FeeConcessionDb.Master("ConcCategory", FeeConcessionDb.Unique("P004 Merit "));
         var site = StudentDialog(adm, out long group, out long head, out long student);
         try
         {
@@ -249,8 +249,8 @@ public class Part004FeeConcessionTests
     [Fact]
     public void SaveStudentWithoutACategoryIsRefused()
     {
-        string adm = Part004Db.Unique("P004C");
-        long category = Part004Db.Master("ConcCategory", Part004Db.Unique("P004 Merit "));
+        string adm = FeeConcessionDb.Unique("P004C");
+        long category = FeeConcessionDb.Master("ConcCategory", FeeConcessionDb.Unique("P004 Merit "));
         var site = StudentDialog(adm, out long group, out long head, out long student);
         try
         {
@@ -266,12 +266,12 @@ public class Part004FeeConcessionTests
     }
 }
 
-public class Part004CustomReportTests
+public class CustomReportTests
 {
     [Fact]
     public void SaveKeepsTheBranchsReportFile()
     {
-        string code = Part004Db.Unique("R");
+        string code = FeeConcessionDb.Unique("R");
         try
         {
             var site = Site.SignIn().Get("/Masters/CustomReport.aspx").Click("btnAddNew");
@@ -290,7 +290,7 @@ public class Part004CustomReportTests
     [Fact]
     public void EditChangesTheReportFile()
     {
-        string code = Part004Db.Unique("R");
+        string code = FeeConcessionDb.Unique("R");
         long id = Site.Insert("INSERT INTO mstCustomReports (BranchID, ShortName, ReportName, CRPName) VALUES (1, @c, 'Admission Form', 'Adm1.rpt')", ("@c", code));
         try
         {
@@ -311,7 +311,7 @@ public class Part004CustomReportTests
     [Fact]
     public void SaveWithoutACodeIsRefused()
     {
-        string name = Part004Db.Unique("P004 Report ");
+        string name = FeeConcessionDb.Unique("P004 Report ");
         try
         {
             var site = Site.SignIn().Get("/Masters/CustomReport.aspx").Click("btnAddNew");

@@ -7,18 +7,18 @@ using Xunit;
 
 namespace Tests;
 
-static class Part042Db
+static class FeeMastersDb
 {
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
 }
 
-public class Part042FeeHeadTests
+public class FeeHeadTests
 {
     [Fact]
     public void SaveAddsAFeeHeadToTheBranchAndListsIt()
     {
-        string name = Part042Db.Unique("Head ");
-        string code = Part042Db.Unique("H");
+        string name = FeeMastersDb.Unique("Head ");
+        string code = FeeMastersDb.Unique("H");
         try
         {
             var site = Site.SignIn().Get("/Masters/FeeHeaderName.aspx");
@@ -39,12 +39,12 @@ public class Part042FeeHeadTests
     [Fact]
     public void ASecondHeadOfTheSameNameIsRefused()
     {
-        string name = Part042Db.Unique("Head ");
+        string name = FeeMastersDb.Unique("Head ");
         try
         {
-            Site.Sql("INSERT INTO mstFeeHeader (FeeHeaderName, FeeHeaderCode, BranchID) VALUES (@n, @c, 1)", ("@n", name), ("@c", Part042Db.Unique("H")));
+            Site.Sql("INSERT INTO mstFeeHeader (FeeHeaderName, FeeHeaderCode, BranchID) VALUES (@n, @c, 1)", ("@n", name), ("@c", FeeMastersDb.Unique("H")));
             var site = Site.SignIn().Get("/Masters/FeeHeaderName.aspx");
-            site.Set("txtName", name).Set("txtShortCode", Part042Db.Unique("H")).Set("txtOrder", "1").Click("btnSave");
+            site.Set("txtName", name).Set("txtShortCode", FeeMastersDb.Unique("H")).Set("txtOrder", "1").Click("btnSave");
             Assert.Contains("Record Already Exists", site.Html);
             Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstFeeHeader WHERE FeeHeaderName = @n", ("@n", name)));
         }
@@ -55,12 +55,12 @@ public class Part042FeeHeadTests
     }
 }
 
-public class Part042FeeGroupTests
+public class FeeGroupTests
 {
     [Fact]
     public void SaveAddsAFeeGroupOfTheBranchAndYear()
     {
-        string name = Part042Db.Unique("Group ");
+        string name = FeeMastersDb.Unique("Group ");
         try
         {
             var site = Site.SignIn().Get("/Masters/FeeGroup.aspx");
@@ -80,7 +80,7 @@ public class Part042FeeGroupTests
     [Fact]
     public void CopyBringsLastYearsGroupsIntoThisYear()
     {
-        string name = Part042Db.Unique("Old group ");
+        string name = FeeMastersDb.Unique("Old group ");
         try
         {
             Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID, FY) VALUES ('FeeGroup', 'OG', @n, 1, '2024-2025')", ("@n", name));
@@ -101,7 +101,7 @@ public class Part042FeeGroupTests
     [Fact]
     public void AGroupNameTheBranchHasThisYearIsNotSavedAgain()
     {
-        string name = Part042Db.Unique("Group ");
+        string name = FeeMastersDb.Unique("Group ");
         try
         {
             Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID, FY, FYID) VALUES ('FeeGroup', 'G', @n, 1, '2025-2026', 1)", ("@n", name));
@@ -117,12 +117,12 @@ public class Part042FeeGroupTests
     }
 }
 
-public class Part042LateFeeChargeDayTests
+public class LateFeeChargeDayTests
 {
     // The slabs of a branch that no other test uses, so the next slab's start is known.
     static int NewBranch()
     {
-        string code = Part042Db.Unique("B");
+        string code = FeeMastersDb.Unique("B");
         Site.Sql("INSERT INTO mstBranch (ShortCode, FullName) VALUES (@c, 'Late fee test branch')", ("@c", code));
         return Convert.ToInt32(Site.Scalar("SELECT ID FROM mstBranch WHERE ShortCode = @c", ("@c", code)));
     }
@@ -191,12 +191,12 @@ public class Part042LateFeeChargeDayTests
     }
 }
 
-public class Part042CashDepositTests
+public class CashDepositTests
 {
     [Fact]
     public void SaveRecordsTheDepositAndListsIt()
     {
-        string by = Part042Db.Unique("Depositor ");
+        string by = FeeMastersDb.Unique("Depositor ");
         try
         {
             var site = Site.SignIn().Get("/Fees/CashDeposit.aspx");
@@ -216,7 +216,7 @@ public class Part042CashDepositTests
     [Fact]
     public void ChoosingADayShowsTheCashTheBranchReceivedThatDay()
     {
-        string receipt = Part042Db.Unique("R");
+        string receipt = FeeMastersDb.Unique("R");
         try
         {
             Site.Sql("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, PaidAmount, PayMode) VALUES ('2025-2026', 1, 1, @r, '2026-01-17', 1234.50, 'Cash')", ("@r", receipt));
@@ -234,7 +234,7 @@ public class Part042CashDepositTests
     [Fact]
     public void ADateNotInDayMonthYearFormIsRefused()
     {
-        string by = Part042Db.Unique("Depositor ");
+        string by = FeeMastersDb.Unique("Depositor ");
         try
         {
             var site = Site.SignIn().Get("/Fees/CashDeposit.aspx");
@@ -249,7 +249,7 @@ public class Part042CashDepositTests
     }
 }
 
-public class Part042OnlineFeeImportTests
+public class OnlineFeeImportTests
 {
     static readonly string[] Columns = ("MerchantName,MerchantID,ClientCode,AtomTxnID,MerchantTxnID,Amount,Currency,TxnDate,Product,TxnType,BankName,TxnStatus,ReconStatus,BankRefNo,AuthNo.,CustomerAcc.No.,IFSCCode,SettlementDate,MerchantType,Discriminator,EMIBank,CardIssuingBank,EMITenure,Udf1,Udf2,Udf3,Udf4,Udf9,CardNumber,EMIStatus,EMIReason,EMIDate,TxnCharges,GST(18%),SBCess,KrishiKalyanCess,TotalChargeable,NetAmounttobePaid,AddressLine1,AddressLine2,Country,State,City,ZipCode,Description,RefundAmount,RefundInitiatedDate,RefundProcessedDate,RefundClosedDate,RefundClosingRemarks,CardType,Scheme,BeneficiaryName,IMPSStatus").Split(',');
 
@@ -290,7 +290,7 @@ public class Part042OnlineFeeImportTests
     [Fact]
     public void UploadedGatewayLogRowsAreImported()
     {
-        string txn = Part042Db.Unique("TXN");
+        string txn = FeeMastersDb.Unique("TXN");
         try
         {
             var site = Site.SignIn().Get("/Fees/OnlineFExcelExport.aspx");

@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Test data of the 054_part tests: each test makes its own rows and removes them.</summary>
-static class Part054Db
+static class FeeStructureDb
 {
     public const string FY = "2025-2026";
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -32,15 +32,15 @@ static class Part054Db
     }
 }
 
-public class Part054FeeStructureTests
+public class FeeStructureTests
 {
     [Fact]
     public void SaveEntersTheGroupsFeeOfAHeadForEveryMonth()
     {
-        string group = Part054Db.Unique("P054 Group ");
+        string group = FeeStructureDb.Unique("P054 Group ");
         long groupId = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID, FY) VALUES ('FeeGroup', 'G', @g, 1, @fy)",
-            ("@g", group), ("@fy", Part054Db.FY));
-        long headId = Part054Db.FeeHead(Part054Db.Unique("P054 Tuition "));
+            ("@g", group), ("@fy", FeeStructureDb.FY));
+        long headId = FeeStructureDb.FeeHead(FeeStructureDb.Unique("P054 Tuition "));
         try
         {
             var site = Site.SignIn().Get("/Masters/FeeStructure.aspx").Click("btnAddNew");
@@ -51,7 +51,7 @@ public class Part054FeeStructureTests
             site.Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Equal(12L, Site.Count("SELECT COUNT(*) FROM mstFeeStructure WHERE FeeGroupID = @g AND FeeHeaderID = @h AND FY = @fy AND BranchID = 1 AND FeeAmount = 250",
-                ("@g", groupId), ("@h", headId), ("@fy", Part054Db.FY)));
+                ("@g", groupId), ("@h", headId), ("@fy", FeeStructureDb.FY)));
 
             site.Set("ddlClassSearch", groupId.ToString()).Event("ddlClassSearch");
             Assert.Contains(group, site.Html);
@@ -68,14 +68,14 @@ public class Part054FeeStructureTests
     [Fact]
     public void AHeadTheGroupAlreadyHasIsRefused()
     {
-        string group = Part054Db.Unique("P054 Group ");
+        string group = FeeStructureDb.Unique("P054 Group ");
         long groupId = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID, FY) VALUES ('FeeGroup', 'G', @g, 1, @fy)",
-            ("@g", group), ("@fy", Part054Db.FY));
-        long headId = Part054Db.FeeHead(Part054Db.Unique("P054 Tuition "));
+            ("@g", group), ("@fy", FeeStructureDb.FY));
+        long headId = FeeStructureDb.FeeHead(FeeStructureDb.Unique("P054 Tuition "));
         try
         {
             Site.Sql("INSERT INTO mstFeeStructure (FY, BranchID, FeeGroupID, FeeHeaderID, MonthSemesterID, FeeAmount) " +
-                     "SELECT @fy, 1, @g, @h, seq, 100 FROM seq_1_to_12", ("@fy", Part054Db.FY), ("@g", groupId), ("@h", headId));
+                     "SELECT @fy, 1, @g, @h, seq, 100 FROM seq_1_to_12", ("@fy", FeeStructureDb.FY), ("@g", groupId), ("@h", headId));
             var site = Site.SignIn().Get("/Masters/FeeStructure.aspx").Click("btnAddNew");
             site.Set("ddlBranch", "1").Set("ddlFeeGroupID", groupId.ToString()).Set("ddlFeeHeader", headId.ToString());
             foreach (var k in site.Fields.Keys.Where(k => k.EndsWith("$txtAmount")).ToList()) site.Fields[k] = "999";
@@ -94,11 +94,11 @@ public class Part054FeeStructureTests
     [Fact]
     public void AClerkCopiesLastYearsStructure()
     {
-        string group = Part054Db.Unique("P054 Group ");
+        string group = FeeStructureDb.Unique("P054 Group ");
         long last = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID, FY) VALUES ('FeeGroup', 'G', @g, 1, '2024-2025')", ("@g", group));
         long now = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, BranchID, FY) VALUES ('FeeGroup', 'G', @g, 1, @fy)",
-            ("@g", group), ("@fy", Part054Db.FY));
-        long headId = Part054Db.FeeHead(Part054Db.Unique("P054 Tuition "));
+            ("@g", group), ("@fy", FeeStructureDb.FY));
+        long headId = FeeStructureDb.FeeHead(FeeStructureDb.Unique("P054 Tuition "));
         Site.Sql("INSERT INTO mstUser (ID, EmpID, UserName, Password, UserType, RoleID, Active) VALUES (54054, 54054, 'p054clerk', 'p054pw', 'User', 54054, TRUE)");
         Site.Sql("INSERT INTO mstModulePermission (UserID, FrontDesk) VALUES (54054, TRUE)");
         Site.Sql("INSERT INTO mstRolePermission (RoleID, MenuID, UADD, UVIEW) SELECT 54054, ID, TRUE, TRUE FROM mstMenu WHERE MenuName = 'Fee Structure'");
@@ -109,7 +109,7 @@ public class Part054FeeStructureTests
             var site = Site.SignIn("p054clerk", "p054pw").Get("/Masters/FeeStructure.aspx").Click("btnSCopy").Click("btnCOPY1");
             Assert.Contains("Record Copy Successfully", site.Html);
             Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstFeeStructure WHERE FeeGroupID = @g AND FY = @fy AND FeeHeaderID = @h AND FeeAmount = 300",
-                ("@g", now), ("@fy", Part054Db.FY), ("@h", headId)));
+                ("@g", now), ("@fy", FeeStructureDb.FY), ("@h", headId)));
         }
         finally
         {
@@ -123,16 +123,16 @@ public class Part054FeeStructureTests
     }
 }
 
-public class Part054OptionalFeesTests
+public class OptionalFeesTests
 {
     [Fact]
     public void SaveMarksTheTickedStudentsOfTheClassSection()
     {
-        long classId = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part054Db.Unique("P054 C")));
-        long sectionId = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'S', @s)", ("@s", Part054Db.Unique("P054 S")));
-        long headId = Part054Db.FeeHead(Part054Db.Unique("P054 Music "));
-        string noA = Part054Db.Unique("P054A"), noB = Part054Db.Unique("P054B");
-        long a = Part054Db.Student(noA, classId, sectionId), b = Part054Db.Student(noB, classId, sectionId);
+        long classId = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", FeeStructureDb.Unique("P054 C")));
+        long sectionId = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'S', @s)", ("@s", FeeStructureDb.Unique("P054 S")));
+        long headId = FeeStructureDb.FeeHead(FeeStructureDb.Unique("P054 Music "));
+        string noA = FeeStructureDb.Unique("P054A"), noB = FeeStructureDb.Unique("P054B");
+        long a = FeeStructureDb.Student(noA, classId, sectionId), b = FeeStructureDb.Student(noB, classId, sectionId);
         try
         {
             var site = Site.SignIn().Get("/Student/OptionalFees.aspx");
@@ -141,14 +141,14 @@ public class Part054OptionalFeesTests
             Assert.Contains(noB, site.Html);
             site.Set("ctl00$ContentPlaceHolder1$GrdFeeOptional$ctl02$chkIsOptional", "on").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
-            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstStudentOptionalFees WHERE FeeHeaderID = @h AND FY = @fy", ("@h", headId), ("@fy", Part054Db.FY)));
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstStudentOptionalFees WHERE FeeHeaderID = @h AND FY = @fy", ("@h", headId), ("@fy", FeeStructureDb.FY)));
             Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstStudentOptionalFees WHERE FeeHeaderID = @h AND AdmissionID IN (@a, @b)", ("@h", headId), ("@a", a), ("@b", b)));
         }
         finally
         {
             Site.Sql("DELETE FROM mstStudentOptionalFees WHERE FeeHeaderID = @h", ("@h", headId));
-            Part054Db.RemoveStudent(a);
-            Part054Db.RemoveStudent(b);
+            FeeStructureDb.RemoveStudent(a);
+            FeeStructureDb.RemoveStudent(b);
             Site.Sql("DELETE FROM mstFeeHeader WHERE ID = @h", ("@h", headId));
             Site.Sql("DELETE FROM mstClass WHERE ID = @c", ("@c", classId));
             Site.Sql("DELETE FROM mstMasters WHERE ID = @s", ("@s", sectionId));
@@ -158,8 +158,8 @@ public class Part054OptionalFeesTests
     [Fact]
     public void AClassSectionWithoutStudentsShowsNoStudents()
     {
-        long classId = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part054Db.Unique("P054 C")));
-        long headId = Part054Db.FeeHead(Part054Db.Unique("P054 Music "));
+        long classId = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", FeeStructureDb.Unique("P054 C")));
+        long headId = FeeStructureDb.FeeHead(FeeStructureDb.Unique("P054 Music "));
         try
         {
             var site = Site.SignIn().Get("/Student/OptionalFees.aspx");
@@ -174,16 +174,16 @@ public class Part054OptionalFeesTests
     }
 }
 
-public class Part054ChequeClearTests
+public class ChequeClearTests
 {
     [Fact]
     public void ClearingATickedChequeRecordsItsDateAndAmount()
     {
-        string no = Part054Db.Unique("P054Q");
-        string cheque = Part054Db.Unique("CHQ");
-        long adm = Part054Db.Student(no);
+        string no = FeeStructureDb.Unique("P054Q");
+        string cheque = FeeStructureDb.Unique("CHQ");
+        long adm = FeeStructureDb.Student(no);
         long fee = Site.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, TotalAmount, PaidAmount, PayMode, ChequeNo) " +
-                                    "VALUES (@fy, 1, @a, 'P054', CURDATE(), 'Regular', 500, 500, 'Cheque', @q)", ("@fy", Part054Db.FY), ("@a", adm), ("@q", cheque));
+                                    "VALUES (@fy, 1, @a, 'P054', CURDATE(), 'Regular', 500, 500, 'Cheque', @q)", ("@fy", FeeStructureDb.FY), ("@a", adm), ("@q", cheque));
         try
         {
             var site = Site.SignIn().Get("/Fees/ChequeClear.aspx");
@@ -196,7 +196,7 @@ public class Part054ChequeClearTests
         }
         finally
         {
-            Part054Db.RemoveStudent(adm);
+            FeeStructureDb.RemoveStudent(adm);
         }
     }
 
@@ -208,14 +208,14 @@ public class Part054ChequeClearTests
     }
 }
 
-public class Part054FeeDueAdvanceTests
+public class FeeDueAdvanceTests
 {
     [Fact]
     public void SaveRecordsAStudentsDueOnAFeeHead()
     {
-        string no = Part054Db.Unique("P054D");
-        long adm = Part054Db.Student(no);
-        long headId = Part054Db.FeeHead(Part054Db.Unique("P054 Lab "));
+        string no = FeeStructureDb.Unique("P054D");
+        long adm = FeeStructureDb.Student(no);
+        long headId = FeeStructureDb.FeeHead(FeeStructureDb.Unique("P054 Lab "));
         try
         {
             var site = Site.SignIn().Get("/Masters/StudentFeeDueAdv.aspx").Click("btnAddNew");
@@ -230,7 +230,7 @@ public class Part054FeeDueAdvanceTests
         }
         finally
         {
-            Part054Db.RemoveStudent(adm);
+            FeeStructureDb.RemoveStudent(adm);
             Site.Sql("DELETE FROM mstFeeHeader WHERE ID = @h", ("@h", headId));
         }
     }
@@ -238,9 +238,9 @@ public class Part054FeeDueAdvanceTests
     [Fact]
     public void NeitherADueNorAnAdvanceIsRefused()
     {
-        string no = Part054Db.Unique("P054D");
-        long adm = Part054Db.Student(no);
-        long headId = Part054Db.FeeHead(Part054Db.Unique("P054 Lab "));
+        string no = FeeStructureDb.Unique("P054D");
+        long adm = FeeStructureDb.Student(no);
+        long headId = FeeStructureDb.FeeHead(FeeStructureDb.Unique("P054 Lab "));
         try
         {
             var site = Site.SignIn().Get("/Masters/StudentFeeDueAdv.aspx").Click("btnAddNew");
@@ -251,23 +251,23 @@ public class Part054FeeDueAdvanceTests
         }
         finally
         {
-            Part054Db.RemoveStudent(adm);
+            FeeStructureDb.RemoveStudent(adm);
             Site.Sql("DELETE FROM mstFeeHeader WHERE ID = @h", ("@h", headId));
         }
     }
 }
 
-public class Part054FeeRefundTests
+public class FeeRefundTests
 {
     static (long adm, long head, string no) PaidStudent(int paid)
     {
-        string no = Part054Db.Unique("P054R");
-        long adm = Part054Db.Student(no);
-        long head = Part054Db.FeeHead(Part054Db.Unique("P054 Tuition "));
+        string no = FeeStructureDb.Unique("P054R");
+        long adm = FeeStructureDb.Student(no);
+        long head = FeeStructureDb.FeeHead(FeeStructureDb.Unique("P054 Tuition "));
         long fee = Site.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, TotalAmount, PaidAmount, PayMode) " +
-                                    "VALUES (@fy, 1, @a, 'P054', CURDATE(), 'Regular', @p, @p, 'Cash')", ("@fy", Part054Db.FY), ("@a", adm), ("@p", paid));
+                                    "VALUES (@fy, 1, @a, 'P054', CURDATE(), 'Regular', @p, @p, 'Cash')", ("@fy", FeeStructureDb.FY), ("@a", adm), ("@p", paid));
         Site.Sql("INSERT INTO tblFeeDetails (FeeID, FY, FeeHeaderID, Fees, FeeToPay, FeePaid) VALUES (@f, @fy, @h, @p, @p, @p)",
-            ("@f", fee), ("@fy", Part054Db.FY), ("@h", head), ("@p", paid));
+            ("@f", fee), ("@fy", FeeStructureDb.FY), ("@h", head), ("@p", paid));
         return (adm, head, no);
     }
 
@@ -301,7 +301,7 @@ public class Part054FeeRefundTests
         }
         finally
         {
-            Part054Db.RemoveStudent(adm);
+            FeeStructureDb.RemoveStudent(adm);
             Site.Sql("DELETE FROM mstFeeHeader WHERE ID = @h", ("@h", head));
         }
     }
@@ -320,7 +320,7 @@ public class Part054FeeRefundTests
         }
         finally
         {
-            Part054Db.RemoveStudent(adm);
+            FeeStructureDb.RemoveStudent(adm);
             Site.Sql("DELETE FROM mstFeeHeader WHERE ID = @h", ("@h", head));
         }
     }
@@ -339,22 +339,22 @@ public class Part054FeeRefundTests
         }
         finally
         {
-            Part054Db.RemoveStudent(adm);
+            FeeStructureDb.RemoveStudent(adm);
             Site.Sql("DELETE FROM mstFeeHeader WHERE ID = @h", ("@h", head));
         }
     }
 }
 
-public class Part054OnlineFeeLogTests
+public class OnlineFeeLogTests
 {
     static (long adm, string txn, string mihpayid) LoggedPayment(string status)
     {
-        string no = Part054Db.Unique("P054O");
-        long adm = Part054Db.Student(no);
-        string txn = Part054Db.Unique("TX"), mihpayid = Part054Db.Unique("MT");
+        string no = FeeStructureDb.Unique("P054O");
+        long adm = FeeStructureDb.Student(no);
+        string txn = FeeStructureDb.Unique("TX"), mihpayid = FeeStructureDb.Unique("MT");
         Site.Sql("INSERT INTO tblOnlineFeeLog (FY, BranchID, AdmissionID, ReceiptDate, PayableAmount, Months, MonthIDs, FeeType, mihpayid, mode, status, txnid, amount, Paystatus, MerchantId) " +
                  "VALUES (@fy, 1, @a, CURDATE(), 700, '4', '4', 'Regular', @m, 'Online', @s, @t, '700', @s, 'M054')",
-                 ("@fy", Part054Db.FY), ("@a", adm), ("@m", mihpayid), ("@s", status), ("@t", txn));
+                 ("@fy", FeeStructureDb.FY), ("@a", adm), ("@m", mihpayid), ("@s", status), ("@t", txn));
         return (adm, txn, mihpayid);
     }
 
@@ -375,7 +375,7 @@ public class Part054OnlineFeeLogTests
         }
         finally
         {
-            Part054Db.RemoveStudent(adm);
+            FeeStructureDb.RemoveStudent(adm);
         }
     }
 
@@ -386,7 +386,7 @@ public class Part054OnlineFeeLogTests
         try
         {
             Site.Sql("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, FeeMonthIDs, TotalAmount, PaidAmount, PayMode) " +
-                     "VALUES (@fy, 1, @a, 'P054', CURDATE(), 'Regular', 'April', '4', 700, 700, 'Cash')", ("@fy", Part054Db.FY), ("@a", adm));
+                     "VALUES (@fy, 1, @a, 'P054', CURDATE(), 'Regular', 'April', '4', 700, 700, 'Cash')", ("@fy", FeeStructureDb.FY), ("@a", adm));
             var site = Search(txn);
             site.Event("lnkEdit");
             Assert.Contains("value=\"4\"", site.Html);
@@ -396,7 +396,7 @@ public class Part054OnlineFeeLogTests
         }
         finally
         {
-            Part054Db.RemoveStudent(adm);
+            FeeStructureDb.RemoveStudent(adm);
         }
     }
 
@@ -415,7 +415,7 @@ public class Part054OnlineFeeLogTests
         }
         finally
         {
-            Part054Db.RemoveStudent(adm);
+            FeeStructureDb.RemoveStudent(adm);
         }
     }
 }

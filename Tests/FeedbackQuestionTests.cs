@@ -6,12 +6,12 @@ using Xunit;
 namespace Tests;
 
 /// <summary>A feedback group (mstMasters 'FeedBackGroup') of a test's own; Dispose takes it out with its questions.</summary>
-sealed class Part032Group : IDisposable
+sealed class FeedbackGroup : IDisposable
 {
     public string Name = "P032 Group " + Guid.NewGuid().ToString("N")[..8];
     public long ID;
 
-    public Part032Group()
+    public FeedbackGroup()
     {
         ID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('FeedBackGroup', 'P032', @n)", ("@n", Name));
     }
@@ -23,12 +23,12 @@ sealed class Part032Group : IDisposable
     }
 }
 
-public class Part032FeedbackQuestionTests
+public class FeedbackQuestionTests
 {
     [Fact]
     public void QuestionSavesUpdatesAndPrints()
     {
-        using var group = new Part032Group();
+        using var group = new FeedbackGroup();
         string question = "P032 How clear is the teaching? " + Guid.NewGuid().ToString("N")[..6];
         var site = Site.SignIn().Get("/Masters/Event.aspx");
         Assert.Contains(group.Name, site.Html);
@@ -57,7 +57,7 @@ public class Part032FeedbackQuestionTests
     [Fact]
     public void AddNewAfterAnEditStartsWithEmptyOptions()
     {
-        using var group = new Part032Group();
+        using var group = new FeedbackGroup();
         string first = "P032 Are the classes on time? " + Guid.NewGuid().ToString("N")[..6];
         string second = "P032 Anything to add? " + Guid.NewGuid().ToString("N")[..6];
         Site.Sql("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType, Option1, Option2, QuesOrder) VALUES (@g, @q, 'T', 'Yes', 'No', 3)",
@@ -74,7 +74,7 @@ public class Part032FeedbackQuestionTests
     [Fact]
     public void TheSameQuestionTwiceInAGroupIsRefused()
     {
-        using var group = new Part032Group();
+        using var group = new FeedbackGroup();
         string question = "P032 Is the homework useful? " + Guid.NewGuid().ToString("N")[..6];
         Site.Sql("INSERT INTO mstFeedbackQuestion (GroupID, FeedbackQuestion, QuestionType) VALUES (@g, @q, 'T')", ("@g", group.ID), ("@q", question));
         var site = Site.SignIn().Get("/Masters/Event.aspx").Click("btnAddNew").Set("ddlGroup", group.ID.ToString())

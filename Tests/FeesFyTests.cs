@@ -3,7 +3,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Fees_fy.aspx: the late fee month page.</summary>
-public class Part028FeesFyTests
+public class FeesFyTests
 {
     [Fact]
     public void ResetKeepsTheAssignButtonWorking()

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests;
 
-public class Part019FineChargeTests
+public class FineChargeTests
 {
     const string Year = "2025-2026";
 

@@ -6,17 +6,17 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Unique names for the test data of 020_part's tests.</summary>
-static class Part020Db
+static class FrontDeskMastersDb
 {
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
 }
 
-public class Part020ClassTests
+public class ClassTests
 {
     [Fact]
     public void ClassSavesInItsGroupAndShowsInTheList()
     {
-        string group = Part020Db.Unique("P020 Group"), name = Part020Db.Unique("P020 Class");
+        string group = FrontDeskMastersDb.Unique("P020 Group"), name = FrontDeskMastersDb.Unique("P020 Class");
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('ClassGroup', 'P020', @g)", ("@g", group));
         try
         {
@@ -41,7 +41,7 @@ public class Part020ClassTests
     [Fact]
     public void NextPageKeepsTheChosenGroup()
     {
-        string group = Part020Db.Unique("P020 Group"), other = Part020Db.Unique("P020 Other"), prefix = Part020Db.Unique("P020 Paged");
+        string group = FrontDeskMastersDb.Unique("P020 Group"), other = FrontDeskMastersDb.Unique("P020 Other"), prefix = FrontDeskMastersDb.Unique("P020 Paged");
         long groupId = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('ClassGroup', 'P020', @g)", ("@g", group));
         long otherId = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('ClassGroup', 'P020', @g)", ("@g", other));
         for (int i = 1; i <= 12; i++)
@@ -66,7 +66,7 @@ public class Part020ClassTests
     [Fact]
     public void ClassNameTheBranchHasAlreadyIsRefused()
     {
-        string group = Part020Db.Unique("P020 Group"), name = Part020Db.Unique("P020 Class");
+        string group = FrontDeskMastersDb.Unique("P020 Group"), name = FrontDeskMastersDb.Unique("P020 Class");
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('ClassGroup', 'P020', @g)", ("@g", group));
         Site.Sql("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", name));
         try
@@ -86,12 +86,12 @@ public class Part020ClassTests
     }
 }
 
-public class Part020AssignDeptHeadTests
+public class AssignDeptHeadTests
 {
     [Fact]
     public void DepartmentGetsItsHeadAndShowsInTheList()
     {
-        string dept = Part020Db.Unique("P020 Dept"), emp = Part020Db.Unique("P020 Head");
+        string dept = FrontDeskMastersDb.Unique("P020 Dept"), emp = FrontDeskMastersDb.Unique("P020 Head");
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Department', 'P020', @d)", ("@d", dept));
         Site.Sql("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", emp));
         long deptId = Site.Count("SELECT ID FROM mstMasters WHERE FullName = @d", ("@d", dept));
@@ -116,7 +116,7 @@ public class Part020AssignDeptHeadTests
     [Fact]
     public void SecondHeadForTheSameDepartmentIsRefused()
     {
-        string dept = Part020Db.Unique("P020 Dept"), emp = Part020Db.Unique("P020 Head");
+        string dept = FrontDeskMastersDb.Unique("P020 Dept"), emp = FrontDeskMastersDb.Unique("P020 Head");
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Department', 'P020', @d)", ("@d", dept));
         Site.Sql("INSERT INTO mstEmployee (BranchID, EmpFullName) VALUES (1, @e)", ("@e", emp));
         long deptId = Site.Count("SELECT ID FROM mstMasters WHERE FullName = @d", ("@d", dept));
@@ -139,12 +139,12 @@ public class Part020AssignDeptHeadTests
     }
 }
 
-public class Part020RouteTests
+public class RouteTests
 {
     [Fact]
     public void RouteSavesAndShowsInTheList()
     {
-        string route = Part020Db.Unique("P020 Route");
+        string route = FrontDeskMastersDb.Unique("P020 Route");
         try
         {
             var site = Site.SignIn().Get("/MasterRoute.aspx?value=Route")
@@ -162,7 +162,7 @@ public class Part020RouteTests
     [Fact]
     public void RouteNameInUseIsRefused()
     {
-        string route = Part020Db.Unique("P020 Route");
+        string route = FrontDeskMastersDb.Unique("P020 Route");
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Route', 'DROP', @r)", ("@r", route));
         try
         {
@@ -178,7 +178,7 @@ public class Part020RouteTests
     }
 }
 
-public class Part020AreaPointTests
+public class AreaPointTests
 {
     [Fact]
     public void AreaPointSavesTheNextDistanceSlab()
@@ -210,7 +210,7 @@ public class Part020AreaPointTests
     }
 }
 
-public class Part020NoticeBoardTests
+public class NoticeBoardTests
 {
     [Fact]
     public void NoticeBoardIsRefusedWhenTheInstallationIsNotTheDemoSchool()

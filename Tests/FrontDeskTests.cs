@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Unique names and codes, form names and a picture for 035_part's tests.</summary>
-static class Part035Db
+static class FrontDeskDb
 {
     public const string FY = "2025-2026";
 
@@ -25,24 +25,24 @@ static class Part035Db
 }
 
 /// <summary>A student of the year in a class, section and stream of their own (branch 1), removed afterwards.</summary>
-sealed class Part035Student : IDisposable
+sealed class FrontDeskStudent : IDisposable
 {
     public readonly long ClassID, SectionID, StreamID, ID;
     public readonly string AdmissionNo, Name, ClassName, SectionName;
     readonly List<string> cleanup = new();
 
-    public Part035Student(string fatherMobile = "9811100035")
+    public FrontDeskStudent(string fatherMobile = "9811100035")
     {
-        ClassName = Part035Db.Unique("P35 Class");
-        SectionName = Part035Db.Unique("P35 Sec");
-        AdmissionNo = Part035Db.Code();
-        Name = Part035Db.Unique("Ravi Kumar");
+        ClassName = FrontDeskDb.Unique("P35 Class");
+        SectionName = FrontDeskDb.Unique("P35 Sec");
+        AdmissionNo = FrontDeskDb.Code();
+        Name = FrontDeskDb.Unique("Ravi Kumar");
         ClassID = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", ClassName));
         SectionID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P35', @s)", ("@s", SectionName));
-        StreamID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Stream', 'P35', @s)", ("@s", Part035Db.Unique("P35 Stream")));
+        StreamID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Stream', 'P35', @s)", ("@s", FrontDeskDb.Unique("P35 Stream")));
         ID = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, AdmissionDate, StudentName, FatherName, FMobileNo, AdmitClassID, AdmitSectionID, StreamID, RollNo, DOB) " +
                               "VALUES (@fy, 1, @no, '2025-04-01', @n, 'Mohan Kumar', @m, @c, @s, @st, 1, '2015-06-05')",
-            ("@fy", Part035Db.FY), ("@no", AdmissionNo), ("@n", Name), ("@m", fatherMobile), ("@c", ClassID), ("@s", SectionID), ("@st", StreamID));
+            ("@fy", FrontDeskDb.FY), ("@no", AdmissionNo), ("@n", Name), ("@m", fatherMobile), ("@c", ClassID), ("@s", SectionID), ("@st", StreamID));
     }
 
     /// <summary>SQL run (with @no = the admission no., @id = the admission ID) before the student is removed.</summary>
@@ -57,7 +57,7 @@ sealed class Part035Student : IDisposable
     }
 }
 
-public class Part035MenuTests
+public class FrontDeskMenuTests
 {
     [Fact]
     public void EveryPageOpensFromItsMastersMenu()
@@ -94,12 +94,12 @@ public class Part035MenuTests
     }
 }
 
-public class Part035DriverConductorTests
+public class DriverConductorTests
 {
     [Fact]
     public void DriverIsSavedWithItsDatesAndListed()
     {
-        string name = Part035Db.Unique("P35 Driver");
+        string name = FrontDeskDb.Unique("P35 Driver");
         try
         {
             var site = Site.SignIn().Get("/DriverCond/DriverConductor.aspx").Click("btnAddNew");
@@ -120,12 +120,12 @@ public class Part035DriverConductorTests
     }
 }
 
-public class Part035VehicleTests
+public class VehicleTests
 {
     [Fact]
     public void VehicleIsSavedAndListed()
     {
-        string regn = Part035Db.Code();
+        string regn = FrontDeskDb.Code();
         try
         {
             var site = Site.SignIn().Get("/DriverCond/Vehicle.aspx").Click("btnAddNew");
@@ -141,7 +141,7 @@ public class Part035VehicleTests
     [Fact]
     public void SecondVehicleWithTheSameRegnNoIsRefused()
     {
-        string regn = Part035Db.Code();
+        string regn = FrontDeskDb.Code();
         Site.Sql("INSERT INTO mstVehicle (VehicleType, RegnNo) VALUES ('SV', @r)", ("@r", regn));
         try
         {
@@ -154,12 +154,12 @@ public class Part035VehicleTests
     }
 }
 
-public class Part035RouteStaffTests
+public class RouteStaffTests
 {
     [Fact]
     public void NewRouteGetsItsDriverAndIsListed()
     {
-        string route = Part035Db.Unique("P35 Route"), driver = Part035Db.Unique("P35 Bus Driver");
+        string route = FrontDeskDb.Unique("P35 Route"), driver = FrontDeskDb.Unique("P35 Bus Driver");
         long driverId = Site.Insert("INSERT INTO mstDriver (EmpName, DriverType, Designation) VALUES (@d, 'S', 'D')", ("@d", driver));
         try
         {
@@ -169,7 +169,7 @@ public class Part035RouteStaffTests
             Assert.Contains(route, site.Html);
             Assert.Contains(driver, site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstRouteStaff rs JOIN mstMasters r ON r.ID = rs.RouteID WHERE r.TableName = 'Route' AND r.FullName = @r AND r.ShortName = 'PICK' AND rs.DID = @d AND rs.FY = @fy AND rs.RouteStaff = @d2",
-                ("@r", route), ("@d", driverId), ("@fy", Part035Db.FY), ("@d2", driver)));
+                ("@r", route), ("@d", driverId), ("@fy", FrontDeskDb.FY), ("@d2", driver)));
         }
         finally
         {
@@ -191,18 +191,18 @@ public class Part035RouteStaffTests
 }
 
 /// <summary>A pick route with one stop (and its time) for the year, removed afterwards.</summary>
-sealed class Part035Route : IDisposable
+sealed class Route : IDisposable
 {
     public readonly long RouteID, StandID;
     public readonly string RouteName, StandName;
 
-    public Part035Route()
+    public Route()
     {
-        RouteName = Part035Db.Unique("P35 Route");
-        StandName = Part035Db.Unique("P35 Stop");
+        RouteName = FrontDeskDb.Unique("P35 Route");
+        StandName = FrontDeskDb.Unique("P35 Stop");
         RouteID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Route', 'PICK', @r)", ("@r", RouteName));
         StandID = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Busstop', 'P35', @s)", ("@s", StandName));
-        Site.Sql("INSERT INTO mstRouteDetails (FY, RouteID, StandID, ArrivalTime) VALUES (@fy, @r, @s, '07:35')", ("@fy", Part035Db.FY), ("@r", RouteID), ("@s", StandID));
+        Site.Sql("INSERT INTO mstRouteDetails (FY, RouteID, StandID, ArrivalTime) VALUES (@fy, @r, @s, '07:35')", ("@fy", FrontDeskDb.FY), ("@r", RouteID), ("@s", StandID));
     }
 
     public void Dispose()
@@ -212,9 +212,9 @@ sealed class Part035Route : IDisposable
     }
 }
 
-public class Part035TransportStudentTests
+public class TransportStudentTests
 {
-    static Site OpenForStudent(Part035Student student, Part035Route route)
+    static Site OpenForStudent(FrontDeskStudent student, Route route)
     {
         var site = Site.SignIn().Get("/Student/TransportStudent.aspx").Click("btnAssignTransport")
             .Set("txtAdmissionNo", student.AdmissionNo).Click("ImgAdmSearch");
@@ -228,10 +228,10 @@ public class Part035TransportStudentTests
     [Fact]
     public void StudentGetsThePickRouteForTheMonthsTicked()
     {
-        using var student = new Part035Student();
-        using var route = new Part035Route();
+        using var student = new FrontDeskStudent();
+        using var route = new Route();
         var site = OpenForStudent(student, route);
-        site.Set(Part035Db.NameOf(site, "chkMonthChild"), "on").Click("btnSave");
+        site.Set(FrontDeskDb.NameOf(site, "chkMonthChild"), "on").Click("btnSave");
         Assert.Contains("Record Saved Successfully", site.Html);
         Assert.Contains(route.StandName, site.Html);
         Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id AND Transportmode = 'School' AND TransportType = 'BOTH' AND PickRouteID = @r AND PickStandID = @s AND RouteID = @r AND TransportMonthID = '4'",
@@ -241,17 +241,17 @@ public class Part035TransportStudentTests
     [Fact]
     public void SavingWithoutAMonthIsRefused()
     {
-        using var student = new Part035Student();
-        using var route = new Part035Route();
+        using var student = new FrontDeskStudent();
+        using var route = new Route();
         var site = OpenForStudent(student, route).Click("btnSave");
         Assert.Contains("Atleast one Month must be selected", site.Html);
         Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id AND Transportmode IS NOT NULL", ("@id", student.ID)));
     }
 }
 
-public class Part035TransportAttendanceTests
+public class TransportAttendanceTests
 {
-    static Site OpenRoute(Part035Student student, Part035Route route)
+    static Site OpenRoute(FrontDeskStudent student, Route route)
     {
         Site.Sql("UPDATE tblAdmission SET Transportmode = 'School', PickRouteID = @r, PickStandID = @s WHERE ID = @id", ("@r", route.RouteID), ("@s", route.StandID), ("@id", student.ID));
         var site = Site.SignIn().Get("/Student/StudentTransportAttendance.aspx");
@@ -263,8 +263,8 @@ public class Part035TransportAttendanceTests
     [Fact]
     public void AbsentStudentIsMarkedForTheDay()
     {
-        using var student = new Part035Student();
-        using var route = new Part035Route();
+        using var student = new FrontDeskStudent();
+        using var route = new Route();
         student.AlsoRemove("DELETE FROM tblTransportAttendance WHERE AdmissionID = @id");
         var site = OpenRoute(student, route);
         Assert.Contains("07:35", site.Html);
@@ -272,7 +272,7 @@ public class Part035TransportAttendanceTests
         Assert.Contains("Record Saved Successfully", site.Html);
         string day = DateTime.Now.Day.ToString();
         Assert.Equal("A", Site.Text($"SELECT `{day}` FROM tblTransportAttendance WHERE AdmissionID = @id AND RouteID = @r AND MonthID = MONTH(CURDATE()) AND FY = @fy",
-            ("@id", student.ID), ("@r", route.RouteID), ("@fy", Part035Db.FY)));
+            ("@id", student.ID), ("@r", route.RouteID), ("@fy", FrontDeskDb.FY)));
         Assert.Equal(1, Site.Count("SELECT Absent FROM tblTransportAttendance WHERE AdmissionID = @id", ("@id", student.ID)));
         site.Click("btnPrint");
         Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
@@ -282,20 +282,20 @@ public class Part035TransportAttendanceTests
     [Fact]
     public void MarkingAnAdmissionNoNotOnTheRouteIsRefused()
     {
-        using var student = new Part035Student();
-        using var route = new Part035Route();
+        using var student = new FrontDeskStudent();
+        using var route = new Route();
         var site = OpenRoute(student, route).Set("txtAdmissionNo", "NO-SUCH-35").Click("btnAB");
         Assert.Contains("Admission no not exists in this class.", site.Html);
         Assert.Contains("NO-SUCH-35,", site.Html);
     }
 }
 
-public class Part035EnquiryTests
+public class EnquiryTests
 {
     [Fact]
     public void EnquiryIsSavedAndListedForItsDay()
     {
-        string by = Part035Db.Unique("P35 Visitor");
+        string by = FrontDeskDb.Unique("P35 Visitor");
         try
         {
             var site = Site.SignIn().Get("/Student/Enquiry.aspx").Click("btnAddnew");
@@ -303,7 +303,7 @@ public class Part035EnquiryTests
                 .Set("txtDescription", "Asked about fees").Set("txtAddress", "Sector 35").Click("btnSave");
             Assert.Contains("Record Saved Sucessfully", site.Html);
             Assert.Contains(by, site.Html);
-            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblEnquiry WHERE EnquiryBy = @b AND Date = CURDATE() AND FY = @fy AND Subject = 'Admission in class 5'", ("@b", by), ("@fy", Part035Db.FY)));
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblEnquiry WHERE EnquiryBy = @b AND Date = CURDATE() AND FY = @fy AND Subject = 'Admission in class 5'", ("@b", by), ("@fy", FrontDeskDb.FY)));
         }
         finally { Site.Sql("DELETE FROM tblEnquiry WHERE EnquiryBy = @b", ("@b", by)); }
     }
@@ -316,12 +316,12 @@ public class Part035EnquiryTests
     }
 }
 
-public class Part035GatePassTests
+public class GatePassTests
 {
     [Fact]
     public void GatePassIsSavedForTheStudentAndPrinted()
     {
-        using var student = new Part035Student();
+        using var student = new FrontDeskStudent();
         student.AlsoRemove("DELETE FROM tblStudentGatePass WHERE AdmissionID = @id");
         var site = Site.SignIn().Get("/Student/StudentGatePass.aspx?value=GATEPASS").Click("btnAddnew")
             .Set("txtSearchAdmission", student.AdmissionNo).Click("ImgbtnSearchAdmission");
@@ -329,7 +329,7 @@ public class Part035GatePassTests
         site.Set("txtreceiverPerson", "Mohan Kumar").Set("txtReceiverMobileNo", "9811135003").Set("txtReason", "Fever").Click("btnSave");
         Assert.Contains("Record Saved Sucessfully", site.Html);
         Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblStudentGatePass WHERE AdmissionID = @id AND GPRCANType = 'SGATEPASS' AND Date = CURDATE() AND PersonName = 'Mohan Kumar' AND MobileNo = '9811135003' AND Description = 'Fever' AND FY = @fy",
-            ("@id", student.ID), ("@fy", Part035Db.FY)));
+            ("@id", student.ID), ("@fy", FrontDeskDb.FY)));
         site.Click("btnPrint");
         Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
         Assert.Contains("Mohan Kumar", site.Html);
@@ -344,12 +344,12 @@ public class Part035GatePassTests
     }
 }
 
-public class Part035AlumniTests
+public class AlumniTests
 {
     [Fact]
     public void FormerStudentIsRegisteredAsAlumnus()
     {
-        using var student = new Part035Student();
+        using var student = new FrontDeskStudent();
         student.AlsoRemove("DELETE FROM mstAlumini WHERE AdmissionID = @id");
         var site = Site.SignIn().Get("/Student/Alumini.aspx").Click("btnAddNew")
             .Set("txtAdmissionNo", student.AdmissionNo).Click("btnAddmissionSearch");
@@ -369,12 +369,12 @@ public class Part035AlumniTests
     }
 }
 
-public class Part035AlumniRegistrationTests
+public class AlumniRegistrationTests
 {
     [Fact]
     public void FormerStudentRegistersOnThePublicForm()
     {
-        using var student = new Part035Student();
+        using var student = new FrontDeskStudent();
         student.AlsoRemove("DELETE FROM mstAlumini WHERE AdmissionID = @id");
         var site = new Site().Get("/Admission.aspx").Set("txtAdmissionNo", student.AdmissionNo).Click("btnAddmissionSearch");
         Assert.Contains("Mohan Kumar", site.Html);
@@ -392,9 +392,9 @@ public class Part035AlumniRegistrationTests
     }
 }
 
-public class Part035PTMAttendanceTests
+public class PTMAttendanceTests
 {
-    static Site OpenClass(Part035Student student)
+    static Site OpenClass(FrontDeskStudent student)
     {
         var site = Site.SignIn().Get("/Student/PTMAttendance.aspx");
         site.Set("ddlClass", student.ClassID.ToString()).Event("ddlClass");
@@ -406,12 +406,12 @@ public class Part035PTMAttendanceTests
     [Fact]
     public void ParentsAttendanceIsSavedAndPrinted()
     {
-        using var student = new Part035Student();
+        using var student = new FrontDeskStudent();
         student.AlsoRemove("DELETE FROM tblPTM WHERE AdmissionID = @id");
         var site = OpenClass(student).Set("txt1", "A").Set("TRemarks", "Please call").Click("btnSave");
         Assert.Contains("Record Saved Sucessfully", site.Html);
         Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblPTM WHERE AdmissionID = @id AND PtmDate = CURDATE() AND Attendance = 'A' AND TeacherRemarks = 'Please call' AND FY = @fy",
-            ("@id", student.ID), ("@fy", Part035Db.FY)));
+            ("@id", student.ID), ("@fy", FrontDeskDb.FY)));
         site.Click("btnPrint");
         Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
         Assert.Contains("Please call", site.Html);
@@ -420,15 +420,15 @@ public class Part035PTMAttendanceTests
     [Fact]
     public void MarkingAnAdmissionNoNotInTheClassIsRefused()
     {
-        using var student = new Part035Student();
+        using var student = new FrontDeskStudent();
         var site = OpenClass(student).Set("txtAdmissionNo", "NO-SUCH-35").Click("btnAB");
         Assert.Contains("Admission no not exists in this class.", site.Html);
     }
 }
 
-public class Part035StudentRevertTests
+public class StudentRevertTests
 {
-    static Site OpenToClass(Part035Student student)
+    static Site OpenToClass(FrontDeskStudent student)
     {
         var site = Site.SignIn().Get("/Student/StudentRevert.aspx");
         site.Set("ddlToClass", student.ClassID.ToString()).Event("ddlToClass");
@@ -440,11 +440,11 @@ public class Part035StudentRevertTests
     [Fact]
     public void PromotedStudentIsRevertedToLastYear()
     {
-        using var student = new Part035Student();
+        using var student = new FrontDeskStudent();
         Site.Sql("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, AdmitClassID) VALUES ('2024-2025', 1, @no, @n, 'Mohan Kumar', @c)",
             ("@no", student.AdmissionNo), ("@n", student.Name), ("@c", student.ClassID));
         var site = OpenToClass(student);
-        site.Set(Part035Db.NameOf(site, "chkChildTo"), "on").Click("btnRevert");
+        site.Set(FrontDeskDb.NameOf(site, "chkChildTo"), "on").Click("btnRevert");
         Assert.Contains("1 STUDENT/S REVERTED SUCCESSFULLY", site.Html);
         Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
         Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE AdmissionNo = @no AND FY = '2024-2025'", ("@no", student.AdmissionNo)));
@@ -453,17 +453,17 @@ public class Part035StudentRevertTests
     [Fact]
     public void StudentWithMarksStaysWhenTickedWithARevertableOne()
     {
-        using var student = new Part035Student();
-        string otherNo = Part035Db.Code(), otherName = Part035Db.Unique("Ravi Kumar");
+        using var student = new FrontDeskStudent();
+        string otherNo = FrontDeskDb.Code(), otherName = FrontDeskDb.Unique("Ravi Kumar");
         long otherId = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, AdmissionDate, StudentName, FatherName, AdmitClassID, AdmitSectionID, StreamID, RollNo) " +
                                    "VALUES (@fy, 1, @no, '2025-04-01', @n, 'Mohan Kumar', @c, @s, @st, 2)",
-            ("@fy", Part035Db.FY), ("@no", otherNo), ("@n", otherName), ("@c", student.ClassID), ("@s", student.SectionID), ("@st", student.StreamID));
+            ("@fy", FrontDeskDb.FY), ("@no", otherNo), ("@n", otherName), ("@c", student.ClassID), ("@s", student.SectionID), ("@st", student.StreamID));
         try
         {
             foreach (var (no, name) in new[] { (student.AdmissionNo, student.Name), (otherNo, otherName) })
                 Site.Sql("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, AdmitClassID) VALUES ('2024-2025', 1, @no, @n, 'Mohan Kumar', @c)",
                     ("@no", no), ("@n", name), ("@c", student.ClassID));
-            Site.Sql("INSERT INTO tblExamMarksEntry (FY, AdmissionID, SubjectID, UnitID, TMarks) VALUES (@fy, @id, 1, 1, '55')", ("@fy", Part035Db.FY), ("@id", otherId));
+            Site.Sql("INSERT INTO tblExamMarksEntry (FY, AdmissionID, SubjectID, UnitID, TMarks) VALUES (@fy, @id, 1, 1, '55')", ("@fy", FrontDeskDb.FY), ("@id", otherId));
             var site = OpenToClass(student);
             Assert.Contains(otherName, site.Html);
             foreach (Match box in Regex.Matches(site.Html, @"name=""([^""]*\$chkChildTo)""")) site.Set(box.Groups[1].Value, "on");
@@ -482,21 +482,21 @@ public class Part035StudentRevertTests
     [Fact]
     public void RevertWithoutAStudentTickedIsRefused()
     {
-        using var student = new Part035Student();
+        using var student = new FrontDeskStudent();
         var site = OpenToClass(student).Click("btnRevert");
         Assert.Contains("Atleast one Student must be selected", site.Html);
         Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
     }
 }
 
-public class Part035UploadPicTests
+public class UploadPicTests
 {
     [Fact]
     public void StudentsPhotoNamedByAdmissionNoIsUploadedWithAllItsBytes()
     {
-        using var student = new Part035Student();
+        using var student = new FrontDeskStudent();
         var site = Site.SignIn().Get("/Student/UploadPic.aspx");
-        site.Upload("FileUpload1", student.AdmissionNo + ".png", Part035Db.Png, "btnUpload");
+        site.Upload("FileUpload1", student.AdmissionNo + ".png", FrontDeskDb.Png, "btnUpload");
         Assert.Contains("Student Images Uploaded Successfully", site.Html);
         string path = Site.Text("SELECT SPhotoURl FROM tblAdmission WHERE ID = @id", ("@id", student.ID));
         Assert.StartsWith("/Media/Others/", path);
@@ -506,13 +506,13 @@ public class Part035UploadPicTests
         site.Get("/Student/Admission.aspx").Set("txtSearchAdmissionNo", student.AdmissionNo).Click("ImgSearch");
         site.Event(Site.RowLink(site.Html, student.Name, "lnkEdit"));
         string src = Regex.Match(site.Html, "id=\"[^\"]*_imgStudent\" src=\"([^\"]*)\"").Groups[1].Value;
-        Assert.Equal(Part035Db.Png, new Site().Get(new Uri(new Uri(Site.Url + "/Student/Admission.aspx"), src).PathAndQuery).Body);
+        Assert.Equal(FrontDeskDb.Png, new Site().Get(new Uri(new Uri(Site.Url + "/Student/Admission.aspx"), src).PathAndQuery).Body);
     }
 
     [Fact]
     public void PhotoOverTwoHundredFiftyKilobytesIsRefused()
     {
-        using var student = new Part035Student();
+        using var student = new FrontDeskStudent();
         var site = Site.SignIn().Get("/Student/UploadPic.aspx");
         site.Upload("FileUpload1", student.AdmissionNo + ".png", new byte[300 * 1024], "btnUpload");
         Assert.Contains("File size must not exceed 250 KB.", site.Html);
@@ -520,12 +520,12 @@ public class Part035UploadPicTests
     }
 }
 
-public class Part035UpdateDetailsTests
+public class UpdateDetailsTests
 {
     [Fact]
     public void FathersNameIsUpdatedForTheStudent()
     {
-        using var student = new Part035Student();
+        using var student = new FrontDeskStudent();
         var site = Site.SignIn().Get("/Student/UpdateDetails.aspx");
         site.Set("ddlClass", student.ClassID.ToString()).Event("ddlClass");
         site.Set("ddlSection", student.SectionID.ToString()).Event("ddlSection");
@@ -544,17 +544,17 @@ public class Part035UpdateDetailsTests
     }
 }
 
-public class Part035DepartmentTests
+public class DepartmentTests
 {
     [Fact]
     public void DepartmentIsSavedWithItsWorkingDays()
     {
-        string code = Part035Db.Code(), name = Part035Db.Unique("P35 Dept");
+        string code = FrontDeskDb.Code(), name = FrontDeskDb.Unique("P35 Dept");
         try
         {
             var site = Site.SignIn().Get("/Payroll/Department.aspx?Page=Payroll");
             site.Set("TxtShortCode", code).Set("TxtDepartmentName", name);
-            foreach (var day in new[] { "Chkmon1", "Chktue1", "Chkmon2" }) site.Set(Part035Db.NameOf(site, day), "on");
+            foreach (var day in new[] { "Chkmon1", "Chktue1", "Chkmon2" }) site.Set(FrontDeskDb.NameOf(site, day), "on");
             site.Click("BtnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(name, site.Html);
@@ -572,14 +572,14 @@ public class Part035DepartmentTests
     [Fact]
     public void DepartmentWithoutACodeIsRefused()
     {
-        string name = Part035Db.Unique("P35 Dept");
+        string name = FrontDeskDb.Unique("P35 Dept");
         var site = Site.SignIn().Get("/Payroll/Department.aspx?Page=Payroll").Set("TxtDepartmentName", name).Click("BtnSave");
         Assert.Contains("Please Enter Code !!", site.Html);
         Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstMasters WHERE FullName = @n", ("@n", name)));
     }
 }
 
-public class Part035AssignRootTests
+public class AssignRootTests
 {
     [Fact]
     public void AddNewOpensThePopup()
@@ -589,7 +589,7 @@ public class Part035AssignRootTests
     }
 }
 
-public class Part035WebcamTests
+public class WebcamTests
 {
     [Fact]
     public void CapturedPictureIsKeptAndServedAtTheAddressGetCapturedImageGives()
@@ -597,10 +597,10 @@ public class Part035WebcamTests
         var site = Site.SignIn().Get("/Dashboard.aspx");
         Assert.Contains("href=\"webcam.aspx\"", site.Html);
         // The page's script posts the camera's picture as hex text with the Capture button's postback.
-        site.Get("/webcam.aspx").Set("hex", Convert.ToHexString(Part035Db.Png)).Click("btnCapture");
+        site.Get("/webcam.aspx").Set("hex", Convert.ToHexString(FrontDeskDb.Png)).Click("btnCapture");
         Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
         string address = Regex.Match(site.PageMethod("/webcam.aspx/GetCapturedImage").Html, "^\\{\"d\":\"(/Media/Photos/[^\"]+\\.png)\"\\}$").Groups[1].Value;
         Assert.NotEqual("", address);
-        Assert.Equal(Part035Db.Png, site.Get(address).Body);
+        Assert.Equal(FrontDeskDb.Png, site.Get(address).Body);
     }
 }

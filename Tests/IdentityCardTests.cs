@@ -3,12 +3,12 @@ using Xunit;
 
 namespace Tests;
 
-public class Part049IdentityCardTests
+public class IdentityCardTests
 {
     [Fact]
     public void ShowsTheStudentsCardForTheYear()
     {
-        using var student = new Part038Student();
+        using var student = new ParentPortalStudent();
         var site = new Site().Get("/Parent/ICard.aspx?Admno=" + student.AdmissionNo + "&FY=" + student.FY);
         Assert.Equal(student.Name, Site.Label(site.Html, "lblStudentName"));
         Assert.Equal(student.Father, Site.Label(site.Html, "lblFatherName"));
@@ -19,19 +19,19 @@ public class Part049IdentityCardTests
     [Fact]
     public void ShowsNoCardForAnotherYear()
     {
-        using var student = new Part038Student();
+        using var student = new ParentPortalStudent();
         var site = new Site().Get("/Parent/ICard.aspx?Admno=" + student.AdmissionNo + "&FY=1999-2000");
         Assert.Equal("", Site.Label(site.Html, "lblStudentName"));
     }
 }
 
-public class Part049ForgotPasswordTests
+public class ForgotPasswordTests
 {
     [Fact]
     public void SendsThePasswordToTheRegisteredMobile()
     {
         string mobile = "97" + new Random().Next(10000000, 99999999);
-        using var student = new Part038Student("pw049", mobile);
+        using var student = new ParentPortalStudent("pw049", mobile);
         long api = Site.Insert("INSERT INTO mstSmsAPI (URL, Active) VALUES ('" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes')");
         try
         {

@@ -5,14 +5,14 @@ using Xunit;
 
 namespace Tests;
 
-// 043_part's tests use the helpers of Part026Db (Tests/Part026Tests.cs): the two parts share the inventory tables.
+// 043_part's tests use the helpers of InventoryDb (Tests/Part026Tests.cs): the two parts share the inventory tables.
 
-public class Part043VendorTests
+public class VendorTests
 {
     [Fact]
     public void VendorSavesAndShowsInTheList()
     {
-        string name = Part026Db.Unique("P043 Vendor");
+        string name = InventoryDb.Unique("P043 Vendor");
         try
         {
             var site = Site.SignIn().Get("/Inventory/Vendor.aspx").Click("btnAddNew")
@@ -36,12 +36,12 @@ public class Part043VendorTests
     }
 }
 
-public class Part043BookSetTests
+public class BookSetTests
 {
     [Fact]
     public void BookSetSavesAndShowsInTheList()
     {
-        string name = Part026Db.Unique("P043 Set");
+        string name = InventoryDb.Unique("P043 Set");
         try
         {
             var site = Site.SignIn().Get("/Inventory/BookSet.aspx").Click("btnAddNew").Set("txtBookSet", name).Click("btnSave");
@@ -63,14 +63,14 @@ public class Part043BookSetTests
     }
 }
 
-public class Part043BookSetDetailsTests
+public class BookSetDetailsTests
 {
     [Fact]
     public void ItemsOfACategoryJoinTheSetAndPrint()
     {
-        var (category, item, itemName) = Part026Db.Item(20, 55);
+        var (category, item, itemName) = InventoryDb.Item(20, 55);
         string categoryName = Site.Text("SELECT ItemCategory FROM stkMstItemCategory WHERE ID = @c", ("@c", category));
-        string setName = Part026Db.Unique("P043 Set");
+        string setName = InventoryDb.Unique("P043 Set");
         long set = Site.Insert("INSERT INTO stkMstBookSet (BookSetName) VALUES (@n)", ("@n", setName));
         try
         {
@@ -92,15 +92,15 @@ public class Part043BookSetDetailsTests
         {
             Site.Sql("DELETE FROM stkMstBookSetDetails WHERE BookSetID = @s", ("@s", set));
             Site.Sql("DELETE FROM stkMstBookSet WHERE ID = @s", ("@s", set));
-            Part026Db.DropItem(category, item);
+            InventoryDb.DropItem(category, item);
         }
     }
 
     [Fact]
     public void RemovingWithNoItemTickedIsRefused()
     {
-        var (category, item, itemName) = Part026Db.Item(20, 55);
-        long set = Site.Insert("INSERT INTO stkMstBookSet (BookSetName) VALUES (@n)", ("@n", Part026Db.Unique("P043 Set")));
+        var (category, item, itemName) = InventoryDb.Item(20, 55);
+        long set = Site.Insert("INSERT INTO stkMstBookSet (BookSetName) VALUES (@n)", ("@n", InventoryDb.Unique("P043 Set")));
         Site.Sql("INSERT INTO stkMstBookSetDetails (BookSetID, ItemID, SaleQty) VALUES (@s, @i, 2)", ("@s", set), ("@i", item));
         try
         {
@@ -114,16 +114,16 @@ public class Part043BookSetDetailsTests
         {
             Site.Sql("DELETE FROM stkMstBookSetDetails WHERE BookSetID = @s", ("@s", set));
             Site.Sql("DELETE FROM stkMstBookSet WHERE ID = @s", ("@s", set));
-            Part026Db.DropItem(category, item);
+            InventoryDb.DropItem(category, item);
         }
     }
 }
 
-public class Part043PurchaseTests
+public class PurchaseTests
 {
     static (long vendor, string vendorName) Vendor()
     {
-        string name = Part026Db.Unique("P043 Vendor");
+        string name = InventoryDb.Unique("P043 Vendor");
         return (Site.Insert("INSERT INTO stkMstVendor (VendorName) VALUES (@n)", ("@n", name)), name);
     }
 
@@ -138,7 +138,7 @@ public class Part043PurchaseTests
     [Fact]
     public void PurchaseSavesItsItemsIntoStockTakesAPaymentAndPrints()
     {
-        var (category, item, itemName) = Part026Db.Item(5, 30);
+        var (category, item, itemName) = InventoryDb.Item(5, 30);
         var (vendor, vendorName) = Vendor();
         try
         {
@@ -151,7 +151,7 @@ public class Part043PurchaseTests
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(vendorName, site.Html);
             long purchase = Site.Count("SELECT ID FROM stkPurchase WHERE VendorID = @v AND BillNo = 4301 AND FY = @fy AND PurchaseQty = 4 AND TotalAmount = 100",
-                ("@v", vendor), ("@fy", Part026Db.FY));
+                ("@v", vendor), ("@fy", InventoryDb.FY));
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM stkPurchaseDetails WHERE PurchaseID = @p AND ItemID = @i AND PurchaseQty = 4 AND PurchaseRate = 25 AND PurchaseAmount = 100",
                 ("@p", purchase), ("@i", item)));
             Assert.Equal(9, Site.Count("SELECT StockInHand FROM stkMstItem WHERE ID = @i", ("@i", item)));
@@ -167,12 +167,12 @@ public class Part043PurchaseTests
             site.Set("textamount", "40").Set("textRemark", "P043 part payment").Click("btnpayment");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM stkPurchasePayment WHERE PurchaseID = @p AND PaymentAmount = 40 AND PaymentMode = 'Cash' AND FY = @fy",
-                ("@p", purchase), ("@fy", Part026Db.FY)));
+                ("@p", purchase), ("@fy", InventoryDb.FY)));
         }
         finally
         {
             Drop(vendor);
-            Part026Db.DropItem(category, item);
+            InventoryDb.DropItem(category, item);
         }
     }
 
@@ -181,7 +181,7 @@ public class Part043PurchaseTests
     {
         var (vendor, vendorName) = Vendor();
         long purchase = Site.Insert("INSERT INTO stkPurchase (FY, VendorID, BillDate, BillNo, PurchaseQty, TotalAmount) VALUES (@fy, @v, '2025-06-02', 4302, 1, 100)",
-            ("@fy", Part026Db.FY), ("@v", vendor));
+            ("@fy", InventoryDb.FY), ("@v", vendor));
         try
         {
             var site = Site.SignIn().Get("/Inventory/Purchase.aspx");
@@ -197,17 +197,17 @@ public class Part043PurchaseTests
     }
 }
 
-public class Part043ReportTestTests
+public class ReportTestTests
 {
     [Fact]
     public void ReceiptShowsThePaymentAndWhatIsLeft()
     {
-        string vendor = Part026Db.Unique("P043 Vendor");
+        string vendor = InventoryDb.Unique("P043 Vendor");
         long vendorId = Site.Insert("INSERT INTO stkMstVendor (VendorName) VALUES (@v)", ("@v", vendor));
         long purchase = Site.Insert("INSERT INTO stkPurchase (FY, VendorID, BillDate, BillNo, PurchaseQty, TotalAmount) VALUES (@fy, @v, '2025-07-01', 4303, 2, 800)",
-            ("@fy", Part026Db.FY), ("@v", vendorId));
+            ("@fy", InventoryDb.FY), ("@v", vendorId));
         long payment = Site.Insert("INSERT INTO stkPurchasePayment (FY, PurchaseID, PaymentDate, PaymentAmount, PaymentMode) VALUES (@fy, @p, '2025-07-05', 300, 'Cash')",
-            ("@fy", Part026Db.FY), ("@p", purchase));
+            ("@fy", InventoryDb.FY), ("@p", purchase));
         try
         {
             var site = Site.SignIn().Get("/Inventory/ReportTest.aspx?Id=" + payment);
@@ -232,12 +232,12 @@ public class Part043ReportTestTests
     }
 }
 
-public class Part043ScrapTests
+public class ScrapTests
 {
     [Fact]
     public void ScrapSavesAndLeavesStock()
     {
-        var (category, item, itemName) = Part026Db.Item(10, 15);
+        var (category, item, itemName) = InventoryDb.Item(10, 15);
         try
         {
             var site = Site.SignIn().Get("/Inventory/Scrap.aspx").Click("btnAddNew").Set("ddlItem", item.ToString()).Event("ddlItem");
@@ -252,14 +252,14 @@ public class Part043ScrapTests
         finally
         {
             Site.Sql("DELETE FROM stkScrap WHERE ItemID = @i", ("@i", item));
-            Part026Db.DropItem(category, item);
+            InventoryDb.DropItem(category, item);
         }
     }
 
     [Fact]
     public void BlankAmountIsRefused()
     {
-        var (category, item, itemName) = Part026Db.Item(10, 15);
+        var (category, item, itemName) = InventoryDb.Item(10, 15);
         try
         {
             var site = Site.SignIn().Get("/Inventory/Scrap.aspx").Click("btnAddNew").Set("ddlItem", item.ToString()).Event("ddlItem")
@@ -272,16 +272,16 @@ public class Part043ScrapTests
         finally
         {
             Site.Sql("DELETE FROM stkScrap WHERE ItemID = @i", ("@i", item));
-            Part026Db.DropItem(category, item);
+            InventoryDb.DropItem(category, item);
         }
     }
 
     [Fact]
     public void EditingAScrapOntoAnotherItemMovesItAndItsStock()
     {
-        var (category, item, itemName) = Part026Db.Item(10, 15);
-        var (category2, item2, itemName2) = Part026Db.Item(10, 15);
-        string remarks = Part026Db.Unique("P043 scrap");
+        var (category, item, itemName) = InventoryDb.Item(10, 15);
+        var (category2, item2, itemName2) = InventoryDb.Item(10, 15);
+        string remarks = InventoryDb.Unique("P043 scrap");
         try
         {
             var site = Site.SignIn().Get("/Inventory/Scrap.aspx").Click("btnAddNew").Set("ddlItem", item.ToString()).Event("ddlItem");
@@ -297,19 +297,19 @@ public class Part043ScrapTests
         finally
         {
             Site.Sql("DELETE FROM stkScrap WHERE Remarks = @r", ("@r", remarks));
-            Part026Db.DropItem(category, item);
-            Part026Db.DropItem(category2, item2);
+            InventoryDb.DropItem(category, item);
+            InventoryDb.DropItem(category2, item2);
         }
     }
 }
 
-public class Part043FeeDueAdvTests
+public class FeeDueAdvTests
 {
     static (long admission, string admissionNo, string student) Student()
     {
-        string admissionNo = "P043-" + Guid.NewGuid().ToString("N")[..8], student = Part026Db.Unique("P043 Student");
+        string admissionNo = "P043-" + Guid.NewGuid().ToString("N")[..8], student = InventoryDb.Unique("P043 Student");
         long id = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName) VALUES (@fy, 1, @a, @s)",
-            ("@fy", Part026Db.FY), ("@a", admissionNo), ("@s", student));
+            ("@fy", InventoryDb.FY), ("@a", admissionNo), ("@s", student));
         return (id, admissionNo, student);
     }
 
@@ -327,7 +327,7 @@ public class Part043FeeDueAdvTests
             Assert.Contains(bill, site.Html);
             Assert.Equal(1, Site.Count(
                 "SELECT COUNT(*) FROM stkSale WHERE AdmissionID = @a AND FY = @fy AND SaleBillNo = @b AND DueAmount = 150 AND AdvAmount = 0 AND SaleDate = '2025-04-15' AND PersonName = @s",
-                ("@a", admission), ("@fy", Part026Db.FY), ("@b", bill), ("@s", student)));
+                ("@a", admission), ("@fy", InventoryDb.FY), ("@b", bill), ("@s", student)));
         }
         finally
         {
@@ -355,16 +355,16 @@ public class Part043FeeDueAdvTests
     }
 }
 
-public class Part043DueAdvanceTests
+public class DueAdvanceTests
 {
     static long Bill(string person, int due) =>
         Site.Insert("INSERT INTO stkSale (FY, PersonName, SaleBillNo, SaleDate, SaleAmount, DueAmount) VALUES (@fy, @p, @b, '2025-05-20', 500, @d)",
-            ("@fy", Part026Db.FY), ("@p", person), ("@b", "S" + Guid.NewGuid().ToString("N")[..8]), ("@d", due));
+            ("@fy", InventoryDb.FY), ("@p", person), ("@b", "S" + Guid.NewGuid().ToString("N")[..8]), ("@d", due));
 
     [Fact]
     public void PartOfADueIsReceived()
     {
-        string person = Part026Db.Unique("P043 Buyer");
+        string person = InventoryDb.Unique("P043 Buyer");
         long bill = Bill(person, 200);
         try
         {
@@ -384,7 +384,7 @@ public class Part043DueAdvanceTests
     [Fact]
     public void ReceivingMoreThanTheDueIsRefused()
     {
-        string person = Part026Db.Unique("P043 Buyer");
+        string person = InventoryDb.Unique("P043 Buyer");
         long bill = Bill(person, 200);
         try
         {

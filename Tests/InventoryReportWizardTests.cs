@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Test data and database reads of 009_part's tests (elsaTec/InventoryReportWizard.aspx).</summary>
-static class Part009Db
+static class InventoryReportWizardDb
 {
     public const string FY = "2025-2026";
 
@@ -22,23 +22,23 @@ static class Part009Db
 }
 
 /// <summary>Sales bills of two classes and two item categories, dated in June 2025.</summary>
-sealed class Part009Sales : IDisposable
+sealed class Sales : IDisposable
 {
     public long ClassA, ClassB, Section, StudentA, StudentB, CatA, CatB, ItemA, ItemB;
-    public string ClassAName = Part009Db.Unique("P009 Class"), CatAName = Part009Db.Unique("P009 Cat");
+    public string ClassAName = InventoryReportWizardDb.Unique("P009 Class"), CatAName = InventoryReportWizardDb.Unique("P009 Cat");
     readonly System.Collections.Generic.List<long> sales = new();
 
-    public Part009Sales()
+    public Sales()
     {
         ClassA = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", ClassAName));
-        ClassB = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", Part009Db.Unique("P009 Class")));
-        Section = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P009', @s)", ("@s", Part009Db.Unique("P009 Sec")));
+        ClassB = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", InventoryReportWizardDb.Unique("P009 Class")));
+        Section = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P009', @s)", ("@s", InventoryReportWizardDb.Unique("P009 Sec")));
         StudentA = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID) VALUES (@fy, 1, @n, 'P009 Student A', @c, @s)",
-            ("@fy", Part009Db.FY), ("@n", Part009Db.Unique("P009")), ("@c", ClassA), ("@s", Section));
+            ("@fy", InventoryReportWizardDb.FY), ("@n", InventoryReportWizardDb.Unique("P009")), ("@c", ClassA), ("@s", Section));
         StudentB = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID) VALUES (@fy, 1, @n, 'P009 Student B', @c, @s)",
-            ("@fy", Part009Db.FY), ("@n", Part009Db.Unique("P009")), ("@c", ClassB), ("@s", Section));
+            ("@fy", InventoryReportWizardDb.FY), ("@n", InventoryReportWizardDb.Unique("P009")), ("@c", ClassB), ("@s", Section));
         CatA = Site.Insert("INSERT INTO stkMstItemCategory (ItemCategory) VALUES (@c)", ("@c", CatAName));
-        CatB = Site.Insert("INSERT INTO stkMstItemCategory (ItemCategory) VALUES (@c)", ("@c", Part009Db.Unique("P009 Cat")));
+        CatB = Site.Insert("INSERT INTO stkMstItemCategory (ItemCategory) VALUES (@c)", ("@c", InventoryReportWizardDb.Unique("P009 Cat")));
         ItemA = Site.Insert("INSERT INTO stkMstItem (ItemCategoryID, ItemName, SaleRate) VALUES (@c, 'P009 Book', 40)", ("@c", CatA));
         ItemB = Site.Insert("INSERT INTO stkMstItem (ItemCategoryID, ItemName, SaleRate) VALUES (@c, 'P009 Pen', 10)", ("@c", CatB));
     }
@@ -49,7 +49,7 @@ sealed class Part009Sales : IDisposable
         string bill = "P9-" + Guid.NewGuid().ToString("N")[..8];
         long id = Site.Insert("INSERT INTO stkSale (FY, BranchID, AdmissionID, PersonName, SaleBillNo, SaleDate, SaleAmount, PaidAmount, DueAmount) " +
             "VALUES (@fy, 1, @a, 'P009 Buyer', @b, '2025-06-15', @amt, @amt - @due, @due)",
-            ("@fy", Part009Db.FY), ("@a", student), ("@b", bill), ("@amt", qty * rate), ("@due", due));
+            ("@fy", InventoryReportWizardDb.FY), ("@a", student), ("@b", bill), ("@amt", qty * rate), ("@due", due));
         sales.Add(id);
         Site.Sql("INSERT INTO stkSaleDetails (SaleID, ItemID, Qty, SaleRate, Amount) VALUES (@s, @i, @q, @r, @q * @r)",
             ("@s", id), ("@i", item), ("@q", qty), ("@r", rate));
@@ -71,17 +71,17 @@ sealed class Part009Sales : IDisposable
     }
 }
 
-public class Part009InventoryReportWizardTests
+public class InventoryReportWizardTests
 {
     [Fact]
     public void SaleListShowsTheBillsOfTheCheckedClassForTheChosenCategory()
     {
-        using var data = new Part009Sales();
+        using var data = new Sales();
         string wanted = data.Sale(data.StudentA, data.ItemA, 2, 40, 0);
         string otherCategory = data.Sale(data.StudentA, data.ItemB, 3, 10, 0);
         string otherClass = data.Sale(data.StudentB, data.ItemA, 1, 40, 0);
 
-        var site = Part009Db.OpenWizard();
+        var site = InventoryReportWizardDb.OpenWizard();
         site.Set("txtFromDate", "01/06/2025").Set("txtToDate", "30/06/2025").Set("ddlItemCate", data.CatA.ToString())
             .Set(Site.FieldInRow(site.Html, "chkChild", data.ClassAName), "on")
             .Click("btnView");
@@ -96,11 +96,11 @@ public class Part009InventoryReportWizardTests
     [Fact]
     public void DueListShowsOnlyBillsWithSomethingStillDue()
     {
-        using var data = new Part009Sales();
+        using var data = new Sales();
         string due = data.Sale(data.StudentA, data.ItemA, 2, 40, 30);
         string paid = data.Sale(data.StudentA, data.ItemA, 1, 40, 0);
 
-        var site = Part009Db.OpenWizard();
+        var site = InventoryReportWizardDb.OpenWizard();
         site.Pick("rbDueList").Event("rbDueList");
         site.Set("txtFromDate", "01/06/2025").Set("txtToDate", "30/06/2025").Click("btnView");
 
@@ -111,7 +111,7 @@ public class Part009InventoryReportWizardTests
     }
 }
 
-public class Part009InventoryReportWizardRuleTests
+public class InventoryReportWizardRuleTests
 {
     [Fact]
     public void UserWithoutViewRightOnTheWizardIsRefused()

@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Test data and database reads of 026_part's tests (and 043_part's, which share the inventory tables).</summary>
-static class Part026Db
+static class InventoryDb
 {
     public const string FY = "2025-2026";
 
@@ -30,12 +30,12 @@ static class Part026Db
     }
 }
 
-public class Part026ItemCategoryTests
+public class ItemCategoryTests
 {
     [Fact]
     public void CategorySavesAndShowsInTheList()
     {
-        string name = Part026Db.Unique("P026 Category");
+        string name = InventoryDb.Unique("P026 Category");
         try
         {
             var site = Site.SignIn().Get("/Inventory/ItemCategory.aspx").Click("btnAddNew").Set("txtItem", name).Click("btnSave");
@@ -57,12 +57,12 @@ public class Part026ItemCategoryTests
     }
 }
 
-public class Part026ItemTests
+public class ItemTests
 {
     [Fact]
     public void ItemSavesWithItsCategoryStockAndRate()
     {
-        string category = Part026Db.Unique("P026 Cat"), name = Part026Db.Unique("P026 Item");
+        string category = InventoryDb.Unique("P026 Cat"), name = InventoryDb.Unique("P026 Item");
         long categoryId = Site.Insert("INSERT INTO stkMstItemCategory (ItemCategory) VALUES (@c)", ("@c", category));
         try
         {
@@ -91,13 +91,13 @@ public class Part026ItemTests
     }
 }
 
-public class Part026ReturnTests
+public class ReturnTests
 {
     [Fact]
     public void ReturnedItemSavesGoesBackIntoStockAndPrints()
     {
-        var (category, item, itemName) = Part026Db.Item(10, 30);
-        string buyer = Part026Db.Unique("P026 Buyer");
+        var (category, item, itemName) = InventoryDb.Item(10, 30);
+        string buyer = InventoryDb.Unique("P026 Buyer");
         try
         {
             var site = Site.SignIn().Get("/Inventory/Return.aspx").Click("btnAddNew")
@@ -112,7 +112,7 @@ public class Part026ReturnTests
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Contains(buyer, site.Html);
             long returnId = Site.Count("SELECT ID FROM stkReturn WHERE CustName = @b AND FY = @fy AND BillNo = 77 AND ReturnQty = 2 AND TotalAmount = 60",
-                ("@b", buyer), ("@fy", Part026Db.FY));
+                ("@b", buyer), ("@fy", InventoryDb.FY));
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM stkReturnDetails WHERE ReturnID = @r AND ItemID = @i AND ReturnQty = 2 AND ReturnRate = 30 AND ReturnAmount = 60",
                 ("@r", returnId), ("@i", item)));
             Assert.Equal(12, Site.Count("SELECT StockInHand FROM stkMstItem WHERE ID = @i", ("@i", item)));
@@ -126,14 +126,14 @@ public class Part026ReturnTests
         {
             Site.Sql("DELETE d FROM stkReturnDetails d JOIN stkReturn r ON r.ID = d.ReturnID WHERE r.CustName = @b", ("@b", buyer));
             Site.Sql("DELETE FROM stkReturn WHERE CustName = @b", ("@b", buyer));
-            Part026Db.DropItem(category, item);
+            InventoryDb.DropItem(category, item);
         }
     }
 
     [Fact]
     public void ZeroReturnQuantityIsRefused()
     {
-        var (category, item, itemName) = Part026Db.Item(10, 30);
+        var (category, item, itemName) = InventoryDb.Item(10, 30);
         try
         {
             var site = Site.SignIn().Get("/Inventory/Return.aspx").Click("btnAddNew")
@@ -144,23 +144,23 @@ public class Part026ReturnTests
         }
         finally
         {
-            Part026Db.DropItem(category, item);
+            InventoryDb.DropItem(category, item);
         }
     }
 }
 
-public class Part026PurchasePaymentTests
+public class PurchasePaymentTests
 {
     [Fact]
     public void PrintShowsTheBillAndItsPayments()
     {
-        string vendor = Part026Db.Unique("P026 Vendor");
+        string vendor = InventoryDb.Unique("P026 Vendor");
         long vendorId = Site.Insert("INSERT INTO stkMstVendor (VendorName) VALUES (@v)", ("@v", vendor));
         long purchase = Site.Insert(
             "INSERT INTO stkPurchase (FY, VendorID, BillDate, BillNo, PurchaseQty, TotalAmount) VALUES (@fy, @v, '2025-06-02', 5501, 3, 900)",
-            ("@fy", Part026Db.FY), ("@v", vendorId));
+            ("@fy", InventoryDb.FY), ("@v", vendorId));
         Site.Sql("INSERT INTO stkPurchasePayment (FY, PurchaseID, PaymentDate, PaymentAmount, PaymentMode, InstNo) VALUES (@fy, @p, '2025-06-10', 350, 'Cash', 'P026-INST')",
-            ("@fy", Part026Db.FY), ("@p", purchase));
+            ("@fy", InventoryDb.FY), ("@p", purchase));
         try
         {
             var site = Site.SignIn().Get("/Inventory/PurchasePayment.aspx?Id=" + purchase);

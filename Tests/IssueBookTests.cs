@@ -5,18 +5,18 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Unique names for the test data of 039_part's tests (the book-issue page).</summary>
-static class Part039Db
+static class IssueBookDb
 {
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 }
 
 /// <summary>A student of the session year and one copy of a book, made for one test and removed after it.</summary>
-sealed class Part039Reader : IDisposable
+sealed class Reader : IDisposable
 {
-    public readonly string AdmissionNo = Part039Db.Unique("P039ADM"), AccessNo = Part039Db.Unique("P039ACC"), Title = Part039Db.Unique("P039 Title ");
+    public readonly string AdmissionNo = IssueBookDb.Unique("P039ADM"), AccessNo = IssueBookDb.Unique("P039ACC"), Title = IssueBookDb.Unique("P039 Title ");
     public readonly long StudentId, BookId, TitleId;
 
-    public Part039Reader(string bookStatus)
+    public Reader(string bookStatus)
     {
         Site.Sql("INSERT INTO tblAdmission (FY, AdmissionNo, StudentName, Gender) VALUES ('2025-2026', @a, 'P039 Student', 'Female')", ("@a", AdmissionNo));
         StudentId = Site.Count("SELECT ID FROM tblAdmission WHERE AdmissionNo = @a", ("@a", AdmissionNo));
@@ -45,12 +45,12 @@ sealed class Part039Reader : IDisposable
     }
 }
 
-public class Part039IssueBookTests
+public class IssueBookTests
 {
     [Fact]
     public void PickedBookIsIssuedToTheStudentDueAfterTheYearsLendingDays()
     {
-        using var reader = new Part039Reader("Available");
+        using var reader = new Reader("Available");
         long before = Site.Count("SELECT COALESCE(MAX(ID), 0) FROM libMstFineCharge");
         Site.Sql("INSERT INTO libMstFineCharge (FY, ForWhom, Days, LateFinePerDay) VALUES ('2025-2026', 'Student', 7, 1)");
         try
@@ -95,7 +95,7 @@ public class Part039IssueBookTests
     [Fact]
     public void BookAlreadyOutCannotBePicked()
     {
-        using var reader = new Part039Reader("Issued");
+        using var reader = new Reader("Issued");
         var site = reader.OpenIssue().Click("btnSaverecord");
         Assert.Contains("This Book is Already Issued.!Try Another..!", site.Html);
         Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM libTblBookIssueList WHERE BookID = @b", ("@b", reader.BookId)));

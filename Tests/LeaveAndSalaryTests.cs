@@ -5,20 +5,20 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Database reads, test data and page look-ups for the checks of 056_part's tests (with the payroll data of Part016Db).</summary>
-static class Part056Db
+/// <summary>Database reads, test data and page look-ups for the checks of 056_part's tests (with the payroll data of PayrollDb).</summary>
+static class LeaveAndSalaryDb
 {
     public static decimal Number(string sql, params (string, object)[] values) => Convert.ToDecimal(Site.Scalar(sql, values));
 
     /// <summary>An employee of the seeded branch (the one the leave page lists staff of).</summary>
     public static string MainEmployee(string code) =>
-        Part016Db.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @c)", ("@n", code + " Emp"), ("@c", code));
+        PayrollDb.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @c)", ("@n", code + " Emp"), ("@c", code));
 
     public static string Master(string table, string name) =>
-        Part016Db.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES (@t, @n, @n)", ("@t", table), ("@n", name));
+        PayrollDb.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES (@t, @n, @n)", ("@t", table), ("@n", name));
 
     public static string PayHead(string code, string headType, string payType, string presence = "No") =>
-        Part016Db.Insert("INSERT INTO mstPayHeads (PayCode, PayDesc, HeadType, PayType, PresenceDependent) VALUES (@c, @d, @h, @p, @r)",
+        PayrollDb.Insert("INSERT INTO mstPayHeads (PayCode, PayDesc, HeadType, PayType, PresenceDependent) VALUES (@c, @d, @h, @p, @r)",
             ("@c", code), ("@d", code + " head"), ("@h", headType), ("@p", payType), ("@r", presence));
 
     /// <summary>Signs in a user of type 'User' with the payroll module and only the view right on the menu entry.</summary>
@@ -41,14 +41,14 @@ static class Part056Db
     public static DateTime OpeningMonth => new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-1);
 }
 
-public class Part056LeaveTests
+public class LeaveTests
 {
     [Fact]
     public void LeaveRequestSavesForAnAllocatedLeave()
     {
-        string code = Part016Db.Unique("P56L");
-        string type = Part056Db.Master("LeaveType", code + " Casual");
-        string emp = Part056Db.MainEmployee(code);
+        string code = PayrollDb.Unique("P56L");
+        string type = LeaveAndSalaryDb.Master("LeaveType", code + " Casual");
+        string emp = LeaveAndSalaryDb.MainEmployee(code);
         Site.Sql("INSERT INTO mstLeaveAllocation (LeaveTypeID, DeptID, EmpID, FromDate, ToDate, Days) VALUES (@t, 0, @e, CURDATE() - INTERVAL 1000 DAY, CURDATE() + INTERVAL 1000 DAY, 10)",
             ("@t", type), ("@e", emp));
         try
@@ -66,7 +66,7 @@ public class Part056LeaveTests
         }
         finally
         {
-            Part016Db.DropEmployee(emp);
+            PayrollDb.DropEmployee(emp);
             Site.Sql("DELETE FROM mstMasters WHERE ID = @t", ("@t", type));
         }
     }
@@ -74,9 +74,9 @@ public class Part056LeaveTests
     [Fact]
     public void LeaveRequestIsApprovedOnce()
     {
-        string code = Part016Db.Unique("P56R");
-        string type = Part056Db.Master("LeaveType", code + " Sick");
-        string emp = Part056Db.MainEmployee(code);
+        string code = PayrollDb.Unique("P56R");
+        string type = LeaveAndSalaryDb.Master("LeaveType", code + " Sick");
+        string emp = LeaveAndSalaryDb.MainEmployee(code);
         Site.Sql("INSERT INTO tblEmpLeave (FY, EmpID, LeaveID, FromDate, ToDate, LeaveDays, HalfDay, LeaveReason) VALUES ('2025-2026', @e, @t, '2025-06-02', '2025-06-03', 2, 'FD', 'fever')",
             ("@e", emp), ("@t", type));
         try
@@ -93,7 +93,7 @@ public class Part056LeaveTests
         }
         finally
         {
-            Part016Db.DropEmployee(emp);
+            PayrollDb.DropEmployee(emp);
             Site.Sql("DELETE FROM mstMasters WHERE ID = @t", ("@t", type));
         }
     }
@@ -101,9 +101,9 @@ public class Part056LeaveTests
     [Fact]
     public void LeaveStatusWithoutAResponseIsRefused()
     {
-        string code = Part016Db.Unique("P56N");
-        string type = Part056Db.Master("LeaveType", code + " Sick");
-        string emp = Part056Db.MainEmployee(code);
+        string code = PayrollDb.Unique("P56N");
+        string type = LeaveAndSalaryDb.Master("LeaveType", code + " Sick");
+        string emp = LeaveAndSalaryDb.MainEmployee(code);
         Site.Sql("INSERT INTO tblEmpLeave (FY, EmpID, LeaveID, FromDate, ToDate, LeaveDays, HalfDay) VALUES ('2025-2026', @e, @t, '2025-06-02', '2025-06-02', 1, 'FD')",
             ("@e", emp), ("@t", type));
         try
@@ -119,20 +119,20 @@ public class Part056LeaveTests
         }
         finally
         {
-            Part016Db.DropEmployee(emp);
+            PayrollDb.DropEmployee(emp);
             Site.Sql("DELETE FROM mstMasters WHERE ID = @t", ("@t", type));
         }
     }
 }
 
-public class Part056LeaveAllocationTests
+public class LeaveAllocationTests
 {
     [Fact]
     public void DepartmentAllocationSavesAndShowsInTheList()
     {
-        string code = Part016Db.Unique("P56A");
-        string type = Part056Db.Master("LeaveType", code + " Earned");
-        string dept = Part056Db.Master("Department", code + " Dept");
+        string code = PayrollDb.Unique("P56A");
+        string type = LeaveAndSalaryDb.Master("LeaveType", code + " Earned");
+        string dept = LeaveAndSalaryDb.Master("Department", code + " Dept");
         try
         {
             var site = Site.SignIn().Get("/Payroll/LeaveAllocation.aspx").Click("btnADD")
@@ -153,10 +153,10 @@ public class Part056LeaveAllocationTests
     [Fact]
     public void EmployeeAllocationIsEditedAndDeletedInTheEmployeeList()
     {
-        string code = Part016Db.Unique("P56B");
-        string type = Part056Db.Master("LeaveType", code + " Earned");
-        string other = Part056Db.Master("LeaveType", code + " Casual");
-        string emp = Part056Db.MainEmployee(code);
+        string code = PayrollDb.Unique("P56B");
+        string type = LeaveAndSalaryDb.Master("LeaveType", code + " Earned");
+        string other = LeaveAndSalaryDb.Master("LeaveType", code + " Casual");
+        string emp = LeaveAndSalaryDb.MainEmployee(code);
         Site.Sql("INSERT INTO mstLeaveAllocation (LeaveTypeID, DeptID, EmpID, FromDate, ToDate, Days) VALUES (@t, 0, @e, '2025-04-01', '2026-03-31', 8)", ("@t", type), ("@e", emp));
         try
         {
@@ -172,7 +172,7 @@ public class Part056LeaveAllocationTests
         }
         finally
         {
-            Part016Db.DropEmployee(emp);
+            PayrollDb.DropEmployee(emp);
             Site.Sql("DELETE FROM mstMasters WHERE ID IN (@t, @o)", ("@t", type), ("@o", other));
         }
     }
@@ -180,9 +180,9 @@ public class Part056LeaveAllocationTests
     [Fact]
     public void AllocationOfNoDaysIsRefused()
     {
-        string code = Part016Db.Unique("P56Z");
-        string type = Part056Db.Master("LeaveType", code + " Earned");
-        string dept = Part056Db.Master("Department", code + " Dept");
+        string code = PayrollDb.Unique("P56Z");
+        string type = LeaveAndSalaryDb.Master("LeaveType", code + " Earned");
+        string dept = LeaveAndSalaryDb.Master("Department", code + " Dept");
         try
         {
             var site = Site.SignIn().Get("/Payroll/LeaveAllocation.aspx").Click("btnADD")
@@ -199,13 +199,13 @@ public class Part056LeaveAllocationTests
     }
 }
 
-public class Part056ShiftTimingTests
+public class ShiftTimingTests
 {
     [Fact]
     public void ShiftTimingSavesForTheBranch()
     {
-        string name = Part016Db.Unique("P56 Shift ");
-        string shift = Part056Db.Master("Shift", name);
+        string name = PayrollDb.Unique("P56 Shift ");
+        string shift = LeaveAndSalaryDb.Master("Shift", name);
         try
         {
             var site = Site.SignIn().Get("/Exam/ShiftTimings.aspx").Click("btnAddNew")
@@ -228,7 +228,7 @@ public class Part056ShiftTimingTests
     [Fact]
     public void ShiftTimingWithoutAShiftIsRefused()
     {
-        string shift = Part056Db.Master("Shift", Part016Db.Unique("P56 Shift "));
+        string shift = LeaveAndSalaryDb.Master("Shift", PayrollDb.Unique("P56 Shift "));
         long before = Site.Count("SELECT COUNT(*) FROM mstAttShiftTimings");
         try
         {
@@ -244,12 +244,12 @@ public class Part056ShiftTimingTests
     }
 }
 
-public class Part056StaffHolidayTests
+public class StaffHolidayTests
 {
     [Fact]
     public void HolidaySavesForTheBranch()
     {
-        string name = Part016Db.Unique("P56 Holiday ");
+        string name = PayrollDb.Unique("P56 Holiday ");
         try
         {
             var site = Site.SignIn().Get("/Payroll/StaffHoliday.aspx").Click("btnAddNew")
@@ -278,10 +278,10 @@ public class Part056StaffHolidayTests
     [Fact]
     public void HolidayOfAUserWithoutTheAddRightIsRefused()
     {
-        string name = Part016Db.Unique("P56 Holiday ");
+        string name = PayrollDb.Unique("P56 Holiday ");
         try
         {
-            var site = Part056Db.Clerk(56056, "Holiday").Get("/Payroll/StaffHoliday.aspx")
+            var site = LeaveAndSalaryDb.Clerk(56056, "Holiday").Get("/Payroll/StaffHoliday.aspx")
                 .Set("ddlBranchID", "1").Set("TxtHolidayName", name).Set("TxtCalendarFromDate", "14/03/2026").Set("TxtCalendarToDate", "15/03/2026").Click("BtnSave");
             Assert.Contains("Permission Denied...", site.Html);
             Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstAttHoliday WHERE HolidayName = @n", ("@n", name)));
@@ -289,19 +289,19 @@ public class Part056StaffHolidayTests
         finally
         {
             Site.Sql("DELETE FROM mstAttHoliday WHERE HolidayName = @n", ("@n", name));
-            Part056Db.DropClerk(56056);
+            LeaveAndSalaryDb.DropClerk(56056);
         }
     }
 }
 
-public class Part056IncrementTests
+public class IncrementTests
 {
     [Fact]
     public void IncrementAmountSavesForTheMonth()
     {
-        string name = Part016Db.Unique("P56I");
-        var b = Part016Db.BranchWithEmployee(name);
-        string head = Part056Db.PayHead(name + "INC", "F", "Earning");
+        string name = PayrollDb.Unique("P56I");
+        var b = PayrollDb.BranchWithEmployee(name);
+        string head = LeaveAndSalaryDb.PayHead(name + "INC", "F", "Earning");
         try
         {
             var site = Site.SignIn().Get("/Payroll/Increment.aspx?value=Earning")
@@ -313,17 +313,17 @@ public class Part056IncrementTests
         }
         finally
         {
-            Part016Db.DropBranch(b);
-            Part016Db.DropPayHead(head);
+            PayrollDb.DropBranch(b);
+            PayrollDb.DropPayHead(head);
         }
     }
 
     [Fact]
     public void IncrementSavedTwiceIsRefused()
     {
-        string name = Part016Db.Unique("P56J");
-        var b = Part016Db.BranchWithEmployee(name);
-        string head = Part056Db.PayHead(name + "INC", "F", "Earning");
+        string name = PayrollDb.Unique("P56J");
+        var b = PayrollDb.BranchWithEmployee(name);
+        string head = LeaveAndSalaryDb.PayHead(name + "INC", "F", "Earning");
         try
         {
             var site = Site.SignIn().Get("/Payroll/Increment.aspx?value=Earning")
@@ -335,19 +335,19 @@ public class Part056IncrementTests
         }
         finally
         {
-            Part016Db.DropBranch(b);
-            Part016Db.DropPayHead(head);
+            PayrollDb.DropBranch(b);
+            PayrollDb.DropPayHead(head);
         }
     }
 }
 
-public class Part056SealingTests
+public class SealingTests
 {
     [Fact]
     public void SealingSavesForADeductionHead()
     {
-        string code = Part016Db.Unique("P56PF");
-        string head = Part056Db.PayHead(code, "V", "Deduction");
+        string code = PayrollDb.Unique("P56PF");
+        string head = LeaveAndSalaryDb.PayHead(code, "V", "Deduction");
         try
         {
             var site = Site.SignIn().Get("/Payroll/Sealing.aspx").Click("btnADD")
@@ -363,14 +363,14 @@ public class Part056SealingTests
         }
         finally
         {
-            Part016Db.DropPayHead(head);
+            PayrollDb.DropPayHead(head);
         }
     }
 
     [Fact]
     public void SealingWithoutAnAmountIsRefused()
     {
-        string head = Part056Db.PayHead(Part016Db.Unique("P56PG"), "V", "Deduction");
+        string head = LeaveAndSalaryDb.PayHead(PayrollDb.Unique("P56PG"), "V", "Deduction");
         try
         {
             var site = Site.SignIn().Get("/Payroll/Sealing.aspx").Click("btnADD")
@@ -380,22 +380,22 @@ public class Part056SealingTests
         }
         finally
         {
-            Part016Db.DropPayHead(head);
+            PayrollDb.DropPayHead(head);
         }
     }
 }
 
-public class Part056MarkAttendanceTests
+public class MarkAttendanceTests
 {
     [Fact]
     public void MonthsAttendanceIsWorkedOutFromThePunchesAndSaved()
     {
-        string name = Part016Db.Unique("P56M");
-        var b = Part016Db.BranchWithEmployee(name);
-        string head = Part056Db.PayHead(name + "B", "F", "Earning", "Yes");
+        string name = PayrollDb.Unique("P56M");
+        var b = PayrollDb.BranchWithEmployee(name);
+        string head = LeaveAndSalaryDb.PayHead(name + "B", "F", "Earning", "Yes");
         Site.Sql("INSERT INTO mstPayStructure (EmpID, PayHeadID, EffectiveDate, PayEquation, TxtForEquation, Active) VALUES (@e, @h, '2025-04-01', '30000', '30000', TRUE)",
             ("@e", b.Emp), ("@h", head));
-        DateTime month = Part056Db.OpeningMonth;
+        DateTime month = LeaveAndSalaryDb.OpeningMonth;
         DateTime monday = month.AddDays(((int)DayOfWeek.Monday - (int)month.DayOfWeek + 7) % 7);
         Site.Sql("INSERT INTO tblAttStaffPunchDetails (EmpID, AttendanceDate, PunchIn, PunchOut) VALUES (@e, @d1, '09:00', '15:00'), (@e, @d2, '09:00', '15:00')",
             ("@e", b.Emp), ("@d1", monday), ("@d2", monday.AddDays(1)));
@@ -409,22 +409,22 @@ public class Part056MarkAttendanceTests
             Assert.Contains("Record Saved Successfully", site.Html);
 
             int days = DateTime.DaysInMonth(month.Year, month.Month);
-            decimal working = Part056Db.Number("SELECT WorkingDays FROM tblMarkAttendance WHERE EmpID = @e AND AttMonth = @m AND FY = '2025-2026'", ("@e", b.Emp), ("@m", month.Month));
+            decimal working = LeaveAndSalaryDb.Number("SELECT WorkingDays FROM tblMarkAttendance WHERE EmpID = @e AND AttMonth = @m AND FY = '2025-2026'", ("@e", b.Emp), ("@m", month.Month));
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblMarkAttendance WHERE EmpID = @e AND AttMonth = @m AND Year = @y AND MonthDays = @days AND Absent = @w - 2 AND Present = 2 AND PaidDays = @days - (@w - 2)",
                 ("@e", b.Emp), ("@m", month.Month), ("@y", month.Year), ("@days", days), ("@w", working)));
         }
         finally
         {
-            Part016Db.DropBranch(b);
-            Part016Db.DropPayHead(head);
+            PayrollDb.DropBranch(b);
+            PayrollDb.DropPayHead(head);
         }
     }
 
     [Fact]
     public void AbsentBoxEmptiedCountsNoAbsence()
     {
-        string name = Part016Db.Unique("P56E");
-        var b = Part016Db.BranchWithEmployee(name);
+        string name = PayrollDb.Unique("P56E");
+        var b = PayrollDb.BranchWithEmployee(name);
         try
         {
             var site = Site.SignIn().Get("/Payroll/MarkAttendance.aspx?Page=Payroll").Set("ddlBranch", b.Branch).Click("BtnGenerate");
@@ -436,15 +436,15 @@ public class Part056MarkAttendanceTests
         }
         finally
         {
-            Part016Db.DropBranch(b);
+            PayrollDb.DropBranch(b);
         }
     }
 
     [Fact]
     public void AttendanceOfAnEmployeeWithoutPayStructureIsRefused()
     {
-        string name = Part016Db.Unique("P56X");
-        var b = Part016Db.BranchWithEmployee(name);
+        string name = PayrollDb.Unique("P56X");
+        var b = PayrollDb.BranchWithEmployee(name);
         try
         {
             var site = Site.SignIn().Get("/Payroll/MarkAttendance.aspx").Set("ddlBranch", b.Branch).Click("BtnGenerate");
@@ -454,7 +454,7 @@ public class Part056MarkAttendanceTests
         }
         finally
         {
-            Part016Db.DropBranch(b);
+            PayrollDb.DropBranch(b);
         }
     }
 
@@ -463,29 +463,29 @@ public class Part056MarkAttendanceTests
     {
         try
         {
-            var site = Part056Db.Clerk(56057, "Generate Attendance").Get("/Payroll/MarkAttendance.aspx?Page=Payroll").Click("btnLock");
+            var site = LeaveAndSalaryDb.Clerk(56057, "Generate Attendance").Get("/Payroll/MarkAttendance.aspx?Page=Payroll").Click("btnLock");
             Assert.Contains("Permission Denied...", site.Html);
         }
         finally
         {
-            Part056Db.DropClerk(56057);
+            LeaveAndSalaryDb.DropClerk(56057);
         }
     }
 }
 
-public class Part056SalaryTests
+public class SalaryTests
 {
     [Fact]
     public void SalaryIsGeneratedForTheDaysPaidWithTheSealedDeduction()
     {
-        string name = Part016Db.Unique("P56S");
-        var b = Part016Db.BranchWithEmployee(name);
-        string basic = Part056Db.PayHead(name + "B", "F", "Earning", "Yes");
-        string pf = Part056Db.PayHead(name + "PF", "V", "Deduction");
+        string name = PayrollDb.Unique("P56S");
+        var b = PayrollDb.BranchWithEmployee(name);
+        string basic = LeaveAndSalaryDb.PayHead(name + "B", "F", "Earning", "Yes");
+        string pf = LeaveAndSalaryDb.PayHead(name + "PF", "V", "Deduction");
         Site.Sql("INSERT INTO mstPayStructure (EmpID, PayHeadID, EffectiveDate, PayEquation, TxtForEquation, Active) VALUES (@e, @b, '2025-04-01', '30000', '30000', TRUE), (@e, @p, '2025-04-01', @q, @q, TRUE)",
             ("@e", b.Emp), ("@b", basic), ("@p", pf), ("@q", name + "B*12/100"));
         Site.Sql("INSERT INTO mstPayHeadSealing (PayHeadID, MaxAmount, PayEquation, Wef) VALUES (@p, 1800, '15000*12/100', '2025-04-01')", ("@p", pf));
-        DateTime month = Part056Db.OpeningMonth;
+        DateTime month = LeaveAndSalaryDb.OpeningMonth;
         Site.Sql("INSERT INTO tblMarkAttendance (EmpID, AttMonth, Year, FY, MonthDays, WorkingDays, Present, Absent, PaidDays) VALUES (@e, @m, @y, '2025-2026', 30, 25, 10, 15, 15)",
             ("@e", b.Emp), ("@m", month.Month), ("@y", month.Year));
         try
@@ -504,9 +504,9 @@ public class Part056SalaryTests
         }
         finally
         {
-            Part016Db.DropBranch(b);
-            Part016Db.DropPayHead(basic);
-            Part016Db.DropPayHead(pf);
+            PayrollDb.DropBranch(b);
+            PayrollDb.DropPayHead(basic);
+            PayrollDb.DropPayHead(pf);
         }
     }
 
@@ -532,8 +532,8 @@ public class Part056SalaryTests
     [Fact]
     public void SalaryWithoutTheMonthsAttendanceIsRefused()
     {
-        string name = Part016Db.Unique("P56T");
-        var b = Part016Db.BranchWithEmployee(name);
+        string name = PayrollDb.Unique("P56T");
+        var b = PayrollDb.BranchWithEmployee(name);
         try
         {
             var site = Site.SignIn().Get("/Payroll/Salary.aspx").Set("ddlBranch", b.Branch).Event("ddlBranch").Click("BtnGenerate");
@@ -542,19 +542,19 @@ public class Part056SalaryTests
         }
         finally
         {
-            Part016Db.DropBranch(b);
+            PayrollDb.DropBranch(b);
         }
     }
 }
 
-public class Part056SetAllowanceTests
+public class SetAllowanceTests
 {
     [Fact]
     public void AllowanceEquationIsSetForTheBranchsStaff()
     {
-        string name = Part016Db.Unique("P56H");
-        var b = Part016Db.BranchWithEmployee(name);
-        string head = Part056Db.PayHead(name + "HRA", "V", "Earning");
+        string name = PayrollDb.Unique("P56H");
+        var b = PayrollDb.BranchWithEmployee(name);
+        string head = LeaveAndSalaryDb.PayHead(name + "HRA", "V", "Earning");
         try
         {
             var site = Site.SignIn().Get("/Payroll/SetAllowance.aspx?value=SetAllowance")
@@ -568,18 +568,18 @@ public class Part056SetAllowanceTests
         }
         finally
         {
-            Part016Db.DropBranch(b);
-            Part016Db.DropPayHead(head);
+            PayrollDb.DropBranch(b);
+            PayrollDb.DropPayHead(head);
         }
     }
 
     [Fact]
     public void AllowanceSetTwiceFromTheSameDateIsRefused()
     {
-        string name = Part016Db.Unique("P56E");
-        var b = Part016Db.BranchWithEmployee(name);
-        string head = Part056Db.PayHead(name + "TA", "F", "Earning");
-        string empty = Part016Db.Insert("INSERT INTO mstBranch (ShortCode, FullName) VALUES (@c, @c)", ("@c", name + "X"));
+        string name = PayrollDb.Unique("P56E");
+        var b = PayrollDb.BranchWithEmployee(name);
+        string head = LeaveAndSalaryDb.PayHead(name + "TA", "F", "Earning");
+        string empty = PayrollDb.Insert("INSERT INTO mstBranch (ShortCode, FullName) VALUES (@c, @c)", ("@c", name + "X"));
         try
         {
             var site = Site.SignIn().Get("/Payroll/SetAllowance.aspx?value=SetAllowance")
@@ -595,17 +595,17 @@ public class Part056SetAllowanceTests
         finally
         {
             Site.Sql("DELETE FROM mstBranch WHERE ID = @b", ("@b", empty));
-            Part016Db.DropBranch(b);
-            Part016Db.DropPayHead(head);
+            PayrollDb.DropBranch(b);
+            PayrollDb.DropPayHead(head);
         }
     }
 
     [Fact]
     public void AllowancesShowAndPrintThroughTheReportViewer()
     {
-        string name = Part016Db.Unique("P56V");
-        var b = Part016Db.BranchWithEmployee(name);
-        string head = Part056Db.PayHead(name + "DA", "F", "Earning");
+        string name = PayrollDb.Unique("P56V");
+        var b = PayrollDb.BranchWithEmployee(name);
+        string head = LeaveAndSalaryDb.PayHead(name + "DA", "F", "Earning");
         Site.Sql("INSERT INTO mstPayStructure (EmpID, PayHeadID, EffectiveDate, PayEquation, TxtForEquation, Active) VALUES (@e, @h, '2025-04-01', '2500', '2500', TRUE)",
             ("@e", b.Emp), ("@h", head));
         try
@@ -620,8 +620,8 @@ public class Part056SetAllowanceTests
         }
         finally
         {
-            Part016Db.DropBranch(b);
-            Part016Db.DropPayHead(head);
+            PayrollDb.DropBranch(b);
+            PayrollDb.DropPayHead(head);
         }
     }
 }

@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Test data of 050_part's tests (Lib_Reports/BookIssued/Lib_ReportWizard.aspx and its viewer).</summary>
-static class Part050Db
+static class LibraryReportWizardDb
 {
     public const string FY = "2025-2026";
 
@@ -22,28 +22,28 @@ static class Part050Db
 }
 
 /// <summary>Two students of two classes, each with a book issued on 15 June 2025, and a book on the shelf.</summary>
-sealed class Part050Books : IDisposable
+sealed class Books : IDisposable
 {
     public long ClassA, ClassB, Section, StudentA, StudentB, BookA, BookB, BookShelf, IssueA, IssueB;
-    public string ClassAName = Part050Db.Unique("P050 Class");
-    public string AccessA = Part050Db.Unique("P050A"), AccessB = Part050Db.Unique("P050B"), AccessShelf = Part050Db.Unique("P050S");
+    public string ClassAName = LibraryReportWizardDb.Unique("P050 Class");
+    public string AccessA = LibraryReportWizardDb.Unique("P050A"), AccessB = LibraryReportWizardDb.Unique("P050B"), AccessShelf = LibraryReportWizardDb.Unique("P050S");
 
-    public Part050Books()
+    public Books()
     {
         ClassA = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", ClassAName));
-        ClassB = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", Part050Db.Unique("P050 Class")));
-        Section = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P050', @s)", ("@s", Part050Db.Unique("P050 Sec")));
+        ClassB = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", LibraryReportWizardDb.Unique("P050 Class")));
+        Section = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P050', @s)", ("@s", LibraryReportWizardDb.Unique("P050 Sec")));
         StudentA = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID) VALUES (@fy, 1, @n, 'P050 Student A', @c, @s)",
-            ("@fy", Part050Db.FY), ("@n", Part050Db.Unique("P050")), ("@c", ClassA), ("@s", Section));
+            ("@fy", LibraryReportWizardDb.FY), ("@n", LibraryReportWizardDb.Unique("P050")), ("@c", ClassA), ("@s", Section));
         StudentB = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID) VALUES (@fy, 1, @n, 'P050 Student B', @c, @s)",
-            ("@fy", Part050Db.FY), ("@n", Part050Db.Unique("P050")), ("@c", ClassB), ("@s", Section));
+            ("@fy", LibraryReportWizardDb.FY), ("@n", LibraryReportWizardDb.Unique("P050")), ("@c", ClassB), ("@s", Section));
         BookA = Site.Insert("INSERT INTO libMstBook (AccessNO, Status) VALUES (@a, 'Issued')", ("@a", AccessA));
         BookB = Site.Insert("INSERT INTO libMstBook (AccessNO, Status) VALUES (@a, 'Issued')", ("@a", AccessB));
         BookShelf = Site.Insert("INSERT INTO libMstBook (AccessNO, Status) VALUES (@a, 'Available')", ("@a", AccessShelf));
         IssueA = Site.Insert("INSERT INTO libTblBookIssue (FY, IssueTo, AdmissionIDEmpID, BookID, IssueDate, ReturnDate) VALUES (@fy, 'Student', @s, @b, '2025-06-15', '2025-06-22')",
-            ("@fy", Part050Db.FY), ("@s", StudentA), ("@b", BookA));
+            ("@fy", LibraryReportWizardDb.FY), ("@s", StudentA), ("@b", BookA));
         IssueB = Site.Insert("INSERT INTO libTblBookIssue (FY, IssueTo, AdmissionIDEmpID, BookID, IssueDate, ReturnDate) VALUES (@fy, 'Student', @s, @b, '2025-06-15', '2025-06-22')",
-            ("@fy", Part050Db.FY), ("@s", StudentB), ("@b", BookB));
+            ("@fy", LibraryReportWizardDb.FY), ("@s", StudentB), ("@b", BookB));
     }
 
     public void Dispose()
@@ -56,14 +56,14 @@ sealed class Part050Books : IDisposable
     }
 }
 
-public class Part050LibraryReportWizardTests
+public class LibraryReportWizardTests
 {
     [Fact]
     public void BooksIssuedReportListsTheIssuesOfTheCheckedClass()
     {
-        using var data = new Part050Books();
+        using var data = new Books();
 
-        var site = Part050Db.OpenWizard();
+        var site = LibraryReportWizardDb.OpenWizard();
         site.Set("txtFromDate", "01/06/2025").Set("txtToDate", "30/06/2025")
             .Set(Site.FieldInRow(site.Html, "chkChild", data.ClassAName), "on")
             .Click("btnView");
@@ -78,12 +78,12 @@ public class Part050LibraryReportWizardTests
     [Fact]
     public void BookListShowsOnlyTheBooksOfTheChosenStatus()
     {
-        using var data = new Part050Books();
+        using var data = new Books();
         long year = Site.Insert("INSERT INTO mstFinancialYear (FY) VALUES ('1990-1991')");
         try
         {
             // picking another year in the master's list loads the page anew for that year
-            var wizard = Part050Db.OpenWizard();
+            var wizard = LibraryReportWizardDb.OpenWizard();
             wizard.Location = "";
             wizard.Set("ddlSession", year.ToString()).Event("ddlSession");
             Assert.Equal("/Lib_Reports/BookIssued/Lib_ReportWizard.aspx", wizard.Location);
@@ -93,7 +93,7 @@ public class Part050LibraryReportWizardTests
             Site.Sql("DELETE FROM mstFinancialYear WHERE ID = @id", ("@id", year));
         }
 
-        var site = Part050Db.OpenWizard();
+        var site = LibraryReportWizardDb.OpenWizard();
         site.Pick("RbItemList").Event("RbItemList");
         site.Set("ddlStatus", "Available").Click("btnView");
 
@@ -103,7 +103,7 @@ public class Part050LibraryReportWizardTests
     }
 }
 
-public class Part050LibraryReportWizardRuleTests
+public class LibraryReportWizardRuleTests
 {
     [Fact]
     public void UserWithoutViewRightOnReportsIsRefused()

@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Database helpers of the 023_part tests (the public online pages).</summary>
-static class Part023Db
+static class OnlinePagesDb
 {
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpper();
 
@@ -19,24 +19,24 @@ static class Part023Db
     }
 }
 
-public class Part023OnlineAdmissionTests
+public class OnlineAdmissionTests
 {
     [Fact]
     public void RegistersTheStudentAndSendsThemToThePaymentGateway()
     {
         string fy = Site.NewestFinancialYear();
-        long classId = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part023Db.Unique("P023 Class ")));
+        long classId = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", OnlinePagesDb.Unique("P023 Class ")));
         long board = Site.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
             "VALUES ('P023M', 'P023U', 'P023P', 'P023K', 'P023PK', '" + Site.Url + "/resultssuccess.aspx', 'Yes', 'ATOM')");
         object oldCharge = Site.Scalar("SELECT RegistrationCharge FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", fy));
         Site.Sql("INSERT INTO mstBranchFYSetting (BranchID, FY, RegistrationCharge) VALUES (1, @fy, 150) ON DUPLICATE KEY UPDATE RegistrationCharge = 150", ("@fy", fy));
-        string first = Part023Db.Unique("P023F");
+        string first = OnlinePagesDb.Unique("P023F");
         try
         {
             var site = new Site().Get("/Student/OnlineAdm.aspx");
             Assert.Contains("value=\"" + classId + "\"", site.Html);
             site.Set("txtDateOfBirth", "2018-06-05").Event("txtDateOfBirth");
-            Assert.Equal("Fifth June Two Thousand Eighteen", Part023Db.Value(site.Html, "hfDOBInWords"));
+            Assert.Equal("Fifth June Two Thousand Eighteen", OnlinePagesDb.Value(site.Html, "hfDOBInWords"));
 
             site.Set("txtFirstName", first).Set("txtLastName", "Kumar").Set("ddlClass", classId.ToString())
                 .Set("txtContactNo", "9123400023").Set("txtEmail", "p023@example.com").Pick("rbFemale").Click("btnpayFee");
@@ -72,7 +72,7 @@ public class Part023OnlineAdmissionTests
     public void RefusesAStudentAlreadyRegisteredThatYear()
     {
         string fy = Site.NewestFinancialYear();
-        string first = Part023Db.Unique("P023D");
+        string first = OnlinePagesDb.Unique("P023D");
         Site.Sql("INSERT INTO tblRegistration (FY, BranchID, RegnNo, StudentName, DOB, ContactNo) VALUES (@fy, 1, '1', @n, '2017-01-02', '9123400024')",
             ("@fy", fy), ("@n", first + " Das"));
         try
@@ -93,7 +93,7 @@ public class Part023OnlineAdmissionTests
     public void RegistrationInfoReportShowsTheRegistration()
     {
         string fy = Site.NewestFinancialYear();
-        string name = Part023Db.Unique("P023R");
+        string name = OnlinePagesDb.Unique("P023R");
         Site.Sql("INSERT INTO tblRegistration (FY, BranchID, RegnNo, RegDate, StudentName, ContactNo) VALUES (@fy, 1, '9023', CURDATE(), @n, '9123400025')",
             ("@fy", fy), ("@n", name));
         try
@@ -109,13 +109,13 @@ public class Part023OnlineAdmissionTests
     }
 }
 
-public class Part023AdmissionEnquiryTests
+public class AdmissionEnquiryTests
 {
     [Fact]
     public void SavesTheEnquiry()
     {
-        long classId = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part023Db.Unique("P023 Class ")));
-        string name = Part023Db.Unique("P023E");
+        long classId = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", OnlinePagesDb.Unique("P023 Class ")));
+        string name = OnlinePagesDb.Unique("P023E");
         try
         {
             var site = new Site().Get("/Student/AdmissionEnq.aspx")
@@ -136,7 +136,7 @@ public class Part023AdmissionEnquiryTests
     }
 }
 
-public class Part023GrievanceTests
+public class GrievanceTests
 {
     static string SmsLog()
     {
@@ -151,7 +151,7 @@ public class Part023GrievanceTests
     public void SendsAnOtpShowsTheStudentAndSavesTheGrievance()
     {
         string fy = Site.NewestFinancialYear();
-        string admNo = Part023Db.Unique("P023G");
+        string admNo = OnlinePagesDb.Unique("P023G");
         string mobile = "97" + new Random().Next(10000000, 99999999);
         long adm = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, MotherName, SMSALERT, RollNo) " +
             "VALUES (@fy, 1, @no, 'P023 Grievance Student', 'P023 Mother', @mob, 7)", ("@fy", fy), ("@no", admNo), ("@mob", mobile));
@@ -161,15 +161,15 @@ public class Part023GrievanceTests
         try
         {
             var site = new Site().Get("/GrievanceForm.aspx").Set("txtUNameEmail", admNo).Set("txtmob", mobile).Click("btnSendOtp");
-            Assert.Equal("Verify", Part023Db.Value(site.Html, "btnSendOtp"));
+            Assert.Equal("Verify", OnlinePagesDb.Value(site.Html, "btnSendOtp"));
 
             string otp = Regex.Match(Uri.UnescapeDataString(SmsLog()).Replace('+', ' '), "mobile=" + mobile + "&msg=P023 grievance OTP is (\\d{4})").Groups[1].Value;
             Assert.Matches("^\\d{4}$", otp);
 
             site.Set("txtotp", otp).Click("btnSendOtp");
-            Assert.Equal("P023 Grievance Student", Part023Db.Value(site.Html, "lblnamevalue"));
-            Assert.Equal("P023 Mother", Part023Db.Value(site.Html, "lblDepartmentValue"));
-            Assert.Equal("7", Part023Db.Value(site.Html, "lblRollnoValue"));
+            Assert.Equal("P023 Grievance Student", OnlinePagesDb.Value(site.Html, "lblnamevalue"));
+            Assert.Equal("P023 Mother", OnlinePagesDb.Value(site.Html, "lblDepartmentValue"));
+            Assert.Equal("7", OnlinePagesDb.Value(site.Html, "lblRollnoValue"));
 
             site.Set("txttitle", "P023 Bus timing").Set("txtmsg", "P023 The bus comes late.").Click("ButtonSave");
             Assert.Contains("alert('Form Submitted Successfully');window.location='GrievanceForm.aspx';", site.Html);
@@ -191,16 +191,16 @@ public class Part023GrievanceTests
     {
         var site = new Site().Get("/GrievanceForm.aspx").Set("txtUNameEmail", "P023-ANY").Set("txtmob", "98765").Click("btnSendOtp");
         Assert.Contains("alert('Invalid Mobile No.!');", site.Html);
-        Assert.Equal("Send OTP", Part023Db.Value(site.Html, "btnSendOtp"));
+        Assert.Equal("Send OTP", OnlinePagesDb.Value(site.Html, "btnSendOtp"));
     }
 }
 
-public class Part023ResultTests
+public class ResultTests
 {
     [Fact]
     public void ShowsTheStudentsTestAnswers()
     {
-        long title = Site.Insert("INSERT INTO tblOnlineTestTitle (ExamTitle) VALUES (@t)", ("@t", Part023Db.Unique("P023 Test ")));
+        long title = Site.Insert("INSERT INTO tblOnlineTestTitle (ExamTitle) VALUES (@t)", ("@t", OnlinePagesDb.Unique("P023 Test ")));
         long question = Site.Insert("INSERT INTO tblOnlineTestQuestion (ExamTitleID, QuestionDesc, CorrectAns, Marks) VALUES (@t, 'P023 What is 2+2?', '4', 2)", ("@t", title));
         long admissionId = 9_023_000 + new Random().Next(1, 999);
         Site.Sql("INSERT INTO tblOnlineTestAnswer (ExamTitleID, QuestionID, AdmissionID, Answer, Marks, AnsDate) VALUES (@t, @q, @a, 'P023 four', 2, NOW())",
@@ -221,7 +221,7 @@ public class Part023ResultTests
     }
 }
 
-public class Part023PageTests
+public class OnlinePagesTests
 {
     [Fact]
     public void EachOnlinePageOpensFromTheFrontDeskMenu()

@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Database helpers and test data of the 036_part tests (the public online registration, OnlineReg.aspx).</summary>
-static class Part036Db
+static class OnlineRegistrationDb
 {
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpper();
 
@@ -40,22 +40,22 @@ static class Part036Db
     }
 }
 
-public class Part036OnlineRegistrationTests
+public class OnlineRegistrationTests
 {
     [Fact]
     public void RegistersTheStudentWithQualificationsAndSendsThemOnToPay()
     {
         string fy = Site.NewestFinancialYear();
         var masters = new List<long>();
-        string first = Part036Db.Unique("P036F"), name = first + " Rao";
-        long group = Part036Db.Master(masters, "ClassGroup", Part036Db.Unique("P036 Group "));
-        long stream = Part036Db.Master(masters, "Stream", Part036Db.Unique("P036 Stream "));
-        long section = Part036Db.Master(masters, "Section", Part036Db.Unique("P036 Sec "));
-        long course = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID, ClassGroupID) VALUES (1, @c, 98, @g)", ("@c", Part036Db.Unique("P036 Course ")), ("@g", group));
-        long applied = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID, ClassGroupID) VALUES (1, @c, 99, @g)", ("@c", Part036Db.Unique("P036 Year ")), ("@g", group));
+        string first = OnlineRegistrationDb.Unique("P036F"), name = first + " Rao";
+        long group = OnlineRegistrationDb.Master(masters, "ClassGroup", OnlineRegistrationDb.Unique("P036 Group "));
+        long stream = OnlineRegistrationDb.Master(masters, "Stream", OnlineRegistrationDb.Unique("P036 Stream "));
+        long section = OnlineRegistrationDb.Master(masters, "Section", OnlineRegistrationDb.Unique("P036 Sec "));
+        long course = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID, ClassGroupID) VALUES (1, @c, 98, @g)", ("@c", OnlineRegistrationDb.Unique("P036 Course ")), ("@g", group));
+        long applied = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID, ClassGroupID) VALUES (1, @c, 99, @g)", ("@c", OnlineRegistrationDb.Unique("P036 Year ")), ("@g", group));
         long board = Site.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
             "VALUES ('P036M', 'P036U', 'P036P', 'P036K', 'P036PK', '" + Site.Url + "/resultssuccess.aspx', 'Yes', 'ATOM')");
-        Action restoreCharge = Part036Db.Charge(fy, 200);
+        Action restoreCharge = OnlineRegistrationDb.Charge(fy, 200);
         try
         {
             var site = new Site().Get("/OnlineReg.aspx");
@@ -97,7 +97,7 @@ public class Part036OnlineRegistrationTests
         }
         finally
         {
-            Part036Db.Clean(masters, name);
+            OnlineRegistrationDb.Clean(masters, name);
             Site.Sql("DELETE FROM tblNoticeBoard WHERE ID = @id", ("@id", board));
             Site.Sql("DELETE FROM mstClass WHERE ID IN (@a, @b)", ("@a", course), ("@b", applied));
             restoreCharge();
@@ -109,12 +109,12 @@ public class Part036OnlineRegistrationTests
     {
         string fy = Site.NewestFinancialYear();
         var masters = new List<long>();
-        string first = Part036Db.Unique("P036S"), name = first + " Das";
-        long course = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 97)", ("@c", Part036Db.Unique("P036 Course ")));
+        string first = OnlineRegistrationDb.Unique("P036S"), name = first + " Das";
+        long course = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 97)", ("@c", OnlineRegistrationDb.Unique("P036 Course ")));
         long api = Site.Insert("INSERT INTO mstSmsAPI (URL, BalanceURL, Active, RegistrationSMS) VALUES (@u, @u, 'Yes', 'Yes')",
             ("@u", Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]"));
         long template = Site.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('RegSms', 'P036 Reg', 'Dear [FNAME], [SNAME] is registered & the fee is due')");
-        Action restoreCharge = Part036Db.Charge(fy, 200);
+        Action restoreCharge = OnlineRegistrationDb.Charge(fy, 200);
         try
         {
             new Site().Get("/OnlineReg.aspx").Set("ddlClass", course.ToString()).Event("ddlClass")
@@ -132,7 +132,7 @@ public class Part036OnlineRegistrationTests
         }
         finally
         {
-            Part036Db.Clean(masters, name);
+            OnlineRegistrationDb.Clean(masters, name);
             Site.Sql("DELETE FROM mstClass WHERE ID = @id", ("@id", course));
             Site.Sql("DELETE FROM mstSmsAPI WHERE ID = @id", ("@id", api));
             Site.Sql("DELETE FROM mstMessageTemplate WHERE ID = @id", ("@id", template));
@@ -145,8 +145,8 @@ public class Part036OnlineRegistrationTests
     {
         string fy = Site.NewestFinancialYear();
         var masters = new List<long>();
-        string first = Part036Db.Unique("P036L"), name = first + " Sen";
-        Action restoreCharge = Part036Db.Charge(fy, 200);
+        string first = OnlineRegistrationDb.Unique("P036L"), name = first + " Sen";
+        Action restoreCharge = OnlineRegistrationDb.Charge(fy, 200);
         try
         {
             var site = new Site().Get("/OnlineReg.aspx")
@@ -158,7 +158,7 @@ public class Part036OnlineRegistrationTests
         }
         finally
         {
-            Part036Db.Clean(masters, name);
+            OnlineRegistrationDb.Clean(masters, name);
             restoreCharge();
         }
     }
@@ -167,9 +167,9 @@ public class Part036OnlineRegistrationTests
     public void CopiesThePresentAddressToThePermanentOne()
     {
         var masters = new List<long>();
-        long state = Part036Db.Master(masters, "State", Part036Db.Unique("P036 State "));
+        long state = OnlineRegistrationDb.Master(masters, "State", OnlineRegistrationDb.Unique("P036 State "));
         long city = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName, StateID) VALUES ('City', 'P036', @n, @s)",
-            ("@n", Part036Db.Unique("P036 City ")), ("@s", state));
+            ("@n", OnlineRegistrationDb.Unique("P036 City ")), ("@s", state));
         masters.Add(city);
         try
         {
@@ -184,7 +184,7 @@ public class Part036OnlineRegistrationTests
         }
         finally
         {
-            Part036Db.Clean(masters, "");
+            OnlineRegistrationDb.Clean(masters, "");
         }
     }
 }

@@ -2,12 +2,12 @@ using Xunit;
 
 namespace Tests;
 
-public class Part001ParentMasterTests
+public class ParentMasterTests
 {
     [Fact]
     public void SignOutEndsTheParentsSession()
     {
-        using var student = new Part038Student();
+        using var student = new ParentPortalStudent();
         var site = student.SignIn().Get("/Parent/StudentInfo.aspx");
         Assert.Contains(">Feedback</a>", site.Html);
 

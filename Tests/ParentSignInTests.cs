@@ -6,12 +6,12 @@ using Xunit;
 
 namespace Tests;
 
-public class Part022ParentSignInTests
+public class ParentSignInTests
 {
     [Fact]
     public void SignsInWithTheParentsPassword()
     {
-        using var student = new Part038Student();
+        using var student = new ParentPortalStudent();
         var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", student.AdmissionNo).Click("btnLogin");
         Assert.Equal("Password", Site.Label(site.Html, "lblPassword"));
 
@@ -24,7 +24,7 @@ public class Part022ParentSignInTests
     [Fact]
     public void RefusesAWrongPassword()
     {
-        using var student = new Part038Student();
+        using var student = new ParentPortalStudent();
         var site = student.SignIn("wrong");
         Assert.Contains("Admissionno and Password not Found. Or Deactived User!", site.Html);
         Assert.Equal("/Parent/Login.aspx", new Site().Get("/Parent/StudentInfo.aspx").Location);
@@ -38,7 +38,7 @@ public class Part022ParentSignInTests
     }
 }
 
-public class Part022OtpTests
+public class OtpTests
 {
     internal static string SmsLog()
     {
@@ -53,7 +53,7 @@ public class Part022OtpTests
     public void FirstSignInSendsAnOtpAndLetsTheParentSetAPasswordAndChooseTheYear()
     {
         string mobile = "98" + new Random().Next(10000000, 99999999);
-        using var student = new Part038Student(null, mobile);
+        using var student = new ParentPortalStudent(null, mobile);
         long api = Site.Insert("INSERT INTO mstSmsAPI (URL, Active) VALUES ('" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes')");
         long template = Site.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('OTP', 'P038 OTP', 'Your OTP for PELRORIA is {[OTP]}')");
         try
@@ -93,7 +93,7 @@ public class Part022OtpTests
     [Fact]
     public void RefusesAShortMobileNo()
     {
-        using var student = new Part038Student(null);
+        using var student = new ParentPortalStudent(null);
         var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", student.AdmissionNo).Click("btnLogin");
         site.Set("txtMobile", "98765").Click("btnLogin");
         Assert.Contains("Please enter Correct Mobile no. ", site.Html);
@@ -103,7 +103,7 @@ public class Part022OtpTests
     [Fact]
     public void RefusesAWrongOtp()
     {
-        using var student = new Part038Student(null);
+        using var student = new ParentPortalStudent(null);
         var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", student.AdmissionNo).Click("btnLogin");
         site.Set("txtMobile", "9876543210").Click("btnLogin");
         site.Set("txtpwd", "x").Click("btnLogin");
@@ -111,12 +111,12 @@ public class Part022OtpTests
     }
 }
 
-public class Part022PasswordChangeTests
+public class PasswordChangeTests
 {
     [Fact]
     public void SetsANewPassword()
     {
-        using var student = new Part038Student();
+        using var student = new ParentPortalStudent();
         var site = student.SignIn().Get("/Parent/passwordchange.aspx");
         site.Set("txtnewpass", "set038").Set("txtnewconfirmpass", "set038").Click("btnenter");
         Assert.Equal("/Parent/FySellection.aspx", site.Location);
@@ -126,7 +126,7 @@ public class Part022PasswordChangeTests
     [Fact]
     public void RefusesAConfirmationThatDiffers()
     {
-        using var student = new Part038Student();
+        using var student = new ParentPortalStudent();
         var site = student.SignIn().Get("/Parent/passwordchange.aspx");
         site.Set("txtnewpass", "set038").Set("txtnewconfirmpass", "other").Click("btnenter");
         Assert.Equal("Password and Re-Password not matched...!", Site.Label(site.Html, "Label1"));

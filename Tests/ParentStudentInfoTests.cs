@@ -5,7 +5,7 @@ namespace Tests;
 
 /// <summary>A student of the parent portal (its own tblAdmission row) and the portal's sign-in, for the tests of
 /// 038_part, 001_part, 022_part and 049_part.</summary>
-sealed class Part038Student : IDisposable
+sealed class ParentPortalStudent : IDisposable
 {
     public readonly long ID;
     public readonly string AdmissionNo = "P038" + Guid.NewGuid().ToString("N")[..8].ToUpper();
@@ -14,7 +14,7 @@ sealed class Part038Student : IDisposable
     public readonly string FY;
 
     /// <summary>Admits a student, with the parents' password (none when null), in the year the sign-in pages list first.</summary>
-    public Part038Student(string password = "pw038", string mobile = "9876543210")
+    public ParentPortalStudent(string password = "pw038", string mobile = "9876543210")
     {
         FY = Site.NewestFinancialYear();
         ID = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, MotherName, SPassword, SMSALERT, DOB, Transportmode) " +
@@ -35,17 +35,17 @@ sealed class Part038Student : IDisposable
     }
 }
 
-public class Part038StudentInfoTests
+public class StudentInfoTests
 {
     /// <summary>Fills the student page's change-password form (old, new and repeated password) and saves it.</summary>
-    static Site ChangePassword(Part038Student student, string old, string password, string repeat) =>
+    static Site ChangePassword(ParentPortalStudent student, string old, string password, string repeat) =>
         student.SignIn().Get("/Parent/StudentInfo.aspx").Event("lblChangePwd")
             .Set("oldpswrd", old).Set("newpswrd", password).Set("newpswrd1", repeat).Click("btnpswrdsave");
 
     [Fact]
     public void ShowsTheSignedInStudentsDetails()
     {
-        using var student = new Part038Student();
+        using var student = new ParentPortalStudent();
         var site = student.SignIn().Get("/Parent/StudentInfo.aspx");
         Assert.Equal(student.Name, Site.Label(site.Html, "lblStudentName"));
         Assert.Equal(student.AdmissionNo, Site.Label(site.Html, "lblAdmNo"));
@@ -56,7 +56,7 @@ public class Part038StudentInfoTests
     [Fact]
     public void ChangesThePassword()
     {
-        using var student = new Part038Student();
+        using var student = new ParentPortalStudent();
         var site = ChangePassword(student, "pw038", "new038", "new038");
         Assert.Equal("Password Changed...!", Site.Label(site.Html, "Lblpswrd"));
         Assert.Equal("new038", Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
@@ -65,7 +65,7 @@ public class Part038StudentInfoTests
     [Fact]
     public void RefusesANewPasswordThatDiffersFromItsRepeat()
     {
-        using var student = new Part038Student();
+        using var student = new ParentPortalStudent();
         var site = ChangePassword(student, "pw038", "new038", "other038");
         Assert.Equal("Password and Re-Password not matched...!", Site.Label(site.Html, "Lblpswrd"));
         Assert.Equal("pw038", Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
@@ -74,7 +74,7 @@ public class Part038StudentInfoTests
     [Fact]
     public void RefusesAWrongOldPassword()
     {
-        using var student = new Part038Student();
+        using var student = new ParentPortalStudent();
         var site = ChangePassword(student, "wrong", "new038", "new038");
         Assert.Equal("Please enter correct password", Site.Label(site.Html, "Lblpswrd"));
         Assert.Equal("pw038", Site.Scalar("SELECT SPassword FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
@@ -83,7 +83,7 @@ public class Part038StudentInfoTests
     [Fact]
     public void PaidFeesListTheReceiptsAndPrintOne()
     {
-        using var student = new Part038Student();
+        using var student = new ParentPortalStudent();
         string receipt = "R038" + Guid.NewGuid().ToString("N")[..6];
         long fee = Site.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, PayMode) " +
             "VALUES (@fy, 1, @a, @r, '2025-06-10', 'Regular', 'April,May', 1500, 1500, 'Online')", ("@fy", student.FY), ("@a", student.ID), ("@r", receipt));
@@ -112,7 +112,7 @@ public class Part038StudentInfoTests
     }
 }
 
-public class Part038FeedbackTests
+public class FeedbackTests
 {
     /// <summary>A feedback group with one descriptive, one rating and one yes/no question.</summary>
     sealed class Group : IDisposable
@@ -140,7 +140,7 @@ public class Part038FeedbackTests
     }
 
     /// <summary>Signs in, opens the student's details (which keep the name for the form) and answers the group's questions.</summary>
-    static Site Answer(Part038Student student, Group group)
+    static Site Answer(ParentPortalStudent student, Group group)
     {
         var site = student.SignIn().Get("/Parent/StudentInfo.aspx").Get("/Parent/Default.aspx");
         site.Set("ddlFeedGroup", group.ID.ToString()).Event("ddlFeedGroup");
@@ -151,7 +151,7 @@ public class Part038FeedbackTests
     [Fact]
     public void SavesTheAnswersOfAFeedbackGroup()
     {
-        using var student = new Part038Student();
+        using var student = new ParentPortalStudent();
         using var group = new Group();
         var site = Answer(student, group);
         Assert.Contains("Feedback submitted successfully..!", site.Html);
@@ -165,7 +165,7 @@ public class Part038FeedbackTests
     [Fact]
     public void RefusesASecondFeedbackOfTheSameGroup()
     {
-        using var student = new Part038Student();
+        using var student = new ParentPortalStudent();
         using var group = new Group();
         Answer(student, group);
         var site = Answer(student, group);
@@ -174,12 +174,12 @@ public class Part038FeedbackTests
     }
 }
 
-public class Part038IdentityCardSignInTests
+public class IdentityCardSignInTests
 {
     [Fact]
     public void OpensTheCardOfAnAdmittedStudent()
     {
-        using var student = new Part038Student();
+        using var student = new ParentPortalStudent();
         var site = new Site().Get("/parent_login.aspx").Set("txtAdmissionno", student.AdmissionNo).Click("btnLogin");
         Assert.Equal("/Parent/ICard.aspx", site.Location);
         Assert.Equal(student.Name, Site.Label(site.Html, "lblStudentName"));

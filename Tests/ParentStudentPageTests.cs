@@ -8,13 +8,13 @@ namespace Tests;
 
 /// <summary>A student of the parent portal for the tests of 057_part: its own branch (with the year's portal settings),
 /// class, section, fee group and tblAdmission row, signed in through the parent sign-in.</summary>
-sealed class Part057Student : IDisposable
+sealed class OwnBranchStudent : IDisposable
 {
     public readonly string Tag = Guid.NewGuid().ToString("N")[..8].ToUpper();
     public readonly string AdmissionNo, Name, FY;
     public readonly long ID, BranchID, ClassID, SectionID, FeeGroupID;
 
-    public Part057Student(string onlineFee = "YES")
+    public OwnBranchStudent(string onlineFee = "YES")
     {
         AdmissionNo = "P057" + Tag;
         Name = "P057 Student " + Tag;
@@ -54,28 +54,28 @@ sealed class Part057Student : IDisposable
     }
 }
 
-static class Part057Db
+static class ParentStudentPageDb
 {
     /// <summary>The text shown in a label (span) of the page.</summary>
     public static string Label(string html, string id) =>
         WebUtility.HtmlDecode(Regex.Match(html, "<span id=\"[^\"]*" + id + "\"[^>]*>(.*?)</span>", RegexOptions.Singleline).Groups[1].Value);
 }
 
-public class Part057StudentPageTests
+public class StudentPageTests
 {
     [Fact]
     public void OpensFromTheMenuAfterSignInWithTheStudentsDetails()
     {
-        using var student = new Part057Student();
+        using var student = new OwnBranchStudent();
         var site = student.SignIn();
         Assert.Equal("/Parent/Student.aspx", site.Location);
         Assert.Contains("<a href=\"Student.aspx\">", site.Html);
         site.Get("/Parent/Student.aspx");
-        Assert.Equal(student.Name, Part057Db.Label(site.Html, "lblStudentName"));
-        Assert.Equal(student.AdmissionNo, Part057Db.Label(site.Html, "lblAdmNo"));
-        Assert.Equal("Class " + student.Tag, Part057Db.Label(site.Html, "lblClass"));
-        Assert.Equal("P057 Branch " + student.Tag, Part057Db.Label(site.Html, "lblSchoolName"));
-        Assert.Equal("P057 Father , P057 Mother", Part057Db.Label(site.Html, "lblParents"));
+        Assert.Equal(student.Name, ParentStudentPageDb.Label(site.Html, "lblStudentName"));
+        Assert.Equal(student.AdmissionNo, ParentStudentPageDb.Label(site.Html, "lblAdmNo"));
+        Assert.Equal("Class " + student.Tag, ParentStudentPageDb.Label(site.Html, "lblClass"));
+        Assert.Equal("P057 Branch " + student.Tag, ParentStudentPageDb.Label(site.Html, "lblSchoolName"));
+        Assert.Equal("P057 Father , P057 Mother", ParentStudentPageDb.Label(site.Html, "lblParents"));
         // With no active online test, the exam link stays hidden.
         Assert.Matches("DVexamactive\" style=\"display: ?none;", site.Event("lnkOnlineTest").Html);
     }
@@ -83,10 +83,10 @@ public class Part057StudentPageTests
     [Fact]
     public void SavesAParentsRequest()
     {
-        using var student = new Part057Student();
+        using var student = new OwnBranchStudent();
         var site = student.SignIn().Event("lnkbtnParentRequest").Click("btnAddnew");
         site.Set("txtreceiverPerson", "Class teacher").Set("txtSubject", "Leave " + student.Tag).Set("txtdescription", "Two days of leave").Click("Btnrequestsave");
-        Assert.Equal("record  saved", Part057Db.Label(site.Html, "lblShowMsg"));
+        Assert.Equal("record  saved", ParentStudentPageDb.Label(site.Html, "lblShowMsg"));
         Assert.Contains("Leave " + student.Tag, site.Html);
         Assert.Equal("Two days of leave", Site.Text("SELECT Description FROM tblStudentGatePass WHERE AdmissionID = @a AND GPRCANType = 'REQUEST' AND Subject = @s",
             ("@a", student.ID), ("@s", "Leave " + student.Tag)));
@@ -95,17 +95,17 @@ public class Part057StudentPageTests
     [Fact]
     public void RefusesANewPasswordThatDiffersFromItsRepeat()
     {
-        using var student = new Part057Student();
+        using var student = new OwnBranchStudent();
         var site = student.SignIn().Event("lblChangePwd");
         site.Set("oldpswrd", "pw057").Set("newpswrd", "new057").Set("newpswrd1", "other057").Click("btnpswrdsave");
-        Assert.Equal("Password and Re-Password not matched...!", Part057Db.Label(site.Html, "Lblpswrd"));
+        Assert.Equal("Password and Re-Password not matched...!", ParentStudentPageDb.Label(site.Html, "Lblpswrd"));
         Assert.Equal("pw057", Site.Text("SELECT SPassword FROM tblAdmission WHERE ID = @a", ("@a", student.ID)));
     }
 
     [Fact]
     public void PrintsAPaidFeesReceiptThroughTheReportViewer()
     {
-        using var student = new Part057Student();
+        using var student = new OwnBranchStudent();
         string receipt = "R057" + student.Tag;
         Site.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, PayMode) " +
             "VALUES (@fy, @b, @a, @r, '2025-06-10', 'Regular', '4,5', 2000, 2000, 'Cash')", ("@fy", student.FY), ("@b", student.BranchID), ("@a", student.ID), ("@r", receipt));
@@ -118,14 +118,14 @@ public class Part057StudentPageTests
     }
 }
 
-public class Part057FeePaymentTests
+public class FeePaymentTests
 {
     /// <summary>A fee head charging 1000 a month all year to the student's fee group, and the school's gateway account.</summary>
     sealed class Fees : IDisposable
     {
         readonly long header, account;
 
-        public Fees(Part057Student student)
+        public Fees(OwnBranchStudent student)
         {
             header = Site.Insert("INSERT INTO mstFeeHeader (FeeHeaderName, FeeHeaderCode, OrderID) VALUES (@n, 'P057', 1)", ("@n", "Tuition " + student.Tag));
             for (int month = 1; month <= 12; month++)
@@ -145,14 +145,14 @@ public class Part057FeePaymentTests
     [Fact]
     public void PaysTheChosenMonthsAtTheGatewayWhichAnswersUnpaid()
     {
-        using var student = new Part057Student();
+        using var student = new OwnBranchStudent();
         using var fees = new Fees(student);
         var site = student.SignIn().Event("lnkbtnPayFee");
         Assert.Contains(">Apr-Jun</option>", site.Html);
-        Assert.Equal("1000.00", Part057Db.Label(site.Html, "lblAmnt"));
+        Assert.Equal("1000.00", ParentStudentPageDb.Label(site.Html, "lblAmnt"));
 
         site.Set("ddlSelMonth", "3").Event("ddlSelMonth");
-        Assert.Equal("3000.00", Part057Db.Label(site.Html, "lblAmnt"));
+        Assert.Equal("3000.00", ParentStudentPageDb.Label(site.Html, "lblAmnt"));
         Assert.Contains("Tuition " + student.Tag, site.Html);
 
         // An unticked check box is not among the posted fields, so it is named in full.
@@ -169,7 +169,7 @@ public class Part057FeePaymentTests
     [Fact]
     public void RefusesToPayWhenNoFeeIsPending()
     {
-        using var student = new Part057Student();
+        using var student = new OwnBranchStudent();
         using var fees = new Fees(student);
         Site.Insert("INSERT INTO tblFee (FY, BranchID, AdmissionID, ReceiptNo, ReceiptDate, FeeType, Months, TotalAmount, PaidAmount, PayMode) " +
             "VALUES (@fy, @b, @a, 'R057', '2025-04-10', 'Regular', '4,5,6,7,8,9,10,11,12,1,2,3', 12000, 12000, 'Cash')",
@@ -182,7 +182,7 @@ public class Part057FeePaymentTests
     [Fact]
     public void RefusesToPayWhileAnEarlierYearsFeeIsUnpaid()
     {
-        using var student = new Part057Student();
+        using var student = new OwnBranchStudent();
         using var fees = new Fees(student);
         Site.Sql("UPDATE mstBranchFYSetting SET PrevPayment = 'YES' WHERE BranchID = @b", ("@b", student.BranchID));
         long earlier = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FeeGroupID) VALUES ('2000-2001', @b, @no, @n, @g)",
@@ -200,12 +200,12 @@ public class Part057FeePaymentTests
     }
 }
 
-public class Part057SignOutTests
+public class SignOutTests
 {
     [Fact]
     public void SignOutFromTheMenuEndsTheParentsSession()
     {
-        using var student = new Part057Student();
+        using var student = new OwnBranchStudent();
         var site = student.SignIn();
         Assert.Contains("<a href=\"Logout.aspx\">", site.Html);
         site.Get("/Parent/Logout.aspx");
@@ -214,7 +214,7 @@ public class Part057SignOutTests
     }
 }
 
-public class Part057LibraryTests
+public class LibraryTests
 {
     /// <summary>A copy of a book of the student's own title.</summary>
     sealed class Book : IDisposable
@@ -239,7 +239,7 @@ public class Part057LibraryTests
     [Fact]
     public void ReservesABookForTheStudent()
     {
-        using var student = new Part057Student();
+        using var student = new OwnBranchStudent();
         using var book = new Book();
         var site = student.SignIn().Event("lnkbtnOpac").Set("txtBookname", book.Title).Click("btnReserve");
         Assert.Contains("Record Saved Successfully", site.Html);
@@ -250,7 +250,7 @@ public class Part057LibraryTests
     [Fact]
     public void RefusesABookAlreadyReserved()
     {
-        using var student = new Part057Student();
+        using var student = new OwnBranchStudent();
         using var book = new Book();
         var site = student.SignIn().Event("lnkbtnOpac").Set("txtBookname", book.Title).Click("btnReserve");
         site.Set("txtBookname", book.Title).Click("btnReserve");
@@ -259,7 +259,7 @@ public class Part057LibraryTests
     }
 }
 
-public class Part057ReportCardTests
+public class ReportCardTests
 {
     /// <summary>A term (listed first) whose results are out and need fees paid up to a month, a unit of it with the
     /// student's marks in a subject, and a receipt of the student's April fee.</summary>
@@ -268,7 +268,7 @@ public class Part057ReportCardTests
         public readonly long ID, Subject, Unit;
         public readonly string Name = "T057" + Guid.NewGuid().ToString("N")[..8], SubjectName = "P057 Science " + Guid.NewGuid().ToString("N")[..6];
 
-        public Term(Part057Student student, int feePaidUpToMonth)
+        public Term(OwnBranchStudent student, int feePaidUpToMonth)
         {
             ID = Site.Insert("INSERT INTO mstExamTerm (TermName, OrderID, FeePaiduptoMonth, AlertMessage) VALUES (@n, -1000, @m, 'P057 fees are due')",
                 ("@n", Name), ("@m", feePaidUpToMonth));
@@ -295,7 +295,7 @@ public class Part057ReportCardTests
     [Fact]
     public void PrintsTheTermsReportCardThroughTheReportViewer()
     {
-        using var student = new Part057Student();
+        using var student = new OwnBranchStudent();
         using var term = new Term(student, 4);
         var site = student.SignIn().Event("lnkrptcard");
         site.Set("ddlTerm", term.ID.ToString()).Click("btnprintReportCard");
@@ -307,7 +307,7 @@ public class Part057ReportCardTests
     [Fact]
     public void RefusesTheReportCardWhileFeesAreNotPaidFarEnough()
     {
-        using var student = new Part057Student();
+        using var student = new OwnBranchStudent();
         using var term = new Term(student, 6);
         var site = student.SignIn().Event("lnkrptcard");
         site.Set("ddlTerm", term.ID.ToString()).Click("btnprintReportCard");
@@ -318,7 +318,7 @@ public class Part057ReportCardTests
 }
 
 
-public class Part057OnlineTestTests
+public class ParentOnlineTestTests
 {
     /// <summary>Adds a question to the test on SchoolOnline/SetQuestion: an objective one with two options, the
     /// second right, when options are given, else a subjective one.</summary>

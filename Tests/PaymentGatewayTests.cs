@@ -7,14 +7,14 @@ namespace Tests;
 
 /// <summary>A student whose parent has left for the payment gateway: its tblAdmission row, the transaction's first
 /// tblOnlineFeeLog row (USP_Parent SaveLog, with the merchant's key) and the amount kept for it (TempAmountSave).</summary>
-sealed class Part017Payment : IDisposable
+sealed class Payment : IDisposable
 {
     public const string FY = "2025-2026";
     public readonly long AdmissionID;
     public readonly string MerTxn = "MAT017" + Guid.NewGuid().ToString("N")[..10].ToUpper();
     public readonly string Key = "key017-" + Guid.NewGuid().ToString("N")[..8];
 
-    public Part017Payment(decimal amount = 1500)
+    public Payment(decimal amount = 1500)
     {
         AdmissionID = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, SMSALERT) VALUES (@fy, 1, @no, 'P017 Student', '9876543210')",
             ("@fy", FY), ("@no", "P017" + Guid.NewGuid().ToString("N")[..8]));
@@ -45,7 +45,7 @@ sealed class Part017Payment : IDisposable
     }
 }
 
-public class Part017CallbackHandlerTests
+public class CallbackHandlerTests
 {
     static string Callback(string merTxn, string atomTxn, bool withBank = true) =>
         "/AtomPay/CallbackHandler.aspx?MerchantID=M017&MerchantTxnID=" + merTxn + "&AMT=1500.00&VERIFIED=F&BID=B017" +
@@ -55,7 +55,7 @@ public class Part017CallbackHandlerTests
     [Fact]
     public void LogsTheGatewaysAnswerForTheTransactionsStudent()
     {
-        using var payment = new Part017Payment();
+        using var payment = new Payment();
         string atomTxn = "AT" + Guid.NewGuid().ToString("N")[..10];
         var site = Site.SignIn().Get("/Dashboard.aspx");
         Assert.Contains("AtomPay/CallbackHandler.aspx", site.Html);
@@ -69,7 +69,7 @@ public class Part017CallbackHandlerTests
     [Fact]
     public void AnAnswerLackingAFieldIsNotLogged()
     {
-        using var payment = new Part017Payment();
+        using var payment = new Payment();
         string atomTxn = "AT" + Guid.NewGuid().ToString("N")[..10];
         var site = Site.SignIn().Get(Callback(payment.MerTxn, atomTxn, withBank: false));
         Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
@@ -77,12 +77,12 @@ public class Part017CallbackHandlerTests
     }
 }
 
-public class Part017FundTransferSuccessTests
+public class FundTransferSuccessTests
 {
     [Fact]
     public void ASignedPaidAnswerPostsTheReceiptAndPrintsIt()
     {
-        using var payment = new Part017Payment();
+        using var payment = new Payment();
         string mmp = "9" + Random.Shared.NextInt64(100000000, 999999999);
         var site = Site.SignIn().Get("/Dashboard.aspx");
         Assert.Contains("AtomPay/FundTransferSuccess.aspx", site.Html);
@@ -101,7 +101,7 @@ public class Part017FundTransferSuccessTests
     [Fact]
     public void AnAnswerSignedWithAnotherKeyPostsNoReceipt()
     {
-        using var payment = new Part017Payment();
+        using var payment = new Payment();
         string mmp = "9" + Random.Shared.NextInt64(100000000, 999999999);
         var site = Site.SignIn().Get(payment.Answer(mmp, "Ok", "1500.00", "not-the-merchants-key"));
         Assert.Contains("Payment failed", site.Html);
@@ -114,7 +114,7 @@ public class Part017FundTransferSuccessTests
     public void AnUnpaidRegistrationAnswerIsKeptOnTheRegistrationsLog()
     {
         long regId = Site.Insert("INSERT INTO tblRegistration (FY, BranchID, RegnNo, StudentName) VALUES (@fy, 1, @no, 'P017 Applicant')",
-            ("@fy", Part017Payment.FY), ("@no", "R017" + Guid.NewGuid().ToString("N")[..6]));
+            ("@fy", Payment.FY), ("@no", "R017" + Guid.NewGuid().ToString("N")[..6]));
         string merTxn = "REGNO_" + regId + "_" + Guid.NewGuid().ToString("N")[..10];
         long logId = Site.Insert("INSERT INTO tblOnlineRegLog (RegID, ReceiptDate, PayableAmount, Mihpayid, MerchantId, PrivateKey) VALUES (@r, CURDATE(), 500, @m, 'M017', 'k017')",
             ("@r", regId), ("@m", merTxn));

@@ -3,9 +3,9 @@ using Xunit;
 
 namespace Tests;
 
-// 024_part's tests use the helpers of Part051Db (Tests/Part051Tests.cs): both parts keep vouchers.
+// 024_part's tests use the helpers of VoucherDb (Tests/Part051Tests.cs): both parts keep vouchers.
 
-public class Part024PaymentVoucherTests
+public class PaymentVoucherTests
 {
     static int AddEmployee(string name)
     {
@@ -16,12 +16,12 @@ public class Part024PaymentVoucherTests
     [Fact]
     public void CashPaymentToAnEmployeeSaves()
     {
-        string ledger = Part051Db.Unique("P024 Salary");
-        string employee = Part051Db.Unique("P024 Emp");
-        string desc = Part051Db.Unique("P024 payment");
+        string ledger = VoucherDb.Unique("P024 Salary");
+        string employee = VoucherDb.Unique("P024 Emp");
+        string desc = VoucherDb.Unique("P024 payment");
         try
         {
-            int ledgerId = Part051Db.Ledger(ledger);
+            int ledgerId = VoucherDb.Ledger(ledger);
             int empId = AddEmployee(employee);
             var site = Site.SignIn().Get("/Masters/PaymentVoucher.aspx").Click("btnAddNew")
                 .Set("ddlEmp", empId.ToString()).Set("DDLAccount", ledgerId.ToString())
@@ -43,8 +43,8 @@ public class Part024PaymentVoucherTests
     [Fact]
     public void ChequePaymentToAnotherPersonSavesItsBank()
     {
-        string bank = Part051Db.Unique("P024 Bank");
-        string desc = Part051Db.Unique("P024 cheque");
+        string bank = VoucherDb.Unique("P024 Bank");
+        string desc = VoucherDb.Unique("P024 cheque");
         try
         {
             Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Bank', 'P024', @n)", ("@n", bank));
@@ -68,7 +68,7 @@ public class Part024PaymentVoucherTests
     [Fact]
     public void ChequePaymentWithoutChequeDetailsIsRefused()
     {
-        string desc = Part051Db.Unique("P024 refused");
+        string desc = VoucherDb.Unique("P024 refused");
         try
         {
             var site = Site.SignIn().Get("/Masters/PaymentVoucher.aspx").Click("btnAddNew").Pick("rbother").Event("rbother");

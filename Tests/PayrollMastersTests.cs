@@ -7,7 +7,7 @@ namespace Tests;
 
 /// <summary>Database reads, test data and page look-ups for the checks of 016_part's tests, and the payroll data (branch,
 /// employee, pay head) 056_part's tests use too.</summary>
-static class Part016Db
+static class PayrollDb
 {
     /// <summary>Runs an INSERT and gives the new row's id.</summary>
     public static string Insert(string sql, params (string, object)[] values) => Site.Insert(sql, values).ToString();
@@ -57,12 +57,12 @@ static class Part016Db
     }
 }
 
-public class Part016PayHeadTests
+public class PayHeadTests
 {
     [Fact]
     public void PayHeadSavesAndShowsInTheList()
     {
-        string code = Part016Db.Unique("P16H");
+        string code = PayrollDb.Unique("P16H");
         try
         {
             var site = Site.SignIn().Get("/Payroll/mstPayHead.aspx").Click("btnAddnew")
@@ -81,7 +81,7 @@ public class Part016PayHeadTests
     [Fact]
     public void PayHeadWithoutCodeIsRefused()
     {
-        string desc = Part016Db.Unique("P16 no code ");
+        string desc = PayrollDb.Unique("P16 no code ");
         var site = Site.SignIn().Get("/Payroll/mstPayHead.aspx").Click("btnAddnew")
             .Set("Txtdescription", desc).Set("DDLType", "Earning").Set("TxtPOIP", "1").Click("Btnsave");
         Assert.Contains("Please Enter Code!", site.Html);
@@ -91,8 +91,8 @@ public class Part016PayHeadTests
     [Fact]
     public void PayHeadInUseIsNotDeleted()
     {
-        string code = Part016Db.Unique("P16U");
-        string head = Part016Db.PayHead(code, "F", "Earning", "Yes");
+        string code = PayrollDb.Unique("P16U");
+        string head = PayrollDb.PayHead(code, "F", "Earning", "Yes");
         Site.Sql("INSERT INTO mstPayHeadSlab (PayHeadID, FromAmount, ToAmount, SlabPercent) VALUES (@h, 0, 100, 1)", ("@h", head));
         try
         {
@@ -103,15 +103,15 @@ public class Part016PayHeadTests
         }
         finally
         {
-            Part016Db.DropPayHead(head);
+            PayrollDb.DropPayHead(head);
         }
     }
 
     [Fact]
     public void EditingAPayHeadKeepsItsTaxableAndPayslipChoices()
     {
-        string code = Part016Db.Unique("P16T");
-        string head = Part016Db.PayHead(code, "F", "Earning");
+        string code = PayrollDb.Unique("P16T");
+        string head = PayrollDb.PayHead(code, "F", "Earning");
         Site.Sql("UPDATE mstPayHeads SET Taxable = 'Yes', ShowOnPaySlip = 'No', PresenceDependent = 'Yes', PrintOrderInPaySlip = 2 WHERE ID = @h", ("@h", head));
         try
         {
@@ -124,17 +124,17 @@ public class Part016PayHeadTests
         }
         finally
         {
-            Part016Db.DropPayHead(head);
+            PayrollDb.DropPayHead(head);
         }
     }
 }
 
-public class Part016PayHeadSlabTests
+public class PayHeadSlabTests
 {
     [Fact]
     public void SlabSavesForASlabHead()
     {
-        string head = Part016Db.PayHead(Part016Db.Unique("P16S"), "V", "Deduction", "Yes");
+        string head = PayrollDb.PayHead(PayrollDb.Unique("P16S"), "V", "Deduction", "Yes");
         try
         {
             var site = Site.SignIn().Get("/Payroll/PayHeadSlab.aspx").Click("btnADD")
@@ -144,14 +144,14 @@ public class Part016PayHeadSlabTests
         }
         finally
         {
-            Part016Db.DropPayHead(head);
+            PayrollDb.DropPayHead(head);
         }
     }
 
     [Fact]
     public void SlabWhoseToIsNotAboveFromIsRefused()
     {
-        string head = Part016Db.PayHead(Part016Db.Unique("P16R"), "V", "Deduction", "Yes");
+        string head = PayrollDb.PayHead(PayrollDb.Unique("P16R"), "V", "Deduction", "Yes");
         try
         {
             var site = Site.SignIn().Get("/Payroll/PayHeadSlab.aspx").Click("btnADD")
@@ -161,20 +161,20 @@ public class Part016PayHeadSlabTests
         }
         finally
         {
-            Part016Db.DropPayHead(head);
+            PayrollDb.DropPayHead(head);
         }
     }
 }
 
-public class Part016PayStructureTests
+public class PayStructureTests
 {
     [Fact]
     public void PayStructureSavesAndTotalsTheEmployeesPay()
     {
-        string name = Part016Db.Unique("P16P");
-        var b = Part016Db.BranchWithEmployee(name);
-        string basic = Part016Db.PayHead(name + "B", "F", "Earning");
-        string da = Part016Db.PayHead(name + "DA", "V", "Earning");
+        string name = PayrollDb.Unique("P16P");
+        var b = PayrollDb.BranchWithEmployee(name);
+        string basic = PayrollDb.PayHead(name + "B", "F", "Earning");
+        string da = PayrollDb.PayHead(name + "DA", "V", "Earning");
         Site.Sql("INSERT INTO mstPayStructure (EmpID, PayHeadID, EffectiveDate, PayEquation, TxtForEquation, Active) VALUES (@e, @h, '2025-04-01', @q, @q, TRUE)",
             ("@e", b.Emp), ("@h", da), ("@q", name + "B*40/100"));
         try
@@ -191,9 +191,9 @@ public class Part016PayStructureTests
         }
         finally
         {
-            Part016Db.DropBranch(b);
-            Part016Db.DropPayHead(basic);
-            Part016Db.DropPayHead(da);
+            PayrollDb.DropBranch(b);
+            PayrollDb.DropPayHead(basic);
+            PayrollDb.DropPayHead(da);
         }
     }
 
@@ -205,12 +205,12 @@ public class Part016PayStructureTests
     }
 }
 
-public class Part016GradePayLevelTests
+public class GradePayLevelTests
 {
     [Fact]
     public void GradeLevelSavesItsFirstStepAndTheNext()
     {
-        string code = Part016Db.Unique("P16G");
+        string code = PayrollDb.Unique("P16G");
         try
         {
             var site = Site.SignIn().Get("/Payroll/GradePayLevel.aspx").Click("btnAddnew")
@@ -234,7 +234,7 @@ public class Part016GradePayLevelTests
     [Fact]
     public void GradeLevelWithoutCodeIsRefused()
     {
-        string desc = Part016Db.Unique("P16 no code ");
+        string desc = PayrollDb.Unique("P16 no code ");
         var site = Site.SignIn().Get("/Payroll/GradePayLevel.aspx").Click("btnAddnew")
             .Set("Txtdescription", desc).Set("txtBasicSalary", "10000").Set("txtNextIncrement", "3").Click("Btnsave");
         Assert.Contains("Please Enter Code!", site.Html);
@@ -244,8 +244,8 @@ public class Part016GradePayLevelTests
     [Fact]
     public void GradeLevelDeletedFromTheListGoesWithItsSteps()
     {
-        string code = Part016Db.Unique("P16D");
-        string level = Part016Db.Insert("INSERT INTO mstPaySalaryLevel (ShortName, FullName) VALUES (@c, @c)", ("@c", code));
+        string code = PayrollDb.Unique("P16D");
+        string level = PayrollDb.Insert("INSERT INTO mstPaySalaryLevel (ShortName, FullName) VALUES (@c, @c)", ("@c", code));
         Site.Sql("INSERT INTO mstPaySalaryLevelBasic (SalaryLevelID, BasicSalary, IncrementPer, IncrementRound) VALUES (@l, 20000, 3, 100)", ("@l", level));
         try
         {
@@ -263,14 +263,14 @@ public class Part016GradePayLevelTests
     }
 }
 
-public class Part016DeductionTests
+public class DeductionTests
 {
     [Fact]
     public void DeductionAmountSavesForTheMonth()
     {
-        string name = Part016Db.Unique("P16E");
-        var b = Part016Db.BranchWithEmployee(name);
-        string head = Part016Db.PayHead(name + "X", "F", "Deduction");
+        string name = PayrollDb.Unique("P16E");
+        var b = PayrollDb.BranchWithEmployee(name);
+        string head = PayrollDb.PayHead(name + "X", "F", "Deduction");
         try
         {
             var site = Site.SignIn().Get("/Payroll/Deduction.aspx?value=Deduction")
@@ -285,8 +285,8 @@ public class Part016DeductionTests
         }
         finally
         {
-            Part016Db.DropBranch(b);
-            Part016Db.DropPayHead(head);
+            PayrollDb.DropBranch(b);
+            PayrollDb.DropPayHead(head);
         }
     }
 
@@ -298,15 +298,15 @@ public class Part016DeductionTests
     }
 }
 
-public class Part016MonthlyAttendanceTests
+public class MonthlyAttendanceTests
 {
     [Fact]
     public void SheetShowsTheDaysAStaffMemberPunched()
     {
-        string name = Part016Db.Unique("P16A");
-        var b = Part016Db.BranchWithEmployee(name);
+        string name = PayrollDb.Unique("P16A");
+        var b = PayrollDb.BranchWithEmployee(name);
         Site.Sql("INSERT INTO tblAttStaffPunchDetails (EmpID, AttendanceDate, PunchIn, PunchOut, InSource, OutSource) VALUES (@e, @d, '09:00', '17:00', 'B', 'B')",
-            ("@e", b.Emp), ("@d", Part016Db.OpeningMonthDay(2)));
+            ("@e", b.Emp), ("@d", PayrollDb.OpeningMonthDay(2)));
         try
         {
             var site = Site.SignIn().Get("/Exam/MonthlyAttendanceSheet.aspx").Set("ddlBranch", b.Branch).Event("ddlBranch");
@@ -318,7 +318,7 @@ public class Part016MonthlyAttendanceTests
         }
         finally
         {
-            Part016Db.DropBranch(b);
+            PayrollDb.DropBranch(b);
         }
     }
 
@@ -329,15 +329,15 @@ public class Part016MonthlyAttendanceTests
     }
 }
 
-public class Part016MonthlyPunchDetailsTests
+public class MonthlyPunchDetailsTests
 {
     [Fact]
     public void GenerateKeepsTheMonthsAttendance()
     {
-        string name = Part016Db.Unique("P16M");
-        var b = Part016Db.BranchWithEmployee(name);
+        string name = PayrollDb.Unique("P16M");
+        var b = PayrollDb.BranchWithEmployee(name);
         Site.Sql("INSERT INTO tblAttStaffPunchDetails (EmpID, AttendanceDate, PunchIn, PunchOut) VALUES (@e, @d1, '09:00', '17:00'), (@e, @d2, '09:30', NULL)",
-            ("@e", b.Emp), ("@d1", Part016Db.OpeningMonthDay(5)), ("@d2", Part016Db.OpeningMonthDay(6)));
+            ("@e", b.Emp), ("@d1", PayrollDb.OpeningMonthDay(5)), ("@d2", PayrollDb.OpeningMonthDay(6)));
         try
         {
             var site = Site.SignIn().Get("/Exam/MonthlyPunchDetails.aspx").Set("ddlBranch", b.Branch).Event("ddlBranch").Click("btnGenerate");
@@ -348,7 +348,7 @@ public class Part016MonthlyPunchDetailsTests
         }
         finally
         {
-            Part016Db.DropBranch(b);
+            PayrollDb.DropBranch(b);
         }
     }
 

@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Test data of the voucher pages (051_part receipts, 024_part payments).</summary>
-public static class Part051Db
+public static class VoucherDb
 {
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
 
@@ -17,7 +17,7 @@ public static class Part051Db
     }
 }
 
-public class Part051ReceiptVoucherTests
+public class ReceiptVoucherTests
 {
     const int StudentID = 51001;
 
@@ -30,13 +30,13 @@ public class Part051ReceiptVoucherTests
     [Fact]
     public void ReceiptFromAStudentFoundByAdmissionNoSavesAndPrints()
     {
-        string ledger = Part051Db.Unique("P051 Fees");
-        string student = Part051Db.Unique("P051 Student");
+        string ledger = VoucherDb.Unique("P051 Fees");
+        string student = VoucherDb.Unique("P051 Student");
         string admissionNo = "P051-" + Guid.NewGuid().ToString("N").Substring(0, 6);
-        string desc = Part051Db.Unique("P051 receipt");
+        string desc = VoucherDb.Unique("P051 receipt");
         try
         {
-            int ledgerId = Part051Db.Ledger(ledger);
+            int ledgerId = VoucherDb.Ledger(ledger);
             AddStudent(admissionNo, student);
             var site = Site.SignIn().Get("/Masters/FeeDueAdv.aspx").Click("btnAddNew")
                 .Set("txtAdmissionNo", admissionNo).Click("btnAddmissionSearch");
@@ -65,7 +65,7 @@ public class Part051ReceiptVoucherTests
     [Fact]
     public void StudentPickedFromTheSearchListFillsTheReceipt()
     {
-        string student = Part051Db.Unique("P051 Pick");
+        string student = VoucherDb.Unique("P051 Pick");
         string admissionNo = "P051-" + Guid.NewGuid().ToString("N").Substring(0, 6);
         try
         {
@@ -88,7 +88,7 @@ public class Part051ReceiptVoucherTests
     [Fact]
     public void EditedReceiptIsUpdated()
     {
-        string desc = Part051Db.Unique("P051 edit");
+        string desc = VoucherDb.Unique("P051 edit");
         try
         {
             Site.Sql("INSERT INTO tblVoucher (FY, Type, VoucherNo, Voucherdate, Amountgivento, Amount, Description, Paymentmode) VALUES ('2025-2026', 'R', 9051, CURDATE(), 'P051 Payer', 100, @d, 'Cash')",

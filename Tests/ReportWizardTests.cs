@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Test data of 030_part's tests (payroll, student and time table report wizards, elsaTec/loginnew).</summary>
-static class Part030Db
+static class ReportWizardDb
 {
     public const string FY = "2025-2026";
 
@@ -33,19 +33,19 @@ static class Part030Db
 }
 
 /// <summary>A staff member of the main branch with a salary generated for September 2025.</summary>
-sealed class Part030Staff : IDisposable
+sealed class Staff : IDisposable
 {
     public long Emp, Head;
-    public string Name = Part030Db.Unique("P030 Staff"), Code = Part030Db.Unique("P030E"), HeadDesc = Part030Db.Unique("P030 Basic");
+    public string Name = ReportWizardDb.Unique("P030 Staff"), Code = ReportWizardDb.Unique("P030E"), HeadDesc = ReportWizardDb.Unique("P030 Basic");
 
-    public Part030Staff()
+    public Staff()
     {
         Emp = Site.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (1, @n, @c)", ("@n", Name), ("@c", Code));
         Head = Site.Insert("INSERT INTO mstPayHeads (PayCode, PayDesc, PayType) VALUES (@c, @d, 'Earning')", ("@c", Code), ("@d", HeadDesc));
         Site.Sql("INSERT INTO tblSalary (EmpID, BranchID, PayMonth, Year, FY, MonthDays, PaidDays, Earnings, Deductions, NetPay) " +
-                 "VALUES (@e, 1, 9, 2025, @fy, 30, 30, 1234.50, 0, 1234.50)", ("@e", Emp), ("@fy", Part030Db.FY));
+                 "VALUES (@e, 1, 9, 2025, @fy, 30, 30, 1234.50, 0, 1234.50)", ("@e", Emp), ("@fy", ReportWizardDb.FY));
         Site.Sql("INSERT INTO tblSalaryDetails (EmpID, PayMonth, FY, PayHeadID, PayType, Amount) VALUES (@e, 9, @fy, @h, 'Earning', 1234.50)",
-            ("@e", Emp), ("@fy", Part030Db.FY), ("@h", Head));
+            ("@e", Emp), ("@fy", ReportWizardDb.FY), ("@h", Head));
     }
 
     public void Dispose()
@@ -57,7 +57,7 @@ sealed class Part030Staff : IDisposable
     }
 }
 
-public class Part030PayrollWizardTests
+public class PayrollWizardTests
 {
     static Site Open()
     {
@@ -70,7 +70,7 @@ public class Part030PayrollWizardTests
     [Fact]
     public void EmployeeListShowsTheBranchStaff()
     {
-        using var staff = new Part030Staff();
+        using var staff = new Staff();
         var site = Open().Pick("rbEmployeeList").Click("btnPreview");
         Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
         Assert.Contains(staff.Name, site.Html);
@@ -80,7 +80,7 @@ public class Part030PayrollWizardTests
     [Fact]
     public void SalaryRegisterShowsTheMonthsSalaryAndItsHeads()
     {
-        using var staff = new Part030Staff();
+        using var staff = new Staff();
         var site = Open().Pick("rbSalaryRegister").Set("ddlMonth", "9").Set("ddlEmployee", staff.Emp.ToString()).Click("btnPreview");
         Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
         Assert.Contains(staff.Name, site.Html);
@@ -91,8 +91,8 @@ public class Part030PayrollWizardTests
     [Fact]
     public void AUserWithoutRightsIsRefusedThePage()
     {
-        string user = Part030Db.Unique("p030pay").Replace(" ", "");
-        long id = Part030Db.InsertClerk(user, "Payroll");
+        string user = ReportWizardDb.Unique("p030pay").Replace(" ", "");
+        long id = ReportWizardDb.InsertClerk(user, "Payroll");
         try
         {
             var site = Site.SignIn(user, "p030pw", "RbPayroll").Get("/Reports/Payroll/PayrollWizard.aspx");
@@ -101,27 +101,27 @@ public class Part030PayrollWizardTests
         }
         finally
         {
-            Part030Db.DeleteClerk(id);
+            ReportWizardDb.DeleteClerk(id);
         }
     }
 }
 
 /// <summary>Two classes of the main branch, a section and a student in each class.</summary>
-sealed class Part030Students : IDisposable
+sealed class Students : IDisposable
 {
     public long ClassA, ClassB, Section, StudentA, StudentB;
-    public string ClassAName = Part030Db.Unique("P030 Class"), SectionName = Part030Db.Unique("P030 Sec");
-    public string NameA = Part030Db.Unique("P030 Kid"), NameB = Part030Db.Unique("P030 Kid");
+    public string ClassAName = ReportWizardDb.Unique("P030 Class"), SectionName = ReportWizardDb.Unique("P030 Sec");
+    public string NameA = ReportWizardDb.Unique("P030 Kid"), NameB = ReportWizardDb.Unique("P030 Kid");
 
-    public Part030Students()
+    public Students()
     {
         ClassA = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 1)", ("@c", ClassAName));
-        ClassB = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 2)", ("@c", Part030Db.Unique("P030 Class")));
+        ClassB = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 2)", ("@c", ReportWizardDb.Unique("P030 Class")));
         Section = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'P030', @s)", ("@s", SectionName));
         StudentA = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID, Gender) VALUES (@fy, 1, @n, @s, @c, @sec, 'Male')",
-            ("@fy", Part030Db.FY), ("@n", Part030Db.Unique("P030")), ("@s", NameA), ("@c", ClassA), ("@sec", Section));
+            ("@fy", ReportWizardDb.FY), ("@n", ReportWizardDb.Unique("P030")), ("@s", NameA), ("@c", ClassA), ("@sec", Section));
         StudentB = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID, Gender) VALUES (@fy, 1, @n, @s, @c, @sec, 'Female')",
-            ("@fy", Part030Db.FY), ("@n", Part030Db.Unique("P030")), ("@s", NameB), ("@c", ClassB), ("@sec", Section));
+            ("@fy", ReportWizardDb.FY), ("@n", ReportWizardDb.Unique("P030")), ("@s", NameB), ("@c", ClassB), ("@sec", Section));
     }
 
     public void Dispose()
@@ -132,7 +132,7 @@ sealed class Part030Students : IDisposable
     }
 }
 
-public class Part030StudentReportWizardTests
+public class StudentReportWizardTests
 {
     static Site Open()
     {
@@ -144,7 +144,7 @@ public class Part030StudentReportWizardTests
     [Fact]
     public void StudentListShowsTheStudentsOfTheTickedClass()
     {
-        using var data = new Part030Students();
+        using var data = new Students();
         var site = Open();
         site.Set(Site.FieldInRow(site.Html, "chkChild", data.ClassAName), "on").Pick("rbStudentList").Click("btnPreview");
         Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
@@ -163,7 +163,7 @@ public class Part030StudentReportWizardTests
     [Fact]
     public void ExcelExportWritesTheTickedStudentsToAWorkbook()
     {
-        using var data = new Part030Students();
+        using var data = new Students();
         var site = Open();
         site.Set(Site.FieldInRow(site.Html, "chkChild", data.ClassAName), "on").Set(Site.FieldInRow(site.Html, "chkChild", data.SectionName), "on");
         string button = Regex.Match(site.Html, "name=\"([^\"]*\\$btnExcelExport)\"").Groups[1].Value;
@@ -173,19 +173,19 @@ public class Part030StudentReportWizardTests
         Assert.Contains("StudentList.xlsx", response.Content.Headers.ContentDisposition?.ToString() ?? string.Join(";", response.Content.Headers.GetValues("Content-Disposition")));
         using var zip = new ZipArchive(new MemoryStream(response.Content.ReadAsByteArrayAsync().Result));
         string sheet = new StreamReader(zip.GetEntry("xl/worksheets/sheet1.xml").Open()).ReadToEnd();
-        Assert.Contains("Student List(" + Part030Db.FY + ")", sheet);
+        Assert.Contains("Student List(" + ReportWizardDb.FY + ")", sheet);
         Assert.Contains(data.NameA, sheet);
         Assert.DoesNotContain(data.NameB, sheet);
     }
 }
 
 /// <summary>A time table class-section taught maths by a teacher in Monday's first period.</summary>
-sealed class Part030TimeTable : IDisposable
+sealed class TimeTable : IDisposable
 {
     public long Class, Section, Teacher, Subject, Allocation;
-    public string ClassCode = Part030Db.Unique("P030C"), TeacherCode = Part030Db.Unique("P030T"), SubjectName = Part030Db.Unique("P030 Maths");
+    public string ClassCode = ReportWizardDb.Unique("P030C"), TeacherCode = ReportWizardDb.Unique("P030T"), SubjectName = ReportWizardDb.Unique("P030 Maths");
 
-    public Part030TimeTable()
+    public TimeTable()
     {
         Class = Site.Insert("INSERT INTO TTmstClass (ClassCode, ClassName, OrderID) VALUES (@c, @c, 1)", ("@c", ClassCode));
         Section = Site.Insert("INSERT INTO TTmstSection (Section) VALUES ('P030S')");
@@ -205,12 +205,12 @@ sealed class Part030TimeTable : IDisposable
     }
 }
 
-public class Part030TimeTableReportWizardTests
+public class TimeTableReportWizardTests
 {
     [Fact]
     public void ClassTimeTableShowsTheClassSectionsPeriods()
     {
-        using var tt = new Part030TimeTable();
+        using var tt = new TimeTable();
         var site = Site.SignIn(module: "RbTimeTable");
         Assert.Equal("/TimeTableDashboard.aspx", site.Location);
         Assert.Contains("elsaTec/TimeTableReportWizard.aspx", site.Html);
@@ -223,8 +223,8 @@ public class Part030TimeTableReportWizardTests
     [Fact]
     public void AUserWithoutRightsIsRefusedThePage()
     {
-        string user = Part030Db.Unique("p030tt").Replace(" ", "");
-        long id = Part030Db.InsertClerk(user, "TimeTable");
+        string user = ReportWizardDb.Unique("p030tt").Replace(" ", "");
+        long id = ReportWizardDb.InsertClerk(user, "TimeTable");
         try
         {
             var site = Site.SignIn(user, "p030pw", "RbTimeTable").Get("/elsaTec/TimeTableReportWizard.aspx");
@@ -233,12 +233,12 @@ public class Part030TimeTableReportWizardTests
         }
         finally
         {
-            Part030Db.DeleteClerk(id);
+            ReportWizardDb.DeleteClerk(id);
         }
     }
 }
 
-public class Part030LoginNewTests
+public class LoginNewTests
 {
     [Fact]
     public void SignInOpensTheChosenModulesDashboard()

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests;
 
-public class Part018ReserveBookTests
+public class ReserveBookTests
 {
     [Fact]
     public void ReservePageOpensFromTheLibraryMenu()
@@ -20,7 +20,7 @@ public class Part018ReserveBookTests
     [Fact]
     public void BookIsReservedTillTheDateGiven()
     {
-        using var book = new Part011Db.IssuedBook(daysLate: 0);
+        using var book = new LibraryDb.IssuedBook(daysLate: 0);
         string till = DateTime.Today.AddDays(10).ToString("dd/MM/yyyy");
         var site = Site.SignIn(module: "RbLibrary").Get("/Library/ReserveBook.aspx")
             .Set("txtSearch", book.Title).Click("ImgSearch");
@@ -37,7 +37,7 @@ public class Part018ReserveBookTests
     [Fact]
     public void BookReservedAlreadyIsNotReservedAgain()
     {
-        using var book = new Part011Db.IssuedBook(daysLate: 0);
+        using var book = new LibraryDb.IssuedBook(daysLate: 0);
         Site.Sql("INSERT INTO libTblBookReserve (BookID, AvailableDate, Remarks, Cancel) VALUES (@b, CURDATE() + INTERVAL 3 DAY, 'held', FALSE)",
             ("@b", book.BookId));
         var site = Site.SignIn(module: "RbLibrary").Get("/Library/ReserveBook.aspx")
@@ -48,14 +48,14 @@ public class Part018ReserveBookTests
     }
 }
 
-public class Part018DueAdvanceFineTests
+public class DueAdvanceFineTests
 {
-    static long Returned(Part011Db.IssuedBook book, int due, int advance)
+    static long Returned(LibraryDb.IssuedBook book, int due, int advance)
     {
         Site.Sql("UPDATE libTblBookIssue SET IssueStatus = 'Return', BookReturnDate = CURDATE() WHERE ID = @i", ("@i", book.IssueId));
         Site.Sql("INSERT INTO libTblBookReturn (FY, BookIssueID, AdmissionNo, AccessNo, BookReturnDate, Fine, PaidFine, DueFine, AdvanceFine) " +
                  "VALUES (@f, @i, @a, @c, CURDATE(), @fine, @paid, @due, @adv)",
-            ("@f", Part011Db.FY), ("@i", book.IssueId), ("@a", book.AdmissionNo), ("@c", book.AccessNo),
+            ("@f", LibraryDb.FY), ("@i", book.IssueId), ("@a", book.AdmissionNo), ("@c", book.AccessNo),
             ("@fine", due + 5), ("@paid", 5 + advance), ("@due", due), ("@adv", advance));
         return Site.Count("SELECT MAX(ID) FROM libTblBookReturn WHERE BookIssueID = @i", ("@i", book.IssueId));
     }
@@ -63,7 +63,7 @@ public class Part018DueAdvanceFineTests
     [Fact]
     public void PartOfADueFineIsReceived()
     {
-        using var book = new Part011Db.IssuedBook(daysLate: 0);
+        using var book = new LibraryDb.IssuedBook(daysLate: 0);
         long id = Returned(book, due: 30, advance: 0);
         var site = Site.SignIn(module: "RbLibrary").Get("/Library/DueAdvanceFine.aspx")
             .Set("txtSearch", book.AdmissionNo).Click("ImgSearch");
@@ -78,7 +78,7 @@ public class Part018DueAdvanceFineTests
     [Fact]
     public void SavingWithoutPickingAFineChangesNothing()
     {
-        using var book = new Part011Db.IssuedBook(daysLate: 0);
+        using var book = new LibraryDb.IssuedBook(daysLate: 0);
         long id = Returned(book, due: 0, advance: 8);
         var site = Site.SignIn(module: "RbLibrary").Get("/Library/DueAdvanceFine.aspx")
             .Set("txtFinallibFine", "0").Click("btnSave");
@@ -88,12 +88,12 @@ public class Part018DueAdvanceFineTests
     }
 }
 
-public class Part018LibraryMastersTests
+public class LibraryMastersTests
 {
     [Fact]
     public void AuthorIsAddedToTheLibraryMasters()
     {
-        string name = Part011Db.Unique("P018 Author ");
+        string name = LibraryDb.Unique("P018 Author ");
         try
         {
             var site = Site.SignIn(module: "RbLibrary").Get("/Library/MastersNew.aspx?value=Author")
@@ -111,7 +111,7 @@ public class Part018LibraryMastersTests
     [Fact]
     public void NameTheKindHoldsAlreadyIsRefused()
     {
-        string name = Part011Db.Unique("P018 Rack ");
+        string name = LibraryDb.Unique("P018 Rack ");
         Site.Sql("INSERT INTO libMstMasters (TableName, FullName) VALUES ('Rack', @n)", ("@n", name));
         try
         {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Test data and database reads of 011_part's and 018_part's tests (library: return, reserve, fines).</summary>
-static class Part011Db
+static class LibraryDb
 {
     public const string FY = "2025-2026";
 
@@ -48,7 +48,7 @@ static class Part011Db
     }
 }
 
-public class Part011ReturnBookTests
+public class ReturnBookTests
 {
     [Fact]
     public void ReturnPageOpensFromTheLibraryMenu()
@@ -64,8 +64,8 @@ public class Part011ReturnBookTests
     [Fact]
     public void ReturningAnIssuedBookWithADiscountRecordsTheReturnAndItsFine()
     {
-        string fy = Part011Db.Unique("P011FY");
-        using var book = new Part011Db.IssuedBook(daysLate: 4, issueFY: fy);
+        string fy = LibraryDb.Unique("P011FY");
+        using var book = new LibraryDb.IssuedBook(daysLate: 4, issueFY: fy);
         Site.Sql("INSERT INTO libMstFineCharge (FY, ForWhom, Days, LateFinePerDay) VALUES (@f, 'Student', 7, 3)", ("@f", fy));
         try
         {
@@ -95,7 +95,7 @@ public class Part011ReturnBookTests
     [Fact]
     public void DiscountThatIsNotANumberIsRefused()
     {
-        using var book = new Part011Db.IssuedBook(daysLate: 0);
+        using var book = new LibraryDb.IssuedBook(daysLate: 0);
         var site = Site.SignIn(module: "RbLibrary").Get("/Library/ReturnBook.aspx")
             .Set("txtSearch", book.AdmissionNo).Click("ImgSearch").Click("imgReturnStudent");
         site.Set("txtDiscount", "two").Event("txtDiscount");
@@ -106,12 +106,12 @@ public class Part011ReturnBookTests
     }
 }
 
-public class Part011NewFTests
+public class NewFTests
 {
     [Fact]
     public void PageMethodListsTheBookTitles()
     {
-        string title = Part011Db.Unique("P011 NewF ");
+        string title = LibraryDb.Unique("P011 NewF ");
         Site.Sql("INSERT INTO libMstMasters (TableName, FullName) VALUES ('Title', @n)", ("@n", title));
         try
         {

@@ -6,13 +6,13 @@ using Xunit;
 namespace Tests;
 
 /// <summary>A class with a section (branch 1) and a teacher of the test's own.</summary>
-sealed class Part014Class : IDisposable
+sealed class ClassWithTeacher : IDisposable
 {
     public readonly string Tag = Guid.NewGuid().ToString("N")[..8].ToUpper();
     public readonly string Class, Section, Teacher;
     public readonly long ClassID, SectionID, TeacherID;
 
-    public Part014Class()
+    public ClassWithTeacher()
     {
         Class = "C" + Tag;
         Section = "S" + Tag;
@@ -32,7 +32,7 @@ sealed class Part014Class : IDisposable
     }
 }
 
-public class Part014EventTests
+public class EventTests
 {
     static Site OpenNewEvent() => Site.SignIn().Get("/Masters/SchoolEvent.aspx").Click("btnAddNew");
 
@@ -91,10 +91,10 @@ public class Part014EventTests
     }
 }
 
-public class Part014LiveClassTests
+public class LiveClassTests
 {
     /// <summary>Opens the new live class form and fills it for the class-section of the test's own.</summary>
-    static Site FillLiveClass(Part014Class c)
+    static Site FillLiveClass(ClassWithTeacher c)
     {
         var site = Site.SignIn().Get("/SchoolOnline/LiveClass.aspx").Click("btnAddNew");
         string teacher = Regex.Match(site.Html, "<option value=\"(\\d+)\">" + Regex.Escape(c.Teacher) + "<").Groups[1].Value;
@@ -108,7 +108,7 @@ public class Part014LiveClassTests
     [Fact]
     public void SetsALiveClassForTheCheckedClassSection()
     {
-        using var c = new Part014Class();
+        using var c = new ClassWithTeacher();
         var site = FillLiveClass(c).Click("btnSave");
         Assert.Contains("Record Saved Successfully", site.Html);
         Assert.Contains("Maths " + c.Tag, site.Html);
@@ -120,7 +120,7 @@ public class Part014LiveClassTests
     [Fact]
     public void RefusesTheSameLiveClassTwice()
     {
-        using var c = new Part014Class();
+        using var c = new ClassWithTeacher();
         var site = FillLiveClass(c).Click("btnSave");
         Assert.Contains("Record Saved Successfully", site.Html);
         site = FillLiveClass(c).Click("btnSave");
@@ -129,9 +129,9 @@ public class Part014LiveClassTests
     }
 }
 
-public class Part014OnlineTestTests
+public class OnlineTestSetQuestionTests
 {
-    static Site FillTest(Part014Class c)
+    static Site FillTest(ClassWithTeacher c)
     {
         var site = Site.SignIn().Get("/SchoolOnline/OnlineTestSetQuestion.aspx").Click("btnAddNew");
         string cls = Regex.Match(site.Html, "<option value=\"(\\d+)\">" + c.Class + "<").Groups[1].Value;
@@ -143,7 +143,7 @@ public class Part014OnlineTestTests
     [Fact]
     public void SetsAnOnlineTestForAClassSection()
     {
-        using var c = new Part014Class();
+        using var c = new ClassWithTeacher();
         var site = FillTest(c).Click("btnSave");
         Assert.Contains("Record Saved Successfully", site.Html);
         Assert.Contains("Unit Test " + c.Tag, site.Html);
@@ -154,7 +154,7 @@ public class Part014OnlineTestTests
     [Fact]
     public void RefusesTheSameTestTwice()
     {
-        using var c = new Part014Class();
+        using var c = new ClassWithTeacher();
         Assert.Contains("Record Saved Successfully", FillTest(c).Click("btnSave").Html);
         var site = FillTest(c).Click("btnSave");
         Assert.Contains("Record Already Exists", site.Html);
@@ -162,7 +162,7 @@ public class Part014OnlineTestTests
     }
 }
 
-public class Part014GalleryTests
+public class GalleryTests
 {
     /// <summary>Saves a gallery entry with a picture for each file, sent as the upload control's own request does
     /// (to the page, with its context key).</summary>
@@ -173,7 +173,7 @@ public class Part014GalleryTests
             using (var http = Site.Client())
             using (var body = new MultipartFormDataContent())
             {
-                body.Add(new ByteArrayContent(Part035Db.Png), "file", file);
+                body.Add(new ByteArrayContent(FrontDeskDb.Png), "file", file);
                 var answer = http.PostAsync("/SchoolOnline/Gallery.aspx?contextKey={DA8BEDC8-B952-4d5d-8CC2-59FE922E2923}&controlID=AjaxFileUpload1", body).Result;
                 Assert.True(answer.IsSuccessStatusCode, answer.Content.ReadAsStringAsync().Result);
             }
@@ -183,7 +183,7 @@ public class Part014GalleryTests
     [Fact]
     public void SavedGalleryPicturesAreViewedAndShownInTheParentsGallery()
     {
-        using var student = new Part057Student();
+        using var student = new OwnBranchStudent();
         string title = "P014 Gallery " + student.Tag, file = "p014" + student.Tag + ".png";
         try
         {
@@ -191,7 +191,7 @@ public class Part014GalleryTests
             SaveGallery(title + " 2", file);
             Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblHomeWork WHERE HomeWork = @t AND Type = 'GALLERY' AND Att1 LIKE @f",
                 ("@t", title + " 2"), ("@f", "/Media/Others/%" + file)));
-            string picture = "data:image/png;base64," + Convert.ToBase64String(Part035Db.Png);
+            string picture = "data:image/png;base64," + Convert.ToBase64String(FrontDeskDb.Png);
             var site = Site.SignIn().Get("/SchoolOnline/Gallery.aspx");
             Assert.Contains(picture, site.Click(Site.FieldInRow(site.Html, "imgbtnView1", title + " 2")).Html);
 
@@ -211,7 +211,7 @@ public class Part014GalleryTests
     [Fact]
     public void HomeworkAttachmentIsDownloadedByTheParentWithTheSameBytes()
     {
-        using var student = new Part057Student();
+        using var student = new OwnBranchStudent();
         long api = Site.Insert("INSERT INTO mstSmsAPI (URL, Active) VALUES ('" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes')");
         string title = "P014 Homework " + student.Tag, file = "p014" + student.Tag + ".png";
         try
@@ -220,7 +220,7 @@ public class Part014GalleryTests
             var site = Site.SignIn().Get("/Dashboard.aspx");
             Assert.Contains("href=\"SchoolOnline/Gallery.aspx\"", site.Html);
             site.Get("/SchoolOnline/Gallery.aspx").Click("btnAddNew").Set("ddlBranch", student.BranchID.ToString()).Event("ddlBranch");
-            site.Upload("FileUpload1", file, Part035Db.Png, "Upload");
+            site.Upload("FileUpload1", file, FrontDeskDb.Png, "Upload");
             Assert.Equal("uploaded successfully", Site.Label(site.Html, "lblAttachment"));
             site.Set(Site.FieldInRow(site.Html, "chkChild", ">C" + student.Tag + "<"), "on")
                 .Set(Site.FieldInRow(site.Html, "chkSectionChild", ">S" + student.Tag + "<"), "on")
@@ -229,8 +229,8 @@ public class Part014GalleryTests
 
             var parent = student.SignIn().Event("lnkbtnassigner");
             parent.Event(Site.RowLink(parent.Html, title, "lnkView"));
-            Assert.Contains("base64," + Convert.ToBase64String(Part035Db.Png), parent.Html);
-            Assert.Equal(Part035Db.Png, parent.Event("ImgDownload").Body);
+            Assert.Contains("base64," + Convert.ToBase64String(FrontDeskDb.Png), parent.Html);
+            Assert.Equal(FrontDeskDb.Png, parent.Event("ImgDownload").Body);
         }
         finally
         {

@@ -7,12 +7,12 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Unique names for the test data of 006_part's tests.</summary>
-static class Part006Db
+static class SchoolSetupDb
 {
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
 }
 
-public class Part006MenuTests
+public class SchoolSetupMenuTests
 {
     [Fact]
     public void SignedInMenusLinkThePartsPages()
@@ -25,14 +25,14 @@ public class Part006MenuTests
     }
 }
 
-public class Part006FinancialYearTests
+public class FinancialYearTests
 {
     const int Branch = 9006;
 
     [Fact]
     public void NextYearOpensForTheChosenBranchWithItsSettingsCarriedOn()
     {
-        string code = Part006Db.Unique("P006").Replace(" ", "")[..12];
+        string code = SchoolSetupDb.Unique("P006").Replace(" ", "")[..12];
         Site.Sql("INSERT INTO mstBranch (ID, ShortCode, FullName) VALUES (@id, @c, 'P006 Branch')", ("@id", Branch), ("@c", code));
         string next = "";
         bool yearExisted = true;
@@ -68,7 +68,7 @@ public class Part006FinancialYearTests
     }
 }
 
-public class Part006ClientInfoTests
+public class ClientInfoTests
 {
     static string Code() => "P6" + Guid.NewGuid().ToString("N")[..6];
 
@@ -81,7 +81,7 @@ public class Part006ClientInfoTests
     [Fact]
     public void NewClientIsSavedAndListed()
     {
-        string code = Code(), name = Part006Db.Unique("P006 School");
+        string code = Code(), name = SchoolSetupDb.Unique("P006 School");
         try
         {
             var site = Site.SignIn().Get("/Masters/ClientInfo.aspx").Click("btnAddNew")
@@ -98,7 +98,7 @@ public class Part006ClientInfoTests
     [Fact]
     public void FollowUpIsRecordedAndTheMonthsReportListsIt()
     {
-        string code = Code(), feedback = Part006Db.Unique("P006 asked for training");
+        string code = Code(), feedback = SchoolSetupDb.Unique("P006 asked for training");
         Site.Sql("INSERT INTO mstClient (SchoolCode, SchoolName, ShowAlertMsg) VALUES (@c, 'P006 Follow School', '0')", ("@c", code));
         try
         {
@@ -130,12 +130,12 @@ public class Part006ClientInfoTests
     }
 }
 
-public class Part006HolidayTests
+public class PayrollHolidayTests
 {
     [Fact]
     public void HolidaySavesForTheChosenClassWithItsSymbol()
     {
-        string cls = Part006Db.Unique("P006 Class"), name = Part006Db.Unique("P006 Winter Break"), code = "H" + Guid.NewGuid().ToString("N")[..5];
+        string cls = SchoolSetupDb.Unique("P006 Class"), name = SchoolSetupDb.Unique("P006 Winter Break"), code = "H" + Guid.NewGuid().ToString("N")[..5];
         Site.Sql("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 0)", ("@c", cls));
         Site.Sql("INSERT INTO mstAttSymbol (BranchID, Code, Description, OrderID, IsWorking) VALUES (1, @s, 'P006 holiday', 0, 'No')", ("@s", code));
         try
@@ -174,12 +174,12 @@ public class Part006HolidayTests
     }
 }
 
-public class Part006RouteDetailTests
+public class RouteDetailTests
 {
     [Fact]
     public void StopIsAddedToARouteAndItsTimeCanBeChanged()
     {
-        string route = Part006Db.Unique("P006 Route"), stop = Part006Db.Unique("P006 Stop");
+        string route = SchoolSetupDb.Unique("P006 Route"), stop = SchoolSetupDb.Unique("P006 Stop");
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Route', 'PICK', @r), ('Busstop', 'S', @s)", ("@r", route), ("@s", stop));
         try
         {
@@ -205,7 +205,7 @@ public class Part006RouteDetailTests
     [Fact]
     public void StopCanBeAddedAfterEditingAnother()
     {
-        string route = Part006Db.Unique("P006 Route"), stop = Part006Db.Unique("P006 Stop"), stop2 = Part006Db.Unique("P006 Stop");
+        string route = SchoolSetupDb.Unique("P006 Route"), stop = SchoolSetupDb.Unique("P006 Stop"), stop2 = SchoolSetupDb.Unique("P006 Stop");
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Route', 'PICK', @r), ('Busstop', 'S', @s), ('Busstop', 'S', @t)",
             ("@r", route), ("@s", stop), ("@t", stop2));
         try
@@ -239,12 +239,12 @@ public class Part006RouteDetailTests
     }
 }
 
-public class Part006MastersTests
+public class MastersTests
 {
     [Fact]
     public void BusStopIsSavedInItsTableAndFoundBySearch()
     {
-        string stop = Part006Db.Unique("P006 Bus Stop");
+        string stop = SchoolSetupDb.Unique("P006 Bus Stop");
         try
         {
             var site = Site.SignIn().Get("/Student/MastersNew.aspx?value=Busstop")
@@ -260,7 +260,7 @@ public class Part006MastersTests
     [Fact]
     public void SameNameTwiceInATableIsRefused()
     {
-        string stop = Part006Db.Unique("P006 Bus Stop");
+        string stop = SchoolSetupDb.Unique("P006 Bus Stop");
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Busstop', 'P6', @s)", ("@s", stop));
         try
         {
@@ -273,7 +273,7 @@ public class Part006MastersTests
     }
 }
 
-public class Part006SymbolTests
+public class SymbolTests
 {
     static string Code() => "S" + Guid.NewGuid().ToString("N")[..6];
 
@@ -308,7 +308,7 @@ public class Part006SymbolTests
     }
 }
 
-public class Part006TemplateTests
+public class TemplateTests
 {
     static string Code() => "P006T" + Guid.NewGuid().ToString("N")[..6];
 
@@ -346,7 +346,7 @@ public class Part006TemplateTests
     }
 }
 
-public class Part006UserCredentialsTests
+public class UserCredentialsTests
 {
     [Fact]
     public void CredentialsAreRefusedOutsideTheDemoInstallation()
@@ -358,7 +358,7 @@ public class Part006UserCredentialsTests
     }
 }
 
-public class Part006AreaTests
+public class AreaTests
 {
     static void Remove(string area)
     {
@@ -369,7 +369,7 @@ public class Part006AreaTests
     [Fact]
     public void AreaIsSavedWithItsChargesForEveryMonth()
     {
-        string area = Part006Db.Unique("P006 Area");
+        string area = SchoolSetupDb.Unique("P006 Area");
         try
         {
             var site = Site.SignIn().Get("/Masters/mstArea.aspx").Event("hlinkAddNew")
@@ -384,7 +384,7 @@ public class Part006AreaTests
     [Fact]
     public void ChargesChangeForTheChosenMonthsOnly()
     {
-        string area = Part006Db.Unique("P006 Area");
+        string area = SchoolSetupDb.Unique("P006 Area");
         try
         {
             var site = Site.SignIn().Get("/Masters/mstArea.aspx").Event("hlinkAddNew")
@@ -402,7 +402,7 @@ public class Part006AreaTests
     [Fact]
     public void AreaWithoutADistanceIsRefused()
     {
-        string area = Part006Db.Unique("P006 Area");
+        string area = SchoolSetupDb.Unique("P006 Area");
         try
         {
             var site = Site.SignIn().Get("/Masters/mstArea.aspx").Event("hlinkAddNew")

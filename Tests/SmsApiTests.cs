@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Masters/SMS_API.aspx: the SMS/e-mail gateway settings (USP_SmsAPI, table mstSmsAPI).</summary>
-public class Part010SmsApiTests
+public class SmsApiTests
 {
     static string Unique() => "t010" + Guid.NewGuid().ToString("N").Substring(0, 10);
 

@@ -9,7 +9,7 @@ namespace Tests;
 /// gateway set on Masters/SMS_API.aspx (here the local stand-in sms-gateway.axd), the message log
 /// (USP_TblMessageLog), notes on the recipients' records and app posts (USP_tblStudentGatePass).
 /// </summary>
-public class Part046SmsTests
+public class SmsTests
 {
     const string Page = "/Communication/sms.aspx";
     const int Id = 946001;
@@ -147,7 +147,7 @@ public class Part046SmsTests
         string marker = Setup();
         string run = Guid.NewGuid().ToString("N").Substring(0, 6);
         string mobile = "96" + new Random().Next(10000000, 99999999);
-        using var parent = new Part038Student(null, mobile);
+        using var parent = new ParentPortalStudent(null, mobile);
         long template = Site.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('OTP', 'P046 OTP', 'Your OTP for PELRORIA is {[OTP]}')");
         long flag = Site.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('True', 'P046 Flag', 'P046')");
         try
@@ -161,7 +161,7 @@ public class Part046SmsTests
             {
                 site.Set("txtMessageBody", "P046 " + run + " round " + round + " for [SNAME]").Click("btnSend");
                 Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
-                string log = Uri.UnescapeDataString(Part022OtpTests.SmsLog()).Replace('+', ' ');
+                string log = Uri.UnescapeDataString(OtpTests.SmsLog()).Replace('+', ' ');
                 foreach (string name in new[] { "P046 Asha", "P046 Bela", "P046 Chitra" })
                     Assert.Contains("P046 " + run + " round " + round + " for " + name, log);
             }
@@ -172,7 +172,7 @@ public class Part046SmsTests
             {
                 site.Set("ddlTemplate", "True").Event("ddlTemplate").Set("txtMobile", mobile)
                     .Set("txtMessageBody", "P046 " + run + " all by " + mode).Pick(mode).Click("btnSend");
-                string log = Uri.UnescapeDataString(Part022OtpTests.SmsLog()).Replace('+', ' ');
+                string log = Uri.UnescapeDataString(OtpTests.SmsLog()).Replace('+', ' ');
                 Assert.Contains("mobile=9460460001,9460460102,9460460103&msg=P046 " + run + " all by " + mode, log);
                 Assert.Single(Regex.Matches(log, "mobile=" + mobile + "&msg=P046 " + run + " all by " + mode));
             }
@@ -183,7 +183,7 @@ public class Part046SmsTests
             string otp = "";
             for (int i = 0; i < 40 && otp == ""; i++)
             {
-                otp = Regex.Match(Part022OtpTests.SmsLog(), "\"phone\":\"91" + mobile + "\".*?\"text\":\"(\\d{4})\"").Groups[1].Value;
+                otp = Regex.Match(OtpTests.SmsLog(), "\"phone\":\"91" + mobile + "\".*?\"text\":\"(\\d{4})\"").Groups[1].Value;
                 if (otp == "") System.Threading.Thread.Sleep(250);
             }
             Assert.NotEqual("", otp);
@@ -218,7 +218,7 @@ public class Part046SmsTests
             Tick(site, "chkGrdEmpChild", "P046E").Set("txtMobile", "9460460003, " + extra).Click("btnSend2");
             string sent = "";
             for (int i = 0; i < 40 && !sent.Contains("\"phone\":\"" + extra + "\""); i++, System.Threading.Thread.Sleep(250))
-                sent = Part022OtpTests.SmsLog();
+                sent = OtpTests.SmsLog();
             Assert.Matches("\"phone\":\"9460460002\".*\"text\":\"P046E " + run + "\"", sent);
             Assert.Contains("\"phone\":\"" + extra + "\"", sent);
         }

@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Database reads, page look-ups and the test data of 033_xStudent's tests.</summary>
-static class Part033Db
+static class StudentAdmissionDb
 {
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
 
@@ -52,7 +52,7 @@ static class Part033Db
     }
 }
 
-public class Part033MenuTests
+public class StudentAdmissionMenuTests
 {
     [Fact]
     public void SignedInMenusLinkThePartsPages()
@@ -65,13 +65,13 @@ public class Part033MenuTests
     }
 }
 
-public class Part033AdmissionTests
+public class AdmissionTests
 {
     [Fact]
     public void NewAdmissionIsSavedAndFoundBySearch()
     {
-        var (cls, sec, className, sectionName) = Part033Db.ClassSection("P033A");
-        string doc = Part033Db.Unique("P033 Doc "), no = Part033Db.Unique("P033N"), last = Part033Db.Unique("Kumar");
+        var (cls, sec, className, sectionName) = StudentAdmissionDb.ClassSection("P033A");
+        string doc = StudentAdmissionDb.Unique("P033 Doc "), no = StudentAdmissionDb.Unique("P033N"), last = StudentAdmissionDb.Unique("Kumar");
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('AdmissionDocument', 'P033', @d)", ("@d", doc));
         try
         {
@@ -90,18 +90,18 @@ public class Part033AdmissionTests
         }
         finally
         {
-            Part033Db.RemoveStudents(no);
+            StudentAdmissionDb.RemoveStudents(no);
             Site.Sql("DELETE FROM mstMasters WHERE FullName = @d", ("@d", doc));
-            Part033Db.RemoveClassSection(cls, sec);
+            StudentAdmissionDb.RemoveClassSection(cls, sec);
         }
     }
 
     [Fact]
     public void OpenedAdmissionIsUpdatedAndPrinted()
     {
-        var (cls, sec, className, _) = Part033Db.ClassSection("P033E");
-        string no = Part033Db.Unique("P033E");
-        long id = Part033Db.Student(no, "Bala Old", cls, sec);
+        var (cls, sec, className, _) = StudentAdmissionDb.ClassSection("P033E");
+        string no = StudentAdmissionDb.Unique("P033E");
+        long id = StudentAdmissionDb.Student(no, "Bala Old", cls, sec);
         Site.Sql("UPDATE tblAdmission SET SFirstName = 'Bala', SLastName = 'Old', DOB = '2017-06-01' WHERE ID = @id", ("@id", id));
         try
         {
@@ -119,15 +119,15 @@ public class Part033AdmissionTests
         }
         finally
         {
-            Part033Db.RemoveStudents(no);
-            Part033Db.RemoveClassSection(cls, sec);
+            StudentAdmissionDb.RemoveStudents(no);
+            StudentAdmissionDb.RemoveClassSection(cls, sec);
         }
     }
 
     [Fact]
     public void BirthDateNotADateIsRefused()
     {
-        string no = Part033Db.Unique("P033R");
+        string no = StudentAdmissionDb.Unique("P033R");
         var site = Site.SignIn().Get("/Student/Admission.aspx");
         site.Set("txtAdmissionNo", no).Set("txtFirstName", "Wrong").Set("txtDateOfBirth", "31/31/2018").Click("btnSave");
         Assert.Contains("Please Check Date Format..!", site.Html);
@@ -135,12 +135,12 @@ public class Part033AdmissionTests
     }
 }
 
-public class Part033StaffGatePassTests
+public class StaffGatePassTests
 {
     [Fact]
     public void GatePassIsSavedAndListed()
     {
-        string name = Part033Db.Unique("P033 Emp "), code = Part033Db.Unique("E");
+        string name = StudentAdmissionDb.Unique("P033 Emp "), code = StudentAdmissionDb.Unique("E");
         Site.Sql("INSERT INTO mstEmployee (EmpFullName, EmpCode) VALUES (@n, @c)", ("@n", name), ("@c", code));
         long emp = Site.Count("SELECT ID FROM mstEmployee WHERE EmpCode = @c", ("@c", code));
         try
@@ -169,15 +169,15 @@ public class Part033StaffGatePassTests
     }
 }
 
-public class Part033GroupAllocationTests
+public class GroupAllocationTests
 {
     [Fact]
     public void TickedStudentIsGivenTheGroup()
     {
-        var (cls, sec, className, sectionName) = Part033Db.ClassSection("P033G");
-        string group = Part033Db.Unique("P033 Group "), no = Part033Db.Unique("P033G");
+        var (cls, sec, className, sectionName) = StudentAdmissionDb.ClassSection("P033G");
+        string group = StudentAdmissionDb.Unique("P033 Group "), no = StudentAdmissionDb.Unique("P033G");
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Group', 'P033', @g)", ("@g", group));
-        long student = Part033Db.Student(no, "Chitra 033", cls, sec);
+        long student = StudentAdmissionDb.Student(no, "Chitra 033", cls, sec);
         try
         {
             var site = Site.SignIn().Get("/Student/GroupAllocation.aspx").Set("ddlBranch", "1").Event("ddlBranch");
@@ -191,9 +191,9 @@ public class Part033GroupAllocationTests
         }
         finally
         {
-            Part033Db.RemoveStudents(no);
+            StudentAdmissionDb.RemoveStudents(no);
             Site.Sql("DELETE FROM mstMasters WHERE FullName = @g", ("@g", group));
-            Part033Db.RemoveClassSection(cls, sec);
+            StudentAdmissionDb.RemoveClassSection(cls, sec);
         }
     }
 
@@ -216,7 +216,7 @@ public class Part033GroupAllocationTests
     }
 }
 
-public class Part033StudentAttendanceTests
+public class StudentAttendanceTests
 {
     static Site ClassShown(string className, string sectionName)
     {
@@ -228,9 +228,9 @@ public class Part033StudentAttendanceTests
     [Fact]
     public void DaysMarksAreSaved()
     {
-        var (cls, sec, className, sectionName) = Part033Db.ClassSection("P033T");
-        string no = Part033Db.Unique("P033T");
-        long student = Part033Db.Student(no, "Deepa 033", cls, sec);
+        var (cls, sec, className, sectionName) = StudentAdmissionDb.ClassSection("P033T");
+        string no = StudentAdmissionDb.Unique("P033T");
+        long student = StudentAdmissionDb.Student(no, "Deepa 033", cls, sec);
         try
         {
             var site = ClassShown(className, sectionName);
@@ -243,17 +243,17 @@ public class Part033StudentAttendanceTests
         }
         finally
         {
-            Part033Db.RemoveStudents(no);
-            Part033Db.RemoveClassSection(cls, sec);
+            StudentAdmissionDb.RemoveStudents(no);
+            StudentAdmissionDb.RemoveClassSection(cls, sec);
         }
     }
 
     [Fact]
     public void SaveWithoutWorkingDaysIsRefused()
     {
-        var (cls, sec, className, sectionName) = Part033Db.ClassSection("P033W");
-        string no = Part033Db.Unique("P033W");
-        long student = Part033Db.Student(no, "Esha 033", cls, sec);
+        var (cls, sec, className, sectionName) = StudentAdmissionDb.ClassSection("P033W");
+        string no = StudentAdmissionDb.Unique("P033W");
+        long student = StudentAdmissionDb.Student(no, "Esha 033", cls, sec);
         try
         {
             var site = ClassShown(className, sectionName).Set("txtAttendance", "").Click("btnSave");
@@ -262,20 +262,20 @@ public class Part033StudentAttendanceTests
         }
         finally
         {
-            Part033Db.RemoveStudents(no);
-            Part033Db.RemoveClassSection(cls, sec);
+            StudentAdmissionDb.RemoveStudents(no);
+            StudentAdmissionDb.RemoveClassSection(cls, sec);
         }
     }
 }
 
-public class Part033StudentLeavingTests
+public class StudentLeavingTests
 {
     [Fact]
     public void LeavingCertificateIsIssued()
     {
-        var (cls, sec, className, _) = Part033Db.ClassSection("P033L");
-        string no = Part033Db.Unique("P033L");
-        long student = Part033Db.Student(no, "Farah 033", cls, sec);
+        var (cls, sec, className, _) = StudentAdmissionDb.ClassSection("P033L");
+        string no = StudentAdmissionDb.Unique("P033L");
+        long student = StudentAdmissionDb.Student(no, "Farah 033", cls, sec);
         try
         {
             var site = Site.SignIn().Get("/Student/StudentLeavi.aspx").Click("btnAddNew").Set("txtAdmissionNo", no).Click("btnSearchStudent");
@@ -288,17 +288,17 @@ public class Part033StudentLeavingTests
         }
         finally
         {
-            Part033Db.RemoveStudents(no);
-            Part033Db.RemoveClassSection(cls, sec);
+            StudentAdmissionDb.RemoveStudents(no);
+            StudentAdmissionDb.RemoveClassSection(cls, sec);
         }
     }
 
     [Fact]
     public void ReopenedCertificateKeepsItsFailCountOnUpdate()
     {
-        var (cls, sec, _, _) = Part033Db.ClassSection("P033F");
-        string no = Part033Db.Unique("P033F");
-        long student = Part033Db.Student(no, "Hema 033", cls, sec);
+        var (cls, sec, _, _) = StudentAdmissionDb.ClassSection("P033F");
+        string no = StudentAdmissionDb.Unique("P033F");
+        long student = StudentAdmissionDb.Student(no, "Hema 033", cls, sec);
         try
         {
             var site = Site.SignIn().Get("/Student/StudentLeavi.aspx").Click("btnAddNew").Set("txtAdmissionNo", no).Click("btnSearchStudent");
@@ -314,8 +314,8 @@ public class Part033StudentLeavingTests
         }
         finally
         {
-            Part033Db.RemoveStudents(no);
-            Part033Db.RemoveClassSection(cls, sec);
+            StudentAdmissionDb.RemoveStudents(no);
+            StudentAdmissionDb.RemoveClassSection(cls, sec);
         }
     }
 
@@ -323,20 +323,20 @@ public class Part033StudentLeavingTests
     public void UnknownAdmissionNoIsRefused()
     {
         var site = Site.SignIn().Get("/Student/StudentLeavi.aspx").Click("btnAddNew")
-            .Set("txtAdmissionNo", Part033Db.Unique("NOPE")).Click("btnSearchStudent");
+            .Set("txtAdmissionNo", StudentAdmissionDb.Unique("NOPE")).Click("btnSearchStudent");
         Assert.Contains("Incorrect Admission NO", site.Html);
     }
 }
 
 /// <summary>Promotion moves a year's students on to the next year; the tests keep their own earlier year
 /// (2024-2025) so that the year everyone signs in to stays the newest.</summary>
-public class Part033PromotionTests
+public class PromotionTests
 {
     const string Last = "2024-2025", Next = "2025-2026";
 
     static void Promote(string page, string className, string sectionName, string feeGroup, string student, bool tick)
     {
-        var site = Part033Db.SignIn(Last).Get(page).Set("ddlFromBranch", "1").Event("ddlFromBranch");
+        var site = StudentAdmissionDb.SignIn(Last).Get(page).Set("ddlFromBranch", "1").Event("ddlFromBranch");
         site.Set("ddlFromClass", Site.Option(site.Html, "ddlFromClass", className)).Event("ddlFromClass");
         site.Set("ddlFromSec", Site.Option(site.Html, "ddlFromSec", sectionName)).Event("ddlFromSec");
         site.Set("ddlToClass", Site.Option(site.Html, "ddlToClass", className)).Event("ddlToClass");
@@ -351,19 +351,19 @@ public class Part033PromotionTests
     {
         bool added = Site.Count("SELECT COUNT(*) FROM mstFinancialYear WHERE FY = @fy", ("@fy", Last)) == 0;
         if (added) Site.Sql("INSERT INTO mstFinancialYear (FY) VALUES (@fy)", ("@fy", Last));
-        var (cls, sec, className, sectionName) = Part033Db.ClassSection("P033P");
-        string no = Part033Db.Unique("P033P"), fee = Part033Db.Unique("P033 Fee ");
+        var (cls, sec, className, sectionName) = StudentAdmissionDb.ClassSection("P033P");
+        string no = StudentAdmissionDb.Unique("P033P"), fee = StudentAdmissionDb.Unique("P033 Fee ");
         Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName, FY) VALUES ('FeeGroup', 'P033', @f, @fy)", ("@f", fee), ("@fy", Next));
-        Part033Db.Student(no, "Gita 033", cls, sec, Last);
+        StudentAdmissionDb.Student(no, "Gita 033", cls, sec, Last);
         try
         {
             test(no, className, sectionName, fee, "Gita 033");
         }
         finally
         {
-            Part033Db.RemoveStudents(no);
+            StudentAdmissionDb.RemoveStudents(no);
             Site.Sql("DELETE FROM mstMasters WHERE FullName = @f", ("@f", fee));
-            Part033Db.RemoveClassSection(cls, sec);
+            StudentAdmissionDb.RemoveClassSection(cls, sec);
             if (added) Site.Sql("DELETE FROM mstFinancialYear WHERE FY = @fy", ("@fy", Last));
         }
     }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests;
 
-static class Part013Db
+static class StudentOnlineRegistrationDb
 {
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpper();
 }
@@ -14,18 +14,18 @@ static class Part013Db
 /// <summary>What the online registration form needs besides the seeded salutations: a class of the
 /// first branch, an occupation and a state; and the first branch's registration fee for the year, set to the given
 /// charge for the test and put back after.</summary>
-sealed class Part013RegForm : IDisposable
+sealed class RegForm : IDisposable
 {
     public readonly string FY = Site.NewestFinancialYear();
     public readonly long ClassID, Occupation, State;
-    public readonly string First = Part013Db.Unique("P013F");
+    public readonly string First = StudentOnlineRegistrationDb.Unique("P013F");
     readonly object oldCharge;
 
-    public Part013RegForm(int charge)
+    public RegForm(int charge)
     {
-        Occupation = Site.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('Occupation', @n)", ("@n", Part013Db.Unique("P013 Occupation ")));
-        State = Site.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('State', @n)", ("@n", Part013Db.Unique("P013 State ")));
-        ClassID = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", Part013Db.Unique("P013 Class ")));
+        Occupation = Site.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('Occupation', @n)", ("@n", StudentOnlineRegistrationDb.Unique("P013 Occupation ")));
+        State = Site.Insert("INSERT INTO mstMasters (TableName, FullName) VALUES ('State', @n)", ("@n", StudentOnlineRegistrationDb.Unique("P013 State ")));
+        ClassID = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", StudentOnlineRegistrationDb.Unique("P013 Class ")));
         oldCharge = Site.Scalar("SELECT RegistrationCharge FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", FY));
         Site.Sql("INSERT INTO mstBranchFYSetting (BranchID, FY, RegistrationCharge) VALUES (1, @fy, @c) ON DUPLICATE KEY UPDATE RegistrationCharge = @c",
             ("@fy", FY), ("@c", charge));
@@ -57,7 +57,7 @@ sealed class Part013RegForm : IDisposable
     }
 }
 
-public class Part013OnlineRegistrationTests
+public class StudentOnlineRegistrationTests
 {
     [Fact]
     public void OpensFromTheFrontDeskMenu()
@@ -69,7 +69,7 @@ public class Part013OnlineRegistrationTests
     [Fact]
     public void RegistersTheStudentWhenTheDeclarationIsTicked()
     {
-        using var form = new Part013RegForm(0);
+        using var form = new RegForm(0);
         var site = form.Fill().Set("chkDeclearation", "on").Click("btnpayFee");
 
         Assert.Contains("alert('Registration Successful')", site.Html);
@@ -85,7 +85,7 @@ public class Part013OnlineRegistrationTests
     [Fact]
     public void SendsTheFatherOneRegistrationSms()
     {
-        using var form = new Part013RegForm(0);
+        using var form = new RegForm(0);
         string mobile = "98" + new Random().Next(10000000, 99999999);
         long api = Site.Insert("INSERT INTO mstSmsAPI (URL, Active, RegistrationSMS) VALUES ('" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes', 'Yes')");
         long template = Site.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('RegSms', 'P013 Registration', 'P013 registered [SNAME]')");
@@ -115,7 +115,7 @@ public class Part013OnlineRegistrationTests
     [Fact]
     public void PrintsTheRegistrationReceipt()
     {
-        using var form = new Part013RegForm(0);
+        using var form = new RegForm(0);
         var site = form.Fill().Set("chkDeclearation", "on").Click("btnpayFee").Click("btnPrintInfo");
 
         Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
@@ -126,7 +126,7 @@ public class Part013OnlineRegistrationTests
     [Fact]
     public void SendsTheApplicantToThePaymentGatewayWhenTheBranchChargesAFee()
     {
-        using var form = new Part013RegForm(250);
+        using var form = new RegForm(250);
         long board = Site.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
             "VALUES ('P013M', 'P013U', 'P013P', 'P013K', 'P013PK', '" + Site.Url + "/resultssuccess.aspx', 'Yes', 'ATOM')");
         try
@@ -148,7 +148,7 @@ public class Part013OnlineRegistrationTests
     [Fact]
     public void RefusesARegistrationWithoutTheDeclaration()
     {
-        using var form = new Part013RegForm(0);
+        using var form = new RegForm(0);
         var site = form.Fill().Click("btnpayFee");
 
         Assert.Contains("alert('Please check declaration checkbox')", site.Html);
@@ -156,12 +156,12 @@ public class Part013OnlineRegistrationTests
     }
 }
 
-public class Part013TimeOutTests
+public class TimeOutTests
 {
     /// <summary>Admits a student with the parents' password and signs in on the parent portal.</summary>
     static Site SignInParent(out long admissionId)
     {
-        string admNo = Part013Db.Unique("P013A");
+        string admNo = StudentOnlineRegistrationDb.Unique("P013A");
         admissionId = Site.Insert("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, FatherName, SPassword, DOB, Transportmode) " +
             "VALUES (@fy, 1, @no, 'P013 Student', 'P013 Father', 'pw013', '2015-05-01', 'Self')", ("@fy", Site.NewestFinancialYear()), ("@no", admNo));
         var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", admNo).Click("btnLogin");
@@ -171,7 +171,7 @@ public class Part013TimeOutTests
     [Fact]
     public void ShowsTheTestAndRunsItsTimeLimit()
     {
-        string title = Part013Db.Unique("P013 Test ");
+        string title = StudentOnlineRegistrationDb.Unique("P013 Test ");
         long titleId = Site.Insert("INSERT INTO tblOnlineTestTitle (ExamTitle, TimeLimit) VALUES (@t, 25)", ("@t", title));
         long admissionId = 0;
         try

@@ -5,7 +5,7 @@ namespace Tests;
 
 /// <summary>Masters_Support (~/Masters/Support.aspx): support tickets raised, listed, searched and re-opened.
 /// The page names the client after the installation's licence row (LicenceTo, the seeded school's details).</summary>
-public class Part055SupportTests
+public class SupportTests
 {
     /// <summary>A ticket of the client (the first licence row) in the signed-in year, in the given status, answered by the given person.</summary>
     static void AddTicket(string desc, string status, string person = null) =>
@@ -29,11 +29,11 @@ public class Part055SupportTests
             site.Click("btnAddnew");
             Assert.Contains(Site.Text("SELECT LicenceTo FROM mstLicense ORDER BY ID LIMIT 1"), site.Html);
             site.Set("txtComplaintGivenBy", "Meena").Set("txtComplaintContactNo", "9811100055").Set("txtComplaintDesc", desc)
-                .Upload("FileUpload1", "screen.png", Part035Db.Png, "btnSave");
+                .Upload("FileUpload1", "screen.png", FrontDeskDb.Png, "btnSave");
             Assert.Contains("Record Saved Successfully.", site.Html);
             Assert.Contains(desc, site.Html);
             // the attachment went over FTP into the site's folder, at the address the ticket keeps
-            Assert.Equal(Part035Db.Png, new Site().Get(Site.Text("SELECT img1 FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%"))).Body);
+            Assert.Equal(FrontDeskDb.Png, new Site().Get(Site.Text("SELECT img1 FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%"))).Body);
             Assert.Equal("OPEN", Site.Scalar("SELECT ComplaintStatus FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
             Assert.Equal("Meena", Site.Scalar("SELECT ComplaintGivenBy FROM tblSupport WHERE ComplaintDesc LIKE @d", ("@d", "%" + desc + "%")));
 

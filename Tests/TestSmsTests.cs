@@ -10,7 +10,7 @@ namespace Tests;
 /// gateway set on Masters/SMS_API.aspx (here the local stand-in sms-gateway.axd), the message log
 /// (USP_TblMessageLog), absence notes and app posts (USP_tblStudentGatePass).
 /// </summary>
-public class Part025TestSmsTests
+public class TestSmsTests
 {
     const string Page = "/Communication/test_sms.aspx";
     const int Id = 925001;
@@ -133,50 +133,50 @@ public class Part025TestSmsTests
     }
 }
 
-public class Part025TestSmsRuleTests
+public class TestSmsRuleTests
 {
     const int Id = 925001;
 
     [Fact]
     public void SamePtmPostedTwiceIsRefusedAsDuplicate()
     {
-        string marker = Part025TestSmsTests.Setup();
+        string marker = TestSmsTests.Setup();
         Site.Sql("INSERT INTO tblHomeWork (FY, ClassID, SectionID, Date, HomeWork, Type, Subject, UserID) VALUES ('2025-2026', @id, @id, '2025-11-15', 'PTM on Saturday', 'PTM', 'All', 1)", ("@id", Id));
         try
         {
-            var site = Part025TestSmsTests.StudentMode().Set("ddlSelect", "PTM").Event("ddlSelect");
-            site = Part025TestSmsTests.Tick(Part025TestSmsTests.Tick(site, "grdClass", "chkChild", "T025 Class"), "grdSection", "chkSectionChild", "T025 Sec")
+            var site = TestSmsTests.StudentMode().Set("ddlSelect", "PTM").Event("ddlSelect");
+            site = TestSmsTests.Tick(TestSmsTests.Tick(site, "grdClass", "chkChild", "T025 Class"), "grdSection", "chkSectionChild", "T025 Sec")
                 .Pick("rbApp").Set("txtFromDate", "15/11/2025").Set("txtMessageBody", "PTM on Saturday").Click("btnSend");
-            Assert.Equal("Error Occour! Duplicate Message..", Part025TestSmsTests.Alert(site));
-            Assert.Equal(1, Part025TestSmsTests.Scalar<int>("SELECT COUNT(*) FROM tblHomeWork WHERE ClassID = @id AND Type = 'PTM'", ("@id", Id)));
+            Assert.Equal("Error Occour! Duplicate Message..", TestSmsTests.Alert(site));
+            Assert.Equal(1, TestSmsTests.Scalar<int>("SELECT COUNT(*) FROM tblHomeWork WHERE ClassID = @id AND Type = 'PTM'", ("@id", Id)));
         }
-        finally { Part025TestSmsTests.Cleanup(marker); }
+        finally { TestSmsTests.Cleanup(marker); }
     }
 
     [Fact]
     public void EmptyMessageIsRefusedAndNothingIsSent()
     {
-        string marker = Part025TestSmsTests.Setup();
+        string marker = TestSmsTests.Setup();
         try
         {
-            var site = Part025TestSmsTests.StudentMode().Set("txtMessageBody", "").Set("txtMobile", "9876525077").Click("btnSend");
-            Assert.Equal("Please write a message to send OR Select a template", Part025TestSmsTests.Alert(site));
+            var site = TestSmsTests.StudentMode().Set("txtMessageBody", "").Set("txtMobile", "9876525077").Click("btnSend");
+            Assert.Equal("Please write a message to send OR Select a template", TestSmsTests.Alert(site));
             Assert.DoesNotContain("Message sent to the server", site.Html);
-            Assert.Equal(0, Part025TestSmsTests.Scalar<int>("SELECT COUNT(*) FROM tblMessageLog WHERE MobileNo = '9876525077'"));
+            Assert.Equal(0, TestSmsTests.Scalar<int>("SELECT COUNT(*) FROM tblMessageLog WHERE MobileNo = '9876525077'"));
         }
-        finally { Part025TestSmsTests.Cleanup(marker); }
+        finally { TestSmsTests.Cleanup(marker); }
     }
 
     [Fact]
     public void InactiveGatewayRefusesSending()
     {
-        string marker = Part025TestSmsTests.Setup("No");
+        string marker = TestSmsTests.Setup("No");
         try
         {
-            var site = Part025TestSmsTests.StudentMode().Set("txtMessageBody", "Hello").Set("txtMobile", "9876525077").Click("btnSend");
-            Assert.Equal("Your SMS API is not Active. Please go to Admin/SMS Api to activate it.", Part025TestSmsTests.Alert(site));
-            Assert.Equal(0, Part025TestSmsTests.Scalar<int>("SELECT COUNT(*) FROM tblMessageLog WHERE MobileNo = '9876525077'"));
+            var site = TestSmsTests.StudentMode().Set("txtMessageBody", "Hello").Set("txtMobile", "9876525077").Click("btnSend");
+            Assert.Equal("Your SMS API is not Active. Please go to Admin/SMS Api to activate it.", TestSmsTests.Alert(site));
+            Assert.Equal(0, TestSmsTests.Scalar<int>("SELECT COUNT(*) FROM tblMessageLog WHERE MobileNo = '9876525077'"));
         }
-        finally { Part025TestSmsTests.Cleanup(marker); }
+        finally { TestSmsTests.Cleanup(marker); }
     }
 }

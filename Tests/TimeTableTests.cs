@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>Test data and database reads of 031_part's tests (the time table pages under TimeTable/).</summary>
-static class Part031Db
+static class TimeTableDb
 {
     public const string Prefix = "ctl00$ContentPlaceHolder1$";
 
@@ -42,13 +42,13 @@ static class Part031Db
 
 /// <summary>A class, two sections, a subject and two teachers of the time table of a test's own; Dispose takes them
 /// out with the distributions, periods, absences and substitutes that name them.</summary>
-sealed class Part031Data : IDisposable
+sealed class TimeTableData : IDisposable
 {
-    public string ClassCode = Part031Db.Unique("P031C"), SectionA = Part031Db.Unique("P031A"), SectionB = Part031Db.Unique("P031B"),
-        SubjectCode = Part031Db.Unique("P031S"), TeacherCode = Part031Db.Unique("P031T"), SubCode = Part031Db.Unique("P031U");
+    public string ClassCode = TimeTableDb.Unique("P031C"), SectionA = TimeTableDb.Unique("P031A"), SectionB = TimeTableDb.Unique("P031B"),
+        SubjectCode = TimeTableDb.Unique("P031S"), TeacherCode = TimeTableDb.Unique("P031T"), SubCode = TimeTableDb.Unique("P031U");
     public long Class, SecA, SecB, Subject, Teacher, Sub;
 
-    public Part031Data()
+    public TimeTableData()
     {
         Class = Site.Insert("INSERT INTO TTmstClass (ClassCode, ClassName, OrderID) VALUES (@c, @c, 1)", ("@c", ClassCode));
         SecA = Site.Insert("INSERT INTO TTmstSection (Section) VALUES (@s)", ("@s", SectionA));
@@ -84,7 +84,7 @@ sealed class Part031Data : IDisposable
     }
 }
 
-public class Part031MenuTests
+public class TimeTableMenuTests
 {
     [Fact]
     public void EveryTimeTablePageOpensFromTheTimeTableMenu()
@@ -105,12 +105,12 @@ public class Part031MenuTests
     }
 }
 
-public class Part031SectionTests
+public class SectionTests
 {
     [Fact]
     public void SectionSavesAndIsListed()
     {
-        string name = Part031Db.Unique("P031Q");
+        string name = TimeTableDb.Unique("P031Q");
         try
         {
             var site = Site.SignIn().Get("/TimeTable/Section.aspx").Set("txtSection", name).Click("btnSave");
@@ -132,12 +132,12 @@ public class Part031SectionTests
     }
 }
 
-public class Part031SubjectTests
+public class TimeTableSubjectTests
 {
     [Fact]
     public void SubjectSavesAndIsListed()
     {
-        string code = Part031Db.Unique("P031S"), name = Part031Db.Unique("P031 Subject ");
+        string code = TimeTableDb.Unique("P031S"), name = TimeTableDb.Unique("P031 Subject ");
         try
         {
             var site = Site.SignIn().Get("/TimeTable/Subject.aspx").Set("txtCode", code).Set("txtName", name).Click("btnSave");
@@ -151,11 +151,11 @@ public class Part031SubjectTests
     [Fact]
     public void SubjectOfAnExistingCodeIsRefused()
     {
-        string code = Part031Db.Unique("P031S");
+        string code = TimeTableDb.Unique("P031S");
         Site.Sql("INSERT INTO TTmstSubject (SubjectCode, SubjectName) VALUES (@c, @c)", ("@c", code));
         try
         {
-            var site = Site.SignIn().Get("/TimeTable/Subject.aspx").Set("txtCode", code).Set("txtName", Part031Db.Unique("P031 Other ")).Click("btnSave");
+            var site = Site.SignIn().Get("/TimeTable/Subject.aspx").Set("txtCode", code).Set("txtName", TimeTableDb.Unique("P031 Other ")).Click("btnSave");
             Assert.Contains("Record Already Exist !!", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTmstSubject WHERE SubjectCode = @c", ("@c", code)));
         }
@@ -163,12 +163,12 @@ public class Part031SubjectTests
     }
 }
 
-public class Part031ClassGroupTests
+public class ClassGroupTests
 {
     [Fact]
     public void ClassGroupSavesAndUpdates()
     {
-        string name = Part031Db.Unique("P031 Group "), renamed = Part031Db.Unique("P031 Group ");
+        string name = TimeTableDb.Unique("P031 Group "), renamed = TimeTableDb.Unique("P031 Group ");
         try
         {
             var site = Site.SignIn().Get("/TimeTable/ClassGroup.aspx").Set("txtGroup", name).Set("txtOrder", "3").Click("btnSave");
@@ -193,12 +193,12 @@ public class Part031ClassGroupTests
     }
 }
 
-public class Part031ClassTests
+public class TimeTableClassTests
 {
     [Fact]
     public void ClassSavesAndTakesItsGroupOnUpdate()
     {
-        string code = Part031Db.Unique("P031C"), group = Part031Db.Unique("P031 Group ");
+        string code = TimeTableDb.Unique("P031C"), group = TimeTableDb.Unique("P031 Group ");
         long groupId = Site.Insert("INSERT INTO TTmstClassGroup (ClassGroupName, OrderID) VALUES (@g, 1)", ("@g", group));
         try
         {
@@ -222,19 +222,19 @@ public class Part031ClassTests
     [Fact]
     public void ClassWithoutANameIsRefused()
     {
-        string code = Part031Db.Unique("P031C");
+        string code = TimeTableDb.Unique("P031C");
         var site = Site.SignIn().Get("/TimeTable/Class.aspx").Set("txtCode", code).Set("txtClass", "").Click("btnSave");
         Assert.Contains("Please Enter Class Name !!", site.Html);
         Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM TTmstClass WHERE ClassCode = @c", ("@c", code)));
     }
 }
 
-public class Part031TeacherTests
+public class TeacherTests
 {
     [Fact]
     public void TeacherSavesAndUpdatesAsSubstitute()
     {
-        string code = Part031Db.Unique("P031T");
+        string code = TimeTableDb.Unique("P031T");
         try
         {
             var site = Site.SignIn().Get("/TimeTable/Teacher.aspx").Click("btnAddnew").Set("txtCode", code).Set("txtName", "P031 Teacher").Click("btnSave");
@@ -243,7 +243,7 @@ public class Part031TeacherTests
             site.Set("txtSearch", code).Click("imgbtnSearch");
             site.Event(Site.RowLink(site.Html, code, "lnkEdit"));
             Assert.Contains("value=\"Update\"", site.Html);
-            site.Set(Part031Db.Prefix + "chkIsSubstitute", "on").Set("txtSubstituteLimit", "4").Click("btnSave");
+            site.Set(TimeTableDb.Prefix + "chkIsSubstitute", "on").Set("txtSubstituteLimit", "4").Click("btnSave");
             Assert.Contains("Record Updated Successfully", site.Html);
             Assert.Equal(4L, Site.Count("SELECT LimitSubstitution FROM TTmstTeacher WHERE TeacherCode = @c AND IsSubstitution = 1", ("@c", code)));
         }
@@ -253,12 +253,12 @@ public class Part031TeacherTests
     [Fact]
     public void NewTeacherKeepsTheChosenGroupAndSubstituteLimit()
     {
-        string code = Part031Db.Unique("P031T"), group = Part031Db.Unique("P031 Group ");
+        string code = TimeTableDb.Unique("P031T"), group = TimeTableDb.Unique("P031 Group ");
         long groupId = Site.Insert("INSERT INTO TTmstClassGroup (ClassGroupName, OrderID) VALUES (@g, 1)", ("@g", group));
         try
         {
             var site = Site.SignIn().Get("/TimeTable/Teacher.aspx").Click("btnAddnew").Set("txtCode", code).Set("txtName", "P031 Teacher")
-                .Set("ddlClassGroup", groupId.ToString()).Set(Part031Db.Prefix + "chkIsSubstitute", "on").Set("txtSubstituteLimit", "3").Click("btnSave");
+                .Set("ddlClassGroup", groupId.ToString()).Set(TimeTableDb.Prefix + "chkIsSubstitute", "on").Set("txtSubstituteLimit", "3").Click("btnSave");
             Assert.Contains("Record Saved Successfully", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTmstTeacher WHERE TeacherCode = @c AND ClassGroupID = @g AND IsSubstitution = 1 AND LimitSubstitution = 3",
                 ("@c", code), ("@g", groupId)));
@@ -273,7 +273,7 @@ public class Part031TeacherTests
     [Fact]
     public void TeacherOfAnExistingCodeIsRefused()
     {
-        string code = Part031Db.Unique("P031T");
+        string code = TimeTableDb.Unique("P031T");
         Site.Sql("INSERT INTO TTmstTeacher (TeacherCode, TeacherName) VALUES (@c, 'P031 First')", ("@c", code));
         try
         {
@@ -285,12 +285,12 @@ public class Part031TeacherTests
     }
 }
 
-public class Part031TimeTableTests
+public class TimeTableTests
 {
     [Fact]
     public void TimeTableSavesAndBecomesTheDefault()
     {
-        string name = Part031Db.Unique("P031 TT ");
+        string name = TimeTableDb.Unique("P031 TT ");
         try
         {
             var site = Site.SignIn().Get("/TimeTable/TimeTable.aspx").Set("txtTimeTable", name).Click("btnSave");
@@ -314,27 +314,27 @@ public class Part031TimeTableTests
     }
 }
 
-public class Part031SettingsTests
+public class SettingsTests
 {
     [Fact]
     public void ParametersSaveAndShowAgain()
     {
-        Part031Db.KeepingRows("TTParameter", () =>
+        TimeTableDb.KeepingRows("TTParameter", () =>
         {
             var site = Site.SignIn().Get("/TimeTable/Parameter.aspx").Set("TxtPeriodLimit", "7").Set("TxtContinuousPeriod", "3")
-                .Set(Part031Db.Prefix + "ChkSameSubject", "on").Click("BtnSave");
+                .Set(TimeTableDb.Prefix + "ChkSameSubject", "on").Click("BtnSave");
             Assert.Contains("Successfully", site.Html);
             Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTParameter WHERE `Limit` = '7' AND ContinuousPeriod = '3' AND SS = 1 AND CGA = 0"));
             site.Get("/TimeTable/Parameter.aspx");
-            Assert.Equal("7", site.Fields[Part031Db.Prefix + "TxtPeriodLimit"]);
-            Assert.Equal("on", site.Fields[Part031Db.Prefix + "ChkSameSubject"]);
+            Assert.Equal("7", site.Fields[TimeTableDb.Prefix + "TxtPeriodLimit"]);
+            Assert.Equal("on", site.Fields[TimeTableDb.Prefix + "ChkSameSubject"]);
         });
     }
 
     [Fact]
     public void WeeklyMatrixSavesTheDayPeriodsWithoutAClass()
     {
-        Part031Db.KeepingRows("TTSetup", () =>
+        TimeTableDb.KeepingRows("TTSetup", () =>
         {
             Site.Sql("DELETE FROM TTSetup");
             var site = Site.SignIn().Get("/TimeTable/WeeklyMatrix.aspx").Click("Sat_P9");
@@ -345,7 +345,7 @@ public class Part031SettingsTests
             Assert.Equal("Sat-P9+Sun-P0+", Site.Scalar("SELECT NOCLASS FROM TTSetup"));
             site.Get("/TimeTable/WeeklyMatrix.aspx");
             Assert.Equal(2, Regex.Matches(site.Html, "value=\"NoClass\"").Count);
-            Assert.Equal("08:00", site.Fields[Part031Db.Prefix + "txtTime0"]);
+            Assert.Equal("08:00", site.Fields[TimeTableDb.Prefix + "txtTime0"]);
         });
     }
 
@@ -357,12 +357,12 @@ public class Part031SettingsTests
     }
 }
 
-public class Part031DistributionTests
+public class DistributionTests
 {
     [Fact]
     public void TeacherDistributionInsertsAndListsTheRow()
     {
-        using var d = new Part031Data();
+        using var d = new TimeTableData();
         var site = Site.SignIn().Get("/TimeTable/TeacherDistribution.aspx").Set("DwnTeacher", d.Teacher.ToString()).Event("DwnTeacher");
         Assert.Contains("Total Period=0", site.Html);
         site.Set("InsertDwnClass", d.Class.ToString()).Set("InsertDwnSection", d.SecA.ToString())
@@ -377,7 +377,7 @@ public class Part031DistributionTests
     [Fact]
     public void TheSameSubjectTwiceInAClassSectionIsRefused()
     {
-        using var d = new Part031Data();
+        using var d = new TimeTableData();
         d.Distribute(d.SecA, 4);
         var site = Site.SignIn().Get("/TimeTable/TeacherDistribution.aspx").Set("DwnTeacher", d.Teacher.ToString()).Event("DwnTeacher");
         site.Set("InsertDwnClass", d.Class.ToString()).Set("InsertDwnSection", d.SecA.ToString())
@@ -389,7 +389,7 @@ public class Part031DistributionTests
     [Fact]
     public void SubjectDistributionTotalsTheClassSectionsPeriods()
     {
-        using var d = new Part031Data();
+        using var d = new TimeTableData();
         d.Distribute(d.SecA, 4);
         var site = Site.SignIn().Get("/TimeTable/SubjectDistribution.aspx").Set("ddlClass1", d.Class.ToString()).Event("ddlClass1");
         Assert.Contains(d.SectionA, site.Html);
@@ -401,7 +401,7 @@ public class Part031DistributionTests
     [Fact]
     public void ClassDistributionShowsEachSectionsPeriods()
     {
-        using var d = new Part031Data();
+        using var d = new TimeTableData();
         d.Distribute(d.SecA, 4);
         d.Distribute(d.SecB, 3);
         var site = Site.SignIn().Get("/TimeTable/ClassDistribution.aspx");
@@ -414,12 +414,12 @@ public class Part031DistributionTests
     }
 }
 
-public class Part031AllocationTests
+public class AllocationTests
 {
     [Fact]
     public void AutoGenerateAllotsEveryDistributedPeriod()
     {
-        using var d = new Part031Data();
+        using var d = new TimeTableData();
         string group = d.Distribute(d.SecA, 3);
         var site = Site.SignIn().Get("/TimeTable/AutoAllocation.aspx");
         Assert.Contains(d.SectionA, site.Html);
@@ -437,47 +437,47 @@ public class Part031AllocationTests
     [Fact]
     public void CustomAllocationAllotsTheClickedDayPeriod()
     {
-        using var d = new Part031Data();
+        using var d = new TimeTableData();
         string group = d.Distribute(d.SecA, 2);
         var page = Site.SignIn().Get("/TimeTable/CustomAllocation.aspx");
         Assert.Contains(">" + d.TeacherCode + "<", page.Html);
-        string json = Part031Db.PageMethod("/TimeTable/CustomAllocation.aspx", "CallJsons",
+        string json = TimeTableDb.PageMethod("/TimeTable/CustomAllocation.aspx", "CallJsons",
             $"{{\"TeacherID\":\"{d.Teacher}\",\"TeacherType\":\"I\",\"GID\":\"{group}\",\"DayPeriods\":\"Tue-P4\"}}");
         Assert.Contains("\"Sucess\"", json);
         Assert.Contains("\"HavePeriod\"", json);
         Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TTtblAllocation WHERE GroupID = @g AND Day = 'Tue' AND Period = 4 AND IsCustom = 1 AND TeacherID = @t",
             ("@g", group), ("@t", d.Teacher)));
-        string grid = Part031Db.PageMethod("/TimeTable/CustomAllocation.aspx", "ClassChange", $"{{\"ClassID\":{d.Class},\"SectionID\":{d.SecA}}}");
+        string grid = TimeTableDb.PageMethod("/TimeTable/CustomAllocation.aspx", "ClassChange", $"{{\"ClassID\":{d.Class},\"SectionID\":{d.SecA}}}");
         Assert.Contains("\"Tue\":\"" + d.SubjectCode + " (" + d.TeacherCode + ")\"", grid);
     }
 
     [Fact]
     public void CustomAllocationRefusesADayPeriodTheTeacherIsBusy()
     {
-        using var d = new Part031Data();
+        using var d = new TimeTableData();
         string first = d.Distribute(d.SecA, 2), second = d.Distribute(d.SecB, 2);
-        Part031Db.PageMethod("/TimeTable/CustomAllocation.aspx", "CallJsons",
+        TimeTableDb.PageMethod("/TimeTable/CustomAllocation.aspx", "CallJsons",
             $"{{\"TeacherID\":\"{d.Teacher}\",\"TeacherType\":\"I\",\"GID\":\"{first}\",\"DayPeriods\":\"Wed-P2\"}}");
-        string json = Part031Db.PageMethod("/TimeTable/CustomAllocation.aspx", "CallJsons",
+        string json = TimeTableDb.PageMethod("/TimeTable/CustomAllocation.aspx", "CallJsons",
             $"{{\"TeacherID\":\"{d.Teacher}\",\"TeacherType\":\"I\",\"GID\":\"{second}\",\"DayPeriods\":\"Wed-P2\"}}");
         Assert.Contains("\"DuplicateRecord\"", json);
         Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM TTtblAllocation WHERE GroupID = @g", ("@g", second)));
     }
 }
 
-public class Part031SubstituteTests
+public class SubstituteTests
 {
     static readonly string Monday = "06/01/2031";
 
     [Fact]
     public void AbsentTeachersPeriodGoesToASubstituteAndPrints()
     {
-        using var d = new Part031Data();
+        using var d = new TimeTableData();
         string group = d.Distribute(d.SecA, 1);
         Site.Sql("INSERT INTO TTtblAllocation (TeacherID, ClassID, SectionID, SubjectID, Day, Period, DistributionID, GroupID) " +
                  "SELECT TeacherID, ClassID, SectionID, SubjectID, 'Mon', 2, ID, GroupID FROM TTtblTeacherDistribution WHERE GroupID = @g", ("@g", group));
         var site = Site.SignIn().Get("/TimeTable/Substitute.aspx").Set("TxtDate", Monday).Set("DwnTeacher", d.Teacher.ToString())
-            .Set(Part031Db.Prefix + "ChklistType$1", "P2").Click("btnSave");
+            .Set(TimeTableDb.Prefix + "ChklistType$1", "P2").Click("btnSave");
         Assert.Contains(d.TeacherCode, site.Html);
         Assert.Equal("P2", Site.Scalar("SELECT Type FROM TTtblAbsent WHERE TeacherID = @t AND AbsentDate = '2031-01-06' AND AbsentType = 'AB'", ("@t", d.Teacher)));
         site.Set("txtSubstituteDate", Monday).Click("btnGenerate");
@@ -491,12 +491,12 @@ public class Part031SubstituteTests
     }
 }
 
-public class Part031VacateTests
+public class VacateTests
 {
     [Fact]
     public void TeachersTimeTableIsVacated()
     {
-        using var d = new Part031Data();
+        using var d = new TimeTableData();
         string group = d.Distribute(d.SecA, 1);
         Site.Sql("INSERT INTO TTtblAllocation (TeacherID, ClassID, SectionID, SubjectID, Day, Period, DistributionID, GroupID) " +
                  "SELECT TeacherID, ClassID, SectionID, SubjectID, 'Thu', 3, ID, GroupID FROM TTtblTeacherDistribution WHERE GroupID = @g", ("@g", group));
@@ -509,7 +509,7 @@ public class Part031VacateTests
     [Fact]
     public void ClassTimeTableWithoutAClassIsRefused()
     {
-        using var d = new Part031Data();
+        using var d = new TimeTableData();
         string group = d.Distribute(d.SecA, 1);
         Site.Sql("INSERT INTO TTtblAllocation (TeacherID, ClassID, SectionID, SubjectID, Day, Period, DistributionID, GroupID) " +
                  "SELECT TeacherID, ClassID, SectionID, SubjectID, 'Fri', 1, ID, GroupID FROM TTtblTeacherDistribution WHERE GroupID = @g", ("@g", group));
