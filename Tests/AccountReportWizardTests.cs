@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Test data of 034_part's tests (Reports/Account/AccountReportWizard.aspx, the account reports page).</summary>
+/// <summary>Test data of the account report wizard's tests (Reports/Account/AccountReportWizard.aspx, the account reports page).</summary>
 static class AccountReportWizardDb
 {
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Unique names and library masters for the test data of 053_part's tests.</summary>
+/// <summary>Unique names and library masters for the test data of the AddBook tests (Library/AddBook.aspx).</summary>
 static class AddBookDb
 {
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];

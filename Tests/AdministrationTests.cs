@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Database reads and test data of 044_part's tests.</summary>
+/// <summary>Database reads and test data of the administration pages' tests (users, roles, app users, licence, backup).</summary>
 static class AdministrationDb
 {
     static readonly Random random = new();

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Test data of 037_part's tests: a class of the seeded branch, a section with one student (with an app
+/// <summary>Test data of the classroom pages' tests: a class of the seeded branch, a section with one student (with an app
 /// token), a subject taught there, an assignment kind and an online test; all removed again by Dispose.</summary>
 public sealed class ClassroomData : IDisposable
 {

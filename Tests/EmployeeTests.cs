@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Database reads and test data of 052_part's tests.</summary>
+/// <summary>Database reads and test data of the employee pages' tests.</summary>
 static class EmployeeDb
 {
     /// <summary>Runs an INSERT and gives the new row's id.</summary>

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Test data and database reads of 045_part's tests.</summary>
+/// <summary>Test data and database reads of the exam marks pages' tests.</summary>
 static class ExamMarksDb
 {
     public const string FY = "2025-2026";

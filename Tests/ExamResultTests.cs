@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Test data of the exam pages of 027_part: ids 27xxx on the seeded branch 1 and year 2025-2026.</summary>
+/// <summary>Test data of the exam result pages' tests: ids 27xxx on the seeded branch 1 and year 2025-2026.</summary>
 static class ExamResultData
 {
     public static long Count(string sql, int id) => Site.Count(sql, ("@id", id));

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Unique names and page helpers for 029_part's tests.</summary>
+/// <summary>Unique names and page helpers for the exam term pages' tests.</summary>
 static class ExamTermDb
 {
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];

@@ -55,7 +55,7 @@ static class ExamData
     public static long Count(string sql, int id) => Site.Count(sql, ("@id", id));
 }
 
-/// <summary>The result master's menu reaches every page of the part after sign-in.</summary>
+/// <summary>The result master's menu reaches each of these exam pages after sign-in.</summary>
 public class ExamMenuTests
 {
     [Fact]

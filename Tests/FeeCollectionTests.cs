@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Database reads and test data of 012_part's tests (fees: transport fee collection, late fees, KM charges).</summary>
+/// <summary>Database reads and test data of the fee collection tests (fees: transport fee collection, late fees, KM charges).</summary>
 static class FeeCollectionDb
 {
     public const string FY = "2025-2026";

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Test data of the 004_part tests: each test makes its own rows and removes them.</summary>
+/// <summary>Test data of the fee concession, cheque bounce and custom report tests: each test makes its own rows and removes them.</summary>
 static class FeeConcessionDb
 {
     public const string FY = "2025-2026";

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Test data of the 054_part tests: each test makes its own rows and removes them.</summary>
+/// <summary>Test data of the fee structure, refund and fee log tests: each test makes its own rows and removes them.</summary>
 static class FeeStructureDb
 {
     public const string FY = "2025-2026";

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Unique names for the test data of 020_part's tests.</summary>
+/// <summary>Unique names for the test data of the front desk masters' tests.</summary>
 static class FrontDeskMastersDb
 {
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];

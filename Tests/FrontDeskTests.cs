@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Unique names and codes, form names and a picture for 035_part's tests.</summary>
+/// <summary>Unique names and codes, form names and a picture for the front desk tests.</summary>
 static class FrontDeskDb
 {
     public const string FY = "2025-2026";

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests;
 
-// 043_part's tests use the helpers of InventoryDb (Tests/Part026Tests.cs): the two parts share the inventory tables.
+// These tests use the helpers of InventoryDb (Tests/InventoryTests.cs): both share the inventory tables.
 
 public class VendorTests
 {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Test data and database reads of 009_part's tests (elsaTec/InventoryReportWizard.aspx).</summary>
+/// <summary>Test data and database reads of the inventory report wizard's tests (elsaTec/InventoryReportWizard.aspx).</summary>
 static class InventoryReportWizardDb
 {
     public const string FY = "2025-2026";

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Test data and database reads of 026_part's tests (and 043_part's, which share the inventory tables).</summary>
+/// <summary>Test data and database reads of the inventory tests (and of InventoryPurchaseTests.cs, which share the inventory tables).</summary>
 static class InventoryDb
 {
     public const string FY = "2025-2026";

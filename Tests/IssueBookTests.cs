@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Unique names for the test data of 039_part's tests (the book-issue page).</summary>
+/// <summary>Unique names for the test data of the book-issue page's tests.</summary>
 static class IssueBookDb
 {
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];

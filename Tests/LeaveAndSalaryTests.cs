@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Database reads, test data and page look-ups for the checks of 056_part's tests (with the payroll data of PayrollDb).</summary>
+/// <summary>Database reads, test data and page look-ups for the leave, attendance and salary tests (with the payroll data of PayrollDb).</summary>
 static class LeaveAndSalaryDb
 {
     public static decimal Number(string sql, params (string, object)[] values) => Convert.ToDecimal(Site.Scalar(sql, values));

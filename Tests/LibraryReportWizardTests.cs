@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Test data of 050_part's tests (Lib_Reports/BookIssued/Lib_ReportWizard.aspx and its viewer).</summary>
+/// <summary>Test data of the library report wizard's tests (Lib_Reports/BookIssued/Lib_ReportWizard.aspx and its viewer).</summary>
 static class LibraryReportWizardDb
 {
     public const string FY = "2025-2026";

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Database helpers of the 023_part tests (the public online pages).</summary>
+/// <summary>Database helpers of the public online pages' tests.</summary>
 static class OnlinePagesDb
 {
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpper();

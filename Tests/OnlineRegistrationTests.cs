@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Database helpers and test data of the 036_part tests (the public online registration, OnlineReg.aspx).</summary>
+/// <summary>Database helpers and test data of the public online registration's tests (OnlineReg.aspx).</summary>
 static class OnlineRegistrationDb
 {
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8].ToUpper();

@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>A student of the parent portal (its own tblAdmission row) and the portal's sign-in, for the tests of
-/// 038_part, 001_part, 022_part and 049_part.</summary>
+/// the student info, parent master, parent sign-in and identity card pages.</summary>
 sealed class ParentPortalStudent : IDisposable
 {
     public readonly long ID;

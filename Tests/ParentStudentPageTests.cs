@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>A student of the parent portal for the tests of 057_part: its own branch (with the year's portal settings),
+/// <summary>A student of the parent portal for the student page's tests: its own branch (with the year's portal settings),
 /// class, section, fee group and tblAdmission row, signed in through the parent sign-in.</summary>
 sealed class OwnBranchStudent : IDisposable
 {

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests;
 
-// 024_part's tests use the helpers of VoucherDb (Tests/Part051Tests.cs): both parts keep vouchers.
+// These tests use the helpers of VoucherDb (Tests/ReceiptVoucherTests.cs): both pages keep vouchers.
 
 public class PaymentVoucherTests
 {

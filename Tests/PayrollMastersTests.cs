@@ -5,8 +5,8 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Database reads, test data and page look-ups for the checks of 016_part's tests, and the payroll data (branch,
-/// employee, pay head) 056_part's tests use too.</summary>
+/// <summary>Database reads, test data and page look-ups for the payroll masters' tests, and the payroll data (branch,
+/// employee, pay head) LeaveAndSalaryTests.cs uses too.</summary>
 static class PayrollDb
 {
     /// <summary>Runs an INSERT and gives the new row's id.</summary>

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Test data of the voucher pages (051_part receipts, 024_part payments).</summary>
+/// <summary>Test data of the voucher pages (Masters/FeeDueAdv.aspx receipts, Masters/PaymentVoucher.aspx payments).</summary>
 public static class VoucherDb
 {
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Test data of 030_part's tests (payroll, student and time table report wizards, elsaTec/loginnew).</summary>
+/// <summary>Test data of the report wizards' tests (payroll, student and time table report wizards, elsaTec/loginnew).</summary>
 static class ReportWizardDb
 {
     public const string FY = "2025-2026";

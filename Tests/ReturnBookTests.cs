@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Test data and database reads of 011_part's and 018_part's tests (library: return, reserve, fines).</summary>
+/// <summary>Test data and database reads of the library tests here and in ReserveBookTests.cs (library: return, reserve, fines).</summary>
 static class LibraryDb
 {
     public const string FY = "2025-2026";

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Unique names for the test data of 006_part's tests.</summary>
+/// <summary>Unique names for the test data of the school setup tests.</summary>
 static class SchoolSetupDb
 {
     public static string Unique(string prefix) => prefix + " " + Guid.NewGuid().ToString("N")[..8];
@@ -15,7 +15,7 @@ static class SchoolSetupDb
 public class SchoolSetupMenuTests
 {
     [Fact]
-    public void SignedInMenusLinkThePartsPages()
+    public void SignedInMenusLinkTheSetupPages()
     {
         var site = Site.SignIn();
         foreach (var page in new[] { "CreateFinancialYear.aspx", "Masters/ClientInfo.aspx", "Student/MastersNew.aspx?value=BusStop",

@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests;
 
 /// <summary>
-/// Communication/sms.aspx (Communication_sms, 046_part): messages to the ticked students or staff through the
+/// Communication/sms.aspx (Communication_sms): messages to the ticked students or staff through the
 /// gateway set on Masters/SMS_API.aspx (here the local stand-in sms-gateway.axd), the message log
 /// (USP_TblMessageLog), notes on the recipients' records and app posts (USP_tblStudentGatePass).
 /// </summary>
@@ -139,7 +139,7 @@ public class SmsTests
         }
     }
 
-    /// <summary>Issue 18: each gateway reply is closed, so Mono's two connections to one host are free again for the
+    /// <summary>Each gateway reply is closed, so Mono's two connections to one host are free again for the
     /// next send: three students twice, then a parent's one-time code, all reach the gateway.</summary>
     [Fact]
     public void SendsToThreeStudentsTwiceAndAParentsOtpFollows()

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Database reads, page look-ups and the test data of 033_xStudent's tests.</summary>
+/// <summary>Database reads, page look-ups and the test data of the student admission, attendance, leaving and promotion tests.</summary>
 static class StudentAdmissionDb
 {
     public static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N")[..8];
@@ -55,7 +55,7 @@ static class StudentAdmissionDb
 public class StudentAdmissionMenuTests
 {
     [Fact]
-    public void SignedInMenusLinkThePartsPages()
+    public void SignedInMenusLinkTheStudentPages()
     {
         var site = Site.SignIn();
         foreach (var page in new[] { "Student/Admission.aspx", "Student/Admission.aspx?value=Student", "Staff/StaffGatePass.aspx",

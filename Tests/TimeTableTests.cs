@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests;
 
-/// <summary>Test data and database reads of 031_part's tests (the time table pages under TimeTable/).</summary>
+/// <summary>Test data and database reads of the time table pages' tests (the pages under TimeTable/).</summary>
 static class TimeTableDb
 {
     public const string Prefix = "ctl00$ContentPlaceHolder1$";
