@@ -696,11 +696,11 @@ public partial class Exam_Plan : System.Web.UI.Page
 
         // The message is encoded as a JavaScript string so that quotes or line breaks in exception
         // text cannot break the alert call.
-        string abc = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');";
+        string script = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');";
         // Registering through ScriptManager lets the alert run after partial postbacks inside the
         // UpdatePanel. Reusing the key "Confirmation" means only one alert is registered per
         // response.
-        ScriptManager.RegisterStartupScript(this, this.GetType(), "Confirmation", abc, true);
+        ScriptManager.RegisterStartupScript(this, this.GetType(), "Confirmation", script, true);
     }
 
     /// <summary>
@@ -853,20 +853,20 @@ public partial class Exam_Plan : System.Web.UI.Page
         {
             string str = Session["FY"].ToString();
             string[] ch = str.Split('-');
-            string FY = ch[0].ToString();
-            string FY2 = ch[1].ToString();
+            string FY = ch[0];
+            string FY2 = ch[1];
 
             // Each half of the year pair is shifted back by one, so a session value of "10-11"
             // gives "9-10". This label is sent as the target year when copying from the previous
             // year. The session value must hold two integer parts separated by a hyphen; otherwise
             // the empty catch leaves the label unchanged.
-            int FY30 = Convert.ToInt32(FY2);
-            int xxx11 = Convert.ToInt32(FY);
-            int yxy11 = xxx11 - 1;
-            int asas11 = FY30 - 1;
-            string myfullfy11 = yxy11 + "-" + asas11;
+            int lastYear = Convert.ToInt32(FY2);
+            int firstYear = Convert.ToInt32(FY);
+            int previousFirstYear = firstYear - 1;
+            int previousLastYear = lastYear - 1;
+            string previousFY = previousFirstYear + "-" + previousLastYear;
 
-            lblfy.Text = myfullfy11.ToString();
+            lblfy.Text = previousFY;
         }
         catch (Exception)
         {
