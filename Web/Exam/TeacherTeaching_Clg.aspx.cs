@@ -493,11 +493,11 @@ public partial class Exam_TeacherTeaching_Clg : System.Web.UI.Page
         // Hides the inline label so that only the browser alert shows. JavaScriptStringEncode
         // keeps quotes in the message from breaking the script literal.
         lblMsg.Style.Add("display", "none");
-        string fun = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');";
+        string script = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');";
         // Registering with the ScriptManager makes the alert run after partial (AJAX) postbacks as
         // well as full ones. Because the key "Confirmation" is the same for every call, a second
         // message in the same request is not added.
-        ScriptManager.RegisterStartupScript(this, this.GetType(), "Confirmation", fun, true);
+        ScriptManager.RegisterStartupScript(this, this.GetType(), "Confirmation", script, true);
     }
 
     protected void ddlTeacher_SelectedIndexChanged(object sender, EventArgs e)

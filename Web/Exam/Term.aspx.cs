@@ -445,10 +445,10 @@ public partial class Exam_Term : System.Web.UI.Page
         lblTermmsg.Style.Add("display", "none");
         // JavaScriptStringEncode escapes quotes and line breaks, so the exception text cannot end
         // the quoted alert string early.
-        string abc = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');";
+        string script = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');";
         // The fixed key "Confirmation" means that, within one response, only the first message
         // registered under it is emitted.
-        ScriptManager.RegisterStartupScript(this, GetType(), "Confirmation", abc, true);
+        ScriptManager.RegisterStartupScript(this, GetType(), "Confirmation", script, true);
     }
 
     #endregion

@@ -407,8 +407,8 @@ public partial class Payroll_Sealing : System.Web.UI.Page
     #endregion
     private void ShowMessage(string msg)
     {
-        string Dp = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');";
-        ScriptManager.RegisterStartupScript(this, this.GetType(), "Confirmation", Dp, true);
+        string script = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');";
+        ScriptManager.RegisterStartupScript(this, this.GetType(), "Confirmation", script, true);
     }
     protected void ddlPayHeads_SelectedIndexChanged(object sender, EventArgs e)
     {
