@@ -45,8 +45,8 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
                     DateTime date = DateTime.Today;
                     DateTime myDate = new DateTime(date.Year, DateTime.Today.Month, 1);
                     DateTime dstrdate = myDate.AddMonths(-1);
-                    string tstrdate = dstrdate.ToString("MM-yyyy").ToString();
-                    string month = myDate.AddMonths(-1).ToString("MM-yyyy").ToString();
+                    string tstrdate = dstrdate.ToString("MM-yyyy");
+                    string month = myDate.AddMonths(-1).ToString("MM-yyyy");
                     string date1;
                     date1 = myDate.AddMonths(-1).ToString("MM-yyyy");
                     string[] dd = date1.Split('-');
@@ -153,10 +153,10 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
         var Present = gr.FindControl("LblPresent") as Label;
         var Workingdays = gr.FindControl("LblWD") as Label;
 
-        double.TryParse(Absent.Text, out double abctxt);
-        double.TryParse(Holidays.Text.Trim(), out double abctxt1);
-        Paiddays.Text = Convert.ToString(Convert.ToDouble(monthdays.Text) - abctxt + abctxt1);
-        Present.Text = Convert.ToString(Convert.ToInt32(Workingdays.Text) - abctxt + abctxt1);
+        double.TryParse(Absent.Text, out double absentDays);
+        double.TryParse(Holidays.Text.Trim(), out double paidHolidays);
+        Paiddays.Text = Convert.ToString(Convert.ToDouble(monthdays.Text) - absentDays + paidHolidays);
+        Present.Text = Convert.ToString(Convert.ToInt32(Workingdays.Text) - absentDays + paidHolidays);
     }
     protected void TxtPaidHolidays_TextChanged(object sender, EventArgs e)
     {
@@ -169,10 +169,10 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
         var Present = gr.FindControl("LblPresent") as Label;
         var Workingdays = gr.FindControl("LblWD") as Label;
 
-        double.TryParse(Absent.Text, out double abctxt);
-        double.TryParse(Holidays.Text.Trim(), out double abctxt1);
-        Paiddays.Text = Convert.ToString(Convert.ToDouble(monthdays.Text) - abctxt + abctxt1);
-        Present.Text = Convert.ToString(Convert.ToInt32(Workingdays.Text) - abctxt + abctxt1);
+        double.TryParse(Absent.Text, out double absentDays);
+        double.TryParse(Holidays.Text.Trim(), out double paidHolidays);
+        Paiddays.Text = Convert.ToString(Convert.ToDouble(monthdays.Text) - absentDays + paidHolidays);
+        Present.Text = Convert.ToString(Convert.ToInt32(Workingdays.Text) - absentDays + paidHolidays);
     }
     protected void BtnGenerate_Click(object sender, EventArgs e)
     {
@@ -183,9 +183,9 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
             TxtCalendar.Text.ToString();
 
             string date1Str = TxtCalendar.Text.ToString();
-            string[] arr5 = date1Str.Split('-');
-            ViewState["month"] = arr5[0];
-            ViewState["year"] = arr5[1];
+            string[] parts = date1Str.Split('-');
+            ViewState["month"] = parts[0];
+            ViewState["year"] = parts[1];
             if (ViewState["month"] != null && ViewState["year"] != null)
             {
 
@@ -282,9 +282,9 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
         DateTime date = DateTime.ParseExact(TxtCalendar.Text.ToString(), "MM-yyyy", null);
         var strDate = date.ToString("MM-yyyy", CultureInfo.InvariantCulture);
         string date1 = strDate;
-        string[] arr5 = date1.Split('-');
-        ViewState["month"] = arr5[0];
-        ViewState["year"] = arr5[1];
+        string[] parts = date1.Split('-');
+        ViewState["month"] = parts[0];
+        ViewState["year"] = parts[1];
         Lblmarkmessage.Style["display"] = "none";
         GridBindCheckData(Convert.ToInt32(ViewState["month"]), Convert.ToInt32(ViewState["year"]));
     }
@@ -471,9 +471,9 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
             var strDate = date.ToString("MM-yyyy", CultureInfo.InvariantCulture);
 
             string date1 = strDate;
-            string[] arr5 = date1.Split('-');
-            ViewState["month"] = arr5[0];
-            ViewState["year"] = arr5[1];
+            string[] parts = date1.Split('-');
+            ViewState["month"] = parts[0];
+            ViewState["year"] = parts[1];
 
             SmsServicesClient Obj = new SmsServicesClient();
             Lblmarkmessage.Style["display"] = "none";
@@ -688,10 +688,10 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
         var Present = gr.FindControl("LblPresent") as Label;
         var Workingdays = gr.FindControl("LblWD") as Label;
 
-        double abctxt = Convert.ToDouble(Absent.Text);
-        double abctxt1 = Convert.ToDouble(Holidays.Text.Trim());
-        Paiddays.Text = Convert.ToString(Convert.ToDouble(monthdays.Text) - abctxt + abctxt1);
-        Present.Text = Convert.ToString(Convert.ToInt32(Workingdays.Text) - abctxt + abctxt1);
+        double absentDays = Convert.ToDouble(Absent.Text);
+        double paidHolidays = Convert.ToDouble(Holidays.Text.Trim());
+        Paiddays.Text = Convert.ToString(Convert.ToDouble(monthdays.Text) - absentDays + paidHolidays);
+        Present.Text = Convert.ToString(Convert.ToInt32(Workingdays.Text) - absentDays + paidHolidays);
     }
 
     protected void btnLock_Click(object sender, EventArgs e)
