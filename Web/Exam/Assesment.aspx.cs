@@ -208,20 +208,19 @@ public partial class Exam_Assesment : System.Web.UI.Page
         try
         {
             string fy = Session["FY"].ToString();
-            string[] a;
+            string[] parts;
             string year1, year2;
             int intyear1, intyear2;
             string strfyear;
 
-            a = fy.Split('-');
-            year1 = a[0].ToString();
-            year2 = (a[1]).ToString();
+            parts = fy.Split('-');
+            year1 = parts[0];
+            year2 = parts[1];
 
-            int year3 = Convert.ToInt32(year2);
             intyear1 = Convert.ToInt32(year1) - 1;
             intyear2 = Convert.ToInt32(year2) - 1;
             strfyear = intyear1 + "-" + intyear2;
-            lblfy.Text = strfyear.ToString();
+            lblfy.Text = strfyear;
         }
         catch (Exception ex)
         {

@@ -294,11 +294,11 @@ public partial class Exam_AttGrading : System.Web.UI.Page
             lblMsg.Style.Add("display", "none");
             if (ViewState["UEDIT"].ToString() == "True")
             {
-                string test = e.CommandArgument.ToString();
+                string rowID = e.CommandArgument.ToString();
                 light.Style.Add("display", "block");
                 fade.Style.Add("display", "block");
                 // The command argument must be an integer row ID; Convert throws on anything else.
-                GetData(Convert.ToInt32(test));
+                GetData(Convert.ToInt32(rowID));
             }
             else
             {
@@ -312,8 +312,8 @@ public partial class Exam_AttGrading : System.Web.UI.Page
             lblMsg.Style.Add("display", "none");
             if (ViewState["UDELETE"].ToString() == "True")
             {
-                string test = e.CommandArgument.ToString();
-                Delete(Convert.ToInt32(test));
+                string rowID = e.CommandArgument.ToString();
+                Delete(Convert.ToInt32(rowID));
             }
             else
             {
@@ -548,10 +548,10 @@ public partial class Exam_AttGrading : System.Web.UI.Page
             System.Data.DataTable dt = new System.Data.DataTable();
             ht.Add("Identity", "Performance");
             dt = obj.GetTable("USP_mstExamAttGrade", ht);
-            DataRow dt1 = dt.NewRow();
-            dt1["fullname"] = ("Select");
-            dt1["ID"] = ("0");
-            dt.Rows.InsertAt(dt1, 0);
+            DataRow selectRow = dt.NewRow();
+            selectRow["fullname"] = ("Select");
+            selectRow["ID"] = ("0");
+            dt.Rows.InsertAt(selectRow, 0);
 
         }
         catch (Exception ex)
@@ -671,13 +671,12 @@ public partial class Exam_AttGrading : System.Web.UI.Page
             String Fy = Session["FY"].ToString();
             string[] items;
             items = Fy.Split('-');
-            String year1 = items[0].ToString();
-            String year2 = items[1].ToString();
-            int y2  =Convert.ToInt32(year2);
-            int fvalue1 = Convert.ToInt32(year1) - 1;
-            int fvalue2 = Convert.ToInt32(year2) - 1;
-            string a = fvalue1 + "-" + fvalue2;
-            lblfy.Text=a.ToString();
+            String year1 = items[0];
+            String year2 = items[1];
+            int previousFirstYear = Convert.ToInt32(year1) - 1;
+            int previousLastYear = Convert.ToInt32(year2) - 1;
+            string previousFY = previousFirstYear + "-" + previousLastYear;
+            lblfy.Text=previousFY;
            
         }
         catch (Exception ex)

@@ -362,13 +362,13 @@ public partial class Exam_ExamClassGroup : System.Web.UI.Page
         try
         {
             string year = Session["FY"].ToString();
-            string[] ddlEmp1 = year.Split('-');
-            string From = ddlEmp1[0].ToString();
-            string To = ddlEmp1[1].ToString();
-            int From1 = Convert.ToInt32(From) - 1;
-            int To2 = Convert.ToInt32(To) - 1;
-            string FY = From1 + "-" + To2;
-            lblfy.Text = FY.ToString();
+            string[] parts = year.Split('-');
+            string From = parts[0];
+            string To = parts[1];
+            int previousFrom = Convert.ToInt32(From) - 1;
+            int previousTo = Convert.ToInt32(To) - 1;
+            string FY = previousFrom + "-" + previousTo;
+            lblfy.Text = FY;
         }
         catch (Exception)
         {

@@ -425,8 +425,8 @@ public partial class Exam_ExamClassSub : System.Web.UI.Page, System.Web.SessionS
             // FY must have the form "first-last" with both parts numeric. Otherwise Split or
             // Convert throws, the catch swallows it, and lblfy keeps its old text.
             string[] years = fullyear.Split('-');
-            string first = years[0].ToString();
-            string last = years[1].ToString();
+            string first = years[0];
+            string last = years[1];
 
             int lastyear = Convert.ToInt32(last);
 
@@ -436,7 +436,7 @@ public partial class Exam_ExamClassSub : System.Web.UI.Page, System.Web.SessionS
             int fylastyear = Convert.ToInt32(last) - 1;
             string FY = fyfirstyear + "-" + fylastyear;
 
-            lblfy.Text = FY.ToString();
+            lblfy.Text = FY;
         }
         catch (Exception)
         {

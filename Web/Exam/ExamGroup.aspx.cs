@@ -639,20 +639,19 @@ public partial class Exam_ExamGroup : System.Web.UI.Page
         try
         {
             // The session year must look like "start-end" with numeric halves. A value without a
-            // dash throws on dt[1], and the catch leaves lblfy unchanged.
+            // dash throws on parts[1], and the catch leaves lblfy unchanged.
             string fy = (Session["FY"]).ToString();
-            string[] dt = fy.Split('-');
-            string F_Dt = dt[0].ToString();
-            string T_Dt = dt[1].ToString();
-            int fDt = Convert.ToInt32(T_Dt);
+            string[] parts = fy.Split('-');
+            string F_Dt = parts[0];
+            string T_Dt = parts[1];
 
 
             // Both halves of the year range move back by one, so a session year of "10-11" gives
             // "9-10" in lblfy.
             int FirstYear = Convert.ToInt32(F_Dt)-1;
-            int s2 = Convert.ToInt32(T_Dt)-1;
-            string fy1 = FirstYear+"-"+s2;
-            lblfy.Text = fy1.ToString();
+            int LastYear = Convert.ToInt32(T_Dt)-1;
+            string previousFY = FirstYear+"-"+LastYear;
+            lblfy.Text = previousFY;
         }
         catch (Exception ex)
         {

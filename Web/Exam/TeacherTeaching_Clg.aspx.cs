@@ -832,8 +832,8 @@ public partial class Exam_TeacherTeaching_Clg : System.Web.UI.Page
             ht.Add("FY", Session["FY"]);
             // Runs the procedure with only FY and no Identity. The result only affects the label
             // style, and the dialog opens either way.
-            int d = Obj.GetExecuteQuery("USP_mstExamTeacherSubject", ht);
-            if (d > 0)
+            int result = Obj.GetExecuteQuery("USP_mstExamTeacherSubject", ht);
+            if (result > 0)
             {
                 lblContentMessage.Style.Add("Display", "none");
             }
@@ -917,19 +917,19 @@ public partial class Exam_TeacherTeaching_Clg : System.Web.UI.Page
             string FY = Session["FY"].ToString();
             string[] fycode;
             string branchLastYr, branchNewYr;
-            int c, d;
+            int previousFirstYear, previousLastYear;
             string finalVal;
             fycode = FY.Split('-');
-            branchLastYr = fycode[0].ToString();
-            branchNewYr = fycode[1].ToString();
+            branchLastYr = fycode[0];
+            branchNewYr = fycode[1];
             // Only checks that the second part of the FY string is an integer; a non-numeric value
             // throws here and the empty catch leaves lblfy unchanged.
             Convert.ToInt32(branchNewYr);
-            c = Convert.ToInt32(branchLastYr) - 1;
-            d = Convert.ToInt32(branchNewYr) - 1;
-            finalVal = c + "-" + d;
+            previousFirstYear = Convert.ToInt32(branchLastYr) - 1;
+            previousLastYear = Convert.ToInt32(branchNewYr) - 1;
+            finalVal = previousFirstYear + "-" + previousLastYear;
 
-            lblfy.Text = finalVal.ToString();
+            lblfy.Text = finalVal;
            
         }
         catch (Exception)
