@@ -697,9 +697,9 @@ public partial class Exam_Assesment : System.Web.UI.Page
             MsgAssesment.Text = string.Empty;
             MsgAssesment.Style.Add("display", "none");
             txtPageNo.Text = string.Empty;
-            double val = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-            double value = Math.Ceiling(val);
-            if (value > 10)
+            double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+            double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+            if (roundedRecordsPerPage > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
                 GridViewAssismentLoad();
@@ -719,9 +719,9 @@ public partial class Exam_Assesment : System.Web.UI.Page
             MsgAssesment.Style.Add("display", "block");
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double val = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double value = Math.Ceiling(val);
-                if (value >= Convert.ToInt32(txtPageNo.Text))
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pageCount = Math.Ceiling(pages);
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
                     ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
                     GridViewAssismentLoad();

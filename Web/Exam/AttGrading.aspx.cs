@@ -439,10 +439,10 @@ public partial class Exam_AttGrading : System.Web.UI.Page
         // next page is requested only when that quotient rounds up above 10; with 25 records on
         // page 1 this gives 25, so paging moves on, and on page 2 it gives 12.5, which rounds up
         // to 13.
-        double a = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-        double b = Math.Ceiling(a);
+        double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+        double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
 
-        if (b > 10)
+        if (roundedRecordsPerPage > 10)
         {
             ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
             GradingGridBind();
@@ -457,10 +457,10 @@ public partial class Exam_AttGrading : System.Web.UI.Page
         {
             // Uses 10 rows per page; 25 records give ceil(2.5) = 3 pages, so the page numbers 1 to
             // 3 are accepted. A non-numeric entry does not reach here.
-            double a = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-            double b = Math.Ceiling(a);
+            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double pageCount = Math.Ceiling(pages);
 
-            if (b >= goPage)
+            if (pageCount >= goPage)
             {
                 ViewState["PageNumber"] = goPage;
                 GradingGridBind();

@@ -369,9 +369,9 @@ public partial class Exam_ExamShowDisplay : System.Web.UI.Page
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
                 // The divisor 10 must match the page size used by USP_mstExamABMLNA.
-                double val1 = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double avd = Math.Ceiling(val1);
-                if (avd >= Convert.ToInt32(txtPageNo.Text)) { ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text); GridViewExamShowDisplayLoad(); }
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pageCount = Math.Ceiling(pages);
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text)) { ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text); GridViewExamShowDisplayLoad(); }
             }
             else { lblMessage.Text = "<div class='overlay1'><div id='fadeandscale_Error1' class='well'><h4>Can't go by Zero(0) or blank text.</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>"; }
         }
@@ -402,9 +402,9 @@ public partial class Exam_ExamShowDisplay : System.Web.UI.Page
             // Divides the count by the current page number and advances while the ceiling exceeds
             // 10. For example, a count of 25 on page 2 gives 12.5, rounded to 13, which is above
             // 10, so it goes to page 3. On page 3 it gives 25/3 ≈ 8.33, rounded to 9, so it stays.
-            double val1 = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-            double avd = Math.Ceiling(val1);
-            if (avd > 10) { ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1; GridViewExamShowDisplayLoad(); }
+            double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+            double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+            if (roundedRecordsPerPage > 10) { ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1; GridViewExamShowDisplayLoad(); }
         }
         catch (Exception ex)
         { lblMessage.Text = ex.Message; }

@@ -233,11 +233,11 @@ public partial class Exam_ExamTermResultPublish : System.Web.UI.Page
                 // The page count assumes 10 rows per page. Example: 23 records give 2.3, which
                 // rounds up to 3 pages, so only page numbers 1 to 3 are accepted and a higher
                 // number is silently ignored.
-                double temp = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double roundValue = Math.Ceiling(temp);
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pageCount = Math.Ceiling(pages);
                 // Convert.ToInt32 throws on non-numeric text. The catch below writes the message
                 // to lblTermmsg, which is not made visible here.
-                if (roundValue >= Convert.ToInt32(txtPageNo.Text))
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
 
                     ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
@@ -291,9 +291,9 @@ public partial class Exam_ExamTermResultPublish : System.Web.UI.Page
             // Next advances only while CountRecord divided by the current page number, rounded up,
             // is above 10. Example: 25 records on page 1 gives 25, so it moves to page 2; on page
             // 2 it gives 13, so it moves to page 3; on page 3 it gives 9, so it stops.
-            double temp = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-            double roundValue = Math.Ceiling(temp);
-            if (roundValue > 10)
+            double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+            double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+            if (roundedRecordsPerPage > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
                 BindGridresultDate();

@@ -490,11 +490,11 @@ public partial class Exam_ShiftTimings : System.Web.UI.Page
             txtPageNo.Text = string.Empty;
             // For example, CountRecord 45 and PageNumber 2 give 22.5, which rounds up to 23. That
             // is above 10, so the page advances.
-            double Cale = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+            double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
 
-            double n = Math.Ceiling(Cale);
+            double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
             // The page only advances while the rounded ratio is above 10.
-            if (n > 10)
+            if (roundedRecordsPerPage > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
                 ShiftTimeGridBind();

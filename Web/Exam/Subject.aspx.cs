@@ -639,9 +639,9 @@ public partial class Exam_Subject : System.Web.UI.Page
             // Record total divided by the current page number, rounded up, must exceed 10 to
             // advance. With 35 records, page 1 gives 35 and moves on; page 3 gives ceil(11.67) =
             // 12 and moves on; page 4 gives ceil(8.75) = 9 and stops.
-            double result = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-            double result1 = Math.Ceiling(result);
-            if (result1 > 10)
+            double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+            double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+            if (roundedRecordsPerPage > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
                 grdSubjectLoad();
@@ -664,9 +664,9 @@ public partial class Exam_Subject : System.Web.UI.Page
             {
                 // Ten rows per page is assumed. With 35 records there are ceil(3.5) = 4 pages, so
                 // 5 is ignored with no message.
-                double result = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double result1 = Math.Ceiling(result);
-                if (result1 >= Convert.ToInt32(txtPageNo.Text))
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pageCount = Math.Ceiling(pages);
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
                     ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
                     grdSubjectLoad();

@@ -462,9 +462,9 @@ public partial class Exam_SubjectGroup : System.Web.UI.Page
             // Divides the total record count by the current page number, rounds up, and only
             // advances if the result exceeds 10. For example, 45 records on page 2 gives 22.5,
             // which rounds up to 23, so Next advances.
-            double Count = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-            double c = Math.Ceiling(Count);
-            if (c > 10)
+            double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+            double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+            if (roundedRecordsPerPage > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
                 grdSubjectLoad();
@@ -487,10 +487,10 @@ public partial class Exam_SubjectGroup : System.Web.UI.Page
             {
                 // Pages hold 10 rows, so the last page is ceil(count/10). For example, 45 records
                 // gives 4.5, rounded up to 5, so page 6 is silently ignored.
-                double Count = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double c = Math.Ceiling(Count);
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pageCount = Math.Ceiling(pages);
                 // Non-numeric input throws here and is shown in lblMessage.
-                if (c >= Convert.ToInt32(txtPageNo.Text))
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
                     ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
                     grdSubjectLoad();

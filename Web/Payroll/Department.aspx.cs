@@ -3700,9 +3700,9 @@ public partial class Payroll_Department : System.Web.UI.Page
             // size. For example, 45 records on page 2 gives 22.5, which rounds up to 23, and 23 >
             // 10 moves to page 3. The page number is only raised while this quotient stays above
             // 10.
-            double d = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-            double DC = Math.Ceiling(d);
-            if (DC > 10)
+            double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+            double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+            if (roundedRecordsPerPage > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
                 Gridbind();
@@ -3732,10 +3732,10 @@ public partial class Payroll_Department : System.Web.UI.Page
             {
                 // This assumes 10 rows per page. For example, 45 records gives 4.5, which rounds
                 // up to 5 pages, so a requested page 6 is ignored without any message.
-                double d = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double DC = Math.Ceiling(d);
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pageCount = Math.Ceiling(pages);
 
-                if (DC >= Convert.ToInt32(txtPageNo.Text))
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
                     ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
                     Gridbind();

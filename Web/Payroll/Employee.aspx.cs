@@ -2028,8 +2028,8 @@ public partial class Payroll_Employee : System.Web.UI.Page
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
                 Double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(pageSize);
-                Double cal = Math.Ceiling(pages);
-                if (cal >= Convert.ToInt32(txtPageNo.Text))
+                Double pageCount = Math.Ceiling(pages);
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
                     lblErrormsg.Text = string.Empty;
                     ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
@@ -2082,9 +2082,9 @@ public partial class Payroll_Employee : System.Web.UI.Page
         {
             txtPageNo.Text = string.Empty;
 
-            Double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-            Double cal = Math.Ceiling(pages);
-            if (cal > 10)
+            Double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+            Double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+            if (roundedRecordsPerPage > pageSize)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
 

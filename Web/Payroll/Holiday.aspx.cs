@@ -528,9 +528,9 @@ public partial class Payroll_Holiday : System.Web.UI.Page
         LblMessage.Style.Add("display", "none");
         lblmsg.Style.Add("display", "none");
         txtPageNo.Text = string.Empty;
-        double val1 = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-        double val = Math.Ceiling(val1);
-        if (val > 10)
+        double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+        double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+        if (roundedRecordsPerPage > 10)
         {
             ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
             GridBind();
@@ -543,9 +543,9 @@ public partial class Payroll_Holiday : System.Web.UI.Page
         {
             if ((txtPageNo.Text != null) && (txtPageNo.Text != string.Empty) && (txtPageNo.Text != "") && (txtPageNo.Text != "0"))
             {
-                double val1 = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(Convert.ToInt32(10));
-                double val = Math.Ceiling(val1);
-                if (val >= Convert.ToInt32(txtPageNo.Text))
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pageCount = Math.Ceiling(pages);
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
                     ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
                     GridBind();

@@ -349,9 +349,9 @@ public partial class Payroll_Sealing : System.Web.UI.Page
         lblMessage.Style.Add("display", "none");
         lblMsg.Style.Add("display", "none");
         txtPageNo.Text = string.Empty;
-        double val = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-        double val1 = Math.Ceiling(val);
-        if (val1 > 10)
+        double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+        double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+        if (roundedRecordsPerPage > 10)
         {
             ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
             BindMainGrid();
@@ -364,9 +364,9 @@ public partial class Payroll_Sealing : System.Web.UI.Page
         int goPage;
         if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
-            double val = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-            double val1 = Math.Ceiling(val);
-            if (val1 >= goPage)
+            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double pageCount = Math.Ceiling(pages);
+            if (pageCount >= goPage)
             {
                 ViewState["PageNumber"] = goPage;
                 BindMainGrid();

@@ -625,10 +625,10 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
             // 35 records on page 1 gives 35, which is over 10, so the page moves forward. On page
             // 4 it gives 9, so it stops. Any page number of 0 in ViewState makes the division
             // infinite.
-            double d = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(this.ViewState["PageNumber"]);
-            double a = Math.Ceiling(d);
+            double recordsPerPage = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(this.ViewState["PageNumber"]);
+            double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
             // The page only advances while the quotient is above 10.
-            if (a > 10)
+            if (roundedRecordsPerPage > 10)
             {
                 this.ViewState["PageNumber"] = Convert.ToInt32(this.ViewState["PageNumber"]) + 1;
                 GridBind();
@@ -670,9 +670,9 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
                 // Ten rows per page are assumed here. Example: 35 records give ceil(3.5) = 4
                 // pages, so page numbers up to 4 are accepted and larger ones are ignored without
                 // a message.
-                double d = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double a = Math.Ceiling(d);
-                if (a >= Convert.ToInt32(txtPageNo.Text))
+                double pages = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pageCount = Math.Ceiling(pages);
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
                     Lblmarkmessage.Text = string.Empty;
                     this.ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);

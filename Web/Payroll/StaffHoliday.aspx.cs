@@ -450,9 +450,9 @@ public partial class Payroll_StaffHoliday : System.Web.UI.Page
         LblMessage.Style.Add("display", "none");
         lblmsg.Style.Add("display", "none");
         txtPageNo.Text = string.Empty;
-        double totalRecord = (Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]));
-        double more = Math.Ceiling(totalRecord);
-        if (more > 10)
+        double recordsPerPage = (Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]));
+        double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+        if (roundedRecordsPerPage > 10)
         {
             ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
             GridBind();
@@ -465,9 +465,9 @@ public partial class Payroll_StaffHoliday : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double totalRecord = (Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10));
-                double more = Math.Ceiling(totalRecord);
-                if (more >= Convert.ToInt32(txtPageNo.Text))
+                double pages = (Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10));
+                double pageCount = Math.Ceiling(pages);
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
                     ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
                     GridBind();

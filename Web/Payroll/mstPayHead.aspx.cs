@@ -472,10 +472,10 @@ public partial class Payroll_mstPayHead : System.Web.UI.Page
         {
             txtPageNo.Text = String.Empty;
 
-            double pageindex = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(this.ViewState["PageNumber"]);
-            double count = Math.Ceiling(pageindex);
+            double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(this.ViewState["PageNumber"]);
+            double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
 
-            if (count > 10)
+            if (roundedRecordsPerPage > 10)
             {
                 this.ViewState["PageNumber"] = (Convert.ToInt32(this.ViewState["PageNumber"]) + 1);
                 GridBind();
@@ -496,9 +496,9 @@ public partial class Payroll_mstPayHead : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double pageindex = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double count = Math.Ceiling(pageindex);
-                if (count >= Convert.ToInt32(txtPageNo.Text))
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pageCount = Math.Ceiling(pages);
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
                     this.ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
                     GridBind();

@@ -359,9 +359,9 @@ public partial class TimeTable_Class : System.Web.UI.Page
         lblmsg.Text = string.Empty;
         lblmsg.Style.Add("display", "none");
         txtPageNo.Text = string.Empty;
-        double Totcount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-        double number = Math.Ceiling(Totcount);
-        if (number > 10)
+        double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+        double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+        if (roundedRecordsPerPage > 10)
         {
             ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
             ClassGridBind();
@@ -376,10 +376,10 @@ public partial class TimeTable_Class : System.Web.UI.Page
         {
             // The page count assumes 10 rows per page; for example, 45 records gives ceil(4.5) = 5
             // pages.
-            double totalcount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-            double number = Math.Ceiling(totalcount);
+            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double pageCount = Math.Ceiling(pages);
             // Page numbers above the last page are ignored without any message.
-            if (number >= goPage)
+            if (pageCount >= goPage)
             {
                 ViewState["PageNumber"] = goPage;
                 ClassGridBind();

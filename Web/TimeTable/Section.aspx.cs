@@ -229,9 +229,9 @@ public partial class TimeTable_Section : System.Web.UI.Page
         // This divides the count by the page number, not the page size. For example, 25 records on
         // page 1 gives 25, which is more than 10, so it advances. On page 3 it gives ceil(8.33) =
         // 9, so it stops.
-        double txtcnt = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-        double cnt = Math.Ceiling(txtcnt);
-        if (cnt > 10)
+        double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+        double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+        if (roundedRecordsPerPage > 10)
         {
             ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
             SectionGridBind();
@@ -245,9 +245,9 @@ public partial class TimeTable_Section : System.Web.UI.Page
         {
             // Assumes ten rows per page. For example, 21 records gives 3 pages, and any request
             // above 3 is dropped with no message.
-            double TxtPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-            double Pcount = Math.Ceiling(TxtPage);
-            if (Pcount >= goPage)
+            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double pageCount = Math.Ceiling(pages);
+            if (pageCount >= goPage)
             {
                 ViewState["PageNumber"] = goPage;
                 SectionGridBind();

@@ -439,9 +439,9 @@ public partial class TimeTable_Teacher : System.Web.UI.Page
         // This divides the total count by the current page number, not by the page size. For
         // example, 35 records on page 2 gives ceil(17.5) = 18, which is more than 10, so it moves
         // to page 3.
-        double txtcnt = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-        double cnt = Math.Ceiling(txtcnt);
-        if (cnt > 10)
+        double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+        double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+        if (roundedRecordsPerPage > 10)
         {
             ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
             GridBind();
@@ -457,10 +457,10 @@ public partial class TimeTable_Teacher : System.Web.UI.Page
         {
             // Ten rows per page is assumed. For example, 35 records gives ceil(3.5) = 4 pages, and
             // a requested page above 4 is ignored without any message.
-            double TxtPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-            double Pcount = Math.Ceiling(TxtPage);
+            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double pageCount = Math.Ceiling(pages);
             // A non-numeric entry does not reach here; it gets the message below.
-            if (Pcount >= goPage)
+            if (pageCount >= goPage)
             {
                 ViewState["PageNumber"] = goPage;
                 GridBind();
