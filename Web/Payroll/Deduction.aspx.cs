@@ -42,12 +42,12 @@ public partial class Payroll_Deduction : System.Web.UI.Page
                     ViewState["UVIEW"] = "True";
 
                     AllContent.Visible = true;
-                    string d = date.AddMonths(-1).ToString("MMMM yyyy").ToString();
-                    string s = date.AddMonths(-1).ToString("M yyyy").ToString();
+                    string monthYear = date.AddMonths(-1).ToString("MMMM yyyy");
+                    string s = date.AddMonths(-1).ToString("M yyyy");
                     string[] arr = s.Split(' ');
                     ViewState["month"] = arr[0];
                     ViewState["year"] = arr[1];
-                    TxtCalendar.Text = d.ToString();
+                    TxtCalendar.Text = monthYear;
                     BindBranch();
                 }
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
@@ -56,13 +56,13 @@ public partial class Payroll_Deduction : System.Web.UI.Page
                     if (ViewState["UVIEW"].ToString() == "True")
                     {
                         AllContent.Visible = true;
-                        string d1 = date.AddMonths(-1).ToString("MMMM yyyy").ToString();
-                        string s = date.AddMonths(-1).ToString("M yyyy").ToString();
+                        string monthYear = date.AddMonths(-1).ToString("MMMM yyyy");
+                        string s = date.AddMonths(-1).ToString("M yyyy");
 
                         string[] arr = s.Split(' ');
                         ViewState["month"] = arr[0];
                         ViewState["year"] = arr[1];
-                        TxtCalendar.Text = d1.ToString();
+                        TxtCalendar.Text = monthYear;
                         BindBranch();
                     }
                     else
@@ -205,10 +205,10 @@ public partial class Payroll_Deduction : System.Web.UI.Page
             Lblmarkmessage.Text = "Absent can not Be Greater Than Present!";
         }
         double absnt = Convert.ToDouble(txtabsent.Text);
-        int pd = Convert.ToInt32(txtPaidHolidays.Text);
+        int paidHolidays = Convert.ToInt32(txtPaidHolidays.Text);
 
-        lblPaidDays.Text = Convert.ToString(Convert.ToDouble(lblDays.Text) - absnt + pd);
-        lblPresent.Text = Convert.ToString(Convert.ToInt32(lblWD.Text) - absnt + pd);
+        lblPaidDays.Text = Convert.ToString(Convert.ToDouble(lblDays.Text) - absnt + paidHolidays);
+        lblPresent.Text = Convert.ToString(Convert.ToInt32(lblWD.Text) - absnt + paidHolidays);
 
 
     }
@@ -231,10 +231,10 @@ public partial class Payroll_Deduction : System.Web.UI.Page
         }
 
         double absnt = Convert.ToDouble(txtabsent.Text);
-        int pd = Convert.ToInt32(txtPaidHolidays.Text);
+        int paidHolidays = Convert.ToInt32(txtPaidHolidays.Text);
 
-        lblPaidDays.Text = Convert.ToString(Convert.ToDouble(lblDays.Text) - absnt + pd);
-        lblPresent.Text = Convert.ToString(Convert.ToInt32(lblWD.Text) - absnt + pd);
+        lblPaidDays.Text = Convert.ToString(Convert.ToDouble(lblDays.Text) - absnt + paidHolidays);
+        lblPresent.Text = Convert.ToString(Convert.ToInt32(lblWD.Text) - absnt + paidHolidays);
 
     }
 

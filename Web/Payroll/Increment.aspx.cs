@@ -49,7 +49,7 @@ public partial class Payroll_Increment : System.Web.UI.Page
                     DateTime d = System.DateTime.Now;
                     // The calendar text must stay in "MMMM yyyy" in the same culture, because
                     // GridBind() reads it back with ParseExact and the current culture.
-                    var dt = d.ToString("MMMM yyyy", CultureInfo.CurrentCulture);
+                    var monthYear = d.ToString("MMMM yyyy", CultureInfo.CurrentCulture);
                     DateTime date = System.DateTime.Now; // Current date
                     // "M yyyy" gives the month without a leading zero, e.g. "3 2021", which splits
                     // on the space into month "3" and year "2021".
@@ -57,7 +57,7 @@ public partial class Payroll_Increment : System.Web.UI.Page
                     String[] str = data.Split(' ');
                     ViewState["month"] = str[0];
                     ViewState["year"] = str[1];
-                    TxtCalendar.Text = dt.ToString();
+                    TxtCalendar.Text = monthYear;
 
                     BindBranch(); ;
                 }
@@ -70,13 +70,13 @@ public partial class Payroll_Increment : System.Web.UI.Page
                     {
                         AllContent.Visible = true;
                         DateTime d = System.DateTime.Now;
-                        var dt = d.ToString("MMMM yyyy", CultureInfo.CurrentCulture);
+                        var monthYear = d.ToString("MMMM yyyy", CultureInfo.CurrentCulture);
                         DateTime date = System.DateTime.Now; // Current date
                         string data = date.ToString("M yyyy");
                         String[] str = data.Split(' ');
                         ViewState["month"] = str[0];
                         ViewState["year"] = str[1];
-                        TxtCalendar.Text = dt.ToString();
+                        TxtCalendar.Text = monthYear;
 
                         BindBranch(); ;
                     }
@@ -534,15 +534,15 @@ public partial class Payroll_Increment : System.Web.UI.Page
     /// </summary>
     private void GridBind()
     {
-        DateTime dod1 = System.DateTime.ParseExact(TxtCalendar.Text.ToString(), "MMMM yyyy", null);
+        DateTime calendarDate = System.DateTime.ParseExact(TxtCalendar.Text.ToString(), "MMMM yyyy", null);
         // InvariantCulture keeps "/" as a literal separator. For example, "March 2021" becomes
         // "03/2021", giving month "03" and year "2021", and Convert.ToInt32 later turns "03" into
         // 3.
-        string DtMonth = dod1.ToString("MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+        string DtMonth = calendarDate.ToString("MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
         string[] separator = new string[] { "/" };
-        var sub_str_arry = DtMonth.Split(separator, StringSplitOptions.None);
-        ViewState["month"] = sub_str_arry[0];
-        ViewState["year"] = sub_str_arry[1];
+        var parts = DtMonth.Split(separator, StringSplitOptions.None);
+        ViewState["month"] = parts[0];
+        ViewState["year"] = parts[1];
         Lblmarkmessage.Text = string.Empty;
         GridBindCheckData(Convert.ToInt32(ViewState["month"]), Convert.ToInt32(ViewState["year"]));
     }

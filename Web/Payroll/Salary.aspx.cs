@@ -29,12 +29,12 @@ public partial class Payroll_Salary :System.Web.UI.Page
                     ViewState["UVIEW"] = "True";
                     AllContent.Visible = true;                 
                     DateTime firstDayOfTheMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
-                    string Monthyear = firstDayOfTheMonth.AddMonths(-1).ToString("MMMM yyyy").ToString();
-                    string Totalmonthyear = firstDayOfTheMonth.AddMonths(-1).ToString("M yyyy").ToString();
+                    string Monthyear = firstDayOfTheMonth.AddMonths(-1).ToString("MMMM yyyy");
+                    string Totalmonthyear = firstDayOfTheMonth.AddMonths(-1).ToString("M yyyy");
                     string[] spliteddata = Totalmonthyear.Split(' ');
                     ViewState["month"] = spliteddata[0];
                     ViewState["year"] = spliteddata[1];
-                    TxtCalendar.Text = Monthyear.ToString();
+                    TxtCalendar.Text = Monthyear;
                 } 
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
                 {
@@ -44,12 +44,12 @@ public partial class Payroll_Salary :System.Web.UI.Page
                     {
                         AllContent.Visible = true;
                         DateTime firstDayOfTheMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
-                        string Monthyear = firstDayOfTheMonth.AddMonths(-1).ToString("MMMM yyyy").ToString();
-                        string Totalmonthyear = firstDayOfTheMonth.AddMonths(-1).ToString("M yyyy").ToString();
+                        string Monthyear = firstDayOfTheMonth.AddMonths(-1).ToString("MMMM yyyy");
+                        string Totalmonthyear = firstDayOfTheMonth.AddMonths(-1).ToString("M yyyy");
                         string[] spliteddata = Totalmonthyear.Split(' ');
                         ViewState["month"] = spliteddata[0];
                         ViewState["year"] = spliteddata[1];
-                        TxtCalendar.Text = Monthyear.ToString();
+                        TxtCalendar.Text = Monthyear;
                     }
                     else
                     {

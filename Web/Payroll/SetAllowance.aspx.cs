@@ -62,11 +62,11 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
                     string date = DateTime.Now.ToString("01/MM/yyyy");
                     // "M yyyy" gives the month without a leading zero and the year separated by a
                     // space, so splitting on the space yields month and year.
-                    string dat2 = DateTime.Now.ToString("M yyyy");
-                    string[] strarray0 = dat2.Split(' ');
-                    this.ViewState["month"] = strarray0[0];
-                    this.ViewState["year"] = strarray0[1];
-                    TxtCalendar.Text = date.ToString();
+                    string monthYear = DateTime.Now.ToString("M yyyy");
+                    string[] parts = monthYear.Split(' ');
+                    this.ViewState["month"] = parts[0];
+                    this.ViewState["year"] = parts[1];
+                    TxtCalendar.Text = date;
                     BindBranch();
                     Dropdowndepartment();
                 }
@@ -81,11 +81,11 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
 
 
                         string date = DateTime.Now.ToString("01/MM/yyyy");
-                        string dat2 = DateTime.Now.ToString("M yyyy");
-                        string[] strarray0 = dat2.Split(' ');
-                        this.ViewState["month"] = strarray0[0];
-                        this.ViewState["year"] = strarray0[1];
-                        TxtCalendar.Text = date.ToString();
+                        string monthYear = DateTime.Now.ToString("M yyyy");
+                        string[] parts = monthYear.Split(' ');
+                        this.ViewState["month"] = parts[0];
+                        this.ViewState["year"] = parts[1];
+                        TxtCalendar.Text = date;
                         BindBranch();
                         Dropdowndepartment();
 
@@ -222,12 +222,12 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
             Lblmarkmessage.Text = "Absent can not Be Greater Than Present!";
         }
 
-        double ablt = Convert.ToDouble(Txtabsent.Text);
-        int ph = Convert.ToInt32(TxtPaidHolidays.Text);
+        double absentDays = Convert.ToDouble(Txtabsent.Text);
+        int paidHolidays = Convert.ToInt32(TxtPaidHolidays.Text);
         // Paid days = days − absent + paid holidays. Example: 30 − 2 + 1 = 29. Present uses
         // working days in place of days.
-        LblPaidDays.Text = Convert.ToString(Convert.ToDouble(LblDays.Text) - ablt + ph);
-        LblPresent.Text = Convert.ToString((Convert.ToInt32(LblWD.Text) - ablt + ph));
+        LblPaidDays.Text = Convert.ToString(Convert.ToDouble(LblDays.Text) - absentDays + paidHolidays);
+        LblPresent.Text = Convert.ToString((Convert.ToInt32(LblWD.Text) - absentDays + paidHolidays));
 
     }
 
@@ -249,10 +249,10 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
             return;
         }
 
-        double ablt = Convert.ToDouble(Txtabsent.Text);
-        int ph = Convert.ToInt32(TxtPaidHolidays.Text);
-        LblPaidDays.Text = Convert.ToString(Convert.ToDouble(LblDays.Text) - ablt + ph);
-        LblPresent.Text = Convert.ToString((Convert.ToInt32(LblWD.Text) - ablt + ph));
+        double absentDays = Convert.ToDouble(Txtabsent.Text);
+        int paidHolidays = Convert.ToInt32(TxtPaidHolidays.Text);
+        LblPaidDays.Text = Convert.ToString(Convert.ToDouble(LblDays.Text) - absentDays + paidHolidays);
+        LblPresent.Text = Convert.ToString((Convert.ToInt32(LblWD.Text) - absentDays + paidHolidays));
 
     }
 
