@@ -67,7 +67,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
            
             WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
             Hashtable htbl = new Hashtable();
-            System.Data.DataTable dil = new System.Data.DataTable();
+            System.Data.DataTable dt = new System.Data.DataTable();
 
             htbl.Add("Identity", "CheckPermission");
             htbl.Add("UserName", Session["UserName"]);
@@ -75,15 +75,15 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             htbl.Add("MenuName", "Enter Marks(Subject)");
            
 
-            dil = objService.GetTable("USP_login", htbl);
-            if (dil.Rows.Count > 0)
+            dt = objService.GetTable("USP_login", htbl);
+            if (dt.Rows.Count > 0)
             {
 
-                ViewState["UADD"] = dil.Rows[0]["UADD"].ToString();
-                ViewState["UDELETE"] = dil.Rows[0]["UDELETE"].ToString();
-                ViewState["UEDIT"] = dil.Rows[0]["UEDIT"].ToString();
-                ViewState["UPRINT"] = dil.Rows[0]["UPRINT"].ToString();
-                ViewState["UVIEW"] = dil.Rows[0]["UVIEW"].ToString();
+                ViewState["UADD"] = dt.Rows[0]["UADD"].ToString();
+                ViewState["UDELETE"] = dt.Rows[0]["UDELETE"].ToString();
+                ViewState["UEDIT"] = dt.Rows[0]["UEDIT"].ToString();
+                ViewState["UPRINT"] = dt.Rows[0]["UPRINT"].ToString();
+                ViewState["UVIEW"] = dt.Rows[0]["UVIEW"].ToString();
             }
             else
             {
@@ -96,7 +96,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
 
             objService = null;
             htbl = null;
-            dil = null;
+            dt = null;
         }
         catch (Exception ex)
         {
@@ -119,14 +119,14 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
 
             WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
             Hashtable htbl = new Hashtable();
-            System.Data.DataTable dil = new System.Data.DataTable();
+            System.Data.DataTable dt = new System.Data.DataTable();
             htbl.Add("Identity", "BindBranch");
             htbl.Add("UserID", Session["Userid"].ToString());
             htbl.Add("FY", Session["FY"].ToString());
-            dil = objService.GetTable("USP_masterBindData", htbl);
-            if (dil.Rows.Count > 0)
+            dt = objService.GetTable("USP_masterBindData", htbl);
+            if (dt.Rows.Count > 0)
             {
-                ddlBranch.DataSource = dil;
+                ddlBranch.DataSource = dt;
                 ddlBranch.DataTextField = "ShortCode";
                 ddlBranch.DataValueField = "ID";
                
@@ -134,7 +134,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
 
                 objService = null;
                 htbl = null;
-                dil = null;
+                dt = null;
 
             }
 
@@ -157,7 +157,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             WebService.SmsServicesClient obj = new WebService.SmsServicesClient();
             Hashtable htbl = new Hashtable();
 
-            System.Data.DataTable dil = new System.Data.DataTable();
+            System.Data.DataTable dt = new System.Data.DataTable();
 
             htbl.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
           
@@ -166,18 +166,18 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
 
             htbl.Add("Identity", "BindEmpID");
 
-            dil = obj.GetTable("USP_mstExamTeacherSubject", htbl);
-            if (dil.Rows.Count > 0)
+            dt = obj.GetTable("USP_mstExamTeacherSubject", htbl);
+            if (dt.Rows.Count > 0)
             {
 
                 if (Session["UserType"].ToString().ToUpper() == "ADMIN")
                 {
-                    DataRow dr = dil.NewRow();
+                    DataRow dr = dt.NewRow();
                     dr["EmpFullName"] = "Select";
                     dr["ID"] = 0;
-                    dil.Rows.InsertAt(dr, 0);
+                    dt.Rows.InsertAt(dr, 0);
                 }
-                ddlTeacher.DataSource = dil;
+                ddlTeacher.DataSource = dt;
                 ddlTeacher.DataTextField = "EmpFullName";
 
                 ddlTeacher.DataValueField = "ID";
@@ -193,7 +193,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             }
             obj = null;
             htbl = null;
-            dil = null;
+            dt = null;
         }
         catch (Exception ex)
         {
@@ -208,17 +208,17 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             
             WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
             Hashtable htbl = new Hashtable();
-            System.Data.DataTable dil = new System.Data.DataTable();
+            System.Data.DataTable dt = new System.Data.DataTable();
             htbl.Add("Identity", "GetClass");
             htbl.Add("FY", Session["FY"].ToString());
             htbl.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
-            dil = objService.GetTable("USP_mstClass", htbl);
-            DataRow dr = dil.NewRow();
+            dt = objService.GetTable("USP_mstClass", htbl);
+            DataRow dr = dt.NewRow();
             dr["class"] = "Select";
             dr["ID"] = 0;
-            dil.Rows.InsertAt(dr, 0);
+            dt.Rows.InsertAt(dr, 0);
 
-            ddlClass.DataSource = dil;
+            ddlClass.DataSource = dt;
             ddlClass.DataTextField = "class";
             ddlClass.DataValueField = "ID";
             ddlClass.DataBind();
@@ -226,7 +226,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
 
             objService = null;
             htbl = null;
-            dil = null;
+            dt = null;
 
         }
         catch (Exception ex)
@@ -243,7 +243,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
 
             WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
             Hashtable htbl = new Hashtable();
-            System.Data.DataTable dil = new System.Data.DataTable();
+            System.Data.DataTable dt = new System.Data.DataTable();
 
             htbl.Add("Identity", "mstExamGroup");
             int pos = ddlClass.SelectedValue.ToString().IndexOf('-');
@@ -258,19 +258,19 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             htbl.Add("SectionID", Convert.ToInt32(sectionid));
             htbl.Add("FY", Session["FY"].ToString());
 
-            dil = objService.GetTable("USP_tblExamMarksEntry_New", htbl);
+            dt = objService.GetTable("USP_tblExamMarksEntry_New", htbl);
            
-            DataRow dr = dil.NewRow();
+            DataRow dr = dt.NewRow();
 
             ddlClassGroup.DataTextField = "FullName";
             ddlClassGroup.DataValueField = "ID";
-            ddlClassGroup.DataSource = dil;
+            ddlClassGroup.DataSource = dt;
             ddlClassGroup.DataBind();
 
 
             objService = null;
             htbl = null;
-            dil = null;
+            dt = null;
 
         }
         catch (Exception ex)
@@ -284,27 +284,27 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
         {
             WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
             Hashtable htbl = new Hashtable();
-            System.Data.DataTable dil = new System.Data.DataTable();
+            System.Data.DataTable dt = new System.Data.DataTable();
 
             htbl.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue.ToString()));
             htbl.Add("FY", Session["FY"]);
             htbl.Add("Identity", "BindUnitEP");
-            dil = objService.GetTable("USP_mstExamUnit_New", htbl);
-            DataRow dr = dil.NewRow();
+            dt = objService.GetTable("USP_mstExamUnit_New", htbl);
+            DataRow dr = dt.NewRow();
 
             dr["UnitName"] = "Select";
             dr["ID"] = "0";
 
-            dil.Rows.InsertAt(dr, 0);
+            dt.Rows.InsertAt(dr, 0);
 
             ddlUnit.DataTextField = "UnitName";
             ddlUnit.DataValueField = "ID";
-            ddlUnit.DataSource = dil;
+            ddlUnit.DataSource = dt;
             ddlUnit.DataBind();
 
             objService = null;
             htbl = null;
-            dil = null;
+            dt = null;
 
             btnSave.Text = "Save";
 
@@ -322,7 +322,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
 
             WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
             Hashtable htbl = new Hashtable();
-            System.Data.DataTable dil = new System.Data.DataTable();
+            System.Data.DataTable dt = new System.Data.DataTable();
 
             htbl.Add("Identity", "DDLStudent");
             htbl.Add("FY", Session["FY"]);
@@ -332,16 +332,16 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             string sectionid = ddlClass.SelectedValue.ToString().Substring(pos + 1);
             htbl.Add("ClassID", Convert.ToInt32(classid));
             htbl.Add("SectionID", Convert.ToInt32(sectionid));
-            dil = objService.GetTable("Usp_MasterBindData", htbl);
+            dt = objService.GetTable("Usp_MasterBindData", htbl);
 
-            ddlRollNo.DataSource = dil;
+            ddlRollNo.DataSource = dt;
             ddlRollNo.DataTextField = "StudentName";
             ddlRollNo.DataValueField = "AdmissionID";
             ddlRollNo.DataBind();
 
             objService = null;
             htbl = null;
-            dil = null;
+            dt = null;
 
             btnSave.Text = "Save";
 
@@ -358,7 +358,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             
             WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
             Hashtable htbl = new Hashtable();
-            System.Data.DataTable dil = new System.Data.DataTable();
+            System.Data.DataTable dt = new System.Data.DataTable();
 
             htbl.Add("Identity", "GetDataByRollno");
             htbl.Add("BranchID", ddlBranch.SelectedValue.ToString());
@@ -369,22 +369,22 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             htbl.Add("ClassID", Convert.ToInt32(classid));
             htbl.Add("SectionID", Convert.ToInt32(sectionid));
             htbl.Add("RollNo", Convert.ToInt32(ddlRollNo.SelectedItem.Text.ToString()));
-            dil = objService.GetTable("USP_tblExamIndicatorEntry", htbl);
-            DataRow dr = dil.NewRow();
+            dt = objService.GetTable("USP_tblExamIndicatorEntry", htbl);
+            DataRow dr = dt.NewRow();
 
             lblName.ForeColor = System.Drawing.Color.Green;
             lblAdmissionNo.ForeColor = System.Drawing.Color.Green;
 
-            lblStdName.Text = dil.Rows[0]["StudentName"].ToString();
+            lblStdName.Text = dt.Rows[0]["StudentName"].ToString();
 
-            lblAdmNo.Text = dil.Rows[0]["AdmissionNo"].ToString();
+            lblAdmNo.Text = dt.Rows[0]["AdmissionNo"].ToString();
 
-            lblAdmissionID.Text = dil.Rows[0]["AdmissionID"].ToString();
+            lblAdmissionID.Text = dt.Rows[0]["AdmissionID"].ToString();
             lblAdmissionNo.DataBind();
 
             objService = null;
             htbl = null;
-            dil = null;
+            dt = null;
 
         }
         catch (Exception ex)
@@ -398,7 +398,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
         {
             WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
             Hashtable htbl = new Hashtable();
-            System.Data.DataTable dil = new System.Data.DataTable();
+            System.Data.DataTable dt = new System.Data.DataTable();
 
             htbl.Add("FY", Session["FY"]);
           
@@ -409,14 +409,14 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             htbl.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue.ToString()));
             htbl.Add("Identity", "GridBindSubject");
 
-            dil = objService.GetTable("USP_tblExamMarksEntry_New", htbl);
-            GridMarksEnrty.DataSource = dil;
+            dt = objService.GetTable("USP_tblExamMarksEntry_New", htbl);
+            GridMarksEnrty.DataSource = dt;
             GridMarksEnrty.DataBind();
-            lblRecordCount.Text = dil.Rows.Count.ToString();
+            lblRecordCount.Text = dt.Rows.Count.ToString();
 
             objService = null;
             htbl = null;
-            dil = null;
+            dt = null;
         }
         catch (Exception ex)
         {
@@ -429,7 +429,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
         {
             WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
             Hashtable htbl = new Hashtable();
-            System.Data.DataTable dil = new System.Data.DataTable();
+            System.Data.DataTable dt = new System.Data.DataTable();
 
 
             htbl.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue.ToString()));
@@ -440,13 +440,13 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             htbl.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue.ToString()));
             htbl.Add("Identity", "GridBindSubjectView");
 
-            dil = objService.GetTable("USP_tblExamMarksEntry_New", htbl);
-            GridMarksEnrty.DataSource = dil;
+            dt = objService.GetTable("USP_tblExamMarksEntry_New", htbl);
+            GridMarksEnrty.DataSource = dt;
             GridMarksEnrty.DataBind();
-            lblRecordCount.Text = dil.Rows.Count.ToString();
+            lblRecordCount.Text = dt.Rows.Count.ToString();
             objService = null;
             htbl = null;
-            dil = null;
+            dt = null;
         }
         catch (Exception ex)
         {
@@ -819,7 +819,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
                     WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
 
                     Hashtable htbl = new Hashtable();
-                    System.Data.DataTable dil = new System.Data.DataTable();
+                    System.Data.DataTable dt = new System.Data.DataTable();
 
                     htbl.Add("FY", Session["FY"]);
                   
@@ -827,8 +827,8 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
                     htbl.Add("BranchID", ddlBranch.SelectedValue);
                     htbl.Add("Grade", txtTHObtMarks.Text.ToString());
                     htbl.Add("Identity", "Gradechecknew ");
-                    dil = objService.GetTable("USP_tblExamMarksEntry_New", htbl);
-                    if (dil.Rows.Count <= 0)
+                    dt = objService.GetTable("USP_tblExamMarksEntry_New", htbl);
+                    if (dt.Rows.Count <= 0)
                     {
                         txtTHObtMarks.Text = "";
                         txtTHObtMarks.Focus();
@@ -893,7 +893,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
                     WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
 
                     Hashtable htbl = new Hashtable();
-                    System.Data.DataTable dil = new System.Data.DataTable();
+                    System.Data.DataTable dt = new System.Data.DataTable();
 
                     htbl.Add("FY", Session["FY"]);
                     
@@ -901,8 +901,8 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
                     htbl.Add("BranchID", ddlBranch.SelectedValue);
                     htbl.Add("Grade", txtPRObtMarks.Text.ToString());
                     htbl.Add("Identity", "Gradechecknew ");
-                    dil = objService.GetTable("USP_tblExamMarksEntry_New", htbl);
-                    if (dil.Rows.Count <= 0)
+                    dt = objService.GetTable("USP_tblExamMarksEntry_New", htbl);
+                    if (dt.Rows.Count <= 0)
                     {
                         txtPRObtMarks.Text = "";
                         txtPRObtMarks.Focus();
@@ -955,7 +955,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
         {
             WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
             Hashtable htbl = new Hashtable();
-            System.Data.DataTable dil = new System.Data.DataTable();
+            System.Data.DataTable dt = new System.Data.DataTable();
 
             htbl.Add("Identity", "DDLStudentwithLeaving");
             htbl.Add("FY", Session["FY"]);
@@ -965,15 +965,15 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             string sectionid = ddlClass.SelectedValue.ToString().Substring(pos + 1);
             htbl.Add("ClassID", Convert.ToInt32(classid));
             htbl.Add("SectionID", Convert.ToInt32(sectionid));
-            dil = objService.GetTable("Usp_MasterBindData", htbl);
+            dt = objService.GetTable("Usp_MasterBindData", htbl);
 
-            ddlRollNo.DataSource = dil;
+            ddlRollNo.DataSource = dt;
             ddlRollNo.DataTextField = "StudentName";
             ddlRollNo.DataValueField = "AdmissionID";
             ddlRollNo.DataBind();
             objService = null;
             htbl = null;
-            dil = null;
+            dt = null;
 
 
 
@@ -1004,7 +1004,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
         {
             WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
             Hashtable htbl = new Hashtable();
-            System.Data.DataTable dil = new System.Data.DataTable();
+            System.Data.DataTable dt = new System.Data.DataTable();
 
             htbl.Add("Identity", "DDLStudent");
             htbl.Add("FY", Session["FY"]);
@@ -1014,15 +1014,15 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             string sectionid = ddlClass.SelectedValue.ToString().Substring(pos + 1);
             htbl.Add("ClassID", Convert.ToInt32(classid));
             htbl.Add("SectionID", Convert.ToInt32(sectionid));
-            dil = objService.GetTable("Usp_MasterBindData", htbl);
+            dt = objService.GetTable("Usp_MasterBindData", htbl);
 
-            ddlRollNo.DataSource = dil;
+            ddlRollNo.DataSource = dt;
             ddlRollNo.DataTextField = "StudentName";
             ddlRollNo.DataValueField = "AdmissionID";
             ddlRollNo.DataBind();
             objService = null;
             htbl = null;
-            dil = null;
+            dt = null;
 
 
 
@@ -1039,7 +1039,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
         WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
 
         Hashtable htbl = new Hashtable();
-        System.Data.DataTable dil = new System.Data.DataTable();
+        System.Data.DataTable dt = new System.Data.DataTable();
 
         htbl.Add("Identity", "GenerateReportcard");
         htbl.Add("FY", Session["FY"]);
