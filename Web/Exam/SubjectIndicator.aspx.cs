@@ -492,8 +492,8 @@ public partial class Exam_SubjectIndicator : System.Web.UI.Page
             lblID.Text = dtUP.Rows[0]["ID"].ToString();
             // A null group comes back as an empty string from Convert.ToString, so the first item,
             // the "Indicator Group" placeholder, is selected.
-            string S1 = Convert.ToString(dtUP.Rows[0]["subjectgroupid"]);
-            if (!string.IsNullOrEmpty(S1))
+            string groupID = Convert.ToString(dtUP.Rows[0]["subjectgroupid"]);
+            if (!string.IsNullOrEmpty(groupID))
             {
                 ddlindgroup.Text = Convert.ToString(dtUP.Rows[0]["subjectgroupid"]);
             }

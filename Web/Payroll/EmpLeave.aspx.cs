@@ -530,8 +530,8 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
             if (ViewState["UDELETE"].ToString() == "True")
             {
                 lblErrormsg.Style.Add("display", "block");
-                string id1 = e.CommandArgument.ToString();
-                Delete((Convert.ToInt32(id1)));
+                string id = e.CommandArgument.ToString();
+                Delete((Convert.ToInt32(id)));
             }
             else
             {

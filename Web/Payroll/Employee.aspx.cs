@@ -1284,13 +1284,13 @@ public partial class Payroll_Employee : System.Web.UI.Page
         {
             if (this.Page.FindControl(str) is TextBox)
             {
-                var _clr2 = (TextBox)this.Page.FindControl(str);
-                _clr2.Text = string.Empty;
+                var textBox = (TextBox)this.Page.FindControl(str);
+                textBox.Text = string.Empty;
             }
             else if (this.Page.FindControl(str) is DropDownList)
             {
-                var _clr1 = (DropDownList)this.Page.FindControl(str);
-                _clr1.SelectedIndex = -1;
+                var dropDown = (DropDownList)this.Page.FindControl(str);
+                dropDown.SelectedIndex = -1;
             }
         }
         Lblmessage.Text = string.Empty;

@@ -1373,9 +1373,9 @@ public partial class TimeTable_WeeklyMatrix : System.Web.UI.Page
         has.Add("NOCLASS", str.Length > 0 ? str.Remove(str.Length - 1, 0) : str);
 
         // A result above zero takes the success branch; zero or less takes the other branch.
-        int i2 = sms.GetExecuteQuery("USP_TTSetup", has);
+        int result = sms.GetExecuteQuery("USP_TTSetup", has);
 
-        if (i2 > 0)
+        if (result > 0)
         {
 
             lblContentMessage.Text = "<div class='overlay1'><div id='fadeandscale' class='well'>"
