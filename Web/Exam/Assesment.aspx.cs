@@ -369,7 +369,7 @@ public partial class Exam_Assesment : System.Web.UI.Page
             HtblAcourseType.Add("AssesmentName", ddlassesment.SelectedValue.ToString());
             HtblAcourseType.Add("FY", Session["FY"]);
             HtblAcourseType.Add("Round", ddlRoundMark.SelectedItem.Text);
-            HtblAcourseType.Add("ReportName", txtReportName.Text.Trim().ToString());
+            HtblAcourseType.Add("ReportName", txtReportName.Text.Trim());
             HtblAcourseType.Add("SubjectPassingPercent", Convert.ToInt32(txtPassPercent.Text.ToString()));
             HtblAcourseType.Add("OrderID", Convert.ToInt32(txtOrder.Text.ToString()));
             HtblAcourseType.Add("ExamClassGroupID", Convert.ToInt32(ddlCla.SelectedValue));

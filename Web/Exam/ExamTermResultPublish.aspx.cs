@@ -612,7 +612,7 @@ public partial class Exam_ExamTermResultPublish : System.Web.UI.Page
                 hash.Add("TermName", ddlTermname.SelectedItem.Text.ToString());
                 hash.Add("classID", ddlClass.SelectedValue);
                 hash.Add("FY", Session["FY"]);
-                hash.Add("ResultPublishDate", txtResultpubDate.Text.Trim().ToString());
+                hash.Add("ResultPublishDate", txtResultpubDate.Text.Trim());
                 Int32 res = client.GetExecuteQuery("USP_mstExamTermResultPublish", hash);
                 if (res > 0)
                 {
@@ -639,7 +639,7 @@ public partial class Exam_ExamTermResultPublish : System.Web.UI.Page
                 // update.
                 hash1.Add("ID", lblID.Text.ToString());
                 hash1.Add("classID", ddlClass.SelectedValue);
-                hash1.Add("ResultPublishDate", txtResultpubDate.Text.Trim().ToString());
+                hash1.Add("ResultPublishDate", txtResultpubDate.Text.Trim());
                 Int32 res1 = client1.GetExecuteQuery("USP_mstExamTermResultPublish", hash1);
                 if (res1 > 0)
                 {

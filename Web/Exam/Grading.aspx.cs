@@ -316,7 +316,7 @@ public partial class Exam_Grading : System.Web.UI.Page
             HT.Add("ToPer", txtTo.Text);
             HT.Add("PerformanceID", ddlPerformance.SelectedValue);
             HT.Add("PassFail", ddlstatus.SelectedValue.ToString());
-            HT.Add("ExamFinalRemarks", txtExamfinalRemarks.Text.Trim().ToString());
+            HT.Add("ExamFinalRemarks", txtExamfinalRemarks.Text.Trim());
             double fromPer, toPer;
             if (double.TryParse(txtFrom.Text, out fromPer) && double.TryParse(txtTo.Text, out toPer) && fromPer < toPer)
             {
@@ -355,7 +355,7 @@ public partial class Exam_Grading : System.Web.UI.Page
             HT.Add("ToPer", txtTo.Text);
             HT.Add("PerformanceID", ddlPerformance.SelectedValue);
             HT.Add("PassFail", ddlstatus.SelectedValue.ToString());
-            HT.Add("ExamFinalRemarks", txtExamfinalRemarks.Text.Trim().ToString());
+            HT.Add("ExamFinalRemarks", txtExamfinalRemarks.Text.Trim());
             double fromPer, toPer;
             if (double.TryParse(txtFrom.Text, out fromPer) && double.TryParse(txtTo.Text, out toPer) && fromPer < toPer)
             {

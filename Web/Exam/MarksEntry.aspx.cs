@@ -132,7 +132,7 @@ public partial class Exam_MarksEntry : System.Web.UI.Page
             SmsServicesClient objWebService = new SmsServicesClient();
             Hashtable htFilters = new Hashtable();
             DataTable DTsign = new DataTable();
-            htFilters.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString().ToString()));
+            htFilters.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
             htFilters.Add("UserType", Session["UserType"].ToString());
             htFilters.Add("EmpId", Session["Userid"]);
             htFilters.Add("Identity", "BindEmpID");
@@ -715,7 +715,7 @@ public partial class Exam_MarksEntry : System.Web.UI.Page
                     htSave.Add("Identity", "Insert");
                     if (txt2.Text != null && txt2.Text != "" || txt.Text != null && txt.Text != "")
                     {
-                        query += Convert.ToString(GridMarksEnrty.DataKeys[row.RowIndex].Values[0].ToString()) + "=" + txt2.Text + ",";
+                        query += GridMarksEnrty.DataKeys[row.RowIndex].Values[0].ToString() + "=" + txt2.Text + ",";
                         i = objWebService.GetExecuteQuery("USP_tblExamMarksEntry_New", htSave);
                         Total = Total + i;
                     }

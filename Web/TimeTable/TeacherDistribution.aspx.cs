@@ -396,13 +396,13 @@ public partial class TimeTable_TeacherDistribution : System.Web.UI.Page
         // A DwnTeacher value of the form "id-type" marks a teacher who already has distributions,
         // for example "12-IC" gives Svalue 12 and DistType "IC". A plain "12" is a new teacher, so
         // DistType stays empty and is chosen below.
-        string[] Type = Teacherid.Split(delimiters);
+        string[] idAndType = Teacherid.Split(delimiters);
 
-        if (Type.Length > 1)
+        if (idAndType.Length > 1)
         {
             lbStatusofneworExisiting.Text = "Exist";
-            DistType = Convert.ToString(Type[1]);
-            Svalue = Convert.ToInt32(Type[0]);
+            DistType = idAndType[1];
+            Svalue = Convert.ToInt32(idAndType[0]);
         }
         else
         {
@@ -574,13 +574,13 @@ public partial class TimeTable_TeacherDistribution : System.Web.UI.Page
             char[] delimiters = new char[] { '-' };
             // This uses the same "id-type" split as InsertDistribution: two parts mean an existing
             // teacher whose stored type is reused, and one part means a new teacher.
-            string[] Type = Teacherid.Split(delimiters);
+            string[] idAndType = Teacherid.Split(delimiters);
 
-            if (Type.Length > 1)
+            if (idAndType.Length > 1)
             {
                 lbStatusofneworExisiting.Text = "Exist";
-                DistType = Convert.ToString(Type[1]);
-                Svalue = Convert.ToInt32(Type[0]);
+                DistType = idAndType[1];
+                Svalue = Convert.ToInt32(idAndType[0]);
             }
             else
             {
@@ -829,13 +829,13 @@ public partial class TimeTable_TeacherDistribution : System.Web.UI.Page
         String Tid = DwnTeacher.SelectedValue.ToString();
         string Teacherid = Tid;
         char[] delimiters = new char[] { '-' };
-        string[] Type = Teacherid.Split(delimiters);
+        string[] idAndType = Teacherid.Split(delimiters);
 
-        if (Type.Length > 1)
+        if (idAndType.Length > 1)
         {
             lbStatusofneworExisiting.Text = "Exist";
-            DistType = Convert.ToString(Type[1]);
-            Svalue = Convert.ToInt32(Type[0]);
+            DistType = idAndType[1];
+            Svalue = Convert.ToInt32(idAndType[0]);
         }
         else
         {
