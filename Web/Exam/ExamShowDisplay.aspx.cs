@@ -149,8 +149,8 @@ public partial class Exam_ExamShowDisplay : System.Web.UI.Page
             ht.Add("MaxMarksInclude", ddlMaxMarksInclude.SelectedItem.Text);
             ht.Add("Identity", "INSERT");
             // Any positive affected-row count counts as success, and zero or less as failure.
-            int k = client.GetExecuteQuery("USP_mstExamABMLNA", ht);
-            if (k > 0)
+            int result = client.GetExecuteQuery("USP_mstExamABMLNA", ht);
+            if (result > 0)
             {
                 lblMsg.Text = "<div class='overlay1'><div id='fadeandscale' class='well'><h4>Record Saved Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                 GridViewExamShowDisplayLoad();
@@ -174,8 +174,8 @@ public partial class Exam_ExamShowDisplay : System.Web.UI.Page
             ht.Add("Name", txtName.Text.Trim());
             ht.Add("MaxMarksInclude", ddlMaxMarksInclude.SelectedItem.Text);
             ht.Add("Identity", "Update");
-            int k = client.GetExecuteQuery("USP_mstExamABMLNA", ht);
-            if (k > 0)
+            int result = client.GetExecuteQuery("USP_mstExamABMLNA", ht);
+            if (result > 0)
             {
                 lblMsg.Text = "<div class='overlay1'><div id='fadeandscale' class='well'><h4>Record Updated Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                 GridViewExamShowDisplayLoad();
@@ -325,8 +325,8 @@ public partial class Exam_ExamShowDisplay : System.Web.UI.Page
             Hashtable ht = new Hashtable();
             ht.Add("ID", ID);
             ht.Add("Identity", "Delete");
-            int k = client.GetExecuteQuery("USP_mstExamABMLNA", ht);
-            if (k > 0)
+            int result = client.GetExecuteQuery("USP_mstExamABMLNA", ht);
+            if (result > 0)
             {   lblMessage.Style.Add("display", "block");
                 lblMessage.Text = "<div class='overlay1'><div id='fadeandscale5' class='well'><h4>Record Deleted Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                 GridViewExamShowDisplayLoad();

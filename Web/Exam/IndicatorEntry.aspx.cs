@@ -390,16 +390,16 @@ public class Exam_IndicatorEntry : System.Web.UI.Page
                 HtSearch.Add("FY", Session["FY"]);
 
                 // The class value is expected as "classId-sectionId"; the part before the first
-                // hyphen is the class and the rest the section. For "12-3", j is 2, q is "12" and
-                // r is "3". A value with no hyphen (such as the "0" placeholder) makes j -1 and
+                // hyphen is the class and the rest the section. For "12-3", j is 2, classID is "12"
+                // and sectionID is "3". A value with no hyphen (such as the "0" placeholder) makes j -1 and
                 // Substring throws, which the catch reports as an alert.
                 int j = ddlClass.SelectedValue.ToString().IndexOf('-');
-                string q = ddlClass.SelectedValue.ToString().Substring(0, j);
-                string r = ddlClass.SelectedValue.ToString().Substring(j + 1);
+                string classID = ddlClass.SelectedValue.ToString().Substring(0, j);
+                string sectionID = ddlClass.SelectedValue.ToString().Substring(j + 1);
 
 
-                HtSearch.Add("ClassID", Convert.ToInt32(q));
-                HtSearch.Add("SectionID", Convert.ToInt32(r));
+                HtSearch.Add("ClassID", Convert.ToInt32(classID));
+                HtSearch.Add("SectionID", Convert.ToInt32(sectionID));
                 
                 // The term is sent by its display text, not its ID, so the stored procedure
                 // matches on the term name.
@@ -561,12 +561,12 @@ public class Exam_IndicatorEntry : System.Web.UI.Page
                 HtSearch.Add("Identity", "GetDescByGrade");
                 HtSearch.Add("FY", Session["FY"]);
                 int j = ddlClass.SelectedValue.ToString().IndexOf('-');
-                string q = ddlClass.SelectedValue.ToString().Substring(0, j);
-                string r = ddlClass.SelectedValue.ToString().Substring(j + 1);
+                string classID = ddlClass.SelectedValue.ToString().Substring(0, j);
+                string sectionID = ddlClass.SelectedValue.ToString().Substring(j + 1);
 
 
-                HtSearch.Add("ClassID", Convert.ToInt32(q));
-                HtSearch.Add("SectionID", Convert.ToInt32(r));
+                HtSearch.Add("ClassID", Convert.ToInt32(classID));
+                HtSearch.Add("SectionID", Convert.ToInt32(sectionID));
                 HtSearch.Add("SubjectID", ddlSubject.SelectedValue.ToString());
                 HtSearch.Add("SelectItem", ddlTerm.SelectedItem.Text);
                 TextBox txtGrade = (TextBox)gr.FindControl("txtGrade");

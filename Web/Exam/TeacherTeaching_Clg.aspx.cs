@@ -879,8 +879,8 @@ public partial class Exam_TeacherTeaching_Clg : System.Web.UI.Page
                 ht.Add("FY", lblfy.Text.ToString());
                 ht.Add("Identity", "ExamSubjectCopy");
 
-                int n = objSmsService.GetExecuteQuery("USP_mstExamTeacherSubject", ht);
-                if (n > 0)
+                int result = objSmsService.GetExecuteQuery("USP_mstExamTeacherSubject", ht);
+                if (result > 0)
                 {
                     lblContentMessage.Text = "<div class='overlay1'><div id='fadeandscale' class='well'><h4>Record Copy Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                 }
