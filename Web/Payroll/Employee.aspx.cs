@@ -2606,8 +2606,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
         {
             chars[i] = alphanumericCharacters[random.Next(alphanumericCharacters.Length)];
         }
-        var result = new string(chars);
-        return result;
+        return new string(chars);
 
     }
     private void WriteOnlineLog(string message)
