@@ -249,8 +249,8 @@ public partial class Masters_AdmissionCategory : System.Web.UI.Page
                 // The first dropdown's value is sent as IsCreativeNeed and the second as
                 // ValidityFor; both must parse as integers or the catch below shows the exception
                 // message.
-                htParam.Add("IsCreativeNeed", Convert.ToInt32(ddlFY.SelectedValue.ToString()));
-                htParam.Add("ValidityFor", Convert.ToInt32(ddlFYID.SelectedValue.ToString()));
+                htParam.Add("IsCreativeNeed", Convert.ToInt32(ddlFY.SelectedValue));
+                htParam.Add("ValidityFor", Convert.ToInt32(ddlFYID.SelectedValue));
                 int savestatus = obj.GetExecuteQuery("UPS_tblAdmissionCategory", htParam);
                 if (savestatus > 0)
                 {
@@ -277,8 +277,8 @@ public partial class Masters_AdmissionCategory : System.Web.UI.Page
                 htParam.Add("ID", HiddenID.Value);
                 htParam.Add("ShortName", txtShortName.Text.Trim());
                 htParam.Add("FullName", txtFullName.Text.Trim());
-                htParam.Add("IsCreativeNeed", Convert.ToInt32(ddlFY.SelectedValue.ToString()));
-                htParam.Add("ValidityFor", Convert.ToInt32(ddlFYID.SelectedValue.ToString()));
+                htParam.Add("IsCreativeNeed", Convert.ToInt32(ddlFY.SelectedValue));
+                htParam.Add("ValidityFor", Convert.ToInt32(ddlFYID.SelectedValue));
                 int savestatus = obj.GetExecuteQuery("UPS_tblAdmissionCategory", htParam);
                 if (savestatus > 0)
                 {

@@ -135,7 +135,7 @@ public partial class Masters_AreaPoint : System.Web.UI.Page
         WebService.SmsServicesClient objSMS = new WebService.SmsServicesClient();
         Hashtable htServicelocCode = new Hashtable();
         DataTable dt = new DataTable();
-        htServicelocCode.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+        htServicelocCode.Add("BranchID", ddlSerachBranch.SelectedValue);
         htServicelocCode.Add("FY", Session["FY"]);
         htServicelocCode.Add("Identity", "GridBind");
         int typedPage;
@@ -175,7 +175,7 @@ public partial class Masters_AreaPoint : System.Web.UI.Page
             Hashtable htServicelocCode = new Hashtable();
             DataTable dt = new DataTable();
             htServicelocCode.Add("FY", Session["FY"]);
-            htServicelocCode.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            htServicelocCode.Add("BranchID", ddlBranch.SelectedValue);
             htServicelocCode.Add("Identity", "CheckDistance");
             dt = objSMS.GetTable("USP_mstAreaPoints", htServicelocCode);
             if (dt.Rows.Count > 0)
@@ -238,7 +238,7 @@ public partial class Masters_AreaPoint : System.Web.UI.Page
                 if (Convert.ToInt32(txtToDistance.Text) > Convert.ToInt32(txtFromDistance.Text))
                 {
                     htservice.Add("FY", Session["FY"]);
-                    htservice.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                    htservice.Add("BranchID", ddlBranch.SelectedValue);
                     htservice.Add("FromDistance", txtFromDistance.Text.Trim());
                     htservice.Add("ToDistance", txtToDistance.Text.Trim());
                     htservice.Add("Points", txtPoint.Text.Trim());
@@ -267,7 +267,7 @@ public partial class Masters_AreaPoint : System.Web.UI.Page
                 lblShowMsg.Style.Add("display", "block");
                 WebService.SmsServicesClient objSMS = new WebService.SmsServicesClient();
                 Hashtable htservice = new Hashtable();
-                htservice.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                htservice.Add("BranchID", ddlBranch.SelectedValue);
                 Int32 ID = Convert.ToInt32(ViewState["ID"]);
                 htservice.Add("ID", ID);
                 htservice.Add("FromDistance", txtFromDistance.Text.Trim());

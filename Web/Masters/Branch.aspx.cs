@@ -165,7 +165,7 @@ public partial class Masters_Branch : System.Web.UI.Page
                     param.Add("TptFixedPriceP", Convert.ToInt32(0));
                     param.Add("TptFixedPriceD", Convert.ToInt32(0));
                 }
-                param.Add("LateChargeStartFrom", ddlLateChargeStart.SelectedValue.ToString());
+                param.Add("LateChargeStartFrom", ddlLateChargeStart.SelectedValue);
                 param.Add("AdmissionStartNo", txtAddmissionStart.Text);
                 // Convert.ToInt32 throws FormatException on empty or non-numeric text, and
                 // OverflowException outside the Int32 range. The catch below puts that message in
@@ -236,7 +236,7 @@ public partial class Masters_Branch : System.Web.UI.Page
                 param.Add("LateChargeType", ddlLateChargeType.SelectedItem.Text);
                 param.Add("AttendencePerday", ddlAttendencePerday.SelectedItem.Text);
                 param.Add("TransportType", ddlTransportType.SelectedItem.Text);
-                param.Add("LateChargeStartFrom", ddlLateChargeStart.SelectedValue.ToString());
+                param.Add("LateChargeStartFrom", ddlLateChargeStart.SelectedValue);
                 param.Add("AdmissionStartNo", txtAddmissionStart.Text);
                 param.Add("ReadmitCharge", Convert.ToInt32(txtReadmitCharge.Text));
                 param.Add("FeeRptStartNo", Convert.ToInt32(txtFeeReceiptStart.Text));
@@ -424,7 +424,7 @@ public partial class Masters_Branch : System.Web.UI.Page
                 // is kept instead of being cleared.
                 for (int i = 0; i < ddlAttendencePerday.Items.Count; i++)
                 {
-                    if (ddlAttendencePerday.Items[i].Text.ToString() == dtGroup.Rows[0]["AttendencePerday"].ToString())
+                    if (ddlAttendencePerday.Items[i].Text == dtGroup.Rows[0]["AttendencePerday"].ToString())
                     {
                         ddlAttendencePerday.SelectedIndex = i;
                         break;
@@ -432,7 +432,7 @@ public partial class Masters_Branch : System.Web.UI.Page
                 }
                 for (int i = 0; i < ddlLateChargeType.Items.Count; i++)
                 {
-                    if (ddlLateChargeType.Items[i].Text.ToString() == dtGroup.Rows[0]["LateChargeType"].ToString())
+                    if (ddlLateChargeType.Items[i].Text == dtGroup.Rows[0]["LateChargeType"].ToString())
                     {
                         ddlLateChargeType.SelectedIndex = i;
                         break;
@@ -440,7 +440,7 @@ public partial class Masters_Branch : System.Web.UI.Page
                 }
                 for (int i = 0; i < ddlTransportType.Items.Count; i++)
                 {
-                    if (ddlTransportType.Items[i].Text.ToString() == dtGroup.Rows[0]["TransportType"].ToString())
+                    if (ddlTransportType.Items[i].Text == dtGroup.Rows[0]["TransportType"].ToString())
                     {
                         ddlTransportType.SelectedIndex = i;
                         break;
@@ -448,7 +448,7 @@ public partial class Masters_Branch : System.Web.UI.Page
                 }
                 for (int i = 0; i < ddlLateChargeStart.Items.Count; i++)
                 {
-                    if (ddlLateChargeStart.Items[i].Text.ToString() == dtGroup.Rows[0]["LateChargeStartFrom"].ToString())
+                    if (ddlLateChargeStart.Items[i].Text == dtGroup.Rows[0]["LateChargeStartFrom"].ToString())
                     {
                         ddlLateChargeStart.SelectedIndex = i;
                         break;
@@ -490,7 +490,7 @@ public partial class Masters_Branch : System.Web.UI.Page
                 txtWebsite.Text = dtGroup.Rows[0]["WebSite"].ToString();               
                 for (int i = 0; i < ddlBranchType.Items.Count; i++)
                 {
-                    if (ddlBranchType.Items[i].Text.ToString() == dtGroup.Rows[0]["BranchType"].ToString())
+                    if (ddlBranchType.Items[i].Text == dtGroup.Rows[0]["BranchType"].ToString())
                     {
                         ddlBranchType.SelectedIndex = i;
                         break;
@@ -498,7 +498,7 @@ public partial class Masters_Branch : System.Web.UI.Page
                 }
                 for (int i = 0; i < ddlType.Items.Count; i++)
                 {
-                    if (ddlType.Items[i].Text.ToString() == dtGroup.Rows[0]["Type"].ToString())
+                    if (ddlType.Items[i].Text == dtGroup.Rows[0]["Type"].ToString())
                     {
                         ddlType.SelectedIndex = i;
                         break;
@@ -660,7 +660,7 @@ public partial class Masters_Branch : System.Web.UI.Page
             param.Add("TptFixedPriceP", Convert.ToInt32(0));
             param.Add("TptFixedPriceD", Convert.ToInt32(0));
         }
-        param.Add("LateChargeStartFrom", ddlLateChargeStart.SelectedValue.ToString());
+        param.Add("LateChargeStartFrom", ddlLateChargeStart.SelectedValue);
         param.Add("AdmissionStartNo", txtAddmissionStart.Text);
         param.Add("ReadmitCharge", Convert.ToInt32(txtReadmitCharge.Text));
         param.Add("FeeRptStartNo", Convert.ToInt32(txtFeeReceiptStart.Text));

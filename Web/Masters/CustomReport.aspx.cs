@@ -134,7 +134,7 @@ public partial class Masters_CustomReport : System.Web.UI.Page
             Hashtable hshin = new Hashtable();
             DataTable dt = new DataTable();
             hshin.Add("Identity", "GridBind");
-            hshin.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            hshin.Add("BranchID", ddlSerachBranch.SelectedValue);
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
                 hshin.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));
@@ -197,7 +197,7 @@ public partial class Masters_CustomReport : System.Web.UI.Page
             SmsServicesClient obj = new SmsServicesClient();
             Hashtable hshin = new Hashtable();
 
-            hshin.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            hshin.Add("BranchID", ddlBranch.SelectedValue);
             hshin.Add("ShortName", txtCode.Text);
             hshin.Add("ReportName", txtName.Text);
             hshin.Add("CRPName", txtRptName.Text);
@@ -224,7 +224,7 @@ public partial class Masters_CustomReport : System.Web.UI.Page
 
             int id = Convert.ToInt32(ViewState["ID"]);
             hshin.Add("ID", id);
-            hshin.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            hshin.Add("BranchID", ddlBranch.SelectedValue);
             if (txtCode.Text == "FR")
             {
                 if (Format1.Checked == true)

@@ -135,7 +135,7 @@ public partial class Masters_Event : System.Web.UI.Page
             htBind.Add("Identity", "BindFeedbackSection");
             htBind.Add("UserID", Session["UserID"].ToString());
             htBind.Add("FY", Session["FY"].ToString());
-            htBind.Add("ClassID", ddlClass.SelectedValue.ToString());
+            htBind.Add("ClassID", ddlClass.SelectedValue);
             dtBind = objNew.GetTable("USP_masterBindData", htBind);
             DataRow drnew = dtBind.NewRow();
             drnew["FullName"] = "Select";
@@ -165,14 +165,14 @@ public partial class Masters_Event : System.Web.UI.Page
             {
                 WebService.SmsServicesClient objNew = new WebService.SmsServicesClient();
                 Hashtable htInsert = new Hashtable();
-                htInsert.Add("Question", txtQuestion.Text.ToString().Trim());
-                htInsert.Add("GroupID", ddlGroup.SelectedValue.ToString().Trim());
-                htInsert.Add("Option1", txtOpt1.Text.ToString().Trim());
-                htInsert.Add("Option2", txtOpt2.Text.ToString().Trim());
-                htInsert.Add("Option3", txtOpt3.Text.ToString().Trim());
-                htInsert.Add("Option4", txtOpt4.Text.ToString().Trim());
-                htInsert.Add("Option5", txtOpt5.Text.ToString().Trim());
-                htInsert.Add("Order", txtOrder.Text.ToString().Trim());
+                htInsert.Add("Question", txtQuestion.Text.Trim());
+                htInsert.Add("GroupID", ddlGroup.SelectedValue.Trim());
+                htInsert.Add("Option1", txtOpt1.Text.Trim());
+                htInsert.Add("Option2", txtOpt2.Text.Trim());
+                htInsert.Add("Option3", txtOpt3.Text.Trim());
+                htInsert.Add("Option4", txtOpt4.Text.Trim());
+                htInsert.Add("Option5", txtOpt5.Text.Trim());
+                htInsert.Add("Order", txtOrder.Text.Trim());
                 if (rbRate.Checked)
                 {
                     htInsert.Add("Type", "R");
@@ -207,14 +207,14 @@ public partial class Masters_Event : System.Web.UI.Page
                 Hashtable htUpdate = new Hashtable();
                 int ID = Convert.ToInt32(ViewState["ID"]);
                 htUpdate.Add("ID", ID);
-                htUpdate.Add("Question", txtQuestion.Text.ToString());
-                htUpdate.Add("GroupID", ddlGroup.SelectedValue.ToString().Trim());
-                htUpdate.Add("Option1", txtOpt1.Text.ToString().Trim());
-                htUpdate.Add("Option2", txtOpt2.Text.ToString().Trim());
-                htUpdate.Add("Option3", txtOpt3.Text.ToString().Trim());
-                htUpdate.Add("Option4", txtOpt4.Text.ToString().Trim());
-                htUpdate.Add("Option5", txtOpt5.Text.ToString().Trim());
-                htUpdate.Add("Order", txtOrder.Text.ToString().Trim());
+                htUpdate.Add("Question", txtQuestion.Text);
+                htUpdate.Add("GroupID", ddlGroup.SelectedValue.Trim());
+                htUpdate.Add("Option1", txtOpt1.Text.Trim());
+                htUpdate.Add("Option2", txtOpt2.Text.Trim());
+                htUpdate.Add("Option3", txtOpt3.Text.Trim());
+                htUpdate.Add("Option4", txtOpt4.Text.Trim());
+                htUpdate.Add("Option5", txtOpt5.Text.Trim());
+                htUpdate.Add("Order", txtOrder.Text.Trim());
                 if (rbRate.Checked)
                 {
                     htUpdate.Add("Type", "R");
@@ -281,8 +281,8 @@ public partial class Masters_Event : System.Web.UI.Page
             DataTable dtBind = new DataTable();
             htShow.Add("Identity", "studentfeedback");
             htShow.Add("FY", Session["FY"].ToString());
-            htShow.Add("ClassID", ddlClass.SelectedValue.ToString());
-            htShow.Add("SectionID", ddlSection.SelectedValue.ToString());
+            htShow.Add("ClassID", ddlClass.SelectedValue);
+            htShow.Add("SectionID", ddlSection.SelectedValue);
 
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {

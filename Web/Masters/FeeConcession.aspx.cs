@@ -280,9 +280,9 @@ public class Masters_FeeConcession : System.Web.UI.Page
             Hashtable hashTable = new Hashtable();
             DataTable dt = new DataTable();
             hashTable.Add("FY", Session["FY"]);
-            hashTable.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
-            hashTable.Add("ConcCategoryID", ddlSearch.SelectedValue.ToString());
-            hashTable.Add("Admissionno", txtSearchStudentName.Text.ToString().Trim());
+            hashTable.Add("BranchID", ddlSerachBranch.SelectedValue);
+            hashTable.Add("ConcCategoryID", ddlSearch.SelectedValue);
+            hashTable.Add("Admissionno", txtSearchStudentName.Text.Trim());
             // Type "False" lists common concessions and "True" lists per-student ones. If neither
             // radio button is checked, no Type key is sent.
             if (rbcommon.Checked == true)
@@ -379,7 +379,7 @@ public class Masters_FeeConcession : System.Web.UI.Page
         WebService.SmsServicesClient SmsClient = new WebService.SmsServicesClient();
         Hashtable hashTable = new Hashtable();
         DataTable dt = new DataTable();
-        hashTable.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        hashTable.Add("BranchID", ddlBranch.SelectedValue);
         hashTable.Add("Identity", "BindDdlHeader");
         dt = SmsClient.GetTable("USP_mstFeeConcession", hashTable);
         if (dt.Rows.Count > 0)
@@ -403,7 +403,7 @@ public class Masters_FeeConcession : System.Web.UI.Page
         WebService.SmsServicesClient SmsClient = new WebService.SmsServicesClient();
         Hashtable hashTable = new Hashtable();
         DataTable dt = new DataTable();
-        hashTable.Add("BranchID", ddlBranch1.SelectedValue.ToString());
+        hashTable.Add("BranchID", ddlBranch1.SelectedValue);
         hashTable.Add("Identity", "BindDdlHeader");
         dt = SmsClient.GetTable("USP_mstFeeConcession", hashTable);
         if (dt.Rows.Count > 0)
@@ -426,7 +426,7 @@ public class Masters_FeeConcession : System.Web.UI.Page
         WebService.SmsServicesClient SmsClient = new WebService.SmsServicesClient();
         Hashtable hashTable = new Hashtable();
         DataTable dt = new DataTable();
-        hashTable.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+        hashTable.Add("BranchID", ddlSerachBranch.SelectedValue);
         hashTable.Add("Identity", "BindDdlHeader");
         dt = SmsClient.GetTable("USP_mstFeeConcession", hashTable);
         if (dt.Rows.Count > 0)
@@ -501,12 +501,12 @@ public class Masters_FeeConcession : System.Web.UI.Page
             {
                 WebService.SmsServicesClient SmsClient = new WebService.SmsServicesClient();
                 Hashtable hashTable = new Hashtable();
-                hashTable.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                hashTable.Add("BranchID", ddlBranch.SelectedValue);
                 hashTable.Add("FY", Session["FY"]);
 
                 // An empty admission label sends a null AdmissionID. That is how a common
                 // concession, which is not tied to a student, is stored.
-                if (lbladmissionID.Text.ToString() == "" || lbladmissionID.Text.ToString() == null)
+                if (lbladmissionID.Text == "" || lbladmissionID.Text == null)
                 {
                     hashTable.Add("AdmissionID", null);
                 }
@@ -517,9 +517,9 @@ public class Masters_FeeConcession : System.Web.UI.Page
 
                 // Convert.ToInt32 throws on the "Select" text or on non-numeric input. The catch
                 // below puts the message in lblShowMsg.
-                hashTable.Add("ConcCategoryID", Convert.ToInt32(ddlConcession.SelectedValue.ToString()));
+                hashTable.Add("ConcCategoryID", Convert.ToInt32(ddlConcession.SelectedValue));
 
-                hashTable.Add("FeeHeaderID", ddlHeader.SelectedValue.ToString());
+                hashTable.Add("FeeHeaderID", ddlHeader.SelectedValue);
                 // Only the chosen field carries the entered value and the other is sent as "0".
                 // For example, Percent 10 sends ConcessionPercent 10 and ConcessionAmount "0".
                 // GetData depends on this.
@@ -578,7 +578,7 @@ public class Masters_FeeConcession : System.Web.UI.Page
         hashTable.Add("ID", ID);
         hashTable.Add("FY", Session["FY"]);
 
-        if (lbladmissionID.Text.ToString() == "" || lbladmissionID.Text.ToString() == null)
+        if (lbladmissionID.Text == "" || lbladmissionID.Text == null)
         {
             hashTable.Add("AdmissionID", null);
         }
@@ -586,7 +586,7 @@ public class Masters_FeeConcession : System.Web.UI.Page
         {
             hashTable.Add("AdmissionID", Convert.ToInt32(lbladmissionID.Text.Trim()));
         }
-        hashTable.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        hashTable.Add("BranchID", ddlBranch.SelectedValue);
         if (ddlAmountType.SelectedItem.Text == "Amount")
         {
             hashTable.Add("ConcessionAmount", Convert.ToInt32(txtAmount.Text.Trim()));
@@ -681,7 +681,7 @@ public class Masters_FeeConcession : System.Web.UI.Page
 
             hashTable.Add("ID", ID);
             hashTable.Add("FY", Session["FY"]);
-            hashTable.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            hashTable.Add("BranchID", ddlSerachBranch.SelectedValue);
             hashTable.Add("Identity", "GetData");
             dtbl = SmsClient.GetTable("USP_mstFeeConcession", hashTable);
             if (dtbl.Rows.Count > 0)
@@ -777,8 +777,8 @@ public class Masters_FeeConcession : System.Web.UI.Page
             Hashtable hashTable = new Hashtable();
             DataTable dt = new DataTable();
             hashTable.Add("FY", Session["FY"]);
-            hashTable.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
-            if (lbladmissionID.Text.ToString() == "" || lbladmissionID.Text.ToString() == null)
+            hashTable.Add("BranchID", ddlSerachBranch.SelectedValue);
+            if (lbladmissionID.Text == "" || lbladmissionID.Text == null)
             {
                 hashTable.Add("AdmissionID", null);
             }
@@ -1321,10 +1321,10 @@ public class Masters_FeeConcession : System.Web.UI.Page
                         var lblheader = (Label)rows.FindControl("lblheaderID1");
                         WebService.SmsServicesClient SmsClient = new WebService.SmsServicesClient();
                         Hashtable hashTable = new Hashtable();
-                        hashTable.Add("BranchID", ddlBranch1.SelectedValue.ToString());
+                        hashTable.Add("BranchID", ddlBranch1.SelectedValue);
                         hashTable.Add("FY", Session["FY"]);
                         hashTable.Add("FYid", Session["ID"]);
-                        if (lbladmissionID.Text.ToString() == "" || lbladmissionID.Text.ToString() == null)
+                        if (lbladmissionID.Text == "" || lbladmissionID.Text == null)
                         {
                             hashTable.Add("AdmissionID", null);
                         }
@@ -1335,8 +1335,8 @@ public class Masters_FeeConcession : System.Web.UI.Page
                         // This check runs before the first checked row is sent, so a missing
                         // category stops the save before any row is written.
                         if (ddlConcession1.SelectedValue == "0") { ScriptManager.RegisterStartupScript(this, this.GetType(), "alertMessage", "alert('Please Select Category ');", true); return; }
-                        hashTable.Add("ConcCategoryID", Convert.ToInt32(ddlConcession1.SelectedValue.ToString()));
-                        hashTable.Add("FeeHeaderID", lblheader.Text.ToString());
+                        hashTable.Add("ConcCategoryID", Convert.ToInt32(ddlConcession1.SelectedValue));
+                        hashTable.Add("FeeHeaderID", lblheader.Text);
                         var txtamt = (TextBox)rows.FindControl("txtAmount");
                         // The unused field is sent as "0". GetData relies on that zero to tell
                         // amount from percent when the record is read back.
@@ -1344,12 +1344,12 @@ public class Masters_FeeConcession : System.Web.UI.Page
                         {
                             // The row text is passed through as a string with no numeric
                             // conversion here, unlike btnSave_Click.
-                            hashTable.Add("ConcessionAmount", txtamt.Text.ToString());
+                            hashTable.Add("ConcessionAmount", txtamt.Text);
                             hashTable.Add("ConcessionPercent", "0");
                         }
                         else if (ddlAmt.SelectedItem.Text == "Percent")
                         {
-                            hashTable.Add("ConcessionPercent", txtamt.Text.ToString());
+                            hashTable.Add("ConcessionPercent", txtamt.Text);
                             hashTable.Add("ConcessionAmount", "0");
                         }
                         hashTable.Add("Identity", "Insert");
@@ -1377,10 +1377,10 @@ public class Masters_FeeConcession : System.Web.UI.Page
                         var lblheader = (Label)rows.FindControl("lblheaderID1");
                         WebService.SmsServicesClient SmsClient = new WebService.SmsServicesClient();
                         Hashtable hashTable = new Hashtable();
-                        hashTable.Add("BranchID", ddlBranch1.SelectedValue.ToString());
+                        hashTable.Add("BranchID", ddlBranch1.SelectedValue);
                         hashTable.Add("FY", Session["FY"]);
                         hashTable.Add("FYid", Session["ID"]);
-                        if (lbladmissionID.Text.ToString() == "" || lbladmissionID.Text.ToString() == null)
+                        if (lbladmissionID.Text == "" || lbladmissionID.Text == null)
                         {
                             hashTable.Add("AdmissionID", null);
                         }
@@ -1389,17 +1389,17 @@ public class Masters_FeeConcession : System.Web.UI.Page
                             hashTable.Add("AdmissionID", Convert.ToInt32(lbladmissionID.Text.Trim()));
                         }
                         if (ddlConcession1.SelectedValue == "0") { ScriptManager.RegisterStartupScript(this, this.GetType(), "alertMessage", "alert('Please Select Category ');", true); return; }
-                        hashTable.Add("ConcCategoryID", Convert.ToInt32(ddlConcession1.SelectedValue.ToString()));
-                        hashTable.Add("FeeHeaderID", lblheader.Text.ToString());
+                        hashTable.Add("ConcCategoryID", Convert.ToInt32(ddlConcession1.SelectedValue));
+                        hashTable.Add("FeeHeaderID", lblheader.Text);
                         var txtamt = (TextBox)rows.FindControl("txtAmount");
                         if (ddlAmt.SelectedItem.Text == "Amount")
                         {
-                            hashTable.Add("ConcessionAmount", txtamt.Text.ToString());
+                            hashTable.Add("ConcessionAmount", txtamt.Text);
                             hashTable.Add("ConcessionPercent", "0");
                         }
                         else if (ddlAmt.SelectedItem.Text == "Percent")
                         {
-                            hashTable.Add("ConcessionPercent", txtamt.Text.ToString());
+                            hashTable.Add("ConcessionPercent", txtamt.Text);
                             hashTable.Add("ConcessionAmount", "0");
                         }
                         hashTable.Add("Identity", "Update");

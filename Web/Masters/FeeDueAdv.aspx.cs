@@ -308,11 +308,11 @@ public partial class Masters_FeeDueAdv :System.Web.UI.Page
                 htParameter.Add("Description", txtdesc.Text);
                 htParameter.Add("Userid", Session["UserID"]);
                 htParameter.Add("Voucherdate", txtFromDate.Text.Trim());
-                htParameter.Add("AdmissionID", AdmissionID.Text.ToString());
+                htParameter.Add("AdmissionID", AdmissionID.Text);
                 
                 htParameter.Add("identity", "Insert");
                 htParameter.Add("Type", "R");
-                htParameter.Add("Paymentmode", ddlPaymentType.SelectedValue.ToString());
+                htParameter.Add("Paymentmode", ddlPaymentType.SelectedValue);
                 
                 if(ddlPaymentType.SelectedItem.Text !="Cash")
                 {
@@ -351,7 +351,7 @@ public partial class Masters_FeeDueAdv :System.Web.UI.Page
 
                 htParameter.Add("identity", "Update");
                 htParameter.Add("Type", "R");
-                htParameter.Add("Paymentmode", ddlPaymentType.SelectedValue.ToString());
+                htParameter.Add("Paymentmode", ddlPaymentType.SelectedValue);
 
                 if(!string.IsNullOrEmpty(AdmissionID.Text))
                 {
@@ -622,7 +622,7 @@ public partial class Masters_FeeDueAdv :System.Web.UI.Page
         {
             string Val = HttpContext.Current.Request.Url.Authority;
 
-            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=LedgerVoucher&VoucherID=" + ViewState["ID"] + "&Date=" + txtFromDate.Text.ToString(), false);
+            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=LedgerVoucher&VoucherID=" + ViewState["ID"] + "&Date=" + txtFromDate.Text, false);
 
 
         }

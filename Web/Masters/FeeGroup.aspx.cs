@@ -682,8 +682,8 @@ public partial class Masters_FeeGroup : System.Web.UI.Page
                     WebService.SmsServicesClient _objWebServices = new WebService.SmsServicesClient();
                     Hashtable _hstInput = new Hashtable();
                     {
-                        _hstInput.Add("CFY", lblCfy.Text.ToString());
-                        _hstInput.Add("FY", lblfy.Text.ToString());
+                        _hstInput.Add("CFY", lblCfy.Text);
+                        _hstInput.Add("FY", lblfy.Text);
                         _hstInput.Add("Identity", "FeeGroupCopy");
                     }
 

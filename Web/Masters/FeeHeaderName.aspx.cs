@@ -199,7 +199,7 @@ public partial class Masters_FeeHeaderName : System.Web.UI.Page
         WebService.SmsServicesClient objservice = new WebService.SmsServicesClient();
         Hashtable ht = new Hashtable();
         DataTable dt = new System.Data.DataTable();
-        ht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+        ht.Add("BranchID", ddlSerachBranch.SelectedValue);
         // "0", blank and non-numeric text all fall back to the stored page.
         int typedPage;
         if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
@@ -249,7 +249,7 @@ public partial class Masters_FeeHeaderName : System.Web.UI.Page
                 WebService.SmsServicesClient objservice = new WebService.SmsServicesClient();
                 Hashtable ht = new Hashtable();
                 ht.Add("FY", Session["FY"]);
-                ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                ht.Add("BranchID", ddlBranch.SelectedValue);
                 ht.Add("FeeHeaderName", txtName.Text.Trim());
                 ht.Add("FeeHeaderCode", txtShortCode.Text.Trim());
                 // The visible item text is sent, while GetData selects by value from the stored
@@ -363,7 +363,7 @@ public partial class Masters_FeeHeaderName : System.Web.UI.Page
             ht.Add("FY", Session["FY"]);
             ht.Add("FYID", Session["ID"]);
             // The search branch is sent here, not the edit branch.
-            ht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlSerachBranch.SelectedValue);
             ht.Add("Identity", "GetData");
             dt = objservice.GetTable("USP_mstFeeHeader", ht);
 
@@ -426,7 +426,7 @@ public partial class Masters_FeeHeaderName : System.Web.UI.Page
         ht.Add("ID", ID);
         ht.Add("FY", Session["FY"]);
         ht.Add("FYID", Session["ID"]);
-        ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        ht.Add("BranchID", ddlBranch.SelectedValue);
         ht.Add("FeeHeaderName", txtName.Text.Trim());
         ht.Add("FeeHeaderCode", txtShortCode.Text.Trim());
         ht.Add("FeeTakenFrom", ddlAdmCharge.SelectedItem.Text.Trim());

@@ -269,10 +269,10 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
             WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
             Hashtable htin = new Hashtable();
             System.Data.DataTable dtb = new DataTable();
-            htin.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            htin.Add("BranchID", ddlSerachBranch.SelectedValue);
             htin.Add("FY", Session["FY"]);
             htin.Add("FYID", Session["ID"]);
-            htin.Add("FeeGroupID", ddlClassSearch.SelectedValue.ToString());
+            htin.Add("FeeGroupID", ddlClassSearch.SelectedValue);
             htin.Add("AdmissionNo", txtSearchAdmissionNo.Text);
             htin.Add("Identity", "GridBind");
             // A page number typed into the box takes priority over the stored page. Prev and Next
@@ -332,7 +332,7 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
             System.Data.DataTable dtb = new DataTable();
             htin.Add("FeeHeaderID", hID);
             htin.Add("FeeGroupID", this.ViewState["ID"]);
-            htin.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            htin.Add("BranchID", ddlSerachBranch.SelectedValue);
             htin.Add("FY", Session["FY"]);
             htin.Add("FYID", Session["ID"]);
             htin.Add("Identity", "GridBindMonth");
@@ -369,7 +369,7 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
             System.Data.DataTable dtb = new DataTable();
             // The header list depends on the edit branch. It is rebound whenever that branch
             // changes and before an edit.
-            htin.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            htin.Add("BranchID", ddlBranch.SelectedValue);
             htin.Add("Identity", "BindDdlHeader");
             dtb = ws.GetTable("USP_mstFeeStructure", htin);
             // NewRow is called even when there are no rows, so the list always has at least the
@@ -444,9 +444,9 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
                     htin.Add("UserID", Session["UserID"]);
                     htin.Add("FY", Session["FY"]);
                     htin.Add("FYID", Session["ID"]);
-                    htin.Add("BranchID", ddlBranch.SelectedValue.ToString());
-                    htin.Add("FeeHeaderID", ddlFeeHeader.SelectedValue.ToString());
-                    htin.Add("FeeGroupID", Convert.ToInt32(ddlFeeGroupID.SelectedValue.ToString()));
+                    htin.Add("BranchID", ddlBranch.SelectedValue);
+                    htin.Add("FeeHeaderID", ddlFeeHeader.SelectedValue);
+                    htin.Add("FeeGroupID", Convert.ToInt32(ddlFeeGroupID.SelectedValue));
                     // A blank amount is saved as 0. Non-numeric text makes Convert.ToInt32 throw,
                     // and the catch shows the message; months already sent before that point
                     // remain saved.
@@ -595,7 +595,7 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
         Hashtable htin = new Hashtable();
         htin.Add("FeeGroupID", ID);
         htin.Add("FYID", Session["ID"]);
-        htin.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+        htin.Add("BranchID", ddlSerachBranch.SelectedValue);
         htin.Add("Identity", "GetData");
         dtb = ws.GetTable("USP_mstFeeStructure", htin);
         if (dtb.Rows.Count > 0)
@@ -623,7 +623,7 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
             htin.Add("FeeGroupID", this.ViewState["ID"]);
             // The branch comes from the search dropdown, so the delete applies to whatever branch
             // is currently being listed.
-            htin.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            htin.Add("BranchID", ddlSerachBranch.SelectedValue);
             htin.Add("Identity", "Delete");
             // Declared locally, so it hides the class field i.
             int i = ws.GetExecuteQuery("USP_mstFeeStructure", htin);
@@ -997,8 +997,8 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
                 // CFY is the current year and FY is the previous year, both read from the labels
                 // filled by BindData1 and BindData. If those labels are empty, empty strings are
                 // sent.
-                htin.Add("CFY", lblCfy.Text.ToString());
-                htin.Add("FY", lblfy.Text.ToString());
+                htin.Add("CFY", lblCfy.Text);
+                htin.Add("FY", lblfy.Text);
                 htin.Add("Identity", "FeeStructureCopy");
                 // Any exception is swallowed, so a failed copy shows no message at all.
                 int i = ws.GetExecuteQuery("USP_mstFeeStructure", htin);

@@ -123,7 +123,7 @@ public partial class Masters_LateFeeChargeDay : System.Web.UI.Page
         WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
         Hashtable ht = new Hashtable();
         DataTable dt = new DataTable();
-        ht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+        ht.Add("BranchID", ddlSerachBranch.SelectedValue);
         ht.Add("FY", Session["FY"]);
         ht.Add("FYID", Session["ID"]);
         int typedPage;
@@ -267,7 +267,7 @@ public partial class Masters_LateFeeChargeDay : System.Web.UI.Page
         }
         WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
         Hashtable ht = new Hashtable();
-        ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        ht.Add("BranchID", ddlBranch.SelectedValue);
         int ID = Convert.ToInt32(ViewState["ID"]);
         ht.Add("ID", ID);        
         ht.Add("FYID", Session["ID"]);        
@@ -389,7 +389,7 @@ public partial class Masters_LateFeeChargeDay : System.Web.UI.Page
             DataTable dt = new DataTable();
             ht.Add("FY", Session["FY"]);
             ht.Add("FYID", Session["ID"]);
-            ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlBranch.SelectedValue);
             ht.Add("Identity", "CheckDays");
             dt = ws.GetTable("USP_mstFeeLateChargeDays", ht);
             if (dt.Rows.Count > 0)
@@ -428,7 +428,7 @@ public partial class Masters_LateFeeChargeDay : System.Web.UI.Page
             {
                 WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
                 Hashtable ht = new Hashtable();
-                ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                ht.Add("BranchID", ddlBranch.SelectedValue);
                 ht.Add("FY", Session["FY"]);
                 ht.Add("FYID", Session["ID"]);
                 ht.Add("FromDays", txtFromDays.Text.Trim());

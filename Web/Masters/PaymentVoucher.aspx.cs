@@ -253,7 +253,7 @@ public partial class Masters_PaymentVoucher : System.Web.UI.Page
         // && binds tighter than ||, so this reads as (cheque with number, date and a bank other
         // than the "Select" row) OR cash. A cash payment always passes, whatever is in the cheque
         // fields.
-        if (RBcheque.Checked && txtchequeno.Text.ToString().Trim() != "" && txtChequeDate.Text.ToString().Trim() != "" && ddlBank.SelectedIndex != 0 || RBcash.Checked)
+        if (RBcheque.Checked && txtchequeno.Text.Trim() != "" && txtChequeDate.Text.Trim() != "" && ddlBank.SelectedIndex != 0 || RBcash.Checked)
         {
             try
             {
@@ -273,7 +273,7 @@ public partial class Masters_PaymentVoucher : System.Web.UI.Page
                     else
                     {
                         HDic.Add("Amountgivento", ddlEmp.SelectedItem.ToString());
-                        HDic.Add("AdmissionID", ddlEmp.SelectedValue.ToString());
+                        HDic.Add("AdmissionID", ddlEmp.SelectedValue);
                     }
 
                     // SelectedValue can be "0", the "Select" row, because no rule here forces a
@@ -331,7 +331,7 @@ public partial class Masters_PaymentVoucher : System.Web.UI.Page
                     else
                     {
                         HDic.Add("Amountgivento", ddlEmp.SelectedItem.ToString());
-                        HDic.Add("AdmissionID", ddlEmp.SelectedValue.ToString());
+                        HDic.Add("AdmissionID", ddlEmp.SelectedValue);
                     }
                     HDic.Add("Vendorid", DDLAccount.SelectedValue);
                     HDic.Add("Amount", txtamount.Text);
@@ -592,7 +592,7 @@ public partial class Masters_PaymentVoucher : System.Web.UI.Page
             string StrPath = System.Web.HttpContext.Current.Request.Url.Authority;
             // The voucher printed is ViewState["ID"], the last inserted or edited one. The date is
             // passed as the form's text, unencoded.
-            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=LedgerVoucher&VoucherID=" + ViewState["ID"]+"&Date="+txtFromDate.Text.ToString()+"", false);
+            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=LedgerVoucher&VoucherID=" + ViewState["ID"]+"&Date="+txtFromDate.Text+"", false);
         }
         else
         {

@@ -347,8 +347,8 @@ public partial class Masters_RouteDetail : System.Web.UI.Page
                             ht.Add("Identity", "Insert");
                             // Convert.ToInt32 throws on text that is not numeric. The catch below
                             // shows that message in the popup label.
-                            ht.Add("RouteID", Convert.ToInt32(ddlRoute.SelectedValue.ToString()));
-                            ht.Add("StandID", Convert.ToInt32(ddlStop.SelectedValue.ToString()));
+                            ht.Add("RouteID", Convert.ToInt32(ddlRoute.SelectedValue));
+                            ht.Add("StandID", Convert.ToInt32(ddlStop.SelectedValue));
                             // Arrival time and stoppage are sent as typed. No format or range is
                             // checked on this page.
                             ht.Add("ArrivalTime", txtArivalTime.Text);

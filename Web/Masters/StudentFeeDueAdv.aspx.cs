@@ -247,7 +247,7 @@ public partial class Masters_StudentFeeDueAdv : System.Web.UI.Page
             DataSet ds = new DataSet();
             ht.Add("Idintity", "GridBindClg");
             ht.Add("FY", Session["FY"]);
-            ht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlSerachBranch.SelectedValue);
             ht.Add("Userid", Session["Userid"]);
             // Only rbReceived decides the filter. Any other state, including rbDueAdvance, sends
             // "0".
@@ -467,7 +467,7 @@ public partial class Masters_StudentFeeDueAdv : System.Web.UI.Page
                         WebService.SmsServicesClient wc = new WebService.SmsServicesClient();
                         Hashtable ht = new Hashtable();
                         ht.Add("FY", Session["FY"]);
-                        ht.Add("FeeHeaderID", Convert.ToInt32(ddlFeeDescription.SelectedValue.ToString()));
+                        ht.Add("FeeHeaderID", Convert.ToInt32(ddlFeeDescription.SelectedValue));
                         ht.Add("DueAmount", Convert.ToInt32(txtDue.Text.Trim()));
                         ht.Add("AdmissionID", Convert.ToInt32(lblAdmissionID.Text.Trim()));
                         ht.Add("AdvAmount", Convert.ToInt32(txtAdv.Text.Trim()));

@@ -225,7 +225,7 @@ public partial class Masters_Support : System.Web.UI.Page
 
             htselect.Add("customerName", Session["DbName"]);
 
-            if (ddlResponsePerson.SelectedItem.Text.ToString() == "Select")
+            if (ddlResponsePerson.SelectedItem.Text == "Select")
             {
                 htselect.Add("PelderixResponsePerson", "");
             }
@@ -304,7 +304,7 @@ public partial class Masters_Support : System.Web.UI.Page
                     paramss.Add("customerName", Session["DbName"]);
                     paramss.Add("Date", txtDate.Text);
                     paramss.Add("ComplaintContactNo", txtComplaintContactNo.Text);
-                    paramss.Add("ComplaintDesc", txtComplaintDesc.Text.ToString().Replace("'", "''"));
+                    paramss.Add("ComplaintDesc", txtComplaintDesc.Text.Replace("'", "''"));
                     paramss.Add("PelderixResponsePerson", "");
                     paramss.Add("PelderixResponse", txtPelderixResponse.Text);
                     paramss.Add("ComplaintStatus", ddlComplaintStatus.SelectedValue);
@@ -354,7 +354,7 @@ public partial class Masters_Support : System.Web.UI.Page
             {
                 if (ViewState["UEDIT"].ToString() == "True")
                 {
-                    if (ddlComplaintStatus.SelectedValue == "RE-OPEN" && txtReopenDesc.Text.ToString().Trim() == "")
+                    if (ddlComplaintStatus.SelectedValue == "RE-OPEN" && txtReopenDesc.Text.Trim() == "")
                     {
                         lblShowMsg.Style.Add("display", "block");
                         div1.Style.Add("display", "none");
@@ -1196,7 +1196,7 @@ public partial class Masters_Support : System.Web.UI.Page
             }
             else
             {
-                mobile = CountryCode + txtComplaintContactNo.Text.ToString();
+                mobile = CountryCode + txtComplaintContactNo.Text;
             }
 
             if (ddlComplaintStatus.Text == "")
@@ -1241,7 +1241,7 @@ public partial class Masters_Support : System.Web.UI.Page
             text = text.Replace("[STATUS]", Status1.Trim());
             text = text.Replace("[TICKETID]", TicketID.ToString().Trim());
             text = text.Replace("[RESPONSE]", ResponseDesc.ToString().Trim());
-            text = text.Replace("[RESPONSEPERSON]", ddlPelderixResponsePerson.SelectedValue.ToString());
+            text = text.Replace("[RESPONSEPERSON]", ddlPelderixResponsePerson.SelectedValue);
 
             string TemplateCode = dt.Tables[0].Rows[0]["ShortCode"].ToString();
             string templateName = dt.Tables[0].Rows[0]["MessageName"].ToString();

@@ -123,7 +123,7 @@ public partial class Masters_TransportKMCharge : System.Web.UI.Page
         WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
         Hashtable htbl = new Hashtable();
         DataTable dt = new DataTable();
-        htbl.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+        htbl.Add("BranchID", ddlSerachBranch.SelectedValue);
         htbl.Add("FY", Session["FY"]);
         // A page number typed in the box takes precedence. When the box is blank or "0", the page
         // stored in ViewState is used; the Prev and Next buttons clear the box so that stored page
@@ -173,7 +173,7 @@ public partial class Masters_TransportKMCharge : System.Web.UI.Page
             Hashtable htbl = new Hashtable();
             DataTable dt = new DataTable();
             htbl.Add("FY", Session["FY"]);
-            htbl.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            htbl.Add("BranchID", ddlBranch.SelectedValue);
             htbl.Add("Identity", "CheckKM");
             dt = ws.GetTable("USP_mstFeeTransportKMCharge", htbl);
             // When no row comes back, the existing From KM text is left unchanged.
@@ -271,7 +271,7 @@ public partial class Masters_TransportKMCharge : System.Web.UI.Page
                 {
                     WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
                     Hashtable htbl = new Hashtable();
-                    htbl.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                    htbl.Add("BranchID", ddlBranch.SelectedValue);
                     htbl.Add("FY", Session["FY"]);
                     htbl.Add("FromKM", Convert.ToInt32(txtFromKm.Text.Trim()));
                     htbl.Add("ToKM", Convert.ToInt32(txtToKm.Text.Trim()));
@@ -440,7 +440,7 @@ public partial class Masters_TransportKMCharge : System.Web.UI.Page
     {
         WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
         Hashtable htbl = new Hashtable();
-        htbl.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        htbl.Add("BranchID", ddlBranch.SelectedValue);
         int ID = Convert.ToInt32(this.ViewState["ID"]);
         htbl.Add("ID", ID);
         htbl.Add("FromKM", Convert.ToInt32(txtFromKm.Text.Trim()));

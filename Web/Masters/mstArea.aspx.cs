@@ -786,7 +786,7 @@ public partial class Masters_mstArea : System.Web.UI.Page
                         WebService.SmsServicesClient objdata = new WebService.SmsServicesClient();
                         Hashtable objhast = new Hashtable();
                         objhast.Add("FY", Session["FY"]);
-                        objhast.Add("MonthID", lblmontid.Text.ToString().Trim());
+                        objhast.Add("MonthID", lblmontid.Text.Trim());
                         objhast.Add("Identity", "RemoveTransPort");
                         Val = objdata.GetExecuteQuery("USP_mstArea", objhast);
                         objdata = null;
