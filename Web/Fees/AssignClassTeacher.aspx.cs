@@ -405,7 +405,7 @@ public partial class Fees_AssignClassTeacher : System.Web.UI.Page
             ht.Add("EMPID",ddlTeacherid.SelectedValue);                    
             ht.Add("BranchID", ddlbranch.SelectedValue);
             ht.Add("ClassID", ddlclassid.SelectedValue);
-            ht.Add("Isincharge", ddInchargeID.SelectedValue.ToString());
+            ht.Add("Isincharge", ddInchargeID.SelectedValue);
             ht.Add("Identity", "GridBind");
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {

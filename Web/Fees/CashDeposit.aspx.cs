@@ -230,7 +230,7 @@ public partial class Fees_CashDeposit : System.Web.UI.Page
                 parameters.Add("Remarks", txtRemarks.Text);
                 parameters.Add("UserID", Session["UserID"].ToString());
                 // The branch comes from the popup's list, not from the search filter.
-                parameters.Add("BranchID", ddlBranchIDs.SelectedValue.ToString());
+                parameters.Add("BranchID", ddlBranchIDs.SelectedValue);
 
                 resultCount = objws.GetExecuteQuery("USP_CashDeposit", parameters);
 
@@ -259,7 +259,7 @@ public partial class Fees_CashDeposit : System.Web.UI.Page
                 parameters.Add("DepositBy", txtDepositBY.Text);
                 parameters.Add("Remarks", txtRemarks.Text);
                 parameters.Add("UserID", Session["UserID"].ToString());
-                parameters.Add("BranchID", ddlBranchIDs.SelectedValue.ToString());
+                parameters.Add("BranchID", ddlBranchIDs.SelectedValue);
 
                 resultCount = objws.GetExecuteQuery("UPS_Cashdeposite", parameters);
 
@@ -638,7 +638,7 @@ public partial class Fees_CashDeposit : System.Web.UI.Page
             parameters.Add("FY", Session["FY"]);
             parameters.Add("BranchID", ddlBranchIDs.SelectedValue);
             // The date box text is passed as typed, with no format check on this path.
-            parameters.Add("Date", txtDate.Text.ToString());
+            parameters.Add("Date", txtDate.Text);
 
             dt = objws.GetTable("USP_CashDeposit", parameters);
             // The cash figure is read from the first row's PaidAmount. An empty result throws

@@ -433,11 +433,11 @@ public class Fees_CheqBounceDetail : System.Web.UI.Page, System.Web.SessionState
                             Fid = grdCheqGridBind.DataKeys[row.RowIndex].Values["ID"].ToString();
 
                             ht.Add("FY", Session["FY"]);
-                            ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                            ht.Add("BranchID", ddlBranch.SelectedValue);
                             ht.Add("UserID", Session["UserID"]);
                             ht.Add("FeeID", Fid);
                             ht.Add("ReceiptNo", lblReptID.Text);
-                            ht.Add("ChequeBounceReasonID", Convert.ToInt32(ddlChequeBounceReasonID.SelectedValue.ToString()));
+                            ht.Add("ChequeBounceReasonID", Convert.ToInt32(ddlChequeBounceReasonID.SelectedValue));
                             ht.Add("ChequeBounceDate", txtChequeBounceDate.Text.Trim());
                             ht.Add("Identity", "Insert");
 

@@ -182,7 +182,7 @@ public partial class Fees_ChequeClear : System.Web.UI.Page
             DataTable dt = new DataTable();
             ht.Add("FY", Session["FY"]);
             ht.Add("FYID", Session["ID"]);
-            ht.Add("BranchId", ddlSerachBranch.SelectedValue.ToString());
+            ht.Add("BranchId", ddlSerachBranch.SelectedValue);
             // A page number typed into the box wins over the stored page number. Blank or "0"
             // falls back to ViewState.
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
@@ -391,7 +391,7 @@ public partial class Fees_ChequeClear : System.Web.UI.Page
 
                 }
                 ht.Add("ChequeAmount", lblamount.Text);
-                ht.Add("ChequeClearDate", txtDate.Text.ToString().Trim());
+                ht.Add("ChequeClearDate", txtDate.Text.Trim());
                 ht.Add("ID", Convert.ToInt32(grdShowChequeBounceDetail.DataKeys[gv.RowIndex].Values[0].ToString()));
                 ht.Add("Identity", "Update");
                 ht.Add("FYID", Session["ID"]);

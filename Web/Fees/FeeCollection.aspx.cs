@@ -989,11 +989,11 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
             DataSet ds = new DataSet();
 
             HshIn.Add("Identity", "TRNSPRTGRDBND");
-            HshIn.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            HshIn.Add("BranchID", ddlSerachBranch.SelectedValue);
             HshIn.Add("ReceiptDate", txtSerachDate.Text.Trim());
             HshIn.Add("FY", Session["FY"]);
             HshIn.Add("UserID", Session["UserID"]);
-            HshIn.Add("PaymentMode", ddlPaymentType.SelectedValue.ToString());
+            HshIn.Add("PaymentMode", ddlPaymentType.SelectedValue);
             if (ChkShowCancleRecord.Checked)
             {
                 HshIn.Add("Cancel", 1);
@@ -1389,7 +1389,7 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
 
     private void BindPartialFee()
     {
-        if (lblAdmissionID.Text.ToString() != null && lblAdmissionID.Text.ToString() != "")
+        if (lblAdmissionID.Text != null && lblAdmissionID.Text != "")
         {
             WebService.SmsServicesClient objSMS = new WebService.SmsServicesClient();
             Hashtable HshIn = new Hashtable();
@@ -1514,7 +1514,7 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
                         HshIn.Add("AdmissionID", Convert.ToInt32(lblAdmissionID.Text.Trim()));
                         HshIn.Add("ReceiptDate", txtDate.Text.Trim());
                         HshIn.Add("PayableAmount", Math.Round(Convert.ToDouble(lblTotalToPay.Text.Trim())));
-                        HshIn.Add("PaidAmount", Math.Round(Convert.ToDouble(txtToatalPaid.Text.ToString().Trim())));
+                        HshIn.Add("PaidAmount", Math.Round(Convert.ToDouble(txtToatalPaid.Text.Trim())));
                         HshIn.Add("DueAmount", Convert.ToInt32(lblTotalDue.Text.Trim()));
                         HshIn.Add("AdvAmount", Convert.ToInt32(lblTotalAdv.Text.Trim()));
                         HshIn.Add("ConcessionAmount", Convert.ToInt32(lblTotalConc.Text.Trim()));
@@ -1523,7 +1523,7 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
                         if (ddlMode.SelectedItem.Text != "Cash")
                         {
                             HshIn.Add("ChequeNo", txtCheque.Text.Trim());
-                            HshIn.Add("BankID", ddlBank.SelectedValue.ToString());
+                            HshIn.Add("BankID", ddlBank.SelectedValue);
                             HshIn.Add("CheqDate", txtChqDDDate.Text.Trim());
                             HshIn.Add("BankBranch", txtBranch.Text.Trim());
                         }
@@ -1637,7 +1637,7 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
                                 ViewState["FeesID"] = dt.Rows[0]["feeid"].ToString();
                                 ViewState["ReceiptNo"] = dt.Rows[0]["ReceiptNo"].ToString();
                                 lblReceiptNumber.Text = ViewState["ReceiptNo"].ToString();
-                                SendSMS(Convert.ToInt32(ViewState["FeesID"]), lblFillName.Text.ToString().Trim(), lblFillMobile.Text.ToString().Trim());
+                                SendSMS(Convert.ToInt32(ViewState["FeesID"]), lblFillName.Text.Trim(), lblFillMobile.Text.Trim());
                                 lblMessage.Text = "<div class='overlay1'><div id='fadeandscale' class='well'><h4>Fee Received Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>" + "Close" + "</a></div></div>";
                                 btnReceive.Visible = false;
                                 btnReceiveAndPrint.Visible = false;
@@ -1680,7 +1680,7 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
                     if (ddlMode.SelectedItem.Text != "Cash")
                     {
                         HshIn.Add("ChequeNo", txtCheque.Text.Trim());
-                        HshIn.Add("BankID", ddlBank.SelectedValue.ToString());
+                        HshIn.Add("BankID", ddlBank.SelectedValue);
                         HshIn.Add("CheqDate", txtChqDDDate.Text.Trim());
                         HshIn.Add("BankBranch", txtBranch.Text.Trim());
                     }
@@ -2703,7 +2703,7 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
     {
         lblSearchMeassage.Style.Add("display", "none");
         lblMessage.Style.Add("display", "none");
-        if (ddlFeeType.SelectedItem.Text.ToString() == "Partial")
+        if (ddlFeeType.SelectedItem.Text == "Partial")
         {
             BindPartialFee();
             for (int i = 0; i < chkMonthList.Items.Count; i++)
@@ -3071,7 +3071,7 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
 
             HshIn.Add("ID", lblAdmissionID.Text);
             HshIn.Add("Identity", "GetData");
-            HshIn.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            HshIn.Add("BranchID", ddlSerachBranch.SelectedValue);
             HshIn.Add("FY", Session["FY"]);
             ds = objSMS.GetDataset("USP_tblAdmission", HshIn);
             if (ds.Tables[0].Rows.Count > 0)
@@ -3115,7 +3115,7 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
                 txtFatherMobNo.Text = ds.Tables[0].Rows[0]["FMobileNo"].ToString();
                 for (int i = 0; i < ddlTransportMode.Items.Count; i++)
                 {
-                    if (ddlTransportMode.Items[i].Text.ToString() == ds.Tables[0].Rows[0]["TransportMode"].ToString())
+                    if (ddlTransportMode.Items[i].Text == ds.Tables[0].Rows[0]["TransportMode"].ToString())
                     {
                         ddlTransportMode.SelectedIndex = i;
                         break;
@@ -3125,7 +3125,7 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
                 {
                     for (int i = 0; i < ddlPickDrop.Items.Count; i++)
                     {
-                        if (ddlPickDrop.Items[i].Text.ToString() == ds.Tables[0].Rows[0]["TransportType"].ToString())
+                        if (ddlPickDrop.Items[i].Text == ds.Tables[0].Rows[0]["TransportType"].ToString())
                         {
                             ddlPickDrop.SelectedIndex = i;
                             break;
@@ -3263,27 +3263,27 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
         HshIn.Add("ID", lblAdmissionID.Text);
         HshIn.Add("UserID", Session["UserID"]);
         HshIn.Add("FY", Session["FY"].ToString());
-        HshIn.Add("BranchID", ddlBranchIDs.SelectedValue.ToString());
-        HshIn.Add("AdmissionNo", txtAdmissionNo.Text.ToString().Trim());
+        HshIn.Add("BranchID", ddlBranchIDs.SelectedValue);
+        HshIn.Add("AdmissionNo", txtAdmissionNo.Text.Trim());
         HshIn.Add("AdmissionDate", txtAdmDates.Text.Trim());
         HshIn.Add("StudentName", txtFirstName.Text.Trim() + " " + txtLastName.Text.Trim());
         HshIn.Add("SFirstName", txtFirstName.Text.Trim());
         HshIn.Add("SLastName", txtLastName.Text.Trim());
-        HshIn.Add("Fsalute", Convert.ToInt32(ddlFather.SelectedValue.ToString()));
+        HshIn.Add("Fsalute", Convert.ToInt32(ddlFather.SelectedValue));
         HshIn.Add("FatherName", txtFatherName.Text.Trim());
-        HshIn.Add("Msalute", Convert.ToInt32(ddlMother.SelectedValue.ToString()));
+        HshIn.Add("Msalute", Convert.ToInt32(ddlMother.SelectedValue));
         HshIn.Add("MotherName", txtMotherName.Text.Trim());
-        HshIn.Add("AdmitClassID", Convert.ToInt32(ddlClasses.SelectedValue.ToString()));
-        HshIn.Add("AdmitSectionID", Convert.ToInt32(ddlSections.SelectedValue.ToString()));
-        HshIn.Add("ClassID", Convert.ToInt32(ddlClasses.SelectedValue.ToString()));
-        HshIn.Add("SectionID", Convert.ToInt32(ddlSections.SelectedValue.ToString()));
+        HshIn.Add("AdmitClassID", Convert.ToInt32(ddlClasses.SelectedValue));
+        HshIn.Add("AdmitSectionID", Convert.ToInt32(ddlSections.SelectedValue));
+        HshIn.Add("ClassID", Convert.ToInt32(ddlClasses.SelectedValue));
+        HshIn.Add("SectionID", Convert.ToInt32(ddlSections.SelectedValue));
 
         HshIn.Add("RollNo", txtRollNo.Text.Trim());
         HshIn.Add("AdmitRollno", txtRollNo.Text.Trim());
         HshIn.Add("StreamID", Convert.ToInt32(ddlStream.SelectedValue));
 
         HshIn.Add("FMobileNo", txtFatherMobNo.Text.Trim());
-        HshIn.Add("AdmissionCategoryID", Convert.ToInt32(ddlAdmissionCategory.SelectedValue.ToString()));
+        HshIn.Add("AdmissionCategoryID", Convert.ToInt32(ddlAdmissionCategory.SelectedValue));
         HshIn.Add("DOB", txtDateOfBirth.Text.Trim());
         HshIn.Add("DOBinWords", hfDOBInWords.Value);
         HshIn.Add("AgeYYMMDD", txtAge.Text);
@@ -3291,8 +3291,8 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
         HshIn.Add("CategoryID", ddlCategory.SelectedValue);
         HshIn.Add("ReligionID", ddlReligionID.SelectedValue);
         HshIn.Add("SAadharNo", txtAdhaStNo.Text);
-        HshIn.Add("ConcessionID", Convert.ToInt32(ddlCons.SelectedValue.ToString()));
-        HshIn.Add("FeeGroupID", Convert.ToInt32(ddlFeeGrp.SelectedValue.ToString()));
+        HshIn.Add("ConcessionID", Convert.ToInt32(ddlCons.SelectedValue));
+        HshIn.Add("FeeGroupID", Convert.ToInt32(ddlFeeGrp.SelectedValue));
 
         HshIn.Add("Address", txtPresentaddress.Text.Trim());
         HshIn.Add("PAddress", txtPresentaddress.Text.Trim());
@@ -3311,16 +3311,16 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
         if (ddlTransportMode.SelectedItem.Text == "School" || ddlTransportMode.SelectedItem.Text == "Private")
         {
             HshIn.Add("TransportType", ddlPickDrop.SelectedItem.Text);
-            HshIn.Add("PickRouteID", ddlPickRoute.SelectedValue.ToString());
-            HshIn.Add("PickStandID", ddlPickStand.SelectedValue.ToString());
+            HshIn.Add("PickRouteID", ddlPickRoute.SelectedValue);
+            HshIn.Add("PickStandID", ddlPickStand.SelectedValue);
 
-            HshIn.Add("DropRouteID", ddlDropRoute.SelectedValue.ToString());
-            HshIn.Add("DropStandID", ddlDropStand.SelectedValue.ToString());
+            HshIn.Add("DropRouteID", ddlDropRoute.SelectedValue);
+            HshIn.Add("DropStandID", ddlDropStand.SelectedValue);
             HshIn.Add("PrivateDriverID", Convert.ToInt32(ddlPvtdriver.SelectedValue));
 
-            HshIn.Add("AreaID", Convert.ToInt32(ddlPresentarea.SelectedValue.ToString()));
+            HshIn.Add("AreaID", Convert.ToInt32(ddlPresentarea.SelectedValue));
 
-            HshIn.Add("PAreaID", Convert.ToInt32(ddlDropArea.SelectedValue.ToString()));
+            HshIn.Add("PAreaID", Convert.ToInt32(ddlDropArea.SelectedValue));
 
 
 

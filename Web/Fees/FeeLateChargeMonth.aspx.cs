@@ -81,7 +81,7 @@ public partial class Fees_FeeLateChargeMonth : System.Web.UI.Page
             DataTable dt = new DataTable();
             htbl.Add("FY", Session["FY"]);
             htbl.Add("FYID", Session["ID"]);
-            htbl.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            htbl.Add("BranchID", ddlBranch.SelectedValue);
             htbl.Add("Identity", "GridBind");
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
@@ -194,7 +194,7 @@ public partial class Fees_FeeLateChargeMonth : System.Web.UI.Page
                 Hashtable htbl = new Hashtable();
                 htbl.Add("FY", Session["FY"]);
                 htbl.Add("FYID", Session["ID"]);
-                htbl.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                htbl.Add("BranchID", ddlBranch.SelectedValue);
                 htbl.Add("LateFeeinSameMonth", txtLateFeeinSameMonths.Text);
                 htbl.Add("LateFeeinAfterMonths", txtLateFeeinAfterMonths.Text);
                 htbl.Add("Identity", "Insert");

@@ -116,7 +116,7 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
             var ht = new Hashtable();
             var ds = new System.Data.DataTable();
             ht.Add("Identity", "GetAPI");
-            ht.Add("Branchid", lblBranchID.Text.ToString());
+            ht.Add("Branchid", lblBranchID.Text);
             ds = gsSch.GetTable("USP_mstMessageTemplate", ht);
             if (ds.Rows.Count > 0)
             {
@@ -207,7 +207,7 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                 var ht = new Hashtable();
                 var ds = new System.Data.DataTable();
                 ht.Add("Identity", "GetFeeUrl");
-                ht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+                ht.Add("BranchID", ddlSerachBranch.SelectedValue);
                 ht.Add("Fy", Session["FY"].ToString());
                 string feeid = this.ViewState["FeesID"].ToString();
                 ht.Add("FeeID", feeid);
@@ -482,12 +482,12 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
             var ht = new Hashtable();
             var ds = new DataSet();
             ht.Add("Identity", "GridBind");
-            ht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlSerachBranch.SelectedValue);
             ht.Add("ReceiptDate", txtSerachDate.Text.Trim());
             ht.Add("FY", Session["FY"]);
             ht.Add("UserID", Session["UserID"]);
             string usertype = Session["UserID"].ToString();
-            ht.Add("PaymentMode", ddlPaymentType.SelectedValue.ToString());
+            ht.Add("PaymentMode", ddlPaymentType.SelectedValue);
             ht.Add("Cancel", 0);
             if ((txtPageNo.Text != null) && (txtPageNo.Text != String.Empty) && (txtPageNo.Text != "") && (txtPageNo.Text != "0"))
             {
@@ -855,7 +855,7 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
         lblMessage.Style.Add("display", "block");
         if (btnReceive.Visible == true)
         {
-            if (txtFeeRemarks.Text.ToString().Trim() == "")
+            if (txtFeeRemarks.Text.Trim() == "")
             {
                 lblMessage.Text = "<div class='overlay1'><div id='fadeandscale_Error' class='well'><h4>Refund Reason Must Fee Filled Out</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
             }
@@ -944,13 +944,13 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                 MESSAGE = MESSAGE.Replace("[SNAME]", StuName);
                 MESSAGE = MESSAGE.Replace("[TFEE]", txtToatalPaid.Text);
                 MESSAGE = MESSAGE.Replace("[FMONTH]", FeeMonthNames);
-                MESSAGE = MESSAGE.Replace("[MODE]", ddlMode.SelectedValue.ToString());
+                MESSAGE = MESSAGE.Replace("[MODE]", ddlMode.SelectedValue);
                 MESSAGE = MESSAGE.Replace("[DATE]", txtDate.Text);//receipy date
                 MESSAGE = MESSAGE.Replace("[ADMNO]", txtAdmnNo.Text);//admno
                 MESSAGE = MESSAGE.Replace("[RPTNO]", ds.Tables[1].Rows[0]["ReceiptNo"].ToString());
                 MESSAGE = MESSAGE.Replace("{", "");
                 MESSAGE = MESSAGE.Replace("}", "");
-                string strFCMID = lblTokenID.Text.ToString();
+                string strFCMID = lblTokenID.Text;
                 if (strFCMID != "")
                 {
                     string[] strArray = strFCMID.Split(',');
@@ -972,7 +972,7 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                     string csec = lblFillClass.Text;
                     string tfee = txtToatalPaid.Text;
                     string fmonth = FeeMonthNames;
-                    string mode = ddlMode.SelectedValue.ToString();
+                    string mode = ddlMode.SelectedValue;
                     string admno = txtAdmnNo.Text;
                     string date = txtDate.Text;
                     var chequeNo = ds.Tables[1].Rows[0]["ChequeNo"].ToString();
@@ -1075,7 +1075,7 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                                 csec = lblFillClass.Text;
                                 tfee = txtToatalPaid.Text;
                                 fmonth = FeeMonthNames;
-                                mode = ddlMode.SelectedValue.ToString();
+                                mode = ddlMode.SelectedValue;
                                 admno = txtAdmnNo.Text;
                                 date = txtDate.Text;
                                 if (ddlMode.SelectedItem.Text != "Cash")
@@ -1199,7 +1199,7 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                     string csec = lblFillClass.Text;
                     string tfee = txtToatalPaid.Text;
                     string fmonth = FeeMonthNames;
-                    string mode = ddlMode.SelectedValue.ToString();
+                    string mode = ddlMode.SelectedValue;
                     string admno = txtAdmnNo.Text;
                     string date = txtDate.Text;
                     var chequeNo = ds.Tables[1].Rows[0]["ChequeNo"].ToString();
@@ -2128,33 +2128,33 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
             ht.Add("ID", lblAdmissionID.Text);
             ht.Add("UserID", Session["UserID"]);
             ht.Add("FY", Session["FY"].ToString());
-            ht.Add("BranchID", ddlBranchIDs.SelectedValue.ToString());
-            ht.Add("AdmissionNo", txtAdmissionNo.Text.ToString().Trim());
+            ht.Add("BranchID", ddlBranchIDs.SelectedValue);
+            ht.Add("AdmissionNo", txtAdmissionNo.Text.Trim());
             ht.Add("AdmissionDate", txtAdmDates.Text.Trim());
             ht.Add("StudentName", txtFirstName.Text.Trim() + " " + txtLastName.Text.Trim());
             ht.Add("SFirstName", txtFirstName.Text.Trim());
             ht.Add("SLastName", txtLastName.Text.Trim());
-            ht.Add("Fsalute", Convert.ToInt32(ddlFather.SelectedValue.ToString()));
+            ht.Add("Fsalute", Convert.ToInt32(ddlFather.SelectedValue));
             ht.Add("FatherName", txtFatherName.Text.Trim());
-            ht.Add("Msalute", Convert.ToInt32(ddlMother.SelectedValue.ToString()));
+            ht.Add("Msalute", Convert.ToInt32(ddlMother.SelectedValue));
             ht.Add("MotherName", txtMotherName.Text.Trim());
-            ht.Add("AdmitClassID", Convert.ToInt32(ddlClasses.SelectedValue.ToString()));
-            ht.Add("AdmitSectionID", Convert.ToInt32(ddlSections.SelectedValue.ToString()));
-            ht.Add("ClassID", Convert.ToInt32(ddlClasses.SelectedValue.ToString()));
-            ht.Add("SectionID", Convert.ToInt32(ddlSections.SelectedValue.ToString()));
+            ht.Add("AdmitClassID", Convert.ToInt32(ddlClasses.SelectedValue));
+            ht.Add("AdmitSectionID", Convert.ToInt32(ddlSections.SelectedValue));
+            ht.Add("ClassID", Convert.ToInt32(ddlClasses.SelectedValue));
+            ht.Add("SectionID", Convert.ToInt32(ddlSections.SelectedValue));
             ht.Add("RollNo", txtRollNo.Text.Trim());
             ht.Add("AdmitRollno", txtRollNo.Text.Trim());
             ht.Add("StreamID", Convert.ToInt32(ddlStream.SelectedValue));
             ht.Add("FMobileNo", txtFatherMobNo.Text.Trim());
-            ht.Add("AdmissionCategoryID", Convert.ToInt32(ddlAdmissionCategory.SelectedValue.ToString()));
+            ht.Add("AdmissionCategoryID", Convert.ToInt32(ddlAdmissionCategory.SelectedValue));
             ht.Add("DOB", txtDateOfBirth.Text.Trim());
             ht.Add("DOBinWords", hfDOBInWords.Value);
             ht.Add("AgeYYMMDD", txtAge.Text);
             ht.Add("CategoryID", ddlCategory.SelectedValue);
             ht.Add("ReligionID", ddlReligionID.SelectedValue);
             ht.Add("SAadharNo", txtAdhaStNo.Text);
-            ht.Add("ConcessionID", Convert.ToInt32(ddlCons.SelectedValue.ToString()));
-            ht.Add("FeeGroupID", Convert.ToInt32(ddlFeeGrp.SelectedValue.ToString()));
+            ht.Add("ConcessionID", Convert.ToInt32(ddlCons.SelectedValue));
+            ht.Add("FeeGroupID", Convert.ToInt32(ddlFeeGrp.SelectedValue));
             ht.Add("Address", txtPresentaddress.Text.Trim());
             ht.Add("PAddress", txtPresentaddress.Text.Trim());
 
@@ -2172,13 +2172,13 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
             if (ddlTransportMode.SelectedItem.Text == "School" || ddlTransportMode.SelectedItem.Text == "Private")
             {
                 ht.Add("TransportType", ddlPickDrop.SelectedItem.Text);
-                ht.Add("PickRouteID", ddlPickRoute.SelectedValue.ToString());
-                ht.Add("PickStandID", ddlPickStand.SelectedValue.ToString());
-                ht.Add("DropRouteID", ddlDropRoute.SelectedValue.ToString());
-                ht.Add("DropStandID", ddlDropStand.SelectedValue.ToString());
+                ht.Add("PickRouteID", ddlPickRoute.SelectedValue);
+                ht.Add("PickStandID", ddlPickStand.SelectedValue);
+                ht.Add("DropRouteID", ddlDropRoute.SelectedValue);
+                ht.Add("DropStandID", ddlDropStand.SelectedValue);
                 ht.Add("PrivateDriverID", Convert.ToInt32(ddlPvtdriver.SelectedValue));
-                ht.Add("AreaID", Convert.ToInt32(ddlPresentarea.SelectedValue.ToString()));
-                ht.Add("PAreaID", Convert.ToInt32(ddlDropArea.SelectedValue.ToString()));
+                ht.Add("AreaID", Convert.ToInt32(ddlPresentarea.SelectedValue));
+                ht.Add("PAreaID", Convert.ToInt32(ddlDropArea.SelectedValue));
                 string str = string.Empty;
                 foreach (GridViewRow gvrow in grdMonthName.Rows)
                 {
@@ -2411,7 +2411,7 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
     {
         try
         {
-            if (lblAdmissionID.Text.ToString() != null && lblAdmissionID.Text.ToString() != "")
+            if (lblAdmissionID.Text != null && lblAdmissionID.Text != "")
             {
                 var gsSch = new WebService.SmsServicesClient();
                 var ht = new Hashtable();
@@ -2513,12 +2513,12 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                         ht.Add("AdmissionID", Convert.ToInt32(lblAdmissionID.Text.Trim()));
                         ht.Add("ReceiptDate", txtDate.Text.Trim());
                         ht.Add("PayableAmount", Math.Round(Convert.ToDouble(lblTotalFees.Text.Trim())));
-                        ht.Add("PaidAmount", Math.Round(Convert.ToDouble(txtToatalPaid.Text.ToString().Trim())));
-                        ht.Add("PaymentMode", ddlMode.SelectedValue.ToString());
+                        ht.Add("PaidAmount", Math.Round(Convert.ToDouble(txtToatalPaid.Text.Trim())));
+                        ht.Add("PaymentMode", ddlMode.SelectedValue);
                         if (ddlMode.SelectedItem.Text != "Cash")
                         {
                             ht.Add("ChequeNo", txtCheque.Text.Trim());
-                            ht.Add("BankID", ddlBank.SelectedValue.ToString());
+                            ht.Add("BankID", ddlBank.SelectedValue);
                             ht.Add("CheqDate", txtChqDDDate.Text.Trim());
                             ht.Add("BankBranch", txtBranch.Text.Trim());
                         }
@@ -2566,10 +2566,10 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                             this.ViewState["FeesID"] = dtResult.Rows[0]["feeid"].ToString();
                             this.ViewState["ReceiptNo"] = dtResult.Rows[0]["ReceiptNo"].ToString();
                             lblReceiptNumber.Text = this.ViewState["ReceiptNo"].ToString();
-                            SendSMS(Convert.ToInt32(this.ViewState["FeesID"]), lblFillName.Text.ToString().Trim(), lblFillMobile.Text.ToString().Trim());
+                            SendSMS(Convert.ToInt32(this.ViewState["FeesID"]), lblFillName.Text.Trim(), lblFillMobile.Text.Trim());
                             lblMessage.Text = "<div class='overlay1'><div id='fadeandscale' class='well'><h4>Fee Received Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                             btnReceive.Visible = false;
-                            SentEmail(Convert.ToInt32(this.ViewState["FeesID"]), AdmnID, lblFillName.Text.ToString().Trim());
+                            SentEmail(Convert.ToInt32(this.ViewState["FeesID"]), AdmnID, lblFillName.Text.Trim());
                         }
                         else
                         {
@@ -2639,7 +2639,7 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
             ht.Add("ID", FID);
             ht.Add("FY", Session["FY"]);
             ht.Add("CancelUserID", Session["UserID"]);
-            ht.Add("AnyFeeRemarks", TxtCancelRemarks.Text.ToString().Trim());
+            ht.Add("AnyFeeRemarks", TxtCancelRemarks.Text.Trim());
             int Result = gsSch.GetExecuteQuery("USP_tblFee", ht);
             if (Result > 0)
             {

@@ -283,7 +283,7 @@ public partial class Fees_StudentLateFeeDate : System.Web.UI.Page
                     Hashtable HshIn = new Hashtable();
 
                     HshIn.Add("AdmissionID", lblAdmissionID.Text);
-                    HshIn.Add("LateFeeStartDate", ddlDate.SelectedValue.ToString());
+                    HshIn.Add("LateFeeStartDate", ddlDate.SelectedValue);
                     HshIn.Add("Identity", "Insert");
                     HshIn.Add("FYID", Session["ID"]);
                     int i = WebClient.GetExecuteQuery("USP_mstFeeStudentLateDate", HshIn);
@@ -312,7 +312,7 @@ public partial class Fees_StudentLateFeeDate : System.Web.UI.Page
 
                 HshIn.Add("ID", ViewState["ID"]);
                 HshIn.Add("FYID", Session["ID"]);
-                HshIn.Add("LateFeeStartDate", ddlDate.SelectedValue.ToString());
+                HshIn.Add("LateFeeStartDate", ddlDate.SelectedValue);
                 HshIn.Add("Identity", "Update");
                 int i = WebClient.GetExecuteQuery("USP_mstFeeStudentLateDate", HshIn);
 
