@@ -30,9 +30,9 @@ public partial class AppServices_UserDelete : System.Web.UI.Page
             Hashtable ht = new Hashtable();
             DataTable dt = new DataTable();
             ht.Add("Identity", "DeleteUser");
-            ht.Add("SchoolCode", txtSchoolCode.Text.ToString().Trim());
-            ht.Add("Username", txtUserName.Text.ToString().Trim());
-            ht.Add("Pin", txtPin.Text.ToString().Trim());
+            ht.Add("SchoolCode", txtSchoolCode.Text.Trim());
+            ht.Add("Username", txtUserName.Text.Trim());
+            ht.Add("Pin", txtPin.Text.Trim());
             dt = objWS.GetTable("USP_Parent", ht);
 
 
@@ -79,9 +79,9 @@ public partial class AppServices_UserDelete : System.Web.UI.Page
             DataTable dt = new DataTable();
             // "Identity" tells the service which operation to run.
             ht.Add("Identity", "DeleteUser");
-            ht.Add("SchoolCode", txtSchoolCode.Text.ToString().Trim());
-            ht.Add("Mobileno", txtUserName.Text.ToString().Trim());
-            ht.Add("Pin", txtPin.Text.ToString().Trim());
+            ht.Add("SchoolCode", txtSchoolCode.Text.Trim());
+            ht.Add("Mobileno", txtUserName.Text.Trim());
+            ht.Add("Pin", txtPin.Text.Trim());
             dt = objWS.GetTable("USP_Parent", ht);
             // An empty result table is reported as bad credentials. Otherwise the "Response"
             // column of the first row is the service's own reply.

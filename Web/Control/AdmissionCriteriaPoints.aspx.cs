@@ -122,7 +122,7 @@ public partial class Control_AdmissionCriteriaPoints : System.Web.UI.Page
         Hashtable HshInput = new Hashtable();
         DataTable dtbl = new DataTable();
         HshInput.Add("FY", Session["FY"]);
-        HshInput.Add("BranchID", ddlSerachBranch.SelectedValue.ToString()); 
+        HshInput.Add("BranchID", ddlSerachBranch.SelectedValue); 
         HshInput.Add("Identity", "MainGridBind");
         int typedPage;
         if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
@@ -205,7 +205,7 @@ public partial class Control_AdmissionCriteriaPoints : System.Web.UI.Page
                 WebService.SmsServicesClient Ws = new WebService.SmsServicesClient();
                 Hashtable HshInput = new Hashtable();
                 HshInput.Add("FY", Session["FY"]);
-                HshInput.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                HshInput.Add("BranchID", ddlBranch.SelectedValue);
                 HshInput.Add("ShortName", txtShortName.Text.Trim());
                 HshInput.Add("AdmissionCriteriaName", txtCriteriaName.Text.Trim());
                 HshInput.Add("Points", txtPoints.Text.Trim());

@@ -131,7 +131,7 @@ public partial class Control_EmployeeAppUser : System.Web.UI.Page, System.Web.Se
             Hashtable ht = new Hashtable();
             DataTable dt = new DataTable();
             ht.Add("Identity", "EmpAppUser");
-            ht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlSerachBranch.SelectedValue);
             ht.Add("FY", Session["FY"]);
             if (txtSearchEmployeeNo.Text != null && txtSearchEmployeeNo.Text != string.Empty && txtSearchEmployeeNo.Text != "")
             {
@@ -362,7 +362,7 @@ public partial class Control_EmployeeAppUser : System.Web.UI.Page, System.Web.Se
             DataTable dt = new DataTable();
             ht.Add("ID", ID);
             ht.Add("Identity", "GeneratePin");
-            ht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlSerachBranch.SelectedValue);
             ht.Add("Password", password.ToString());
             ht.Add("FY", Session["FY"]);
             int execute = objService.GetExecuteQueryWithReturnID("USP_ParentLoginUser", ht);
@@ -442,7 +442,7 @@ public partial class Control_EmployeeAppUser : System.Web.UI.Page, System.Web.Se
                 Hashtable ht = new Hashtable();
                 DataTable dt = new DataTable();
                 ht.Add("Identity", "GenerateAll");
-                ht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+                ht.Add("BranchID", ddlSerachBranch.SelectedValue);
                 ht.Add("FY", Session["FY"]);
                 
                 int execute = objService.GetExecuteQuery("USP_ParentLoginUser", ht);

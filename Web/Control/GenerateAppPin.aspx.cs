@@ -222,7 +222,7 @@ public class Control_GenerateAppPin : System.Web.UI.Page, IRequiresSessionState
             Hashtable htable = new Hashtable();
             DataTable dTable = new DataTable();
             htable.Add("Identity", "GridBindStudentDetails");
-            htable.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            htable.Add("BranchID", ddlSerachBranch.SelectedValue);
             htable.Add("FY", Session["FY"]);
             if (ddlClassSearch.SelectedIndex > 0)
             {
@@ -481,7 +481,7 @@ public class Control_GenerateAppPin : System.Web.UI.Page, IRequiresSessionState
 
             htable.Add("ID", ID);
             htable.Add("Identity", "GeneratePin");
-            htable.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            htable.Add("BranchID", ddlSerachBranch.SelectedValue);
             htable.Add("FY", Session["FY"]);
             if (ddlParent.SelectedItem.Text == "Father")
             {

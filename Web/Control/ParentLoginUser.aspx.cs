@@ -186,7 +186,7 @@ public partial class Control_ParentLoginUser : System.Web.UI.Page
             DataTable _dtForGrid = new DataTable();
 
             _HTForGrid.Add("Identity", "GetStudentDetails");
-            _HTForGrid.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            _HTForGrid.Add("BranchID", ddlSerachBranch.SelectedValue);
             _HTForGrid.Add("FY", Session["FY"]);
 
             if (ddlClassSearch.SelectedIndex > 0)

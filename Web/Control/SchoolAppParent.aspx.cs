@@ -187,7 +187,7 @@ public partial class Control_SchoolAppParent : System.Web.UI.Page
             DataTable dt = new DataTable();
             hshtable.Add("Identity", "GridBindStudentDetails");
           
-            hshtable.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            hshtable.Add("BranchID", ddlSerachBranch.SelectedValue);
             hshtable.Add("FY", Session["FY"]);
             if (ddlClassSearch.SelectedIndex > 0)
             {
@@ -454,7 +454,7 @@ public partial class Control_SchoolAppParent : System.Web.UI.Page
             DataTable Dt = new DataTable();
             hshtable.Add("ID", ID);
             hshtable.Add("Identity", "GeneratePin");
-            hshtable.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            hshtable.Add("BranchID", ddlSerachBranch.SelectedValue);
             hshtable.Add("FY", Session["FY"]);
 
             if (ddlParent.SelectedItem.Text=="Father")

@@ -406,7 +406,7 @@ public partial class DriverCond_DriverConductor : System.Web.UI.Page
                 ht.Add("EmpName", txtName.Text.Trim());
                 ht.Add("FatherName", txtFather.Text.Trim());
                 ht.Add("BloodGroup", Convert.ToInt32(ddlBloodGroup.SelectedValue));
-                ht.Add("MobileNo", txtMobileNo.Text.ToString().Trim());
+                ht.Add("MobileNo", txtMobileNo.Text.Trim());
                 ht.Add("Designation", "D");
                 if (rbSdriver.Checked)
                 {
@@ -416,23 +416,23 @@ public partial class DriverCond_DriverConductor : System.Web.UI.Page
                 {
                     ht.Add("DriverType", "P");
                 }
-                ht.Add("ContactNos", txtContactNo.Text.ToString().Trim());
-                ht.Add("CAddress", txtAddress.Text.ToString().Trim());
+                ht.Add("ContactNos", txtContactNo.Text.Trim());
+                ht.Add("CAddress", txtAddress.Text.Trim());
                 ht.Add("CCityID", Convert.ToInt32(ddlCity.SelectedValue));
                 ht.Add("CStateID", Convert.ToInt32(ddlState.SelectedValue));
-                ht.Add("CPinCode", txtPineCode.Text.ToString().Trim());
-                ht.Add("PAddress", txtPerAddress.Text.ToString().Trim());
+                ht.Add("CPinCode", txtPineCode.Text.Trim());
+                ht.Add("PAddress", txtPerAddress.Text.Trim());
                 ht.Add("PCityID", Convert.ToInt32(ddlPerCity.SelectedValue));
                 ht.Add("PStateID", Convert.ToInt32(ddlPerState.SelectedValue));
-                ht.Add("PPinCode", txtPerPineCode.Text.ToString().Trim());
-                ht.Add("DOB", txtDob.Text.ToString().Trim());
-                ht.Add("DOJ", txtdoj.Text.ToString().Trim());
-                ht.Add("LicenceNo", txtLicenceNo.Text.ToString().Trim());
-                ht.Add("IssueDate", txtIssueDate.Text.ToString().Trim());
-                ht.Add("Validity", txtValidity.Text.ToString().Trim());
-                ht.Add("IssueAuthority", txtIssuingAuthority.Text.ToString().Trim());
-                ht.Add("PanCard", txtPanCard.Text.ToString().Trim());
-                ht.Add("AdharCard", txtAdharCard.Text.ToString().Trim());
+                ht.Add("PPinCode", txtPerPineCode.Text.Trim());
+                ht.Add("DOB", txtDob.Text.Trim());
+                ht.Add("DOJ", txtdoj.Text.Trim());
+                ht.Add("LicenceNo", txtLicenceNo.Text.Trim());
+                ht.Add("IssueDate", txtIssueDate.Text.Trim());
+                ht.Add("Validity", txtValidity.Text.Trim());
+                ht.Add("IssueAuthority", txtIssuingAuthority.Text.Trim());
+                ht.Add("PanCard", txtPanCard.Text.Trim());
+                ht.Add("AdharCard", txtAdharCard.Text.Trim());
                 ht.Add("Identity", "Insert");
                 byte[] imgbyte = null;
                 if (file_upload.HasFile && file_upload.PostedFile != null)
@@ -464,7 +464,7 @@ public partial class DriverCond_DriverConductor : System.Web.UI.Page
                 ht.Add("EmpName", txtName.Text.Trim());
                 ht.Add("FatherName", txtFather.Text.Trim());
                 ht.Add("BloodGroup", Convert.ToInt32(ddlBloodGroup.SelectedValue));
-                ht.Add("MobileNo", txtMobileNo.Text.ToString().Trim());
+                ht.Add("MobileNo", txtMobileNo.Text.Trim());
                 ht.Add("Designation", "D");
                 if (rbSdriver.Checked)
                 {
@@ -474,23 +474,23 @@ public partial class DriverCond_DriverConductor : System.Web.UI.Page
                 {
                     ht.Add("DriverType", "P");
                 }
-                ht.Add("ContactNos", txtContactNo.Text.ToString().Trim());
-                ht.Add("CAddress", txtAddress.Text.ToString().Trim());
+                ht.Add("ContactNos", txtContactNo.Text.Trim());
+                ht.Add("CAddress", txtAddress.Text.Trim());
                 ht.Add("CCityID", Convert.ToInt32(ddlCity.SelectedValue));
                 ht.Add("CStateID", Convert.ToInt32(ddlState.SelectedValue));
-                ht.Add("CPinCode", txtPineCode.Text.ToString().Trim());
-                ht.Add("PAddress", txtPerAddress.Text.ToString().Trim());
+                ht.Add("CPinCode", txtPineCode.Text.Trim());
+                ht.Add("PAddress", txtPerAddress.Text.Trim());
                 ht.Add("PCityID", Convert.ToInt32(ddlPerCity.SelectedValue));
                 ht.Add("PStateID", Convert.ToInt32(ddlPerState.SelectedValue));
-                ht.Add("PPinCode", txtPerPineCode.Text.ToString().Trim());
-                ht.Add("DOB", txtDob.Text.ToString().Trim());
-                ht.Add("DOJ", txtdoj.Text.ToString().Trim());
-                ht.Add("LicenceNo", txtLicenceNo.Text.ToString().Trim());
-                ht.Add("IssueDate", txtIssueDate.Text.ToString().Trim());
-                ht.Add("Validity", txtValidity.Text.ToString().Trim());
-                ht.Add("IssueAuthority", txtIssuingAuthority.Text.ToString().Trim());
-                ht.Add("PanCard", txtPanCard.Text.ToString().Trim());
-                ht.Add("AdharCard", txtAdharCard.Text.ToString().Trim());
+                ht.Add("PPinCode", txtPerPineCode.Text.Trim());
+                ht.Add("DOB", txtDob.Text.Trim());
+                ht.Add("DOJ", txtdoj.Text.Trim());
+                ht.Add("LicenceNo", txtLicenceNo.Text.Trim());
+                ht.Add("IssueDate", txtIssueDate.Text.Trim());
+                ht.Add("Validity", txtValidity.Text.Trim());
+                ht.Add("IssueAuthority", txtIssuingAuthority.Text.Trim());
+                ht.Add("PanCard", txtPanCard.Text.Trim());
+                ht.Add("AdharCard", txtAdharCard.Text.Trim());
                 ht.Add("Identity", "Update");
                 byte[] imgbyte = null;
                 if (file_upload.HasFile && file_upload.PostedFile != null)
@@ -563,13 +563,13 @@ public partial class DriverCond_DriverConductor : System.Web.UI.Page
         {
             if (txtAddress.Text != null && txtAddress.Text != "" && txtAddress.Text != string.Empty)
             {
-                txtPerAddress.Text = txtAddress.Text.ToString();
+                txtPerAddress.Text = txtAddress.Text;
             }
             if (ddlCity.SelectedIndex > 0)
             {
                 for (int i = 0; i < ddlPerCity.Items.Count; i++)
                 {
-                    if (ddlPerCity.Items[i].Text.ToString() == ddlCity.SelectedItem.Text.ToString())
+                    if (ddlPerCity.Items[i].Text == ddlCity.SelectedItem.Text)
                     {
                         ddlPerCity.SelectedIndex = ddlCity.SelectedIndex;
                         break;
@@ -580,7 +580,7 @@ public partial class DriverCond_DriverConductor : System.Web.UI.Page
             {
                 for (int i = 0; i < ddlPerState.Items.Count; i++)
                 {
-                    if (ddlPerState.Items[i].Text.ToString() == ddlState.SelectedItem.Text.ToString())
+                    if (ddlPerState.Items[i].Text == ddlState.SelectedItem.Text)
                     {
                         ddlPerState.SelectedIndex = ddlState.SelectedIndex;
                         break;
@@ -589,7 +589,7 @@ public partial class DriverCond_DriverConductor : System.Web.UI.Page
             }
             if (txtPineCode.Text != null && txtPineCode.Text != "" && txtPineCode.Text != string.Empty)
             {
-                txtPerPineCode.Text = txtPineCode.Text.ToString();
+                txtPerPineCode.Text = txtPineCode.Text;
             }
 
         }

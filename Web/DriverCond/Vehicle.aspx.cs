@@ -391,31 +391,31 @@ public class DriverCond_Vehicle : System.Web.UI.Page
                 WebService.SmsServicesClient obj = new WebService.SmsServicesClient();
                 Hashtable HT = new Hashtable();
                 HT.Add("Identity", "Insert");
-                HT.Add("RegnNo", txtRegnNo.Text.ToString().Trim());
-                HT.Add("RegnDate", txtRegnDate.Text.ToString().Trim());
-                HT.Add("RegnUptoDate", txtRegnUptoDate.Text.ToString().Trim());
-                HT.Add("RegnAuthority", txtRegnAuthority.Text.ToString().Trim());
-                HT.Add("Model", txtModel.Text.ToString().Trim());
-                HT.Add("SeatingCapacity", Convert.ToInt32(txtSeatingCapacity.Text.ToString().Trim()));
-                HT.Add("ChasisNo", txtChasisNo.Text.ToString().Trim());
-                HT.Add("EngineNo", txtEngineNo.Text.ToString().Trim());
-                HT.Add("ColourName", txtColorName.Text.ToString().Trim());
-                HT.Add("MFGCo", txtMFGCoID.Text.ToString().Trim());
-                HT.Add("OwnerName", txtName.Text.ToString().Trim());
-                HT.Add("OwnerFather", txtFather.Text.ToString().Trim());
-                HT.Add("OwnerAddress", txtAddress.Text.ToString().Trim());
+                HT.Add("RegnNo", txtRegnNo.Text.Trim());
+                HT.Add("RegnDate", txtRegnDate.Text.Trim());
+                HT.Add("RegnUptoDate", txtRegnUptoDate.Text.Trim());
+                HT.Add("RegnAuthority", txtRegnAuthority.Text.Trim());
+                HT.Add("Model", txtModel.Text.Trim());
+                HT.Add("SeatingCapacity", Convert.ToInt32(txtSeatingCapacity.Text.Trim()));
+                HT.Add("ChasisNo", txtChasisNo.Text.Trim());
+                HT.Add("EngineNo", txtEngineNo.Text.Trim());
+                HT.Add("ColourName", txtColorName.Text.Trim());
+                HT.Add("MFGCo", txtMFGCoID.Text.Trim());
+                HT.Add("OwnerName", txtName.Text.Trim());
+                HT.Add("OwnerFather", txtFather.Text.Trim());
+                HT.Add("OwnerAddress", txtAddress.Text.Trim());
                 HT.Add("OwnerCityID", Convert.ToInt32(ddlCity.SelectedValue));
                 HT.Add("OwnerStateID", Convert.ToInt32(ddlState.SelectedValue));
-                HT.Add("OwnerPinCode", txtPineCode.Text.ToString().Trim());
-                HT.Add("MFGYear", txtMFGYear.Text.ToString().Trim());
-                HT.Add("VehicleClass", txtVehicleClass.Text.ToString().Trim());
-                HT.Add("OwnerContactNo", txtOwnerContactNo.Text.ToString().Trim());
+                HT.Add("OwnerPinCode", txtPineCode.Text.Trim());
+                HT.Add("MFGYear", txtMFGYear.Text.Trim());
+                HT.Add("VehicleClass", txtVehicleClass.Text.Trim());
+                HT.Add("OwnerContactNo", txtOwnerContactNo.Text.Trim());
                 if (rbVehicle.Checked)
                     HT.Add("VehicleType", "SV");
                 else
                     HT.Add("VehicleType", "PV");
-                HT.Add("InsuranceFrom", txtInsuranceFrom.Text.ToString().Trim());
-                HT.Add("InsuranceTo", txtInsuranceTo.Text.ToString().Trim());
+                HT.Add("InsuranceFrom", txtInsuranceFrom.Text.Trim());
+                HT.Add("InsuranceTo", txtInsuranceTo.Text.Trim());
 
                 int count = obj.GetExecuteQuery("USP_mstVehicle", HT);
                 if (count > 0)
@@ -435,31 +435,31 @@ public class DriverCond_Vehicle : System.Web.UI.Page
                 Hashtable HT = new Hashtable();
                 HT.Add("Identity", "Update");
                 HT.Add("ID", lblID.Text);
-                HT.Add("RegnNo", txtRegnNo.Text.ToString().Trim());
-                HT.Add("RegnDate", txtRegnDate.Text.ToString().Trim());
-                HT.Add("RegnUptoDate", txtRegnUptoDate.Text.ToString().Trim());
-                HT.Add("RegnAuthority", txtRegnAuthority.Text.ToString().Trim());
-                HT.Add("Model", txtModel.Text.ToString().Trim());
-                HT.Add("SeatingCapacity", Convert.ToInt32(txtSeatingCapacity.Text.ToString().Trim()));
-                HT.Add("ChasisNo", txtChasisNo.Text.ToString().Trim());
-                HT.Add("EngineNo", txtEngineNo.Text.ToString().Trim());
-                HT.Add("ColourName", txtColorName.Text.ToString().Trim());
-                HT.Add("MFGCo", txtMFGCoID.Text.ToString().Trim());
-                HT.Add("OwnerName", txtName.Text.ToString().Trim());
-                HT.Add("OwnerFather", txtFather.Text.ToString().Trim());
-                HT.Add("OwnerAddress", txtAddress.Text.ToString().Trim());
+                HT.Add("RegnNo", txtRegnNo.Text.Trim());
+                HT.Add("RegnDate", txtRegnDate.Text.Trim());
+                HT.Add("RegnUptoDate", txtRegnUptoDate.Text.Trim());
+                HT.Add("RegnAuthority", txtRegnAuthority.Text.Trim());
+                HT.Add("Model", txtModel.Text.Trim());
+                HT.Add("SeatingCapacity", Convert.ToInt32(txtSeatingCapacity.Text.Trim()));
+                HT.Add("ChasisNo", txtChasisNo.Text.Trim());
+                HT.Add("EngineNo", txtEngineNo.Text.Trim());
+                HT.Add("ColourName", txtColorName.Text.Trim());
+                HT.Add("MFGCo", txtMFGCoID.Text.Trim());
+                HT.Add("OwnerName", txtName.Text.Trim());
+                HT.Add("OwnerFather", txtFather.Text.Trim());
+                HT.Add("OwnerAddress", txtAddress.Text.Trim());
                 HT.Add("OwnerCityID", Convert.ToInt32(ddlCity.SelectedValue));
                 HT.Add("OwnerStateID", Convert.ToInt32(ddlState.SelectedValue));
-                HT.Add("OwnerPinCode", txtPineCode.Text.ToString().Trim());
-                HT.Add("MFGYear", txtMFGYear.Text.ToString().Trim());
-                HT.Add("VehicleClass", txtVehicleClass.Text.ToString().Trim());
-                HT.Add("OwnerContactNo", txtOwnerContactNo.Text.ToString().Trim());
+                HT.Add("OwnerPinCode", txtPineCode.Text.Trim());
+                HT.Add("MFGYear", txtMFGYear.Text.Trim());
+                HT.Add("VehicleClass", txtVehicleClass.Text.Trim());
+                HT.Add("OwnerContactNo", txtOwnerContactNo.Text.Trim());
                 if (rbVehicle.Checked)
                     HT.Add("VehicleType", "SV");
                 else
                     HT.Add("VehicleType", "PV");
-                HT.Add("InsuranceFrom", txtInsuranceFrom.Text.ToString().Trim());
-                HT.Add("InsuranceTo", txtInsuranceTo.Text.ToString().Trim());
+                HT.Add("InsuranceFrom", txtInsuranceFrom.Text.Trim());
+                HT.Add("InsuranceTo", txtInsuranceTo.Text.Trim());
 
                 int count = obj.GetExecuteQuery("USP_mstVehicle", HT);
                 if (count > 0)
