@@ -363,7 +363,7 @@ public partial class Control_EmployeeAppUser : System.Web.UI.Page, System.Web.Se
             ht.Add("ID", ID);
             ht.Add("Identity", "GeneratePin");
             ht.Add("BranchID", ddlSerachBranch.SelectedValue);
-            ht.Add("Password", password.ToString());
+            ht.Add("Password", password);
             ht.Add("FY", Session["FY"]);
             int execute = objService.GetExecuteQueryWithReturnID("USP_ParentLoginUser", ht);
             if (execute == 1234)

@@ -355,7 +355,7 @@ public partial class Fees_AssignClassTeacher : System.Web.UI.Page
         if (e.CommandName == "Edites")
         {
             string ID = e.CommandArgument.ToString();
-            ViewState["ID"] = ID.ToString();
+            ViewState["ID"] = ID;
             //for light box
             light.Style.Add("display", "block");
             fade.Style.Add("display", "block");
@@ -368,7 +368,7 @@ public partial class Fees_AssignClassTeacher : System.Web.UI.Page
             if (ViewState["UDELETE"].ToString() == "True")
             {
                 string ID = e.CommandArgument.ToString();
-                ViewState["ID"] = ID.ToString();
+                ViewState["ID"] = ID;
                 lblContentMessage.Style.Add("display", "block");
                 DeleteIncharge(Convert.ToInt32(ID));
                 lblMessage.Text = string.Empty;

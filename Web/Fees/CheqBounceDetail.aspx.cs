@@ -444,7 +444,7 @@ public class Fees_CheqBounceDetail : System.Web.UI.Page, System.Web.SessionState
                             i = ObjClient.GetExecuteQuery("USP_CheqBounceDetails", ht);
                             if (i > 0)
                             {
-                                SentEmail(Convert.ToInt32(Fid.ToString()));
+                                SentEmail(Convert.ToInt32(Fid));
 
                                 lblShowMsg.Text = "<div class='overlay1'><div id='fadeandscale' class='well'><h4>Cheque Bounce Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                                 BindGrdShowChequeBounceDetail();
@@ -805,7 +805,7 @@ public class Fees_CheqBounceDetail : System.Web.UI.Page, System.Web.SessionState
                 var mailMessage = new MailMessage
                 {
                     From = new MailAddress(Emailuser),
-                    Subject = "CHEQUE BOUNCE -" + AdNo.ToString(),
+                    Subject = "CHEQUE BOUNCE -" + AdNo,
                     Body = Sbody,
                     IsBodyHtml = false,
                 };
@@ -1136,12 +1136,12 @@ public class Fees_CheqBounceDetail : System.Web.UI.Page, System.Web.SessionState
             WebService.SmsServicesClient ObjClient = new WebService.SmsServicesClient();
             System.Collections.Hashtable htSms = new System.Collections.Hashtable();
             htSms.Add("identity", "Insert");
-            htSms.Add("AdmissionNo", AdmnNo.ToString());
+            htSms.Add("AdmissionNo", AdmnNo);
             htSms.Add("Userid", Convert.ToInt32(Session["UserID"].ToString()));
             htSms.Add("Macaddress", ViewState["MacAddress"].ToString());
-            htSms.Add("Message", Desc.ToString());
+            htSms.Add("Message", Desc);
             htSms.Add("Type", "CBSMS");
-            htSms.Add("Mobileno", MobileNo.ToString());
+            htSms.Add("Mobileno", MobileNo);
             ObjClient.GetExecuteQuery("USP_TblMessageLog", htSms);
             ObjClient = null;
             htSms = null;

@@ -1038,7 +1038,7 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                                 degits = formatetext;
                             }
                             string[] MediUrls = { degits };
-                            lblSms.Text = "Message Response " + await wt.SendMessageAsync(APIUrl, TokenID.ToString(), schcode.ToString().ToLower(), CountryCode + MobileNo, MediUrls);
+                            lblSms.Text = "Message Response " + await wt.SendMessageAsync(APIUrl, TokenID, schcode.ToLower(), CountryCode + MobileNo, MediUrls);
                         }
                         else
                         {
@@ -1236,7 +1236,7 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                     MailMessage mailMessage = new MailMessage
                     {
                         From = new MailAddress(fromAddress),
-                        Subject = "FEE RECEIPT -" + admno.ToString(),
+                        Subject = "FEE RECEIPT -" + admno,
                         Body = MESSAGE,
                         IsBodyHtml = false
                     };
@@ -1515,7 +1515,7 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                 }
                 else
                 {
-                    ChkAdmNoExists(txtAdmnNo.Text.Trim().ToString(), Session["Fy"].ToString());
+                    ChkAdmNoExists(txtAdmnNo.Text.Trim(), Session["Fy"].ToString());
                     BindStudentLastfee(txtAdmnNo.Text);
                     CalculateClick();
                     btnReceive.Visible = true;
@@ -1816,8 +1816,8 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                 lblSearchMeassage.Style.Add("display", "none");
                 lblMessage.Style.Add("display", "none");
                 string commandArgument = e.CommandArgument.ToString();
-                this.ViewState["ID"] = commandArgument.ToString();
-                this.ViewState["FeesID"] = commandArgument.ToString();
+                this.ViewState["ID"] = commandArgument;
+                this.ViewState["FeesID"] = commandArgument;
                 light.Style.Add("display", "block");
                 fade.Style.Add("display", "block");
                 GetData(Convert.ToInt32(commandArgument));
@@ -2215,12 +2215,12 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
             var gsSch = new WebService.SmsServicesClient();
             var ht = new Hashtable();
             ht.Add("identity", "Insert");
-            ht.Add("AdmissionNo", AdmnNo.ToString());
+            ht.Add("AdmissionNo", AdmnNo);
             ht.Add("Userid", Convert.ToInt32(Session["UserID"].ToString()));
             ht.Add("Macaddress", this.ViewState["MacAddress"].ToString());
-            ht.Add("Message", Desc.ToString());
+            ht.Add("Message", Desc);
             ht.Add("Type", "FeeReceiptSMS");
-            ht.Add("Mobileno", MobileNo.ToString());
+            ht.Add("Mobileno", MobileNo);
             int Result = gsSch.GetExecuteQuery("USP_TblMessageLog", ht);
             gsSch = null;
             ht = null;

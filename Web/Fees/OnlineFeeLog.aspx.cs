@@ -903,7 +903,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
             List<ListItem> listMonths = new List<ListItem>();
             Months = Convert.ToInt32(dt.Rows[0]["Months"]);
 
-            if (Months == (int)12)
+            if (Months == 12)
             {
                 listMonths.Add(new ListItem() { Text = "Apr", Value = "1" });
                 listMonths.Add(new ListItem() { Text = "Apr-May", Value = "2" });
@@ -919,7 +919,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                 listMonths.Add(new ListItem() { Text = "Apr-Mar", Value = "12" });
 
             }
-            else if (Months == (int)11)
+            else if (Months == 11)
             {
                 listMonths.Add(new ListItem() { Text = "May", Value = "1" });
                 listMonths.Add(new ListItem() { Text = "May-Jun", Value = "2" });
@@ -935,7 +935,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
 
 
             }
-            else if (Months == (int)10)
+            else if (Months == 10)
             {
                 listMonths.Add(new ListItem() { Text = "Jun", Value = "1" });
                 listMonths.Add(new ListItem() { Text = "Jun-Jul", Value = "2" });
@@ -949,7 +949,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                 listMonths.Add(new ListItem() { Text = "Jun-Mar", Value = "10" });
 
             }
-            else if (Months == (int)9)
+            else if (Months == 9)
             {
                 listMonths.Add(new ListItem() { Text = "Jul", Value = "1" });
                 listMonths.Add(new ListItem() { Text = "Jul-Aug", Value = "2" });
@@ -961,7 +961,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                 listMonths.Add(new ListItem() { Text = "Jul-Feb", Value = "8" });
                 listMonths.Add(new ListItem() { Text = "Jul-Mar", Value = "9" });
             }
-            else if (Months == (int)8)
+            else if (Months == 8)
             {
                 listMonths.Add(new ListItem() { Text = "Aug", Value = "1" });
                 listMonths.Add(new ListItem() { Text = "Aug-Sep", Value = "2" });
@@ -973,7 +973,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                 listMonths.Add(new ListItem() { Text = "Aug-Mar", Value = "8" });
 
             }
-            else if (Months == (int)7)
+            else if (Months == 7)
             {
                 listMonths.Add(new ListItem() { Text = "Sep", Value = "1" });
                 listMonths.Add(new ListItem() { Text = "Sep-Oct", Value = "2" });
@@ -983,7 +983,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                 listMonths.Add(new ListItem() { Text = "Sep-Feb", Value = "6" });
                 listMonths.Add(new ListItem() { Text = "Sep-Mar", Value = "7" });
             }
-            else if (Months == (int)6)
+            else if (Months == 6)
             {
                 listMonths.Add(new ListItem() { Text = "Oct", Value = "1" });
                 listMonths.Add(new ListItem() { Text = "Oct-Nov", Value = "2" });
@@ -992,7 +992,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                 listMonths.Add(new ListItem() { Text = "Oct-Feb", Value = "5" });
                 listMonths.Add(new ListItem() { Text = "Oct-Mar", Value = "6" });
             }
-            else if (Months == (int)5)
+            else if (Months == 5)
             {
                 listMonths.Add(new ListItem() { Text = "Nov", Value = "1" });
                 listMonths.Add(new ListItem() { Text = "Nov-Dec", Value = "2" });
@@ -1000,25 +1000,25 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                 listMonths.Add(new ListItem() { Text = "Nov-Feb", Value = "4" });
                 listMonths.Add(new ListItem() { Text = "Nov-Mar", Value = "5" });
             }
-            else if (Months == (int)4)
+            else if (Months == 4)
             {
                 listMonths.Add(new ListItem() { Text = "Dec", Value = "1" });
                 listMonths.Add(new ListItem() { Text = "Dec-Jan", Value = "2" });
                 listMonths.Add(new ListItem() { Text = "Dec-Feb", Value = "3" });
                 listMonths.Add(new ListItem() { Text = "Dec-Mar", Value = "4" });
             }
-            else if (Months == (int)3)
+            else if (Months == 3)
             {
                 listMonths.Add(new ListItem() { Text = "Jan", Value = "1" });
                 listMonths.Add(new ListItem() { Text = "Jan-Feb", Value = "2" });
                 listMonths.Add(new ListItem() { Text = "Jan-Mar", Value = "3" });
             }
-            else if (Months == (int)2)
+            else if (Months == 2)
             {
                 listMonths.Add(new ListItem() { Text = "Feb", Value = "1" });
                 listMonths.Add(new ListItem() { Text = "Feb-Mar", Value = "2" });
             }
-            else if (Months == (int)1)
+            else if (Months == 1)
             {
                 listMonths.Add(new ListItem() { Text = "Mar", Value = "1" });
             }

@@ -743,7 +743,7 @@ public partial class Masters_FeeGroup : System.Web.UI.Page
             int fyear = Convert.ToInt32(fistYear) - 1;
             int sYear = Convert.ToInt32(secondYear) - 1;
             string fy = fyear + "-" + sYear;
-            lblfy.Text = fy.ToString();
+            lblfy.Text = fy;
         }
         catch (Exception )
         {

@@ -866,7 +866,7 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
             int pfy = Convert.ToInt32(Fyear) - 1;
             int peyear = Convert.ToInt32(Eyear) - 1;
             string pre_year = pfy + "-" + peyear;
-            lblfy.Text = pre_year.ToString();
+            lblfy.Text = pre_year;
         }
         catch (Exception)
         {

@@ -319,8 +319,8 @@ public partial class Masters_Support : System.Web.UI.Page
                         path2 = FTPUpload("FileUpload2");
                     }
 
-                    paramss.Add("img1", path1.ToString());
-                    paramss.Add("img2", path2.ToString());
+                    paramss.Add("img1", path1);
+                    paramss.Add("img2", path2);
 
                     paramss.Add("Identity", "Insert");
 
@@ -328,7 +328,7 @@ public partial class Masters_Support : System.Web.UI.Page
                     if (dt.Rows.Count > 0)
                     {
                         SendSMS(dt.Rows[0]["SupportID"].ToString(), "Open");
-                        SendSMS(dt.Rows[0]["SupportID"].ToString().ToString(), "NewComplain");
+                        SendSMS(dt.Rows[0]["SupportID"].ToString(), "NewComplain");
 
                         txtComplaintGivenBy.Text = "";
                         txtComplaintContactNo.Text = "";
@@ -1183,14 +1183,14 @@ public partial class Masters_Support : System.Web.UI.Page
         DataSet dt = new DataSet();
 
         htselect.Add("Identity", "GetSupportTemplate");
-        htselect.Add("ComplaintStatus", Status.ToString());
+        htselect.Add("ComplaintStatus", Status);
 
         dt = service1.GetDataset("USP_tblSupport", htselect);
         if (dt.Tables[0].Rows.Count > 0)
         {
             string text = dt.Tables[0].Rows[0]["MessageMatter"].ToString();
 
-            if (Status.ToString() == "NewComplain")
+            if (Status == "NewComplain")
             {
                 mobile = "91" + dt.Tables[0].Rows[0]["GSSPLCONTACT"].ToString();
             }
@@ -1239,8 +1239,8 @@ public partial class Masters_Support : System.Web.UI.Page
             text = text.Replace("[DATED]", txtDate.Text.Trim());
             text = text.Replace("[SUBJECT]", Subject.Trim());
             text = text.Replace("[STATUS]", Status1.Trim());
-            text = text.Replace("[TICKETID]", TicketID.ToString().Trim());
-            text = text.Replace("[RESPONSE]", ResponseDesc.ToString().Trim());
+            text = text.Replace("[TICKETID]", TicketID.Trim());
+            text = text.Replace("[RESPONSE]", ResponseDesc.Trim());
             text = text.Replace("[RESPONSEPERSON]", ddlPelderixResponsePerson.SelectedValue);
 
             string TemplateCode = dt.Tables[0].Rows[0]["ShortCode"].ToString();
@@ -1260,13 +1260,13 @@ public partial class Masters_Support : System.Web.UI.Page
 
                 string[] p = { "" + ss + "" };
 
-                await service.SendMessageAsync(WhatsappURL, SENDERID.ToString(), TemplateCode.ToString().ToLower(), mobile, p);
+                await service.SendMessageAsync(WhatsappURL, SENDERID, TemplateCode.ToLower(), mobile, p);
 
             }
             else
             {
                 api = WhatsappURL;
-                api = api.Replace("[mob]", mobile.ToString());
+                api = api.Replace("[mob]", mobile);
                 api = api.Replace("[msg]", System.Uri.EscapeDataString(text));
                 api = api.Replace("{", "");
                 api = api.Replace("}", "");
