@@ -217,8 +217,7 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
                 {
                     ApiBaseUrl = ApiBaseUrl.Replace("api", "appservices") + "school.asmx/PrintFeeReceipt?TokenID=&BranchID=" + lblBranchID.Text + " &FY=" + Session["FY"].ToString() + " &FeesID=" + this.ViewState["FeesID"].ToString() + "&Admissionid=" + lblAdmissionID.Text;
                 }
-                string apiUrl = ApiBaseUrl;
-                HttpResponseMessage response = client.GetAsync(apiUrl).Result;
+                HttpResponseMessage response = client.GetAsync(ApiBaseUrl).Result;
                 if (response.IsSuccessStatusCode)
                 {
                     string jsonResponse = response.Content.ReadAsStringAsync().Result;

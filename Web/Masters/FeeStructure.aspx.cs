@@ -918,8 +918,7 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
         // Runs for every bound row, including the header and footer, so the branch type is fetched
         // from the service once per row.
         GetInstututionType();
-        string Branchtype1 = Branchtype.ToString();
-        if (Branchtype1 == "School")
+        if (Branchtype == "School")
         {
             // Column indexes 2–5 and 14–17 depend on the column order in the markup. Adding or
             // reordering columns shifts these indexes.
