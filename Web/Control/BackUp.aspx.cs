@@ -40,7 +40,7 @@ public partial class Control_BackUp : System.Web.UI.Page
     }
     private void ShowMessage(string msg)
     {
-        string abc = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');";
-        ScriptManager.RegisterStartupScript(this, this.GetType(), "Confirmation", abc, true);       
+        string script = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');";
+        ScriptManager.RegisterStartupScript(this, this.GetType(), "Confirmation", script, true);       
     }
 }

@@ -427,8 +427,8 @@ public partial class Control_SchoolAppParent : System.Web.UI.Page
     /// </summary>
     private void ShowMessage(string msg)
     {
-        string abc = "alert('" + msg + "');";
-        ScriptManager.RegisterStartupScript(this, this.GetType(), "Confirmation", abc, true);
+        string script = "alert('" + msg + "');";
+        ScriptManager.RegisterStartupScript(this, this.GetType(), "Confirmation", script, true);
     }
     #endregion
 

@@ -667,7 +667,7 @@ public partial class DriverCond_DriverConductor : System.Web.UI.Page
 
     private void ShowMessage(string msg)
     {
-        string Key = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');";
-        ScriptManager.RegisterStartupScript(this, this.GetType(), "Confirmation", Key, true);
+        string script = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');";
+        ScriptManager.RegisterStartupScript(this, this.GetType(), "Confirmation", script, true);
     }
 }

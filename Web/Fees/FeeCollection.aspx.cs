@@ -2478,9 +2478,9 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
         {
             if (Convert.ToInt32(txtConcession.Text) <= (Convert.ToInt32(lblGFeeAmount.Text) + Convert.ToInt32(GPDue.Text)) && (Convert.ToInt32(lblGFeeAmount.Text) + Convert.ToInt32(GPDue.Text)) != 0)
             {
-                int Vow = Convert.ToInt32(lblGFeeAmount.Text) - Convert.ToInt32(txtConcession.Text) + Convert.ToInt32(GPDue.Text) - Convert.ToInt32(GPAdv.Text);
-                lblGToPayAmount.Text = Vow.ToString();
-                txtPaidAmount.Text = Vow.ToString();
+                int toPay = Convert.ToInt32(lblGFeeAmount.Text) - Convert.ToInt32(txtConcession.Text) + Convert.ToInt32(GPDue.Text) - Convert.ToInt32(GPAdv.Text);
+                lblGToPayAmount.Text = toPay.ToString();
+                txtPaidAmount.Text = toPay.ToString();
                 lblGAdv.Text = "0";
                 lblGDue.Text = "0";
             }
@@ -2493,9 +2493,9 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
         {
             if (Convert.ToInt32(txtConcession.Text) <= Convert.ToInt32(GPDue.Text) && Convert.ToInt32(GPDue.Text) != 0)
             {
-                int Vow = Convert.ToInt32(lblGFeeAmount.Text) - Convert.ToInt32(txtConcession.Text) + Convert.ToInt32(GPDue.Text) - Convert.ToInt32(GPAdv.Text);
-                lblGToPayAmount.Text = Vow.ToString();
-                txtPaidAmount.Text = Vow.ToString();
+                int toPay = Convert.ToInt32(lblGFeeAmount.Text) - Convert.ToInt32(txtConcession.Text) + Convert.ToInt32(GPDue.Text) - Convert.ToInt32(GPAdv.Text);
+                lblGToPayAmount.Text = toPay.ToString();
+                txtPaidAmount.Text = toPay.ToString();
                 lblGAdv.Text = "0";
                 lblGDue.Text = "0";
             }

@@ -604,11 +604,11 @@ public partial class Masters_Event : System.Web.UI.Page
         try
         {
             WebService.SmsServicesClient objBind = new WebService.SmsServicesClient();
-            Hashtable htssModels = new Hashtable();
+            Hashtable htBind = new Hashtable();
             DataTable dtBind = new DataTable();
-            htssModels.Add("Identity", "mstBindDD");
-            htssModels.Add("TableName", "FeedBackGroup");
-            dtBind = objBind.GetTable("Usp_MasterBindData", htssModels);
+            htBind.Add("Identity", "mstBindDD");
+            htBind.Add("TableName", "FeedBackGroup");
+            dtBind = objBind.GetTable("Usp_MasterBindData", htBind);
 
             DataRow dtNewRow = dtBind.NewRow();
             dtNewRow["FullName"] = "Select";
@@ -620,7 +620,7 @@ public partial class Masters_Event : System.Web.UI.Page
             ddlGroup.DataBind();
 
             objBind = null;
-            htssModels = null;
+            htBind = null;
             dtBind = null;
         }
         catch (Exception)

@@ -491,8 +491,8 @@ public partial class Masters_NoticeBoard : System.Web.UI.Page
         {
             txtPageNo.Text = string.Empty;
             double divide = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(this.ViewState["PageNumber"]);
-            double ab = Math.Ceiling(divide);
-            if (ab > 10)
+            double recordsPerPage = Math.Ceiling(divide);
+            if (recordsPerPage > 10)
             {
                 this.ViewState["PageNumber"] = Convert.ToInt32(this.ViewState["PageNumber"]) + 1;
                 BindGrdShowAllGatePassStudent();
@@ -515,8 +515,8 @@ public partial class Masters_NoticeBoard : System.Web.UI.Page
                 // Pages hold 10 records. For example, 35 records gives 3.5, rounded up to 4 pages,
                 // so asking for page 5 is silently ignored.
                 double divide = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double ab = Math.Ceiling(divide);
-                if (ab >= Convert.ToInt32(txtPageNo.Text))
+                double pageCount = Math.Ceiling(divide);
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
                     // The page is stored before binding, so Prev and Next then continue from the
                     // page just chosen.

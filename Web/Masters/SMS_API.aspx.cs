@@ -468,8 +468,8 @@ public partial class Masters_SMS_API : System.Web.UI.Page
         {
             txtPageNo.Text = string.Empty;
             double Record = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-            double ten = Math.Ceiling(Record);
-            if (ten > 10)
+            double recordsPerPage = Math.Ceiling(Record);
+            if (recordsPerPage > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
                 bindGRDSMS();
@@ -487,8 +487,8 @@ public partial class Masters_SMS_API : System.Web.UI.Page
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
                 double Record = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double ten = Math.Ceiling(Record);
-                if (ten >= Convert.ToInt32(txtPageNo.Text))
+                double pageCount = Math.Ceiling(Record);
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
                     lblErrormsg.Text = string.Empty;
                     lblErrormsg.Style.Add("display", "block");

@@ -642,8 +642,8 @@ public partial class Masters_mstArea : System.Web.UI.Page
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
                 double Count = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double java = Math.Ceiling(Count);
-                if (java >= Convert.ToInt32(txtPageNo.Text))
+                double pageCount = Math.Ceiling(Count);
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
                     ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
                     grdAreaBind();
