@@ -441,7 +441,7 @@ public partial class Control_ParentLoginUser : System.Web.UI.Page
                 var length = Pass.Length;
                 if (length <= 25)
                 {
-                    GenerateAppPin(Convert.ToInt32(ID), Pass);
+                    GenerateAppPin(ID, Pass);
                     BindMainGrid();
                 }
                 else

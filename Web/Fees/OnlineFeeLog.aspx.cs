@@ -356,7 +356,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
     {
 
         string message = "alert('" + msg + "');";
-        System.Web.UI.ScriptManager.RegisterStartupScript((Page)this, this.GetType(), "Confirmation", message, true);
+        System.Web.UI.ScriptManager.RegisterStartupScript(this, this.GetType(), "Confirmation", message, true);
 
 
     }
@@ -868,13 +868,13 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                     }
                     else
                     {
-                        ScriptManager.RegisterStartupScript((Page)this, this.GetType(),
+                        ScriptManager.RegisterStartupScript(this, this.GetType(),
                            "alertMessage", "alert('Fee for this month already received kindly check your fee entry !!!');", true);
                     }
                 }
                 else
                 {
-                    ScriptManager.RegisterStartupScript((Page)this, this.GetType(),
+                    ScriptManager.RegisterStartupScript(this, this.GetType(),
                         "alertMessage", "alert('atom transaction id already exists!!!');", true);
                 }
             }
@@ -1107,13 +1107,13 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
         int LeaveFrom = ObjDALData.GetExecuteQuery("USP_Parent", htable);
         if (LeaveFrom > 0)
         {
-            ScriptManager.RegisterStartupScript((Page)this, this.GetType(),
+            ScriptManager.RegisterStartupScript(this, this.GetType(),
     "alertMessage", "alert('Updated Successfully');", true);
 
         }
         else
         {
-            ScriptManager.RegisterStartupScript((Page)this, this.GetType(),
+            ScriptManager.RegisterStartupScript(this, this.GetType(),
       "alertMessage", "alert('Not Updated');", true);
 
         }
@@ -1275,7 +1275,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                         }
                         catch (Exception ex)
                         {
-                            ScriptManager.RegisterStartupScript((Page)this, this.GetType(),
+                            ScriptManager.RegisterStartupScript(this, this.GetType(),
                               "alertMessage", "alert('" + ex.Message.Replace("'", "").Replace("\"", "") + "');", true);
                         }
                         finally
@@ -1300,13 +1300,13 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                     }
                     else
                     {
-                        ScriptManager.RegisterStartupScript((Page)this, this.GetType(),
+                        ScriptManager.RegisterStartupScript(this, this.GetType(),
                            "alertMessage", "alert('Fee for this month already received kindly check your fee entry !!!');", true);
                     }
                 }
                 else
                 {
-                    ScriptManager.RegisterStartupScript((Page)this, this.GetType(),
+                    ScriptManager.RegisterStartupScript(this, this.GetType(),
                         "alertMessage", "alert('atom transaction id already exists!!!');", true);
                 }
             }
@@ -1388,7 +1388,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
             ddlMonthSearch.DataTextField = "monthname";
             ddlMonthSearch.DataValueField = "monthid";
             ddlMonthSearch.DataBind();
-            ddlMonthSearch.SelectedValue = Convert.ToInt32(month).ToString();
+            ddlMonthSearch.SelectedValue = month.ToString();
             ObjDALData = null;
             htable = null;
             dt = null;
