@@ -1,5 +1,5 @@
 //------------------------------------------------------------------------------
-// Control fields of Inventory/BookSetDetails.aspx (043_part BookSetDetails.aspx.cs, class Inventory_BookSetDetails).
+// Control fields of Inventory/BookSetDetails.aspx (class Inventory_BookSetDetails).
 //------------------------------------------------------------------------------
 
 public partial class Inventory_BookSetDetails

@@ -1,5 +1,5 @@
 //------------------------------------------------------------------------------
-// Control fields of Inventory/FeeDueAdv.aspx (043_part FeeDueAdv.aspx.cs, class Inventory_FeeDueAdv).
+// Control fields of Inventory/FeeDueAdv.aspx (class Inventory_FeeDueAdv).
 //------------------------------------------------------------------------------
 
 public partial class Inventory_FeeDueAdv

@@ -1,5 +1,5 @@
 //------------------------------------------------------------------------------
-// Control fields of Inventory/Item.aspx (026_part Item.aspx.cs, class Inventory_Item).
+// Control fields of Inventory/Item.aspx (class Inventory_Item).
 //------------------------------------------------------------------------------
 
 public partial class Inventory_Item

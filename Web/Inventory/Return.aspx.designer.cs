@@ -1,5 +1,5 @@
 //------------------------------------------------------------------------------
-// Control fields of Inventory/Return.aspx (026_part Inventory_Return.aspx.cs, class Inventory_Return).
+// Control fields of Inventory/Return.aspx (class Inventory_Return).
 //------------------------------------------------------------------------------
 
 public partial class Inventory_Return

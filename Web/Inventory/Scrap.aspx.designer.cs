@@ -1,5 +1,5 @@
 //------------------------------------------------------------------------------
-// Control fields of Inventory/Scrap.aspx (043_part Inventory_Scrap.aspx.cs.cs, class Inventory_Scrap).
+// Control fields of Inventory/Scrap.aspx (class Inventory_Scrap).
 //------------------------------------------------------------------------------
 
 public partial class Inventory_Scrap

@@ -1,5 +1,5 @@
 //------------------------------------------------------------------------------
-// Control fields of Library/IssueBook.aspx (039_part AddBook.aspx.cs, class Library_IssueBook).
+// Control fields of Library/IssueBook.aspx (class Library_IssueBook).
 //------------------------------------------------------------------------------
 
 public partial class Library_IssueBook

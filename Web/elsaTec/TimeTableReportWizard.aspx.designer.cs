@@ -1,4 +1,4 @@
-// Controls of elsaTec/TimeTableReportWizard.aspx used by its code (030_part).
+// Controls of elsaTec/TimeTableReportWizard.aspx used by its code.
 public partial class elsaTec_TimeTableReportWizard
 {
     protected global::System.Web.UI.HtmlControls.HtmlGenericControl AllContent;

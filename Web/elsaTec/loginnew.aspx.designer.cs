@@ -1,4 +1,4 @@
-// Controls of elsaTec/loginnew.aspx used by its code (030_part).
+// Controls of elsaTec/loginnew.aspx used by its code.
 public partial class elsaTec_loginnew
 {
     protected global::System.Web.UI.WebControls.Label lblBranchName;

@@ -1,5 +1,5 @@
-// Controls of Reports/Account/AccountReportWizard.aspx used by its code (034_part: the account reports page, built
-// under its own name; 030_part's Reports_Student_StudentReportWizard is the student reports page).
+// Controls of Reports/Account/AccountReportWizard.aspx used by its code (the account reports page;
+// Reports_Student_StudentReportWizard is the student reports page).
 public partial class Reports_Account_AccountReportWizard
 {
     protected global::System.Web.UI.HtmlControls.HtmlGenericControl AllContent;

@@ -1,4 +1,4 @@
-// Controls of Reports/Student/StudentReportWizard.aspx used by its code (030_part).
+// Controls of Reports/Student/StudentReportWizard.aspx used by its code.
 public partial class Reports_Student_StudentReportWizard
 {
     protected global::System.Web.UI.HtmlControls.HtmlGenericControl AllContent;
