@@ -260,7 +260,7 @@ public partial class Admission : System.Web.UI.Page
         Ht.Add("AdmissionID", Convert.ToInt32(Addmissiondet.Text));
         Ht.Add("ContactNo", txtContactNo.Text.Trim());      
         Ht.Add("MobileNo", txtMob.Text.Trim());
-        Ht.Add("SEmailAddreses", Convert.ToString(txtEmail.Text.Trim()));
+        Ht.Add("SEmailAddreses", txtEmail.Text.Trim());
         Ht.Add("CurrentAddress", txtPresentaddress.Text.Trim());
         Ht.Add("City", Convert.ToInt32(ddlCity.SelectedValue));
         Ht.Add("State", Convert.ToInt32(ddlState.SelectedValue));

@@ -702,7 +702,7 @@ public partial class Student_OnlineReg : System.Web.UI.Page
         HT.Add("AdmissionCategoryID", Convert.ToInt32(ddlAdmissionCategory.SelectedValue));
         HT.Add("BloodGroupID", Convert.ToInt32(ddlBloodGroupID.SelectedValue));
         HT.Add("ContactNo", txtContactNo.Text.Trim());
-        HT.Add("SEmailAddreses", Convert.ToString(txtEmail.Text.Trim()));
+        HT.Add("SEmailAddreses", txtEmail.Text.Trim());
         HT.Add("Address", txtPresentaddress.Text.Trim());
         HT.Add("CityID", Convert.ToInt32(ddlCity.SelectedValue));
         HT.Add("StateID", Convert.ToInt32(ddlState.SelectedValue));
@@ -1287,7 +1287,7 @@ public partial class Student_OnlineReg : System.Web.UI.Page
             if (dt.Rows.Count > 0)
             {
                 Session["CoKls"] = Convert.ToInt32(dt.Rows[0]["RegistrationCharge"].ToString());
-                hdrganmt.Value = dt.Rows[0]["RegistrationCharge"].ToString().ToString();
+                hdrganmt.Value = dt.Rows[0]["RegistrationCharge"].ToString();
             }
 
             ws = null;

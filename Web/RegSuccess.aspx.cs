@@ -221,8 +221,8 @@ public partial class RegSuccess : System.Web.UI.Page
                                     Session["CoKls"].ToString().Trim(),
                                      "INR",
                                      "0",
-                                     Session["MTxtID"].ToString().ToString().Trim(),
-                                     System.DateTime.Now.ToString("dd/MM/yyyy").ToString().Trim(),
+                                     Session["MTxtID"].ToString().Trim(),
+                                     System.DateTime.Now.ToString("dd/MM/yyyy").Trim(),
                                      Session["CusVar"].ToString().Trim(),
                                      Session["APIkey"].ToString().Trim(),                                   
                                      Session["SUCCESS_URL"].ToString().Trim());

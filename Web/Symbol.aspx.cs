@@ -164,8 +164,8 @@ public class _Symbol : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
                 objht.Add("Code", txtCode.Text.Trim());
                 objht.Add("Description", txtDesc.Text.Trim());
                 objht.Add("OrderID", System.Convert.ToInt32(txtOrderID.Text.Trim()));
-                objht.Add("IsWorking", System.Convert.ToString(ddlWorking.SelectedValue.ToString()));
-                objht.Add("DayType", System.Convert.ToString(ddlDayType.SelectedValue.ToString()));
+                objht.Add("IsWorking", ddlWorking.SelectedValue.ToString());
+                objht.Add("DayType", ddlDayType.SelectedValue.ToString());
                 objht.Add("UserID", Session["UserID"].ToString());
                 objht.Add("Identity", "Insert");
                 int result = objService.GetExecuteQuery("USP_mstAttSymbol", objht);
@@ -193,8 +193,8 @@ public class _Symbol : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
                 objht.Add("Code", txtCode.Text.Trim());
                 objht.Add("Description", txtDesc.Text.Trim());
                 objht.Add("OrderID", System.Convert.ToInt32(txtOrderID.Text.Trim()));
-                objht.Add("IsWorking", System.Convert.ToString(ddlWorking.SelectedValue.ToString()));
-                objht.Add("DayType", System.Convert.ToString(ddlDayType.SelectedValue.ToString()));
+                objht.Add("IsWorking", ddlWorking.SelectedValue.ToString());
+                objht.Add("DayType", ddlDayType.SelectedValue.ToString());
                 objht.Add("UserID", Session["UserID"].ToString());
                 objht.Add("Identity", "Update");
                 int result = objService.GetExecuteQuery("USP_mstAttSymbol", objht);

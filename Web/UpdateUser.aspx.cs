@@ -866,7 +866,7 @@ public partial class UpdateUser : System.Web.UI.Page
                 // Row 0 exists because of the Rows.Count check above. Its txtAction text is the
                 // value applied to all rows.
                 TextBox txtAction = (TextBox)grdMain.Rows[0].Cells[0].FindControl("txtAction");
-                string action = Convert.ToString(txtAction.Text);
+                string action = txtAction.Text;
                 foreach (GridViewRow gvr in this.grdMain.Rows)
                 {
                     TextBox lbl = (TextBox)gvr.Cells[0].FindControl("txtAction");

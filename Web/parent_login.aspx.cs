@@ -44,9 +44,9 @@ public partial class parent_login : System.Web.UI.Page
             WebService.SmsServicesClient checkclient = new WebService.SmsServicesClient();
             Hashtable checktblhash = new Hashtable();
             DataTable checkdtbl = new DataTable();
-            checktblhash.Add("Identity", Convert.ToString("CheckIcardStudent"));
-            checktblhash.Add("AdmissionNo", Convert.ToString(txtAdmissionno.Text.ToString().Trim()));
-            checktblhash.Add("FY", Convert.ToString(ddlFY.SelectedValue));
+            checktblhash.Add("Identity", "CheckIcardStudent");
+            checktblhash.Add("AdmissionNo", txtAdmissionno.Text.ToString().Trim());
+            checktblhash.Add("FY", ddlFY.SelectedValue);
             checkdtbl = checkclient.GetTable("USP_Parent", checktblhash);
             if (checkdtbl.Rows.Count > 0)
             {
@@ -114,7 +114,7 @@ public partial class parent_login : System.Web.UI.Page
             Hashtable tblhash = new Hashtable();
             DataSet dtbl = new DataSet();
             DataTable dtbl1 = new DataTable();
-            tblhash.Add("Identity", Convert.ToString("GetFY"));
+            tblhash.Add("Identity", "GetFY");
             dtbl = client.GetDataset("USP_Login", tblhash);
             if (dtbl.Tables[1].Rows.Count > 0)
             {

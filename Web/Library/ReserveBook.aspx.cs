@@ -102,11 +102,11 @@ public partial class Library_ReserveBook : System.Web.UI.Page
             dt = objservice.GetTable("USP_login", hst);
             if (dt.Rows.Count > 0)
             {
-                ViewState["UADD"] = Convert.ToString(dt.Rows[0]["UADD"].ToString());
-                ViewState["UDELETE"] = Convert.ToString(dt.Rows[0]["UDELETE"].ToString());
-                ViewState["UEDIT"] = Convert.ToString(dt.Rows[0]["UEDIT"].ToString());
-                ViewState["UPRINT"] = Convert.ToString(dt.Rows[0]["UPRINT"].ToString());
-                ViewState["UVIEW"] = Convert.ToString(dt.Rows[0]["UVIEW"].ToString());
+                ViewState["UADD"] = dt.Rows[0]["UADD"].ToString();
+                ViewState["UDELETE"] = dt.Rows[0]["UDELETE"].ToString();
+                ViewState["UEDIT"] = dt.Rows[0]["UEDIT"].ToString();
+                ViewState["UPRINT"] = dt.Rows[0]["UPRINT"].ToString();
+                ViewState["UVIEW"] = dt.Rows[0]["UVIEW"].ToString();
             }
             else
             {

@@ -756,7 +756,7 @@ public partial class Library_ReturnBook : System.Web.UI.Page
     {
         if (Convert.ToInt32(this.ViewState["PageNumber"]) > 1)
         {
-            this.ViewState["PageNumber"] = Convert.ToInt32(Convert.ToInt32(this.ViewState["PageNumber"]) - 1);
+            this.ViewState["PageNumber"] = Convert.ToInt32(this.ViewState["PageNumber"]) - 1;
             if (RbStudent.Checked)
             {
                 BindgrdBookIsssuedStudent();
@@ -776,7 +776,7 @@ public partial class Library_ReturnBook : System.Web.UI.Page
         double totalCount = Math.Ceiling(pgsize);
         if (totalCount > 10)
         {
-            this.ViewState["PageNumber"] = Convert.ToInt32(Convert.ToInt32(this.ViewState["PageNumber"]) + 1);
+            this.ViewState["PageNumber"] = Convert.ToInt32(this.ViewState["PageNumber"]) + 1;
             if (RbStudent.Checked)
             {
                 BindgrdBookIsssuedStudent();

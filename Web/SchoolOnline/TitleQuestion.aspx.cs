@@ -630,7 +630,7 @@ public partial class SchoolOnline_TitleQuestion : System.Web.UI.Page
             }
             if (txtTitle.Text.Trim() != "")
             {
-                title = txtTitle.Text.Trim().ToString();
+                title = txtTitle.Text.Trim();
             }
 
             WebService.SmsServicesClient objData = new WebService.SmsServicesClient();
