@@ -46,9 +46,9 @@ public class CreateFinancialYear : System.Web.UI.Page
                     string ValFirst = Val[0].ToString();
                     string ValSecond = Val[1].ToString();
                     int SValF = Convert.ToInt32(ValSecond);
-                    int Ab = Convert.ToInt32(ValFirst) + 1;
-                    int Cd = Convert.ToInt32(ValSecond) + 1;
-                    string result = Ab + "-" + Cd;
+                    int nextFirstYear = Convert.ToInt32(ValFirst) + 1;
+                    int nextSecondYear = Convert.ToInt32(ValSecond) + 1;
+                    string result = nextFirstYear + "-" + nextSecondYear;
                     Label2.Text = result.ToString();
                 }
                 else if (Session["UserType"].ToString().ToUpper() == "USER")
@@ -63,9 +63,9 @@ public class CreateFinancialYear : System.Web.UI.Page
                         string ValFirst = Val[0].ToString();
                         string ValSecond = Val[1].ToString();
                         int SValF = Convert.ToInt32(ValSecond);
-                        int Ab = Convert.ToInt32(ValFirst) + 1;
-                        int Cd = Convert.ToInt32(ValSecond) + 1;
-                        string result = Ab + "-" + Cd;
+                        int nextFirstYear = Convert.ToInt32(ValFirst) + 1;
+                        int nextSecondYear = Convert.ToInt32(ValSecond) + 1;
+                        string result = nextFirstYear + "-" + nextSecondYear;
                         Label2.Text = result.ToString();
                     }
                     else
@@ -168,9 +168,9 @@ public class CreateFinancialYear : System.Web.UI.Page
                     string ValFirst = Val[0].ToString();
                     string ValSecond = Val[1].ToString();
                     int SValF = Convert.ToInt32(ValSecond);
-                    int Ab = Convert.ToInt32(ValFirst) + 1;
-                    int Cd = Convert.ToInt32(ValSecond) + 1;
-                    string result = Ab + "-" + Cd;
+                    int nextFirstYear = Convert.ToInt32(ValFirst) + 1;
+                    int nextSecondYear = Convert.ToInt32(ValSecond) + 1;
+                    string result = nextFirstYear + "-" + nextSecondYear;
                     ht.Add("FY", result);
                     ht.Add("LFY", Session["FY"]);
                     ht.Add("Identity", "CreateFinancialYear");

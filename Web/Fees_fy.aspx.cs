@@ -365,9 +365,9 @@ public partial class Fees_fy : System.Web.UI.Page
         // Opening a record for editing needs no rights check; the UEDIT check happens on save.
         if (e.CommandName == "Edites")
         {
-            string temp = e.CommandArgument.ToString();
-            ViewState["ID"] = temp;
-            GetData(Convert.ToInt32(temp));
+            string id = e.CommandArgument.ToString();
+            ViewState["ID"] = id;
+            GetData(Convert.ToInt32(id));
             lblMessage.Text = string.Empty;
             lblMessage.Style.Add("display", "none");
         }
@@ -376,8 +376,8 @@ public partial class Fees_fy : System.Web.UI.Page
             lblMessage.Style.Add("display", "block");
             if (ViewState["UDELETE"].ToString() == "True")
             {
-                string temp = e.CommandArgument.ToString();
-                Delete(Convert.ToInt32(temp));
+                string id = e.CommandArgument.ToString();
+                Delete(Convert.ToInt32(id));
             }
             else
             {

@@ -131,24 +131,24 @@ public class GrievanceForm : System.Web.UI.Page
 
         try
         {
-            string glpasisternoChars = "1234567890";
-            string strPassisterNo = glpasisternoChars;
-            strPassisterNo += glpasisternoChars;
+            string numbers = "1234567890";
+            string characters = numbers;
+            characters += numbers;
             int PasswordLength = int.Parse("4");
-            string randomPasswordisterNo = String.Empty;
+            string otp = String.Empty;
 
-            // Add random valid characters to the secPasswordisterno.
+            // Add random valid characters to the otp.
             for (int i = 0; i < PasswordLength; i++)
             {
                 string randomCharacter = string.Empty;
                 do
                 {
-                    int randomNumber = NextSecureNumber(strPassisterNo.Length);
-                    randomCharacter = strPassisterNo.ToCharArray()[randomNumber].ToString();
-                } while (randomPasswordisterNo.IndexOf(randomCharacter) != -1);
-                randomPasswordisterNo += randomCharacter;
+                    int randomNumber = NextSecureNumber(characters.Length);
+                    randomCharacter = characters.ToCharArray()[randomNumber].ToString();
+                } while (otp.IndexOf(randomCharacter) != -1);
+                otp += randomCharacter;
             }
-            Session["OTP"] = randomPasswordisterNo;
+            Session["OTP"] = otp;
         }
         catch (Exception)
         {
