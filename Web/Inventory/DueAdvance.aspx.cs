@@ -526,9 +526,9 @@ public class Inventory_DueAdvance : System.Web.UI.Page, System.Web.SessionState.
 
         try {
             txtPageNo.Text = string.Empty;
-            double vl1 = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(this.ViewState["PageNumber"]);
-            double vl2 = Math.Ceiling(vl1);
-            if (vl2 > 10) {
+            double pages = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(this.ViewState["PageNumber"]);
+            double pageCount = Math.Ceiling(pages);
+            if (pageCount > 10) {
                 this.ViewState["PageNumber"] = Convert.ToInt32(this.ViewState["PageNumber"]) + 1;
                 if (rbDueAmount.Checked) {
                     DueAmountGridBind();
@@ -547,9 +547,9 @@ public class Inventory_DueAdvance : System.Web.UI.Page, System.Web.SessionState.
         lblErrorMsg.Style.Add("display", "none");
         try {
             if (txtPageNo.Text != "" && txtPageNo.Text != null && txtPageNo.Text != "0" && txtPageNo.Text != string.Empty) {
-                double vl1 = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double vl2 = Math.Ceiling(vl1);
-                if (vl2 >= Convert.ToInt32(txtPageNo.Text)) {
+                double pages = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pageCount = Math.Ceiling(pages);
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text)) {
                     this.ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
                     if (rbDueAmount.Checked) {
                         DueAmountGridBind();

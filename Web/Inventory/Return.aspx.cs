@@ -540,9 +540,9 @@ public partial class Inventory_Return : System.Web.UI.Page
         lblMsg.Style.Add("display", "none");
         lblErrorMsg.Style.Add("display", "none");
         txtPageNo.Text = string.Empty;
-        double d = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-        double n = Math.Ceiling(d);
-        if (n > 10)
+        double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+        double pageCount = Math.Ceiling(pages);
+        if (pageCount > 10)
         {
             ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
             bindMainGrd();
@@ -556,9 +556,9 @@ public partial class Inventory_Return : System.Web.UI.Page
         int goPage;
         if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
-            double d = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-            double n = Math.Ceiling(d);
-            if (n >= goPage)
+            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double pageCount = Math.Ceiling(pages);
+            if (pageCount >= goPage)
             {
                 ViewState["PageNumber"] = goPage;
                 bindMainGrd();

@@ -344,9 +344,9 @@ public partial class Library_MastersNew : System.Web.UI.Page
         {
             if ((txtPageNo.Text != null) && (txtPageNo.Text != string.Empty) && (txtPageNo.Text != "") && (txtPageNo.Text != "0"))
             {
-                double aa = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double bb = Math.Ceiling(aa);
-                if (bb >= Convert.ToInt32(txtPageNo.Text))
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pageCount = Math.Ceiling(pages);
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
                     ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
                     GridBind();
@@ -388,10 +388,10 @@ public partial class Library_MastersNew : System.Web.UI.Page
         try
         {
             txtPageNo.Text = string.Empty;
-            double a = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
 
-            double b = Math.Ceiling(a);
-            if (b > Convert.ToInt32(ViewState["PageNumber"]))
+            double pageCount = Math.Ceiling(pages);
+            if (pageCount > Convert.ToInt32(ViewState["PageNumber"]))
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
 

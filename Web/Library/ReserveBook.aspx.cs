@@ -281,8 +281,8 @@ public partial class Library_ReserveBook : System.Web.UI.Page
         {
             txtPageNoGo.Text = string.Empty;
 
-            double aa = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-            double count = Math.Ceiling(aa);
+            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+            double count = Math.Ceiling(pages);
             if (count > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
@@ -302,8 +302,8 @@ public partial class Library_ReserveBook : System.Web.UI.Page
             lblGridMsg.Style.Add("display", "block");
             if (txtPageNoGo.Text != null && txtPageNoGo.Text != string.Empty && txtPageNoGo.Text != "" && txtPageNoGo.Text != "0")
             {
-                double aa = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double count = Math.Ceiling(aa);
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double count = Math.Ceiling(pages);
                 if (count >= Convert.ToInt32(txtPageNoGo.Text))
                 {
                     ViewState["PageNumber"] = Convert.ToInt32(txtPageNoGo.Text);

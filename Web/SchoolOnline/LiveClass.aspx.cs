@@ -530,9 +530,9 @@ public partial class SchoolOnline_LiveClass : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double cond = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double xdf = Math.Ceiling(cond);
-                if (xdf >= Convert.ToInt32(txtPageNo.Text))
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pageCount = Math.Ceiling(pages);
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
                     lblErrorMsg.Text = string.Empty;
                     ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
@@ -585,9 +585,9 @@ public partial class SchoolOnline_LiveClass : System.Web.UI.Page
         try
         {
             txtPageNo.Text = string.Empty;
-            double cond = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-            double xdf = Math.Ceiling(cond);
-            if (xdf > 10)
+            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+            double pageCount = Math.Ceiling(pages);
+            if (pageCount > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
                 grdShowEventDetails();

@@ -206,9 +206,9 @@ public partial class SchoolOnline_TitleQuestion : System.Web.UI.Page
         {
             txtPageNo.Text = string.Empty;
             double dCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-            double von = Math.Ceiling(dCount);
+            double pageCount = Math.Ceiling(dCount);
 
-            if (von > 10)
+            if (pageCount > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
                 BindGridView();
@@ -228,9 +228,9 @@ public partial class SchoolOnline_TitleQuestion : System.Web.UI.Page
             {
 
                 double dCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double von = Math.Ceiling(dCount);
+                double pageCount = Math.Ceiling(dCount);
 
-                if (von >= Convert.ToInt32(txtPageNo.Text))
+                if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
                     lblSearchMeassage.Text = string.Empty; ;
                     ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);

@@ -255,9 +255,9 @@ public partial class SchoolOnline_ViewAssignment : System.Web.UI.Page
 
             txtPageNo.Text = string.Empty;
             Int32 _Pageno = Convert.ToInt32(ViewState["PageNumber"]);
-            double le = Convert.ToDouble(ViewState["CountRecord"]);
+            double recordCount = Convert.ToDouble(ViewState["CountRecord"]);
             double second = Convert.ToDouble(ViewState["PageNumber"]);
-            double _result = le / second;
+            double _result = recordCount / second;
             double res = Math.Ceiling(_result);
             if (res > 10)
             {
@@ -285,9 +285,9 @@ public partial class SchoolOnline_ViewAssignment : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double le = Convert.ToDouble(ViewState["CountRecord"]);
+                double recordCount = Convert.ToDouble(ViewState["CountRecord"]);
                 double second = Convert.ToDouble(10);
-                double _result = le / second;
+                double _result = recordCount / second;
                 double res = Math.Ceiling(_result);
                 if (res >= Convert.ToInt32(txtPageNo.Text))
                 {
