@@ -565,41 +565,41 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             {
                 if (grdData.Visible == true)
                 {
-                    foreach (GridViewRow rrr in grdData.Rows)
+                    foreach (GridViewRow row in grdData.Rows)
                     {
-                        CheckBox chk = (CheckBox)rrr.FindControl("chkGrdDataChild");
+                        CheckBox chk = (CheckBox)row.FindControl("chkGrdDataChild");
                         if (chk.Checked == true)
                         {
                             api = ViewState["API"].ToString();
                             MessageMatter = txtMessageBody.Text.ToString();
-                            MessageMatter = MessageMatter.Replace("[SNAME]", grdData.DataKeys[rrr.RowIndex].Values[2].ToString());
+                            MessageMatter = MessageMatter.Replace("[SNAME]", grdData.DataKeys[row.RowIndex].Values[2].ToString());
                             if (MessageMatter.Contains("[CLASS]"))
-                            { MessageMatter = MessageMatter.Replace("[CLASS]", grdData.DataKeys[rrr.RowIndex].Values[5].ToString()); }
+                            { MessageMatter = MessageMatter.Replace("[CLASS]", grdData.DataKeys[row.RowIndex].Values[5].ToString()); }
                             if (MessageMatter.Contains("[CSEC]"))
-                            { MessageMatter = MessageMatter.Replace("[CSEC]", grdData.DataKeys[rrr.RowIndex].Values[5].ToString() + "-" + grdData.DataKeys[rrr.RowIndex].Values[6].ToString()); }
+                            { MessageMatter = MessageMatter.Replace("[CSEC]", grdData.DataKeys[row.RowIndex].Values[5].ToString() + "-" + grdData.DataKeys[row.RowIndex].Values[6].ToString()); }
                             if (MessageMatter.Contains("[ADMNO]"))
-                            { MessageMatter = MessageMatter.Replace("[ADMNO]", grdData.DataKeys[rrr.RowIndex].Values[3].ToString()); }
+                            { MessageMatter = MessageMatter.Replace("[ADMNO]", grdData.DataKeys[row.RowIndex].Values[3].ToString()); }
                             if (MessageMatter.Contains("[DATED]"))
                             { MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString()); }
 
                             if (chkMTM.Checked == true)
                             {
-                                if (grdData.DataKeys[rrr.RowIndex].Values[0].ToString().Length == 10 && grdData.DataKeys[rrr.RowIndex].Values[1].ToString().Length == 10)
+                                if (grdData.DataKeys[row.RowIndex].Values[0].ToString().Length == 10 && grdData.DataKeys[row.RowIndex].Values[1].ToString().Length == 10)
                                 {
-                                    api = api.Replace("[mob]", grdData.DataKeys[rrr.RowIndex].Values[0].ToString() + "," + grdData.DataKeys[rrr.RowIndex].Values[1].ToString());
+                                    api = api.Replace("[mob]", grdData.DataKeys[row.RowIndex].Values[0].ToString() + "," + grdData.DataKeys[row.RowIndex].Values[1].ToString());
                                 }
-                                else if (grdData.DataKeys[rrr.RowIndex].Values[0].ToString().Length == 10 && grdData.DataKeys[rrr.RowIndex].Values[1].ToString().Length != 10)
+                                else if (grdData.DataKeys[row.RowIndex].Values[0].ToString().Length == 10 && grdData.DataKeys[row.RowIndex].Values[1].ToString().Length != 10)
                                 {
-                                    api = api.Replace("[mob]", grdData.DataKeys[rrr.RowIndex].Values[0].ToString());
+                                    api = api.Replace("[mob]", grdData.DataKeys[row.RowIndex].Values[0].ToString());
                                 }
-                                else if (grdData.DataKeys[rrr.RowIndex].Values[1].ToString().Length == 10 && grdData.DataKeys[rrr.RowIndex].Values[0].ToString().Length != 10)
+                                else if (grdData.DataKeys[row.RowIndex].Values[1].ToString().Length == 10 && grdData.DataKeys[row.RowIndex].Values[0].ToString().Length != 10)
                                 {
-                                    api = api.Replace("[mob]", grdData.DataKeys[rrr.RowIndex].Values[1].ToString());
+                                    api = api.Replace("[mob]", grdData.DataKeys[row.RowIndex].Values[1].ToString());
                                 }
                             }
-                            else if (grdData.DataKeys[rrr.RowIndex].Values[0].ToString().Length == 10)
+                            else if (grdData.DataKeys[row.RowIndex].Values[0].ToString().Length == 10)
                             {
-                                api = api.Replace("[mob]", grdData.DataKeys[rrr.RowIndex].Values[0].ToString());
+                                api = api.Replace("[mob]", grdData.DataKeys[row.RowIndex].Values[0].ToString());
                             }
 
                             api = api.Replace("[msg]", MessageMatter);
@@ -610,55 +610,55 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             if (resp != null) resp.Close();
                             resp = (HttpWebResponse)req.GetResponse();
                             countfrom = 1;
-                            SaveAllSMS(grdData.DataKeys[rrr.RowIndex].Values[3].ToString(), MessageMatter, grdData.DataKeys[rrr.RowIndex].Values[0].ToString());
+                            SaveAllSMS(grdData.DataKeys[row.RowIndex].Values[3].ToString(), MessageMatter, grdData.DataKeys[row.RowIndex].Values[0].ToString());
 
                         }
                     }
                 }
                 else
                 {
-                    foreach (GridViewRow rrr in grdDataDefaulter.Rows)
+                    foreach (GridViewRow row in grdDataDefaulter.Rows)
                     {
-                        CheckBox chk = (CheckBox)rrr.FindControl("chkGrdDataDefaulterChild");
+                        CheckBox chk = (CheckBox)row.FindControl("chkGrdDataDefaulterChild");
                         if (chk.Checked == true)
                         {
                             api = ViewState["API"].ToString();
                             MessageMatter = txtMessageBody.Text.ToString();
-                            MessageMatter = MessageMatter.Replace("[SNAME]", grdDataDefaulter.DataKeys[rrr.RowIndex].Values[2].ToString());
+                            MessageMatter = MessageMatter.Replace("[SNAME]", grdDataDefaulter.DataKeys[row.RowIndex].Values[2].ToString());
                             if (MessageMatter.Contains("[CLASS]"))
-                            { MessageMatter = MessageMatter.Replace("[CLASS]", grdDataDefaulter.DataKeys[rrr.RowIndex].Values[5].ToString()); }
+                            { MessageMatter = MessageMatter.Replace("[CLASS]", grdDataDefaulter.DataKeys[row.RowIndex].Values[5].ToString()); }
                             if (MessageMatter.Contains("[CSEC]"))
-                            { MessageMatter = MessageMatter.Replace("[CSEC]", grdDataDefaulter.DataKeys[rrr.RowIndex].Values[5].ToString() + "-" + grdDataDefaulter.DataKeys[rrr.RowIndex].Values[6].ToString()); }
+                            { MessageMatter = MessageMatter.Replace("[CSEC]", grdDataDefaulter.DataKeys[row.RowIndex].Values[5].ToString() + "-" + grdDataDefaulter.DataKeys[row.RowIndex].Values[6].ToString()); }
                             if (MessageMatter.Contains("[ADMNO]"))
-                            { MessageMatter = MessageMatter.Replace("[ADMNO]", grdDataDefaulter.DataKeys[rrr.RowIndex].Values[3].ToString()); }
+                            { MessageMatter = MessageMatter.Replace("[ADMNO]", grdDataDefaulter.DataKeys[row.RowIndex].Values[3].ToString()); }
                             if (MessageMatter.Contains("[TFEE]"))
-                            { MessageMatter = MessageMatter.Replace("[TFEE]", grdDataDefaulter.DataKeys[rrr.RowIndex].Values[7].ToString()); }
+                            { MessageMatter = MessageMatter.Replace("[TFEE]", grdDataDefaulter.DataKeys[row.RowIndex].Values[7].ToString()); }
                             if (MessageMatter.Contains("[FMONTH]"))
-                            { MessageMatter = MessageMatter.Replace("[FMONTH]", grdDataDefaulter.DataKeys[rrr.RowIndex].Values[8].ToString()); }
+                            { MessageMatter = MessageMatter.Replace("[FMONTH]", grdDataDefaulter.DataKeys[row.RowIndex].Values[8].ToString()); }
                             if (MessageMatter.Contains("[DATED]"))
                             { MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString()); }
                             if (chkMTM.Checked == true)
                             {
-                                if (grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString().Length == 10 && grdDataDefaulter.DataKeys[rrr.RowIndex].Values[1].ToString().Length == 10)
+                                if (grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString().Length == 10 && grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString().Length == 10)
                                 {
-                                    api = api.Replace("[mob]", grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString() + "," + grdDataDefaulter.DataKeys[rrr.RowIndex].Values[1].ToString());
+                                    api = api.Replace("[mob]", grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString() + "," + grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString());
                                 }
-                                else if (grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString().Length == 10 && grdDataDefaulter.DataKeys[rrr.RowIndex].Values[1].ToString().Length != 10)
+                                else if (grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString().Length == 10 && grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString().Length != 10)
                                 {
-                                    api = api.Replace("[mob]", grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString());
+                                    api = api.Replace("[mob]", grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString());
                                 }
-                                else if (grdDataDefaulter.DataKeys[rrr.RowIndex].Values[1].ToString().Length == 10 && grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString().Length != 10)
+                                else if (grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString().Length == 10 && grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString().Length != 10)
                                 {
-                                    api = api.Replace("[mob]", grdDataDefaulter.DataKeys[rrr.RowIndex].Values[1].ToString());
+                                    api = api.Replace("[mob]", grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString());
                                 }
                             }
-                            else if (grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString().Length == 10)
+                            else if (grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString().Length == 10)
                             {
-                                api = api.Replace("[mob]", grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString());
+                                api = api.Replace("[mob]", grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString());
                             }
                             api = api.Replace("[msg]", MessageMatter);
 
-                            SaveAllSMS(grdDataDefaulter.DataKeys[rrr.RowIndex].Values[3].ToString(), MessageMatter, grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString());
+                            SaveAllSMS(grdDataDefaulter.DataKeys[row.RowIndex].Values[3].ToString(), MessageMatter, grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString());
 
                             StringBuilder sb = new StringBuilder();
                             sb.AppendFormat(api);
@@ -715,9 +715,9 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
 
                 if (grdData.Visible == true)
                 {
-                    foreach (GridViewRow rrr in grdData.Rows)
+                    foreach (GridViewRow row in grdData.Rows)
                     {
-                        CheckBox chk = (CheckBox)rrr.FindControl("chkGrdDataChild");
+                        CheckBox chk = (CheckBox)row.FindControl("chkGrdDataChild");
                         if (chk.Checked == true)
                         {
                             i = i + 1;
@@ -726,40 +726,40 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             MessageMatter = txtMessageBody.Text.ToString();
                             if (chkMTM.Checked == true)
                             {
-                                if (grdData.DataKeys[rrr.RowIndex].Values[1].ToString() != null && grdData.DataKeys[rrr.RowIndex].Values[1].ToString() != "")
+                                if (grdData.DataKeys[row.RowIndex].Values[1].ToString() != null && grdData.DataKeys[row.RowIndex].Values[1].ToString() != "")
                                 {
-                                    if (grdData.DataKeys[rrr.RowIndex].Values[0].ToString().Length == 10 && grdData.DataKeys[rrr.RowIndex].Values[1].ToString().Length == 10)
+                                    if (grdData.DataKeys[row.RowIndex].Values[0].ToString().Length == 10 && grdData.DataKeys[row.RowIndex].Values[1].ToString().Length == 10)
                                     {
-                                        SMOBILENO = grdData.DataKeys[rrr.RowIndex].Values[0].ToString() + "," + grdData.DataKeys[rrr.RowIndex].Values[1].ToString();
+                                        SMOBILENO = grdData.DataKeys[row.RowIndex].Values[0].ToString() + "," + grdData.DataKeys[row.RowIndex].Values[1].ToString();
                                     }
-                                    else if (grdData.DataKeys[rrr.RowIndex].Values[0].ToString().Length == 10 && grdData.DataKeys[rrr.RowIndex].Values[1].ToString().Length != 10)
+                                    else if (grdData.DataKeys[row.RowIndex].Values[0].ToString().Length == 10 && grdData.DataKeys[row.RowIndex].Values[1].ToString().Length != 10)
                                     {
-                                        SMOBILENO = grdData.DataKeys[rrr.RowIndex].Values[0].ToString();
+                                        SMOBILENO = grdData.DataKeys[row.RowIndex].Values[0].ToString();
                                     }
-                                    else if (grdData.DataKeys[rrr.RowIndex].Values[1].ToString().Length == 10 && grdData.DataKeys[rrr.RowIndex].Values[0].ToString().Length != 10)
+                                    else if (grdData.DataKeys[row.RowIndex].Values[1].ToString().Length == 10 && grdData.DataKeys[row.RowIndex].Values[0].ToString().Length != 10)
                                     {
-                                        SMOBILENO = grdData.DataKeys[rrr.RowIndex].Values[1].ToString();
+                                        SMOBILENO = grdData.DataKeys[row.RowIndex].Values[1].ToString();
                                     }
                                 }
                                 else
                                 {
-                                    if (grdData.DataKeys[rrr.RowIndex].Values[0].ToString().Length == 10)
+                                    if (grdData.DataKeys[row.RowIndex].Values[0].ToString().Length == 10)
                                     {
-                                        SMOBILENO = grdData.DataKeys[rrr.RowIndex].Values[0].ToString();
+                                        SMOBILENO = grdData.DataKeys[row.RowIndex].Values[0].ToString();
                                     }
                                 }
                             }
                             else
                             {
-                                if (grdData.DataKeys[rrr.RowIndex].Values[0].ToString().Length == 10)
+                                if (grdData.DataKeys[row.RowIndex].Values[0].ToString().Length == 10)
                                 {
-                                    SMOBILENO = grdData.DataKeys[rrr.RowIndex].Values[0].ToString();
+                                    SMOBILENO = grdData.DataKeys[row.RowIndex].Values[0].ToString();
                                 }
                             }
 
                             if (SMOBILENO != null)
                             {
-                                SaveAllSMS(grdData.DataKeys[rrr.RowIndex].Values[3].ToString(), MessageMatter, SMOBILENO);
+                                SaveAllSMS(grdData.DataKeys[row.RowIndex].Values[3].ToString(), MessageMatter, SMOBILENO);
                                 SelectedMobileNos = SelectedMobileNos + SMOBILENO + ",";
                             }
 
@@ -811,19 +811,19 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                 }
                 else if (GridView1.Visible == true)
                 {
-                    foreach (GridViewRow rrr in GridView1.Rows)
+                    foreach (GridViewRow row in GridView1.Rows)
                     {
-                        CheckBox chk = (CheckBox)rrr.FindControl("chkGrdDataChild");
+                        CheckBox chk = (CheckBox)row.FindControl("chkGrdDataChild");
                         if (chk.Checked == true)
                         {
                             i = i + 1;
                             k = k + 1;
                             api = ViewState["API"].ToString();
                             MessageMatter = txtMessageBody.Text.ToString();
-                            if (GridView1.DataKeys[rrr.RowIndex].Values[0].ToString().Length == 10)
+                            if (GridView1.DataKeys[row.RowIndex].Values[0].ToString().Length == 10)
                             {
-                                SMOBILENO = GridView1.DataKeys[rrr.RowIndex].Values[0].ToString();
-                                SaveAllSMS(GridView1.DataKeys[rrr.RowIndex].Values[3].ToString(), MessageMatter, SMOBILENO);
+                                SMOBILENO = GridView1.DataKeys[row.RowIndex].Values[0].ToString();
+                                SaveAllSMS(GridView1.DataKeys[row.RowIndex].Values[3].ToString(), MessageMatter, SMOBILENO);
                                 SelectedMobileNos = SelectedMobileNos + SMOBILENO + ",";
                             }
 
@@ -875,9 +875,9 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                 }
                 else
                 {
-                    foreach (GridViewRow rrr in grdDataDefaulter.Rows)
+                    foreach (GridViewRow row in grdDataDefaulter.Rows)
                     {
-                        CheckBox chk = (CheckBox)rrr.FindControl("chkGrdDataDefaulterChild");
+                        CheckBox chk = (CheckBox)row.FindControl("chkGrdDataDefaulterChild");
                         if (chk.Checked == true)
                         {
                             i = i + 1;
@@ -886,34 +886,34 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             MessageMatter = txtMessageBody.Text.ToString();
                             if (chkMTM.Checked == true)
                             {
-                                if (grdDataDefaulter.DataKeys[rrr.RowIndex].Values[1].ToString() != null && grdDataDefaulter.DataKeys[rrr.RowIndex].Values[1].ToString() != "")
+                                if (grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString() != null && grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString() != "")
                                 {
-                                    if (grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString().Length == 10 && grdDataDefaulter.DataKeys[rrr.RowIndex].Values[1].ToString().Length == 10)
+                                    if (grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString().Length == 10 && grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString().Length == 10)
                                     {
-                                        SMOBILENO = grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString() + "," + grdDataDefaulter.DataKeys[rrr.RowIndex].Values[1].ToString();
+                                        SMOBILENO = grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString() + "," + grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString();
                                     }
-                                    else if (grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString().Length == 10 && grdDataDefaulter.DataKeys[rrr.RowIndex].Values[1].ToString().Length != 10)
+                                    else if (grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString().Length == 10 && grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString().Length != 10)
                                     {
-                                        SMOBILENO = grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString();
+                                        SMOBILENO = grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString();
                                     }
-                                    else if (grdDataDefaulter.DataKeys[rrr.RowIndex].Values[1].ToString().Length == 10 && grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString().Length != 10)
+                                    else if (grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString().Length == 10 && grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString().Length != 10)
                                     {
-                                        SMOBILENO = grdDataDefaulter.DataKeys[rrr.RowIndex].Values[1].ToString();
+                                        SMOBILENO = grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString();
                                     }
                                 }
                                 else
                                 {
-                                    if (grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString().Length == 10)
+                                    if (grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString().Length == 10)
                                     {
-                                        SMOBILENO = grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString();
+                                        SMOBILENO = grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString();
                                     }
                                 }
                             }
                             else
                             {
-                                if (grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString().Length == 10)
+                                if (grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString().Length == 10)
                                 {
-                                    SMOBILENO = grdDataDefaulter.DataKeys[rrr.RowIndex].Values[0].ToString();
+                                    SMOBILENO = grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString();
                                 }
                             }
 
@@ -998,7 +998,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             if (countfrom == 1)
             {
 
-                string vs = resp.GetResponseHeader("Content-Length");
+                string contentLength = resp.GetResponseHeader("Content-Length");
                 StreamReader sr = new StreamReader(resp.GetResponseStream());
                 txtResponse.Text = "Message sent to the server. Server Response : " + sr.ReadToEnd();
                 resp.Close();
@@ -1144,7 +1144,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
 
             if (countfrom == 1)
             {
-                string vs = resp.GetResponseHeader("Content-Length");
+                string contentLength = resp.GetResponseHeader("Content-Length");
                 StreamReader sr = new StreamReader(resp.GetResponseStream());
                 txtResponse.Text = "Message sent to the server. Server Response : " + sr.ReadToEnd();
                 resp.Close();
@@ -1166,10 +1166,10 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             CheckBox chk = (CheckBox)row.FindControl("chkChild");
             if (chk.Checked == true)
             {
-                foreach (GridViewRow rr in grdSection.Rows)
+                foreach (GridViewRow sectionRow in grdSection.Rows)
                 {
-                    CheckBox cc = (CheckBox)rr.FindControl("chkSectionChild");
-                    if (cc.Checked == true)
+                    CheckBox sectionChk = (CheckBox)sectionRow.FindControl("chkSectionChild");
+                    if (sectionChk.Checked == true)
                     {
                         WebService.SmsServicesClient WebSer = new WebService.SmsServicesClient();
                         Hashtable Hashtab = new Hashtable();
@@ -1177,7 +1177,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                         Hashtab.Add("Identity", "InsertHomeWork");
                         Hashtab.Add("FY", Session["FY"].ToString());
                         Hashtab.Add("Classid", grdClass.DataKeys[row.RowIndex].Values[0].ToString());
-                        Hashtab.Add("Sectionid", grdSection.DataKeys[rr.RowIndex].Values[0].ToString());
+                        Hashtab.Add("Sectionid", grdSection.DataKeys[sectionRow.RowIndex].Values[0].ToString());
                         Hashtab.Add("UserID", Convert.ToInt32(Session["UserID"].ToString()));
                         Hashtab.Add("Date", txtFromDate.Text.ToString().Trim());
                         Hashtab.Add("HomeWork", txtMessageBody.Text.ToString());
@@ -1642,17 +1642,17 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
     {
         try
         {
-            string st = "C:\\\\logs";
-            if (!System.IO.Directory.Exists(st))
+            string logPath = "C:\\\\logs";
+            if (!System.IO.Directory.Exists(logPath))
             {
-                System.IO.Directory.CreateDirectory(st);
+                System.IO.Directory.CreateDirectory(logPath);
             }
-            st = st + @"\" + DateTime.Today.ToString("dd-MM-yy") + ".txt";
-            if (!System.IO.File.Exists(st))
+            logPath = logPath + @"\" + DateTime.Today.ToString("dd-MM-yy") + ".txt";
+            if (!System.IO.File.Exists(logPath))
             {
-                System.IO.File.Create(st).Dispose();
+                System.IO.File.Create(logPath).Dispose();
             }
-            using (System.IO.StreamWriter sw = System.IO.File.AppendText(st))
+            using (System.IO.StreamWriter sw = System.IO.File.AppendText(logPath))
             {
                 sw.WriteLine(message + " " + DateTime.Now.ToString());
                 sw.Flush();
@@ -1698,27 +1698,27 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                     allValues.Add(dr[0].ToString());
                 }
             }
-            int allvalues = allValues.Count;
+            int valueCount = allValues.Count;
 
-            int vv = 0;
+            int sectionChecked = 0;
             foreach (GridViewRow row in grdClass.Rows)
             {
                 CheckBox chk = (CheckBox)row.FindControl("chkChild");
                 if (chk.Checked == true)
                 {
-                    foreach (GridViewRow rr in grdSection.Rows)
+                    foreach (GridViewRow sectionRow in grdSection.Rows)
                     {
-                        CheckBox cc = (CheckBox)rr.FindControl("chkSectionChild");
-                        if (cc.Checked == true)
+                        CheckBox sectionChk = (CheckBox)sectionRow.FindControl("chkSectionChild");
+                        if (sectionChk.Checked == true)
                         {
-                            vv = 1;
+                            sectionChecked = 1;
                             WebService.SmsServicesClient WebSer1 = new WebService.SmsServicesClient();
                             Hashtable Hashtab1 = new Hashtable();
                             string Param1 = string.Empty;
                             Hashtab1.Add("Identity", "InsertHomeWork");
                             Hashtab1.Add("FY", Session["FY"].ToString());
                             Hashtab1.Add("Classid", grdClass.DataKeys[row.RowIndex].Values[0].ToString());
-                            Hashtab1.Add("Sectionid", grdSection.DataKeys[rr.RowIndex].Values[0].ToString());
+                            Hashtab1.Add("Sectionid", grdSection.DataKeys[sectionRow.RowIndex].Values[0].ToString());
                             Hashtab1.Add("UserID", Convert.ToInt32(Session["UserID"].ToString()));
                             Hashtab1.Add("Date", txtFromDate.Text.ToString().Trim());
                             Hashtab1.Add("HomeWork", txtMessageBody.Text.ToString());
@@ -1733,7 +1733,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             }
                             Hashtab1.Add("Att1", allValues[0].ToString());
 
-                            if (allvalues >= 2)
+                            if (valueCount >= 2)
                             {
                                 Hashtab1.Add("IP2", allValues[1].ToString());
                             }
@@ -1741,7 +1741,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             {
                                 Hashtab1.Add("IP2", "");
                             }
-                            if (allvalues >= 3)
+                            if (valueCount >= 3)
                             {
                                 Hashtab1.Add("IP3", allValues[2].ToString());
                             }
@@ -1749,7 +1749,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             {
                                 Hashtab1.Add("IP3", "");
                             }
-                            if (allvalues >= 4)
+                            if (valueCount >= 4)
                             {
                                 Hashtab1.Add("IP4", allValues[3].ToString());
                             }
@@ -1757,7 +1757,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             {
                                 Hashtab1.Add("IP4", "");
                             }
-                            if (allvalues >= 5)
+                            if (valueCount >= 5)
                             {
                                 Hashtab1.Add("IP5", allValues[4].ToString());
                             }
@@ -1766,8 +1766,8 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                                 Hashtab1.Add("IP5", "");
                             }
 
-                            string ss = Session["newadd"].ToString();
-                            if (ss == "")
+                            string newadd = Session["newadd"].ToString();
+                            if (newadd == "")
                             {
                                 Hashtab1.Add("VP1", Session["newadd"].ToString());
                             }
@@ -1791,7 +1791,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                     }
                 }
             }
-            if (vv == 0)
+            if (sectionChecked == 0)
             {
                 ShowMessage("Select Class & Section");
                 WebService.SmsServicesClient WebSer2 = new WebService.SmsServicesClient();
@@ -1823,19 +1823,19 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
     {
         try
         {
-            string vs = string.Empty;
+            string uploadedPath = string.Empty;
             string SaveLocation = Guid.NewGuid() +
                      System.IO.Path.GetFileName(e.FileName);
             var fileName = e.FileName;
             if (Array.IndexOf(ServerTypes, System.IO.Path.GetExtension(fileName.TrimEnd('.', ' ')).ToLowerInvariant()) >= 0)
                 return;
             System.IO.Stream stream = e.GetStreamContents();
-            vs = FTPUpload(fileName, stream);
+            uploadedPath = FTPUpload(fileName, stream);
 
             WebService.SmsServicesClient WebSer = new WebService.SmsServicesClient();
             Hashtable Hashtab = new Hashtable();
             Hashtab.Add("identity", "inserttemp");
-            Hashtab.Add("docname", vs);
+            Hashtab.Add("docname", uploadedPath);
 
             i = WebSer.GetExecuteQuery("USP_tblStudentGatePass", Hashtab);
 
@@ -1888,8 +1888,8 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
         var fileName = e.FileName;
         if (Array.IndexOf(ServerTypes, System.IO.Path.GetExtension(fileName.TrimEnd('.', ' ')).ToLowerInvariant()) >= 0)
             return;
-        string vs = @"\Media\Others\" + SaveLocation;
-        Session["newadd"] = vs;
+        string mediaPath = @"\Media\Others\" + SaveLocation;
+        Session["newadd"] = mediaPath;
         var path = Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["MediaFolder"] + "Others/" + SaveLocation);
         AjaxFileUpload2.SaveAs(path);
     }
@@ -1925,7 +1925,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                     allValues.Add(dr[0].ToString());
                 }
             }
-            int allvalues = allValues.Count;
+            int valueCount = allValues.Count;
 
             WebService.SmsServicesClient WebSer1 = new WebService.SmsServicesClient();
 
@@ -1947,7 +1947,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             }
             Hashtab1.Add("Att1", allValues[0].ToString());
 
-            if (allvalues >= 2)
+            if (valueCount >= 2)
             {
                 Hashtab1.Add("IP2", allValues[1].ToString());
             }
@@ -1955,7 +1955,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             {
                 Hashtab1.Add("IP2", "");
             }
-            if (allvalues >= 3)
+            if (valueCount >= 3)
             {
                 Hashtab1.Add("IP3", allValues[2].ToString());
             }
@@ -1963,7 +1963,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             {
                 Hashtab1.Add("IP3", "");
             }
-            if (allvalues >= 4)
+            if (valueCount >= 4)
             {
                 Hashtab1.Add("IP4", allValues[3].ToString());
             }
@@ -1971,7 +1971,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             {
                 Hashtab1.Add("IP4", "");
             }
-            if (allvalues >= 5)
+            if (valueCount >= 5)
             {
                 Hashtab1.Add("IP5", allValues[4].ToString());
             }
@@ -1980,8 +1980,8 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                 Hashtab1.Add("IP5", "");
             }
 
-            string ss = Session["newadd"].ToString();
-            if (ss == "")
+            string newadd = Session["newadd"].ToString();
+            if (newadd == "")
             {
                 Hashtab1.Add("VP1", Session["newadd"].ToString());
             }
