@@ -484,9 +484,9 @@ public partial class Inventory_Purchase : System.Web.UI.Page
             var Rate = (Label)grdPurchaseDetails.Rows[row.RowIndex].Cells[0].FindControl("lblRate");
             if (qty.Text.ToString()!="" && qty.Text.ToString()!=null)
             {
-                int temp1 = Convert.ToInt32(qty.Text) * Convert.ToInt32(Rate.Text);
+                int netAmount = Convert.ToInt32(qty.Text) * Convert.ToInt32(Rate.Text);
                 var Netamount = (Label)grdPurchaseDetails.Rows[row.RowIndex].Cells[0].FindControl("lblAmount");
-                Netamount.Text = temp1.ToString();
+                Netamount.Text = netAmount.ToString();
             }
         }
     }

@@ -112,10 +112,10 @@ public partial class Parent_Default : System.Web.UI.Page
                 HiddenField hdnQesID;
                 TextBox txtDes;
                 string strQesID, strDescription;
-                foreach (GridViewRow gow in grdEventShow.Rows)
+                foreach (GridViewRow row in grdEventShow.Rows)
                 {
-                    hdnQesID = (HiddenField)gow.FindControl("QesId");
-                    txtDes = (TextBox)gow.FindControl("txtDescription");
+                    hdnQesID = (HiddenField)row.FindControl("QesId");
+                    txtDes = (TextBox)row.FindControl("txtDescription");
 
                     if (hdnQesID != null && txtDes != null)
                     {
@@ -133,14 +133,14 @@ public partial class Parent_Default : System.Web.UI.Page
                 HiddenField hdnRadioButton;
                 RadioButton rdoBtn1, rdoBtn2, rdoBtn3, rdoBtn4, rdoBtn5;
                 string strRadioQesID, strRadSelRdoBtnText;
-                foreach (GridViewRow gow in grdEventShow1.Rows)
+                foreach (GridViewRow row in grdEventShow1.Rows)
                 {
-                    hdnRadioButton = (HiddenField)gow.FindControl("QuesRadiobutton");
-                    rdoBtn1 = (RadioButton)gow.FindControl("Radiobutton1");
-                    rdoBtn2 = (RadioButton)gow.FindControl("Radiobutton2");
-                    rdoBtn3 = (RadioButton)gow.FindControl("Radiobutton3");
-                    rdoBtn4 = (RadioButton)gow.FindControl("Radiobutton4");
-                    rdoBtn5 = (RadioButton)gow.FindControl("Radiobutton5");
+                    hdnRadioButton = (HiddenField)row.FindControl("QuesRadiobutton");
+                    rdoBtn1 = (RadioButton)row.FindControl("Radiobutton1");
+                    rdoBtn2 = (RadioButton)row.FindControl("Radiobutton2");
+                    rdoBtn3 = (RadioButton)row.FindControl("Radiobutton3");
+                    rdoBtn4 = (RadioButton)row.FindControl("Radiobutton4");
+                    rdoBtn5 = (RadioButton)row.FindControl("Radiobutton5");
 
                     if (hdnRadioButton != null)
                     {
@@ -183,12 +183,12 @@ public partial class Parent_Default : System.Web.UI.Page
                 RadioButton rdEventShowrdyes, rdEventShowrdno;
                 TextBox txtYesNoDes;
                 string strYesQesID, strYesNo, strFullYesdes;
-                foreach (GridViewRow gow in grdEventShow2.Rows)
+                foreach (GridViewRow row in grdEventShow2.Rows)
                 {
-                    hdnQuesYesNo = (HiddenField)gow.FindControl("QuesYesNo");
-                    rdEventShowrdyes = (RadioButton)gow.FindControl("rdEventShowrdyes");
-                    rdEventShowrdno = (RadioButton)gow.FindControl("rdEventShowrdno");
-                    txtYesNoDes = (TextBox)gow.FindControl("txtDes");
+                    hdnQuesYesNo = (HiddenField)row.FindControl("QuesYesNo");
+                    rdEventShowrdyes = (RadioButton)row.FindControl("rdEventShowrdyes");
+                    rdEventShowrdno = (RadioButton)row.FindControl("rdEventShowrdno");
+                    txtYesNoDes = (TextBox)row.FindControl("txtDes");
                     if (hdnQuesYesNo != null)
                     {
                         strYesQesID = hdnQuesYesNo.Value.ToString();

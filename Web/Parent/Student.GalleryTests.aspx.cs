@@ -268,10 +268,10 @@ public partial class parent_student : System.Web.UI.Page
             else
             {
 
-                Label l11 = new Label();
-                l11.Visible = true;
-                l11.Text = "No Records Found";
-                Panelgallery.Controls.Add(l11);
+                Label noRecords = new Label();
+                noRecords.Visible = true;
+                noRecords.Text = "No Records Found";
+                Panelgallery.Controls.Add(noRecords);
             }
             ws = null;
             ht = null;
@@ -859,11 +859,11 @@ public partial class parent_student : System.Web.UI.Page
             DataTable dt = new DataTable();
             ht.Add("FY", Session["FY"].ToString());
             ht.Add("Aid", Convert.ToInt32(Session["AdmissionID"]));
-            string qw = ddlunitmarks.SelectedValue;
+            string termUnit = ddlunitmarks.SelectedValue;
 
-            string[] qw1 = qw.Split('-');
-            ht.Add("UnitID", Convert.ToInt32(qw1[1].ToString()));
-            ht.Add("TermID", Convert.ToInt32(qw1[0].ToString()));
+            string[] termUnitIds = termUnit.Split('-');
+            ht.Add("UnitID", Convert.ToInt32(termUnitIds[1].ToString()));
+            ht.Add("TermID", Convert.ToInt32(termUnitIds[0].ToString()));
 
 
             ht.Add("Identity", "UnitmarksRecord");
@@ -928,10 +928,10 @@ public partial class parent_student : System.Web.UI.Page
 
         ht.Add("Identity", "Alertmessage");
 
-        string qw = ddlunitmarks.SelectedValue;
+        string termUnit = ddlunitmarks.SelectedValue;
 
-        string[] qw1 = qw.Split('-');
-        ht.Add("TermID", Convert.ToInt32(qw1[0].ToString()));
+        string[] termUnitIds = termUnit.Split('-');
+        ht.Add("TermID", Convert.ToInt32(termUnitIds[0].ToString()));
 
         dt = ws.GetTable("USP_MarksDetails", ht);
         if (dt.Rows.Count > 0)

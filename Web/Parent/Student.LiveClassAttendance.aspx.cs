@@ -26,8 +26,8 @@ public partial class parent_student : System.Web.UI.Page
             Hashtable Obj_hash = new Hashtable();
             DataTable dt3 = new DataTable();
             Obj_hash.Add("Identity", "Alertmessage");
-            string testvalues11 = ddlunitmarks.SelectedValue;
-            string[] chkboxlistvalues11 = testvalues11.Split('-');
+            string termUnit = ddlunitmarks.SelectedValue;
+            string[] termUnitIds = termUnit.Split('-');
             Obj_hash.Add("TermID", ddlTerm.SelectedValue);
             Obj_hash.Add("ClassID", lblclassid.Text);
             Obj_hash.Add("FY", Session["FY"].ToString());
@@ -41,8 +41,8 @@ public partial class parent_student : System.Web.UI.Page
                 string Start1 = ViewState["TermPublishdate"].ToString();
                 string empname1 = Convert.ToDateTime(Start1.ToString(), cinfo).ToString("yyyy-MM-dd HH:mm:ss");
                 DateTime yourDate1 = DateTime.Parse(empname1.ToString());
-                DateTime today6 = System.DateTime.Today;
-                if (today6 >= yourDate1)
+                DateTime today = System.DateTime.Today;
+                if (today >= yourDate1)
                 {
                     btnprintReportCard.Visible = true;
                 }
@@ -203,10 +203,10 @@ public partial class parent_student : System.Web.UI.Page
             Hashtable Obj_hash = new Hashtable();
             DataTable dt3 = new DataTable();
             Obj_hash.Add("Identity", "TermPublishdate");
-            string testvalues11 = ddlunitmarks.SelectedValue;
-            string[] chkboxlistvalues11 = testvalues11.Split('-');
-            Obj_hash.Add("TermID", Convert.ToInt32(chkboxlistvalues11[0].ToString()));
-            Obj_hash.Add("UnitID", Convert.ToInt32(chkboxlistvalues11[1].ToString()));
+            string termUnit = ddlunitmarks.SelectedValue;
+            string[] termUnitIds = termUnit.Split('-');
+            Obj_hash.Add("TermID", Convert.ToInt32(termUnitIds[0].ToString()));
+            Obj_hash.Add("UnitID", Convert.ToInt32(termUnitIds[1].ToString()));
 
             dt3 = proxy.GetTable("USP_MarksDetails", Obj_hash);
             if (dt3.Rows.Count > 0)
@@ -798,89 +798,89 @@ public partial class parent_student : System.Web.UI.Page
     {
         try
         {
-            string a = string.Empty;
+            string months = string.Empty;
 
             if (ddlSelMonth.SelectedValue == "4-6")
             {
-                a = "4,5,6";
+                months = "4,5,6";
             }
             else if (ddlSelMonth.SelectedValue == "4-9")
             {
-                a = "4,5,6,7,8,9";
+                months = "4,5,6,7,8,9";
             }
             else if (ddlSelMonth.SelectedValue == "4-12")
             {
-                a = "4,5,6,7,8,9,10,11,12";
+                months = "4,5,6,7,8,9,10,11,12";
             }
             else if (ddlSelMonth.SelectedValue == "4-3")
             {
-                a = "4,5,6,7,8,9,10,11,12,1,2,3";
+                months = "4,5,6,7,8,9,10,11,12,1,2,3";
             }
             else if (ddlSelMonth.SelectedValue == "7-9")
             {
-                a = "7,8,9";
+                months = "7,8,9";
             }
             else if (ddlSelMonth.SelectedValue == "7-12")
             {
-                a = "7,8,9,10,11,12";
+                months = "7,8,9,10,11,12";
             }
             else if (ddlSelMonth.SelectedValue == "7-3")
             {
-                a = "7,8,9,10,11,12,1,2,3";
+                months = "7,8,9,10,11,12,1,2,3";
             }
             else if (ddlSelMonth.SelectedValue == "10-12")
             {
-                a = "10,11,12";
+                months = "10,11,12";
             }
             else if (ddlSelMonth.SelectedValue == "10-3")
             {
-                a = "10,11,12,1,2,3";
+                months = "10,11,12,1,2,3";
             }
             else if (ddlSelMonth.SelectedValue == "1-3")
             {
-                a = "1,2,3";
+                months = "1,2,3";
             }
             else if (ddlSelMonth.SelectedValue == "8-10")
             {
-                a = "8,9,10";
+                months = "8,9,10";
             }
             else if (ddlSelMonth.SelectedValue == "8-1")
             {
-                a = "8,9,10,11,12,1";
+                months = "8,9,10,11,12,1";
             }
             else if (ddlSelMonth.SelectedValue == "8-4")
             {
-                a = "8,9,10,11,12,1,2,3,4";
+                months = "8,9,10,11,12,1,2,3,4";
             }
             else if (ddlSelMonth.SelectedValue == "8-7")
             {
-                a = "8,9,10,11,12,1,2,3,4,5,6,7";
+                months = "8,9,10,11,12,1,2,3,4,5,6,7";
             }
             else if (ddlSelMonth.SelectedValue == "11-1")
             {
-                a = "11,12,1";
+                months = "11,12,1";
             }
             else if (ddlSelMonth.SelectedValue == "11-4")
             {
-                a = "11,12,1,2,3,4";
+                months = "11,12,1,2,3,4";
             }
             else if (ddlSelMonth.SelectedValue == "11-7")
             {
-                a = "11,12,1,2,3,4,5,6,7";
+                months = "11,12,1,2,3,4,5,6,7";
             }
             else if (ddlSelMonth.SelectedValue == "2-4")
             {
-                a = "2,3,4";
+                months = "2,3,4";
             }
             else if (ddlSelMonth.SelectedValue == "2-7")
             {
-                a = "2,3,4,5,6,7";
+                months = "2,3,4,5,6,7";
             }
             else if (ddlSelMonth.SelectedValue == "5-7")
             {
-                a = "5,6,7";
+                months = "5,6,7";
             }
-            int[] b = (a.Split(',').Select(int.Parse)).ToArray();
+            int[] monthNumbers = (months.Split(',').Select(int.Parse)).ToArray();
         }
         catch (Exception ex)
         {

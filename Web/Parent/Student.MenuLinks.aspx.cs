@@ -759,13 +759,13 @@ public partial class parent_student : System.Web.UI.Page
                     {
                         DateTime startdate = DateTime.Parse(row[10].ToString());
 
-                        string x = e.Day.Date.ToShortDateString();
+                        string cellDate = e.Day.Date.ToShortDateString();
 
-                        string y = Convert.ToDateTime(row[10].ToString()).ToShortDateString();
+                        string eventDate = Convert.ToDateTime(row[10].ToString()).ToShortDateString();
 
                         // Dates are compared as short-date strings, so the time of day is ignored
                         // and any event that starts that day marks the cell.
-                        if (y.Equals(x))
+                        if (eventDate.Equals(cellDate))
                         {
                             Label lab = new Label();
 
