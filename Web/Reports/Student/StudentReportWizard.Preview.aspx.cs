@@ -373,14 +373,14 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
             {
                 // Any state other than rbListOne checked gives "Two", including when neither list
                 // option is checked.
-                string l = null;
+                string LiType = null;
                 if (rbListOne.Checked == true)
                 {
-                    l = "One";
+                    LiType = "One";
                 }
                 else
                 {
-                    l = "Two";
+                    LiType = "Two";
                 }
 
                 if (chkNormal.Checked)
@@ -423,18 +423,18 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                     frname = ddlFilter1.SelectedItem.Text.ToString();
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + frname + "&Excel=" + Excel + "&List=" + l, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + frname + "&Excel=" + Excel + "&List=" + LiType, false);
             }
             else if (rbHouseWise.Checked == true)
             {
-                string l = null;
+                string LiType = null;
                 if (rbListOne.Checked == true)
                 {
-                    l = "One";
+                    LiType = "One";
                 }
                 else
                 {
-                    l = "Two";
+                    LiType = "Two";
                 }
                 if (chkNormal.Checked)
                 {
@@ -470,18 +470,18 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                     frname = ddlFilter1.SelectedItem.Text.ToString();
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=HouseWiseList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + frname + "&Excel=" + Excel + "&List=" + l, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=HouseWiseList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + frname + "&Excel=" + Excel + "&List=" + LiType, false);
             }
             else if (rbMonthAtt.Checked == true)
             {
-                string l = null;
+                string LiType = null;
                 if (rbListOne.Checked == true)
                 {
-                    l = "One";
+                    LiType = "One";
                 }
                 else
                 {
-                    l = "Two";
+                    LiType = "Two";
                 }
                 if (chkNormal.Checked)
                 {
@@ -517,7 +517,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                     frname = ddlFilter1.SelectedItem.Text.ToString();
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AttendanceSummary&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + frname + "&Excel=" + Excel + "&List=" + l, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AttendanceSummary&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + frname + "&Excel=" + Excel + "&List=" + LiType, false);
             }
             else if (rbClassSecList.Checked == true)
             {
