@@ -928,8 +928,7 @@ public partial class Assignment : System.Web.UI.Page
 
                             if (n >= count && RefMob != null)
                             {
-                                string str = RefMob;
-                                string mobs = str.TrimEnd(',');
+                                string mobs = RefMob.TrimEnd(',');
                                 api = api.Replace("[mob]", mobs);
                                 api = api.Replace("[msg]", Uri.EscapeDataString(MessageMatter));
                                 StringBuilder sb = new StringBuilder();
@@ -950,8 +949,7 @@ public partial class Assignment : System.Web.UI.Page
 
                     if (flaginsert > 0 && RefMob != null)
                     {
-                        string str = RefMob;
-                        string mobs = str.TrimEnd(',');
+                        string mobs = RefMob.TrimEnd(',');
                         api = api.Replace("[mob]", mobs);
                         api = api.Replace("[msg]", Uri.EscapeDataString(MessageMatter));
                         StringBuilder sb = new StringBuilder();
@@ -990,8 +988,7 @@ public partial class Assignment : System.Web.UI.Page
 
                             if (n >= count && RefMob != null)
                             {
-                                string str = RefMob;
-                                string mobs = str.TrimEnd(',');
+                                string mobs = RefMob.TrimEnd(',');
 
                                 api = api.Replace("[mob]", mobs);
                                 api = api.Replace("[msg]", Uri.EscapeDataString(MessageMatter));
@@ -1012,8 +1009,7 @@ public partial class Assignment : System.Web.UI.Page
                     }
                     if (flaginsert > 0 && RefMob != null)
                     {
-                        string str = RefMob;
-                        string mobs = str.TrimEnd(',');
+                        string mobs = RefMob.TrimEnd(',');
 
                         api = api.Replace("[mob]", mobs);
                         api = api.Replace("[msg]", Uri.EscapeDataString(MessageMatter));
@@ -1087,8 +1083,7 @@ public partial class Assignment : System.Web.UI.Page
 
                             if (n >= count && RefMob != null)
                             {
-                                string str = RefMob;
-                                string mobs = str.TrimEnd(',');
+                                string mobs = RefMob.TrimEnd(',');
 
                                 api = api.Replace("[mob]", mobs);
                                 api = api.Replace("[msg]", Uri.EscapeDataString(MessageMatter));
@@ -1111,8 +1106,7 @@ public partial class Assignment : System.Web.UI.Page
 
                     if (flaginsert > 0 && RefMob != null)
                     {
-                        string str = RefMob;
-                        string mobs = str.TrimEnd(',');
+                        string mobs = RefMob.TrimEnd(',');
 
                         api = api.Replace("[mob]", mobs);
                         api = api.Replace("[msg]", Uri.EscapeDataString(MessageMatter));
@@ -1933,14 +1927,10 @@ public partial class Assignment : System.Web.UI.Page
     }
     protected string FTPUpload(string Phototype)
     {
-        var ftpUrlAppSetting = ConfigurationManager.AppSettings["FtpUrl"];
-        var ftpUrl = ftpUrlAppSetting;
-        var ftpUserAppSetting = ConfigurationManager.AppSettings["FtpUser"];
-        var ftpUser = ftpUserAppSetting;
-        var ftpPassAppSetting = ConfigurationManager.AppSettings["FtpPass"];
-        var ftpPass = ftpPassAppSetting;
-        var ftpFolderAppSetting = ConfigurationManager.AppSettings["FtpFolder"];
-        var ftpFolder = ftpFolderAppSetting;
+        var ftpUrl = ConfigurationManager.AppSettings["FtpUrl"];
+        var ftpUser = ConfigurationManager.AppSettings["FtpUser"];
+        var ftpPass = ConfigurationManager.AppSettings["FtpPass"];
+        var ftpFolder = ConfigurationManager.AppSettings["FtpFolder"];
         var FolderName = ftpUrl;
         var DirectoryName = ftpFolder;
         string generateUniqueName = GetRandomAlphanumericString(50);
