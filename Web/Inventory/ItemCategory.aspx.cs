@@ -345,9 +345,9 @@ public partial class Inventory_ItemCategory : System.Web.UI.Page
     {
         lblerrormsg.Style.Add("display", "none");
         txtPageNo.Text = string.Empty;
-        double dr = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(this.ViewState["PageNumber"]);
-        double totalValues = Math.Ceiling(dr);
-        if (totalValues > 10)
+        double pages = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(this.ViewState["PageNumber"]);
+        double pageCount = Math.Ceiling(pages);
+        if (pageCount > 10)
         {
             this.ViewState["PageNumber"] = Convert.ToInt32(this.ViewState["PageNumber"]) + 1;
             BindgrdClassShow();
@@ -360,9 +360,9 @@ public partial class Inventory_ItemCategory : System.Web.UI.Page
         int goPage;
         if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
-            double dr = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
-            double totalValues = Math.Ceiling(dr);
-            if (totalValues >= goPage)
+            double pages = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double pageCount = Math.Ceiling(pages);
+            if (pageCount >= goPage)
             {
                 this.ViewState["PageNumber"] = goPage;
                 BindgrdClassShow();

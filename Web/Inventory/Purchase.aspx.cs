@@ -188,8 +188,8 @@ public partial class Inventory_Purchase : System.Web.UI.Page
         Hashtable hshIn = new Hashtable();
         hshIn.Add("ID", ID);
         hshIn.Add("Identity", "Delete");
-        int dt = ws.GetExecuteQuery("USP_stkPurchase", hshIn);
-        if (dt > 0)
+        int res = ws.GetExecuteQuery("USP_stkPurchase", hshIn);
+        if (res > 0)
         {
             bindMainGrd();
             lblErrorMsg.Text = "<div class='overlay1'><div id='fadeandscale' class='well'><h4>Record Deleted Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";

@@ -399,9 +399,9 @@ public partial class Inventory_Scrap: System.Web.UI.Page
         lblErrorMsg.Text = string.Empty;
         lblErrorMsg.Style.Add("display", "none");
         txtPageNo.Text = string.Empty;
-        double Count = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-        double CountRecord = Math.Ceiling(Count);
-        if (CountRecord > 10)
+        double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+        double pageCount = Math.Ceiling(pages);
+        if (pageCount > 10)
         {
             ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
             BindgrdScrap();
@@ -415,9 +415,9 @@ public partial class Inventory_Scrap: System.Web.UI.Page
         int goPage;
         if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
-            double Count = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-            double CountRecord = Math.Ceiling(Count);
-            if (CountRecord >= (goPage))
+            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double pageCount = Math.Ceiling(pages);
+            if (pageCount >= (goPage))
             {
                 ViewState["PageNumber"] = goPage;
                 BindgrdScrap();

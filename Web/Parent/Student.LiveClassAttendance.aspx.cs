@@ -38,9 +38,9 @@ public partial class parent_student : System.Web.UI.Page
                 ViewState["TermPublishdate"] = dt3.Rows[0]["publishdate"].ToString();
                 ViewState["alertmessage"] = dt3.Rows[0]["alertmessage"].ToString();
                 ViewState["feepaiduptomonthnew"] = dt3.Rows[0]["feepaiduptomonth"].ToString();
-                string Start1 = ViewState["TermPublishdate"].ToString();
-                string empname1 = Convert.ToDateTime(Start1.ToString(), cinfo).ToString("yyyy-MM-dd HH:mm:ss");
-                DateTime yourDate1 = DateTime.Parse(empname1.ToString());
+                string termPublishDate = ViewState["TermPublishdate"].ToString();
+                string publishDateText = Convert.ToDateTime(termPublishDate.ToString(), cinfo).ToString("yyyy-MM-dd HH:mm:ss");
+                DateTime yourDate1 = DateTime.Parse(publishDateText.ToString());
                 DateTime today = System.DateTime.Today;
                 if (today >= yourDate1)
                 {

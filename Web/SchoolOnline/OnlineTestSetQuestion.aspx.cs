@@ -377,9 +377,9 @@ public partial class SchoolOnline_OnlineTestSetQuestion : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double doubleInternalPhones = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
-                double i = Math.Ceiling(doubleInternalPhones);
-                if (i >= Convert.ToInt32(txtPageNo.Text))
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double PageCount = Math.Ceiling(pages);
+                if (PageCount >= Convert.ToInt32(txtPageNo.Text))
                 {
                     lblErrorMsg.Text = string.Empty;
                     ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);
@@ -437,8 +437,8 @@ public partial class SchoolOnline_OnlineTestSetQuestion : System.Web.UI.Page
         try
         {
             txtPageNo.Text = string.Empty;
-            double doubleInternalPhones = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-            double PageCount = Math.Ceiling(doubleInternalPhones);
+            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+            double PageCount = Math.Ceiling(pages);
             if (PageCount > 10)
             {
                 ViewState["PageNumber"] = (Convert.ToInt32(ViewState["PageNumber"]) + 1);
