@@ -1473,7 +1473,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
         return GetRandomString(length, alphanumericCharacters);
     }
     #endregion
-    #region [ tag ]
+    #region [ GetRandomString ]
     public static string GetRandomString(int length, IEnumerable<char> characterSet)
     {
         if (length < 0)

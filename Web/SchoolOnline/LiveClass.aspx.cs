@@ -513,10 +513,10 @@ public partial class SchoolOnline_LiveClass : System.Web.UI.Page
         txtDate.Text = string.Empty;
         foreach (GridViewRow row in GridClass.Rows)
         {
-            var test = (CheckBox)row.FindControl("chkChild");
-            if (test != null)
+            var chk = (CheckBox)row.FindControl("chkChild");
+            if (chk != null)
             {
-                test.Checked = false;
+                chk.Checked = false;
             }
         }
         this.lblErrorMsg.Style.Add("display", "none");
