@@ -21,7 +21,7 @@ public partial class Student_OnlineReg : System.Web.UI.Page
     int RegistrationCharge;
     protected void Page_Load(object sender, EventArgs e)
     {
-       Session["UserID"] = (Int32)9901;
+       Session["UserID"] = 9901;
         if (Session["UserID"] != null)
         {
             if (!Page.IsPostBack)

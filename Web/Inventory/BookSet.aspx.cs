@@ -397,7 +397,7 @@ public partial class Inventory_BookSet : System.Web.UI.Page
         lblErrorMsg.Style.Add("display", "none");
 
         txtPageNo.Text = string.Empty;
-        double dblPageCount = (double)(Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]));
+        double dblPageCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
         decimal PageCount = (int)Math.Ceiling(dblPageCount);
         if (PageCount > 10)
         {
@@ -415,7 +415,7 @@ public partial class Inventory_BookSet : System.Web.UI.Page
         int goPage;
         if (txtPageNo.Text != null && txtPageNo.Text != String.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
-            double dblPageCount2 = (double)(Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10));
+            double dblPageCount2 = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
             decimal PageCount2 = (int)Math.Ceiling(dblPageCount2);
             if (PageCount2 >= goPage)
             {

@@ -302,7 +302,7 @@ public partial class Library_ReserveBook : System.Web.UI.Page
             lblGridMsg.Style.Add("display", "block");
             if (txtPageNoGo.Text != null && txtPageNoGo.Text != string.Empty && txtPageNoGo.Text != "" && txtPageNoGo.Text != "0")
             {
-                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(pageSize);
                 double count = Math.Ceiling(pages);
                 if (count >= Convert.ToInt32(txtPageNoGo.Text))
                 {

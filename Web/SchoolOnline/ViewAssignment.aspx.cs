@@ -16,7 +16,7 @@ public partial class SchoolOnline_ViewAssignment : System.Web.UI.Page
     {
         if (!Page.IsPostBack)
         {
-            ViewState["PageNumber"] = (Int32)1;
+            ViewState["PageNumber"] = 1;
             BindAssignment();
             BindGridAssignment();
         }
