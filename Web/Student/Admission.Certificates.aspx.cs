@@ -465,7 +465,7 @@ public partial class Student_Admission : System.Web.UI.Page
                 htParm
                 .Add("CertificateNo", TxtCertificate.Text.Trim());
                 htParm.Add("ValidTill", txtValidTill.Text.Trim());
-                htParm.Add("IssueDate", Convert.ToString(txtIssueDate.Text.Trim()));
+                htParm.Add("IssueDate", txtIssueDate.Text.Trim());
                 htParm.Add("AdmissionCategoryID", ddlAdmissionCategory.SelectedValue.ToString());
                 htParm.Add("Remarks", TxtRemarks.Text.Trim());
                 htParm.Add("DocUrl", doc3Url.ToString().Trim());
@@ -499,7 +499,7 @@ public partial class Student_Admission : System.Web.UI.Page
                 htParm
                 .Add("CertificateNo", TxtCertificate.Text.Trim());
                 htParm.Add("ValidTill", txtValidTill.Text.Trim());
-                htParm.Add("IssueDate", Convert.ToString(txtIssueDate.Text.Trim()));
+                htParm.Add("IssueDate", txtIssueDate.Text.Trim());
                 htParm.Add("AdmissionCategoryID", ddlAdmissionCategory.SelectedValue.ToString());
                 htParm.Add("Remarks", TxtRemarks.Text.Trim());
                 htParm.Add("DocUrl", doc3Url.ToString().Trim());

@@ -592,7 +592,7 @@ public partial class Student_Admission : System.Web.UI.Page
             {
                 // Page size is fixed at 10 rows. With 25 records, 25 / 10 = 2.5, which rounds up
                 // to 3 pages, so only page numbers 1 to 3 are accepted.
-                double result = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double result = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double savePagecountNum = Math.Ceiling(result);
                 // A page number past the last page is ignored without a message, and the grid
                 // keeps showing the current page. Non-numeric text makes Convert.ToInt32 throw,

@@ -721,7 +721,7 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                 // with plus signs turned back to spaces, and braces are removed.
                 Message = Message.Replace("[CLASS]", HttpUtility.UrlEncode(ds.Tables[1].Rows[0]["Class"].ToString()).Replace("+", " "));
                 Message = Message.Replace("[SNAME]", "" + StuName + "");
-                Message = Message.Replace("[ADMNO]", HttpUtility.UrlEncode(ds.Tables[1].Rows[0]["AdmnNo"].ToString()).ToString());
+                Message = Message.Replace("[ADMNO]", HttpUtility.UrlEncode(ds.Tables[1].Rows[0]["AdmnNo"].ToString()));
                 Message = Message.Replace("{", "");
                 Message = Message.Replace("}", "");
                

@@ -393,7 +393,7 @@ public partial class Student_Alumini : System.Web.UI.Page
                 double CountPage;
                 double RecordPage;
 
-                CountPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                CountPage = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 RecordPage = Math.Ceiling(CountPage);
 
                 if (RecordPage >= Convert.ToInt32(txtPageNo.Text))
@@ -710,7 +710,7 @@ public partial class Student_Alumini : System.Web.UI.Page
                 HT.Add("AdmissionID", Convert.ToInt32(Addmissiondet.Text));
                 HT.Add("ContactNo", txtContactNo.Text.Trim());
                 HT.Add("MobileNo", txtMob.Text.Trim());
-                HT.Add("SEmailAddreses", Convert.ToString(txtEmail.Text.Trim()));
+                HT.Add("SEmailAddreses", txtEmail.Text.Trim());
                 HT.Add("CurrentAddress", txtPresentaddress.Text.Trim());
                 HT.Add("City", Convert.ToInt32(ddlCity.SelectedValue));
                 HT.Add("State", Convert.ToInt32(ddlState.SelectedValue));
@@ -769,7 +769,7 @@ public partial class Student_Alumini : System.Web.UI.Page
                 HT.Add("ID", HiddenID.Value);
                 HT.Add("ContactNo", txtContactNo.Text.Trim());
                 HT.Add("MobileNo", txtMob.Text.Trim());
-                HT.Add("SEmailAddreses", Convert.ToString(txtEmail.Text.Trim()));
+                HT.Add("SEmailAddreses", txtEmail.Text.Trim());
                 HT.Add("CurrentAddress", txtPresentaddress.Text.Trim());
                 HT.Add("City", Convert.ToInt32(ddlCity.SelectedValue));
                 HT.Add("State", Convert.ToInt32(ddlState.SelectedValue));

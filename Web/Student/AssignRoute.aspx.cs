@@ -534,7 +534,7 @@ public partial class Student_AssignRoute : System.Web.UI.Page
         {
             // Assumes ten rows per page: a count of 25 gives 2.5, rounded up to 3 pages, so page
             // numbers 1 to 3 are accepted and 4 is ignored without a message.
-            double totalRowCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double totalRowCount = Convert.ToDouble(ViewState["CountRecord"]) / 10;
             double totalPageIndex = Math.Ceiling(totalRowCount);
             // Non-numeric text is ignored without a message, like an out-of-range page.
             int pageNo;

@@ -397,7 +397,7 @@ public partial class Student_Enquiry : System.Web.UI.Page, System.Web.SessionSta
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
                 double RecordCount = Convert.ToDouble(this.ViewState["CountRecord"]);
-                double numberofRecords = RecordCount / Convert.ToDouble(10);
+                double numberofRecords = RecordCount / 10;
                 double Pages = Math.Ceiling(numberofRecords);
                 if (Pages >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -462,7 +462,7 @@ public partial class Student_MastersNew : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double i = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double i = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double b = Math.Ceiling(i);
                 if (b >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -296,7 +296,7 @@ public partial class Student_OnlineAdm : System.Web.UI.Page
             Objht.Add("BloodGroupID", Convert.ToInt32(ddlBloodGroupID.SelectedValue));
 
             Objht.Add("ContactNo", txtContactNo.Text.Trim());
-            Objht.Add("SEmailAddreses", Convert.ToString(txtEmail.Text.Trim()));
+            Objht.Add("SEmailAddreses", txtEmail.Text.Trim());
             result = Objservice.GetExecuteQueryWithReturnID("USP_tblRegistrationOnline", Objht);
 
             if (result > 0)

@@ -575,7 +575,7 @@ public partial class Student_OnlineReg2 : System.Web.UI.Page
             StudntReg.Add("AdmissionCategoryID", Convert.ToInt32(ddlAdmissionCategory.SelectedValue));
             StudntReg.Add("BloodGroupID", Convert.ToInt32(ddlBloodGroupID.SelectedValue));
             StudntReg.Add("ContactNo", txtContactNo.Text.Trim());
-            StudntReg.Add("SEmailAddreses", Convert.ToString(txtEmail.Text.Trim()));
+            StudntReg.Add("SEmailAddreses", txtEmail.Text.Trim());
             StudntReg.Add("Address", txtPresentaddress.Text.Trim());
             StudntReg.Add("CityID", Convert.ToInt32(ddlCity.SelectedValue));
             StudntReg.Add("StateID", Convert.ToInt32(ddlState.SelectedValue));

@@ -49,7 +49,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
                     txtDate.Text = System.DateTime.Now.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
                     int selMonth = Convert.ToInt32(DateTime.ParseExact(txtDate.Text, "dd/MM/yyyy", CultureInfo.InvariantCulture.DateTimeFormat).ToString("MM"));
 
-                    int selYear = Convert.ToInt32(Convert.ToInt32(DateTime.ParseExact(txtDate.Text, "dd/MM/yyyy", CultureInfo.InvariantCulture.DateTimeFormat).ToString("yyyy")));
+                    int selYear = Convert.ToInt32(DateTime.ParseExact(txtDate.Text, "dd/MM/yyyy", CultureInfo.InvariantCulture.DateTimeFormat).ToString("yyyy"));
                     int totdays = DateTime.DaysInMonth(selYear, selMonth);
                     txtAttendance.Text = totdays.ToString();
                 }
@@ -78,7 +78,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
                         txtDate.Text = System.DateTime.Now.ToString("dd/MM/yyyy");
                         txtDate.Text = System.DateTime.Now.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
                         int selMonth = Convert.ToInt32(DateTime.ParseExact(txtDate.Text, "dd/MM/yyyy", CultureInfo.InvariantCulture.DateTimeFormat).ToString("MM"));
-                        int selYear = Convert.ToInt32(Convert.ToInt32(DateTime.ParseExact(txtDate.Text, "dd/MM/yyyy", CultureInfo.InvariantCulture.DateTimeFormat).ToString("yyyy")));
+                        int selYear = Convert.ToInt32(DateTime.ParseExact(txtDate.Text, "dd/MM/yyyy", CultureInfo.InvariantCulture.DateTimeFormat).ToString("yyyy"));
                         int totdays = DateTime.DaysInMonth(selYear, selMonth);
                         txtAttendance.Text = totdays.ToString();
                     }
@@ -784,7 +784,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
         lblShowMsg.Style.Add("display", "none");
         int selMonth = Convert.ToInt32(DateTime.ParseExact(txtDate.Text, "dd/MM/yyyy", CultureInfo.InvariantCulture.DateTimeFormat).ToString("MM"));
         ddlMonth.SelectedValue = selMonth.ToString();
-        int selYear = Convert.ToInt32(Convert.ToInt32(DateTime.ParseExact(txtDate.Text, "dd/MM/yyyy", CultureInfo.InvariantCulture.DateTimeFormat).ToString("yyyy")));
+        int selYear = Convert.ToInt32(DateTime.ParseExact(txtDate.Text, "dd/MM/yyyy", CultureInfo.InvariantCulture.DateTimeFormat).ToString("yyyy"));
         int totdays = DateTime.DaysInMonth(selYear, selMonth);
         txtAttendance.Text = totdays.ToString();
     }

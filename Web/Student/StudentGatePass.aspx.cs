@@ -314,7 +314,7 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
                     {
                         HttpPostedFile File = StudentPic.PostedFile;
                         int imagelength = StudentPic.PostedFile.ContentLength;
-                        decimal Kilobytes = Math.Round(((decimal)StudentPic.PostedFile.ContentLength / (decimal)1024), 2);
+                        decimal Kilobytes = Math.Round(((decimal)StudentPic.PostedFile.ContentLength / 1024), 2);
                         if (Kilobytes > 250)
                         {
                             lblShowMsg.Text = "<div class='overlay1'>" +
@@ -820,7 +820,7 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
                 {
                     HttpPostedFile File = StudentPic.PostedFile;
                     int imagelength = StudentPic.PostedFile.ContentLength;
-                    decimal Kilobytes = Math.Round(((decimal)StudentPic.PostedFile.ContentLength / (decimal)1024), 2);
+                    decimal Kilobytes = Math.Round(((decimal)StudentPic.PostedFile.ContentLength / 1024), 2);
                     if (Kilobytes > 250)
                     {
                         lblShowMsg.Text = "<div class='overlay1'>" +
@@ -1030,7 +1030,7 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                Double getrowcount = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                Double getrowcount = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 Double getpagecount = Math.Ceiling(getrowcount);
                 if (getpagecount >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -802,7 +802,7 @@ public partial class Student_StudentLeavi : Page
         catch (Exception ex)
         {
             lblShowMessage.ForeColor = System.Drawing.Color.Red;
-            lblShowMessage.Text = Convert.ToString(ex.Message);
+            lblShowMessage.Text = ex.Message;
         }
     }
     private void GetCustomReportName(string ShortName)
@@ -876,7 +876,7 @@ public partial class Student_StudentLeavi : Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double dRecord = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double dRecord = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double dpagenumber = Math.Ceiling(dRecord);
                 if (dpagenumber >= Convert.ToInt32(txtPageNo.Text))
                 {
@@ -924,7 +924,7 @@ public partial class Student_StudentLeavi : Page
 
             double dRecord = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
             double dpagenumber = Math.Ceiling(dRecord);
-            if (dpagenumber > Convert.ToDouble(10))
+            if (dpagenumber > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
                 BindMainGrid();

@@ -499,7 +499,7 @@ public partial class Student_StudentReg : System.Web.UI.Page
                 htRegister.Add("BloodGroupID", Convert.ToInt32(ddlBloodGroupID.SelectedValue));
                 htRegister.Add("SingleParent", ddlSingleParent.SelectedItem.Text.Trim());
                 htRegister.Add("ContactNo", txtContactNo.Text.Trim());
-                htRegister.Add("SEmailAddreses", Convert.ToString(txtEmail.Text.Trim()));
+                htRegister.Add("SEmailAddreses", txtEmail.Text.Trim());
                 htRegister.Add("Address", txtPresentaddress.Text.Trim());
                 htRegister.Add("CityID", Convert.ToInt32(ddlCity.SelectedValue));
                 htRegister.Add("StateID", Convert.ToInt32(ddlState.SelectedValue));
@@ -580,7 +580,7 @@ public partial class Student_StudentReg : System.Web.UI.Page
                 htRegisterUpdate.Add("BloodGroupID", Convert.ToInt32(ddlBloodGroupID.SelectedValue));
                 htRegisterUpdate.Add("SingleParent", ddlSingleParent.SelectedItem.Text.Trim());
                 htRegisterUpdate.Add("ContactNo", txtContactNo.Text.Trim());
-                htRegisterUpdate.Add("SEmailAddreses", Convert.ToString(txtEmail.Text.Trim()));
+                htRegisterUpdate.Add("SEmailAddreses", txtEmail.Text.Trim());
                 htRegisterUpdate.Add("Address", txtPresentaddress.Text.Trim());
                 htRegisterUpdate.Add("CityID", Convert.ToInt32(ddlCity.SelectedValue));
                 htRegisterUpdate.Add("StateID", Convert.ToInt32(ddlState.SelectedValue));
@@ -903,7 +903,7 @@ public partial class Student_StudentReg : System.Web.UI.Page
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
 
-                double count = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double count = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double TotalPageCount = Math.Ceiling(count);
                 if (TotalPageCount >= Convert.ToInt32(txtPageNo.Text))
                 {

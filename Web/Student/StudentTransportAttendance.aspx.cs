@@ -487,8 +487,8 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
                 htInsert.Add("TotalworkingDays", txtWorkingDays.Text);
                 htInsert.Add("AttPerDay", txtAttendance.Text);
                 htInsert.Add(Convert.ToString(Convert.ToInt32(a)), txt1.Text);
-                htInsert.Add("Day" + Convert.ToString(Convert.ToInt32(a) + "PickTime"), txtPickTime.Text.ToString().Trim());
-                htInsert.Add("Day" + Convert.ToString(Convert.ToInt32(a) + "DropTime"), txtDropTime.Text.ToString().Trim());
+                htInsert.Add("Day" + Convert.ToInt32(a) + "PickTime", txtPickTime.Text.Trim());
+                htInsert.Add("Day" + Convert.ToInt32(a) + "DropTime", txtDropTime.Text.Trim());
                 htInsert.Add("AdmissionID",lblAdmissionID.Text);
                 htInsert.Add("Absent", 0);
                 htInsert.Add("Present", 0);

@@ -1142,7 +1142,7 @@ public partial class Student_TransportStudent : System.Web.UI.Page
             {
                 // The page count assumes 10 rows per page, e.g. 35 records → ceil(3.5) = 4 pages,
                 // so 4 is accepted and 5 is ignored silently.
-                double a = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double a = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double d = Math.Ceiling(a);
 
                 // A page number that is not a number makes Convert throw. The catch puts the

@@ -1707,7 +1707,7 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
             else 
             {
                 TextBox txtAction1 = (TextBox)grdMain.Rows[0].Cells[0].FindControl("txtAction");
-                StrActionAll = Convert.ToString(txtAction1.Text);
+                StrActionAll = txtAction1.Text;
                 foreach (GridViewRow row in grdMain.Rows)
                 {
                     TextBox txtAction = (TextBox)row.Cells[0].FindControl("txtAction");

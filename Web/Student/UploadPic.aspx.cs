@@ -101,7 +101,7 @@ public partial class Student_UploadPic : System.Web.UI.Page
                 {
                     // Check File is not larger than 250 KB 
                     int fileSizeInBytes = uploadedFile.ContentLength;
-                    decimal fileSizeInKB = Math.Round(Convert.ToDecimal(fileSizeInBytes) / Convert.ToDecimal(1024), 2);
+                    decimal fileSizeInKB = Math.Round(Convert.ToDecimal(fileSizeInBytes) / 1024, 2);
                     if (fileSizeInKB > 250) 
                     {
                         string Message = "File size must not exceed 250 KB.";
@@ -174,7 +174,7 @@ public partial class Student_UploadPic : System.Web.UI.Page
                     HttpPostedFile File = FileUpload2.PostedFile;
                     // Check File is not larger than 250 KB 
                     int fileSizeInBytes = Fileitem.ContentLength;
-                    decimal fileSizeInKB = Math.Round(Convert.ToDecimal(fileSizeInBytes) / Convert.ToDecimal(1024), 2);
+                    decimal fileSizeInKB = Math.Round(Convert.ToDecimal(fileSizeInBytes) / 1024, 2);
                     if (fileSizeInKB > 250)
                     {
                         string Message = "File size must not exceed 250 KB.";
@@ -247,7 +247,7 @@ public partial class Student_UploadPic : System.Web.UI.Page
                     HttpPostedFile File = FileUpload3.PostedFile;
                     // Check File is not larger than 250 KB 
                     int fileSizeInBytes = Fileitem.ContentLength;
-                    decimal fileSizeInKB = Math.Round(Convert.ToDecimal(fileSizeInBytes) / Convert.ToDecimal(1024), 2);
+                    decimal fileSizeInKB = Math.Round(Convert.ToDecimal(fileSizeInBytes) / 1024, 2);
                     if (fileSizeInKB > 250)
                     {
                         string Message = "File size must not exceed 250 KB.";
@@ -320,7 +320,7 @@ public partial class Student_UploadPic : System.Web.UI.Page
                     HttpPostedFile File = FileUpload4.PostedFile;
                     // Check File is not larger than 250 KB 
                     int fileSizeInBytes = Fileitem.ContentLength;
-                    decimal fileSizeInKB = Math.Round(Convert.ToDecimal(fileSizeInBytes) / Convert.ToDecimal(1024), 2);
+                    decimal fileSizeInKB = Math.Round(Convert.ToDecimal(fileSizeInBytes) / 1024, 2);
                     if (fileSizeInKB > 250)
                     {
                         string Message = "File size must not exceed 250 KB.";
@@ -429,7 +429,7 @@ public partial class Student_UploadPic : System.Web.UI.Page
                     HttpPostedFile File = FileUpload5.PostedFile;
                     // Check File is not larger than 250 KB 
                     int fileSizeInBytes = Fileitem.ContentLength;
-                    decimal fileSizeInKB = Math.Round(Convert.ToDecimal(fileSizeInBytes) / Convert.ToDecimal(1024), 2);
+                    decimal fileSizeInKB = Math.Round(Convert.ToDecimal(fileSizeInBytes) / 1024, 2);
                     if (fileSizeInKB > 250)
                     {
                         string Message = "File size must not exceed 250 KB.";
