@@ -23,10 +23,7 @@ namespace WebService
         #region Interface Implementations
         public DataTable GetTable(string qry, Hashtable values)
         {
-            // This empty table is replaced at once by the business-layer result.
-            DataTable dt = new DataTable();
-            dt = new SmsBusiness().GetTable(qry, values);
-            return dt;
+            return new SmsBusiness().GetTable(qry, values);
         }
 
         public int checkUser(string qry, Hashtable values)
