@@ -6,14 +6,14 @@ using System.Data;
 namespace WebService
 {
     /// <summary>
-    /// Each call creates a new SmsBusiness, so nothing but _Tables and tt carries over between
+    /// Each call creates a new SmsBusiness, so nothing but _Tables and _Tablez carries over between
     /// calls.
     /// </summary>
     public class SmsServicesClient : PelneFenServicesClient
     {
         private DataSet _dssr = new DataSet();
         private string _Tables;
-        private string tt;
+        private string _Tablez;
 
 
 
@@ -61,10 +61,10 @@ namespace WebService
         public void GetDatasetWithOutParameters(string qry, Hashtable values, List<SqlProperty> outPropertyValues, out DataSet dss, out string Tablez)
         {
             dss = null;
-            // tt is an instance field shared across calls, so concurrent use of one client can
+            // _Tablez is an instance field shared across calls, so concurrent use of one client can
             // swap table names between callers.
-            new SmsBusiness().GetDatasetWithOutParameters(qry,values,outPropertyValues,out dss,out tt);
-            Tablez=tt;
+            new SmsBusiness().GetDatasetWithOutParameters(qry,values,outPropertyValues,out dss,out _Tablez);
+            Tablez=_Tablez;
         }
         #endregion
 

@@ -24,7 +24,7 @@ namespace BusinessLayer.BusinessImplementation
         /// <summary>
         /// Shared scratch fields that carry a method's result out to its return statements.
         /// </summary>
-        string sid = string.Empty; string t = string.Empty;string tt = string.Empty;
+        string sid = string.Empty; string outParameterValue = string.Empty;string outParametersValue = string.Empty;
 
         public SmsBusiness DataAcessLayerobj;
         public SmsBusiness()
@@ -377,11 +377,11 @@ namespace BusinessLayer.BusinessImplementation
                 // last parameter's value is kept, so the list should hold one entry.
                 foreach (SqlProperty sp in outPropertyValues)
                 {
-                    t = _cmd.Parameters[sp.Parametername].Value.ToString();
+                    outParameterValue = _cmd.Parameters[sp.Parametername].Value.ToString();
 
                 }
                 // Tables carries the text of the output value, not table names.
-                Tables = t;
+                Tables = outParameterValue;
 
                 for (int i = 0; i < _ds.Tables.Count; i++)
                 {
@@ -449,10 +449,10 @@ namespace BusinessLayer.BusinessImplementation
                 // Tablez.
                 foreach (SqlProperty sp in outPropertyValues)
                 {
-                    tt = _cmd.Parameters[sp.Parametername].Value.ToString();
+                    outParametersValue = _cmd.Parameters[sp.Parametername].Value.ToString();
 
                 }
-                dss = _ds; Tablez = tt;
+                dss = _ds; Tablez = outParametersValue;
                 return;
             }
             catch (Exception )
