@@ -35,18 +35,18 @@ public partial class Communication_sms : System.Web.UI.Page
     /// </summary>
     private void SendMessageEmployee()
     {
-        int ck = 0;
-        int sc = 0;
-        int bg = 0;
-        string gh = null;
-        string gl = null;
-        string gm = null;
+        int requestMade = 0;
+        int rowsInBatch = 0;
+        int pendingRows = 0;
+        string batchNumbers = null;
+        string rowNumber = null;
+        string batchMobiles = null;
         int MobCount = 0;
         HttpWebResponse responsedoc = null;  
         txtResponse.Text = string.Empty;
 
         // ViewState["MobCount"] must already be set, or ToString() throws before any send. If it
-        // stays 0, every checked row later meets sc >= MobCount and sends its own request.
+        // stays 0, every checked row later meets rowsInBatch >= MobCount and sends its own request.
         if (ViewState["MobCount"].ToString() != null && ViewState["MobCount"].ToString() != "")
         {
             MobCount = Convert.ToInt32(ViewState["MobCount"].ToString());
@@ -109,11 +109,11 @@ public partial class Communication_sms : System.Web.UI.Page
                         ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                         HttpWebRequest request = (HttpWebRequest)WebRequest.Create(api);
                         responsedoc = (HttpWebResponse)request.GetResponse();       
-                        ck = 1;
+                        requestMade = 1;
                     } 
-                    // ck marks that a request was made on this pass; the response is read only
+                    // requestMade marks that a request was made on this pass; the response is read only
                     // then, so responsedoc is never touched when the row was skipped.
-                    if (ck == 1)
+                    if (requestMade == 1)
                     {
                         responsedoc.GetResponseHeader("Content-Length");
                         StreamReader rdr = new StreamReader(responsedoc.GetResponseStream());
@@ -122,7 +122,7 @@ public partial class Communication_sms : System.Web.UI.Page
                         txtResponse.Text = "Response : " + rdr.ReadToEnd().Trim();
                         responsedoc.Close();
                     }
-                    ck = 0;
+                    requestMade = 0;
                 }
                 // The typed number is sent in addition to the grid selection, with the
                 // unpersonalised message and no SaveWebSMS log.
@@ -153,16 +153,16 @@ public partial class Communication_sms : System.Web.UI.Page
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(api);
                     responsedoc = (HttpWebResponse)request.GetResponse();
-                    ck = 1;
+                    requestMade = 1;
                 }
-                if (ck == 1)
+                if (requestMade == 1)
                 {
                     responsedoc.GetResponseHeader("Content-Length");
                     StreamReader rdr = new StreamReader(responsedoc.GetResponseStream());
                     txtResponse.Text = "Response : " + rdr.ReadToEnd().Trim();
                     responsedoc.Close();
                 }
-                ck = 0;
+                requestMade = 0;
             }
             else
             {
@@ -173,10 +173,10 @@ public partial class Communication_sms : System.Web.UI.Page
 
                     if (chkBxHeader.Checked)
                     {
-                        // sc counts checked rows since the last flush, including rows whose number
-                        // was not 10 digits; bg marks that rows are pending for the final flush.
-                        ++sc;
-                        ++bg;
+                        // rowsInBatch counts checked rows since the last flush, including rows whose number
+                        // was not 10 digits; pendingRows marks that rows are pending for the final flush.
+                        ++rowsInBatch;
+                        ++pendingRows;
                         if (rbwhatsapp.Checked)
                         {
                             api = ViewState["WhatsappAPI"].ToString();
@@ -190,22 +190,22 @@ public partial class Communication_sms : System.Web.UI.Page
 
                         if (grdEmployee.DataKeys[row.RowIndex].Values[2].ToString() != null && grdEmployee.DataKeys[row.RowIndex].Values[2].ToString() != "" && grdEmployee.DataKeys[row.RowIndex].Values[2].ToString().Length == 10)
                         {
-                            gl = CountryCode + Convert.ToInt64(grdEmployee.DataKeys[row.RowIndex].Values[2]).ToString();
+                            rowNumber = CountryCode + Convert.ToInt64(grdEmployee.DataKeys[row.RowIndex].Values[2]).ToString();
                         }
                         SaveWebSMS(grdEmployee.DataKeys[row.RowIndex].Values[0].ToString(), HttpUtility.UrlEncode(MessageMatter.ToString()));                        
-                        if (gl != null)
+                        if (rowNumber != null)
                         {
                             // Numbers accumulate as "a,b,c,"; the trailing comma is trimmed just
                             // before sending.
-                            gh += gl + ",";
+                            batchNumbers += rowNumber + ",";
                         }
                         // Flush when the batch reaches MobCount. Example: MobCount 3 and five
                         // checked rows gives one request at row 3 with three numbers and leaves
                         // two for the flush after the loop.
-                        if (sc >= MobCount && gh != null)
+                        if (rowsInBatch >= MobCount && batchNumbers != null)
                         {
-                            gm = gh.TrimEnd(',');
-                            api = api.Replace("[mob]", gm);
+                            batchMobiles = batchNumbers.TrimEnd(',');
+                            api = api.Replace("[mob]", batchMobiles);
                             api = api.Replace("[msg]", HttpUtility.UrlEncode(MessageMatter.ToString()));
                             api = api.Replace("[pdf]", PdfUrl.Value.ToString());
                             api = api.Replace("[img]", ImgUrl.Value.ToString());
@@ -222,22 +222,22 @@ public partial class Communication_sms : System.Web.UI.Page
                             responsedoc = (HttpWebResponse)request.GetResponse();
                              // All batch state is cleared so the next batch starts empty and the
                              // post-loop flush skips when nothing is pending.
-                             sc = 0;
-                            bg = 0;
-                            gh = null;
-                            gl = null;
-                            gm = null;
-                            ck = 1;
+                             rowsInBatch = 0;
+                            pendingRows = 0;
+                            batchNumbers = null;
+                            rowNumber = null;
+                            batchMobiles = null;
+                            requestMade = 1;
 
                         }
                     }
                 }
                 // Sends the last partial batch, such as the remaining two numbers in the example
-                // above. When the count divided evenly, bg is 0 here and nothing is sent twice.
-                if (bg > 0 && gh != null)
+                // above. When the count divided evenly, pendingRows is 0 here and nothing is sent twice.
+                if (pendingRows > 0 && batchNumbers != null)
                 {
-                    gm = gh.TrimEnd(',');
-                    api = api.Replace("[mob]", gm);
+                    batchMobiles = batchNumbers.TrimEnd(',');
+                    api = api.Replace("[mob]", batchMobiles);
                     api = api.Replace("[msg]", HttpUtility.UrlEncode(MessageMatter.ToString()));
                     api = api.Replace("[pdf]", PdfUrl.Value.ToString());
                     api = api.Replace("[img]", ImgUrl.Value.ToString());
@@ -252,12 +252,12 @@ public partial class Communication_sms : System.Web.UI.Page
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(api);
                     if (responsedoc != null) responsedoc.Close();
                     responsedoc = (HttpWebResponse)request.GetResponse();
-                     sc = 0;
-                    bg = 0;
-                    gh = null;
-                    gl = null;
-                    gm = null;
-                    ck = 1;
+                     rowsInBatch = 0;
+                    pendingRows = 0;
+                    batchNumbers = null;
+                    rowNumber = null;
+                    batchMobiles = null;
+                    requestMade = 1;
                 }
                 if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
                 {
@@ -287,16 +287,16 @@ public partial class Communication_sms : System.Web.UI.Page
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(api);
                     if (responsedoc != null) responsedoc.Close();
                     responsedoc = (HttpWebResponse)request.GetResponse();
-                    ck = 1;
+                    requestMade = 1;
                 }
-                if (ck == 1)
+                if (requestMade == 1)
                 {
                     responsedoc.GetResponseHeader("Content-Length");
                     StreamReader rdr = new StreamReader(responsedoc.GetResponseStream());
                     txtResponse.Text = "Response : " + rdr.ReadToEnd().Trim();
                     responsedoc.Close();
                 }
-                ck = 0;
+                requestMade = 0;
             }
             return;
         }
