@@ -427,9 +427,9 @@ public partial class Communication_sms : System.Web.UI.Page
                                     
                                     string trims = api;
                                     trims = trims.Replace("[", " ");
-                                    api = trims.ToString();
+                                    api = trims;
                                     trims = api.Replace("]", " ");
-                                    api = trims.ToString();
+                                    api = trims;
 
                                     ServicePointManager.Expect100Continue = true;
                                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
@@ -1004,9 +1004,9 @@ public partial class Communication_sms : System.Web.UI.Page
 
                             string trims = api;
                             trims = trims.Replace("[", " ");
-                            api = trims.ToString();
+                            api = trims;
                             trims = api.Replace("]", " ");
-                            api = trims.ToString();
+                            api = trims;
 
                             ServicePointManager.Expect100Continue = true;
                             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
@@ -1051,9 +1051,9 @@ public partial class Communication_sms : System.Web.UI.Page
 
                             string trims = api;
                             trims = trims.Replace("[", " ");
-                            api = trims.ToString();
+                            api = trims;
                             trims = api.Replace("]", " ");
-                            api = trims.ToString();
+                            api = trims;
 
                             ServicePointManager.Expect100Continue = true;
                             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
