@@ -18,7 +18,7 @@ public partial class Student_Admission : System.Web.UI.Page
     protected void BtnCopySave_Click(object sender, EventArgs e)
     {
         lblCopyMss.Style.Add("display", "block");
-        WebService.SmsServicesClient cmd = new WebService.SmsServicesClient();
+        WebService.SmsServicesClient objws = new WebService.SmsServicesClient();
         Hashtable ht = new Hashtable();
         string DocumentID = string.Empty;
         foreach (GridViewRow gvrow in grdDocumentList.Rows)
@@ -341,7 +341,7 @@ public partial class Student_Admission : System.Web.UI.Page
 
                 // A positive return is taken as the new student's ID. Zero or less is reported to
                 // the user as an admission number that is already in use.
-                int StudentID = cmd.GetExecuteQueryWithReturnID("USP_tblAdmission", ht);
+                int StudentID = objws.GetExecuteQueryWithReturnID("USP_tblAdmission", ht);
 
                 if (StudentID > 0)
                 {

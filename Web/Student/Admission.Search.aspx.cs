@@ -56,8 +56,8 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
     {
         if (e.CommandName == "Edits")
         {
-            string Rstids = e.CommandArgument.ToString();
-            ViewState["ID"] = Rstids;
+            string recordId = e.CommandArgument.ToString();
+            ViewState["ID"] = recordId;
             light.Style.Add("display", "block");
             fade.Style.Add("display", "block");
             // The details panel takes its branch from the search filter and is then locked, so the
@@ -69,7 +69,7 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
             imgMother.ImageUrl = "../img/upload-image.jpg";
             imgGaurdian.ImageUrl = "../img/upload-image.jpg";
             imgStudent.ImageUrl = "../img/upload-image.jpg";
-            GetData(Convert.ToInt32(Rstids));
+            GetData(Convert.ToInt32(recordId));
             BindStudentHistory();
             ddlBranchID.Enabled = false;
             lblMessage.Style.Add("display", "none");
@@ -103,9 +103,9 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
             // value, including a different letter case, is treated as denied.
             if (ViewState["UDELETE"].ToString() == "True")
             {
-                string ppp = e.CommandArgument.ToString();
+                string recordId = e.CommandArgument.ToString();
                 // The command argument must be an integer id, or Convert.ToInt32 throws.
-                Delete(Convert.ToInt32(ppp));
+                Delete(Convert.ToInt32(recordId));
             }
             else
             {
