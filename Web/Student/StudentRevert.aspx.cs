@@ -92,7 +92,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
     {
         try
         {
-            WebService.SmsServicesClient M = new WebService.SmsServicesClient();
+            WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();
             Hashtable htControllerPermissions = new Hashtable();
             DataTable dtPermission = new DataTable();
 
@@ -101,7 +101,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
             htControllerPermissions.Add("Password", Session["Password"]);
             htControllerPermissions.Add("MenuName", "StudentRevert");
 
-            dtPermission = M.GetTable("USP_login", htControllerPermissions);
+            dtPermission = proxy.GetTable("USP_login", htControllerPermissions);
 
             // Only the first row is read. When no row is returned, every permission flag becomes
             // "False", which hides the page and blocks revert.
@@ -122,7 +122,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
                 ViewState["UVIEW"] = "False";
 
             }
-            M = null;
+            proxy = null;
             htControllerPermissions = null;
             dtPermission = null;
         }
@@ -139,14 +139,14 @@ public partial class Student_StudentRevert : System.Web.UI.Page
 
     private void ddlBindFY()
     {
-        WebService.SmsServicesClient M = new WebService.SmsServicesClient();
+        WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();
         Hashtable htcombo = new Hashtable();
         DataSet dscombo = new DataSet();
 
         htcombo.Add("Identity", "GetFY");
 
 
-        dscombo = M.GetDataset("USP_Login", htcombo);
+        dscombo = proxy.GetDataset("USP_Login", htcombo);
         // Only the second table of the returned dataset holds the FY list; the first is not read
         // here.
         if (dscombo.Tables[1].Rows.Count > 0)
@@ -170,20 +170,20 @@ public partial class Student_StudentRevert : System.Web.UI.Page
             ddlToSession.SelectedIndex = ddlToSession.Items.IndexOf(ddlToSession.Items.FindByText(Session["FY"].ToString())) - 1;
 
         }
-        M = null;
+        proxy = null;
         htcombo = null;
         dscombo = null;
     }
     private void ddlBindBranch()
     {
-        WebService.SmsServicesClient M = new WebService.SmsServicesClient();
+        WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();
         Hashtable htcombo = new Hashtable();
         DataTable dtddl = new DataTable();
 
         htcombo.Add("Identity", "BindBranch");
         htcombo.Add("UserID", Session["Userid"].ToString());
         htcombo.Add("FY", Session["FY"].ToString());
-        dtddl = M.GetTable("USP_masterBindData", htcombo);
+        dtddl = proxy.GetTable("USP_masterBindData", htcombo);
         // Controls are bound only when rows come back. With no branches, both lists keep their
         // previous items.
         if (dtddl.Rows.Count > 0)
@@ -199,7 +199,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
             ddlToBranch.DataValueField = "ID";
             ddlToBranch.DataBind();
 
-            M = null;
+            proxy = null;
             htcombo = null;
             dtddl = null;
         }
@@ -207,14 +207,14 @@ public partial class Student_StudentRevert : System.Web.UI.Page
 
     private void BindFromClass()
     {
-        WebService.SmsServicesClient M = new WebService.SmsServicesClient();
+        WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();
         Hashtable htClass = new Hashtable();
         DataTable dtClass = new DataTable();
 
         htClass.Add("Identity", "mstBindClass");
         htClass.Add("BranchID", ddlFromBranch.SelectedValue.ToString());
 
-        dtClass = M.GetTable("USP_masterBindData", htClass);
+        dtClass = proxy.GetTable("USP_masterBindData", htClass);
         // A placeholder row with ID "0" is put first so the list opens on a prompt rather than on
         // a real class.
         DataRow row2 = dtClass.NewRow();
@@ -228,21 +228,21 @@ public partial class Student_StudentRevert : System.Web.UI.Page
         ddlFromClass.DataValueField = "ID";
         ddlFromClass.DataBind();
 
-        M = null;
+        proxy = null;
         htClass = null;
         dtClass = null;
     }
 
     private void BindToClass()
     {
-        WebService.SmsServicesClient M = new WebService.SmsServicesClient();
+        WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();
         Hashtable htClass = new Hashtable();
         DataTable dtClass = new DataTable();
 
         htClass.Add("Identity", "mstBindClass");
         htClass.Add("BranchID", ddlToBranch.SelectedValue.ToString());
 
-        dtClass = M.GetTable("USP_masterBindData", htClass);
+        dtClass = proxy.GetTable("USP_masterBindData", htClass);
         DataRow row2 = dtClass.NewRow();
         row2["Class"] = "Class";
         row2["ID"] = "0";
@@ -253,14 +253,14 @@ public partial class Student_StudentRevert : System.Web.UI.Page
         ddlToClass.DataValueField = "ID";
         ddlToClass.DataBind();
 
-        M = null;
+        proxy = null;
         htClass = null;
         dtClass = null;
     }
 
     private void BindClassWiseSection()
     {
-        WebService.SmsServicesClient M = new WebService.SmsServicesClient();
+        WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();
         Hashtable htSection = new Hashtable();
         DataTable dtSection = new DataTable();
 
@@ -268,7 +268,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
         htSection.Add("ClassID", ddlFromClass.SelectedValue.ToString());
         htSection.Add("FY", Session["FY"]);
 
-        dtSection = M.GetTable("Usp_MasterBindData", htSection);
+        dtSection = proxy.GetTable("Usp_MasterBindData", htSection);
         // The section list is filtered by the source class and the login session's FY, yet it
         // fills the target section list.
         DataRow row2 = dtSection.NewRow();
@@ -281,21 +281,21 @@ public partial class Student_StudentRevert : System.Web.UI.Page
         ddlToSec.DataValueField = "ID";
         ddlToSec.DataBind();
 
-        M = null;
+        proxy = null;
         htSection = null;
         dtSection = null;
     }
 
     private void BindClassSection()
     {
-        WebService.SmsServicesClient M = new WebService.SmsServicesClient();
+        WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();
         Hashtable htSection = new Hashtable();
         DataTable dtSection = new DataTable();
 
         // This unfiltered section list also binds to ddlToSec, replacing whatever was there.
         htSection.Add("Identity", "mstBindDD");
         htSection.Add("TableName", "Section");
-        dtSection = M.GetTable("Usp_MasterBindData", htSection);
+        dtSection = proxy.GetTable("Usp_MasterBindData", htSection);
         DataRow row2 = dtSection.NewRow();
         row2["FullName"] = "Section";
         row2["ID"] = "0";
@@ -306,7 +306,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
         ddlToSec.DataValueField = "ID";
         ddlToSec.DataBind();
 
-        M = null;
+        proxy = null;
         htSection = null;
         dtSection = null;
     }
@@ -314,7 +314,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
     private void GridStudentLoad(string OrderBy)
     {
 
-        WebService.SmsServicesClient M = new WebService.SmsServicesClient();
+        WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();
         Hashtable htGrid = new Hashtable();
         DataTable dtGrid = new DataTable();
         DataSet dsstudentlist = new DataSet();
@@ -325,7 +325,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
         htGrid.Add("FY", ddlToSession.SelectedItem.ToString());
         htGrid.Add("ClassID", ddlToClass.SelectedValue.ToString());
         htGrid.Add("SectionID", ddlToSec.SelectedValue.ToString());
-        dtGrid = M.GetTable("USP_masterBindData", htGrid);
+        dtGrid = proxy.GetTable("USP_masterBindData", htGrid);
         dtGrid.AsEnumerable();
 
         if (dtGrid.Rows.Count > 0)
@@ -345,7 +345,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
 
         }
 
-        M = null;
+        proxy = null;
         htGrid = null;
         dtGrid = null;
     }
@@ -353,14 +353,14 @@ public partial class Student_StudentRevert : System.Web.UI.Page
     // To BindFee Group
     private void BindFeeGroup()
     {
-        WebService.SmsServicesClient M = new WebService.SmsServicesClient();
+        WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();
         Hashtable htcombo = new Hashtable();
         DataTable dtddl = new DataTable();
 
         htcombo.Add("Identity", "mstBindDD");
         htcombo.Add("FY", Session["FY"]);
         htcombo.Add("TableName", "FeeGroup");
-        dtddl = M.GetTable("Usp_MasterBindData", htcombo);
+        dtddl = proxy.GetTable("Usp_MasterBindData", htcombo);
 
         DataRow row1 = dtddl.NewRow();
         row1["FullName"] = "Select";
@@ -372,31 +372,31 @@ public partial class Student_StudentRevert : System.Web.UI.Page
         ddlToFee.DataValueField = "ID";
         ddlToFee.DataBind();
 
-        M = null;
+        proxy = null;
         htcombo = null;
         dtddl = null;
     }
 
     private void BindOldFeeGroup()
     {
-        WebService.SmsServicesClient M = new WebService.SmsServicesClient();
+        WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();
         Hashtable htcombo = new Hashtable();
         DataTable dtddl = new DataTable();
 
         htcombo.Add("Identity", "OLDFEEGROUP");
         htcombo.Add("FY", Session["FY"]);
 
-        dtddl = M.GetTable("USP_SearchAdmission", htcombo);
+        dtddl = proxy.GetTable("USP_SearchAdmission", htcombo);
 
 
-        M = null;
+        proxy = null;
         htcombo = null;
     }
 
     // To GridLoad
     private void GridToStudentLoad()
     {
-        WebService.SmsServicesClient M = new WebService.SmsServicesClient();
+        WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();
         Hashtable htGrid = new Hashtable();
         DataTable dtGrid = new DataTable();
         DataSet dsstudentlist = new DataSet();
@@ -407,7 +407,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
         htGrid.Add("ClassID", ddlToClass.SelectedValue.ToString());
         htGrid.Add("SectionID", ddlToSec.SelectedValue.ToString());
 
-        dtGrid = M.GetTable("USP_masterBindData", htGrid);
+        dtGrid = proxy.GetTable("USP_masterBindData", htGrid);
 
         if (dtGrid.Rows.Count > 0)
         {
@@ -421,7 +421,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
             grdPrmoteTo.DataBind();
             lblRecordCount.Text = "0";
         }
-        M = null;
+        proxy = null;
         htGrid = null;
         dtGrid = null;
     }
@@ -572,7 +572,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
                 {
                     checkIfChecked = true;
 
-                    WebService.SmsServicesClient p = new WebService.SmsServicesClient();
+                    WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();
                     Hashtable htCheck = new Hashtable();
                     DataSet dsCheck = new DataSet();
                     htCheck.Add("AdmissionID", ((Label)row.FindControl("lblIDTo")).Text);
@@ -580,7 +580,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
                     // Convert.ToInt32 throws if the selected branch value is empty or not numeric.
                     htCheck.Add("BranchID", Convert.ToInt32(ddlToBranch.SelectedValue));
                     htCheck.Add("Identity", "BeforeRevertCHKFeeMarksAtt");
-                    dsCheck = p.GetDataset("USP_tblAdmission", htCheck);
+                    dsCheck = proxy.GetDataset("USP_tblAdmission", htCheck);
                     // A revert is allowed only when all three tables are empty. Tables 0, 1 and 2
                     // are read as fees, attendance and marks in that order, and only the first
                     // non-empty one is reported.
@@ -609,7 +609,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
 
                     }
 
-                    p = null;
+                    proxy = null;
                     htCheck = null;
                     dsCheck = null;
                 }
@@ -643,7 +643,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
             {
                 checkIfChecked = true;
 
-                WebService.SmsServicesClient M = new WebService.SmsServicesClient();
+                WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();
                 Hashtable htRevert = new Hashtable();
 
                 htRevert.Add("AdmissionID", ((Label)row.FindControl("lblIDTo")).Text);
@@ -654,7 +654,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
 
                 // i is the count of affected rows the service reports for this student. Only
                 // positive counts are added to j.
-                i = M.GetExecuteQuery("USP_tblAdmission", htRevert);
+                i = proxy.GetExecuteQuery("USP_tblAdmission", htRevert);
                 if (i > 0)
                 {
                     // For example, two checked students whose calls each return 1 give j = 2 and
@@ -662,7 +662,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
                     j = j + i;
                 }
 
-                M = null;
+                proxy = null;
                 htRevert = null;
 
                 // This is evaluated per checked row, so the grids reload after each successful
@@ -757,14 +757,14 @@ public partial class Student_StudentRevert : System.Web.UI.Page
     {
         if (e.Row.RowType == DataControlRowType.DataRow)
         {
-            WebService.SmsServicesClient M = new WebService.SmsServicesClient();
+            WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();
             Hashtable htcombo = new Hashtable();
             DataTable dtddl = new DataTable();
 
             htcombo.Add("Identity", "mstBindDD");
             htcombo.Add("FY", Session["FY"]);
             htcombo.Add("TableName", "FeeGroup");
-            dtddl = M.GetTable("Usp_MasterBindData", htcombo);
+            dtddl = proxy.GetTable("Usp_MasterBindData", htcombo);
 
             DataRow row = dtddl.NewRow();
 
@@ -785,7 +785,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
 
         if (e.Row.RowType == DataControlRowType.DataRow)
         {
-            WebService.SmsServicesClient M = new WebService.SmsServicesClient();
+            WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();
             Hashtable htcombo = new Hashtable();
 
             DataTable dtddl = new DataTable();
@@ -793,7 +793,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
             htcombo.Add("Identity", "mstBindDD");
             htcombo.Add("FY", Session["FY"]);
             htcombo.Add("TableName", "FeeGroup");
-            dtddl = M.GetTable("Usp_MasterBindData", htcombo);
+            dtddl = proxy.GetTable("Usp_MasterBindData", htcombo);
 
             DataRow row = dtddl.NewRow();
 
