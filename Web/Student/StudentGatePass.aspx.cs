@@ -403,10 +403,10 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
 
                 message = message.Replace("{", "");
                 message = message.Replace("}", "");
-               string tk = lblTokenID.Value;
-                if (tk != "")
+               string tokenIds = lblTokenID.Value;
+                if (tokenIds != "")
                 {
-                    string[] s = tk.Split(',');
+                    string[] s = tokenIds.Split(',');
 
                     foreach (var token in s)
                     {

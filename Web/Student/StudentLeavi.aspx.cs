@@ -976,8 +976,8 @@ public partial class Student_StudentLeavi : Page
     }
     private void ShowMessage(string msg)
     {
-        string abc = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');";
-        ScriptManager.RegisterStartupScript(this, this.GetType(), "Confirmation", abc, true);
+        string script = "alert('" + HttpUtility.JavaScriptStringEncode(msg) + "');";
+        ScriptManager.RegisterStartupScript(this, this.GetType(), "Confirmation", script, true);
     }
     protected void CrystalReportViewer1_Unload(object sender, EventArgs e)
     {
