@@ -536,9 +536,9 @@ public partial class Student_Admission : System.Web.UI.Page
                     // The stored procedure's return value decides everything after this point. A
                     // positive value is the new admission's ID, and any other value is reported as
                     // an admission number already in use.
-                    int St = objAdmSrv.GetExecuteQueryWithReturnID("USP_tblAdmission", htAdmission);
+                    int StudentID = objAdmSrv.GetExecuteQueryWithReturnID("USP_tblAdmission", htAdmission);
 
-                    if (St > 0)
+                    if (StudentID > 0)
                     {
                         // A failure while calculating age is shown but does not stop the rest of
                         // the success path. Its message is then replaced by the success popup.
@@ -548,7 +548,7 @@ public partial class Student_Admission : System.Web.UI.Page
                             {
                                 // Age is calculated against the new record's ID, so it can only
                                 // run after the insert has returned a positive ID.
-                                CalculateAge(St);
+                                CalculateAge(StudentID);
                             }
                         }
                         catch (Exception ex)
@@ -566,9 +566,9 @@ public partial class Student_Admission : System.Web.UI.Page
                         lblMessage.Text = "<div class='overlay1'><div id='fadeandscale' class='well'><h4>Record Saved Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                         // The SMS goes to the father's mobile number, whatever was entered as the
                         // SMS alert number.
-                        SendSMS(St.ToString(), txtFirstName.Text.ToString().Trim() + " " + txtLastName.Text.ToString().Trim(), txtFatherMobNo.Text.ToString().Trim());
+                        SendSMS(StudentID.ToString(), txtFirstName.Text.Trim() + " " + txtLastName.Text.Trim(), txtFatherMobNo.Text.Trim());
 
-                        SentEmail(St, txtFirstName.Text.ToString().Trim() + " " + txtLastName.Text.ToString().Trim());
+                        SentEmail(StudentID, txtFirstName.Text.Trim() + " " + txtLastName.Text.Trim());
 
                         // The list is refreshed only after a successful save, and copying is
                         // enabled only while the last save succeeded.

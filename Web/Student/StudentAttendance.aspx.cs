@@ -1370,10 +1370,9 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
                     message = message.Replace("[DATED]", Dated);
 
                     // Send app notification if tokenID is available
-                    string hh_tokenID = tokenID;
-                    if (hh_tokenID.Trim() != "")
+                    if (tokenID.Trim() != "")
                     {
-                        string[] tokenIds = hh_tokenID.Split(',');
+                        string[] tokenIds = tokenID.Split(',');
                         foreach (string tokenId in tokenIds)
                         {
                             var appNotification = fcmService.SendFcmNotificationAsync(tokenId, "Attendance", message).Result;
