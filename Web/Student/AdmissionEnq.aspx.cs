@@ -114,10 +114,10 @@ public partial class Student_AdmissionEnq : System.Web.UI.Page
             ht.Add("DateofBirth", txtDateOfBirth.Text.Trim());
             ht.Add("Identity", "Insert");
 
-            int str = objservice.GetExecuteQueryWithReturnID("USP_tblAdmissionEnquiry", ht);
+            int enquiryId = objservice.GetExecuteQueryWithReturnID("USP_tblAdmissionEnquiry", ht);
             // A positive ID shows the success alert and sends the browser to AdmissionEnq.aspx;
             // any other ID shows a failure message and keeps the form as entered.
-            if (str > 0)
+            if (enquiryId > 0)
             {
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "alertMessage", "alert('Form Submitted Successfully');window.location='AdmissionEnq.aspx';", true);
             }

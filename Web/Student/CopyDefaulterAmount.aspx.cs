@@ -14,7 +14,7 @@ public partial class Student_CopyDefaulterAmount : System.Web.UI.Page
     
     int i, j;
     string BlankAdm;
-    string ddlFee;
+    string NoFeeGroupAdm;
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -504,8 +504,8 @@ public partial class Student_CopyDefaulterAmount : System.Web.UI.Page
                     {
                         Label lblAdmNoTo = (Label)gvr.FindControl("lblAdmNoTo");
 
-                        ddlFee = ddlFee + lblAdmNoTo.Text + ",";
-                        lblMsg.Text = "Please Provide Fee Group To all Students" + ddlFee;
+                        NoFeeGroupAdm = NoFeeGroupAdm + lblAdmNoTo.Text + ",";
+                        lblMsg.Text = "Please Provide Fee Group To all Students" + NoFeeGroupAdm;
                         lblMsg.ForeColor = System.Drawing.Color.Red;
                     }
                 }
@@ -574,8 +574,8 @@ public partial class Student_CopyDefaulterAmount : System.Web.UI.Page
                         {
                             Label lblAdmNoTo = (Label)gvr.FindControl("lblAdmNoTo");
 
-                            ddlFee = ddlFee + lblAdmNoTo.Text + ",";
-                            lblMsg.Text = "Please Provide Fee Group To all Students" + ddlFee;
+                            NoFeeGroupAdm = NoFeeGroupAdm + lblAdmNoTo.Text + ",";
+                            lblMsg.Text = "Please Provide Fee Group To all Students" + NoFeeGroupAdm;
                             lblMsg.ForeColor = System.Drawing.Color.Red;
                         }
                     }
@@ -598,7 +598,7 @@ public partial class Student_CopyDefaulterAmount : System.Web.UI.Page
 
             }
         }
-        if (j > 0 && string.IsNullOrEmpty(BlankAdm) && string.IsNullOrEmpty(ddlFee))
+        if (j > 0 && string.IsNullOrEmpty(BlankAdm) && string.IsNullOrEmpty(NoFeeGroupAdm))
             lblMsg.Text = "<div class='overlay1'><div id='fadeandscale5' class='well'><h4>Promoted Successful..!</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
 
     }

@@ -12,7 +12,7 @@ using System.Data.SqlClient;
 public partial class Student_StudentPermosition : System.Web.UI.Page
 {
     int i = 0, j = 0, count = 0;
-    string BlankAdm,ddlFee;
+    string BlankAdm,NoFeeGroupAdm;
     protected void Page_Load(object sender, EventArgs e)
     {
         if (Session["Userid"] != null)
@@ -480,8 +480,8 @@ public partial class Student_StudentPermosition : System.Web.UI.Page
                         else
                         {
                             Label lbladmno = ((Label)grv.FindControl("lblAdmNoTo"));
-                            ddlFee = ddlFee + lbladmno.Text + ",";
-                            lblMsg.Text = "Please Provide Fee Group To all Students" + ddlFee;
+                            NoFeeGroupAdm = NoFeeGroupAdm + lbladmno.Text + ",";
+                            lblMsg.Text = "Please Provide Fee Group To all Students" + NoFeeGroupAdm;
                             lblMsg.ForeColor = System.Drawing.Color.Red;
 
                         }
@@ -547,8 +547,8 @@ public partial class Student_StudentPermosition : System.Web.UI.Page
                             else
                             {
                                 Label lbladmno = ((Label)grv.FindControl("lblAdmNoTo"));
-                                ddlFee = ddlFee + lbladmno.Text + ",";
-                                lblMsg.Text = "Please Provide Fee Group To all Students" + ddlFee;
+                                NoFeeGroupAdm = NoFeeGroupAdm + lbladmno.Text + ",";
+                                lblMsg.Text = "Please Provide Fee Group To all Students" + NoFeeGroupAdm;
                                 lblMsg.ForeColor = System.Drawing.Color.Red;
                             }
                         }
@@ -567,7 +567,7 @@ public partial class Student_StudentPermosition : System.Web.UI.Page
                     ShowMessage("Atleast one Student must be selected");
                 }
             }
-            if (j > 0 && string.IsNullOrEmpty(ddlFee) && string.IsNullOrEmpty(BlankAdm))
+            if (j > 0 && string.IsNullOrEmpty(NoFeeGroupAdm) && string.IsNullOrEmpty(BlankAdm))
             lblMsg.Text = "<div class='overlay1'>" +
                             "<div id='fadeandscale5' class='well'>" +
                             "<h4>Promoted Successful..!</h4>" +

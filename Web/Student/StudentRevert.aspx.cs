@@ -16,7 +16,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
     /// i and j live on the page instance, which is created per request, so j counts reverts for one
     /// postback only.
     /// </summary>
-    int i; int j; string BlankAdm; string ddlFee;
+    int i; int j; string BlankAdm; string NoFeeGroupAdm;
     protected void Page_Load(object sender, EventArgs e)
     {
         // This runs on every request, postbacks included, so the target section list starts each
