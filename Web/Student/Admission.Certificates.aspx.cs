@@ -718,10 +718,10 @@ public partial class Student_Admission : System.Web.UI.Page
             htParm.Add("Identity", "DeleteCertificate");
             htParm.Add("FY", Session["FY"]);
             htParm.Add("ID", AID);
-            int dr = ssc.GetExecuteQuery("USP_tblAdmission", htParm);
+            int result = ssc.GetExecuteQuery("USP_tblAdmission", htParm);
             // Zero affected rows is taken to mean the record is referenced elsewhere, which is
             // what the message tells the user.
-            if (dr > 0)
+            if (result > 0)
             {
                 lblSearchMeassage.Text = "<div class='overlay1'><div id='fadeandscale' class='well'><h4>Record Deleted Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                 // Hides the message label on the client after 3000 ms.

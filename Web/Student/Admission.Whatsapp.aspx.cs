@@ -128,8 +128,8 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                                 hsSMSRecord.Add("GPRCANType", "SMS");
                                 hsSMSRecord.Add("FY", Session["FY"]);
 
-                                int Query = smsadmission.GetExecuteQuery("USP_tblStudentGatePass", hsSMSRecord);
-                                if (Query > 0)
+                                int result = smsadmission.GetExecuteQuery("USP_tblStudentGatePass", hsSMSRecord);
+                                if (result > 0)
                                 {
                                     lblMessage.Text = "<div class='overlay1'><div id='fadeandscale' class='well'><h4>Record Saved Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                                 }
