@@ -751,7 +751,7 @@ public partial class Student_Admission : System.Web.UI.Page
             // Any failure, including a missing column, a bad conversion or a dropdown value not
             // found in its list, ends here, and its message is shown in the same label used for
             // the no-record popup.
-            lblMessage.Text = ex.Message.ToString();
+            lblMessage.Text = ex.Message;
             lblMessage.Style.Remove("display");
         }
     }

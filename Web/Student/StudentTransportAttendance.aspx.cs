@@ -107,7 +107,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
             ViewState["UEDIT"] = "False";
             ViewState["UPRINT"] = "False";
             ViewState["UVIEW"] = "False";
-            lblShowMsg.Text = ex.Message.ToString();
+            lblShowMsg.Text = ex.Message;
         }
     }
     private void bindDdlMonthName()
@@ -134,7 +134,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            lblShowMsg.Text = ex.Message.ToString();
+            lblShowMsg.Text = ex.Message;
         }
     }
     private void BindRoute()
@@ -172,7 +172,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            lblShowMsg.Text = ex.Message.ToString();
+            lblShowMsg.Text = ex.Message;
         }
     } 
     private void BindBranch()
@@ -202,7 +202,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            lblShowMsg.Text = ex.Message.ToString();
+            lblShowMsg.Text = ex.Message;
         }
     }
 
@@ -314,7 +314,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            lblShowMsg.Text = ex.Message.ToString();
+            lblShowMsg.Text = ex.Message;
         }
     }
 
@@ -347,7 +347,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            lblShowMsg.Text = ex.Message.ToString();
+            lblShowMsg.Text = ex.Message;
         }
     }
     private void FullGridSaveCoding()
@@ -457,7 +457,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            lblShowMsg.Text = ex.Message.ToString();
+            lblShowMsg.Text = ex.Message;
         }
 
     }
@@ -515,7 +515,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            lblShowMsg.Text = ex.Message.ToString();
+            lblShowMsg.Text = ex.Message;
         }
     }
     protected void btnSave_Click(object sender, EventArgs e)
@@ -567,7 +567,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            lblShowMsg.Text = ex.Message.ToString();
+            lblShowMsg.Text = ex.Message;
         }
     }
 
