@@ -94,8 +94,8 @@ public partial class Student_Admission : System.Web.UI.Page
             // The financial year from the session narrows the route and stand timing lookup. The
             // first matching row supplies both the time and the driver.
             htParm.Add("FY", Session["FY"]);
-            htParm.Add("RouteID", ddlPickRoute.SelectedValue.ToString());
-            htParm.Add("StandID", ddlPickStand.SelectedValue.ToString());
+            htParm.Add("RouteID", ddlPickRoute.SelectedValue);
+            htParm.Add("StandID", ddlPickStand.SelectedValue);
             htParm.Add("Identity", "PickArrivalTime");
             dt = ssc.GetTable("USP_masterBindData", htParm);
             if (dt.Rows.Count > 0)
@@ -131,8 +131,8 @@ public partial class Student_Admission : System.Web.UI.Page
             Hashtable htParm = new Hashtable();
             DataTable dt = new DataTable();
             htParm.Add("FY", Session["FY"]);
-            htParm.Add("RouteID", ddlDropRoute.SelectedValue.ToString());
-            htParm.Add("StandID", ddlDropStand.SelectedValue.ToString());
+            htParm.Add("RouteID", ddlDropRoute.SelectedValue);
+            htParm.Add("StandID", ddlDropStand.SelectedValue);
             // Drop times are looked up with the same "PickArrivalTime" identity as pick times,
             // passing the drop route and stand.
             htParm.Add("Identity", "PickArrivalTime");
@@ -344,11 +344,11 @@ public partial class Student_Admission : System.Web.UI.Page
     {
         // Trim never returns null, so only the empty check has an effect. Without an admission
         // number, the click does nothing.
-        if ((txtAdmissionNo.Text.ToString().Trim() != "") && (txtAdmissionNo.Text.ToString().Trim() != null))
+        if ((txtAdmissionNo.Text.Trim() != "") && (txtAdmissionNo.Text.Trim() != null))
         {
             string serviceUrl = HttpContext.Current.Request.Url.Authority;
             // Passing false to Redirect lets the request finish instead of aborting the thread.
-            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmissionForm2&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim(), false);
+            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmissionForm2&StuAdmnNo=" + txtAdmissionNo.Text.Trim(), false);
 
         }
     }
@@ -387,7 +387,7 @@ public partial class Student_Admission : System.Web.UI.Page
         // emptied so stale dates are not saved with the record.
         if (lblIsCRequired.Value.ToString() == "1")
         {
-            if (txtIssueDate.Text.ToString() != "" && lblValidfor.Value.ToString() != "")
+            if (txtIssueDate.Text != "" && lblValidfor.Value.ToString() != "")
             {
                 // Convert.ToInt32 throws on a non-numeric Validfor, and no catch exists in this
                 // method or in txtIssueDate_TextChanged, so the value stored by CheckCertificate
@@ -466,16 +466,16 @@ public partial class Student_Admission : System.Web.UI.Page
                 .Add("CertificateNo", TxtCertificate.Text.Trim());
                 htParm.Add("ValidTill", txtValidTill.Text.Trim());
                 htParm.Add("IssueDate", txtIssueDate.Text.Trim());
-                htParm.Add("AdmissionCategoryID", ddlAdmissionCategory.SelectedValue.ToString());
+                htParm.Add("AdmissionCategoryID", ddlAdmissionCategory.SelectedValue);
                 htParm.Add("Remarks", TxtRemarks.Text.Trim());
                 htParm.Add("DocUrl", doc3Url.ToString().Trim());
                 // ViewState["ID"] and Session["FY"] must already be set. A null in either throws,
                 // and the catch shows only the exception message.
                 htParm.Add("AdmissionID", this.ViewState["ID"].ToString().Trim());
                 htParm
-                .Add("ReceivedDate", txtRecivedDate.Text.ToString().Trim());
-                htParm.Add("AnnualIncome", txtAnnualIncome.Text.ToString().Trim());
-                htParm.Add("OrderCount", ddlCertificateCount.SelectedValue.ToString().Trim());
+                .Add("ReceivedDate", txtRecivedDate.Text.Trim());
+                htParm.Add("AnnualIncome", txtAnnualIncome.Text.Trim());
+                htParm.Add("OrderCount", ddlCertificateCount.SelectedValue.Trim());
                 htParm.Add("FY", Session["FY"].ToString().Trim());
                 int chk = ssc.GetExecuteQuery("USP_tblAdmission", htParm);
 
@@ -500,15 +500,15 @@ public partial class Student_Admission : System.Web.UI.Page
                 .Add("CertificateNo", TxtCertificate.Text.Trim());
                 htParm.Add("ValidTill", txtValidTill.Text.Trim());
                 htParm.Add("IssueDate", txtIssueDate.Text.Trim());
-                htParm.Add("AdmissionCategoryID", ddlAdmissionCategory.SelectedValue.ToString());
+                htParm.Add("AdmissionCategoryID", ddlAdmissionCategory.SelectedValue);
                 htParm.Add("Remarks", TxtRemarks.Text.Trim());
                 htParm.Add("DocUrl", doc3Url.ToString().Trim());
                 htParm.Add("AdmissionID", this.ViewState["ID"].ToString().Trim());
                 htParm.Add("FY", Session["FY"].ToString().Trim());
                 htParm
-                .Add("ReceivedDate", txtRecivedDate.Text.ToString().Trim());
-                htParm.Add("AnnualIncome", txtAnnualIncome.Text.ToString().Trim());
-                htParm.Add("OrderCount", ddlCertificateCount.SelectedValue.ToString().Trim());
+                .Add("ReceivedDate", txtRecivedDate.Text.Trim());
+                htParm.Add("AnnualIncome", txtAnnualIncome.Text.Trim());
+                htParm.Add("OrderCount", ddlCertificateCount.SelectedValue.Trim());
                 int chk = ssc.GetExecuteQuery("USP_tblAdmission", htParm);
                 if (chk > 0) btnSaveCertificate.Text = "Save";
 
@@ -656,7 +656,7 @@ public partial class Student_Admission : System.Web.UI.Page
             DataSet ds = new DataSet();
             htParm.Add("ID", AID);
             htParm.Add("Identity", "GetCertificateData");
-            htParm.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            htParm.Add("BranchID", ddlSerachBranch.SelectedValue);
             htParm.Add("FY", Session["FY"]);
             ds = ssc.GetDataset("USP_tblAdmission", htParm);
             if (ds.Tables[0].Rows.Count > 0)

@@ -41,8 +41,8 @@ public partial class Student_Admission : System.Web.UI.Page
                 ht.Add("Identity", "Insert");
                 ht.Add("UserID", Session["UserID"]);
                 ht.Add("FY", Session["FY"]);
-                ht.Add("BranchID", ddlBranchNameCopyTo.SelectedValue.ToString());
-                ht.Add("AdmissionNo", txtAdmnNoCopyTo.Text.ToString().Trim());
+                ht.Add("BranchID", ddlBranchNameCopyTo.SelectedValue);
+                ht.Add("AdmissionNo", txtAdmnNoCopyTo.Text.Trim());
                 ht.Add("AdmissionDate", txtDate.Text.Trim());
                 ht.Add("DOJ", txtDOJ.Text.Trim());
                 ht.Add("StudentName", txtFirstName.Text.Trim() + ' ' + txtLastName.Text.Trim());
@@ -50,12 +50,12 @@ public partial class Student_Admission : System.Web.UI.Page
                 ht.Add("SLastName", txtLastName.Text.Trim());
                 // Convert.ToInt32 throws FormatException if a dropdown value is not numeric. This
                 // applies to every dropdown converted in this method.
-                ht.Add("Fsalute", Convert.ToInt32(ddlFather.SelectedValue.ToString()));
+                ht.Add("Fsalute", Convert.ToInt32(ddlFather.SelectedValue));
                 ht.Add("FatherName", txtFatherName.Text.Trim());
-                ht.Add("Msalute", Convert.ToInt32(ddlMother.SelectedValue.ToString()));
+                ht.Add("Msalute", Convert.ToInt32(ddlMother.SelectedValue));
                 ht.Add("MotherName", txtMotherName.Text.Trim());
-                ht.Add("AdmitClassID", Convert.ToInt32(ddlCopyClass.SelectedValue.ToString()));
-                ht.Add("AdmitSectionID", Convert.ToInt32(ddlSection.SelectedValue.ToString()));
+                ht.Add("AdmitClassID", Convert.ToInt32(ddlCopyClass.SelectedValue));
+                ht.Add("AdmitSectionID", Convert.ToInt32(ddlSection.SelectedValue));
                 ht.Add("RollNo", txtRollNo.Text.Trim());
                 ht.Add("StreamID", Convert.ToInt32(ddlStream.SelectedValue));
                 ht.Add("FMobileNo", txtFatherMobNo.Text.Trim());
@@ -64,7 +64,7 @@ public partial class Student_Admission : System.Web.UI.Page
                 ht.Add("FeeNo", txtFeeNo.Text.Trim());
                 ht.Add("SingleParent", ddlSingleParent.SelectedItem.Text.Trim());
                 ht.Add("SiblingAdmNo", txtSibling.Text.Trim());
-                ht.Add("AdmissionCategoryID", Convert.ToInt32(ddlAdmissionCategory.SelectedValue.ToString()));
+                ht.Add("AdmissionCategoryID", Convert.ToInt32(ddlAdmissionCategory.SelectedValue));
                 ht.Add("SAadharNo", txtAdhaStNo.Text.Trim());
                 ht.Add("FAadharNo", txtAdharFathNo.Text.Trim());
                 ht.Add("MAadharNo", txtAdharMothNo.Text.Trim());
@@ -72,21 +72,21 @@ public partial class Student_Admission : System.Web.UI.Page
 
                 // The transfer flag is decided by comparing the dropdown's display text to "True",
                 // not its value. Any other text is stored as 0.
-                if (ddlTransferCase.SelectedItem.Text.ToString() == "True") { ht.Add("TransferCase", 1); }
+                if (ddlTransferCase.SelectedItem.Text == "True") { ht.Add("TransferCase", 1); }
                 else { ht.Add("TransferCase", 0); }
                 ht.Add("DOB", txtDateOfBirth.Text.Trim());
                 ht.Add("DOBinWords", hfDOBInWords.Value);
                 ht.Add("AgeYYMMDD", txtAge.Text);
-                ht.Add("ConcessionID", Convert.ToInt32(ddlConcession.SelectedValue.ToString()));
-                ht.Add("AdmissionType", ddlAdmissionType.SelectedValue.ToString());
-                ht.Add("FeeGroupID", Convert.ToInt32(ddlFeeGroup.SelectedValue.ToString()));
+                ht.Add("ConcessionID", Convert.ToInt32(ddlConcession.SelectedValue));
+                ht.Add("AdmissionType", ddlAdmissionType.SelectedValue);
+                ht.Add("FeeGroupID", Convert.ToInt32(ddlFeeGroup.SelectedValue));
                 ht.Add("Address", txtPresentaddress.Text.Trim());
                 ht.Add("PinCode", txtPincode.Text.Trim());
-                ht.Add("CityID", Convert.ToInt32(ddlCity.SelectedValue.ToString()));
-                ht.Add("StateID", Convert.ToInt32(ddlState.SelectedValue.ToString())); 
+                ht.Add("CityID", Convert.ToInt32(ddlCity.SelectedValue));
+                ht.Add("StateID", Convert.ToInt32(ddlState.SelectedValue)); 
                 ht.Add("PPinCode", txtPPincode.Text.Trim());
-                ht.Add("PCityID", Convert.ToInt32(ddlPCity.SelectedValue.ToString()));
-                ht.Add("PStateID", Convert.ToInt32(ddlPState.SelectedValue.ToString()));
+                ht.Add("PCityID", Convert.ToInt32(ddlPCity.SelectedValue));
+                ht.Add("PStateID", Convert.ToInt32(ddlPState.SelectedValue));
                 ht.Add("PAddress", txtPermanentaddress.Text.Trim());
 
                 // These checks are independent ifs feeding Hashtable.Add. If more than one radio
@@ -225,11 +225,11 @@ public partial class Student_Admission : System.Web.UI.Page
                 }
 
 
-                ht.Add("LivingWithID", ddlLivingWith.SelectedValue.ToString());
+                ht.Add("LivingWithID", ddlLivingWith.SelectedValue);
                 ht.Add("ContactNo", txtContactNo.Text.Trim());
                 // When no SMS alert number is entered, the father's mobile number is used instead.
                 // The same fallback is copied back into the textbox after a successful save.
-                if (txtSMSALERT.Text.ToString() != null && txtSMSALERT.Text.ToString() != "")
+                if (txtSMSALERT.Text != null && txtSMSALERT.Text != "")
                 {
                     ht.Add("SMSALERT", txtSMSALERT.Text.Trim());
                 }
@@ -237,16 +237,16 @@ public partial class Student_Admission : System.Web.UI.Page
                 {
                     ht.Add("SMSALERT", txtFatherMobNo.Text.Trim());
                 }
-                ht.Add("CommunityID", Convert.ToInt32(ddlCommunityID.SelectedValue.ToString()));
+                ht.Add("CommunityID", Convert.ToInt32(ddlCommunityID.SelectedValue));
 
-                ht.Add("ReligionID", Convert.ToInt32(ddlReligionID.SelectedValue.ToString()));
-                ht.Add("BloodGroupID", ddlBloodGroupID.SelectedValue.ToString());
-                ht.Add("LanguageID", ddlLanguageID.SelectedValue.ToString());
-                ht.Add("NationalityID", Convert.ToInt32(ddlNationalityID.SelectedValue.ToString()));
-                ht.Add("CategoryID", Convert.ToInt32(ddlCategory.SelectedValue.ToString()));
+                ht.Add("ReligionID", Convert.ToInt32(ddlReligionID.SelectedValue));
+                ht.Add("BloodGroupID", ddlBloodGroupID.SelectedValue);
+                ht.Add("LanguageID", ddlLanguageID.SelectedValue);
+                ht.Add("NationalityID", Convert.ToInt32(ddlNationalityID.SelectedValue));
+                ht.Add("CategoryID", Convert.ToInt32(ddlCategory.SelectedValue));
 
-                ht.Add("HouseID", Convert.ToInt32(ddlHouseID.SelectedValue.ToString()));
-                ht.Add("ClubID", Convert.ToInt32(ddlClubID.SelectedValue.ToString()));
+                ht.Add("HouseID", Convert.ToInt32(ddlHouseID.SelectedValue));
+                ht.Add("ClubID", Convert.ToInt32(ddlClubID.SelectedValue));
 
                 ht.Add("StudPreSchoolName", txtStudPreSchoolName.Text.Trim());
                 ht.Add("StudPreSchoolClass", txtStudPreSchoolClass.Text.Trim());
@@ -261,14 +261,14 @@ public partial class Student_Admission : System.Web.UI.Page
                 if (ddlTransportMode.SelectedValue == "School" || ddlTransportMode.SelectedValue == "Private")
                 {
                     ht.Add("TransportType", ddlPickDrop.SelectedItem.Text);
-                    ht.Add("PickRouteID", ddlPickRoute.SelectedValue.ToString());
-                    ht.Add("PickStandID", ddlPickStand.SelectedValue.ToString());
-                    ht.Add("DropRouteID", ddlDropRoute.SelectedValue.ToString());
-                    ht.Add("DropStandID", ddlDropStand.SelectedValue.ToString());
+                    ht.Add("PickRouteID", ddlPickRoute.SelectedValue);
+                    ht.Add("PickStandID", ddlPickStand.SelectedValue);
+                    ht.Add("DropRouteID", ddlDropRoute.SelectedValue);
+                    ht.Add("DropStandID", ddlDropStand.SelectedValue);
                     ht.Add("PrivateDriverID", Convert.ToInt32(ddlPvtdriver.SelectedValue));
 
-                    ht.Add("AreaID", Convert.ToInt32(ddlPresentarea.SelectedValue.ToString()));
-                    ht.Add("PAreaID", Convert.ToInt32(ddlDropArea.SelectedValue.ToString()));
+                    ht.Add("AreaID", Convert.ToInt32(ddlPresentarea.SelectedValue));
+                    ht.Add("PAreaID", Convert.ToInt32(ddlDropArea.SelectedValue));
 
                     string MonthID = string.Empty;
                     foreach (GridViewRow gvmrow in grdMonthName.Rows)
@@ -288,15 +288,15 @@ public partial class Student_Admission : System.Web.UI.Page
                     }
                 }
 
-                if (txtStudPreSchoolTCdate.Text.ToString() != null && txtStudPreSchoolTCdate.Text != string.Empty) { ht.Add("StudPreSchoolTCdate", txtStudPreSchoolTCdate.Text.Trim()); }
-                ht.Add("FQualificationID", Convert.ToInt32(ddlFQualification.SelectedValue.ToString()));
-                ht.Add("MQualificationID", Convert.ToInt32(ddlMQualification.SelectedValue.ToString()));
+                if (txtStudPreSchoolTCdate.Text != null && txtStudPreSchoolTCdate.Text != string.Empty) { ht.Add("StudPreSchoolTCdate", txtStudPreSchoolTCdate.Text.Trim()); }
+                ht.Add("FQualificationID", Convert.ToInt32(ddlFQualification.SelectedValue));
+                ht.Add("MQualificationID", Convert.ToInt32(ddlMQualification.SelectedValue));
 
-                ht.Add("FOccupationID", Convert.ToInt32(ddlFOccupation.SelectedValue.ToString()));
-                ht.Add("MOccupationID", Convert.ToInt32(ddlMOccupation.SelectedValue.ToString()));
+                ht.Add("FOccupationID", Convert.ToInt32(ddlFOccupation.SelectedValue));
+                ht.Add("MOccupationID", Convert.ToInt32(ddlMOccupation.SelectedValue));
 
-                ht.Add("FDesignationID", Convert.ToInt32(ddlFDesignation.SelectedValue.ToString()));
-                ht.Add("MDesignationID", Convert.ToInt32(ddlMDesignation.SelectedValue.ToString()));
+                ht.Add("FDesignationID", Convert.ToInt32(ddlFDesignation.SelectedValue));
+                ht.Add("MDesignationID", Convert.ToInt32(ddlMDesignation.SelectedValue));
 
                 ht.Add("FEmailAddress", txtFEmail.Text.Trim());
                 ht.Add("MEmailAddress", txtMEmail.Text.Trim());
@@ -321,21 +321,21 @@ public partial class Student_Admission : System.Web.UI.Page
                 ht.Add("G1Address", txtG1Address.Text.Trim());
                 ht.Add("G2Address", txtG2Address.Text.Trim());
 
-                ht.Add("CasteID", Convert.ToInt32(ddlCaste.SelectedValue.ToString()));
+                ht.Add("CasteID", Convert.ToInt32(ddlCaste.SelectedValue));
                 ht.Add("OnlyChild", ddlOnlyChild.SelectedValue);
                 ht.Add("OnlyGirlChild", ddlOnlyGirlChild.SelectedValue);
                 ht.Add("OtherDetailsIfany", txtOtherDetails.Text.Trim());
 
-                ht.Add("BPL", ddlBelong.SelectedValue.ToString());
-                ht.Add("DAG", ddlDAG.SelectedValue.ToString());
+                ht.Add("BPL", ddlBelong.SelectedValue);
+                ht.Add("DAG", ddlDAG.SelectedValue);
 
-                ht.Add("SBankID", ddlBank.SelectedValue.ToString());
+                ht.Add("SBankID", ddlBank.SelectedValue);
                 ht.Add("SBAccNo", txtBankAcc.Text.Trim());
                 ht.Add("SBIFSCCode", txtIFSCCode.Text.Trim());
 
                 ht.Add("MOI", txtMediumInstruction.Text.Trim());
                 ht.Add("TOD", txtDisability.Text.Trim());
-                ht.Add("AdoptedChild", ddlAdoptedChild.SelectedValue.ToString());
+                ht.Add("AdoptedChild", ddlAdoptedChild.SelectedValue);
 
                 ht.Add("SubjectsStudied", txtSubjectStudies.Text.Trim());
 
@@ -392,11 +392,11 @@ public partial class Student_Admission : System.Web.UI.Page
 
     protected void RbMarks_CheckedChanged(object sender, EventArgs e)
     {
-        if (ddlStudentHistorySearch.SelectedValue.ToString() == "RESULT SUMMARY")
+        if (ddlStudentHistorySearch.SelectedValue == "RESULT SUMMARY")
         {
             BindResultHistory();
         }
-        else if (ddlStudentHistorySearch.SelectedValue.ToString() == "RESULT SUBJECT")
+        else if (ddlStudentHistorySearch.SelectedValue == "RESULT SUBJECT")
         {
             BindSubjectResultHistory();
         }
@@ -408,11 +408,11 @@ public partial class Student_Admission : System.Web.UI.Page
 
     protected void RbGrade_CheckedChanged(object sender, EventArgs e)
     {
-        if (ddlStudentHistorySearch.SelectedValue.ToString() == "RESULT SUMMARY")
+        if (ddlStudentHistorySearch.SelectedValue == "RESULT SUMMARY")
         {
             BindResultHistory();
         }
-        else if (ddlStudentHistorySearch.SelectedValue.ToString() == "RESULT SUBJECT")
+        else if (ddlStudentHistorySearch.SelectedValue == "RESULT SUBJECT")
         {
             BindSubjectResultHistory();
         }
@@ -423,14 +423,14 @@ public partial class Student_Admission : System.Web.UI.Page
 
     protected void BtnPrintInfo_Click(object sender, EventArgs e)
     {
-        if (txtAdmissionNo.Text.ToString().Trim() != "" && txtAdmissionNo.Text.ToString().Trim() != null)
+        if (txtAdmissionNo.Text.Trim() != "" && txtAdmissionNo.Text.Trim() != null)
         {
             string authority = HttpContext.Current.Request.Url.Authority;
 
             // Passing false lets the page finish its life cycle instead of ending the response
             // with a ThreadAbortException. The admission number is added to the query string
             // without URL encoding.
-            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmissionInfo&BranchID=" + ddlBranchID.SelectedValue.ToString() + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim(), false);
+            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmissionInfo&BranchID=" + ddlBranchID.SelectedValue + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim(), false);
         }
     }
 

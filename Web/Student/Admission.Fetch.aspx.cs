@@ -37,7 +37,7 @@ public partial class Student_Admission : System.Web.UI.Page
 
                 ht.Add("Admissionno", txtAdmNo.Text);
                 ht.Add("Identity", "GetDataAdmNo");
-                ht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+                ht.Add("BranchID", ddlSerachBranch.SelectedValue);
                 ht.Add("FY", Session["FY"]);
                 // The procedure returns several tables. Table 0 is the student row for the current
                 // FY, table 1 is the document list, table 2 is the placement row for the admitted
@@ -143,7 +143,7 @@ public partial class Student_Admission : System.Web.UI.Page
 
                     for (int i = 0; i < ddlAdmissionType.Items.Count; i++)
                     {
-                        if (ddlAdmissionType.Items[i].Text.ToString() == ds.Tables[0].Rows[0][("AdmissionType")].ToString())
+                        if (ddlAdmissionType.Items[i].Text == ds.Tables[0].Rows[0][("AdmissionType")].ToString())
                         {
                             ddlAdmissionType.SelectedIndex = i;
                             break;
@@ -232,7 +232,7 @@ public partial class Student_Admission : System.Web.UI.Page
 
                     for (int i = 0; i < ddlTransportMode.Items.Count; i++)
                     {
-                        if (ddlTransportMode.Items[i].Text.ToString() == ds.Tables[0].Rows[0][("TransportMode")].ToString())
+                        if (ddlTransportMode.Items[i].Text == ds.Tables[0].Rows[0][("TransportMode")].ToString())
                         {
                             ddlTransportMode.SelectedIndex = i;
                             break;
@@ -250,7 +250,7 @@ public partial class Student_Admission : System.Web.UI.Page
 
                         for (int i = 0; i < ddlPickDrop.Items.Count; i++)
                         {
-                            if (ddlPickDrop.Items[i].Text.ToString() == ds.Tables[0].Rows[0][("TransportType")].ToString())
+                            if (ddlPickDrop.Items[i].Text == ds.Tables[0].Rows[0][("TransportType")].ToString())
                             {
                                 ddlPickDrop.SelectedIndex = i;
                                 break;
@@ -299,7 +299,7 @@ public partial class Student_Admission : System.Web.UI.Page
 
                         for (int i = 0; i < ddlPickDrop.Items.Count; i++)
                         {
-                            if (ddlPickDrop.Items[i].Text.ToString() == ds.Tables[0].Rows[0][("TransportType")].ToString())
+                            if (ddlPickDrop.Items[i].Text == ds.Tables[0].Rows[0][("TransportType")].ToString())
                             {
                                 ddlPickDrop.SelectedIndex = i;
                                 break;
@@ -392,7 +392,7 @@ public partial class Student_Admission : System.Web.UI.Page
 
                     for (int i = 0; i < ddlTransferCase.Items.Count; i++)
                     {
-                        if (ddlTransferCase.Items[i].Text.ToString() == ds.Tables[0].Rows[0][("TransferCase")].ToString())
+                        if (ddlTransferCase.Items[i].Text == ds.Tables[0].Rows[0][("TransferCase")].ToString())
                         {
                             ddlTransferCase.SelectedIndex = i;
                             break;

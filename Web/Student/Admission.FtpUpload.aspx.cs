@@ -187,7 +187,7 @@ public partial class Student_Admission : System.Web.UI.Page
             Hashtable hshtblinput = new Hashtable();
             DataTable dt_All = new DataTable();
             hshtblinput.Add("Identity", "AgeValidation");
-            hshtblinput.Add("BranchID", ddlBranchID.SelectedValue.ToString());
+            hshtblinput.Add("BranchID", ddlBranchID.SelectedValue);
             hshtblinput.Add("DOB", txtDateOfBirth.Text.Trim());
             int ID = client.GetExecuteQueryWithReturnID("USP_tblAdmission", hshtblinput);
             if (ID == 11)

@@ -330,7 +330,7 @@ public partial class Student_Admission : System.Web.UI.Page
             System.Collections.Hashtable htlShowAttendanceHistory = new System.Collections.Hashtable();
             System.Data.DataSet dstShowAttendanceHistory = new DataSet();
             htlShowAttendanceHistory.Add("FY", Session["FY"]);
-            htlShowAttendanceHistory.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            htlShowAttendanceHistory.Add("BranchID", ddlSerachBranch.SelectedValue);
             htlShowAttendanceHistory.Add("AdmissionNO", txtAdmissionNo.Text);
             htlShowAttendanceHistory.Add("Identity", "GridAttendanceHistory");
             dstShowAttendanceHistory = smsWebService.GetDataset("USP_tblStudentAttendance", htlShowAttendanceHistory);
@@ -373,7 +373,7 @@ public partial class Student_Admission : System.Web.UI.Page
             System.Collections.Hashtable htlShowFeesHistory = new System.Collections.Hashtable();
             System.Data.DataTable dtbShowFeesHistory = new DataTable();
             htlShowFeesHistory.Add("FY", Session["FY"]);
-            htlShowFeesHistory.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            htlShowFeesHistory.Add("BranchID", ddlSerachBranch.SelectedValue);
             htlShowFeesHistory.Add("AdmissionNo", txtAdmissionNo.Text);
             htlShowFeesHistory.Add("Identity", "GridFeesHistory");
             dtbShowFeesHistory = smsWebService.GetTable("USP_tblFee", htlShowFeesHistory);
@@ -405,7 +405,7 @@ public partial class Student_Admission : System.Web.UI.Page
         // Each history view shows exactly one grid and hides the others. The ATTENDANCE view alone
         // shows the summary labels Label4 and Label8 to Label10, and the two RESULT views alone
         // show the marks/grade radio buttons.
-        if (ddlStudentHistorySearch.SelectedValue.ToString() == "RESULT SUMMARY")
+        if (ddlStudentHistorySearch.SelectedValue == "RESULT SUMMARY")
         {
             abc.Visible = false;
             grdFessHistory.Visible = false;
@@ -424,7 +424,7 @@ public partial class Student_Admission : System.Web.UI.Page
             BindResultHistory();
             GridSibling.Visible = false;
         }
-        else if (ddlStudentHistorySearch.SelectedValue.ToString() == "PAID FEES")
+        else if (ddlStudentHistorySearch.SelectedValue == "PAID FEES")
         {
             abc.Visible = false;
             grdStudentHistory.Visible = false;
@@ -442,7 +442,7 @@ public partial class Student_Admission : System.Web.UI.Page
             BindGrdFess();
             GridSibling.Visible = false;
         }
-        else if (ddlStudentHistorySearch.SelectedValue.ToString() == "ATTENDANCE")
+        else if (ddlStudentHistorySearch.SelectedValue == "ATTENDANCE")
         {
             abc.Visible = true;
             grdFessHistory.Visible = false;
@@ -460,7 +460,7 @@ public partial class Student_Admission : System.Web.UI.Page
             Label10.Visible = true;
             BindGrdAttendance();
         }
-        else if (ddlStudentHistorySearch.SelectedValue.ToString() == "RESULT SUBJECT")
+        else if (ddlStudentHistorySearch.SelectedValue == "RESULT SUBJECT")
         {
             abc.Visible = false;
             grdFessHistory.Visible = false;
@@ -478,7 +478,7 @@ public partial class Student_Admission : System.Web.UI.Page
             GridSibling.Visible = false;
             BindSubjectResultHistory();
         }
-        else if (ddlStudentHistorySearch.SelectedValue.ToString() == "SIBLING")
+        else if (ddlStudentHistorySearch.SelectedValue == "SIBLING")
         {
             abc.Visible = false;
             grdFessHistory.Visible = false;
@@ -573,11 +573,11 @@ public partial class Student_Admission : System.Web.UI.Page
     {
         // An empty or whitespace-only admission number does nothing. Trim never returns null, so
         // the second test is always true.
-        if (txtAdmissionNo.Text.ToString().Trim() != "" && txtAdmissionNo.Text.ToString().Trim() != null)
+        if (txtAdmissionNo.Text.Trim() != "" && txtAdmissionNo.Text.Trim() != null)
         {
             // Passing false as the second argument skips Response.End, so the rest of the page
             // lifecycle still runs after the redirect header is set.
-            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmissionForm&BranchID=" + ddlBranchID.SelectedValue.ToString() + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim(), false);
+            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmissionForm&BranchID=" + ddlBranchID.SelectedValue + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim(), false);
         }
     }
     protected void BtnGo_Click(object sender, EventArgs e)

@@ -597,7 +597,7 @@ public partial class Student_Admission : System.Web.UI.Page
             DataTable dt = new DataTable();
 
             ht.Add("Identity", "GridBind");
-            ht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlSerachBranch.SelectedValue);
             // ViewState["TableName"] must be set beforehand; any value other than "Student" or
             // "Admission" sends no PageName at all.
             if (this.ViewState["TableName"].ToString() == "Student")
@@ -721,7 +721,7 @@ public partial class Student_Admission : System.Web.UI.Page
 
             ht.Add("Identity", "StudentHistory");
             ht.Add("FY", Session["FY"]);
-            ht.Add("Type", ddlStudentHistorySearch.SelectedValue.ToString());
+            ht.Add("Type", ddlStudentHistorySearch.SelectedValue);
             ht.Add("ID", this.ViewState["ID"]);
             dt = ws.GetTable("USP_tblAdmission", ht);
             grdStudentHistory.DataSource = dt;
@@ -923,7 +923,7 @@ public partial class Student_Admission : System.Web.UI.Page
             DataTable dt = new DataTable();
 
             ht.Add("Identity", "CheckAdmissionNo");
-            ht.Add("BranchID", ddlBranchID.SelectedValue.ToString());
+            ht.Add("BranchID", ddlBranchID.SelectedValue);
             ht.Add("FY", Session["FY"]);
             dt = ws.GetTable("USP_tblAdmission", ht);
 
@@ -973,10 +973,10 @@ public partial class Student_Admission : System.Web.UI.Page
                     DataTable dt = new DataTable();
 
                     ht.Add("Identity", "CheckRollNo");
-                    ht.Add("BranchID", ddlBranchID.SelectedValue.ToString());
+                    ht.Add("BranchID", ddlBranchID.SelectedValue);
                     ht.Add("FY", Session["FY"]);
-                    ht.Add("AdmitClassID", ddlClass.SelectedValue.ToString());
-                    ht.Add("AdmitSectionID", ddlSection.SelectedValue.ToString());
+                    ht.Add("AdmitClassID", ddlClass.SelectedValue);
+                    ht.Add("AdmitSectionID", ddlSection.SelectedValue);
                     dt = ws.GetTable("USP_tblAdmission", ht);
 
                     // A null roll number means the section has no students yet, so numbering

@@ -28,7 +28,7 @@ public partial class Student_Admission : System.Web.UI.Page
             HtProcedureParam.Add("Identity", "GetData");
             // The search branch, not ddlBranchID, scopes the lookup. ddlBranchID is set later from
             // the record itself.
-            HtProcedureParam.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            HtProcedureParam.Add("BranchID", ddlSerachBranch.SelectedValue);
             HtProcedureParam.Add("FY", Session["FY"]);
             // The dataset is read by position. Table 0 holds the main record, 1 the documents, 2
             // the admission placement, 3 the transport months and 4 the disability rows. Tables
@@ -110,7 +110,7 @@ public partial class Student_Admission : System.Web.UI.Page
                 // equals the stored string, the previous selection stays.
                 for (int i = 0; i < ddlAdmissionType.Items.Count; i++)
                 {
-                    if (ddlAdmissionType.Items[i].Text.ToString() == ds.Tables[0].Rows[0]["AdmissionType"].ToString())
+                    if (ddlAdmissionType.Items[i].Text == ds.Tables[0].Rows[0]["AdmissionType"].ToString())
                     {
                         ddlAdmissionType.SelectedIndex = i;
                         break;
@@ -441,7 +441,7 @@ public partial class Student_Admission : System.Web.UI.Page
 
                 for (int i = 0; i < ddlTransportMode.Items.Count; i++)
                 {
-                    if (ddlTransportMode.Items[i].Text.ToString() == ds.Tables[0].Rows[0]["TransportMode"].ToString())
+                    if (ddlTransportMode.Items[i].Text == ds.Tables[0].Rows[0]["TransportMode"].ToString())
                     {
                         ddlTransportMode.SelectedIndex = i;
                         break;
@@ -459,7 +459,7 @@ public partial class Student_Admission : System.Web.UI.Page
                     BindSchDriver();
                     for (int i = 0; i < ddlPickDrop.Items.Count; i++)
                     {
-                        if (ddlPickDrop.Items[i].Text.ToString() == ds.Tables[21].Rows[0]["TransportType"].ToString())
+                        if (ddlPickDrop.Items[i].Text == ds.Tables[21].Rows[0]["TransportType"].ToString())
                         {
                             ddlPickDrop.SelectedIndex = i;
                             break;
@@ -512,7 +512,7 @@ public partial class Student_Admission : System.Web.UI.Page
                     BindPvtDriver();
                     for (int i = 0; i < ddlPickDrop.Items.Count; i++)
                     {
-                        if (ddlPickDrop.Items[i].Text.ToString() == ds.Tables[0].Rows[0]["TransportType"].ToString())
+                        if (ddlPickDrop.Items[i].Text == ds.Tables[0].Rows[0]["TransportType"].ToString())
                         {
                             ddlPickDrop.SelectedIndex = i;
                             break;
@@ -596,7 +596,7 @@ public partial class Student_Admission : System.Web.UI.Page
 
                 for (int i = 0; i < ddlTransferCase.Items.Count; i++)
                 {
-                    if (ddlTransferCase.Items[i].Text.ToString() == ds.Tables[0].Rows[0]["TransferCase"].ToString())
+                    if (ddlTransferCase.Items[i].Text == ds.Tables[0].Rows[0]["TransferCase"].ToString())
                     {
                         ddlTransferCase.SelectedIndex = i;
                         break;
@@ -713,7 +713,7 @@ public partial class Student_Admission : System.Web.UI.Page
                 ddlConcession.SelectedValue = ds.Tables[2].Rows[0]["ConcessionID"].ToString();
                 // The fee group list is bound for the admission session taken from
                 // lblAdmitSession, so ddlFeeGroup can be set only after this call.
-                BindAdmidClassfeegroupid(lblAdmitSession.Text.ToString());
+                BindAdmidClassfeegroupid(lblAdmitSession.Text);
                 ddlFeeGroup.SelectedValue = ds.Tables[2].Rows[0]["FeeGroupID"].ToString();
                 ddlHouseID.SelectedValue = ds.Tables[2].Rows[0]["HouseID"].ToString();
                 ddlClubID.SelectedValue = ds.Tables[2].Rows[0]["ClubID"].ToString();

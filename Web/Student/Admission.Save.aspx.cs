@@ -102,8 +102,8 @@ public partial class Student_Admission : System.Web.UI.Page
                     // they reflect the logged-in context.
                     htAdmission.Add("UserID", Session["UserID"]);
                     htAdmission.Add("FY", Session["FY"]);
-                    htAdmission.Add("BranchID", ddlBranchID.SelectedValue.ToString());
-                    htAdmission.Add("AdmissionNo", txtAdmissionNo.Text.ToString().Trim());
+                    htAdmission.Add("BranchID", ddlBranchID.SelectedValue);
+                    htAdmission.Add("AdmissionNo", txtAdmissionNo.Text.Trim());
                     htAdmission.Add("AdmissionDate", txtDate.Text.Trim());
                     htAdmission.Add("DOJ", txtDOJ.Text.Trim());
                     // The full name is rebuilt from its parts. With both parts blank it is a
@@ -113,9 +113,9 @@ public partial class Student_Admission : System.Web.UI.Page
                     htAdmission.Add("SLastName", txtLastName.Text.Trim());
                     // Convert.ToInt32 throws if the selected value is not a whole number. The
                     // outer catch then shows an error message, and no record is written.
-                    htAdmission.Add("Fsalute", Convert.ToInt32(ddlFather.SelectedValue.ToString()));
+                    htAdmission.Add("Fsalute", Convert.ToInt32(ddlFather.SelectedValue));
                     htAdmission.Add("FatherName", txtFatherName.Text.Trim());
-                    htAdmission.Add("Msalute", Convert.ToInt32(ddlMother.SelectedValue.ToString()));
+                    htAdmission.Add("Msalute", Convert.ToInt32(ddlMother.SelectedValue));
                     htAdmission.Add("MotherName", txtMotherName.Text.Trim());
                     htAdmission.Add("FMobileNo", txtFatherMobNo.Text.Trim());
                     htAdmission.Add("MMobileNo", txtMobileNo.Text.Trim());
@@ -123,7 +123,7 @@ public partial class Student_Admission : System.Web.UI.Page
                     htAdmission.Add("SingleParent", ddlSingleParent.SelectedItem.Text.Trim());
                     htAdmission.Add("SiblingAdmNo", txtSibling.Text.Trim());
 
-                    htAdmission.Add("AdmissionCategoryID", Convert.ToInt32(ddlAdmissionCategory.SelectedValue.ToString()));
+                    htAdmission.Add("AdmissionCategoryID", Convert.ToInt32(ddlAdmissionCategory.SelectedValue));
 
                     htAdmission.Add("SAadharNo", txtAdhaStNo.Text.Trim());
                     htAdmission.Add("FAadharNo", txtAdharFathNo.Text.Trim());
@@ -134,7 +134,7 @@ public partial class Student_Admission : System.Web.UI.Page
 
                     // This compares the displayed text of the item, not its value, so only an item
                     // whose text is exactly "True" sends 1.
-                    if (ddlTransferCase.SelectedItem.Text.ToString() == "True")
+                    if (ddlTransferCase.SelectedItem.Text == "True")
                     {
                         htAdmission.Add("TransferCase", 1);
                     }
@@ -145,17 +145,17 @@ public partial class Student_Admission : System.Web.UI.Page
                     htAdmission.Add("DOB", txtDateOfBirth.Text.Trim());
                     htAdmission.Add("DOBinWords", hfDOBInWords.Value);
                     htAdmission.Add("AgeYYMMDD", txtAge.Text);
-                    htAdmission.Add("AdmissionType", ddlAdmissionType.SelectedValue.ToString());
-                    htAdmission.Add("PassFail", ddlResultID.SelectedValue.ToString());
+                    htAdmission.Add("AdmissionType", ddlAdmissionType.SelectedValue);
+                    htAdmission.Add("PassFail", ddlResultID.SelectedValue);
                     htAdmission.Add("Address", txtPresentaddress.Text.Trim());
-                    htAdmission.Add("CityID", Convert.ToInt32(ddlCity.SelectedValue.ToString()));
-                    htAdmission.Add("StateID", Convert.ToInt32(ddlState.SelectedValue.ToString()));
+                    htAdmission.Add("CityID", Convert.ToInt32(ddlCity.SelectedValue));
+                    htAdmission.Add("StateID", Convert.ToInt32(ddlState.SelectedValue));
                     htAdmission.Add("PinCode", txtPincode.Text.Trim());
 
                     htAdmission.Add("PPinCode", txtPPincode.Text.Trim());
 
-                    htAdmission.Add("PCityID", Convert.ToInt32(ddlPCity.SelectedValue.ToString()));
-                    htAdmission.Add("PStateID", Convert.ToInt32(ddlPState.SelectedValue.ToString()));
+                    htAdmission.Add("PCityID", Convert.ToInt32(ddlPCity.SelectedValue));
+                    htAdmission.Add("PStateID", Convert.ToInt32(ddlPState.SelectedValue));
                     htAdmission.Add("PAddress", txtPermanentaddress.Text.Trim());
 
                     // When neither the male nor the female option is checked, the third value is
@@ -167,31 +167,31 @@ public partial class Student_Admission : System.Web.UI.Page
                     else
                         htAdmission.Add("Gender", "Tran");
 
-                    if (lblAdmitSession.Text.ToString() == lblCurSession.Text.ToString())
+                    if (lblAdmitSession.Text == lblCurSession.Text)
                     {
-                        htAdmission.Add("AdmitClassID", Convert.ToInt32(ddlClass.SelectedValue.ToString()));
-                        htAdmission.Add("AdmitSectionID", Convert.ToInt32(ddlSection.SelectedValue.ToString()));
+                        htAdmission.Add("AdmitClassID", Convert.ToInt32(ddlClass.SelectedValue));
+                        htAdmission.Add("AdmitSectionID", Convert.ToInt32(ddlSection.SelectedValue));
                         htAdmission.Add("RollNo", txtRollNo.Text.Trim());
                         htAdmission.Add("StreamID", Convert.ToInt32(ddlStream.SelectedValue));
-                        htAdmission.Add("HouseID", Convert.ToInt32(ddlHouseID.SelectedValue.ToString()));
-                        htAdmission.Add("ClubID", Convert.ToInt32(ddlClubID.SelectedValue.ToString()));
-                        htAdmission.Add("ConcessionID", Convert.ToInt32(ddlConcession.SelectedValue.ToString()));
-                        htAdmission.Add("FeeGroupID", Convert.ToInt32(ddlFeeGroup.SelectedValue.ToString()));
-                        htAdmission.Add("AdmitSemesterID", Convert.ToInt32(ddlSmester.SelectedValue.ToString()));
+                        htAdmission.Add("HouseID", Convert.ToInt32(ddlHouseID.SelectedValue));
+                        htAdmission.Add("ClubID", Convert.ToInt32(ddlClubID.SelectedValue));
+                        htAdmission.Add("ConcessionID", Convert.ToInt32(ddlConcession.SelectedValue));
+                        htAdmission.Add("FeeGroupID", Convert.ToInt32(ddlFeeGroup.SelectedValue));
+                        htAdmission.Add("AdmitSemesterID", Convert.ToInt32(ddlSmester.SelectedValue));
                         htAdmission.Add("FeeNo", txtFeeNo.Text.Trim());
                     }
                     else
                     {
-                        htAdmission.Add("AdmitClassID", Convert.ToInt32(ddlClass.SelectedValue.ToString()));
-                        htAdmission.Add("AdmitSectionID", Convert.ToInt32(ddlSection.SelectedValue.ToString()));
+                        htAdmission.Add("AdmitClassID", Convert.ToInt32(ddlClass.SelectedValue));
+                        htAdmission.Add("AdmitSectionID", Convert.ToInt32(ddlSection.SelectedValue));
                         htAdmission.Add("RollNo", txtRollNo.Text.Trim());
                         htAdmission.Add("StreamID", Convert.ToInt32(ddlStream.SelectedValue));
-                        htAdmission.Add("HouseID", Convert.ToInt32(ddlHouseID.SelectedValue.ToString()));
-                        htAdmission.Add("ClubID", Convert.ToInt32(ddlClubID.SelectedValue.ToString()));
-                        htAdmission.Add("ConcessionID", Convert.ToInt32(ddlConcession.SelectedValue.ToString()));
-                        htAdmission.Add("FeeGroupID", Convert.ToInt32(ddlFeeGroup.SelectedValue.ToString()));
+                        htAdmission.Add("HouseID", Convert.ToInt32(ddlHouseID.SelectedValue));
+                        htAdmission.Add("ClubID", Convert.ToInt32(ddlClubID.SelectedValue));
+                        htAdmission.Add("ConcessionID", Convert.ToInt32(ddlConcession.SelectedValue));
+                        htAdmission.Add("FeeGroupID", Convert.ToInt32(ddlFeeGroup.SelectedValue));
                         htAdmission.Add("FeeNo", txtFeeNo.Text.Trim());
-                        htAdmission.Add("AdmitSemesterID", Convert.ToInt32(ddlSmester.SelectedValue.ToString()));
+                        htAdmission.Add("AdmitSemesterID", Convert.ToInt32(ddlSmester.SelectedValue));
                     }
                     // Student photo
                     FileUpload MyFile = file_upload;
@@ -315,11 +315,11 @@ public partial class Student_Admission : System.Web.UI.Page
                     if ((fDoc10.HasFile) && (fDoc10.PostedFile != null))
                     { FTPUpload("Doc10"); }
 
-                    htAdmission.Add("LivingWithID", ddlLivingWith.SelectedValue.ToString());
+                    htAdmission.Add("LivingWithID", ddlLivingWith.SelectedValue);
                     htAdmission.Add("ContactNo", txtContactNo.Text.Trim());
                     // When no SMS alert number is entered, the father's mobile number is stored in
                     // its place.
-                    if (txtSMSALERT.Text.ToString() != null && txtSMSALERT.Text.ToString() != "")
+                    if (txtSMSALERT.Text != null && txtSMSALERT.Text != "")
                     {
                         htAdmission.Add("SMSALERT", txtSMSALERT.Text.Trim());
                     }
@@ -327,13 +327,13 @@ public partial class Student_Admission : System.Web.UI.Page
                     {
                         htAdmission.Add("SMSALERT", txtFatherMobNo.Text.Trim());
                     }
-                    htAdmission.Add("CommunityID", Convert.ToInt32(ddlCommunityID.SelectedValue.ToString()));
-                    htAdmission.Add("ReligionID", Convert.ToInt32(ddlReligionID.SelectedValue.ToString()));
-                    htAdmission.Add("BloodGroupID", ddlBloodGroupID.SelectedValue.ToString());
-                    htAdmission.Add("SMinority", ddlMinorityID.SelectedValue.ToString());
-                    htAdmission.Add("LanguageID", ddlLanguageID.SelectedValue.ToString());
-                    htAdmission.Add("NationalityID", Convert.ToInt32(ddlNationalityID.SelectedValue.ToString()));
-                    htAdmission.Add("CategoryID", Convert.ToInt32(ddlCategory.SelectedValue.ToString()));
+                    htAdmission.Add("CommunityID", Convert.ToInt32(ddlCommunityID.SelectedValue));
+                    htAdmission.Add("ReligionID", Convert.ToInt32(ddlReligionID.SelectedValue));
+                    htAdmission.Add("BloodGroupID", ddlBloodGroupID.SelectedValue);
+                    htAdmission.Add("SMinority", ddlMinorityID.SelectedValue);
+                    htAdmission.Add("LanguageID", ddlLanguageID.SelectedValue);
+                    htAdmission.Add("NationalityID", Convert.ToInt32(ddlNationalityID.SelectedValue));
+                    htAdmission.Add("CategoryID", Convert.ToInt32(ddlCategory.SelectedValue));
 
                     htAdmission.Add("StudPreSchoolName", txtStudPreSchoolName.Text.Trim());
                     htAdmission.Add("StudPreSchoolClass", txtStudPreSchoolClass.Text.Trim());
@@ -358,16 +358,16 @@ public partial class Student_Admission : System.Web.UI.Page
                     if (ddlTransportMode.SelectedValue == "School" || ddlTransportMode.SelectedValue == "Private")
                     {
                         htAdmission.Add("TransportType", ddlPickDrop.SelectedItem.Text);
-                        htAdmission.Add("PickRouteID", ddlPickRoute.SelectedValue.ToString());
-                        htAdmission.Add("PickStandID", ddlPickStand.SelectedValue.ToString());
-                        htAdmission.Add("DropRouteID", ddlDropRoute.SelectedValue.ToString());
-                        htAdmission.Add("DropStandID", ddlDropStand.SelectedValue.ToString());
+                        htAdmission.Add("PickRouteID", ddlPickRoute.SelectedValue);
+                        htAdmission.Add("PickStandID", ddlPickStand.SelectedValue);
+                        htAdmission.Add("DropRouteID", ddlDropRoute.SelectedValue);
+                        htAdmission.Add("DropStandID", ddlDropStand.SelectedValue);
                         // These Convert.ToInt32 calls run only on this branch, so a non-numeric
                         // driver or area selection breaks the save only when transport is School
                         // or Private.
                         htAdmission.Add("PrivateDriverID", Convert.ToInt32(ddlPvtdriver.SelectedValue));
-                        htAdmission.Add("AreaID", Convert.ToInt32(ddlPresentarea.SelectedValue.ToString()));
-                        htAdmission.Add("PAreaID", Convert.ToInt32(ddlDropArea.SelectedValue.ToString()));
+                        htAdmission.Add("AreaID", Convert.ToInt32(ddlPresentarea.SelectedValue));
+                        htAdmission.Add("PAreaID", Convert.ToInt32(ddlDropArea.SelectedValue));
 
 
                         string strMID = string.Empty;
@@ -389,16 +389,16 @@ public partial class Student_Admission : System.Web.UI.Page
                     }
                     // A blank transfer certificate date is left out rather than sent as an empty
                     // string.
-                    if (txtStudPreSchoolTCdate.Text.ToString() != null && txtStudPreSchoolTCdate.Text != string.Empty)
+                    if (txtStudPreSchoolTCdate.Text != null && txtStudPreSchoolTCdate.Text != string.Empty)
                     {
                         htAdmission.Add("StudPreSchoolTCdate", txtStudPreSchoolTCdate.Text.Trim());
                     }
-                    htAdmission.Add("FQualificationID", Convert.ToInt32(ddlFQualification.SelectedValue.ToString()));
-                    htAdmission.Add("MQualificationID", Convert.ToInt32(ddlMQualification.SelectedValue.ToString()));
-                    htAdmission.Add("FOccupationID", Convert.ToInt32(ddlFOccupation.SelectedValue.ToString()));
-                    htAdmission.Add("MOccupationID", Convert.ToInt32(ddlMOccupation.SelectedValue.ToString()));
-                    htAdmission.Add("FDesignationID", Convert.ToInt32(ddlFDesignation.SelectedValue.ToString()));
-                    htAdmission.Add("MDesignationID", Convert.ToInt32(ddlMDesignation.SelectedValue.ToString()));
+                    htAdmission.Add("FQualificationID", Convert.ToInt32(ddlFQualification.SelectedValue));
+                    htAdmission.Add("MQualificationID", Convert.ToInt32(ddlMQualification.SelectedValue));
+                    htAdmission.Add("FOccupationID", Convert.ToInt32(ddlFOccupation.SelectedValue));
+                    htAdmission.Add("MOccupationID", Convert.ToInt32(ddlMOccupation.SelectedValue));
+                    htAdmission.Add("FDesignationID", Convert.ToInt32(ddlFDesignation.SelectedValue));
+                    htAdmission.Add("MDesignationID", Convert.ToInt32(ddlMDesignation.SelectedValue));
                     htAdmission.Add("FEmailAddress", txtFEmail.Text.Trim());
                     htAdmission.Add("MEmailAddress", txtMEmail.Text.Trim());
 
@@ -434,16 +434,16 @@ public partial class Student_Admission : System.Web.UI.Page
                     htAdmission.Add("G2MobNo", txtG2MobNo.Text.Trim());
                     htAdmission.Add("G1Address", txtG1Address.Text.Trim());
                     htAdmission.Add("G2Address", txtG2Address.Text.Trim());
-                    htAdmission.Add("CasteID", Convert.ToInt32(ddlCaste.SelectedValue.ToString()));
+                    htAdmission.Add("CasteID", Convert.ToInt32(ddlCaste.SelectedValue));
 
                     htAdmission.Add("OnlyChild", ddlOnlyChild.SelectedValue);
                     htAdmission.Add("OnlyGirlChild", ddlOnlyGirlChild.SelectedValue);
                     htAdmission.Add("OtherDetailsIfany", txtOtherDetails.Text.Trim());
 
-                    htAdmission.Add("BPL", ddlBelong.SelectedValue.ToString());
-                    htAdmission.Add("DAG", ddlDAG.SelectedValue.ToString());
+                    htAdmission.Add("BPL", ddlBelong.SelectedValue);
+                    htAdmission.Add("DAG", ddlDAG.SelectedValue);
 
-                    htAdmission.Add("SBankID", ddlBank.SelectedValue.ToString());
+                    htAdmission.Add("SBankID", ddlBank.SelectedValue);
                     htAdmission.Add("SBAccNo", txtBankAcc.Text.Trim());
                     htAdmission.Add("SBIFSCCode", txtIFSCCode.Text.Trim());
                     htAdmission.Add("MOI", txtMediumInstruction.Text.Trim());
@@ -451,7 +451,7 @@ public partial class Student_Admission : System.Web.UI.Page
 
                     htAdmission.Add("SubjectsStudied", txtSubjectStudies.Text.Trim());
                     htAdmission.Add("ExtraActivity", txtExtraActivity.Text.Trim());
-                    htAdmission.Add("AdoptedChild", ddlAdoptedChild.SelectedValue.ToString());
+                    htAdmission.Add("AdoptedChild", ddlAdoptedChild.SelectedValue);
 
                     htAdmission.Add("S10thSchool", txt10thSchool.Text.Trim());
                     htAdmission.Add("S10thBoard", txt10thBoard.Text.Trim());
@@ -463,7 +463,7 @@ public partial class Student_Admission : System.Web.UI.Page
                     htAdmission.Add("S10thPercentageCGPA", txt10thPercentageCGPA.Text.Trim());
                     // The result-status fields are always sent as empty strings.
                     htAdmission.Add("S10thResultStatus", "");
-                    htAdmission.Add("S10thCountry", txt10address.Text.ToString().Trim());
+                    htAdmission.Add("S10thCountry", txt10address.Text.Trim());
 
                     htAdmission.Add("S12thSchool", txt12thSchool.Text.Trim());
                     htAdmission.Add("S12thCountry", txt12address.Text.Trim());
@@ -476,11 +476,11 @@ public partial class Student_Admission : System.Web.UI.Page
                     htAdmission.Add("S12thCGPA", txt12thCGPA.Text.Trim());
                     htAdmission.Add("S12thResultSta", "");
                     // Marking scheme
-                    htAdmission.Add("S10thMarkingScheme", ddl10thMarkingScheme.SelectedValue.ToString());
-                    htAdmission.Add("S12thMarkingScheme", ddl12thMarkingScheme.SelectedValue.ToString());
-                    htAdmission.Add("DpMarkingScheme", ddlDplMarkingScheme.SelectedValue.ToString());
-                    htAdmission.Add("GrMarkingScheme", ddlGrMarkingScheme.SelectedValue.ToString());
-                    htAdmission.Add("OTMarkingScheme", ddlOTMarkingScheme.SelectedValue.ToString());
+                    htAdmission.Add("S10thMarkingScheme", ddl10thMarkingScheme.SelectedValue);
+                    htAdmission.Add("S12thMarkingScheme", ddl12thMarkingScheme.SelectedValue);
+                    htAdmission.Add("DpMarkingScheme", ddlDplMarkingScheme.SelectedValue);
+                    htAdmission.Add("GrMarkingScheme", ddlGrMarkingScheme.SelectedValue);
+                    htAdmission.Add("OTMarkingScheme", ddlOTMarkingScheme.SelectedValue);
 
                     htAdmission.Add("Diploma", txtDiploma.Text.Trim());
                     htAdmission.Add("DplCountry", txtdaddress.Text.Trim());

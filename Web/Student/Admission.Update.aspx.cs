@@ -57,7 +57,7 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                 ht.Add("ID", ViewState["ID"]);
                 //Academic Details 
                 ht.Add("FY", lblCurSession.Text);
-                ht.Add("BranchID", ddlBranchID.SelectedValue.ToString());
+                ht.Add("BranchID", ddlBranchID.SelectedValue);
                 ht.Add("AdmissionNo", txtAdmissionNo.Text.Trim());
                 ht.Add("DOJ", txtDOJ.Text.Trim());
                 ht.Add("AdmissionDate", txtDate.Text.Trim());
@@ -67,50 +67,50 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                 ht.Add("StudentName", txtFirstName.Text.Trim() + " " + txtLastName.Text.Trim());
                 ht.Add("SFirstName", txtFirstName.Text.Trim());
                 ht.Add("SLastName", txtLastName.Text.Trim());
-                ht.Add("Fsalute", Convert.ToInt32(ddlFather.SelectedValue.ToString()));
+                ht.Add("Fsalute", Convert.ToInt32(ddlFather.SelectedValue));
                 ht.Add("FatherName", txtFatherName.Text.Trim());
-                ht.Add("Msalute", Convert.ToInt32(ddlMother.SelectedValue.ToString()));
+                ht.Add("Msalute", Convert.ToInt32(ddlMother.SelectedValue));
                 ht.Add("MotherName", txtMotherName.Text.Trim());
                 // When the admission session label equals the current session, class, section,
                 // roll, stream, house, club, concession, fee group, fee number and semester come
                 // from the admission controls. Otherwise they come from the "Cur" controls. Both
                 // branches write the same keys under the same names.
-                if (lblAdmitSession.Text.ToString() == lblCurSession.Text.ToString())
+                if (lblAdmitSession.Text == lblCurSession.Text)
                 {
-                    ht.Add("AdmitClassID", Convert.ToInt32(ddlClass.SelectedValue.ToString()));
-                    ht.Add("AdmitSectionID", Convert.ToInt32(ddlSection.SelectedValue.ToString()));
+                    ht.Add("AdmitClassID", Convert.ToInt32(ddlClass.SelectedValue));
+                    ht.Add("AdmitSectionID", Convert.ToInt32(ddlSection.SelectedValue));
                     ht.Add("RollNo", txtRollNo.Text.Trim());
                     // Convert.ToInt32 on an empty or non-numeric SelectedValue throws
                     // FormatException. That ends the whole update through the outer catch with no
                     // message, and the same applies to every Convert.ToInt32 on a dropdown below.
                     ht.Add("StreamID", Convert.ToInt32(ddlStream.SelectedValue));
-                    ht.Add("HouseID", Convert.ToInt32(ddlHouseID.SelectedValue.ToString()));
-                    ht.Add("ClubID", Convert.ToInt32(ddlClubID.SelectedValue.ToString()));
-                    ht.Add("ConcessionID", Convert.ToInt32(ddlConcession.SelectedValue.ToString()));
-                    ht.Add("FeeGroupID", Convert.ToInt32(ddlFeeGroup.SelectedValue.ToString()));
+                    ht.Add("HouseID", Convert.ToInt32(ddlHouseID.SelectedValue));
+                    ht.Add("ClubID", Convert.ToInt32(ddlClubID.SelectedValue));
+                    ht.Add("ConcessionID", Convert.ToInt32(ddlConcession.SelectedValue));
+                    ht.Add("FeeGroupID", Convert.ToInt32(ddlFeeGroup.SelectedValue));
                     ht.Add("FeeNo", txtFeeNo.Text.Trim());
-                    ht.Add("AdmitSemesterID", Convert.ToInt32(ddlSmester.SelectedValue.ToString()));
+                    ht.Add("AdmitSemesterID", Convert.ToInt32(ddlSmester.SelectedValue));
                 }
                 else
                 {
-                    ht.Add("AdmitClassID", Convert.ToInt32(ddlCurClass.SelectedValue.ToString()));
-                    ht.Add("AdmitSectionID", Convert.ToInt32(ddlCurSec.SelectedValue.ToString()));
+                    ht.Add("AdmitClassID", Convert.ToInt32(ddlCurClass.SelectedValue));
+                    ht.Add("AdmitSectionID", Convert.ToInt32(ddlCurSec.SelectedValue));
                     ht.Add("RollNo", txtCurRollNo.Text.Trim());
                     ht.Add("StreamID", Convert.ToInt32(ddlCurStream.SelectedValue));
-                    ht.Add("HouseID", Convert.ToInt32(ddlCurHouseID.SelectedValue.ToString()));
-                    ht.Add("ClubID", Convert.ToInt32(ddlCurClubID.SelectedValue.ToString()));
-                    ht.Add("ConcessionID", Convert.ToInt32(ddlCurConcession.SelectedValue.ToString()));
-                    ht.Add("FeeGroupID", Convert.ToInt32(ddlCurFeeGroup.SelectedValue.ToString()));
+                    ht.Add("HouseID", Convert.ToInt32(ddlCurHouseID.SelectedValue));
+                    ht.Add("ClubID", Convert.ToInt32(ddlCurClubID.SelectedValue));
+                    ht.Add("ConcessionID", Convert.ToInt32(ddlCurConcession.SelectedValue));
+                    ht.Add("FeeGroupID", Convert.ToInt32(ddlCurFeeGroup.SelectedValue));
                     ht.Add("FeeNo", txtCurFeeNo.Text.Trim());
-                    ht.Add("AdmitSemesterID", Convert.ToInt32(ddlCurSemester.SelectedValue.ToString()));
+                    ht.Add("AdmitSemesterID", Convert.ToInt32(ddlCurSemester.SelectedValue));
                 }
                 ht.Add("FMobileNo", txtFatherMobNo.Text.Trim());
                 ht.Add("MMobileNo", txtMobileNo.Text.Trim());
                 ht.Add("SMobileNo", txtStudentMobNo.Text.Trim());
-                ht.Add("AdmissionCategoryID", Convert.ToInt32(ddlAdmissionCategory.SelectedValue.ToString()));
+                ht.Add("AdmissionCategoryID", Convert.ToInt32(ddlAdmissionCategory.SelectedValue));
                 // The flag is decided by the visible item text, not its value. Only text exactly
                 // "True" gives 1, and anything else gives 0.
-                if (ddlTransferCase.SelectedItem.Text.ToString() == "True")
+                if (ddlTransferCase.SelectedItem.Text == "True")
                 {
                     ht.Add("TransferCase", 1);
 
@@ -124,18 +124,18 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                 ht.Add("DOBinWords", hfDOBInWords.Value);
                 ht.Add("AgeYYMMDD", txtAge.Text.Trim());
                 ht.Add("AdmissionType", ddlAdmissionType.SelectedItem.Text);
-                ht.Add("PassFail", ddlResultID.SelectedValue.ToString());
+                ht.Add("PassFail", ddlResultID.SelectedValue);
 
 
                 //Address Details
                 ht.Add("Address", txtPresentaddress.Text.Trim());
                 ht.Add("PinCode", txtPincode.Text.Trim());
-                ht.Add("CityID", Convert.ToInt32(ddlCity.SelectedValue.ToString()));
-                ht.Add("StateID", Convert.ToInt32(ddlState.SelectedValue.ToString()));
+                ht.Add("CityID", Convert.ToInt32(ddlCity.SelectedValue));
+                ht.Add("StateID", Convert.ToInt32(ddlState.SelectedValue));
 
                 ht.Add("PPinCode", txtPPincode.Text.Trim());
-                ht.Add("PCityID", Convert.ToInt32(ddlPCity.SelectedValue.ToString()));
-                ht.Add("PStateID", Convert.ToInt32(ddlPState.SelectedValue.ToString()));
+                ht.Add("PCityID", Convert.ToInt32(ddlPCity.SelectedValue));
+                ht.Add("PStateID", Convert.ToInt32(ddlPState.SelectedValue));
                 ht.Add("PAddress", txtPermanentaddress.Text.Trim());
 
 
@@ -325,11 +325,11 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                     document10 = FTPUpload("Doc10");
                 }
                 // Contact Details
-                ht.Add("LivingWithID", ddlLivingWith.SelectedValue.ToString());
+                ht.Add("LivingWithID", ddlLivingWith.SelectedValue);
                 ht.Add("ContactNo", txtContactNo.Text.Trim());
                 // When the SMS alert number is blank, the father's mobile number is sent in its
                 // place. TextBox.Text is never null, so the empty-string test decides this.
-                if (txtSMSALERT.Text.ToString() != null && txtSMSALERT.Text.ToString() != "")
+                if (txtSMSALERT.Text != null && txtSMSALERT.Text != "")
                 {
                     ht.Add("SMSALERT", txtSMSALERT.Text.Trim());
                 }
@@ -337,13 +337,13 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                 {
                     ht.Add("SMSALERT", txtFatherMobNo.Text.Trim());
                 }
-                ht.Add("CommunityID", Convert.ToInt32(ddlCommunityID.SelectedValue.ToString()));
-                ht.Add("ReligionID", Convert.ToInt32(ddlReligionID.SelectedValue.ToString()));
-                ht.Add("BloodGroupID", ddlBloodGroupID.SelectedValue.ToString());
-                ht.Add("SMinority", ddlMinorityID.SelectedValue.ToString());
-                ht.Add("LanguageID", ddlLanguageID.SelectedValue.ToString());
-                ht.Add("NationalityID", Convert.ToInt32(ddlNationalityID.SelectedValue.ToString()));
-                ht.Add("CategoryID", Convert.ToInt32(ddlCategory.SelectedValue.ToString()));
+                ht.Add("CommunityID", Convert.ToInt32(ddlCommunityID.SelectedValue));
+                ht.Add("ReligionID", Convert.ToInt32(ddlReligionID.SelectedValue));
+                ht.Add("BloodGroupID", ddlBloodGroupID.SelectedValue);
+                ht.Add("SMinority", ddlMinorityID.SelectedValue);
+                ht.Add("LanguageID", ddlLanguageID.SelectedValue);
+                ht.Add("NationalityID", Convert.ToInt32(ddlNationalityID.SelectedValue));
+                ht.Add("CategoryID", Convert.ToInt32(ddlCategory.SelectedValue));
                 ht.Add("StudPreSchoolName", txtStudPreSchoolName.Text.Trim());               
                 ht.Add("StudPreSchoolClass", txtStudPreSchoolClass.Text.Trim());
                 ht.Add("StudPreSchoolPercent", txtStudPreSchoolPercent.Text.Trim());
@@ -351,12 +351,12 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                 ht.Add("Attendance", txtAttendance.Text.Trim());
                 // StudPreSchoolTCdate is added only when the box is not empty, so a blank date
                 // leaves the key out rather than sending an empty string.
-                if (txtStudPreSchoolTCdate.Text.ToString() != null && txtStudPreSchoolTCdate.Text != string.Empty)
+                if (txtStudPreSchoolTCdate.Text != null && txtStudPreSchoolTCdate.Text != string.Empty)
                 {
                     ht.Add("StudPreSchoolTCdate", txtStudPreSchoolTCdate.Text.Trim());
                 }
              
-                ht.Add("AreaID", Convert.ToInt32(ddlPresentarea.SelectedValue.ToString()));
+                ht.Add("AreaID", Convert.ToInt32(ddlPresentarea.SelectedValue));
                 ht.Add("PAreaID", Convert.ToInt32(ddlDropArea.SelectedValue));
 
 
@@ -368,10 +368,10 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                 if (ddlTransportMode.SelectedValue == "School" || ddlTransportMode.SelectedValue == "Private")
                 {
                     ht.Add("TransportType", ddlPickDrop.SelectedItem.Text);
-                    ht.Add("PickRouteID", ddlPickRoute.SelectedValue.ToString());
-                    ht.Add("PickStandID", ddlPickStand.SelectedValue.ToString());
-                    ht.Add("DropStandID", ddlDropStand.SelectedValue.ToString());
-                    ht.Add("DropRouteID", ddlDropRoute.SelectedValue.ToString());
+                    ht.Add("PickRouteID", ddlPickRoute.SelectedValue);
+                    ht.Add("PickStandID", ddlPickStand.SelectedValue);
+                    ht.Add("DropStandID", ddlDropStand.SelectedValue);
+                    ht.Add("DropRouteID", ddlDropRoute.SelectedValue);
                     ht.Add("PrivateDriverID", Convert.ToInt32(ddlPvtdriver.SelectedValue));
                     string selected = string.Empty;
                     foreach (GridViewRow row in grdMonthName.Rows)
@@ -432,12 +432,12 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                     DisablityNew = DisablityNew.Remove(DisablityNew.LastIndexOf(','));
                     ht.Add("Disablityid", DisablityNew);
                 }
-                ht.Add("FQualificationID", Convert.ToInt32(ddlFQualification.SelectedValue.ToString()));
-                ht.Add("MQualificationID", Convert.ToInt32(ddlMQualification.SelectedValue.ToString()));
-                ht.Add("FOccupationID", Convert.ToInt32(ddlFOccupation.SelectedValue.ToString()));
-                ht.Add("MOccupationID", Convert.ToInt32(ddlMOccupation.SelectedValue.ToString()));
-                ht.Add("FDesignationID", Convert.ToInt32(ddlFDesignation.SelectedValue.ToString()));
-                ht.Add("MDesignationID", Convert.ToInt32(ddlMDesignation.SelectedValue.ToString()));
+                ht.Add("FQualificationID", Convert.ToInt32(ddlFQualification.SelectedValue));
+                ht.Add("MQualificationID", Convert.ToInt32(ddlMQualification.SelectedValue));
+                ht.Add("FOccupationID", Convert.ToInt32(ddlFOccupation.SelectedValue));
+                ht.Add("MOccupationID", Convert.ToInt32(ddlMOccupation.SelectedValue));
+                ht.Add("FDesignationID", Convert.ToInt32(ddlFDesignation.SelectedValue));
+                ht.Add("MDesignationID", Convert.ToInt32(ddlMDesignation.SelectedValue));
                 ht.Add("FEmailAddress", txtFEmail.Text.Trim());
                 ht.Add("MEmailAddress", txtMEmail.Text.Trim());
                 ht.Add("SEmailAddress", txtSEmailAddress.Text.Trim());
@@ -476,15 +476,15 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                 ht.Add("G2Address", txtG2Address.Text.Trim());
 
                 //Other Details
-                ht.Add("CasteID", Convert.ToInt32(ddlCaste.SelectedValue.ToString()));
+                ht.Add("CasteID", Convert.ToInt32(ddlCaste.SelectedValue));
                 ht.Add("OnlyChild", ddlOnlyChild.SelectedValue);
                 ht.Add("OnlyGirlChild", ddlOnlyGirlChild.SelectedValue);
                 ht.Add("OtherDetailsIfany", txtOtherDetails.Text.Trim());
-                ht.Add("BPL", ddlBelong.SelectedValue.ToString());
-                ht.Add("DAG", ddlDAG.SelectedValue.ToString());
+                ht.Add("BPL", ddlBelong.SelectedValue);
+                ht.Add("DAG", ddlDAG.SelectedValue);
 
                 //Bank Details
-                ht.Add("SBankID", ddlBank.SelectedValue.ToString());
+                ht.Add("SBankID", ddlBank.SelectedValue);
                 ht.Add("SBAccNo", txtBankAcc.Text.Trim());
                 ht.Add("SBIFSCCode", txtIFSCCode.Text.Trim());
 
@@ -501,7 +501,7 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                 {
                     ht.Add("AppActive", 0);
                 }
-                ht.Add("AdoptedChild", ddlAdoptedChild.SelectedValue.ToString());
+                ht.Add("AdoptedChild", ddlAdoptedChild.SelectedValue);
                 ht.Add("UserID", Session["UserID"]);
 
                 //Academic Details
@@ -529,14 +529,14 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                 ht.Add("S12thCGPA", txt12thCGPA.Text.Trim());
                 ht.Add("S12thResultSta", "");
 
-                ht.Add("S10thMarkingScheme", ddl10thMarkingScheme.SelectedValue.ToString());
-                ht.Add("S12thMarkingScheme", ddl12thMarkingScheme.SelectedValue.ToString());
+                ht.Add("S10thMarkingScheme", ddl10thMarkingScheme.SelectedValue);
+                ht.Add("S12thMarkingScheme", ddl12thMarkingScheme.SelectedValue);
 
-                ht.Add("DpMarkingScheme", ddlDplMarkingScheme.SelectedValue.ToString());
+                ht.Add("DpMarkingScheme", ddlDplMarkingScheme.SelectedValue);
 
-                ht.Add("GrMarkingScheme", ddlGrMarkingScheme.SelectedValue.ToString());
+                ht.Add("GrMarkingScheme", ddlGrMarkingScheme.SelectedValue);
 
-                ht.Add("OTMarkingScheme", ddlOTMarkingScheme.SelectedValue.ToString());
+                ht.Add("OTMarkingScheme", ddlOTMarkingScheme.SelectedValue);
 
                 ht.Add("Diploma", txtDiploma.Text.Trim());
                 ht.Add("DplCountry", txtdaddress.Text.Trim());
@@ -641,7 +641,7 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
         try
         {
         int compID = Convert.ToInt32(Session["comp"]);
-        string branchID = ddlBranchID.SelectedValue.ToString();
+        string branchID = ddlBranchID.SelectedValue;
         await Task.Run(() =>
         {
             //For Admission confirmation 

@@ -133,7 +133,7 @@ public partial class Student_Admission : System.Web.UI.Page, System.Web.SessionS
                                 {
                                     lblMessage.Text = "<div class='overlay1'><div id='fadeandscale' class='well'><h4>Record Saved Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                                 }
-                                SaveAllSMS(txtAdmissionNo.Text.ToString(), message1, txtSMSALERT.Text);
+                                SaveAllSMS(txtAdmissionNo.Text, message1, txtSMSALERT.Text);
                             }
                         }
                     }

@@ -105,7 +105,7 @@ public partial class Student_AdmissionEnq : System.Web.UI.Page
             ht.Add("StudentName", txtStuName.Text.Trim());
             // The class text goes to the service, not its ID, so the "Select" placeholder is sent
             // as-is when nothing was chosen.
-            ht.Add("Class", ddlClasss.SelectedItem.Text.ToString());
+            ht.Add("Class", ddlClasss.SelectedItem.Text);
             ht.Add("CurrentSchoolName", txtCurSchool.Text.Trim());
             ht.Add("FatherName", txtFatherName.Text.Trim());
             ht.Add("Address", txtEaddress.Text.Trim());

@@ -171,7 +171,7 @@ public partial class Student_AssignRoute : System.Web.UI.Page
         htInOut.Add("Identity", "GridBind");
         htInOut.Add("Fy", Session["Fy"].ToString());
         htInOut.Add("RouteId", Convert.ToInt32(ddlRouteMain.SelectedValue));
-        htInOut.Add("droppick", ddldroplist.SelectedValue.ToString());
+        htInOut.Add("droppick", ddldroplist.SelectedValue);
         // A typed page number takes priority over the one kept in ViewState; the paging buttons
         // clear the box first so their ViewState value is the one used.
         int typedPage;
@@ -185,13 +185,13 @@ public partial class Student_AssignRoute : System.Web.UI.Page
         }
         // The same route drop-down feeds either PickRouteID or DropRouteID, depending on whether
         // the list mode is exactly "PICK"; any other value is sent as a drop route.
-        if (ddldroplist.SelectedValue.ToString() == "PICK")
+        if (ddldroplist.SelectedValue == "PICK")
         {
-            htInOut.Add("PickRouteID", ddlPickRoute.SelectedValue.ToString());
+            htInOut.Add("PickRouteID", ddlPickRoute.SelectedValue);
         }
         else
         {
-            htInOut.Add("DropRouteID", ddlPickRoute.SelectedValue.ToString());
+            htInOut.Add("DropRouteID", ddlPickRoute.SelectedValue);
         }
         // The search filter is sent only when text was typed, so an empty box lists everything.
         if (txtSearch.Text != null && txtSearch.Text != "")
@@ -305,13 +305,13 @@ public partial class Student_AssignRoute : System.Web.UI.Page
             Hashtable htInOut = new Hashtable();
             DataTable dtInOut = new DataTable();
             htInOut.Add("Identity", "Insert");
-            htInOut.Add("RouteName", routeid.Text.ToString());
-            htInOut.Add("RouteType", ddldroppick.SelectedValue.ToString());
+            htInOut.Add("RouteName", routeid.Text);
+            htInOut.Add("RouteType", ddldroppick.SelectedValue);
             htInOut.Add("RouteStaff", txtDriverCond.Text.Trim());
             // The three lists are converted to ints; the "Select" rows give 0.
-            htInOut.Add("DID", Convert.ToInt32(ddlDriver.SelectedValue.ToString()));
-            htInOut.Add("CID", Convert.ToInt32(ddlCon.SelectedValue.ToString()));
-            htInOut.Add("TIID", Convert.ToInt32(ddlTI.SelectedValue.ToString()));
+            htInOut.Add("DID", Convert.ToInt32(ddlDriver.SelectedValue));
+            htInOut.Add("CID", Convert.ToInt32(ddlCon.SelectedValue));
+            htInOut.Add("TIID", Convert.ToInt32(ddlTI.SelectedValue));
             htInOut.Add("FY", Session["FY"].ToString());
             int result = 0;
             result = Objuser.GetExecuteQuery("USP_mstRouteStaff", htInOut);
@@ -341,11 +341,11 @@ public partial class Student_AssignRoute : System.Web.UI.Page
             // carries the right keys after a row was opened for edit.
             htInOut.Add("RouteID", ViewState["RouteID"]);
             htInOut.Add("RouteStaffID", ViewState["RouteStaffID"]);
-            htInOut.Add("RouteName", routeid.Text.ToString());
-            htInOut.Add("RouteType", ddldroppick.SelectedValue.ToString());
-            htInOut.Add("DID", Convert.ToInt32(ddlDriver.SelectedValue.ToString()));
-            htInOut.Add("CID", Convert.ToInt32(ddlCon.SelectedValue.ToString()));
-            htInOut.Add("TIID", Convert.ToInt32(ddlTI.SelectedValue.ToString()));
+            htInOut.Add("RouteName", routeid.Text);
+            htInOut.Add("RouteType", ddldroppick.SelectedValue);
+            htInOut.Add("DID", Convert.ToInt32(ddlDriver.SelectedValue));
+            htInOut.Add("CID", Convert.ToInt32(ddlCon.SelectedValue));
+            htInOut.Add("TIID", Convert.ToInt32(ddlTI.SelectedValue));
             htInOut.Add("FY", Session["FY"].ToString());
             int result = 0;
             result = Objuser.GetExecuteQuery("USP_mstRouteStaff", htInOut);
@@ -683,7 +683,7 @@ public partial class Student_AssignRoute : System.Web.UI.Page
             DataTable DtRes = new DataTable();
             htInOut.Add("Identity", "mstBindDD");
             htInOut.Add("TableName", "Routeatt");
-            htInOut.Add("droppick", ddldroplist.SelectedValue.ToString());
+            htInOut.Add("droppick", ddldroplist.SelectedValue);
             DtRes = Objref.GetTable("Usp_MasterBindData", htInOut);
             DataRow SelectRow = DtRes.NewRow();
             SelectRow["FullName"] = "Select";

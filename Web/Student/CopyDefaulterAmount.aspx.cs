@@ -218,7 +218,7 @@ public partial class Student_CopyDefaulterAmount : System.Web.UI.Page
         DataTable dtbl = new DataTable();
 
         htData.Add("Identity", "mstBindClass");
-        htData.Add("BranchID", ddlFromBranch.SelectedValue.ToString());
+        htData.Add("BranchID", ddlFromBranch.SelectedValue);
         dtbl = clsService.GetTable("USP_masterBindData", htData);
         DataRow dr = dtbl.NewRow();
         dr["Class"] = "Class";
@@ -239,7 +239,7 @@ public partial class Student_CopyDefaulterAmount : System.Web.UI.Page
         DataTable dtbl = new DataTable();
 
         htData.Add("Identity", "mstBindClassPromote");
-        htData.Add("BranchID", ddlToBranch.SelectedValue.ToString());
+        htData.Add("BranchID", ddlToBranch.SelectedValue);
         dtbl = clsService.GetTable("USP_masterBindData", htData);
         DataRow dr = dtbl.NewRow();
         dr["Class"] = "Class";
@@ -260,7 +260,7 @@ public partial class Student_CopyDefaulterAmount : System.Web.UI.Page
         DataTable dtbl = new DataTable();
 
         htData.Add("Identity", "SectionClassWise");           
-        htData.Add("ClassID", ddlFromClass.SelectedValue.ToString());
+        htData.Add("ClassID", ddlFromClass.SelectedValue);
         htData.Add("FY", Session["FY"]);
         dtbl = clsService.GetTable("Usp_MasterBindData", htData);         
             DataRow dr = dtbl.NewRow();
@@ -316,8 +316,8 @@ public partial class Student_CopyDefaulterAmount : System.Web.UI.Page
         htData.Add("OrderBy", OrderBy);
         htData.Add("FY", ddlFromSession.SelectedItem.ToString());
         htData.Add("NFY", ddlToSession.SelectedItem.ToString());
-        htData.Add("ClassID", ddlFromClass.SelectedValue.ToString());
-        htData.Add("SectionID", ddlFromSec.SelectedValue.ToString());
+        htData.Add("ClassID", ddlFromClass.SelectedValue);
+        htData.Add("SectionID", ddlFromSec.SelectedValue);
         
         dtbl = clsService.GetTable("USP_masterBindData", htData);
 
@@ -389,9 +389,9 @@ public partial class Student_CopyDefaulterAmount : System.Web.UI.Page
         DataTable dtbl = new DataTable();
 
         htData.Add("Identity", "BindPromotionGrid");
-        htData.Add("FY", ddlToSession.SelectedItem.Text.ToString());
-        htData.Add("ClassID", ddlToClass.SelectedValue.ToString());
-        htData.Add("SectionID", ddlToSec.SelectedValue.ToString());
+        htData.Add("FY", ddlToSession.SelectedItem.Text);
+        htData.Add("ClassID", ddlToClass.SelectedValue);
+        htData.Add("SectionID", ddlToSec.SelectedValue);
         
         dtbl = clsService.GetTable("USP_masterBindData", htData);
 
@@ -475,7 +475,7 @@ public partial class Student_CopyDefaulterAmount : System.Web.UI.Page
                     {
                         htData.Add("FeeGroupId", ((DropDownList)gvr.FindControl("ddlFeeGroupTo")).Text);
                         htData.Add("FYID", Session["ID"]);
-                        htData.Add("FY", ddlToSession.SelectedItem.Text.ToString());
+                        htData.Add("FY", ddlToSession.SelectedItem.Text);
                         htData.Add("BranchID", Convert.ToInt32(ddlToBranch.SelectedValue));
                         htData.Add("ClassID", Convert.ToInt32(ddlToClass.SelectedValue));
                         htData.Add("SectionID", Convert.ToInt32(ddlToSec.SelectedValue));
@@ -546,7 +546,7 @@ public partial class Student_CopyDefaulterAmount : System.Web.UI.Page
                             htData.Add("AdmissionID", ((Label)gvr.FindControl("lblIDTo")).Text);
                             htData.Add("Admissionno", ((TextBox)gvr.FindControl("lblNewAdmNoTo")).Text);
                             htData.Add("FeeGroupId", ((DropDownList)gvr.FindControl("ddlFeeGroupTo")).Text);
-                            htData.Add("FY", ddlToSession.SelectedItem.Text.ToString());
+                            htData.Add("FY", ddlToSession.SelectedItem.Text);
                             htData.Add("BranchID", Convert.ToInt32(ddlToBranch.SelectedValue));
                             htData.Add("FYID", Session["ID"]);
                             htData.Add("AdmitClassID", Convert.ToInt32(ddlToClass.SelectedValue));
@@ -680,7 +680,7 @@ public partial class Student_CopyDefaulterAmount : System.Web.UI.Page
                 SmsServicesClient clsService = new SmsServicesClient();
                 Hashtable htData = new Hashtable();
                 htData.Add("AdmissionID", ((Label)gvr.FindControl("lblIDTo")).Text);
-                htData.Add("FY", ddlToSession.SelectedItem.Text.ToString());
+                htData.Add("FY", ddlToSession.SelectedItem.Text);
                 htData.Add("BranchID", Convert.ToInt32(ddlToBranch.SelectedValue));
                 htData.Add("Identity", "Revert");
                 i = clsService.GetExecuteQuery("USP_tblAdmission", htData);

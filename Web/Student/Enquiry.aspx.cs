@@ -211,7 +211,7 @@ public partial class Student_Enquiry : System.Web.UI.Page, System.Web.SessionSta
                 }
                 db = null;
                 ht = null;
-                SendSMS("91"+txtMobileNo.Text.ToString().Trim()); // For SMS Sending
+                SendSMS("91"+txtMobileNo.Text.Trim()); // For SMS Sending
             }
             else if (btnSave.Text == "Update" && this.ViewState["UEDIT"].ToString() == "True")
             {

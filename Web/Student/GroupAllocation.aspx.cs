@@ -163,7 +163,7 @@ public partial class Student_GroupAllocation : System.Web.UI.Page
             Hashtable.Add("Identity", "mstBindClass");
             // The class list depends on the selected branch, so ddlBranch must be bound before
             // this runs.
-            Hashtable.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            Hashtable.Add("BranchID", ddlBranch.SelectedValue);
             DataTable = proxy.GetTable("Usp_MasterBindData", Hashtable);
             // The placeholder "Class" row is inserted at index 0 with its ID left unset. It
             // becomes the default item, and its value is what the grid query receives until a real
@@ -248,7 +248,7 @@ public partial class Student_GroupAllocation : System.Web.UI.Page
 
             Hashtable.Add("ClassID", ddlClass.SelectedValue);
             Hashtable.Add("SectionID", ddlSection.SelectedValue);
-            Hashtable.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            Hashtable.Add("BranchID", ddlBranch.SelectedValue);
             Hashtable.Add("FY", Session["FY"]);
             // FYID comes from Session["ID"], the same key the save path sends, so listing and
             // saving address the same year record.
@@ -304,7 +304,7 @@ public partial class Student_GroupAllocation : System.Web.UI.Page
                 Hashtable.Add("GroupID", ddlGroup.SelectedValue);
                 Hashtable.Add("ClassID", ddlClass.SelectedValue);
                 Hashtable.Add("SectionID", ddlSection.SelectedValue);
-                Hashtable.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                Hashtable.Add("BranchID", ddlBranch.SelectedValue);
                 // This clears every earlier entry of the group for this branch, class, section and
                 // year before any insert. Rows left unticked therefore end up out of the group,
                 // and an empty tick list leaves the group empty for this selection.

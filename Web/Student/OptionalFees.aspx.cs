@@ -158,7 +158,7 @@ public partial class Student_OptionalFees : System.Web.UI.Page
             DataTable dt = new DataTable();
 
             htControl.Add("Identity", "mstBindClass");
-            htControl.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            htControl.Add("BranchID", ddlBranch.SelectedValue);
             dt = objService.GetTable("Usp_MasterBindData", htControl);
             DataRow dr = dt.NewRow();
             dr["Class"] = "Class";
@@ -213,7 +213,7 @@ public partial class Student_OptionalFees : System.Web.UI.Page
             Hashtable htControl = new Hashtable();
             DataTable dt = new DataTable();
 
-            htControl.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            htControl.Add("BranchID", ddlBranch.SelectedValue);
             htControl.Add("Identity", "mstBindFeeHeader");
             dt = objService.GetTable("Usp_MasterBindData", htControl);
             DataRow dr = dt.NewRow();
@@ -242,7 +242,7 @@ public partial class Student_OptionalFees : System.Web.UI.Page
             System.Data.DataTable dt = new System.Data.DataTable();
             htControl.Add("ClassID", ddlClass.SelectedValue);
             htControl.Add("SectionID", ddlSection.SelectedValue);
-            htControl.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            htControl.Add("BranchID", ddlBranch.SelectedValue);
             htControl.Add("FY", Session["FY"]);
             htControl.Add("FYID", Session["ID"]);
             htControl.Add("FeeHeaderID", ddlFeeHeader.SelectedValue);
@@ -285,7 +285,7 @@ public partial class Student_OptionalFees : System.Web.UI.Page
                 htControl.Add("FeeHeaderID", ddlFeeHeader.SelectedValue);
                 htControl.Add("ClassID", ddlClass.SelectedValue);
                 htControl.Add("SectionID", ddlSection.SelectedValue);
-                htControl.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                htControl.Add("BranchID", ddlBranch.SelectedValue);
                 htControl.Add("Identity", "Delete");
                 int result = objService.GetExecuteQuery("USP_mstStudentOptionalFees", htControl);
                 if (result > 0)

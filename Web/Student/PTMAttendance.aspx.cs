@@ -133,7 +133,7 @@ public partial class Student_PTMAttendance : System.Web.UI.Page
             DataTable dtOuter = new DataTable();
 
             hashOuter.Add("Identity", "mstBindClass");
-            hashOuter.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            hashOuter.Add("BranchID", ddlBranch.SelectedValue);
             dtOuter = objSms.GetTable("USP_masterBindData", hashOuter);
 
             // Inserts a placeholder row with ID "0" at the top, so the list opens on a
@@ -295,10 +295,10 @@ public partial class Student_PTMAttendance : System.Web.UI.Page
 
         hashOuter.Add("Identity", "GridBind");
         hashOuter.Add("FY", Session["FY"]);
-        hashOuter.Add("ClassID", ddlClass.SelectedValue.ToString());
-        hashOuter.Add("SectionID", ddlSection.SelectedValue.ToString());
+        hashOuter.Add("ClassID", ddlClass.SelectedValue);
+        hashOuter.Add("SectionID", ddlSection.SelectedValue);
         // The date is passed as the dd/MM/yyyy text shown in the box, with no parsing done here.
-        hashOuter.Add("PtmDate", txtDate.Text.ToString().Trim());
+        hashOuter.Add("PtmDate", txtDate.Text.Trim());
         hashOuter.Add("OrderBy", OrderBy);
         dtOuter = objSms.GetTable("Usp_tblPTM", hashOuter);
 
@@ -309,7 +309,7 @@ public partial class Student_PTMAttendance : System.Web.UI.Page
             foreach (GridViewRow gridRow in grdShowHalf.Rows)
             {
                 TextBox txt1 = (TextBox)grdShowHalf.Rows[gridRow.RowIndex].Cells[0].FindControl("txt1");
-                if (txt1.Text.ToString() == "P")
+                if (txt1.Text == "P")
                 {
                     txt1.ForeColor = System.Drawing.Color.Black;
                     p = p + 1;
@@ -318,7 +318,7 @@ public partial class Student_PTMAttendance : System.Web.UI.Page
                 {
                     
                     txt1.ForeColor = System.Drawing.Color.Red;
-                    if(txt1.Text.ToString() == "A")
+                    if(txt1.Text == "A")
                         a = a+ 1;
                     else
                         h = h + 1;
@@ -365,7 +365,7 @@ public partial class Student_PTMAttendance : System.Web.UI.Page
 
                 hashOuter.Add("FY", Session["FY"]);
                 hashOuter.Add("UserID", Session["UserID"]);
-                hashOuter.Add("PtmDate", txtDate.Text.ToString().Trim());
+                hashOuter.Add("PtmDate", txtDate.Text.Trim());
                 hashOuter.Add("Attendance", txt1.Text.Trim());
                 hashOuter.Add("TeacherRemarks", TRemarks.Text.Trim());
                 hashOuter.Add("ParentRemarks", PRemarks.Text.Trim());
@@ -474,7 +474,7 @@ public partial class Student_PTMAttendance : System.Web.UI.Page
             // The print and export URLs differ only in the Excel flag. The date goes in the
             // ToMonth parameter. Query values are not URL-encoded, so a date containing '&' would
             // break the URL.
-            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=" + "PTMAttendance" + "&ClassID=" + ddlClass.SelectedValue.ToString() + "&SectionID=" + ddlSection.SelectedValue.ToString() + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ToMonth=" + txtDate.Text.ToString() + "&Excel=" + excell,false);
+            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=" + "PTMAttendance" + "&ClassID=" + ddlClass.SelectedValue + "&SectionID=" + ddlSection.SelectedValue + "&BranchID=" + ddlBranch.SelectedValue + "&ToMonth=" + txtDate.Text + "&Excel=" + excell,false);
         }
         else
             lblShowMsg.Text = "<div class='overlay1'><div id='fadeandscale_Error' class='well'><h4>Permission Denied...</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
@@ -519,7 +519,7 @@ public partial class Student_PTMAttendance : System.Web.UI.Page
             string urlAddress;
             excell = "TRUE";
             urlAddress = System.Web.HttpContext.Current.Request.Url.Authority;
-            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=" + "PTMAttendance" + "&ClassID=" + ddlClass.SelectedValue.ToString() + "&SectionID=" + ddlSection.SelectedValue.ToString() + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ToMonth=" + txtDate.Text.ToString() + "&Excel=" + excell,false);
+            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=" + "PTMAttendance" + "&ClassID=" + ddlClass.SelectedValue + "&SectionID=" + ddlSection.SelectedValue + "&BranchID=" + ddlBranch.SelectedValue + "&ToMonth=" + txtDate.Text + "&Excel=" + excell,false);
         }
         else
         {

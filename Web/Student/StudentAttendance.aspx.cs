@@ -171,7 +171,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
             Hashtable hsIn = new Hashtable();
             DataTable dt = new DataTable();
             hsIn.Add("Identity", "mstBindClass");
-            hsIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            hsIn.Add("BranchID", ddlBranch.SelectedValue);
             dt = objData.GetTable("USP_masterBindData", hsIn);
             DataRow r = dt.NewRow();
             r["Class"] = "Class";
@@ -403,14 +403,14 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
         DataTable dt = new DataTable();
         DataSet ds = new DataSet();
         hsIn.Add("Identity", "GridBindHalf");
-        hsIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        hsIn.Add("BranchID", ddlBranch.SelectedValue);
         hsIn.Add("FY", Session["FY"]);
-        hsIn.Add("AdmitClassID", ddlClass.SelectedValue.ToString());
-        hsIn.Add("AdmitSectionID", ddlSection.SelectedValue.ToString());
-        hsIn.Add("MonthID", ddlMonth.SelectedValue.ToString());
-        hsIn.Add("LectureSubjectID", ddlSubject.SelectedValue.ToString());
-        hsIn.Add("AttendanceLectureID", ddlLecture.SelectedValue.ToString());
-        hsIn.Add("GroupID", ddlGroup.SelectedValue.ToString());
+        hsIn.Add("AdmitClassID", ddlClass.SelectedValue);
+        hsIn.Add("AdmitSectionID", ddlSection.SelectedValue);
+        hsIn.Add("MonthID", ddlMonth.SelectedValue);
+        hsIn.Add("LectureSubjectID", ddlSubject.SelectedValue);
+        hsIn.Add("AttendanceLectureID", ddlLecture.SelectedValue);
+        hsIn.Add("GroupID", ddlGroup.SelectedValue);
         hsIn.Add("EnterDate", txtDate.Text);
         hsIn.Add("OrderBy", OrderBy);
         ds = objData.GetDataset("USP_tblStudentAttendance", hsIn);
@@ -421,17 +421,17 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
             foreach (GridViewRow gvrow in grdShowHalf.Rows)
             {
                 TextBox txt1 = (TextBox)grdShowHalf.Rows[gvrow.RowIndex].Cells[0].FindControl("txt1");
-                if (txt1.Text.ToString() == "P")
+                if (txt1.Text == "P")
                 {
                     txt1.ForeColor = System.Drawing.Color.Black;
                     p = p + 1;
                 }
-                else if (txt1.Text.ToString() == "A")
+                else if (txt1.Text == "A")
                 {
                     txt1.ForeColor = System.Drawing.Color.Red;
                     a = a + 1;
                 }
-                else if (txt1.Text.ToString() == "L")
+                else if (txt1.Text == "L")
                 {
                     txt1.ForeColor = System.Drawing.Color.Red;
                     l = l + 1;
@@ -461,14 +461,14 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
             Hashtable hsIn = new Hashtable();
             DataTable dt = new DataTable();
             hsIn.Add("Identity", "GridBind");
-            hsIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            hsIn.Add("BranchID", ddlBranch.SelectedValue);
             hsIn.Add("FY", Session["FY"]);
-            hsIn.Add("AdmitClassID", ddlClass.SelectedValue.ToString());
-            hsIn.Add("AdmitSectionID", ddlSection.SelectedValue.ToString());
-            hsIn.Add("MonthID", ddlMonth.SelectedValue.ToString());
-            hsIn.Add("LectureSubjectID", ddlSubject.SelectedValue.ToString());
-            hsIn.Add("AttendanceLectureID", ddlLecture.SelectedValue.ToString());
-            hsIn.Add("GroupID", ddlGroup.SelectedValue.ToString());
+            hsIn.Add("AdmitClassID", ddlClass.SelectedValue);
+            hsIn.Add("AdmitSectionID", ddlSection.SelectedValue);
+            hsIn.Add("MonthID", ddlMonth.SelectedValue);
+            hsIn.Add("LectureSubjectID", ddlSubject.SelectedValue);
+            hsIn.Add("AttendanceLectureID", ddlLecture.SelectedValue);
+            hsIn.Add("GroupID", ddlGroup.SelectedValue);
             hsIn.Add("EnterDate", txtDate.Text);
             hsIn.Add("OrderBy", OrderBy);
             dt = objData.GetTable("USP_tblStudentAttendance", hsIn);
@@ -546,10 +546,10 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
 
                 hsIn.Add("FY", Session["FY"]);
                 hsIn.Add("UserID", Session["UserID"]);
-                hsIn.Add("MonthID", ddlMonth.SelectedValue.ToString());
-                hsIn.Add("LectureSubjectID", ddlSubject.SelectedValue.ToString());
-                hsIn.Add("AttendanceLectureID", ddlLecture.SelectedValue.ToString());
-                hsIn.Add("GroupID", ddlGroup.SelectedValue.ToString());
+                hsIn.Add("MonthID", ddlMonth.SelectedValue);
+                hsIn.Add("LectureSubjectID", ddlSubject.SelectedValue);
+                hsIn.Add("AttendanceLectureID", ddlLecture.SelectedValue);
+                hsIn.Add("GroupID", ddlGroup.SelectedValue);
                 hsIn.Add("TotalworkingDays", txtWorkingDays.Text);
                 hsIn.Add("AttPerDay", "0");
                 hsIn.Add("1", txt1.Text);
@@ -613,7 +613,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
     {
         try
         {
-            if (txtAttendance.Text.ToString().Trim() != "" && txtAttendance.Text.ToString().Trim() != "0")
+            if (txtAttendance.Text.Trim() != "" && txtAttendance.Text.Trim() != "0")
             {
                 int returnValue = 0;
                 string dd = DateTime.ParseExact(txtDate.Text, "dd/MM/yyyy", CultureInfo.InvariantCulture.DateTimeFormat).ToString("dd");
@@ -630,17 +630,17 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
                     Label lblTokenID = (Label)grdShowHalf.Rows[gvrow.RowIndex].Cells[0].FindControl("lblTokenID");
                     hsIn.Add("FY", Session["FY"]);
                     hsIn.Add("UserID", Session["UserID"]);
-                    hsIn.Add("MonthID", ddlMonth.SelectedValue.ToString());
+                    hsIn.Add("MonthID", ddlMonth.SelectedValue);
                     hsIn.Add("TotalworkingDays", txtAttendance.Text);
                     hsIn.Add("AttPerDay", "0");
-                    hsIn.Add("LectureSubjectID", ddlSubject.SelectedValue.ToString());
-                    hsIn.Add("AttendanceLectureID", ddlLecture.SelectedValue.ToString());
-                    hsIn.Add("GroupID", ddlGroup.SelectedValue.ToString());
+                    hsIn.Add("LectureSubjectID", ddlSubject.SelectedValue);
+                    hsIn.Add("AttendanceLectureID", ddlLecture.SelectedValue);
+                    hsIn.Add("GroupID", ddlGroup.SelectedValue);
 
                     hsIn.Add(Convert.ToString(Convert.ToInt32(dd)), txt1.Text);
                     hsIn.Add("AdmissionID", lblAdmissionID.Text);
-                    hsIn.Add("AdmitClassID", ddlClass.SelectedValue.ToString());
-                    hsIn.Add("AdmitSectionID", ddlSection.SelectedValue.ToString());
+                    hsIn.Add("AdmitClassID", ddlClass.SelectedValue);
+                    hsIn.Add("AdmitSectionID", ddlSection.SelectedValue);
                     hsIn.Add("Absent", 0);
                     hsIn.Add("Present", 0);
                     hsIn.Add("Leave", 0);
@@ -654,7 +654,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
                     {
                         if (txt1.Text == "A" || txt1.Text == "L")
                         {
-                            SendSMS(lblAdmNo.Text.ToString(), lblStudentName.Text.ToString(), lblSMSAlert.Text.ToString(), lblTokenID.Text.ToString());
+                            SendSMS(lblAdmNo.Text, lblStudentName.Text, lblSMSAlert.Text, lblTokenID.Text);
                         }
                     }
                 }
@@ -731,18 +731,18 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
         {
             if (this.ViewState["UADD"].ToString() == "True")
             {
-                if (txtAttendance.Text.ToString().Trim() != "" && txtAttendance.Text.ToString().Trim() != "0")
+                if (txtAttendance.Text.Trim() != "" && txtAttendance.Text.Trim() != "0")
                 {
                     WebService.SmsServicesClient objData = new WebService.SmsServicesClient();
                     Hashtable hsIn = new Hashtable();
                     DataTable dt = new DataTable();
                     hsIn.Add("Identity", "AttendenceGenrate");
                     hsIn.Add("FY", Session["FY"]);
-                    hsIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
-                    hsIn.Add("MonthID", ddlMonth.SelectedValue.ToString());
-                    hsIn.Add("LectureSubjectID", ddlSubject.SelectedValue.ToString());
-                    hsIn.Add("AttendanceLectureID", ddlLecture.SelectedValue.ToString());
-                    hsIn.Add("GroupID", ddlGroup.SelectedValue.ToString());
+                    hsIn.Add("BranchID", ddlBranch.SelectedValue);
+                    hsIn.Add("MonthID", ddlMonth.SelectedValue);
+                    hsIn.Add("LectureSubjectID", ddlSubject.SelectedValue);
+                    hsIn.Add("AttendanceLectureID", ddlLecture.SelectedValue);
+                    hsIn.Add("GroupID", ddlGroup.SelectedValue);
                     int returnValue = objData.GetExecuteQuery("USP_tblStudentAttendance", hsIn);
                     if (returnValue > 0)
                     {
@@ -840,7 +840,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
         {
             string Excel = "FALSE";
             string ServerUrl = System.Web.HttpContext.Current.Request.Url.Authority;
-            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentAttendance&ClassID=" + ddlClass.SelectedValue.ToString() + "&SectionID=" + ddlSection.SelectedValue.ToString() + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&SubjectID=" + ddlSubject.SelectedValue.ToString() + "&LectureID=" + ddlLecture.SelectedValue.ToString() + "&ToMonth=" + ddlMonth.SelectedValue.ToString() + "&Month=" + ddlMonth.SelectedItem.Text.ToString() + "&Excel=" + Excel, false);
+            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentAttendance&ClassID=" + ddlClass.SelectedValue + "&SectionID=" + ddlSection.SelectedValue + "&BranchID=" + ddlBranch.SelectedValue + "&SubjectID=" + ddlSubject.SelectedValue + "&LectureID=" + ddlLecture.SelectedValue + "&ToMonth=" + ddlMonth.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&Excel=" + Excel, false);
         }
         else
         {
@@ -854,7 +854,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
         if (this.ViewState["UPRINT"].ToString() == "True")
         {
             string ServerUrl = System.Web.HttpContext.Current.Request.Url.Authority;
-            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentAbsent&ClassID=" + ddlClass.SelectedValue.ToString() + "&SectionID=" + ddlSection.SelectedValue.ToString() + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ToMonth=" + ddlMonth.SelectedValue.ToString() + "&Month=" + ddlMonth.SelectedItem.Text.ToString() + "&TD=" + txtDate.Text.ToString(), false);
+            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentAbsent&ClassID=" + ddlClass.SelectedValue + "&SectionID=" + ddlSection.SelectedValue + "&BranchID=" + ddlBranch.SelectedValue + "&ToMonth=" + ddlMonth.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&TD=" + txtDate.Text, false);
         }
         else
         {
@@ -868,7 +868,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
         if (this.ViewState["UPRINT"].ToString() == "True")
         {
             string ServerUrl = System.Web.HttpContext.Current.Request.Url.Authority;
-            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentFullAttendance&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ToMonth=" + ddlMonth.SelectedValue.ToString() + "&Month=" + ddlMonth.SelectedItem.Text.ToString() + "&ClassID=" + ddlClass.SelectedValue.ToString() + "&SectionID=" + ddlSection.SelectedValue.ToString(), false);
+            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentFullAttendance&BranchID=" + ddlBranch.SelectedValue + "&ToMonth=" + ddlMonth.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&ClassID=" + ddlClass.SelectedValue + "&SectionID=" + ddlSection.SelectedValue, false);
         }
         else
         {
@@ -968,14 +968,14 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
         Hashtable hsIn = new Hashtable();
         DataTable dt = new DataTable();
         hsIn.Add("Identity", "GridBindFull");
-        hsIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        hsIn.Add("BranchID", ddlBranch.SelectedValue);
         hsIn.Add("FY", Session["FY"]);
-        hsIn.Add(" ", ddlClass.SelectedValue.ToString());
-        hsIn.Add("AdmitSectionID", ddlSection.SelectedValue.ToString());
-        hsIn.Add("LectureSubjectID", ddlSubject.SelectedValue.ToString());
-        hsIn.Add("AttendanceLectureID", ddlLecture.SelectedValue.ToString());
-        hsIn.Add("GroupID", ddlGroup.SelectedValue.ToString());
-        hsIn.Add("MonthID", ddlMonth.SelectedValue.ToString());
+        hsIn.Add(" ", ddlClass.SelectedValue);
+        hsIn.Add("AdmitSectionID", ddlSection.SelectedValue);
+        hsIn.Add("LectureSubjectID", ddlSubject.SelectedValue);
+        hsIn.Add("AttendanceLectureID", ddlLecture.SelectedValue);
+        hsIn.Add("GroupID", ddlGroup.SelectedValue);
+        hsIn.Add("MonthID", ddlMonth.SelectedValue);
         hsIn.Add("EnterDate", txtDate.Text);
         hsIn.Add("OrderBy", OrderBy);
         dt = objData.GetTable("USP_tblStudentAttendance", hsIn);
@@ -986,17 +986,17 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
             foreach (GridViewRow gvrow in grdShowHalf.Rows)
             {
                 TextBox txt1 = (TextBox)grdShowHalf.Rows[gvrow.RowIndex].Cells[0].FindControl("txt1");
-                if (txt1.Text.ToString() == "P")
+                if (txt1.Text == "P")
                 {
                     txt1.ForeColor = System.Drawing.Color.Black;
                     p = p + 1;
                 }
-                else if (txt1.Text.ToString() == "A")
+                else if (txt1.Text == "A")
                 {
                     txt1.ForeColor = System.Drawing.Color.Red;
                     a = a + 1;
                 }
-                else if (txt1.Text.ToString() == "L")
+                else if (txt1.Text == "L")
                 {
                     txt1.ForeColor = System.Drawing.Color.Red;
                     l = l + 1;
@@ -1021,9 +1021,9 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
             Hashtable hsIn = new Hashtable();
             DataTable dt = new DataTable();
             hsIn.Add("Identity", "GridFull");
-            hsIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            hsIn.Add("BranchID", ddlBranch.SelectedValue);
             hsIn.Add("FY", Session["FY"]);
-            hsIn.Add("MonthID", ddlMonth.SelectedValue.ToString());
+            hsIn.Add("MonthID", ddlMonth.SelectedValue);
             hsIn.Add("EnterDate", txtDate.Text);
             hsIn.Add("OrderBy", OrderBy);
             dt = objData.GetTable("USP_tblStudentAttendance", hsIn);
@@ -1053,7 +1053,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
         if (this.ViewState["UPRINT"].ToString() == "True")
         {
             string ServerUrl = System.Web.HttpContext.Current.Request.Url.Authority;
-            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentAttendanceSummary&ClassID=" + ddlClass.SelectedValue.ToString() + "&SectionID=" + ddlSection.SelectedValue.ToString() + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ToMonth=" + ddlMonth.SelectedValue.ToString() + "&Month=" + ddlMonth.SelectedItem.Text.ToString() + "&TD=" + txtDate.Text.ToString(), false);
+            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentAttendanceSummary&ClassID=" + ddlClass.SelectedValue + "&SectionID=" + ddlSection.SelectedValue + "&BranchID=" + ddlBranch.SelectedValue + "&ToMonth=" + ddlMonth.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&TD=" + txtDate.Text, false);
         }
         else
         {
@@ -1120,7 +1120,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
                 hsIn.Add("Identity", "BindClassAtt");
                 hsIn.Add("FY", Session["FY"].ToString());
                 hsIn.Add("FYID", Session["ID"]);
-                hsIn.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+                hsIn.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
                 hsIn.Add("UserId", Session["UserID"]);
                 dt = objData.GetTable("USP_tblExamMarksEntry", hsIn);
                 DataRow r = dt.NewRow();
@@ -1158,8 +1158,8 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
                 hsIn.Add("Identity", "BindSectionAtt");
                 hsIn.Add("FY", Session["FY"].ToString());
                 hsIn.Add("FYID", Session["ID"]);
-                hsIn.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
-                hsIn.Add("ClassID", Convert.ToInt32(ddlClass.SelectedValue.ToString()));
+                hsIn.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
+                hsIn.Add("ClassID", Convert.ToInt32(ddlClass.SelectedValue));
                 hsIn.Add("UserId", Session["UserID"]);
                 dt = objData.GetTable("USP_tblExamMarksEntry", hsIn);
                 DataRow r = dt.NewRow();
@@ -1197,8 +1197,8 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
                 hsIn.Add("UserId", Convert.ToInt32(Session["UserID"].ToString()));
                 hsIn.Add("Fy", Session["FY"]);
                 hsIn.Add("FYID", Session["ID"]);
-                string ClassID = ddlClass.SelectedValue.ToString();
-                string SectionID = ddlSection.SelectedValue.ToString();
+                string ClassID = ddlClass.SelectedValue;
+                string SectionID = ddlSection.SelectedValue;
                 hsIn.Add("ClassID", Convert.ToInt32(ClassID));
                 hsIn.Add("SectionID", Convert.ToInt32(SectionID));
                 hsIn.Add("Identity", "BindAttSubject");
@@ -1239,7 +1239,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
         {
             string Excel = "FALSE";
             string ServerUrl = System.Web.HttpContext.Current.Request.Url.Authority;
-            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentSubjectAttendance&ClassID=" + ddlClass.SelectedValue.ToString() + "&SectionID=" + ddlSection.SelectedValue.ToString() + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ToMonth=" + ddlMonth.SelectedValue.ToString() + "&Month=" + ddlMonth.SelectedItem.Text.ToString() + "&SubjectId=" + ddlSubject.SelectedValue.ToString() + "&TD=" + txtDate.Text.ToString() + "&Excel=" + Excel, false);
+            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentSubjectAttendance&ClassID=" + ddlClass.SelectedValue + "&SectionID=" + ddlSection.SelectedValue + "&BranchID=" + ddlBranch.SelectedValue + "&ToMonth=" + ddlMonth.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&SubjectId=" + ddlSubject.SelectedValue + "&TD=" + txtDate.Text + "&Excel=" + Excel, false);
         }
         else
         {
@@ -1262,15 +1262,15 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
                 Label lblAdmissionID = (Label)grdShowHalf.Rows[gvrow.RowIndex].Cells[0].FindControl("lblAdmissionID");
                 hsIn.Add("FY", Session["FY"]);
                 hsIn.Add("UserID", Session["UserID"]);
-                hsIn.Add("MonthID", ddlMonth.SelectedValue.ToString());
-                hsIn.Add("LectureSubjectID", ddlSubject.SelectedValue.ToString());
-                hsIn.Add("AttendanceLectureID", ddlLecture.SelectedValue.ToString());
-                hsIn.Add("GroupID", ddlGroup.SelectedValue.ToString());
+                hsIn.Add("MonthID", ddlMonth.SelectedValue);
+                hsIn.Add("LectureSubjectID", ddlSubject.SelectedValue);
+                hsIn.Add("AttendanceLectureID", ddlLecture.SelectedValue);
+                hsIn.Add("GroupID", ddlGroup.SelectedValue);
 
                 hsIn.Add(Convert.ToString(Convert.ToInt32(dd)), txt1.Text);
                 hsIn.Add("AdmissionID", lblAdmissionID.Text);
-                hsIn.Add("AdmitClassID", ddlClass.SelectedValue.ToString());
-                hsIn.Add("AdmitSectionID", ddlSection.SelectedValue.ToString());
+                hsIn.Add("AdmitClassID", ddlClass.SelectedValue);
+                hsIn.Add("AdmitSectionID", ddlSection.SelectedValue);
                 hsIn.Add("Identity", "Delete");
                 returnValue = objData.GetExecuteQuery("USP_tblStudentAttendance", hsIn);
                 objData = null;
@@ -1300,7 +1300,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
         {
             string Excel = "TRUE";
             string ServerUrl = System.Web.HttpContext.Current.Request.Url.Authority;
-            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentAttendance&ClassID=" + ddlClass.SelectedValue.ToString() + "&SectionID=" + ddlSection.SelectedValue.ToString() + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&SubjectID=" + ddlSubject.SelectedValue.ToString() + "&LectureID=" + ddlLecture.SelectedValue.ToString() + "&ToMonth=" + ddlMonth.SelectedValue.ToString() + "&Month=" + ddlMonth.SelectedItem.Text.ToString() + "&Excel=" + Excel, false);
+            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentAttendance&ClassID=" + ddlClass.SelectedValue + "&SectionID=" + ddlSection.SelectedValue + "&BranchID=" + ddlBranch.SelectedValue + "&SubjectID=" + ddlSubject.SelectedValue + "&LectureID=" + ddlLecture.SelectedValue + "&ToMonth=" + ddlMonth.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&Excel=" + Excel, false);
         }
         else
         {
@@ -1315,7 +1315,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
         {
             string Excel = "TRUE";
             string ServerUrl = System.Web.HttpContext.Current.Request.Url.Authority;
-            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentSubjectAttendance&ClassID=" + ddlClass.SelectedValue.ToString() + "&SectionID=" + ddlSection.SelectedValue.ToString() + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ToMonth=" + ddlMonth.SelectedValue.ToString() + "&Month=" + ddlMonth.SelectedItem.Text.ToString() + "&SubjectId=" + ddlSubject.SelectedValue.ToString() + "&TD=" + txtDate.Text.ToString() + "&Excel=" + Excel, false);
+            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentSubjectAttendance&ClassID=" + ddlClass.SelectedValue + "&SectionID=" + ddlSection.SelectedValue + "&BranchID=" + ddlBranch.SelectedValue + "&ToMonth=" + ddlMonth.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&SubjectId=" + ddlSubject.SelectedValue + "&TD=" + txtDate.Text + "&Excel=" + Excel, false);
         }
         else
         {
@@ -1361,7 +1361,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     GetAPI();
-                    string CSec = ddlClass.SelectedItem.Text.ToString() + "-" + ddlSection.SelectedItem.Text.ToString();
+                    string CSec = ddlClass.SelectedItem.Text + "-" + ddlSection.SelectedItem.Text;
                     string Dated = txtDate.Text;
                     string message = ds.Tables[0].Rows[0]["MessageMatter"].ToString();
                     message = message.Replace("[CSEC]", CSec);
@@ -1393,7 +1393,7 @@ public partial class Student_StudentAttendance : System.Web.UI.Page
 
                         // Prepare SMS or WhatsApp content
                         string msg = ds.Tables[0].Rows[0]["MessageMatter"].ToString();
-                        string CSecId = ddlClass.SelectedItem.Text.ToString() + "-" + ddlSection.SelectedItem.Text.ToString();
+                        string CSecId = ddlClass.SelectedItem.Text + "-" + ddlSection.SelectedItem.Text;
                         string AdmNo = "";
                         string DateValue = txtDate.Text;
                         string API = ViewState["WhatsappAPI"].ToString();

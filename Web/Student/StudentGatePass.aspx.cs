@@ -339,8 +339,8 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
                            "<button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a>" +
                            "</div></div>";
                         BindGrdShowAllGatePassStudent();
-                        SendSMS(lblAdmissionID.Text.ToString(), lblStuName.Text, this.ViewState["smsalert"].ToString());
-                        SentEmail(lblAdmissionID.Text.ToString(), lblStuName.Text);
+                        SendSMS(lblAdmissionID.Text, lblStuName.Text, this.ViewState["smsalert"].ToString());
+                        SentEmail(lblAdmissionID.Text, lblStuName.Text);
                     }
                     else
                     {
@@ -391,15 +391,15 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
             {
 
 
-                String AdmnNo = txtSearchAdmission.Text.ToString(), Class = lblStuClass.Text.ToString();
+                String AdmnNo = txtSearchAdmission.Text, Class = lblStuClass.Text;
                 string message = ds.Tables[0].Rows[0]["MessageMatter"].ToString(), Url = "sgatepass";
                 message = message.Replace("[CLASS]", Class);
                 message = message.Replace("[SNAME]", StuName);
                 message = message.Replace("[ADMNO]", AdmnNo);
-                message = message.Replace("[GPRECIVER]", txtreceiverPerson.Text.ToString());
-                message = message.Replace("[GPRECIVERMOB]", txtReceiverMobileNo.Text.ToString());
-                message = message.Replace("[REASON]", txtSubject.Text.ToString() + " " + txtReason.Text.ToString());
-                message = message.Replace("[DATED]", txtDate.Text.ToString() + " " + txtOutTime.Text.ToString());
+                message = message.Replace("[GPRECIVER]", txtreceiverPerson.Text);
+                message = message.Replace("[GPRECIVERMOB]", txtReceiverMobileNo.Text);
+                message = message.Replace("[REASON]", txtSubject.Text + " " + txtReason.Text);
+                message = message.Replace("[DATED]", txtDate.Text + " " + txtOutTime.Text);
 
                 message = message.Replace("{", "");
                 message = message.Replace("}", "");
@@ -432,10 +432,10 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
                     MessageMatter = MessageMatter.Replace("[CLASS]", Class);
                     MessageMatter = MessageMatter.Replace("[SNAME]", StuName);
                     MessageMatter = MessageMatter.Replace("[ADMNO]",AdmnNo);
-                    MessageMatter = MessageMatter.Replace("[GPRECIVER]", txtreceiverPerson.Text.ToString());
-                    MessageMatter = MessageMatter.Replace("[GPRECIVERMOB]", txtReceiverMobileNo.Text.ToString());
-                    MessageMatter = MessageMatter.Replace("[REASON]", txtSubject.Text.ToString() + " " + txtReason.Text.ToString());
-                    MessageMatter = MessageMatter.Replace("[DATED]", txtDate.Text.ToString() + " " + txtOutTime.Text.ToString());
+                    MessageMatter = MessageMatter.Replace("[GPRECIVER]", txtreceiverPerson.Text);
+                    MessageMatter = MessageMatter.Replace("[GPRECIVERMOB]", txtReceiverMobileNo.Text);
+                    MessageMatter = MessageMatter.Replace("[REASON]", txtSubject.Text + " " + txtReason.Text);
+                    MessageMatter = MessageMatter.Replace("[DATED]", txtDate.Text + " " + txtOutTime.Text);
 
                     waURL = waURL.Replace("[mob]", Mob + Convert.ToInt64(MobileNo));
                     waURL = waURL.Replace("[msg]", WhatsappType == "O" ? MessageMatter : Uri.EscapeDataString(MessageMatter.Replace("[", "").Replace("]", "").Replace("{", "").Replace("}", "")));
@@ -490,10 +490,10 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
                             MessageMatter = MessageMatter.Replace("[CLASS]", Class);
                             MessageMatter = MessageMatter.Replace("[SNAME]", StuName);
                             MessageMatter = MessageMatter.Replace("[ADMNO]", AdmnNo);
-                            MessageMatter = MessageMatter.Replace("[GPRECIVER]", txtreceiverPerson.Text.ToString());
-                            MessageMatter = MessageMatter.Replace("[GPRECIVERMOB]", txtReceiverMobileNo.Text.ToString());
-                            MessageMatter = MessageMatter.Replace("[REASON]", txtReason.Text.ToString());
-                            MessageMatter = MessageMatter.Replace("[DATED]", txtDate.Text.ToString() + " " + txtOutTime.Text.ToString());
+                            MessageMatter = MessageMatter.Replace("[GPRECIVER]", txtreceiverPerson.Text);
+                            MessageMatter = MessageMatter.Replace("[GPRECIVERMOB]", txtReceiverMobileNo.Text);
+                            MessageMatter = MessageMatter.Replace("[REASON]", txtReason.Text);
+                            MessageMatter = MessageMatter.Replace("[DATED]", txtDate.Text + " " + txtOutTime.Text);
 
                             url = url.Replace("[mob]", CountryCode + Convert.ToInt64(MobileNo));
                             url = url.Replace("[msg]", Uri.EscapeDataString(MessageMatter));
@@ -519,8 +519,8 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
                             MessageMatter = MessageMatter.Replace("[CLASS]", Class);
                             MessageMatter = MessageMatter.Replace("[SNAME]", StuName);
                             MessageMatter = MessageMatter.Replace("[ADMNO]", AdmnNo);
-                            MessageMatter = MessageMatter.Replace("[RECIVER]", txtreceiverPerson.Text.ToString());
-                            MessageMatter = MessageMatter.Replace("[RECIVERMOB]", txtReceiverMobileNo.Text.ToString());
+                            MessageMatter = MessageMatter.Replace("[RECIVER]", txtreceiverPerson.Text);
+                            MessageMatter = MessageMatter.Replace("[RECIVERMOB]", txtReceiverMobileNo.Text);
 
                             url = url.Replace("[mob]", CountryCode + Convert.ToInt64(MobileNo));
                             url = url.Replace("[msg]", Uri.EscapeDataString(MessageMatter));
@@ -564,7 +564,7 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
             dt = obj.GetDataset("USP_mstMessageTemplate", obj_ht);
             if (dt.Tables[0].Rows[0]["EGatepass"].ToString() == "Yes")
             {
-                String AdmnNo = txtSearchAdmission.Text.ToString(), Class = lblStuClass.Text.ToString();
+                String AdmnNo = txtSearchAdmission.Text, Class = lblStuClass.Text;
                 string message = dt.Tables[0].Rows[0]["MessageMatter"].ToString();
                 string senderEmail = dt.Tables[0].Rows[0]["Emailid"].ToString();
                 string password = dt.Tables[0].Rows[0]["Emailpassword"].ToString();
@@ -572,10 +572,10 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
                 message = message.Replace("[CLASS]", Class);
                 message = message.Replace("[SNAME]", StuName);
                 message = message.Replace("[ADMNO]", AdmnNo);
-                message = message.Replace("[GPRECIVER]", txtreceiverPerson.Text.ToString());
-                message = message.Replace("[GPRECIVERMOB]", txtReceiverMobileNo.Text.ToString());
-                message = message.Replace("[REASON]", (txtSubject.Text.ToString() + " " + txtReason.Text.ToString()));
-                message = message.Replace("[DATED]", txtDate.Text.ToString() + " " + txtOutTime.Text.ToString());
+                message = message.Replace("[GPRECIVER]", txtreceiverPerson.Text);
+                message = message.Replace("[GPRECIVERMOB]", txtReceiverMobileNo.Text);
+                message = message.Replace("[REASON]", (txtSubject.Text + " " + txtReason.Text));
+                message = message.Replace("[DATED]", txtDate.Text + " " + txtOutTime.Text);
 
                 message = message.Replace("{", "");
                 message = message.Replace("}", "");
@@ -940,7 +940,7 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
                 string currentUrl = HttpContext.Current.Request.Url.Authority;
                 Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentGatePass" +
                                 "&AdmissionID=" + lblAdmissionID.Text +
-                                "&GatePassDate=" + txtDate.Text.ToString(), false);
+                                "&GatePassDate=" + txtDate.Text, false);
             }
         }
         else
@@ -1143,7 +1143,7 @@ public partial class Student_StudentGatePass : System.Web.UI.Page
             Hashtable obj_ht = new Hashtable();
 
             obj_ht.Add("identity", "Insert");
-            obj_ht.Add("AdmissionNo", txtSearchAdmission.Text.ToString());
+            obj_ht.Add("AdmissionNo", txtSearchAdmission.Text);
             obj_ht.Add("Userid", Convert.ToInt32(Session["UserID"].ToString()));
             obj_ht.Add("Macaddress", this.ViewState["MacAddress"].ToString());
             obj_ht.Add("Message", Desc.ToString());

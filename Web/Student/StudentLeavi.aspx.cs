@@ -199,7 +199,7 @@ public partial class Student_StudentLeavi : Page
             DataTable dt = new DataTable();
 
             htUsers.Add("Identity", "GridBind"); htUsers.Add("FY", Session["FY"]);
-            htUsers.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            htUsers.Add("BranchID", ddlSerachBranch.SelectedValue);
             if (ChkTCCancleRecord.Checked)
             {
                 htUsers.Add("Cancel", 1);
@@ -214,7 +214,7 @@ public partial class Student_StudentLeavi : Page
             }
             if (txtSearch.Text != null && txtSearch.Text != string.Empty && txtSearch.Text != "")
             {
-                htUsers.Add("AdmissionNo", txtSearch.Text.ToString().Trim());
+                htUsers.Add("AdmissionNo", txtSearch.Text.Trim());
             }
             dt = dc.GetTable("USP_tblStudentLeaving", htUsers);
             if (dt.Rows.Count > 0)
@@ -249,30 +249,30 @@ public partial class Student_StudentLeavi : Page
             Hashtable htUsers = new Hashtable();
 
             htUsers.Add("Identity", "Insert"); htUsers.Add("FY", Session["FY"]);
-            htUsers.Add("TCno", txtTCno.Text.ToString());
-            htUsers.Add("AdmissionID", Convert.ToInt32(lblAdmissionID.Text.ToString()));
-            htUsers.Add("IssueDate", txtIssueDate.Text.ToString());
-            htUsers.Add("TcappliedDate", txttcappliedDate.Text.ToString());
-            htUsers.Add("LeavingDate", txtLeavingDate.Text.ToString());
-            htUsers.Add("FeesPaidUpto", txtFeePaid.Text.ToString());
-            htUsers.Add("TCCharge", Convert.ToInt32(txtTCCharge.Text.ToString()));
-            htUsers.Add("WhetherQualified", ddlQualified.SelectedValue.ToString());
-            htUsers.Add("ExamIN", ddlExamIn.SelectedValue.ToString());
-            htUsers.Add("CurPrevClass", txtStudyingClass.Text.ToString());
-            htUsers.Add("ToWhichClass", txtToClass.Text.ToString());
-            htUsers.Add("ToWhichClassInwords", txtClassInWords.Text.ToString());
-            htUsers.Add("Attendance", txtObtAttend.Text.ToString());
-            htUsers.Add("MaxAttendance", txtMaxAttend.Text.ToString());
-            htUsers.Add("Conduct", txtConduct.Text.ToString());
-            htUsers.Add("Remarks", txtRemark.Text.ToString());
-            htUsers.Add("ReasonId", Convert.ToInt32(ddlReason.SelectedValue.ToString()));
-            htUsers.Add("admitclassid", Convert.ToInt32(ddladmitclass.SelectedValue.ToString()));
+            htUsers.Add("TCno", txtTCno.Text);
+            htUsers.Add("AdmissionID", Convert.ToInt32(lblAdmissionID.Text));
+            htUsers.Add("IssueDate", txtIssueDate.Text);
+            htUsers.Add("TcappliedDate", txttcappliedDate.Text);
+            htUsers.Add("LeavingDate", txtLeavingDate.Text);
+            htUsers.Add("FeesPaidUpto", txtFeePaid.Text);
+            htUsers.Add("TCCharge", Convert.ToInt32(txtTCCharge.Text));
+            htUsers.Add("WhetherQualified", ddlQualified.SelectedValue);
+            htUsers.Add("ExamIN", ddlExamIn.SelectedValue);
+            htUsers.Add("CurPrevClass", txtStudyingClass.Text);
+            htUsers.Add("ToWhichClass", txtToClass.Text);
+            htUsers.Add("ToWhichClassInwords", txtClassInWords.Text);
+            htUsers.Add("Attendance", txtObtAttend.Text);
+            htUsers.Add("MaxAttendance", txtMaxAttend.Text);
+            htUsers.Add("Conduct", txtConduct.Text);
+            htUsers.Add("Remarks", txtRemark.Text);
+            htUsers.Add("ReasonId", Convert.ToInt32(ddlReason.SelectedValue));
+            htUsers.Add("admitclassid", Convert.ToInt32(ddladmitclass.SelectedValue));
 
-            htUsers.Add("SubjectStudied", txtSubjectStu.Text.ToString());
-            htUsers.Add("GamesPlayed", txtGames.Text.ToString());
-            htUsers.Add("ExtraCurricularActivities", txtExtraAct.Text.ToString());
-            htUsers.Add("WhetherFailed", ddlWhetherfailed.SelectedValue.ToString());
-            htUsers.Add("FailCount", ddlCount.SelectedValue.ToString());
+            htUsers.Add("SubjectStudied", txtSubjectStu.Text);
+            htUsers.Add("GamesPlayed", txtGames.Text);
+            htUsers.Add("ExtraCurricularActivities", txtExtraAct.Text);
+            htUsers.Add("WhetherFailed", ddlWhetherfailed.SelectedValue);
+            htUsers.Add("FailCount", ddlCount.SelectedValue);
             htUsers.Add("UserID", Session["Userid"].ToString());
 
 
@@ -517,7 +517,7 @@ public partial class Student_StudentLeavi : Page
                     DataTable dt = new DataTable();
 
                     htUsers.Add("Identity", "ChkBookIssue"); htUsers.Add("FY", Session["FY"]);
-                    htUsers.Add("AdmissionID", Convert.ToInt32(lblAdmissionID.Text.ToString()));
+                    htUsers.Add("AdmissionID", Convert.ToInt32(lblAdmissionID.Text));
                     dt = dc.GetTable("USP_tblStudentLeaving", htUsers);
                     if (dt.Rows.Count > 0)
                     {
@@ -538,32 +538,32 @@ public partial class Student_StudentLeavi : Page
                     WebService.SmsServicesClient dc = new WebService.SmsServicesClient();
                     Hashtable htUsers = new Hashtable();
                     htUsers.Add("Identity", "Update"); htUsers.Add("FY", Session["FY"]);
-                    htUsers.Add("TCno", txtTCno.Text.ToString());
-                    htUsers.Add("AdmissionID", Convert.ToInt32(lblAdmissionID.Text.ToString()));
+                    htUsers.Add("TCno", txtTCno.Text);
+                    htUsers.Add("AdmissionID", Convert.ToInt32(lblAdmissionID.Text));
 
-                    htUsers.Add("IssueDate", txtIssueDate.Text.ToString());
-                    htUsers.Add("TcappliedDate", txttcappliedDate.Text.ToString());
-                    htUsers.Add("LeavingDate", txtLeavingDate.Text.ToString());
+                    htUsers.Add("IssueDate", txtIssueDate.Text);
+                    htUsers.Add("TcappliedDate", txttcappliedDate.Text);
+                    htUsers.Add("LeavingDate", txtLeavingDate.Text);
 
-                    htUsers.Add("FeesPaidUpto", txtFeePaid.Text.ToString());
-                    htUsers.Add("TCCharge", Convert.ToInt32(txtTCCharge.Text.ToString()));
-                    htUsers.Add("WhetherQualified", ddlQualified.SelectedItem.Text.ToString());
-                    htUsers.Add("ExamIN", ddlExamIn.SelectedValue.ToString());
-                    htUsers.Add("CurPrevClass", txtStudyingClass.Text.ToString());
-                    htUsers.Add("ToWhichClass", txtToClass.Text.ToString());
-                    htUsers.Add("ToWhichClassInwords", txtClassInWords.Text.ToString());
-                    htUsers.Add("Attendance", txtObtAttend.Text.ToString());
-                    htUsers.Add("MaxAttendance", txtMaxAttend.Text.ToString());
-                    htUsers.Add("Conduct", txtConduct.Text.ToString());
-                    htUsers.Add("Remarks", txtRemark.Text.ToString());
-                    htUsers.Add("ReasonId", Convert.ToInt32(ddlReason.SelectedValue.ToString()));
-                    htUsers.Add("admitclassid", Convert.ToInt32(ddladmitclass.SelectedValue.ToString()));
+                    htUsers.Add("FeesPaidUpto", txtFeePaid.Text);
+                    htUsers.Add("TCCharge", Convert.ToInt32(txtTCCharge.Text));
+                    htUsers.Add("WhetherQualified", ddlQualified.SelectedItem.Text);
+                    htUsers.Add("ExamIN", ddlExamIn.SelectedValue);
+                    htUsers.Add("CurPrevClass", txtStudyingClass.Text);
+                    htUsers.Add("ToWhichClass", txtToClass.Text);
+                    htUsers.Add("ToWhichClassInwords", txtClassInWords.Text);
+                    htUsers.Add("Attendance", txtObtAttend.Text);
+                    htUsers.Add("MaxAttendance", txtMaxAttend.Text);
+                    htUsers.Add("Conduct", txtConduct.Text);
+                    htUsers.Add("Remarks", txtRemark.Text);
+                    htUsers.Add("ReasonId", Convert.ToInt32(ddlReason.SelectedValue));
+                    htUsers.Add("admitclassid", Convert.ToInt32(ddladmitclass.SelectedValue));
 
-                    htUsers.Add("SubjectStudied", txtSubjectStu.Text.ToString());
-                    htUsers.Add("GamesPlayed", txtGames.Text.ToString());
-                    htUsers.Add("ExtraCurricularActivities", txtExtraAct.Text.ToString());
-                    htUsers.Add("WhetherFailed", ddlWhetherfailed.SelectedValue.ToString());
-                    htUsers.Add("FailCount", ddlCount.SelectedValue.ToString());
+                    htUsers.Add("SubjectStudied", txtSubjectStu.Text);
+                    htUsers.Add("GamesPlayed", txtGames.Text);
+                    htUsers.Add("ExtraCurricularActivities", txtExtraAct.Text);
+                    htUsers.Add("WhetherFailed", ddlWhetherfailed.SelectedValue);
+                    htUsers.Add("FailCount", ddlCount.SelectedValue);
                     htUsers.Add("UserID", Session["Userid"].ToString());
 
 
@@ -776,7 +776,7 @@ public partial class Student_StudentLeavi : Page
                 DataSet ds = new DataSet();
 
                 htUsers.Add("Identity", "TCPrint"); htUsers.Add("FY", Session["FY"]);
-                htUsers.Add("TCno", txtTCno.Text.ToString());
+                htUsers.Add("TCno", txtTCno.Text);
                 ds = dc.GetDataset("USP_tblStudentLeaving", htUsers);
 
                 ds.Tables[0].TableName = "TCReason"; ds.Tables[1].TableName = "PELDERIX_mstBranchPrintDetails";
@@ -787,7 +787,7 @@ public partial class Student_StudentLeavi : Page
 
                 rpt.Load(Server.MapPath("~/crReports/Student/" + ReportName));
                 rpt.SetDataSource(ds);
-                rpt.ExportToHttpResponse(CrystalDecisions.Shared.ExportFormatType.PortableDocFormat, Response, false, "LeavingCertificate_" + txtTCno.Text.ToString().Replace("/", "_"));
+                rpt.ExportToHttpResponse(CrystalDecisions.Shared.ExportFormatType.PortableDocFormat, Response, false, "LeavingCertificate_" + txtTCno.Text.Replace("/", "_"));
 
                 dc = null;
                 htUsers = null;
@@ -815,7 +815,7 @@ public partial class Student_StudentLeavi : Page
 
             htUsers.Add("Identity", "GetReportNameByAdmnID");
             htUsers.Add("ShortName", ShortName);
-            htUsers.Add("AdmissionID", Convert.ToInt32(lblAdmissionID.Text.ToString()));
+            htUsers.Add("AdmissionID", Convert.ToInt32(lblAdmissionID.Text));
             dt = dc.GetTable("USP_mstCustomReports", htUsers);
             if (dt.Rows.Count > 0 && dt.Rows[0]["CRPName"].ToString() != null && dt.Rows[0]["CRPName"].ToString() != "")
             {

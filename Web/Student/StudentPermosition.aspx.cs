@@ -203,7 +203,7 @@ public partial class Student_StudentPermosition : System.Web.UI.Page
         Hashtable ht = new Hashtable();
         DataTable dt = new DataTable();
         ht.Add("Identity", "mstBindClass");
-        ht.Add("BranchID", ddlFromBranch.SelectedValue.ToString());
+        ht.Add("BranchID", ddlFromBranch.SelectedValue);
         dt = ws.GetTable("USP_masterBindData", ht);
 
         DataRow Nwdr = dt.NewRow();
@@ -226,7 +226,7 @@ public partial class Student_StudentPermosition : System.Web.UI.Page
         Hashtable ht = new Hashtable();
         DataTable dt = new DataTable();
         ht.Add("Identity", "mstBindClassPromote");
-        ht.Add("BranchID", ddlToBranch.SelectedValue.ToString());
+        ht.Add("BranchID", ddlToBranch.SelectedValue);
         dt = ws.GetTable("USP_masterBindData", ht);
         DataRow Nwdr = dt.NewRow();
         Nwdr["Class"] = "Class";
@@ -247,7 +247,7 @@ public partial class Student_StudentPermosition : System.Web.UI.Page
         Hashtable ht = new Hashtable();
         DataTable dt = new DataTable();
         ht.Add("Identity", "SectionClassWise");
-        ht.Add("ClassID", ddlFromClass.SelectedValue.ToString());
+        ht.Add("ClassID", ddlFromClass.SelectedValue);
         ht.Add("FY", Session["FY"]);
         dt = ws.GetTable("Usp_MasterBindData", ht);
         DataRow Nwdr = dt.NewRow();
@@ -300,8 +300,8 @@ public partial class Student_StudentPermosition : System.Web.UI.Page
         ht.Add("OrderBy", OrderBy);
         ht.Add("FY", ddlFromSession.SelectedItem.ToString());
         ht.Add("NFY", ddlToSession.SelectedItem.ToString());
-        ht.Add("ClassID", ddlFromClass.SelectedValue.ToString());
-        ht.Add("SectionID", ddlFromSec.SelectedValue.ToString());
+        ht.Add("ClassID", ddlFromClass.SelectedValue);
+        ht.Add("SectionID", ddlFromSec.SelectedValue);
         dt = ws.GetTable("USP_masterBindData", ht);
         if (dt.Rows.Count > 0)
         {
@@ -364,9 +364,9 @@ public partial class Student_StudentPermosition : System.Web.UI.Page
         DataTable dt = new DataTable();
         DataSet ds = new DataSet();
         ht.Add("Identity", "BindPromotionGrid");
-        ht.Add("FY", ddlToSession.SelectedItem.Text.ToString());
-        ht.Add("ClassID", ddlToClass.SelectedValue.ToString());
-        ht.Add("SectionID", ddlToSec.SelectedValue.ToString());
+        ht.Add("FY", ddlToSession.SelectedItem.Text);
+        ht.Add("ClassID", ddlToClass.SelectedValue);
+        ht.Add("SectionID", ddlToSec.SelectedValue);
         dt = ws.GetTable("USP_masterBindData", ht);
         if (dt.Rows.Count > 0)
         {
@@ -448,11 +448,11 @@ public partial class Student_StudentPermosition : System.Web.UI.Page
                         {
                             ht.Add("FeeGroupId", ((DropDownList)grv.FindControl("ddlFeeGroupTo")).Text);
                             ht.Add("FYID", Session["ID"]);
-                            ht.Add("FY", ddlToSession.SelectedItem.Text.ToString());
+                            ht.Add("FY", ddlToSession.SelectedItem.Text);
                             ht.Add("BranchID", Convert.ToInt32(ddlToBranch.SelectedValue));
                             ht.Add("ClassID", Convert.ToInt32(ddlToClass.SelectedValue));
                             ht.Add("SectionID", Convert.ToInt32(ddlToSec.SelectedValue));
-                            ht.Add("HeaderID", ddlfeeheader.SelectedValue.ToString());
+                            ht.Add("HeaderID", ddlfeeheader.SelectedValue);
                             if (rbDue.Checked) { ht.Add("Due", 1); }
                             else { ht.Add("Due", 0); }
                             ht.Add("Identity", "Promotion");
@@ -513,7 +513,7 @@ public partial class Student_StudentPermosition : System.Web.UI.Page
                                 ht.Add("AdmissionID", ((Label)grv.FindControl("lblIDTo")).Text);
                                 ht.Add("Admissionno", ((TextBox)grv.FindControl("lblNewAdmNoTo")).Text);
                                 ht.Add("FeeGroupId", ((DropDownList)grv.FindControl("ddlFeeGroupTo")).Text);
-                                ht.Add("FY", ddlToSession.SelectedItem.Text.ToString());
+                                ht.Add("FY", ddlToSession.SelectedItem.Text);
                                 ht.Add("BranchID", Convert.ToInt32(ddlToBranch.SelectedValue));
                                 ht.Add("FYID", Session["ID"]);
                                 ht.Add("AdmitClassID", Convert.ToInt32(ddlToClass.SelectedValue));
@@ -667,7 +667,7 @@ public partial class Student_StudentPermosition : System.Web.UI.Page
 
                 ht.Add("AdmissionID", ((Label)grv.FindControl("lblIDTo")).Text);
 
-                ht.Add("FY", ddlToSession.SelectedItem.Text.ToString());
+                ht.Add("FY", ddlToSession.SelectedItem.Text);
                 ht.Add("BranchID", Convert.ToInt32(ddlToBranch.SelectedValue));
                 ht.Add("Identity", "Revert");
                 i = ws.GetExecuteQuery("USP_tblAdmission", ht);
@@ -874,8 +874,8 @@ public partial class Student_StudentPermosition : System.Web.UI.Page
     {
         if (rbDue.Checked == true)
         {
-            string FromBranch = ddlFromBranch.SelectedValue.ToString();
-            string ToBranch = ddlToBranch.SelectedValue.ToString();
+            string FromBranch = ddlFromBranch.SelectedValue;
+            string ToBranch = ddlToBranch.SelectedValue;
             if (FromBranch == ToBranch)
             {
                 ShowMessage("Before Transfer Due Amount please Genereate student outstanding report..");
@@ -908,7 +908,7 @@ public partial class Student_StudentPermosition : System.Web.UI.Page
             DataTable dt = new DataTable();
 
             ht.Add("Identity", "BindDdlHeader");
-            ht.Add("Branchid", ddlToBranch.SelectedValue.ToString());
+            ht.Add("Branchid", ddlToBranch.SelectedValue);
             dt = ws.GetTable("USP_mstFeeConcession", ht);
                 DataRow Nwdr = dt.NewRow();
                 Nwdr["FeeHeaderName"] = "select";

@@ -226,7 +226,7 @@ public partial class Student_StudentReg : System.Web.UI.Page
             Hashtable htGrdStudent = new Hashtable();
             DataTable dt = new DataTable();
             htGrdStudent.Add("FY", Session["FY"]);
-            htGrdStudent.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            htGrdStudent.Add("BranchID", ddlSerachBranch.SelectedValue);
             htGrdStudent.Add("Identity", "GridBind");
             if (!string.IsNullOrEmpty(txtPageNo.Text) && txtPageNo.Text != "0")
             {
@@ -519,7 +519,7 @@ public partial class Student_StudentReg : System.Web.UI.Page
                 {
                     htRegister.Add("FatherEmp", "False");
                 }
-                htRegister.Add("Msalute", Convert.ToInt32(ddlMother.SelectedValue.ToString()));
+                htRegister.Add("Msalute", Convert.ToInt32(ddlMother.SelectedValue));
                 htRegister.Add("MotherName", txtMotherName.Text.Trim());
                 htRegister.Add("MMobileNo", txtMobileNo.Text.Trim());
                 htRegister.Add("MEmailAddress", txtMEmail.Text.Trim());
@@ -600,7 +600,7 @@ public partial class Student_StudentReg : System.Web.UI.Page
                 {
                     htRegisterUpdate.Add("FatherEmp", "False");
                 }
-                htRegisterUpdate.Add("Msalute", Convert.ToInt32(ddlMother.SelectedValue.ToString()));
+                htRegisterUpdate.Add("Msalute", Convert.ToInt32(ddlMother.SelectedValue));
                 htRegisterUpdate.Add("MotherName", txtMotherName.Text.Trim());
                 htRegisterUpdate.Add("MMobileNo", txtMobileNo.Text.Trim());
                 htRegisterUpdate.Add("MEmailAddress", txtMEmail.Text.Trim());
@@ -644,7 +644,7 @@ public partial class Student_StudentReg : System.Web.UI.Page
         htparms.Add("ShortCode", "RegSms");
         htparms.Add("RegID", RegID);
         htparms.Add("FY", Session["FY"]);
-        htparms.Add("BranchID", ddlBranchID.SelectedValue.ToString());
+        htparms.Add("BranchID", ddlBranchID.SelectedValue);
         ds = ws.GetDataset("USP_mstMessageTemplate", htparms);
         if (ds.Tables[0].Rows.Count > 0)
         {

@@ -212,7 +212,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
         DataTable dtClass = new DataTable();
 
         htClass.Add("Identity", "mstBindClass");
-        htClass.Add("BranchID", ddlFromBranch.SelectedValue.ToString());
+        htClass.Add("BranchID", ddlFromBranch.SelectedValue);
 
         dtClass = proxy.GetTable("USP_masterBindData", htClass);
         // A placeholder row with ID "0" is put first so the list opens on a prompt rather than on
@@ -240,7 +240,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
         DataTable dtClass = new DataTable();
 
         htClass.Add("Identity", "mstBindClass");
-        htClass.Add("BranchID", ddlToBranch.SelectedValue.ToString());
+        htClass.Add("BranchID", ddlToBranch.SelectedValue);
 
         dtClass = proxy.GetTable("USP_masterBindData", htClass);
         DataRow row2 = dtClass.NewRow();
@@ -265,7 +265,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
         DataTable dtSection = new DataTable();
 
         htSection.Add("Identity", "SectionClassWise");
-        htSection.Add("ClassID", ddlFromClass.SelectedValue.ToString());
+        htSection.Add("ClassID", ddlFromClass.SelectedValue);
         htSection.Add("FY", Session["FY"]);
 
         dtSection = proxy.GetTable("Usp_MasterBindData", htSection);
@@ -323,8 +323,8 @@ public partial class Student_StudentRevert : System.Web.UI.Page
         htGrid.Add("OrderBy", OrderBy);
         // The session is sent as the selected item's text, not its ID value.
         htGrid.Add("FY", ddlToSession.SelectedItem.ToString());
-        htGrid.Add("ClassID", ddlToClass.SelectedValue.ToString());
-        htGrid.Add("SectionID", ddlToSec.SelectedValue.ToString());
+        htGrid.Add("ClassID", ddlToClass.SelectedValue);
+        htGrid.Add("SectionID", ddlToSec.SelectedValue);
         dtGrid = proxy.GetTable("USP_masterBindData", htGrid);
         dtGrid.AsEnumerable();
 
@@ -402,10 +402,10 @@ public partial class Student_StudentRevert : System.Web.UI.Page
         DataSet dsstudentlist = new DataSet();
 
         htGrid.Add("Identity", "BindPromotionGrid");
-        htGrid.Add("FY", ddlToSession.SelectedItem.Text.ToString());
+        htGrid.Add("FY", ddlToSession.SelectedItem.Text);
 
-        htGrid.Add("ClassID", ddlToClass.SelectedValue.ToString());
-        htGrid.Add("SectionID", ddlToSec.SelectedValue.ToString());
+        htGrid.Add("ClassID", ddlToClass.SelectedValue);
+        htGrid.Add("SectionID", ddlToSec.SelectedValue);
 
         dtGrid = proxy.GetTable("USP_masterBindData", htGrid);
 
@@ -576,7 +576,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
                     Hashtable htCheck = new Hashtable();
                     DataSet dsCheck = new DataSet();
                     htCheck.Add("AdmissionID", ((Label)row.FindControl("lblIDTo")).Text);
-                    htCheck.Add("FY", ddlToSession.SelectedItem.Text.ToString());
+                    htCheck.Add("FY", ddlToSession.SelectedItem.Text);
                     // Convert.ToInt32 throws if the selected branch value is empty or not numeric.
                     htCheck.Add("BranchID", Convert.ToInt32(ddlToBranch.SelectedValue));
                     htCheck.Add("Identity", "BeforeRevertCHKFeeMarksAtt");
@@ -647,7 +647,7 @@ public partial class Student_StudentRevert : System.Web.UI.Page
                 Hashtable htRevert = new Hashtable();
 
                 htRevert.Add("AdmissionID", ((Label)row.FindControl("lblIDTo")).Text);
-                htRevert.Add("FY", ddlToSession.SelectedItem.Text.ToString());
+                htRevert.Add("FY", ddlToSession.SelectedItem.Text);
                 htRevert.Add("BranchID", Convert.ToInt32(ddlToBranch.SelectedValue));
 
                 htRevert.Add("Identity", "Revert");

@@ -148,7 +148,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
 
             htInsert.Add("Identity", "mstBindDD");
             htInsert.Add("TableName", "Routeatt");
-            htInsert.Add("droppick", ddldroppick.SelectedValue.ToString());
+            htInsert.Add("droppick", ddldroppick.SelectedValue);
             
             dt = objclsBALLogin.GetTable("Usp_MasterBindData", htInsert);
 
@@ -220,21 +220,21 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
         DataTable dt = new DataTable();
 
         htInsert.Add("Identity", "GridBindHalf");
-        htInsert.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        htInsert.Add("BranchID", ddlBranch.SelectedValue);
         htInsert.Add("FY", Session["FY"]);
-        if (ddldroppick.SelectedValue.ToString() == "PICK")
+        if (ddldroppick.SelectedValue == "PICK")
         {
-            htInsert.Add("PickRouteID", ddlPickRoute.SelectedValue.ToString());
+            htInsert.Add("PickRouteID", ddlPickRoute.SelectedValue);
         }
         else
         {
-            htInsert.Add("DropRouteID", ddlPickRoute.SelectedValue.ToString());
+            htInsert.Add("DropRouteID", ddlPickRoute.SelectedValue);
         }
-        htInsert.Add("MonthID", ddlMonth.SelectedValue.ToString());
-        htInsert.Add("RouteID", ddlPickRoute.SelectedValue.ToString());
+        htInsert.Add("MonthID", ddlMonth.SelectedValue);
+        htInsert.Add("RouteID", ddlPickRoute.SelectedValue);
         htInsert.Add("EnterDate", txtDate.Text);
         htInsert.Add("OrderBy", OrderBy);
-        htInsert.Add("droppick", ddldroppick.SelectedValue.ToString());
+        htInsert.Add("droppick", ddldroppick.SelectedValue);
 
 
         dt = objclsBALLogin.GetTable("USP_TblTransportAttendance", htInsert);
@@ -246,7 +246,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
             foreach (GridViewRow grdrow in grdShowHalf.Rows)
             {
                 TextBox txtHalf = (TextBox)grdShowHalf.Rows[grdrow.RowIndex].Cells[0].FindControl("txt1");
-                if (txtHalf.Text.ToString() == "P")
+                if (txtHalf.Text == "P")
                 {
                     txtHalf.ForeColor = System.Drawing.Color.Black;
                     count = count + 1;
@@ -254,7 +254,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
                 else
                 {
                     txtHalf.ForeColor = System.Drawing.Color.Red;
-                    if (txtHalf.Text.ToString() == "A")
+                    if (txtHalf.Text == "A")
                     {
                         abcount = abcount + 1;
                     }
@@ -284,12 +284,12 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
             DataTable dt = new DataTable();
 
             htInsert.Add("Identity", "GridBind");
-            htInsert.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            htInsert.Add("BranchID", ddlBranch.SelectedValue);
             htInsert.Add("FY", Session["FY"]);
-            htInsert.Add("MonthID", ddlMonth.SelectedValue.ToString());
-            htInsert.Add("RouteID", ddlPickRoute.SelectedValue.ToString());
-            htInsert.Add("PickRouteID", ddlPickRoute.SelectedValue.ToString());
-            htInsert.Add("DropRouteID", ddlPickRoute.SelectedValue.ToString());
+            htInsert.Add("MonthID", ddlMonth.SelectedValue);
+            htInsert.Add("RouteID", ddlPickRoute.SelectedValue);
+            htInsert.Add("PickRouteID", ddlPickRoute.SelectedValue);
+            htInsert.Add("DropRouteID", ddlPickRoute.SelectedValue);
             htInsert.Add("EnterDate", txtDate.Text);
             htInsert.Add("OrderBy", OrderBy);
 
@@ -398,7 +398,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
 
                 htInsert.Add("FY", Session["FY"]);
                 htInsert.Add("UserID", Session["UserID"]);
-                htInsert.Add("MonthID", ddlMonth.SelectedValue.ToString());
+                htInsert.Add("MonthID", ddlMonth.SelectedValue);
                 htInsert.Add("TotalworkingDays", txtWorkingDays.Text);
                 htInsert.Add("AttPerDay", txtAttendance.Text);
                 htInsert.Add("1", txt1.Text);
@@ -437,7 +437,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
                 htInsert.Add("Absent", lblAbsent.Text);
                 htInsert.Add("Present", lblPresent.Text);
                 htInsert.Add("Percentage", lblPercentage.Text);
-                htInsert.Add("RouteID", ddlPickRoute.SelectedValue.ToString());
+                htInsert.Add("RouteID", ddlPickRoute.SelectedValue);
                 htInsert.Add("Identity", "Insert");
 
                 i = objclsBALLogin.GetExecuteQuery("USP_TblTransportAttendance", htInsert);
@@ -478,12 +478,12 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
                 Label lblAdmNo = (Label)grdShowHalf.Rows[grdrow.RowIndex].Cells[0].FindControl("lblAdmNo");
                 Label lblClass = (Label)grdShowHalf.Rows[grdrow.RowIndex].Cells[0].FindControl("lblClass");
                 Label lblSec = (Label)grdShowHalf.Rows[grdrow.RowIndex].Cells[0].FindControl("lblSec");
-                string classsec = lblClass.Text.ToString() + "-" + lblSec.Text.ToString();
+                string classsec = lblClass.Text + "-" + lblSec.Text;
 
                 htInsert.Add("FY", Session["FY"]);
                 htInsert.Add("UserID", Session["UserID"]);
-                htInsert.Add("MonthID", ddlMonth.SelectedValue.ToString());
-                htInsert.Add("RouteID", ddlPickRoute.SelectedValue.ToString());
+                htInsert.Add("MonthID", ddlMonth.SelectedValue);
+                htInsert.Add("RouteID", ddlPickRoute.SelectedValue);
                 htInsert.Add("TotalworkingDays", txtWorkingDays.Text);
                 htInsert.Add("AttPerDay", txtAttendance.Text);
                 htInsert.Add(Convert.ToString(Convert.ToInt32(a)), txt1.Text);
@@ -500,7 +500,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
                 htInsert = null;
                 if (txt1.Text == "A" || txt1.Text == "L")
                 {
-                    SendSMS(lblAdmNo.Text.ToString(), lblStudentName.Text.ToString(), lblMobileNo.Text.ToString(), classsec.ToString());
+                    SendSMS(lblAdmNo.Text, lblStudentName.Text, lblMobileNo.Text, classsec.ToString());
                 }
             }
             if (i > 0)
@@ -633,7 +633,7 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
 
         {
             string url = HttpContext.Current.Request.Url.Authority;
-            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=TransportAttendance&RouteID=" + ddlPickRoute.SelectedValue.ToString() + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Month=" + ddlMonth.SelectedValue.ToString()+ "&Mode=" +ddldroppick.SelectedValue, false);
+            Response.Redirect("~/elsaTec/ReportViewer.aspx?value=TransportAttendance&RouteID=" + ddlPickRoute.SelectedValue + "&BranchID=" + ddlBranch.SelectedValue + "&Month=" + ddlMonth.SelectedValue+ "&Mode=" +ddldroppick.SelectedValue, false);
         }
         else
         {
@@ -649,17 +649,17 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
 
         {
             string url = HttpContext.Current.Request.Url.Authority;
-            string routeid=ddlPickRoute.SelectedValue.ToString();
-            string branchid=ddlBranch.SelectedValue.ToString();
-            string month=ddlMonth.SelectedValue.ToString();
+            string routeid=ddlPickRoute.SelectedValue;
+            string branchid=ddlBranch.SelectedValue;
+            string month=ddlMonth.SelectedValue;
 
             if (ddldroppick.SelectedValue == "PICK")
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RouteWiseAttendancepick&RouteID=" + ddlPickRoute.SelectedValue.ToString() + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Month=" + ddlMonth.SelectedValue.ToString() + "&Mode=" + ddldroppick.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RouteWiseAttendancepick&RouteID=" + ddlPickRoute.SelectedValue + "&BranchID=" + ddlBranch.SelectedValue + "&Month=" + ddlMonth.SelectedValue + "&Mode=" + ddldroppick.SelectedValue, false);
             }
             else
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RouteWiseAttendance&RouteID=" + ddlPickRoute.SelectedValue.ToString() + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Month=" + ddlMonth.SelectedValue.ToString() + "&Mode=" + ddldroppick.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RouteWiseAttendance&RouteID=" + ddlPickRoute.SelectedValue + "&BranchID=" + ddlBranch.SelectedValue + "&Month=" + ddlMonth.SelectedValue + "&Mode=" + ddldroppick.SelectedValue, false);
             }
 
         }

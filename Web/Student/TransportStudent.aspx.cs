@@ -640,10 +640,10 @@ public partial class Student_TransportStudent : System.Web.UI.Page
                 // The text of the pick/drop item is sent, not its value. GetData and clear select
                 // that item by its text.
                 htSave.Add("TransportType",ddlPickDrop.SelectedItem.Text);
-                htSave.Add("PickRouteID", ddlPickRoute.SelectedValue.ToString());
-                htSave.Add("PickStandID", ddlPickStand.SelectedValue.ToString());
-                htSave.Add("DropStandID", ddlDropStand.SelectedValue.ToString());
-                htSave.Add("DropRouteID", ddlDropRoute.SelectedValue.ToString());
+                htSave.Add("PickRouteID", ddlPickRoute.SelectedValue);
+                htSave.Add("PickStandID", ddlPickStand.SelectedValue);
+                htSave.Add("DropStandID", ddlDropStand.SelectedValue);
+                htSave.Add("DropRouteID", ddlDropRoute.SelectedValue);
                 htSave.Add("UserID", Session["Userid"]);
                 htSave.Add("PrivateDriverID", Convert.ToInt32(ddlPvtdriver.SelectedValue));
                 htSave.Add("FY",Session["FY"].ToString());
@@ -711,13 +711,13 @@ public partial class Student_TransportStudent : System.Web.UI.Page
                 {
                     htUpdate.Add("TransportMode", ddlTransportMode.SelectedValue);
                 }
-                htUpdate.Add("AreaID", Convert.ToInt32(ddlArea.SelectedValue.ToString()));
-                htUpdate.Add("PAreaID", Convert.ToInt32(ddlDArea.SelectedValue.ToString()));
+                htUpdate.Add("AreaID", Convert.ToInt32(ddlArea.SelectedValue));
+                htUpdate.Add("PAreaID", Convert.ToInt32(ddlDArea.SelectedValue));
                 htUpdate.Add("TransportType", ddlPickDrop.SelectedItem.Text);
-                htUpdate.Add("PickRouteID", ddlPickRoute.SelectedValue.ToString());
-                htUpdate.Add("PickStandID", ddlPickStand.SelectedValue.ToString());
-                htUpdate.Add("DropStandID", ddlDropStand.SelectedValue.ToString());
-                htUpdate.Add("DropRouteID", ddlDropRoute.SelectedValue.ToString());
+                htUpdate.Add("PickRouteID", ddlPickRoute.SelectedValue);
+                htUpdate.Add("PickStandID", ddlPickStand.SelectedValue);
+                htUpdate.Add("DropStandID", ddlDropStand.SelectedValue);
+                htUpdate.Add("DropRouteID", ddlDropRoute.SelectedValue);
                 htUpdate.Add("PrivateDriverID", Convert.ToInt32(ddlPvtdriver.SelectedValue));
                 htUpdate.Add("FY", Session["FY"].ToString());
                 htUpdate.Add("UserID", Session["Userid"]);
@@ -1454,8 +1454,8 @@ public partial class Student_TransportStudent : System.Web.UI.Page
             Hashtable htTime = new Hashtable();
             DataTable dtTime = new DataTable();
             htTime.Add("Identity", "ArrivalTime");
-            string Routeid = ddlPickRoute.SelectedValue.ToString();
-            string Standid = ddlPickStand.SelectedValue.ToString();
+            string Routeid = ddlPickRoute.SelectedValue;
+            string Standid = ddlPickStand.SelectedValue;
             // The empty-route check only guards the parameters. The procedure is called even when
             // the table holds just the identity.
             if (Routeid != "")
@@ -1475,7 +1475,7 @@ public partial class Student_TransportStudent : System.Web.UI.Page
             //Staff Display Field Code
             Hashtable htStaff = new Hashtable();
             DataTable dtStaff = new DataTable();
-            string RouteidStaff = ddlPickRoute.SelectedValue.ToString();
+            string RouteidStaff = ddlPickRoute.SelectedValue;
             // A route of "0" is the Select placeholder. In that case only an empty table is sent,
             // with no identity.
             if (RouteidStaff != "" && RouteidStaff != "0")
@@ -1516,8 +1516,8 @@ public partial class Student_TransportStudent : System.Web.UI.Page
             WebService.SmsServicesClient objSms = new WebService.SmsServicesClient();
             Hashtable htTime = new Hashtable();
             DataTable dtTime = new DataTable();
-            string Routeid = ddlPickRoute.SelectedValue.ToString();
-            string Standid = ddlPickStand.SelectedValue.ToString();
+            string Routeid = ddlPickRoute.SelectedValue;
+            string Standid = ddlPickStand.SelectedValue;
 
             // The time lookup needs a real route and a real stand. Otherwise an empty table is
             // sent to the procedure.
@@ -1568,8 +1568,8 @@ public partial class Student_TransportStudent : System.Web.UI.Page
             WebService.SmsServicesClient objSms = new WebService.SmsServicesClient();
             Hashtable htTime = new Hashtable();
             DataTable dtTime = new DataTable();
-            string Routeid = ddlDropRoute.SelectedValue.ToString();
-            string Standid = ddlDropStand.SelectedValue.ToString();
+            string Routeid = ddlDropRoute.SelectedValue;
+            string Standid = ddlDropStand.SelectedValue;
             if (Routeid != "" && Routeid != "0" && Standid != "" && Standid != "0")
             {
                 htTime.Add("Identity", "ArrivalTime");
@@ -1591,7 +1591,7 @@ public partial class Student_TransportStudent : System.Web.UI.Page
 
             Hashtable htStaff = new Hashtable();
             DataTable dtStaff = new DataTable();
-            string RouteidStaff = ddlDropRoute.SelectedValue.ToString();
+            string RouteidStaff = ddlDropRoute.SelectedValue;
             if (RouteidStaff != "" && RouteidStaff !="0")
             {
                 htStaff.Add("Identity", "RouteStaff");

@@ -171,7 +171,7 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
             Hashtable Data = new Hashtable();
             DataTable dt = new DataTable();
             Data.Add("Identity", "mstBindClass");
-            Data.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            Data.Add("BranchID", ddlBranch.SelectedValue);
             dt = SmsServices.GetTable("USP_masterBindData", Data);
             // The new row must take the column names the procedure returns ("Class", "ID"), or the
             // assignment throws and the catch shows the message.
@@ -766,11 +766,11 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
             Hashtable Data = new Hashtable();
             DataTable dt = new DataTable();
             Data.Add("FY", Session["FY"]);
-            Data.Add("BranchID", ddlBranch.SelectedValue.ToString());
-            Data.Add("ClassID", ddlClass.SelectedValue.ToString());
-            Data.Add("SectionID", ddlSection.SelectedValue.ToString());
+            Data.Add("BranchID", ddlBranch.SelectedValue);
+            Data.Add("ClassID", ddlClass.SelectedValue);
+            Data.Add("SectionID", ddlSection.SelectedValue);
             Data.Add("SelectItem", ddlUpdateItem.SelectedItem.Text);
-            Data.Add("IsSelected", ddlCriteria.SelectedValue.ToString());
+            Data.Add("IsSelected", ddlCriteria.SelectedValue);
             Data.Add("OrderBy", OrderBy);
             Data.Add("Identity", "GridBind");
             dt = SmsServices.GetTable("USP_UpdateStudentDetail", Data);
@@ -1347,14 +1347,14 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
                             if (chkChild.Checked)
                             {
                                 Data.Add("FY", Session["FY"]);
-                                Data.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                                Data.Add("BranchID", ddlBranch.SelectedValue);
                                 Data.Add("SelectItem", ddlUpdateItem.SelectedItem.Text);
                                 Data.Add("Identity", "Update");
                                 // The ID comes from the grid's DataKeys here, but from the
                                 // lblAdmissionID label on the text path. Both must hold the same
                                 // student ID.
                                 AdmissionID = grdMain.DataKeys[row.RowIndex].Values[0].ToString();
-                                Data.Add("UpdateItem", ddlCriteria.SelectedValue.ToString());
+                                Data.Add("UpdateItem", ddlCriteria.SelectedValue);
                                 Data.Add("ID", AdmissionID);
                                 i = SmsServices.GetExecuteQuery("USP_UpdateStudentDetail", Data);
                             }
