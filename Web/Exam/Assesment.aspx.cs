@@ -175,8 +175,8 @@ public partial class Exam_Assesment : System.Web.UI.Page
             {
                 SmsServicesClient Obj = new SmsServicesClient();
                 Hashtable HtblOrderCopy = new Hashtable();
-                HtblOrderCopy.Add("FY12", lblfy1.Text.ToString());
-                HtblOrderCopy.Add("FY", lblfy.Text.ToString());
+                HtblOrderCopy.Add("FY12", lblfy1.Text);
+                HtblOrderCopy.Add("FY", lblfy.Text);
                 HtblOrderCopy.Add("Identity", "ExamAssesmentCopy");
                 int result = Obj.GetExecuteQuery("USP_mstExamAssesment_New", HtblOrderCopy);
                 if (result > 0)
@@ -366,18 +366,18 @@ public partial class Exam_Assesment : System.Web.UI.Page
             Hashtable HtblAcourseType = new Hashtable();
 
             HtblAcourseType.Add("TermID", Convert.ToInt32(ddlTerm.SelectedValue));
-            HtblAcourseType.Add("AssesmentName", ddlassesment.SelectedValue.ToString());
+            HtblAcourseType.Add("AssesmentName", ddlassesment.SelectedValue);
             HtblAcourseType.Add("FY", Session["FY"]);
             HtblAcourseType.Add("Round", ddlRoundMark.SelectedItem.Text);
             HtblAcourseType.Add("ReportName", txtReportName.Text.Trim());
-            HtblAcourseType.Add("SubjectPassingPercent", Convert.ToInt32(txtPassPercent.Text.ToString()));
-            HtblAcourseType.Add("OrderID", Convert.ToInt32(txtOrder.Text.ToString()));
+            HtblAcourseType.Add("SubjectPassingPercent", Convert.ToInt32(txtPassPercent.Text));
+            HtblAcourseType.Add("OrderID", Convert.ToInt32(txtOrder.Text));
             HtblAcourseType.Add("ExamClassGroupID", Convert.ToInt32(ddlCla.SelectedValue));
             HtblAcourseType.Add("RoundPlace", ddlRoundPlace.SelectedItem.Value);
             HtblAcourseType.Add("BestAvgSum", ddlBestAvgSum.SelectedItem.Value);
             HtblAcourseType.Add("AddInTerm2", ddlAddInTerm2.SelectedItem.Value);
             HtblAcourseType.Add("AddInTerm3", ddlAddInTerm3.SelectedItem.Value);
-            HtblAcourseType.Add("AnnualWtg", txtAnnualWtg.Text.ToString().Trim());
+            HtblAcourseType.Add("AnnualWtg", txtAnnualWtg.Text.Trim());
             HtblAcourseType.Add("Identity", "Insert");
             int result = Obj.GetExecuteQuery("USP_mstExamAssesment_New", HtblAcourseType);
 
@@ -400,17 +400,17 @@ public partial class Exam_Assesment : System.Web.UI.Page
             Hashtable HtblAcourseType = new Hashtable();
             HtblAcourseType.Add("ID", lblid.Text);
             HtblAcourseType.Add("FY", Session["FY"]);
-            HtblAcourseType.Add("AssesmentName", ddlassesment.SelectedValue.ToString());
+            HtblAcourseType.Add("AssesmentName", ddlassesment.SelectedValue);
             HtblAcourseType.Add("ReportName", txtReportName.Text);
             HtblAcourseType.Add("Round", ddlRoundMark.SelectedItem.Text);
-            HtblAcourseType.Add("SubjectPassingPercent", Convert.ToInt32(txtPassPercent.Text.ToString()));
-            HtblAcourseType.Add("OrderID", Convert.ToInt32(txtOrder.Text.ToString()));
+            HtblAcourseType.Add("SubjectPassingPercent", Convert.ToInt32(txtPassPercent.Text));
+            HtblAcourseType.Add("OrderID", Convert.ToInt32(txtOrder.Text));
             HtblAcourseType.Add("ExamClassGroupID", Convert.ToInt32(ddlCla.SelectedValue));
             HtblAcourseType.Add("RoundPlace", ddlRoundPlace.SelectedItem.Value);
             HtblAcourseType.Add("BestAvgSum", ddlBestAvgSum.SelectedItem.Value);
             HtblAcourseType.Add("AddInTerm2", ddlAddInTerm2.SelectedItem.Value);
             HtblAcourseType.Add("AddInTerm3", ddlAddInTerm3.SelectedItem.Value);
-            HtblAcourseType.Add("AnnualWtg", txtAnnualWtg.Text.ToString().Trim());
+            HtblAcourseType.Add("AnnualWtg", txtAnnualWtg.Text.Trim());
             HtblAcourseType.Add("Identity", "Update");
             int result = Obj.GetExecuteQuery("USP_mstExamAssesment_New", HtblAcourseType);
             if (result > 0)
@@ -489,8 +489,8 @@ public partial class Exam_Assesment : System.Web.UI.Page
             HtblGetInstType.Add("BranchID", ddlBran.SelectedValue);
             HtblGetInstType.Add("Identity", "GridBindAssement");
             HtblGetInstType.Add("FY", Session["FY"]);
-            HtblGetInstType.Add("ID", ddlTermGroup.SelectedValue.ToString());
-            HtblGetInstType.Add("TermID", ddlTermG.SelectedValue.ToString());
+            HtblGetInstType.Add("ID", ddlTermGroup.SelectedValue);
+            HtblGetInstType.Add("TermID", ddlTermG.SelectedValue);
 
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
@@ -784,7 +784,7 @@ public partial class Exam_Assesment : System.Web.UI.Page
         Hashtable HtblErrMsg = new Hashtable();
         HtblErrMsg.Add("Identity", "CheckMarksEntryAssesment");
         HtblErrMsg.Add("FY", Session["FY"]);
-        HtblErrMsg.Add("ID", lblid.Text.ToString());
+        HtblErrMsg.Add("ID", lblid.Text);
         DataSet dt = ObjService.GetDataset("USP_mstExamPlan_New", HtblErrMsg);
         return Convert.ToInt32(dt.Tables[0].Rows[0]["Count"].ToString());
     }

@@ -157,7 +157,7 @@ public partial class Exam_AssignOptionalSub : System.Web.UI.Page
             ht.Add("Identity", "DDlGridBindClass");
             // If no branch rows came back, SelectedValue is empty and Convert.ToInt32 throws. The
             // catch then reports it through ShowMessage.
-            ht.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+            ht.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
             ht.Add("FY", Session["FY"].ToString());
             dt = ObjWs.GetTable("USP_mstExamStudentOptionalSubject", ht);
             // A "Select" row with ID 0 is put at index 0. Code elsewhere treats index 0 as
@@ -216,14 +216,14 @@ public partial class Exam_AssignOptionalSub : System.Web.UI.Page
             // This uses the same "classId-sectionId" split as GridStudentLoad and
             // DeleteAllStudent. On first load the class list still shows "Select" (value 0), which
             // has no '-', so the subject list is cleared and nothing is loaded.
-            int idx = ddlClass.SelectedValue.ToString().IndexOf('-');
+            int idx = ddlClass.SelectedValue.IndexOf('-');
             if (idx < 0)
             {
                 ddlSubject.Items.Clear();
                 return;
             }
-            string classId = ddlClass.SelectedValue.ToString().Substring(0, idx);
-            string secId = ddlClass.SelectedValue.ToString().Substring(idx + 1);
+            string classId = ddlClass.SelectedValue.Substring(0, idx);
+            string secId = ddlClass.SelectedValue.Substring(idx + 1);
             ht.Add("ClassID", Convert.ToInt32(classId));
             ht.Add("SectionID", Convert.ToInt32(secId));
             dt = ObjWs.GetTable("USP_mstExamStudentOptionalSubject", ht);
@@ -257,12 +257,12 @@ public partial class Exam_AssignOptionalSub : System.Web.UI.Page
                 ht.Add("Identity", "GetStudent");
                 ht.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
                 ht.Add("FY", Session["FY"]);
-                int idx = ddlClass.SelectedValue.ToString().IndexOf('-');
-                string classId = ddlClass.SelectedValue.ToString().Substring(0, idx);
-                string secId = ddlClass.SelectedValue.ToString().Substring(idx + 1);
+                int idx = ddlClass.SelectedValue.IndexOf('-');
+                string classId = ddlClass.SelectedValue.Substring(0, idx);
+                string secId = ddlClass.SelectedValue.Substring(idx + 1);
                 ht.Add("ClassID", Convert.ToInt32(classId));
                 ht.Add("SectionID", Convert.ToInt32(secId));
-                ht.Add("SubjectID", Convert.ToInt32(ddlSubject.SelectedValue.ToString()));
+                ht.Add("SubjectID", Convert.ToInt32(ddlSubject.SelectedValue));
                 dt = ObjWs.GetTable("USP_mstExamStudentOptionalSubject", ht);
                 GridOptionalSubject.DataSource = dt;
                 GridOptionalSubject.DataBind();
@@ -470,9 +470,9 @@ public partial class Exam_AssignOptionalSub : System.Web.UI.Page
             // The class dropdown value is "classId-sectionId", so "12-3" gives ClassID 12 and
             // SectionID 3. The "Select" item has the value 0 and no '-', so IndexOf returns -1 and
             // Substring throws.
-            int idx = ddlClass.SelectedValue.ToString().IndexOf('-');
-            string classId = ddlClass.SelectedValue.ToString().Substring(0, idx);
-            string secId = ddlClass.SelectedValue.ToString().Substring(idx + 1);
+            int idx = ddlClass.SelectedValue.IndexOf('-');
+            string classId = ddlClass.SelectedValue.Substring(0, idx);
+            string secId = ddlClass.SelectedValue.Substring(idx + 1);
             ht.Add("ClassID", Convert.ToInt32(classId));
             ht.Add("SectionID", Convert.ToInt32(secId));
             int j = ObjWs.GetExecuteQuery("USP_mstExamStudentOptionalSubject", ht);

@@ -633,8 +633,8 @@ public partial class Exam_AttGrading : System.Web.UI.Page
                 // Copies bands from the year in lblfy (the previous year, set by BindData) into
                 // the year in lblfy1 (the current session year). Both labels are filled only on
                 // the first load, so their text comes back from view state on this postback.
-                ht.Add("FY12", lblfy1.Text.ToString());
-                ht.Add("FY", lblfy.Text.ToString());
+                ht.Add("FY12", lblfy1.Text);
+                ht.Add("FY", lblfy.Text);
                 ht.Add("Identity", "GradeCopy");
                 int ret = obj.GetExecuteQuery("USP_mstExamAttGrade", ht);
 

@@ -642,7 +642,7 @@ public partial class Exam_DateSheet : System.Web.UI.Page
             // The class grid follows the branch filter dropdown, even when it is called from the
             // entry dropdown's change handler. An empty value makes the conversion throw, and the
             // catch shows it as an alert.
-            ht.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+            ht.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
             ht.Add("FY", Session["FY"]);
             dt = objservice.GetTable("USP_LiveClass", ht);
             if (dt.Rows.Count > 0)

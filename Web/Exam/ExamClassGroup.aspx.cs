@@ -142,7 +142,7 @@ public partial class Exam_ExamClassGroup : System.Web.UI.Page
         DataTable objdt = new DataTable();
         objHashTable.Add("Identity", "BindClass");
         objHashTable.Add("BranchID", ddlBranch.SelectedValue);
-        objHashTable.Add("ExamGroupID", Convert.ToInt32(ddlExamClass.SelectedValue.ToString()));
+        objHashTable.Add("ExamGroupID", Convert.ToInt32(ddlExamClass.SelectedValue));
         objHashTable.Add("FY", Session["FY"]);
         objHashTable.Add("FYID", Session["ID"]);
         objdt = objSmsServices.GetTable("USP_mstExamClassGroup", objHashTable);
@@ -330,8 +330,8 @@ public partial class Exam_ExamClassGroup : System.Web.UI.Page
             {
                 SmsServicesClient objSmsServices = new SmsServicesClient();
                 Hashtable objHashtable = new Hashtable();
-                objHashtable.Add("FY12", lblfy1.Text.ToString());
-                objHashtable.Add("FY", lblfy.Text.ToString());
+                objHashtable.Add("FY12", lblfy1.Text);
+                objHashtable.Add("FY", lblfy.Text);
                 objHashtable.Add("Identity", "ExamGroupClassCopy");
                 int result = objSmsServices.GetExecuteQuery("USP_mstExamClassGroup", objHashtable);
                 if (result > 0)

@@ -386,8 +386,8 @@ public partial class Exam_ExamClassSub : System.Web.UI.Page, System.Web.SessionS
                     // FY12 carries the current year from lblfy1, and FY carries the previous year
                     // from lblfy. Both labels were filled on the first load and survive postbacks
                     // through ViewState.
-                    ht.Add("FY12", lblfy1.Text.ToString());
-                    ht.Add("FY", lblfy.Text.ToString());
+                    ht.Add("FY12", lblfy1.Text);
+                    ht.Add("FY", lblfy.Text);
                     ht.Add("Identity", "ExamClassSubjectCopy");
                     int result = wcf.GetExecuteQuery("USP_mstExamClassSubject", ht);
                     // A positive row count from the procedure is treated as a successful copy.
@@ -678,7 +678,7 @@ public partial class Exam_ExamClassSub : System.Web.UI.Page, System.Web.SessionS
                 Label lblgrdScale = (Label)e.Row.FindControl("lblGradeScale");
                 // The stored scale id comes from the hidden lblGradeScale label. It must match an
                 // item value or "0", or setting SelectedValue fails.
-                ddlgrdScale.SelectedValue = lblgrdScale.Text.ToString();
+                ddlgrdScale.SelectedValue = lblgrdScale.Text;
             }
         }
     }

@@ -562,8 +562,8 @@ public partial class Exam_ExamGroup : System.Web.UI.Page
                 Hashtable _HshIn = new Hashtable();
                 // FY12 carries the current year from lblfy1, and FY carries the year before it
                 // from lblfy; both labels are filled on first load by BindData1 and BindData.
-                _HshIn.Add("FY12", lblfy1.Text.ToString());
-                _HshIn.Add("FY", lblfy.Text.ToString());
+                _HshIn.Add("FY12", lblfy1.Text);
+                _HshIn.Add("FY", lblfy.Text);
                 _HshIn.Add("Identity", "ExamGroupCopy");
                 int _InrOp = _ObjData.GetExecuteQuery("Usp_MstExamGroup", _HshIn);
                 // Any positive count from the service counts as a successful copy; zero or less

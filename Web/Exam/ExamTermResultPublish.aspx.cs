@@ -609,7 +609,7 @@ public partial class Exam_ExamTermResultPublish : System.Web.UI.Page
                 hash.Add("Identity", "insert");
                 hash.Add("BranchID", ddlBranch.SelectedValue);
                 // No check rejects the "Select" placeholder or an empty date before sending.
-                hash.Add("TermName", ddlTermname.SelectedItem.Text.ToString());
+                hash.Add("TermName", ddlTermname.SelectedItem.Text);
                 hash.Add("classID", ddlClass.SelectedValue);
                 hash.Add("FY", Session["FY"]);
                 hash.Add("ResultPublishDate", txtResultpubDate.Text.Trim());
@@ -634,10 +634,10 @@ public partial class Exam_ExamTermResultPublish : System.Web.UI.Page
                 Hashtable hash1 = new Hashtable();
                 DataTable dt1 = new DataTable();
                 hash1.Add("Identity", "Update");
-                hash1.Add("TermName", ddlTermname.SelectedItem.Text.ToString());
+                hash1.Add("TermName", ddlTermname.SelectedItem.Text);
                 // The ID comes from lblID, which GetData filled. BranchID and FY are not sent on
                 // update.
-                hash1.Add("ID", lblID.Text.ToString());
+                hash1.Add("ID", lblID.Text);
                 hash1.Add("classID", ddlClass.SelectedValue);
                 hash1.Add("ResultPublishDate", txtResultpubDate.Text.Trim());
                 Int32 res1 = client1.GetExecuteQuery("USP_mstExamTermResultPublish", hash1);

@@ -315,7 +315,7 @@ public partial class Exam_Grading : System.Web.UI.Page
             HT.Add("FromPer", txtFrom.Text);
             HT.Add("ToPer", txtTo.Text);
             HT.Add("PerformanceID", ddlPerformance.SelectedValue);
-            HT.Add("PassFail", ddlstatus.SelectedValue.ToString());
+            HT.Add("PassFail", ddlstatus.SelectedValue);
             HT.Add("ExamFinalRemarks", txtExamfinalRemarks.Text.Trim());
             double fromPer, toPer;
             if (double.TryParse(txtFrom.Text, out fromPer) && double.TryParse(txtTo.Text, out toPer) && fromPer < toPer)
@@ -354,7 +354,7 @@ public partial class Exam_Grading : System.Web.UI.Page
             HT.Add("FromPer", txtFrom.Text);
             HT.Add("ToPer", txtTo.Text);
             HT.Add("PerformanceID", ddlPerformance.SelectedValue);
-            HT.Add("PassFail", ddlstatus.SelectedValue.ToString());
+            HT.Add("PassFail", ddlstatus.SelectedValue);
             HT.Add("ExamFinalRemarks", txtExamfinalRemarks.Text.Trim());
             double fromPer, toPer;
             if (double.TryParse(txtFrom.Text, out fromPer) && double.TryParse(txtTo.Text, out toPer) && fromPer < toPer)
@@ -396,15 +396,15 @@ public partial class Exam_Grading : System.Web.UI.Page
             HT.Add("Identity", "GridBindGrade");
             HT.Add("FY", Session["FY"]);
             // An empty branch selection falls back to branch "1".
-            if (!string.IsNullOrEmpty(ddlBran.SelectedValue.ToString()))
+            if (!string.IsNullOrEmpty(ddlBran.SelectedValue))
             {
-                HT.Add("BranchID", ddlBran.SelectedValue.ToString());
+                HT.Add("BranchID", ddlBran.SelectedValue);
             }
             else
                 HT.Add("BranchID", "1");
             // The class group dropdown must be bound before this runs, because the "Select" row
             // supplies "0" and an empty value would fail Convert.ToInt32.
-            HT.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue.ToString()));
+            HT.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue));
             // A typed page number takes precedence over the stored one. The empty-string and "0"
             // checks send those cases to ViewState, and non-numeric text throws into the catch,
             // which shows an alert.
@@ -811,8 +811,8 @@ public partial class Exam_Grading : System.Web.UI.Page
                 // lblfy1 holds the current session year and lblfy holds the previous year from
                 // BindData, so the procedure receives both the source year and the target year of
                 // the copy.
-                HT.Add("FY12", lblfy1.Text.ToString());
-                HT.Add("FY", lblfy.Text.ToString());
+                HT.Add("FY12", lblfy1.Text);
+                HT.Add("FY", lblfy.Text);
                 
                 HT.Add("Identity", "GradeCopy");
                 int result = obj.GetExecuteQuery("USP_mstExamGrade", HT);

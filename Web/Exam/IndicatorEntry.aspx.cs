@@ -177,11 +177,11 @@ public class Exam_IndicatorEntry : System.Web.UI.Page
             SmsServicesClient Proxyobj = new SmsServicesClient();
             Hashtable HtSearch = new Hashtable();
             DataTable dt = new DataTable();
-            HtSearch.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+            HtSearch.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
             HtSearch.Add("FY", Session["FY"].ToString());
             HtSearch.Add("Identity", "BindClassMarkEntry");
 
-            HtSearch.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue.ToString()));
+            HtSearch.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue));
 
             dt = Proxyobj.GetTable("USP_tblExamMarksEntry", HtSearch);
 
@@ -213,7 +213,7 @@ public class Exam_IndicatorEntry : System.Web.UI.Page
             SmsServicesClient Proxyobj = new SmsServicesClient();
             Hashtable HtSearch = new Hashtable();
             DataTable dt = new DataTable();
-            HtSearch.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+            HtSearch.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
             HtSearch.Add("UserType", Session["UserType"].ToString());
             HtSearch.Add("EmpId", Session["Userid"]);
             HtSearch.Add("Identity", "BindEmpID");
@@ -317,7 +317,7 @@ public class Exam_IndicatorEntry : System.Web.UI.Page
             DataTable dt = new DataTable();
             HtSearch.Add("Identity", "BindSub");
             // The selected group's ID is passed under the key "SubjectID".
-            HtSearch.Add("SubjectID", ddlGroup.SelectedValue.ToString());
+            HtSearch.Add("SubjectID", ddlGroup.SelectedValue);
             dt = Proxyobj.GetTable("USP_tblExamIndicatorEntry", HtSearch);
             DataRow dr = dt.NewRow();
             dr["SubjectName"] = "Select";
@@ -393,9 +393,9 @@ public class Exam_IndicatorEntry : System.Web.UI.Page
                 // hyphen is the class and the rest the section. For "12-3", j is 2, classID is "12"
                 // and sectionID is "3". A value with no hyphen (such as the "0" placeholder) makes j -1 and
                 // Substring throws, which the catch reports as an alert.
-                int j = ddlClass.SelectedValue.ToString().IndexOf('-');
-                string classID = ddlClass.SelectedValue.ToString().Substring(0, j);
-                string sectionID = ddlClass.SelectedValue.ToString().Substring(j + 1);
+                int j = ddlClass.SelectedValue.IndexOf('-');
+                string classID = ddlClass.SelectedValue.Substring(0, j);
+                string sectionID = ddlClass.SelectedValue.Substring(j + 1);
 
 
                 HtSearch.Add("ClassID", Convert.ToInt32(classID));
@@ -403,7 +403,7 @@ public class Exam_IndicatorEntry : System.Web.UI.Page
                 
                 // The term is sent by its display text, not its ID, so the stored procedure
                 // matches on the term name.
-                HtSearch.Add("SelectItem", ddlTerm.SelectedItem.Text.ToString());
+                HtSearch.Add("SelectItem", ddlTerm.SelectedItem.Text);
                 HtSearch.Add("SubjectID",ddlSubject.SelectedValue);
                 HtSearch.Add("LEAVING", chkleaving.Checked);
 
@@ -485,15 +485,15 @@ public class Exam_IndicatorEntry : System.Web.UI.Page
                     HtSearch.Add("FY", Session["FY"]);
                     // The first data key of each grid row is the student's admission ID.
                     HtSearch.Add("AdmissionID", Convert.ToInt32(this.GridIndicatorEntry.DataKeys[gr.RowIndex].Values[0].ToString()));
-                    HtSearch.Add("SubjectID", ddlSubject.SelectedValue.ToString());
+                    HtSearch.Add("SubjectID", ddlSubject.SelectedValue);
                     HtSearch.Add("UserID", Session["UserID"]);
-                    HtSearch.Add("SelectItem", ddlTerm.SelectedItem.Text.ToString());
+                    HtSearch.Add("SelectItem", ddlTerm.SelectedItem.Text);
 
                     TextBox txtGrade = (TextBox)gr.FindControl("txtGrade");
                     TextBox txtDescp = (TextBox)gr.FindControl("txtDescp");
                     // Any term whose text is not exactly "TERM II" writes to the Term 1 columns,
                     // so renaming that term would send its grades to Term 1.
-                    if (ddlTerm.SelectedItem.Text.ToString() != "TERM II")
+                    if (ddlTerm.SelectedItem.Text != "TERM II")
                     {
                         // A row with both boxes empty still calls the insert, just without grade
                         // or description parameters.
@@ -560,17 +560,17 @@ public class Exam_IndicatorEntry : System.Web.UI.Page
 
                 HtSearch.Add("Identity", "GetDescByGrade");
                 HtSearch.Add("FY", Session["FY"]);
-                int j = ddlClass.SelectedValue.ToString().IndexOf('-');
-                string classID = ddlClass.SelectedValue.ToString().Substring(0, j);
-                string sectionID = ddlClass.SelectedValue.ToString().Substring(j + 1);
+                int j = ddlClass.SelectedValue.IndexOf('-');
+                string classID = ddlClass.SelectedValue.Substring(0, j);
+                string sectionID = ddlClass.SelectedValue.Substring(j + 1);
 
 
                 HtSearch.Add("ClassID", Convert.ToInt32(classID));
                 HtSearch.Add("SectionID", Convert.ToInt32(sectionID));
-                HtSearch.Add("SubjectID", ddlSubject.SelectedValue.ToString());
+                HtSearch.Add("SubjectID", ddlSubject.SelectedValue);
                 HtSearch.Add("SelectItem", ddlTerm.SelectedItem.Text);
                 TextBox txtGrade = (TextBox)gr.FindControl("txtGrade");
-                HtSearch.Add("Grade", txtGrade.Text.ToString().Trim());
+                HtSearch.Add("Grade", txtGrade.Text.Trim());
                 TextBox txtDescp = (TextBox)gr.FindControl("txtDescp");
 
                 dt = Proxyobj.GetTable("USP_tblExamIndicatorEntry", HtSearch);

@@ -171,7 +171,7 @@ public partial class Exam_MarksEntry : System.Web.UI.Page
     {
         try
         {
-            if (ddlTeacher.SelectedValue.ToString() != "")
+            if (ddlTeacher.SelectedValue != "")
             {
                 SmsServicesClient objWebService = new SmsServicesClient();
                 Hashtable htSave = new Hashtable();
@@ -179,8 +179,8 @@ public partial class Exam_MarksEntry : System.Web.UI.Page
                 htSave.Add("Identity", "BindClassMarkEntry");
                 htSave.Add("FY", Session["FY"].ToString());
                 htSave.Add("FYID", Session["ID"]);
-                htSave.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
-                htSave.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue.ToString()));
+                htSave.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
+                htSave.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue));
                 dt = objWebService.GetTable("USP_tblExamMarksEntry_New", htSave);
                 DataRow row = dt.NewRow();
                 row["ClassSection"] = "Select";
@@ -210,16 +210,16 @@ public partial class Exam_MarksEntry : System.Web.UI.Page
     {
         try
         {
-            if (ddlClass.SelectedValue.ToString() != "")
+            if (ddlClass.SelectedValue != "")
             {
                 SmsServicesClient objWebService = new SmsServicesClient();
                 Hashtable htSave = new Hashtable();
                 DataTable dt = new DataTable();
                 htSave.Add("Identity", "mstExamGroup");
 
-                int pos = ddlClass.SelectedValue.ToString().IndexOf('-');
-                string firt_string = ddlClass.SelectedValue.ToString().Substring(0, pos);
-                string second_string = ddlClass.SelectedValue.ToString().Substring(pos + 1);
+                int pos = ddlClass.SelectedValue.IndexOf('-');
+                string firt_string = ddlClass.SelectedValue.Substring(0, pos);
+                string second_string = ddlClass.SelectedValue.Substring(pos + 1);
                 htSave.Add("ClassID", Convert.ToInt32(firt_string));
                 htSave.Add("SectionID", Convert.ToInt32(second_string));
                 htSave.Add("FY", Session["FY"].ToString());
@@ -254,7 +254,7 @@ public partial class Exam_MarksEntry : System.Web.UI.Page
             SmsServicesClient objWebService = new SmsServicesClient();
             Hashtable htFilters = new Hashtable();
             DataTable DTUnit = new DataTable();
-            htFilters.Add("ExamClassGroupID", ddlClassGroup.SelectedValue.ToString());
+            htFilters.Add("ExamClassGroupID", ddlClassGroup.SelectedValue);
             htFilters.Add("Identity", "BindUnitEP");
             htFilters.Add("FY", Session["FY"]);
             htFilters.Add("FYID", Session["ID"]);
@@ -291,21 +291,21 @@ public partial class Exam_MarksEntry : System.Web.UI.Page
         lblPrWeightage.Visible = true;
         try
         {
-            if (ddlTeacher.SelectedValue.ToString() != "")
+            if (ddlTeacher.SelectedValue != "")
             {
                 SmsServicesClient objWebService = new SmsServicesClient();
                 Hashtable htFilters = new Hashtable();
                 DataTable DTSuject = new DataTable();
-                htFilters.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue.ToString()));
+                htFilters.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue));
                 htFilters.Add("Fy", Session["FY"]);
                 htFilters.Add("FYID", Session["ID"]);
-                int pos = ddlClass.SelectedValue.ToString().IndexOf('-');
-                string firt_string = ddlClass.SelectedValue.ToString().Substring(0, pos);
-                string second_string = ddlClass.SelectedValue.ToString().Substring(pos + 1);
+                int pos = ddlClass.SelectedValue.IndexOf('-');
+                string firt_string = ddlClass.SelectedValue.Substring(0, pos);
+                string second_string = ddlClass.SelectedValue.Substring(pos + 1);
                 htFilters.Add("ClassID", Convert.ToInt32(firt_string));
                 htFilters.Add("SectionID", Convert.ToInt32(second_string));
-                htFilters.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue.ToString()));
-                htFilters.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue.ToString()));
+                htFilters.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue));
+                htFilters.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue));
                 htFilters.Add("Identity", "BindSubject");
                 DTSuject = objWebService.GetTable("USP_tblExamMarksEntry_New", htFilters);
                 DataRow row = DTSuject.NewRow();
@@ -340,9 +340,9 @@ public partial class Exam_MarksEntry : System.Web.UI.Page
         DataTable DTClass = new DataTable();
         htFilters.Add("Fy", Session["FY"]);
         htFilters.Add("FYID", Session["ID"]);
-        htFilters.Add("ExamClassGroupID", Convert.ToInt64(ddlClassGroup.SelectedValue.ToString()));
-        htFilters.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue.ToString()));
-        htFilters.Add("SubjectID", Convert.ToInt32(ddlSubject.SelectedValue.ToString()));
+        htFilters.Add("ExamClassGroupID", Convert.ToInt64(ddlClassGroup.SelectedValue));
+        htFilters.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue));
+        htFilters.Add("SubjectID", Convert.ToInt32(ddlSubject.SelectedValue));
         htFilters.Add("Identity", "BindTotal");
 
         DTClass = objWebService.GetTable("USP_tblExamMarksEntry_New", htFilters);
@@ -416,13 +416,13 @@ public partial class Exam_MarksEntry : System.Web.UI.Page
                 htFilters.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
                 htFilters.Add("FY", Session["FY"]);
                 htFilters.Add("FYID", Session["ID"]);
-                int pos = ddlClass.SelectedValue.ToString().IndexOf('-');
-                string firt_string = ddlClass.SelectedValue.ToString().Substring(0, pos);
-                string second_string = ddlClass.SelectedValue.ToString().Substring(pos + 1);
+                int pos = ddlClass.SelectedValue.IndexOf('-');
+                string firt_string = ddlClass.SelectedValue.Substring(0, pos);
+                string second_string = ddlClass.SelectedValue.Substring(pos + 1);
                 htFilters.Add("ClassID", Convert.ToInt32(firt_string));
                 htFilters.Add("SectionID", Convert.ToInt32(second_string));
-                htFilters.Add("SubjectID", Convert.ToInt32(ddlSubject.SelectedValue.ToString()));
-                htFilters.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue.ToString()));
+                htFilters.Add("SubjectID", Convert.ToInt32(ddlSubject.SelectedValue));
+                htFilters.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue));
                 htFilters.Add("LEAVING",chkleaving.Checked);
                 DTFilters = objWebService.GetTable("USP_tblExamMarksEntry_New", htFilters);
                 GridMarksEnrty.DataSource = DTFilters;
@@ -452,13 +452,13 @@ public partial class Exam_MarksEntry : System.Web.UI.Page
                 htFilters.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
                 htFilters.Add("FY", Session["FY"]);
                 htFilters.Add("FYID", Session["ID"]);
-                int pos = ddlClass.SelectedValue.ToString().IndexOf('-');
-                string firt_string = ddlClass.SelectedValue.ToString().Substring(0, pos);
-                string second_string = ddlClass.SelectedValue.ToString().Substring(pos + 1);
+                int pos = ddlClass.SelectedValue.IndexOf('-');
+                string firt_string = ddlClass.SelectedValue.Substring(0, pos);
+                string second_string = ddlClass.SelectedValue.Substring(pos + 1);
                 htFilters.Add("ClassID", Convert.ToInt32(firt_string));
                 htFilters.Add("SectionID", Convert.ToInt32(second_string));
-                htFilters.Add("SubjectID", Convert.ToInt32(ddlSubject.SelectedValue.ToString()));
-                htFilters.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue.ToString()));
+                htFilters.Add("SubjectID", Convert.ToInt32(ddlSubject.SelectedValue));
+                htFilters.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue));
                 htFilters.Add("LEAVING", chkleaving.Checked);
                 DTFilters = objWebService.GetTable("USP_tblExamMarksEntry_New", htFilters);
                 GridMarksEnrty.DataSource = DTFilters;
@@ -1022,9 +1022,9 @@ public partial class Exam_MarksEntry : System.Web.UI.Page
             htSave.Add("FY", Session["FY"]);
             htSave.Add("BranchID", ddlBranch.SelectedValue);
 
-            int pos = ddlClass.SelectedValue.ToString().IndexOf('-');
-            string firt_string = ddlClass.SelectedValue.ToString().Substring(0, pos);
-            string second_string = ddlClass.SelectedValue.ToString().Substring(pos + 1);
+            int pos = ddlClass.SelectedValue.IndexOf('-');
+            string firt_string = ddlClass.SelectedValue.Substring(0, pos);
+            string second_string = ddlClass.SelectedValue.Substring(pos + 1);
             htSave.Add("ClassID", Convert.ToInt32(firt_string));
             htSave.Add("SectionID", Convert.ToInt32(second_string));
             dt = objWebService.GetTable("Usp_MasterBindData", htSave);
@@ -1074,9 +1074,9 @@ public partial class Exam_MarksEntry : System.Web.UI.Page
             htSave.Add("FY", Session["FY"]);
             htSave.Add("BranchID", ddlBranch.SelectedValue);
 
-            int pos = ddlClass.SelectedValue.ToString().IndexOf('-');
-            string firt_string = ddlClass.SelectedValue.ToString().Substring(0, pos);
-            string second_string = ddlClass.SelectedValue.ToString().Substring(pos + 1);
+            int pos = ddlClass.SelectedValue.IndexOf('-');
+            string firt_string = ddlClass.SelectedValue.Substring(0, pos);
+            string second_string = ddlClass.SelectedValue.Substring(pos + 1);
             htSave.Add("ClassID", Convert.ToInt32(firt_string));
             htSave.Add("SectionID", Convert.ToInt32(second_string));
 
@@ -1105,14 +1105,14 @@ public partial class Exam_MarksEntry : System.Web.UI.Page
         htSave.Add("FY", Session["FY"]);
         htSave.Add("BranchID", ddlBranch.SelectedValue);
 
-        int pos = ddlClass.SelectedValue.ToString().IndexOf('-');
-        string firt_string = ddlClass.SelectedValue.ToString().Substring(0, pos);
-        string second_string = ddlClass.SelectedValue.ToString().Substring(pos + 1);
+        int pos = ddlClass.SelectedValue.IndexOf('-');
+        string firt_string = ddlClass.SelectedValue.Substring(0, pos);
+        string second_string = ddlClass.SelectedValue.Substring(pos + 1);
         htSave.Add("ClassID", Convert.ToInt32(firt_string));
         htSave.Add("SectionID", Convert.ToInt32(second_string));
         htSave.Add("FYID", Session["ID"]);
        
-        htSave.Add("ExamClassGroupID", ddlClassGroup.SelectedValue.ToString());
+        htSave.Add("ExamClassGroupID", ddlClassGroup.SelectedValue);
         objWebService.GetTable("USP_tblExamMarksEntry_New", htSave);
         objWebService = null;
         htSave = null;

@@ -159,7 +159,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
 
             System.Data.DataTable dt = new System.Data.DataTable();
 
-            htbl.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+            htbl.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
           
             htbl.Add("UserType", Session["UserType"].ToString());
             htbl.Add("EmpId", Session["Userid"]);
@@ -211,7 +211,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             System.Data.DataTable dt = new System.Data.DataTable();
             htbl.Add("Identity", "GetClass");
             htbl.Add("FY", Session["FY"].ToString());
-            htbl.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+            htbl.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
             dt = objService.GetTable("USP_mstClass", htbl);
             DataRow dr = dt.NewRow();
             dr["class"] = "Select";
@@ -246,14 +246,14 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             System.Data.DataTable dt = new System.Data.DataTable();
 
             htbl.Add("Identity", "mstExamGroup");
-            int pos = ddlClass.SelectedValue.ToString().IndexOf('-');
+            int pos = ddlClass.SelectedValue.IndexOf('-');
             if (pos < 0)
             {
                 ddlClassGroup.Items.Clear();
                 return;
             }
-            string classid = ddlClass.SelectedValue.ToString().Substring(0, pos);
-            string sectionid = ddlClass.SelectedValue.ToString().Substring(pos + 1);
+            string classid = ddlClass.SelectedValue.Substring(0, pos);
+            string sectionid = ddlClass.SelectedValue.Substring(pos + 1);
             htbl.Add("ClassID", Convert.ToInt32(classid));
             htbl.Add("SectionID", Convert.ToInt32(sectionid));
             htbl.Add("FY", Session["FY"].ToString());
@@ -286,7 +286,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             Hashtable htbl = new Hashtable();
             System.Data.DataTable dt = new System.Data.DataTable();
 
-            htbl.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue.ToString()));
+            htbl.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue));
             htbl.Add("FY", Session["FY"]);
             htbl.Add("Identity", "BindUnitEP");
             dt = objService.GetTable("USP_mstExamUnit_New", htbl);
@@ -327,9 +327,9 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             htbl.Add("Identity", "DDLStudent");
             htbl.Add("FY", Session["FY"]);
             htbl.Add("BranchID", ddlBranch.SelectedValue);
-            int pos = ddlClass.SelectedValue.ToString().IndexOf('-');
-            string classid = ddlClass.SelectedValue.ToString().Substring(0, pos);
-            string sectionid = ddlClass.SelectedValue.ToString().Substring(pos + 1);
+            int pos = ddlClass.SelectedValue.IndexOf('-');
+            string classid = ddlClass.SelectedValue.Substring(0, pos);
+            string sectionid = ddlClass.SelectedValue.Substring(pos + 1);
             htbl.Add("ClassID", Convert.ToInt32(classid));
             htbl.Add("SectionID", Convert.ToInt32(sectionid));
             dt = objService.GetTable("Usp_MasterBindData", htbl);
@@ -361,14 +361,14 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             System.Data.DataTable dt = new System.Data.DataTable();
 
             htbl.Add("Identity", "GetDataByRollno");
-            htbl.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            htbl.Add("BranchID", ddlBranch.SelectedValue);
             htbl.Add("FY", Session["FY"]);
-            int pos = ddlClass.SelectedValue.ToString().IndexOf('-');
-            string classid = ddlClass.SelectedValue.ToString().Substring(0, pos);
-            string sectionid = ddlClass.SelectedValue.ToString().Substring(pos + 1);
+            int pos = ddlClass.SelectedValue.IndexOf('-');
+            string classid = ddlClass.SelectedValue.Substring(0, pos);
+            string sectionid = ddlClass.SelectedValue.Substring(pos + 1);
             htbl.Add("ClassID", Convert.ToInt32(classid));
             htbl.Add("SectionID", Convert.ToInt32(sectionid));
-            htbl.Add("RollNo", Convert.ToInt32(ddlRollNo.SelectedItem.Text.ToString()));
+            htbl.Add("RollNo", Convert.ToInt32(ddlRollNo.SelectedItem.Text));
             dt = objService.GetTable("USP_tblExamIndicatorEntry", htbl);
             DataRow dr = dt.NewRow();
 
@@ -403,10 +403,10 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             htbl.Add("FY", Session["FY"]);
           
             ddlTeacher.SelectedValue.ToString();
-            htbl.Add("UserId", ddlTeacher.SelectedValue.ToString());
-            htbl.Add("Admissionid", Convert.ToInt32(ddlRollNo.SelectedValue.ToString()));
-            htbl.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue.ToString()));
-            htbl.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue.ToString()));
+            htbl.Add("UserId", ddlTeacher.SelectedValue);
+            htbl.Add("Admissionid", Convert.ToInt32(ddlRollNo.SelectedValue));
+            htbl.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue));
+            htbl.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue));
             htbl.Add("Identity", "GridBindSubject");
 
             dt = objService.GetTable("USP_tblExamMarksEntry_New", htbl);
@@ -432,12 +432,12 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             System.Data.DataTable dt = new System.Data.DataTable();
 
 
-            htbl.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue.ToString()));
+            htbl.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue));
            
             htbl.Add("FY", Session["FY"]);
-            htbl.Add("Admissionid", Convert.ToInt32(ddlRollNo.SelectedValue.ToString()));
-            htbl.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue.ToString()));
-            htbl.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue.ToString()));
+            htbl.Add("Admissionid", Convert.ToInt32(ddlRollNo.SelectedValue));
+            htbl.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue));
+            htbl.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue));
             htbl.Add("Identity", "GridBindSubjectView");
 
             dt = objService.GetTable("USP_tblExamMarksEntry_New", htbl);
@@ -825,7 +825,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
                   
                     htbl.Add("ExamClassGroupID", ddlClassGroup.SelectedValue);
                     htbl.Add("BranchID", ddlBranch.SelectedValue);
-                    htbl.Add("Grade", txtTHObtMarks.Text.ToString());
+                    htbl.Add("Grade", txtTHObtMarks.Text);
                     htbl.Add("Identity", "Gradechecknew ");
                     dt = objService.GetTable("USP_tblExamMarksEntry_New", htbl);
                     if (dt.Rows.Count <= 0)
@@ -899,7 +899,7 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
                     
                     htbl.Add("ExamClassGroupID", ddlClassGroup.SelectedValue);
                     htbl.Add("BranchID", ddlBranch.SelectedValue);
-                    htbl.Add("Grade", txtPRObtMarks.Text.ToString());
+                    htbl.Add("Grade", txtPRObtMarks.Text);
                     htbl.Add("Identity", "Gradechecknew ");
                     dt = objService.GetTable("USP_tblExamMarksEntry_New", htbl);
                     if (dt.Rows.Count <= 0)
@@ -960,9 +960,9 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             htbl.Add("Identity", "DDLStudentwithLeaving");
             htbl.Add("FY", Session["FY"]);
             htbl.Add("BranchID", ddlBranch.SelectedValue);
-            int pos = ddlClass.SelectedValue.ToString().IndexOf('-');
-            string classid = ddlClass.SelectedValue.ToString().Substring(0, pos);
-            string sectionid = ddlClass.SelectedValue.ToString().Substring(pos + 1);
+            int pos = ddlClass.SelectedValue.IndexOf('-');
+            string classid = ddlClass.SelectedValue.Substring(0, pos);
+            string sectionid = ddlClass.SelectedValue.Substring(pos + 1);
             htbl.Add("ClassID", Convert.ToInt32(classid));
             htbl.Add("SectionID", Convert.ToInt32(sectionid));
             dt = objService.GetTable("Usp_MasterBindData", htbl);
@@ -1009,9 +1009,9 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
             htbl.Add("Identity", "DDLStudent");
             htbl.Add("FY", Session["FY"]);
             htbl.Add("BranchID", ddlBranch.SelectedValue);
-            int pos = ddlClass.SelectedValue.ToString().IndexOf('-');
-            string classid = ddlClass.SelectedValue.ToString().Substring(0, pos);
-            string sectionid = ddlClass.SelectedValue.ToString().Substring(pos + 1);
+            int pos = ddlClass.SelectedValue.IndexOf('-');
+            string classid = ddlClass.SelectedValue.Substring(0, pos);
+            string sectionid = ddlClass.SelectedValue.Substring(pos + 1);
             htbl.Add("ClassID", Convert.ToInt32(classid));
             htbl.Add("SectionID", Convert.ToInt32(sectionid));
             dt = objService.GetTable("Usp_MasterBindData", htbl);
@@ -1044,13 +1044,13 @@ public partial class Exam_MarksEntrySubjectWise : System.Web.UI.Page
         htbl.Add("Identity", "GenerateReportcard");
         htbl.Add("FY", Session["FY"]);
         htbl.Add("BranchID", ddlBranch.SelectedValue);
-        int pos = ddlClass.SelectedValue.ToString().IndexOf('-');
-        string classid = ddlClass.SelectedValue.ToString().Substring(0, pos);
-        string sectionid = ddlClass.SelectedValue.ToString().Substring(pos + 1);
+        int pos = ddlClass.SelectedValue.IndexOf('-');
+        string classid = ddlClass.SelectedValue.Substring(0, pos);
+        string sectionid = ddlClass.SelectedValue.Substring(pos + 1);
         htbl.Add("ClassID", Convert.ToInt32(classid));
         htbl.Add("SectionID", Convert.ToInt32(sectionid));
         htbl.Add("FYID", Session["ID"]);
-        htbl.Add("ExamClassGroupID", ddlClassGroup.SelectedValue.ToString());
+        htbl.Add("ExamClassGroupID", ddlClassGroup.SelectedValue);
 
         objService.GetTable("USP_tblExamMarksEntry_New", htbl);
 

@@ -208,7 +208,7 @@ public partial class Exam_MonthlyPunchDetails : System.Web.UI.Page
                     Hashtable ht = new Hashtable();
 
                     ht.Add("EmpID", Convert.ToInt32(grdShowPunchAttendance.DataKeys[item.RowIndex].Values[0].ToString()));                    
-                    ht.Add("AttMonthID", ddlMonth.SelectedValue.ToString());
+                    ht.Add("AttMonthID", ddlMonth.SelectedValue);
                     ht.Add("FY", Session["FY"]);
                     ht.Add("Identity", "Generate");
                     i = o_WebService.GetExecuteQuery("USP_tblAttStaffPunchDetails", ht);

@@ -169,7 +169,7 @@ public partial class Exam_Plan : System.Web.UI.Page
 
             // The unit list depends on the selected class group, so the class group list must be
             // bound before this method runs.
-            ht.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue.ToString()));
+            ht.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue));
             ht.Add("FY", Session["FY"]);
             ht.Add("FYID", Session["ID"]);
             ht.Add("Identity", "BindUnitEP");
@@ -223,10 +223,10 @@ public partial class Exam_Plan : System.Web.UI.Page
             Hashtable ht1 = new Hashtable();
             DataTable dt = new DataTable();
 
-            ht1.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue.ToString()));
+            ht1.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue));
             ht1.Add("FY", Session["FY"]);
             ht1.Add("FYID", Session["ID"]);
-            ht1.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue.ToString()));
+            ht1.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue));
             ht1.Add("Identity", "BindSubByUnit");
 
             dt = ObjCore.GetTable("USP_mstExamPlan_New", ht1);
@@ -305,8 +305,8 @@ public partial class Exam_Plan : System.Web.UI.Page
             Hashtable ht = new Hashtable();
             DataTable dt = new DataTable();
 
-            ht.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue.ToString()));
-            ht.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue.ToString()));
+            ht.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue));
+            ht.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue));
             ht.Add("FY", Session["FY"]);
             ht.Add("FYID", Session["ID"]);
             ht.Add("Identity", "BindSubByUnit");
@@ -333,7 +333,7 @@ public partial class Exam_Plan : System.Web.UI.Page
 
             // This also depends on the selected class group, so it must run after
             // ddlBindClassGroup and after any class group change.
-            ht.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue.ToString()));
+            ht.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue));
             ht.Add("Identity", "CopySubject");
             ht.Add("FY", Session["FY"]);
             ht.Add("FYID", Session["ID"]);
@@ -389,8 +389,8 @@ public partial class Exam_Plan : System.Web.UI.Page
             ht.Add("FY", Session["FY"]);
             ht.Add("FYID", Session["ID"]);
            
-            ht.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue.ToString()));
-            ht.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue.ToString()));
+            ht.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue));
+            ht.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue));
         
 
 
@@ -568,7 +568,7 @@ public partial class Exam_Plan : System.Web.UI.Page
                         ht.Add("Identity", "Delete");
 
                         ht.Add("ID", Convert.ToInt32(GridExamPlan.DataKeys[GR.RowIndex].Values[0].ToString()));
-                        ht.Add("UnitID", ddlUnit.SelectedValue.ToString());
+                        ht.Add("UnitID", ddlUnit.SelectedValue);
 
                         deleted = ObjCore.GetExecuteQuery("USP_mstExamPlan_New", ht);
                         ObjCore = null;
@@ -626,9 +626,9 @@ public partial class Exam_Plan : System.Web.UI.Page
                 ht.Add("FYID", Session["ID"]);
                
                 
-                ht.Add("ExamClassGroupID", ddlClassGroup.SelectedValue.ToString());
-                ht.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue.ToString()));
-                ht.Add("CopyUnitID", Convert.ToInt32(ddlCopyExamPlan.SelectedValue.ToString()));
+                ht.Add("ExamClassGroupID", ddlClassGroup.SelectedValue);
+                ht.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue));
+                ht.Add("CopyUnitID", Convert.ToInt32(ddlCopyExamPlan.SelectedValue));
 
                 int result = ObjCore.GetExecuteQuery("USP_mstExamPlan_New", ht);
                 if (result > 0)
@@ -810,8 +810,8 @@ public partial class Exam_Plan : System.Web.UI.Page
                     // Both year values come from the labels set on first load, not from the
                     // session, so the copy uses whatever those labels held when the page was
                     // built.
-                    ht.Add("FY12", lblfy1.Text.ToString());
-                    ht.Add("FY", lblfy.Text.ToString());
+                    ht.Add("FY12", lblfy1.Text);
+                    ht.Add("FY", lblfy.Text);
                     ht.Add("Identity", "ExamPlanCopy");
 
                     int cnt = ObjCore.GetExecuteQuery("USP_mstExamPlan_New", ht);
@@ -900,9 +900,9 @@ public partial class Exam_Plan : System.Web.UI.Page
 
         ht1.Add("Identity", "CheckMarksEntry");
         ht1.Add("FY", Session["FY"]);
-        ht1.Add("BranchID", ddlBranch.SelectedValue.ToString());
-        ht1.Add("UnitID", ddlUnit.SelectedValue.ToString());
-        ht1.Add("ExamClassGroupID", ddlClassGroup.SelectedValue.ToString());
+        ht1.Add("BranchID", ddlBranch.SelectedValue);
+        ht1.Add("UnitID", ddlUnit.SelectedValue);
+        ht1.Add("ExamClassGroupID", ddlClassGroup.SelectedValue);
 
 
         DataSet ds = ObjCore.GetDataset("USP_mstExamPlan_New", ht1);

@@ -151,7 +151,7 @@ public partial class Exam_ResultPublishClassWise : System.Web.UI.Page
 
         // Throws a FormatException when ddlterm has no items, because SelectedValue is then an
         // empty string. This happens when the term list came back empty.
-        HT.Add("termID", Convert.ToInt32(ddlterm.SelectedValue.ToString()));
+        HT.Add("termID", Convert.ToInt32(ddlterm.SelectedValue));
         HT.Add("FY", Session["FY"]);
         dtbl = objTrans.GetTable("USP_mstExampublishdate", HT);
 

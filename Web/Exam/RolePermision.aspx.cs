@@ -155,7 +155,7 @@ public partial class Exam_RolePermision : System.Web.UI.Page
             System.Data.DataTable dtbl = new System.Data.DataTable();
             ht.Add("Identity", "GridBind");
             ht.Add("RoleID", Convert.ToInt32(ddlRole.SelectedValue));
-            ht.Add("SelectedItem", ddlModule.SelectedItem.Text.ToString());
+            ht.Add("SelectedItem", ddlModule.SelectedItem.Text);
             dtbl = servicessms.GetTable("USP_mstMenu", ht);
             if (dtbl.Rows.Count > 0)
             {

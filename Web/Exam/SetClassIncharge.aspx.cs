@@ -165,7 +165,7 @@ public partial class Exam_SetClassIncharge : System.Web.UI.Page
 
         htable.Add("Identity", "BindClass");
         htable.Add("BranchID", ddlBranch.SelectedValue);
-        htable.Add("EmpID", Convert.ToInt32(ddlExamClass.SelectedValue.ToString()));
+        htable.Add("EmpID", Convert.ToInt32(ddlExamClass.SelectedValue));
         htable.Add("FY", Session["FY"]);
 
 

@@ -320,8 +320,8 @@ public partial class Exam_ShiftTimings : System.Web.UI.Page
         hshIn.Add("Identity", "GridBindShift");
         // The grid always follows the current search selections. Save, update, delete and the
         // search events all rebind through here with those filters.
-        hshIn.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
-        hshIn.Add("ShiftID", ddlSerchshift.SelectedValue.ToString());
+        hshIn.Add("BranchID", ddlSerachBranch.SelectedValue);
+        hshIn.Add("ShiftID", ddlSerchshift.SelectedValue);
         dtbl = objClient.GetTable("USP_mstAttShiftTimings", hshIn);
 
         if (dtbl.Rows.Count > 0)

@@ -217,7 +217,7 @@ public partial class Exam_StaffPunchDetails : System.Web.UI.Page
                     TextBox txtOutTime = (TextBox)gridAttPunchDetail.Rows[row.RowIndex].Cells[0].FindControl("txtPunchOut");
 
 
-                    if (lblPunchIn.Text.ToString() == "M")
+                    if (lblPunchIn.Text == "M")
                     {
                         lblPunchIn.ForeColor = System.Drawing.Color.Red;
                         txtInTime.ForeColor = System.Drawing.Color.Red;
@@ -228,7 +228,7 @@ public partial class Exam_StaffPunchDetails : System.Web.UI.Page
                         txtInTime.ForeColor = System.Drawing.Color.Black;
                     }
 
-                    if (lblPunchOut.Text.ToString() == "M")
+                    if (lblPunchOut.Text == "M")
                     {
                         lblPunchOut.ForeColor = System.Drawing.Color.Red;
                         txtOutTime.ForeColor = System.Drawing.Color.Red;
@@ -345,7 +345,7 @@ public partial class Exam_StaffPunchDetails : System.Web.UI.Page
                         Hashtable ht = new Hashtable();
 
                         Label lblAttDate = (Label)grd.FindControl("lblDates");
-                        ht.Add("AttendanceDate", lblAttDate.Text.ToString());
+                        ht.Add("AttendanceDate", lblAttDate.Text);
 
                         TextBox txtINTime = ((TextBox)grd.FindControl("txtPunchIn"));
                         TextBox txtOUTTime = ((TextBox)grd.FindControl("txtPunchOut"));
@@ -402,7 +402,7 @@ public partial class Exam_StaffPunchDetails : System.Web.UI.Page
                         {
                             ht.Add("PunchOut", txtOUTTime.Text);
                         }
-                        ht.Add("AttendanceDate", txtDate.Text.ToString().Trim());
+                        ht.Add("AttendanceDate", txtDate.Text.Trim());
                         ht.Add("Identity", "Insert");
 
                         i = SmsService.GetExecuteQuery("USP_tblAttStaffPunchDetails", ht);
@@ -453,7 +453,7 @@ public partial class Exam_StaffPunchDetails : System.Web.UI.Page
                             Hashtable ht = new Hashtable();
 
                             Label lblAttDate = (Label)grd.FindControl("lblDates");
-                            ht.Add("AttendanceDate", lblAttDate.Text.ToString());
+                            ht.Add("AttendanceDate", lblAttDate.Text);
 
                             ht.Add("EmpID", ddlEmployee.SelectedValue);
                             ht.Add("Identity", "Delete");
@@ -488,7 +488,7 @@ public partial class Exam_StaffPunchDetails : System.Web.UI.Page
                             Hashtable ht = new Hashtable();
 
                             ht.Add("EmpID", Convert.ToInt32(gridAttPunchDetail.DataKeys[grd.RowIndex].Values[0].ToString()));
-                            ht.Add("AttendanceDate", txtDate.Text.ToString().Trim());
+                            ht.Add("AttendanceDate", txtDate.Text.Trim());
                             ht.Add("Identity", "Delete");
 
                             i = SmsService.GetExecuteQuery("USP_tblAttStaffPunchDetails", ht);

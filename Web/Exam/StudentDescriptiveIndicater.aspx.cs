@@ -72,7 +72,7 @@ public partial class Exam_StudentDescriptiveIndicater : System.Web.UI.Page, IReq
         DataTable dt = new DataTable();
         ht.Add("Identity", "BindGrid");
         ht.Add("FY", Session["FY"]);
-        ht.Add("SubjectID", ddlSubject.SelectedValue.ToString());
+        ht.Add("SubjectID", ddlSubject.SelectedValue);
         dt = svc.GetTable("USP_tblExamIndicatorEntry", ht);
         if (dt.Rows.Count > 0)
         {
@@ -103,12 +103,12 @@ public partial class Exam_StudentDescriptiveIndicater : System.Web.UI.Page, IReq
         ht.Add("Identity", "GetDesc");
         ht.Add("FY", Session["FY"]);
         ht.Add("AdmissionID", Convert.ToInt32(ddlRollNo.SelectedValue));
-        ht.Add("SubjectID", ddlSubject.SelectedValue.ToString());
-        ht.Add("SelectItem", ddlTerm.SelectedItem.Text.ToString());
+        ht.Add("SubjectID", ddlSubject.SelectedValue);
+        ht.Add("SelectItem", ddlTerm.SelectedItem.Text);
         dt = svc.GetTable("USP_tblExamIndicatorEntry", ht);
         if (dt.Rows.Count > 0)
         {
-            if (ddlTerm.SelectedItem.Text.ToString() == "TERM I")
+            if (ddlTerm.SelectedItem.Text == "TERM I")
             {
                 txtIndicatorDesc.Text = dt.Rows[0]["Term1IndicatorDesc"].ToString();
                 ddlGrade.SelectedItem.Text = dt.Rows[0]["Term1Grade"].ToString();
@@ -214,10 +214,10 @@ public partial class Exam_StudentDescriptiveIndicater : System.Web.UI.Page, IReq
             WebService.SmsServicesClient svc = new WebService.SmsServicesClient();
             Hashtable ht = new Hashtable();
             DataTable dt = new DataTable();
-            ht.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+            ht.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
             ht.Add("FY", Session["FY"].ToString());
             ht.Add("Identity", "BindClassMarkEntry");
-            ht.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue.ToString()));
+            ht.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue));
             dt = svc.GetTable("USP_tblExamMarksEntry", ht);
             DataRow dr = dt.NewRow();
             dr["ClassSection"] = "Select";
@@ -302,7 +302,7 @@ public partial class Exam_StudentDescriptiveIndicater : System.Web.UI.Page, IReq
             WebService.SmsServicesClient svc = new WebService.SmsServicesClient();
             Hashtable ht = new Hashtable();
             DataTable dt = new DataTable();
-            ht.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+            ht.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
             ht.Add("UserType", Session["UserType"].ToString());
             ht.Add("EmpId", Session["Userid"]);
             ht.Add("Identity", "BindEmpID");
@@ -343,7 +343,7 @@ public partial class Exam_StudentDescriptiveIndicater : System.Web.UI.Page, IReq
             Hashtable ht = new Hashtable();
             DataTable dt = new DataTable();
             ht.Add("Identity", "BindSub");
-            ht.Add("SubjectID", ddlGroup.SelectedValue.ToString());
+            ht.Add("SubjectID", ddlGroup.SelectedValue);
             dt = svc.GetTable("USP_tblExamIndicatorEntry", ht);
             DataRow dr = dt.NewRow();
             dr["SubjectName"] = "Select";
@@ -375,9 +375,9 @@ public partial class Exam_StudentDescriptiveIndicater : System.Web.UI.Page, IReq
             ht.Add("BranchID", ddlBranch.SelectedValue);
             ht.Add("FY", Session["FY"]);
 
-            int index = ddlClass.SelectedValue.ToString().IndexOf('-');
-            string classid = ddlClass.SelectedValue.ToString().Substring(0, index);
-            string sectionid = ddlClass.SelectedValue.ToString().Substring(index + 1);
+            int index = ddlClass.SelectedValue.IndexOf('-');
+            string classid = ddlClass.SelectedValue.Substring(0, index);
+            string sectionid = ddlClass.SelectedValue.Substring(index + 1);
 
             ht.Add("ClassID", Convert.ToInt32(classid));
             ht.Add("SectionID", Convert.ToInt32(sectionid));
@@ -405,15 +405,15 @@ public partial class Exam_StudentDescriptiveIndicater : System.Web.UI.Page, IReq
             DataTable dt = new DataTable();
 
             ht.Add("Identity", "GetDataByRollno");
-            ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlBranch.SelectedValue);
             ht.Add("FY", Session["FY"]);
-            int index = ddlClass.SelectedValue.ToString().IndexOf('-');
-            string classid = ddlClass.SelectedValue.ToString().Substring(0, index);
-            string sectionid = ddlClass.SelectedValue.ToString().Substring(index + 1);
+            int index = ddlClass.SelectedValue.IndexOf('-');
+            string classid = ddlClass.SelectedValue.Substring(0, index);
+            string sectionid = ddlClass.SelectedValue.Substring(index + 1);
 
             ht.Add("ClassID", Convert.ToInt32(classid));
             ht.Add("SectionID", Convert.ToInt32(sectionid));
-            ht.Add("RollNo", Convert.ToInt32(ddlRollNo.SelectedItem.Text.ToString()));
+            ht.Add("RollNo", Convert.ToInt32(ddlRollNo.SelectedItem.Text));
             dt = svc.GetTable("USP_tblExamIndicatorEntry", ht);
             dt.NewRow();
             lblName.ForeColor = Color.Green;
@@ -440,14 +440,14 @@ public partial class Exam_StudentDescriptiveIndicater : System.Web.UI.Page, IReq
             Hashtable ht = new Hashtable();
             DataTable dt = new DataTable();
             ht.Add("Identity", "BindGrade");
-            ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
-            int index = ddlClass.SelectedValue.ToString().IndexOf('-');
+            ht.Add("BranchID", ddlBranch.SelectedValue);
+            int index = ddlClass.SelectedValue.IndexOf('-');
             if (index < 0)
             {
                 return;
             }
-            string classid = ddlClass.SelectedValue.ToString().Substring(0, index);
-            string sectionid = ddlClass.SelectedValue.ToString().Substring(index + 1);
+            string classid = ddlClass.SelectedValue.Substring(0, index);
+            string sectionid = ddlClass.SelectedValue.Substring(index + 1);
 
             ht.Add("ClassID", Convert.ToInt32(classid));
             ht.Add("SectionID", Convert.ToInt32(sectionid));
@@ -574,22 +574,22 @@ public partial class Exam_StudentDescriptiveIndicater : System.Web.UI.Page, IReq
             ht.Add("Identity", "Insert");
             ht.Add("FY", Session["FY"]);
             ht.Add("AdmissionID", Convert.ToInt32(ddlRollNo.SelectedValue));
-            ht.Add("SubjectID", ddlSubject.SelectedValue.ToString());
-            int index = ddlClass.SelectedValue.ToString().IndexOf('-');
-            string classid = ddlClass.SelectedValue.ToString().Substring(0, index);
-            string sectionid = ddlClass.SelectedValue.ToString().Substring(index + 1);
+            ht.Add("SubjectID", ddlSubject.SelectedValue);
+            int index = ddlClass.SelectedValue.IndexOf('-');
+            string classid = ddlClass.SelectedValue.Substring(0, index);
+            string sectionid = ddlClass.SelectedValue.Substring(index + 1);
             ht.Add("ClassID", Convert.ToInt32(classid));
             ht.Add("SectionID", Convert.ToInt32(sectionid));
             ht.Add("UserID", Session["UserID"]);
-            ht.Add("SelectItem", ddlTerm.SelectedItem.Text.ToString());
-            if (ddlTerm.SelectedItem.Text.ToString() != "TERM II")
+            ht.Add("SelectItem", ddlTerm.SelectedItem.Text);
+            if (ddlTerm.SelectedItem.Text != "TERM II")
             {
-                ht.Add("Term1Grade", ddlGrade.SelectedItem.Text.ToString());
+                ht.Add("Term1Grade", ddlGrade.SelectedItem.Text);
                 ht.Add("Term1IndicatorDesc", txtIndicatorDesc.Text.TrimEnd(','));
             }
             else
             {
-                ht.Add("Term2Grade", ddlGrade.SelectedItem.Text.ToString());
+                ht.Add("Term2Grade", ddlGrade.SelectedItem.Text);
                 ht.Add("Term2IndicatorDesc", txtIndicatorDesc.Text.TrimEnd(','));
             }
 
@@ -623,7 +623,7 @@ public partial class Exam_StudentDescriptiveIndicater : System.Web.UI.Page, IReq
             ht.Add("Identity", "Delete");
             ht.Add("FY", Session["FY"]);
             ht.Add("AdmissionID", Convert.ToInt32(ddlRollNo.SelectedValue));
-            ht.Add("SubjectID", ddlSubject.SelectedValue.ToString());
+            ht.Add("SubjectID", ddlSubject.SelectedValue);
             int result = svc.GetExecuteQuery("USP_tblExamIndicatorEntry", ht);
             if (result > 0)
             {

@@ -131,7 +131,7 @@ public partial class Exam_StudentExamAtt : System.Web.UI.Page
             WebService.SmsServicesClient objSms = new WebService.SmsServicesClient();
             Hashtable HshIn = new Hashtable();
             DataTable Dt = new DataTable();
-            HshIn.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+            HshIn.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
             HshIn.Add("UserType", Session["UserType"].ToString());
             HshIn.Add("EmpId", Session["Userid"]);
             HshIn.Add("Identity", "BindEmpID");
@@ -170,10 +170,10 @@ public partial class Exam_StudentExamAtt : System.Web.UI.Page
             WebService.SmsServicesClient objSms = new WebService.SmsServicesClient();
             Hashtable HshIn = new Hashtable();
             DataTable Dt = new DataTable();
-            HshIn.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+            HshIn.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
             HshIn.Add("FY", Session["FY"].ToString());
             HshIn.Add("Identity", "BindClassMarkEntry");
-            HshIn.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue.ToString()));
+            HshIn.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue));
             Dt = objSms.GetTable("USP_tblExamMarksEntry", HshIn);
             DataRow row = Dt.NewRow();
             row["ClassSection"] = "Select";
@@ -200,12 +200,12 @@ public partial class Exam_StudentExamAtt : System.Web.UI.Page
             HshIn.Add("Identity", "GridBind");
             HshIn.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
             HshIn.Add("FY", Session["FY"].ToString());
-            int zero_index = ddlClass.SelectedValue.ToString().IndexOf('-');
-            string Classid = ddlClass.SelectedValue.ToString().Substring(0, zero_index);
-            string Sectionid = ddlClass.SelectedValue.ToString().Substring(zero_index + 1);
+            int zero_index = ddlClass.SelectedValue.IndexOf('-');
+            string Classid = ddlClass.SelectedValue.Substring(0, zero_index);
+            string Sectionid = ddlClass.SelectedValue.Substring(zero_index + 1);
             HshIn.Add("ClassID", Convert.ToInt32(Classid));
             HshIn.Add("SectionID", Convert.ToInt32(Sectionid));
-            HshIn.Add("SelectItem", ddlSelect.SelectedValue.ToString());
+            HshIn.Add("SelectItem", ddlSelect.SelectedValue);
             HshIn.Add("LEAVING", chkleaving.Checked);
             Dt = objSms.GetTable("USP_tblExamHWAR", HshIn);
             GridStudentOtherDetails.DataSource = Dt;
@@ -324,35 +324,35 @@ public partial class Exam_StudentExamAtt : System.Web.UI.Page
                         TextBox txtActionother = (TextBox)gr.FindControl("txtAction");
                         TextBox txtActiontotal = (TextBox)gr.FindControl("txtAction2");
                         bool isAttItem = ddlSelect.SelectedValue == "Term1ObtAttendance" || ddlSelect.SelectedValue == "Term2ObtAttendance" || ddlSelect.SelectedValue == "Term3ObtAttendance" || ddlSelect.SelectedValue == "PTMObtAtt";
-                        if (txtActionother.Text.ToString().Trim() != "" && (!isAttItem || (txtActiontotal.Text.ToString().Trim() != "" && Convert.ToDecimal(txtActionother.Text) > 0 && Convert.ToDecimal(txtActiontotal.Text) > 0)))
+                        if (txtActionother.Text.Trim() != "" && (!isAttItem || (txtActiontotal.Text.Trim() != "" && Convert.ToDecimal(txtActionother.Text) > 0 && Convert.ToDecimal(txtActiontotal.Text) > 0)))
                         {
                             WebService.SmsServicesClient objSms = new WebService.SmsServicesClient();
                             Hashtable HshIn = new Hashtable();
                             HshIn.Add("AdmissionID", Convert.ToInt32(GridStudentOtherDetails.DataKeys[gr.RowIndex].Values[0].ToString()));
                             HshIn.Add("FY", Session["FY"]);
-                            HshIn.Add("SelectItem", ddlSelect.SelectedValue.ToString());
+                            HshIn.Add("SelectItem", ddlSelect.SelectedValue);
                             HshIn.Add("Identity", "Insert");
 
                             if (txtActionother.Text != null)
                             {
                                 if (ddlSelect.SelectedValue == "Term1ObtAttendance")
                                 {
-                                    HshIn.Add("Term1MaxAttendance", txtActiontotal.Text.ToString());
+                                    HshIn.Add("Term1MaxAttendance", txtActiontotal.Text);
                                 }
                                 if (ddlSelect.SelectedValue == "Term2ObtAttendance")
                                 {
-                                    HshIn.Add("Term2MaxAttendance", txtActiontotal.Text.ToString());
+                                    HshIn.Add("Term2MaxAttendance", txtActiontotal.Text);
                                 }
                                 if (ddlSelect.SelectedValue == "Term3ObtAttendance")
                                 {
-                                    HshIn.Add("Term3MaxAttendance", txtActiontotal.Text.ToString());
+                                    HshIn.Add("Term3MaxAttendance", txtActiontotal.Text);
                                 }
                                 if (ddlSelect.SelectedValue == "PTMObtAtt")
                                 {
-                                    HshIn.Add("PTMMaxAtt", txtActiontotal.Text.ToString());
+                                    HshIn.Add("PTMMaxAtt", txtActiontotal.Text);
                                 }
 
-                                HshIn.Add(ddlSelect.SelectedValue.ToString(), txtActionother.Text);
+                                HshIn.Add(ddlSelect.SelectedValue, txtActionother.Text);
                             }
                             i = objSms.GetExecuteQuery("USP_tblExamHWAR", HshIn);
                             j = 1;
@@ -425,7 +425,7 @@ public partial class Exam_StudentExamAtt : System.Web.UI.Page
                         Hashtable HshIn = new Hashtable();
                         HshIn.Add("FY", Session["FY"]);
                         HshIn.Add("AdmissionID", Convert.ToInt32(GridStudentOtherDetails.DataKeys[gr.RowIndex].Values[0].ToString()));
-                        HshIn.Add("SelectItem", ddlSelect.SelectedValue.ToString());
+                        HshIn.Add("SelectItem", ddlSelect.SelectedValue);
                         HshIn.Add("Identity", "Delete");
                         i =objSms.GetExecuteQuery("USP_tblExamHWAR", HshIn);
                         objSms = null; HshIn = null;

@@ -176,7 +176,7 @@ public partial class Exam_Subject : System.Web.UI.Page
             Hashtable ht = new Hashtable();
             DataTable dt = new DataTable();
             ht.Add("Identity", "GridSubOrIndicator");
-            ht.Add("SubIndicator", ddlSubIndicator.SelectedItem.Text.ToString());
+            ht.Add("SubIndicator", ddlSubIndicator.SelectedItem.Text);
             dt = obj.GetTable("USP_mstExamSubject", ht);
             if (dt.Rows.Count > 0)
             {
@@ -211,7 +211,7 @@ public partial class Exam_Subject : System.Web.UI.Page
             Hashtable ht = new Hashtable();
             DataTable dt = new DataTable();
             ht.Add("Identity", "EditDdlSubGroup");
-            ht.Add("SubIndicator", ddlSubIndicator.SelectedItem.Text.ToString());
+            ht.Add("SubIndicator", ddlSubIndicator.SelectedItem.Text);
             dt = obj.GetTable("USP_mstExamSubject", ht);
             if (dt.Rows.Count > 0)
             {
@@ -261,7 +261,7 @@ public partial class Exam_Subject : System.Web.UI.Page
                 ht.Add("SubjectGroupID", Convert.ToInt32(ddlSearchGroup.SelectedValue));
             }
             ht.Add("SubIndicator", ddlSubIndicator.SelectedItem.Text);
-            ht.Add("SeachItem", txtSearchSubjectName.Text.ToString().Trim());
+            ht.Add("SeachItem", txtSearchSubjectName.Text.Trim());
             dt = obj.GetTable("USP_mstExamSubject", ht);
             if (dt.Rows.Count > 0)
             {
@@ -312,10 +312,10 @@ public partial class Exam_Subject : System.Web.UI.Page
                 // Convert.ToInt32 on the group value. The "Select" placeholder sends 0 to the
                 // procedure.
                 ht.Add("SubjectGroupID", Convert.ToInt32(ddlGroup.SelectedValue));
-                ht.Add("ReportCoverName", txtCode.Text.ToString().Trim());
-                ht.Add("SubjectName", txtName.Text.ToString().Trim());
+                ht.Add("ReportCoverName", txtCode.Text.Trim());
+                ht.Add("SubjectName", txtName.Text.Trim());
                 ht.Add("Display", ddlDisplay.SelectedItem.Text);
-                ht.Add("OrderID", txtOrder.Text.ToString().Trim());
+                ht.Add("OrderID", txtOrder.Text.Trim());
                 ht.Add("Identity", "Insert");
                 int bal = obj.GetExecuteQuery("USP_mstExamSubject", ht);
                 // A positive return from GetExecuteQuery counts as success. Zero or less shows the
@@ -342,7 +342,7 @@ public partial class Exam_Subject : System.Web.UI.Page
                 ht.Add("ReportCoverName", txtCode.Text);
                 ht.Add("SubjectName", txtName.Text);
                 ht.Add("Display", ddlDisplay.SelectedItem.Text);
-                ht.Add("OrderID", txtOrder.Text.ToString().Trim());
+                ht.Add("OrderID", txtOrder.Text.Trim());
                 ht.Add("Identity", "Update");
                 int bal = obj.GetExecuteQuery("USP_mstExamSubject", ht);
                 if (bal > 0)

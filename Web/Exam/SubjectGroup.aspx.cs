@@ -134,7 +134,7 @@ public partial class Exam_SubjectGroup : System.Web.UI.Page
                 htable.Add("PageNumber", Convert.ToInt32(ViewState["PageNumber"]));
             }
 
-            htable.Add("SeachItem", txtSearchSubGroupName.Text.ToString().Trim());
+            htable.Add("SeachItem", txtSearchSubGroupName.Text.Trim());
             // The filter is sent as the dropdown's display text, not its value.
             htable.Add("SubIndicator", ddlSubIndicator.SelectedItem.Text);
 
@@ -192,8 +192,8 @@ public partial class Exam_SubjectGroup : System.Web.UI.Page
                 WebService.SmsServicesClient objproxy2 = new WebService.SmsServicesClient();
                 Hashtable htable2 = new Hashtable();
 
-                htable2.Add("Name", txtGroups.Text.ToString().Trim());
-                htable2.Add("OrderID", txtOrders.Text.ToString());
+                htable2.Add("Name", txtGroups.Text.Trim());
+                htable2.Add("OrderID", txtOrders.Text);
                 htable2.Add("SubjectOrIndicator", ddlType.SelectedItem.Text);
                 htable2.Add("Identity", "INSERT");
                 int result1 = objproxy2.GetExecuteQuery("USP_mstExamSubjectGroup", htable2);
@@ -223,8 +223,8 @@ public partial class Exam_SubjectGroup : System.Web.UI.Page
 
                 // The record ID is taken from lblID, which GetData filled when Edit was clicked.
                 htable2.Add("ID", lblID.Text);
-                htable2.Add("Name", txtGroups.Text.ToString().Trim());
-                htable2.Add("OrderId", txtOrders.Text.ToString().Trim());
+                htable2.Add("Name", txtGroups.Text.Trim());
+                htable2.Add("OrderId", txtOrders.Text.Trim());
                 htable2.Add("SubjectOrIndicator", ddlType.SelectedItem.Text);
                 htable2.Add("Identity", "UPDATE");
 

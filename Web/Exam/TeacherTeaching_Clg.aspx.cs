@@ -267,7 +267,7 @@ public partial class Exam_TeacherTeaching_Clg : System.Web.UI.Page
             DataTable dt = new DataTable();
 
             ht.Add("Identity", "GridBindClass");
-            ht.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+            ht.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
             ht.Add("FY", Session["FY"]);
             dt = objSmsService.GetTable("USP_mstExamTeacherSubject", ht);
             if (dt.Rows.Count > 0)
@@ -875,8 +875,8 @@ public partial class Exam_TeacherTeaching_Clg : System.Web.UI.Page
                 // The copy passes both years. lblfy1 holds the current FY (set in BindData1) and
                 // lblfy holds the previous one (set in BindData), so both must be bound on first
                 // load before this button can send meaningful values.
-                ht.Add("FY12", lblfy1.Text.ToString());
-                ht.Add("FY", lblfy.Text.ToString());
+                ht.Add("FY12", lblfy1.Text);
+                ht.Add("FY", lblfy.Text);
                 ht.Add("Identity", "ExamSubjectCopy");
 
                 int result = objSmsService.GetExecuteQuery("USP_mstExamTeacherSubject", ht);

@@ -246,7 +246,7 @@ public partial class Exam_Term : System.Web.UI.Page
                 Ht.Add("DecimalPoint", ddlDecimalPoint.SelectedValue);
                 Ht.Add("feePaidUptoMonth", ddlpaiduptomonth.SelectedValue);
                 Ht.Add("PercentageRound", ddlPerDecimal.SelectedValue);
-                Ht.Add("AlertMessage", txtAlert.Text.ToString().Trim());
+                Ht.Add("AlertMessage", txtAlert.Text.Trim());
                 Ht.Add("Identity", "Insert");
 
                 // A count above zero counts as success. Zero or less shows the failure popup and
@@ -286,7 +286,7 @@ public partial class Exam_Term : System.Web.UI.Page
                 Ht.Add("DecimalPoint", ddlDecimalPoint.SelectedValue);
                 Ht.Add("PercentageRound", ddlPerDecimal.SelectedValue);
                 Ht.Add("feePaidUptoMonth", ddlpaiduptomonth.SelectedValue);
-                Ht.Add("AlertMessage", txtAlert.Text.ToString().Trim());
+                Ht.Add("AlertMessage", txtAlert.Text.Trim());
                 Ht.Add("Identity", "Update");
 
                 int result = objclient.GetExecuteQuery("USP_mstExamTerm", Ht);
