@@ -267,8 +267,8 @@ public partial class Payroll_Deduction : System.Web.UI.Page
             ht.Add("Orderby", orderby);
             ht.Add("Year", year);
             ht.Add("FY", this.Session["FY"]);
-            ht.Add("PayheadID", DDLPayheadId.SelectedValue.ToString());
-            ht.Add("Branchid", ddlBranchId.SelectedValue.ToString());
+            ht.Add("PayheadID", DDLPayheadId.SelectedValue);
+            ht.Add("Branchid", ddlBranchId.SelectedValue);
             int typedPage;
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
             {
@@ -314,8 +314,8 @@ public partial class Payroll_Deduction : System.Web.UI.Page
             ht.Add("year", year);
             ht.Add("MonthID", month);
             ht.Add("Orderby", orderby);
-            ht.Add("Branchid", ddlBranchId.SelectedValue.ToString());
-            ht.Add("PayheadID", this.DDLPayheadId.SelectedValue.ToString());
+            ht.Add("Branchid", ddlBranchId.SelectedValue);
+            ht.Add("PayheadID", this.DDLPayheadId.SelectedValue);
             int typedPage;
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
             {
@@ -557,7 +557,7 @@ public partial class Payroll_Deduction : System.Web.UI.Page
             return;
         }
         DateTime d;
-        d = DateTime.ParseExact(TxtCalendar.Text.ToString(), "MMMM yyyy", null);
+        d = DateTime.ParseExact(TxtCalendar.Text, "MMMM yyyy", null);
 
         string s1 = d.ToString("MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 

@@ -162,8 +162,8 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
         {
             ht.Add("PageNumber", Convert.ToInt32(ViewState["PageNumber"]));
         }
-        ht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
-        ht.Add("Search", TxtSearch.Text.ToString().Trim());
+        ht.Add("BranchID", ddlSerachBranch.SelectedValue);
+        ht.Add("Search", TxtSearch.Text.Trim());
         ht.Add("Orderby", Orderby);
         ht.Add("Identity", "GridBind");
         dt = db.GetTable("USP_tblEmpLeave", ht);
@@ -363,7 +363,7 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
         // option is hidden. The selection is always set back to full day before the recount.
         rbfHalf.Checked = false;
         rbHalf.Checked = false;
-        if (txtFromDate.Text.ToString() != txtToDate.Text.ToString())
+        if (txtFromDate.Text != txtToDate.Text)
         {
             rbHalf.Visible = false;
             rbFull.Checked = true;
@@ -393,8 +393,8 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
                 System.Collections.Hashtable ht = new System.Collections.Hashtable();
 
                 ht.Add("FY", Session["FY"]);
-                ht.Add("EmpID", ddlEmpID.SelectedValue.ToString());
-                ht.Add("LeaveID", ddlLeaveID.SelectedValue.ToString());
+                ht.Add("EmpID", ddlEmpID.SelectedValue);
+                ht.Add("LeaveID", ddlLeaveID.SelectedValue);
                 ht.Add("FromDate", txtFromDate.Text.Trim());
                 ht.Add("ToDate", txtToDate.Text.Trim());
                 ht.Add("LeaveDays", txtLeaveDays.Text.Trim());
@@ -444,7 +444,7 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
                 // disabled while editing.
                 int ID = Convert.ToInt32(ViewState["ID"]);
                 ht.Add("ID", ID);
-                ht.Add("LeaveID", ddlLeaveID.SelectedValue.ToString());
+                ht.Add("LeaveID", ddlLeaveID.SelectedValue);
                 ht.Add("FromDate", txtFromDate.Text.Trim());
                 ht.Add("ToDate", txtToDate.Text.Trim());
                 ht.Add("LeaveDays", txtLeaveDays.Text.Trim());
@@ -762,7 +762,7 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
             DateTime currentdate = currentTimes.Date;
             ht.Add("Identity", "BindLeaveType");
             ht.Add("FromDate", System.DateTime.Now.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture));
-            ht.Add("Empid", ddlEmpID.SelectedValue.ToString());
+            ht.Add("Empid", ddlEmpID.SelectedValue);
             dt = db.GetTable("USP_tblEmpLeave", ht);
 
             DataRow dr = dt.NewRow();

@@ -1082,13 +1082,13 @@ public partial class Payroll_Employee : System.Web.UI.Page
 
                     HshIn.Add("EmpEmail", Txtemail.Text.Trim());
                     HshIn.Add("EmpMobileNo1", TxtMobile.Text.Trim());
-                    HshIn.Add("DepartmentID", DDLdepartment.SelectedValue.ToString());
-                    HshIn.Add("DesignationID", DDLdesignation.SelectedValue.ToString());
+                    HshIn.Add("DepartmentID", DDLdepartment.SelectedValue);
+                    HshIn.Add("DesignationID", DDLdesignation.SelectedValue);
                     HshIn.Add("Qualification", txtQualification.Text.Trim());
-                    HshIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
-                    HshIn.Add("GradeID", DDLgrade.SelectedValue.ToString());
-                    HshIn.Add("ShiftID", DDLshift.SelectedValue.ToString());
-                    HshIn.Add("IsUnderFPS", ddlFps.SelectedValue.ToString());
+                    HshIn.Add("BranchID", ddlBranch.SelectedValue);
+                    HshIn.Add("GradeID", DDLgrade.SelectedValue);
+                    HshIn.Add("ShiftID", DDLshift.SelectedValue);
+                    HshIn.Add("IsUnderFPS", ddlFps.SelectedValue);
                     HshIn.Add("Uan", txtUAN.Text.Trim());
                     if (Txtdob.Text != "")
                     {
@@ -1106,10 +1106,10 @@ public partial class Payroll_Employee : System.Web.UI.Page
                     {
                         HshIn.Add("DateLeaving", Txtleaving.Text.Trim());
                     }
-                    HshIn.Add("ServiceType", DDLservicetype.SelectedValue.ToString());
-                    HshIn.Add("Religion", DDLreligion.SelectedValue.ToString());
-                    HshIn.Add("Community", DDLcommunity.SelectedValue.ToString());
-                    HshIn.Add("BloodGroup", DDLbloodgroup.SelectedValue.ToString());
+                    HshIn.Add("ServiceType", DDLservicetype.SelectedValue);
+                    HshIn.Add("Religion", DDLreligion.SelectedValue);
+                    HshIn.Add("Community", DDLcommunity.SelectedValue);
+                    HshIn.Add("BloodGroup", DDLbloodgroup.SelectedValue);
 
                     if (DDLPH.SelectedItem.Text == "Select")
                     {
@@ -1120,14 +1120,14 @@ public partial class Payroll_Employee : System.Web.UI.Page
                         HshIn.Add("PhysicalHandicap", DDLPH.SelectedItem.Text);
                     }
                     HshIn.Add("CAddress", Txtaddress.Text.Trim());
-                    HshIn.Add("CStateID", DDLcstate.SelectedValue.ToString());
-                    HshIn.Add("CCityID", DDLccity.SelectedValue.ToString());
-                    HshIn.Add("CCountryID", DDLccountry.SelectedValue.ToString());
+                    HshIn.Add("CStateID", DDLcstate.SelectedValue);
+                    HshIn.Add("CCityID", DDLccity.SelectedValue);
+                    HshIn.Add("CCountryID", DDLccountry.SelectedValue);
                     HshIn.Add("CPinCode", Txtpincode.Text.Trim());
                     HshIn.Add("PAddress", Txtpaddress.Text.Trim());
-                    HshIn.Add("PCityID", ddlCity.SelectedValue.ToString());
-                    HshIn.Add("PStateID", DDLstate.SelectedValue.ToString());
-                    HshIn.Add("PCountryID", DDLcountry.SelectedValue.ToString());
+                    HshIn.Add("PCityID", ddlCity.SelectedValue);
+                    HshIn.Add("PStateID", DDLstate.SelectedValue);
+                    HshIn.Add("PCountryID", DDLcountry.SelectedValue);
                     HshIn.Add("PPinCode", TxtpPincode.Text.Trim());
                     HshIn.Add("PFNo", Txtpfnumber.Text.Trim());
                     HshIn.Add("PANNo", Txtpannumber.Text.Trim());
@@ -1152,19 +1152,19 @@ public partial class Payroll_Employee : System.Web.UI.Page
                         HshIn.Add("IsSubstitute", "Yes");
                     }
 
-                    HshIn.Add("ClassID", ddlClass.SelectedValue.ToString());
-                    HshIn.Add("SectionID", ddlSection.SelectedValue.ToString());
+                    HshIn.Add("ClassID", ddlClass.SelectedValue);
+                    HshIn.Add("SectionID", ddlSection.SelectedValue);
 
 
                     HshIn.Add("AadharNo", txtAadharNo.Text.Trim());
-                    HshIn.Add("Bank", DDLbank.SelectedValue.ToString());
+                    HshIn.Add("Bank", DDLbank.SelectedValue);
                     HshIn.Add("BankAccountNo", Txtbankaccountnumber.Text.Trim());
                     HshIn.Add("UserType", ddlUserType.SelectedValue);
                     HshIn.Add("IsIncharge", ddlincharge.SelectedValue);
                     HshIn.Add("LocationVerification", ddlLocationVerification.SelectedValue);                   
-                    HshIn.Add("BMMachineCode", txtMachine.Text.ToString());
-                    HshIn.Add("ResearchWork", txtResearch.Text.ToString().Trim());
-                    HshIn.Add("OldEmpCode", txtOldEmpCode.Text.ToString().Trim());
+                    HshIn.Add("BMMachineCode", txtMachine.Text);
+                    HshIn.Add("ResearchWork", txtResearch.Text.Trim());
+                    HshIn.Add("OldEmpCode", txtOldEmpCode.Text.Trim());
 
                     #region Photo upload
 
@@ -1318,7 +1318,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
 
         HshIn.Add("search", TxtSearch.Text.Trim());
         HshIn.Add("OrderBy", OrderBy);
-        HshIn.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+        HshIn.Add("BranchID", ddlSerachBranch.SelectedValue);
 
         int typedPage;
         if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
@@ -1484,7 +1484,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
             DataSet Ds = new DataSet();
 
             HshIn.Add("ID", ID);
-            HshIn.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            HshIn.Add("BranchID", ddlSerachBranch.SelectedValue);
 
             HshIn.Add("Identity", "GetData");
             Ds = WebClient.GetDataset("USP_mstEmployee", HshIn);
@@ -1502,7 +1502,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
                 DDLGender.SelectedValue = Ds.Tables[0].Rows[0]["Gender"].ToString();
                 for (int i = 0; i < DDLstatus.Items.Count; i++)
                 {
-                    if (DDLstatus.Items[i].Text.ToString() == Ds.Tables[0].Rows[0]["MaritalStatus"].ToString())
+                    if (DDLstatus.Items[i].Text == Ds.Tables[0].Rows[0]["MaritalStatus"].ToString())
                     {
                         DDLstatus.SelectedIndex = i;
                         break;
@@ -1565,7 +1565,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
                 grdWorkExpe.DataBind();
                 for (int i = 0; i < DDLPH.Items.Count; i++)
                 {
-                    if (DDLPH.Items[i].Text.ToString() == Ds.Tables[0].Rows[0]["PhysicalHandicap"].ToString())
+                    if (DDLPH.Items[i].Text == Ds.Tables[0].Rows[0]["PhysicalHandicap"].ToString())
                     {
                         DDLPH.SelectedIndex = i;
                         break;
@@ -1576,7 +1576,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
                 Txtesinumber.Text = Ds.Tables[0].Rows[0]["ESINo"].ToString();
                 for (int i = 0; i < DDLsalorypaymode.Items.Count; i++)
                 {
-                    if (DDLsalorypaymode.Items[i].Text.ToString() == Ds.Tables[0].Rows[0]["SalPayMode"].ToString())
+                    if (DDLsalorypaymode.Items[i].Text == Ds.Tables[0].Rows[0]["SalPayMode"].ToString())
                     {
                         DDLsalorypaymode.SelectedIndex = i;
                         break;
@@ -1691,44 +1691,44 @@ public partial class Payroll_Employee : System.Web.UI.Page
         string MaritalStatus = DDLstatus.SelectedItem.Text;
         string Email = Txtemail.Text;
         string Mobile = TxtMobile.Text;
-        string EmContectNumber = txtEmContectNumber.Text.ToString().Trim();
-        string EmContactPerson = txtEmContactPerson.Text.ToString().Trim();
-        string PMobileNumber = txtPMobileNumber.Text.ToString().Trim();
-        string txtDiseaseC = txtDisease.Text.ToString().Trim();
+        string EmContectNumber = txtEmContectNumber.Text.Trim();
+        string EmContactPerson = txtEmContactPerson.Text.Trim();
+        string PMobileNumber = txtPMobileNumber.Text.Trim();
+        string txtDiseaseC = txtDisease.Text.Trim();
         string ProfessionOfSpouse = ddlPOS.SelectedValue;
         string Relation = ddlRelation.SelectedValue;
-        string DepartmentID = DDLdepartment.SelectedValue.ToString();
-        string DesignationID = DDLdesignation.SelectedValue.ToString();
+        string DepartmentID = DDLdepartment.SelectedValue;
+        string DesignationID = DDLdesignation.SelectedValue;
         string FY = Session["FY"].ToString();
         int UserID = Convert.ToInt32(Session["BranchID"]);
-        string GradeID = DDLgrade.SelectedValue.ToString();
-        string ShiftID = DDLshift.SelectedValue.ToString();
+        string GradeID = DDLgrade.SelectedValue;
+        string ShiftID = DDLshift.SelectedValue;
         string DateBirth = Txtdob.Text;
         string DateMarriage = Txtmarriage.Text;
         string DateJoining = Txtdoj.Text;
         string DateLeaving = Txtleaving.Text;
-        string ServiceType = DDLservicetype.SelectedValue.ToString();
-        string Religion = DDLreligion.SelectedValue.ToString();
-        string Community = DDLcommunity.SelectedValue.ToString();
-        string BloodGroup = DDLbloodgroup.SelectedValue.ToString();
+        string ServiceType = DDLservicetype.SelectedValue;
+        string Religion = DDLreligion.SelectedValue;
+        string Community = DDLcommunity.SelectedValue;
+        string BloodGroup = DDLbloodgroup.SelectedValue;
         string PhysicalHandicap = DDLPH.SelectedItem.Text;
         string Caddress = Txtaddress.Text;
-        string Cstate = DDLcstate.SelectedValue.ToString();
-        string Ccity = DDLccity.SelectedValue.ToString();
-        string Ccountry = DDLccountry.SelectedValue.ToString();
+        string Cstate = DDLcstate.SelectedValue;
+        string Ccity = DDLccity.SelectedValue;
+        string Ccountry = DDLccountry.SelectedValue;
         string Cpincode = Txtpincode.Text;
         string Paddress = Txtpaddress.Text;
-        string Pcity = ddlCity.SelectedValue.ToString();
-        string Pstate = DDLstate.SelectedValue.ToString();
-        string Pcountry = DDLcountry.SelectedValue.ToString();
+        string Pcity = ddlCity.SelectedValue;
+        string Pstate = DDLstate.SelectedValue;
+        string Pcountry = DDLcountry.SelectedValue;
         string Ppincode = TxtpPincode.Text;
         string Pfnumber = Txtpfnumber.Text;
         string Pannumber = Txtpannumber.Text;
         string Esinumber = Txtesinumber.Text;
-        string Salarypaymode = DDLsalorypaymode.SelectedValue.ToString();
-        string Bank = DDLbank.SelectedValue.ToString();
-        string Bankaccountnumber = Txtbankaccountnumber.Text.ToString();
-        string UserType = ddlUserType.SelectedValue.ToString();
+        string Salarypaymode = DDLsalorypaymode.SelectedValue;
+        string Bank = DDLbank.SelectedValue;
+        string Bankaccountnumber = Txtbankaccountnumber.Text;
+        string UserType = ddlUserType.SelectedValue;
 
         WebService.SmsServicesClient WebClient = new WebService.SmsServicesClient();
         Hashtable HshIn = new Hashtable();
@@ -1756,7 +1756,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
         HshIn.Add("DepartmentID", DepartmentID);
         HshIn.Add("DesignationID", DesignationID);
         HshIn.Add("Qualification", txtQualification.Text.Trim());
-        HshIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        HshIn.Add("BranchID", ddlBranch.SelectedValue);
         HshIn.Add("GradeID", GradeID);
         HshIn.Add("ShiftID", ShiftID);
         HshIn.Add("DateBirth", DateBirth);
@@ -1795,9 +1795,9 @@ public partial class Payroll_Employee : System.Web.UI.Page
         HshIn.Add("PANNo", Pannumber);
         HshIn.Add("ESINo", Esinumber);
         HshIn.Add("IsIncharge", ddlincharge.SelectedValue);
-        HshIn.Add("ResearchWork", txtResearch.Text.ToString().Trim());
+        HshIn.Add("ResearchWork", txtResearch.Text.Trim());
         HshIn.Add("LocationVerification", ddlLocationVerification.SelectedValue);
-        HshIn.Add("IsUnderFPS", ddlFps.SelectedValue.ToString());
+        HshIn.Add("IsUnderFPS", ddlFps.SelectedValue);
         if (DDLsalorypaymode.SelectedValue != "Select")
         {
             HshIn.Add("SalPayMode", Salarypaymode);
@@ -1805,7 +1805,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
         HshIn.Add("Bank", Bank);
         HshIn.Add("BankAccountNo", Bankaccountnumber);
 
-        HshIn.Add("BMMachineCode", txtMachine.Text.ToString());
+        HshIn.Add("BMMachineCode", txtMachine.Text);
 
         if (ddlIsClassTeacher.SelectedItem.Text == "No")
         {
@@ -1856,10 +1856,10 @@ public partial class Payroll_Employee : System.Web.UI.Page
         {
             HshIn.Add("UserType", "Other");
         }
-        HshIn.Add("ClassID", ddlClass.SelectedValue.ToString());
-        HshIn.Add("SectionID", ddlSection.SelectedValue.ToString());
+        HshIn.Add("ClassID", ddlClass.SelectedValue);
+        HshIn.Add("SectionID", ddlSection.SelectedValue);
         HshIn.Add("AadharNo", txtAadharNo.Text.Trim());
-        HshIn.Add("OldEmpCode", txtOldEmpCode.Text.ToString().Trim());
+        HshIn.Add("OldEmpCode", txtOldEmpCode.Text.Trim());
 
         #region Photo upload
 
@@ -2565,7 +2565,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
 
     protected void ddlIsClassTeacher_SelectedIndexChanged(object sender, EventArgs e)
     {
-        if (ddlIsClassTeacher.Text.ToString() == "Yes")
+        if (ddlIsClassTeacher.Text == "Yes")
         {
             Lblmessage.Style.Add("display", "none");
             lblContentMessage.Style.Add("display", "none");
@@ -2726,7 +2726,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
             WebService.SmsServicesClient WebClient = new WebService.SmsServicesClient();
             Hashtable HshIn = new Hashtable();
             HshIn.Add("EmpID", ViewState["ID"].ToString());
-            HshIn.Add("Employer", txtOrganization.Text.ToString().Trim());
+            HshIn.Add("Employer", txtOrganization.Text.Trim());
             HshIn.Add("FromDate", txtFrom.Text.Trim());
             HshIn.Add("ToDate", txtTo.Text.ToUpper().Trim());
             HshIn.Add("LastSalary", txtLastSalary.Text.ToUpper().Trim());
@@ -2745,7 +2745,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
             WebService.SmsServicesClient WebClient = new WebService.SmsServicesClient();
             Hashtable HshIn = new Hashtable();
             HshIn.Add("EmpID", ViewState["ID"].ToString());
-            HshIn.Add("Employer", txtOrganization.Text.ToString().Trim());
+            HshIn.Add("Employer", txtOrganization.Text.Trim());
             HshIn.Add("FromDate", txtFrom.Text.Trim());
             HshIn.Add("ToDate", txtTo.Text.ToUpper().Trim());
             HshIn.Add("LastSalary", txtLastSalary.Text.ToUpper().Trim());

@@ -116,7 +116,7 @@ public partial class Payroll_GradePayLevel : System.Web.UI.Page
                     Lblmessage.Text = "<div class='overlay1'><div id='fadeandscale_Error' class='well'><h4>Please Enter Description!</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                     return;
                 }
-                double BS = Convert.ToInt32(txtBasicSalary.Text.ToString().Trim());
+                double BS = Convert.ToInt32(txtBasicSalary.Text.Trim());
                 double INC = Convert.ToInt32(txtNextIncrement.Text.Trim());
                 double INCRD = Convert.ToInt32(ddlIncrementRound.SelectedValue.Trim());
 
@@ -161,7 +161,7 @@ public partial class Payroll_GradePayLevel : System.Web.UI.Page
                     Lblmessage.Text = "<div class='overlay1'><div id='fadeandscale_Error' class='well'><h4>Please Enter Description!</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
                     return;
                 }
-                double BS = Convert.ToInt32(txtBasicSalary.Text.ToString().Trim());
+                double BS = Convert.ToInt32(txtBasicSalary.Text.Trim());
                 double INC = Convert.ToInt32(txtNextIncrement.Text.Trim());
                 double INCRD = Convert.ToInt32(ddlIncrementRound.SelectedValue.Trim());
 
@@ -198,7 +198,7 @@ public partial class Payroll_GradePayLevel : System.Web.UI.Page
                 
                 Lblmessage.Style.Add("display", "block");
 
-                double BS = Convert.ToInt32(txtBasicSalary.Text.ToString().Trim());
+                double BS = Convert.ToInt32(txtBasicSalary.Text.Trim());
                 double INC = Convert.ToInt32(txtNextIncrement.Text.Trim());
                 double INCRD = Convert.ToInt32(ddlIncrementRound.SelectedValue.Trim());
 

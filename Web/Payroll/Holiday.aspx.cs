@@ -570,7 +570,7 @@ public partial class Payroll_Holiday : System.Web.UI.Page
             Hashtable ht = new Hashtable();
             DataTable dt = new DataTable();
             ht.Add("Identity", "GridBindCalendarClass");
-            ht.Add("BranchID", Convert.ToInt32(ddlBranchID.SelectedValue.ToString()));
+            ht.Add("BranchID", Convert.ToInt32(ddlBranchID.SelectedValue));
             ht.Add("FY", Session["FY"]);
             dt = client.GetTable("USP_mstStudentCalendar", ht);
             if (dt.Rows.Count > 0)
@@ -605,9 +605,9 @@ public partial class Payroll_Holiday : System.Web.UI.Page
     }
     protected void TxtCalendarFromDate_TextChanged(object sender, EventArgs e)
     {
-        if (TxtCalendarFromDate.Text.ToString() != "")
+        if (TxtCalendarFromDate.Text != "")
         {
-            string FromDate = TxtCalendarFromDate.Text.ToString();
+            string FromDate = TxtCalendarFromDate.Text;
             TxtCalendarToDate_CalendarExtender.StartDate = DateTime.ParseExact(FromDate, "dd/MM/yyyy", null);
             TxtCalendarToDate.Enabled = true;
             TxtCalendarToDate.Text = FromDate;

@@ -263,8 +263,8 @@ public partial class Payroll_Increment : System.Web.UI.Page
         ht.Add("Identity", "select");
         ht.Add("MonthID", month);
         ht.Add("FY", Session["FY"]);
-        ht.Add("PayheadID", DDLPayheadId.SelectedValue.ToString());
-        ht.Add("Branchid", ddlBranchId.SelectedValue.ToString());
+        ht.Add("PayheadID", DDLPayheadId.SelectedValue);
+        ht.Add("Branchid", ddlBranchId.SelectedValue);
         dt = objService.GetTable("USP_TblDeduction", ht);
         // Saved rows for this month, FY, payhead and branch switch the page to update mode.
         // Otherwise the unsaved employee list is loaded for entry.
@@ -294,8 +294,8 @@ public partial class Payroll_Increment : System.Web.UI.Page
         ht.Add("Identity", "GridBind");
         ht.Add("FY", Session["FY"]);
         ht.Add("MonthID", month);
-        ht.Add("Branchid", ddlBranchId.SelectedValue.ToString());
-        ht.Add("PayheadID", DDLPayheadId.SelectedValue.ToString());
+        ht.Add("Branchid", ddlBranchId.SelectedValue);
+        ht.Add("PayheadID", DDLPayheadId.SelectedValue);
         // A typed page number takes precedence over the one kept in ViewState, unless it is not
         // a number.
         int typedPage;
@@ -534,7 +534,7 @@ public partial class Payroll_Increment : System.Web.UI.Page
     /// </summary>
     private void GridBind()
     {
-        DateTime calendarDate = System.DateTime.ParseExact(TxtCalendar.Text.ToString(), "MMMM yyyy", null);
+        DateTime calendarDate = System.DateTime.ParseExact(TxtCalendar.Text, "MMMM yyyy", null);
         // InvariantCulture keeps "/" as a literal separator. For example, "March 2021" becomes
         // "03/2021", giving month "03" and year "2021", and Convert.ToInt32 later turns "03" into
         // 3.

@@ -720,7 +720,7 @@ public partial class Payroll_LeaveAllocation : System.Web.UI.Page {
             parameters.Add("Empid", "0");
         } else {
             parameters.Add("DeptID", "0");
-            parameters.Add("Empid", ddlEmp.SelectedValue.ToString());
+            parameters.Add("Empid", ddlEmp.SelectedValue);
         }
         parameters.Add("Days", txtDays.Text.Trim());
         // This reads Session["Userid"]. A missing session value throws here, because Page_Load

@@ -182,7 +182,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
             Btnmarkattendance.Text = "Save";
             TxtCalendar.Text.ToString();
 
-            string date1Str = TxtCalendar.Text.ToString();
+            string date1Str = TxtCalendar.Text;
             string[] parts = date1Str.Split('-');
             ViewState["month"] = parts[0];
             ViewState["year"] = parts[1];
@@ -247,7 +247,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
         HshIn.Add("year", year);
         HshIn.Add("AttMonth", month);
         HshIn.Add("FY", Session["FY"]);
-        HshIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        HshIn.Add("BranchID", ddlBranch.SelectedValue);
         dt = Obj.GetTable("USP_MarkAttendance", HshIn);
 
         if (dt.Rows.Count > 0)
@@ -279,7 +279,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
     }
     private void GridBind()
     {
-        DateTime date = DateTime.ParseExact(TxtCalendar.Text.ToString(), "MM-yyyy", null);
+        DateTime date = DateTime.ParseExact(TxtCalendar.Text, "MM-yyyy", null);
         var strDate = date.ToString("MM-yyyy", CultureInfo.InvariantCulture);
         string date1 = strDate;
         string[] parts = date1.Split('-');
@@ -303,7 +303,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
         HshIn.Add("month", month);
         HshIn.Add("year", year);
         HshIn.Add("FY", Session["FY"]);
-        HshIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        HshIn.Add("BranchID", ddlBranch.SelectedValue);
         dt = Obj.GetTable("USP_MarkAttendance", HshIn);
 
         if (dt.Rows.Count > 0)
@@ -467,7 +467,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
     {
         if (ViewState["UPRINT"].ToString() == "True")
         {
-            DateTime date = DateTime.ParseExact(TxtCalendar.Text.ToString(), "MM-yyyy", null);
+            DateTime date = DateTime.ParseExact(TxtCalendar.Text, "MM-yyyy", null);
             var strDate = date.ToString("MM-yyyy", CultureInfo.InvariantCulture);
 
             string date1 = strDate;
@@ -482,7 +482,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
 
             HshIn.Add("AttMonth", ViewState["month"]);
             HshIn.Add("FY", Session["FY"]);
-            HshIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            HshIn.Add("BranchID", ddlBranch.SelectedValue);
             HshIn.Add("OrderBy", OrderBy);
             HshIn.Add("Identity", "GetData");
             dt = Obj.GetTable("USP_MarkAttendance", HshIn);
@@ -625,7 +625,7 @@ public partial class Payroll_MarkAttendance : System.Web.UI.Page
             HshIn.Add("FY", Session["FY"]);
             HshIn.Add("AttMonth", ViewState["month"]);
             HshIn.Add("Identity", "DeleteAttendance");
-            HshIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            HshIn.Add("BranchID", ddlBranch.SelectedValue);
             int Result = Obj.GetExecuteQuery("USP_MarkAttendance", HshIn);
             if (Result > 0)
             {

@@ -167,7 +167,7 @@ public partial class Payroll_PayHead : System.Web.UI.Page
         DDO.Add("Identity", "GridBind");
         DDO.Add("Type", 0);
         DDO.Add("search", ddlPayGroup.SelectedValue);
-        DDO.Add("search1", TxtSearch.Text.ToString().Trim());
+        DDO.Add("search1", TxtSearch.Text.Trim());
         DDO.Add("Branchid", Convert.ToInt32(ddlBranchID.SelectedValue));
         int typedPage;
         if(txtPageNo.Text!=null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
@@ -207,7 +207,7 @@ public partial class Payroll_PayHead : System.Web.UI.Page
         System.Collections.Hashtable DDO = new System.Collections.Hashtable();
         System.Data.DataTable objData = new System.Data.DataTable();
         DDO.Add("Identity", "BindEmpName");
-        DDO.Add("Branchid", ddlBranchID.SelectedValue.ToString());
+        DDO.Add("Branchid", ddlBranchID.SelectedValue);
         objData = objService.GetTable("USP_mstPayStructure", DDO);
         System.Data.DataRow newRow = objData.NewRow();
         newRow["EmpFullName"] = "Select";

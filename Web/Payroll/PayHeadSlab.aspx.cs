@@ -195,7 +195,7 @@ public partial class Payroll_PayHeadSlab : System.Web.UI.Page
                 Hst.Add("FromAmount", txtFrom.Text.Trim());
                 Hst.Add("ToAmount", txtTo.Text.Trim());
                 Hst.Add("SlabPercent", txtPercent.Text.Trim());
-                if (Convert.ToDouble(txtFrom.Text.ToString()) < Convert.ToDouble(txtTo.Text.ToString()))
+                if (Convert.ToDouble(txtFrom.Text) < Convert.ToDouble(txtTo.Text))
                 {
                     Hst.Add("Identity", "Insert");
                     int result = objclint.GetExecuteQuery("USP_mstPayHeadSlab", Hst);

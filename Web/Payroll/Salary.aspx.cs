@@ -182,7 +182,7 @@ public partial class Payroll_Salary :System.Web.UI.Page
                 htEmp.Add("Year", ViewState["year"]);
                 htEmp.Add("FY", Session["FY"]);
                 htEmp.Add("UserID", Session["UserID"]);
-                htEmp.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                htEmp.Add("BranchID", ddlBranch.SelectedValue);
                 htEmp.Add("Identity", "GetData");
                 dtTable = client.GetTable("USP_MarkAttendance", htEmp);
                 if (dtTable.Rows.Count > 0)
@@ -193,7 +193,7 @@ public partial class Payroll_Salary :System.Web.UI.Page
                     htEmp1.Add("FY", Session["FY"]);
                     htEmp1.Add("UserID", Session["UserID"]);
                     htEmp1.Add("Year", ViewState["year"]);
-                    htEmp1.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                    htEmp1.Add("BranchID", ddlBranch.SelectedValue);
                     int i = client1.GetExecuteQuery("USP_SalaryGenerate", htEmp1);
                     if (i > 0)
                     {
@@ -234,7 +234,7 @@ public partial class Payroll_Salary :System.Web.UI.Page
             htEmp.Add("year", year);
             htEmp.Add("AttMonth", month);
             htEmp.Add("FY", Session["FY"]);
-            htEmp.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            htEmp.Add("BranchID", ddlBranch.SelectedValue);
 
             dtTable = client.GetTable("USP_MarkAttendance", htEmp);
             if (dtTable.Rows.Count > 0)
@@ -252,7 +252,7 @@ public partial class Payroll_Salary :System.Web.UI.Page
         }
     private void GridBind()
     {
-        DateTime monthyear = DateTime.ParseExact(TxtCalendar.Text.ToString(), "MMMM yyyy", null);
+        DateTime monthyear = DateTime.ParseExact(TxtCalendar.Text, "MMMM yyyy", null);
         string convertedDate = monthyear.ToString("MM/yyyy", CultureInfo.InvariantCulture);
         string htmonth = convertedDate.ToString();
         string[] spliteddata;
@@ -336,7 +336,7 @@ public partial class Payroll_Salary :System.Web.UI.Page
         Hashtable htEmp = new Hashtable();
         htEmp.Add("AttMonth", ViewState["month"]);
         htEmp.Add("FY", Session["FY"]);
-        htEmp.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        htEmp.Add("BranchID", ddlBranch.SelectedValue);
         htEmp.Add("Orderby", Orderby);
         htEmp.Add("Identity", "GetDataSalary");
         dtTable = client.GetTable("USP_MarkAttendance", htEmp);
@@ -372,7 +372,7 @@ public partial class Payroll_Salary :System.Web.UI.Page
         DataTable dtTable = new DataTable();
         htEmp.Add("AttMonth", ViewState["month"]);
         htEmp.Add("FY", Session["FY"]);
-        htEmp.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        htEmp.Add("BranchID", ddlBranch.SelectedValue);
         dtTable = client.GetTable("USP_viewSalaryDetails", htEmp);
         if (dtTable.Rows.Count > 0)
         {

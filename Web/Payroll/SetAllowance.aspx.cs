@@ -271,9 +271,9 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
         DataTable dt = new DataTable();
         DataSet ds = new DataSet();
         HtProc.Add("Identity", "GetPayHeadWiseEmp");
-        HtProc.Add("PayheadID", DDLPayheadId.SelectedValue.ToString());
-        HtProc.Add("Branchid", ddlBranchId.SelectedValue.ToString());
-        HtProc.Add("DeptId", ddlDept.SelectedValue.ToString());
+        HtProc.Add("PayheadID", DDLPayheadId.SelectedValue);
+        HtProc.Add("Branchid", ddlBranchId.SelectedValue);
+        HtProc.Add("DeptId", ddlDept.SelectedValue);
 
         ds = obj.GetDataset("USP_mstPayStructure", HtProc);
         // Table 1 holds the pay head settings and decides whether anything is shown at all. Table
@@ -324,8 +324,8 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
         HtProc.Add("Identity", "GridBind");
         HtProc.Add("FY", Session["FY"]);
         HtProc.Add("MonthID", month);
-        HtProc.Add("Branchid", ddlBranchId.SelectedValue.ToString());
-        HtProc.Add("PayheadID", DDLPayheadId.SelectedValue.ToString());
+        HtProc.Add("Branchid", ddlBranchId.SelectedValue);
+        HtProc.Add("PayheadID", DDLPayheadId.SelectedValue);
         int typedPage;
         if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out typedPage))
         {
@@ -385,11 +385,11 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
                     CheckBox chk = (CheckBox)gvrow.FindControl("chk");
                     TextBox txtAmount = gvrow.FindControl("txtamount") as TextBox;
 
-                    if (txtAmount.Text.ToString() == "") { txtAmount.Text = "0"; }
+                    if (txtAmount.Text == "") { txtAmount.Text = "0"; }
 
                     // A row is saved when it is ticked or its amount is not "0". An empty amount
                     // was set to "0" just above, so an unticked blank row is skipped.
-                    if (chk.Checked || txtAmount.Text.ToString() != "0")
+                    if (chk.Checked || txtAmount.Text != "0")
                     {
                         // "%" is rewritten as "/100" before bracketing, so "10%" is stored as
                         // "10/100" and reads back as "10%" through the reverse replace in
@@ -553,7 +553,7 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
                     Hashtable HtProc = new Hashtable();
                     WebService.SmsServicesClient obj = new WebService.SmsServicesClient();
                     Label Id = gvrow.FindControl("ID") as Label;
-                    string ID = Id.Text.ToString();
+                    string ID = Id.Text;
                     // Rows without an ID have no stored entry and are skipped.
                     if (ID != "")
                     {
@@ -776,7 +776,7 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
         {
             Label isChecked = row.FindControl("isChecked") as Label;
             // An isChecked value of "0" unticks the box, and any other value ticks it.
-            if (isChecked.Text.ToString() == "0")
+            if (isChecked.Text == "0")
             {
                 CheckBox chk = (CheckBox)row.FindControl("chk");
                 chk.Checked = false;
@@ -831,7 +831,7 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
     }
     protected void btnApplyAll_Click(object sender, EventArgs e)
     {
-        string equationval = txtPayEquation.Text.ToString();
+        string equationval = txtPayEquation.Text;
         foreach (GridViewRow row in GridView1.Rows)
         {
             // Looks for "txtAmount", while the save and update code looks for "txtamount".

@@ -142,7 +142,7 @@ public partial class Payroll_mstPayHead : System.Web.UI.Page
                 htIn.Add("PayDesc", Txtdescription.Text.Trim());
                 htIn.Add("HeadType", ddlPayHeadType.SelectedValue);
                 htIn.Add("ApplyTo", "C");
-                htIn.Add("TxtForEquation", txtforequation.Text.ToString());
+                htIn.Add("TxtForEquation", txtforequation.Text);
                 htIn.Add("IsSlab", ddlSlab.SelectedValue);
                 if (DDLType.SelectedItem.Text == "Select")
                 {
@@ -253,7 +253,7 @@ public partial class Payroll_mstPayHead : System.Web.UI.Page
         string sPayDesc = Txtdescription.Text;
 
         string sPayType = DDLType.SelectedItem.Text;
-        string sPayEquation = TxtPayEquation.Text.ToString().Trim();
+        string sPayEquation = TxtPayEquation.Text.Trim();
         string sPresenceDependent = DDLPresencedependent.SelectedItem.Text;
         string sHeadType = ddlPayHeadType.SelectedValue;
         string sTaxable = DDLtaxable.SelectedItem.Text;

@@ -305,7 +305,7 @@ public partial class Staff_StaffGatePass : System.Web.UI.Page
             ht.Add("FY", Session["FY"]);
             ht.Add("UserID", Session["UserID"]);
             ht.Add("Date", txtDate.Text);
-            ht.Add("AdmissionID", ddlEmployeeName.SelectedValue.ToString());
+            ht.Add("AdmissionID", ddlEmployeeName.SelectedValue);
                     ht.Add("Outtime", txtOutTime.Text);
                     ht.Add("Description", txtReason.Text);
                     ht.Add("AuthorizedPersonNActionTaken", txtAuthPerson.Text);
@@ -364,7 +364,7 @@ public partial class Staff_StaffGatePass : System.Web.UI.Page
                 string url = HttpContext.Current.Request.Url.Authority;
 
                 //Redirct to CRSystem
-                Response.Redirect("http://" + url + "/elsaTec/ReportViewer.aspx?value=StaffGatePass&AdmissionID=" + ddlEmployeeName.SelectedValue + "&GatePassDate=" + txtDate.Text.ToString(), false);
+                Response.Redirect("http://" + url + "/elsaTec/ReportViewer.aspx?value=StaffGatePass&AdmissionID=" + ddlEmployeeName.SelectedValue + "&GatePassDate=" + txtDate.Text, false);
 
                 #endregion
             }

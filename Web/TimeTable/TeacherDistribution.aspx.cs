@@ -390,7 +390,7 @@ public partial class TimeTable_TeacherDistribution : System.Web.UI.Page
 
     private void InsertDistribution()
     {
-        String Tid = DwnTeacher.SelectedValue.ToString();
+        String Tid = DwnTeacher.SelectedValue;
         string Teacherid = Tid;
         char[] delimiters = new char[] { '-' };
         // A DwnTeacher value of the form "id-type" marks a teacher who already has distributions,
@@ -569,7 +569,7 @@ public partial class TimeTable_TeacherDistribution : System.Web.UI.Page
         if (this.DwnTeacher.SelectedIndex > 0)
         {
             ResetOnDwnTeacher();
-            String Tid = DwnTeacher.SelectedValue.ToString();
+            String Tid = DwnTeacher.SelectedValue;
             string Teacherid = Tid;
             char[] delimiters = new char[] { '-' };
             // This uses the same "id-type" split as InsertDistribution: two parts mean an existing
@@ -826,7 +826,7 @@ public partial class TimeTable_TeacherDistribution : System.Web.UI.Page
     }
     private void InsertAnotherDistributionInSameClass()
     {
-        String Tid = DwnTeacher.SelectedValue.ToString();
+        String Tid = DwnTeacher.SelectedValue;
         string Teacherid = Tid;
         char[] delimiters = new char[] { '-' };
         string[] idAndType = Teacherid.Split(delimiters);
