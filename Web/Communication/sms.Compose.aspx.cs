@@ -684,7 +684,7 @@ public partial class Communication_sms : System.Web.UI.Page
             htIn.Add("Identity", "GetDataForSMS");
             htIn.Add("Flag", "Dropout");
             htIn.Add("FY", Session["FY"]);
-            htIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            htIn.Add("BranchID", ddlBranch.SelectedValue);
             htIn.Add("ClassID", CheckedClasses);
             htIn.Add("SectionID", CheckedSection);
             WebService.SmsServicesClient db = new WebService.SmsServicesClient();
@@ -725,7 +725,7 @@ public partial class Communication_sms : System.Web.UI.Page
             htIn.Add("Identity", "GetDataForSMS");
             htIn.Add("Flag", "Leaving");
             htIn.Add("FY", Session["FY"]);
-            htIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            htIn.Add("BranchID", ddlBranch.SelectedValue);
             htIn.Add("ClassID", CheckedClasses);
             htIn.Add("SectionID", CheckedSection);
             WebService.SmsServicesClient db = new WebService.SmsServicesClient();
@@ -766,7 +766,7 @@ public partial class Communication_sms : System.Web.UI.Page
             Hashtable htIn = new Hashtable();
             DataTable dt = new DataTable();
             htIn.Add("Identity", "GetTemplate");
-            htIn.Add("ShortCode", ddlTemplate.SelectedValue.ToString());
+            htIn.Add("ShortCode", ddlTemplate.SelectedValue);
             WebService.SmsServicesClient db = new WebService.SmsServicesClient();
             dt = db.GetTable("USP_mstMessageTemplate", htIn);
             // If the short code matches no template, the message body and the stored identifiers

@@ -27,12 +27,12 @@ public partial class Communication_sms : System.Web.UI.Page
             // Hashtable accepts a null value, so a missing session entry still sends an "FY" key,
             // with null as its value.
             ht.Add("FY", Session["FY"]);
-            ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlBranch.SelectedValue);
             ht.Add("ClassID", CheckedClasses);
             ht.Add("SectionID", CheckedSection);
             // The date is sent as the raw text of the box, unparsed, so it arrives in whatever
             // format the user typed.
-            ht.Add("EnterDate", txtFromDate.Text.ToString());
+            ht.Add("EnterDate", txtFromDate.Text);
             // Every Get method calls the same procedure; only the "Flag" value and the optional
             // filter keys decide which list comes back.
             ds = objService.GetDataset("USP_masterBindData", ht);
@@ -84,10 +84,10 @@ public partial class Communication_sms : System.Web.UI.Page
             {
                 // Each key is added once. Hashtable.Add throws on a duplicate key, so a repeated
                 // key here would end the request in the catch.
-                ht.Add("RouteID", ddlRoute.SelectedValue.ToString());
+                ht.Add("RouteID", ddlRoute.SelectedValue);
             }
             ht.Add("FY", Session["FY"]);
-            ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlBranch.SelectedValue);
             ht.Add("ClassID", CheckedClasses);
             ht.Add("SectionID", CheckedSection);
             ds = objService.GetDataset("USP_masterBindData", ht);
@@ -130,10 +130,10 @@ public partial class Communication_sms : System.Web.UI.Page
             ht.Add("Flag", "Admission Category");
             if (ddlSelect.SelectedItem.Text == "Admission Category" && ddlAdmissionCategory.SelectedIndex > 0)
             {
-                ht.Add("AdmissionCategoryID", ddlAdmissionCategory.SelectedValue.ToString());
+                ht.Add("AdmissionCategoryID", ddlAdmissionCategory.SelectedValue);
             }
             ht.Add("FY", Session["FY"]);
-            ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlBranch.SelectedValue);
             ht.Add("ClassID", CheckedClasses);
             ht.Add("SectionID", CheckedSection);
             ds = objService.GetDataset("USP_masterBindData", ht);
@@ -174,8 +174,8 @@ public partial class Communication_sms : System.Web.UI.Page
             ht.Add("Identity", "GetDataForSMS");
             ht.Add("Flag", "Birthday");
             ht.Add("FY", Session["FY"]);
-            ht.Add("EnterDate", txtFromDate.Text.ToString());
-            ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            ht.Add("EnterDate", txtFromDate.Text);
+            ht.Add("BranchID", ddlBranch.SelectedValue);
             ht.Add("ClassID", CheckedClasses);
             ht.Add("SectionID", CheckedSection);
             ds = objService.GetDataset("USP_masterBindData", ht);
@@ -216,7 +216,7 @@ public partial class Communication_sms : System.Web.UI.Page
             ht.Add("Identity", "GetDataForSMS");
             ht.Add("Flag", "Defaulter");
             ht.Add("FY", Session["FY"]);
-            ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlBranch.SelectedValue);
             ht.Add("ClassID", CheckedClasses);
             ht.Add("SectionID", CheckedSection);
             ds = objService.GetDataset("USP_masterBindData", ht);
@@ -262,10 +262,10 @@ public partial class Communication_sms : System.Web.UI.Page
             // first entry of ddlRoute is sent as well.
             if (ddlSelect.SelectedItem.Text == "Club")
             {
-                ht.Add("RouteID", ddlRoute.SelectedValue.ToString());
+                ht.Add("RouteID", ddlRoute.SelectedValue);
             }
             ht.Add("FY", Session["FY"]);
-            ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlBranch.SelectedValue);
             ht.Add("ClassID", CheckedClasses);
             ht.Add("SectionID", CheckedSection);
             ds = objService.GetDataset("USP_masterBindData", ht);
@@ -307,10 +307,10 @@ public partial class Communication_sms : System.Web.UI.Page
             ht.Add("Flag", "House");
             if (ddlSelect.SelectedItem.Text == "House")
             {
-                ht.Add("RouteID", ddlRoute.SelectedValue.ToString());
+                ht.Add("RouteID", ddlRoute.SelectedValue);
             }
             ht.Add("FY", Session["FY"]);
-            ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlBranch.SelectedValue);
             ht.Add("ClassID", CheckedClasses);
             ht.Add("SectionID", CheckedSection);
             ds = objService.GetDataset("USP_masterBindData", ht);
@@ -353,10 +353,10 @@ public partial class Communication_sms : System.Web.UI.Page
             ht.Add("Flag", "AREA");
             if (ddlSelect.SelectedItem.Text == "Area")
             {
-                ht.Add("RouteID", ddlRoute.SelectedValue.ToString());
+                ht.Add("RouteID", ddlRoute.SelectedValue);
             }
             ht.Add("FY", Session["FY"]);
-            ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlBranch.SelectedValue);
             ht.Add("ClassID", CheckedClasses);
             ht.Add("SectionID", CheckedSection);
             ds = objService.GetDataset("USP_masterBindData", ht);
@@ -398,10 +398,10 @@ public partial class Communication_sms : System.Web.UI.Page
             ht.Add("Flag", "Home Work");
             if (ddlSelect.SelectedItem.Text == "Home Work")
             {
-                ht.Add("RouteID", ddlRoute.SelectedValue.ToString());
+                ht.Add("RouteID", ddlRoute.SelectedValue);
             }
             ht.Add("FY", Session["FY"]);
-            ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlBranch.SelectedValue);
             ht.Add("ClassID", CheckedClasses);
             ht.Add("SectionID", CheckedSection);
             ds = objService.GetDataset("USP_masterBindData", ht);
@@ -443,7 +443,7 @@ public partial class Communication_sms : System.Web.UI.Page
             ht.Add("Identity", "GetDataForSMS");
             ht.Add("Flag", "Defaulter");
             ht.Add("FY", Session["FY"]);
-            ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            ht.Add("BranchID", ddlBranch.SelectedValue);
             ht.Add("ClassID", CheckedClasses);
             ht.Add("SectionID", CheckedSection);
             ds = objService.GetDataset("USP_masterBindData", ht);

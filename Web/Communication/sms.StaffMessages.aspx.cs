@@ -51,7 +51,7 @@ public partial class Communication_sms : System.Web.UI.Page
         {
             MobCount = Convert.ToInt32(ViewState["MobCount"].ToString());
         }
-        string Message = txtMessageBody.Text.ToString();
+        string Message = txtMessageBody.Text;
         MessageMatter = Message;
         if (Message != null && Message != "")
         {
@@ -126,7 +126,7 @@ public partial class Communication_sms : System.Web.UI.Page
                 }
                 // The typed number is sent in addition to the grid selection, with the
                 // unpersonalised message and no SaveWebSMS log.
-                if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+                if (txtMobile.Text != null && txtMobile.Text != "")
                 {
                     if (rbwhatsapp.Checked)
                     {
@@ -136,8 +136,8 @@ public partial class Communication_sms : System.Web.UI.Page
                     {
                         api = ViewState["API"].ToString();
                     }
-                    MessageMatter = txtMessageBody.Text.ToString();
-                    if (txtMobile.Text.ToString().Length == 10)
+                    MessageMatter = txtMessageBody.Text;
+                    if (txtMobile.Text.Length == 10)
                     {
                         api = api.Replace("[mob]", CountryCode + Convert.ToInt64(txtMobile.Text).ToString());
                     }
@@ -186,7 +186,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             api = ViewState["API"].ToString();
                         }
 
-                        MessageMatter = txtMessageBody.Text.ToString();
+                        MessageMatter = txtMessageBody.Text;
 
                         if (grdEmployee.DataKeys[row.RowIndex].Values[2].ToString() != null && grdEmployee.DataKeys[row.RowIndex].Values[2].ToString() != "" && grdEmployee.DataKeys[row.RowIndex].Values[2].ToString().Length == 10)
                         {
@@ -259,7 +259,7 @@ public partial class Communication_sms : System.Web.UI.Page
                     batchMobiles = null;
                     requestMade = 1;
                 }
-                if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+                if (txtMobile.Text != null && txtMobile.Text != "")
                 {
                     if (rbwhatsapp.Checked)
                     {
@@ -269,8 +269,8 @@ public partial class Communication_sms : System.Web.UI.Page
                     {
                         api = ViewState["API"].ToString();
                     }
-                    MessageMatter = txtMessageBody.Text.ToString();
-                    if (txtMobile.Text.ToString().Length == 10)
+                    MessageMatter = txtMessageBody.Text;
+                    if (txtMobile.Text.Length == 10)
                     {
                         api = api.Replace("[mob]", CountryCode + Convert.ToInt64(txtMobile.Text).ToString());
                     }
@@ -319,7 +319,7 @@ public partial class Communication_sms : System.Web.UI.Page
                 Param.Add("FY", Session["FY"].ToString());
                 Param.Add("AdmissionNo", AdmnNo);
                 Param.Add("UserID", Convert.ToInt64(Session["UserID"].ToString()));
-                Param.Add("Date", txtFromDate.Text.ToString().Trim());
+                Param.Add("Date", txtFromDate.Text.Trim());
                 Param.Add("Description", Desc);
                 Param.Add("GPRCANType", "AbsentSms");
                 Param.Add("MobileNo", MobileNo);
@@ -351,8 +351,8 @@ public partial class Communication_sms : System.Web.UI.Page
                 Param.Add("Identity", "InsertForMobileApp");
                 Param.Add("FY", Session["FY"].ToString());
                 Param.Add("UserID", Convert.ToInt64(Session["UserID"].ToString()));
-                Param.Add("Date", txtFromDate.Text.ToString().Trim());
-                Param.Add("Description", HttpUtility.UrlEncode(txtMessageBody.Text.ToString()));
+                Param.Add("Date", txtFromDate.Text.Trim());
+                Param.Add("Description", HttpUtility.UrlEncode(txtMessageBody.Text));
                 // Inside this block rbStudent is always checked, so only the Student branch can
                 // run.
                 if (rbStudent.Checked == true)
@@ -373,8 +373,8 @@ public partial class Communication_sms : System.Web.UI.Page
             Params.Add("Identity", "InsertForMobileApp");
             Params.Add("FY", Session["FY"].ToString());
             Params.Add("UserID", Convert.ToInt64(Session["UserID"].ToString()));
-            Params.Add("Date", txtFromDate.Text.ToString().Trim());
-            Params.Add("Description", txtMessageBody.Text.ToString());
+            Params.Add("Date", txtFromDate.Text.Trim());
+            Params.Add("Description", txtMessageBody.Text);
             if (rbStudent.Checked == true)
             {
                 Params.Add("Subject", "Student");
@@ -412,7 +412,7 @@ public partial class Communication_sms : System.Web.UI.Page
             Params.Add("FY", Session["FY"].ToString());
             Params.Add("AdmissionNo", AdmissionID);
             Params.Add("UserID", Convert.ToInt64(Session["UserID"].ToString()));
-            Params.Add("Date", txtFromDate.Text.ToString().Trim());
+            Params.Add("Date", txtFromDate.Text.Trim());
             Params.Add("Description", Message.ToString());
             if (rbStudent.Checked == true)
             {
@@ -469,7 +469,7 @@ public partial class Communication_sms : System.Web.UI.Page
             }
             else if (ddlTemplate.SelectedIndex > 0)
             {
-                Param.Add("Type", ddlTemplate.SelectedItem.Text.ToString());
+                Param.Add("Type", ddlTemplate.SelectedItem.Text);
             }
             else
             {
@@ -502,7 +502,7 @@ public partial class Communication_sms : System.Web.UI.Page
             {
                 api = ViewState["API"].ToString();
             }
-            MessageMatter = txtMessageBody.Text.ToString();
+            MessageMatter = txtMessageBody.Text;
             api = api.Replace("[msg]", HttpUtility.UrlEncode(MessageMatter.ToString()));
             api = api.Replace("[mob]", Convert.ToInt64(MobileNo).ToString());
             api = api.Replace("[", "");
@@ -600,9 +600,9 @@ public partial class Communication_sms : System.Web.UI.Page
                         
             Params.Add("Identity", "GetDataForSMS");
                         Params.Add("Flag", "BloodGroup");
-                        Params.Add("BloodGroupID", ddlRoute.SelectedValue.ToString());
+                        Params.Add("BloodGroupID", ddlRoute.SelectedValue);
                         Params.Add("FY", Session["FY"]);
-                        Params.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                        Params.Add("BranchID", ddlBranch.SelectedValue);
                         
                         Params.Add("ClassID", CheckedClasses);
                         Params.Add("SectionID", CheckedSection);
@@ -645,7 +645,7 @@ public partial class Communication_sms : System.Web.UI.Page
             DataTable Dt = new DataTable();
             Params.Add("Identity", "mstBindDD");
             Params.Add("TableName", "BloodGroup");
-            Params.Add("BloodGroupID", ddlRoute.SelectedValue.ToString());
+            Params.Add("BloodGroupID", ddlRoute.SelectedValue);
             Dt = ws.GetTable("Usp_MasterBindData", Params); 
             DataRow dr = Dt.NewRow();
             dr["FullName"] = "Select";
@@ -677,7 +677,7 @@ public partial class Communication_sms : System.Web.UI.Page
             DataTable Dt = new DataTable();
             Params.Add("Identity", "mstBindDD");
             Params.Add("TableName", "ConcCategory");
-            Params.Add("ConcessionID", ddlRoute.SelectedValue.ToString());
+            Params.Add("ConcessionID", ddlRoute.SelectedValue);
             Dt = ws.GetTable("Usp_MasterBindData", Params);
             DataRow dr = Dt.NewRow();
             dr["FullName"] = "Select";
@@ -710,9 +710,9 @@ public partial class Communication_sms : System.Web.UI.Page
                        
             Params.Add("Identity", "GetDataForSMS");
                         Params.Add("Flag", "Concession");
-                        Params.Add("ConcessionID", ddlRoute.SelectedValue.ToString());
+                        Params.Add("ConcessionID", ddlRoute.SelectedValue);
                         Params.Add("FY", Session["FY"]);
-                        Params.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                        Params.Add("BranchID", ddlBranch.SelectedValue);
                         
                         Params.Add("ClassID", CheckedClasses);
                         Params.Add("SectionID", CheckedSection);
@@ -787,9 +787,9 @@ public partial class Communication_sms : System.Web.UI.Page
                         Params.Add("Flag", "Caste");
                         // Caste and stream filters send the ddlRoute value under the "RouteID"
                         // name rather than a dedicated key.
-                        Params.Add("RouteID", ddlRoute.SelectedValue.ToString());
+                        Params.Add("RouteID", ddlRoute.SelectedValue);
                         Params.Add("FY", Session["FY"]);
-                        Params.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                        Params.Add("BranchID", ddlBranch.SelectedValue);
                         
                         Params.Add("ClassID", CheckedClasses);
                         Params.Add("SectionID", CheckedSection);
@@ -829,9 +829,9 @@ public partial class Communication_sms : System.Web.UI.Page
                         
             Params.Add("Identity", "GetDataForSMS");
                         Params.Add("Flag", "Stream");
-                        Params.Add("RouteID", ddlRoute.SelectedValue.ToString());
+                        Params.Add("RouteID", ddlRoute.SelectedValue);
                         Params.Add("FY", Session["FY"]);
-                        Params.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                        Params.Add("BranchID", ddlBranch.SelectedValue);
                         
                         Params.Add("ClassID", CheckedClasses);
                         Params.Add("SectionID", CheckedSection);

@@ -36,7 +36,7 @@ public partial class Communication_sms : System.Web.UI.Page
         {
             MobCount = Convert.ToInt32(ViewState["MobCount"].ToString());
         }
-        string MessageBody = txtMessageBody.Text.ToString();
+        string MessageBody = txtMessageBody.Text;
         MessageMatter = MessageBody;
         // An empty body sends nothing and only shows the prompt.
         if (MessageBody != null && MessageBody != "")
@@ -84,7 +84,7 @@ public partial class Communication_sms : System.Web.UI.Page
                     {
                         childrenCount++;
                         Counter++;
-                        MessageMatter = txtMessageBody.Text.ToString();
+                        MessageMatter = txtMessageBody.Text;
                         MessageMatter = MessageMatter.Replace("[ECODE]", grdEmployee.DataKeys[row.RowIndex].Values[3].ToString());
                         if (grdEmployee.DataKeys[row.RowIndex].Values[2].ToString() != null && grdEmployee.DataKeys[row.RowIndex].Values[2].ToString() != "" && grdEmployee.DataKeys[row.RowIndex].Values[2].ToString().Length == 10)
                         {
@@ -99,9 +99,9 @@ public partial class Communication_sms : System.Web.UI.Page
                     }
                 }
             }
-            if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+            if (txtMobile.Text != null && txtMobile.Text != "")
             {
-                MessageMatter = txtMessageBody.Text.ToString();
+                MessageMatter = txtMessageBody.Text;
                 // Brackets are stripped here, so a placeholder like [ENAME] is sent to extra
                 // numbers as plain ENAME text, without substitution.
                 MessageMatter = MessageMatter.Replace("[", "");

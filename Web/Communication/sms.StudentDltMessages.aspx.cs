@@ -31,7 +31,7 @@ public partial class Communication_sms : System.Web.UI.Page
                 tickCount = Convert.ToInt32(ViewState["MobCount"].ToString());
             }
 
-            String Body = txtMessageBody.Text.ToString();
+            String Body = txtMessageBody.Text;
 
             if (Body != null && Body != "")
             {
@@ -57,7 +57,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
                                 peid = ViewState["peid"].ToString();
                                 templateid = ViewState["templateid"].ToString();
-                                MessageMatter = txtMessageBody.Text.ToString();
+                                MessageMatter = txtMessageBody.Text;
                                 MessageMatter = MessageMatter.Replace("[SNAME]", grdData.DataKeys[item.RowIndex].Values[2].ToString());
                                 if (Body.Contains("[CLASS]"))
                                 {
@@ -73,7 +73,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 }
                                 if (Body.Contains("[DATED]"))
                                 {
-                                    MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString());
+                                    MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
                                 }
                                 if (chkMTM.Checked == true)
                                 {
@@ -138,7 +138,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 }
                                 peid = ViewState["peid"].ToString();
                                 templateid = ViewState["templateid"].ToString();
-                                MessageMatter = txtMessageBody.Text.ToString();
+                                MessageMatter = txtMessageBody.Text;
                                 MessageMatter = MessageMatter.Replace("[SNAME]", GridView2.DataKeys[item.RowIndex].Values[2].ToString());
                                 if (Body.Contains("[REGNO]"))
                                 {
@@ -158,7 +158,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 }
                                 if (Body.Contains("[DATED]"))
                                 {
-                                    MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString());
+                                    MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
                                 }
                                 if (chkMTM.Checked == true)
                                 {
@@ -224,7 +224,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
                                 peid = ViewState["peid"].ToString();
                                 templateid = ViewState["templateid"].ToString();
-                                MessageMatter = txtMessageBody.Text.ToString();
+                                MessageMatter = txtMessageBody.Text;
                                 MessageMatter = MessageMatter.Replace("[SNAME]", GridView1.DataKeys[item.RowIndex].Values[2].ToString());
 
                                 if (Body.Contains("[CLASS]"))
@@ -241,7 +241,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 }
                                 if (Body.Contains("[DATED]"))
                                 {
-                                    MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString());
+                                    MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
                                 }
                                 if (chkMTM.Checked == true)
                                 {
@@ -310,7 +310,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
                                 peid = ViewState["peid"].ToString();
                                 templateid = ViewState["templateid"].ToString();
-                                MessageMatter = txtMessageBody.Text.ToString();
+                                MessageMatter = txtMessageBody.Text;
                                 MessageMatter = MessageMatter.Replace("[SNAME]", grdDataDefaulter.DataKeys[item.RowIndex].Values[2].ToString());
 
                                 if (Body.Contains("[CLASS]"))
@@ -335,7 +335,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 }
                                 if (Body.Contains("[DATED]"))
                                 {
-                                    MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString());
+                                    MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
                                 }
 
                                 if (chkMTM.Checked == true)
@@ -384,7 +384,7 @@ public partial class Communication_sms : System.Web.UI.Page
                         #endregion For Custom Inner Messages - Grid Details
                     }
                     #region For Custom Single Messages - Grid Details
-                    if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+                    if (txtMobile.Text != null && txtMobile.Text != "")
                     {
                         if (rbwhatsapp.Checked == true)
                         {
@@ -396,9 +396,9 @@ public partial class Communication_sms : System.Web.UI.Page
                         }
                         peid = ViewState["peid"].ToString();
                         templateid = ViewState["templateid"].ToString();
-                        MessageMatter = txtMessageBody.Text.ToString();
+                        MessageMatter = txtMessageBody.Text;
                         //Mobile Validation
-                        if (txtMobile.Text.ToString().Length == 10)
+                        if (txtMobile.Text.Length == 10)
                         {
                             api = api.Replace("[mob]", CountryCode + Convert.ToInt64(txtMobile.Text));
                         }
@@ -451,7 +451,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     api = api.Replace("[pdf]", PdfUrl.Value.ToString());
                                     api = api.Replace("[img]", ImgUrl.Value.ToString());
                                 }
-                                MessageMatter = txtMessageBody.Text.ToString();
+                                MessageMatter = txtMessageBody.Text;
                                 if (Body.Contains("[SNAME]"))
                                 {
                                     MessageMatter = MessageMatter.Replace("[SNAME]", grdData.DataKeys[item.RowIndex].Values[2].ToString());
@@ -470,7 +470,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 }
                                 if (Body.Contains("[DATED]"))
                                 {
-                                    MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString());
+                                    MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
                                 }
                                 if (chkMTM.Checked == true)
                                 {
@@ -585,7 +585,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 api = ViewState["API"].ToString();
                                 peid = ViewState["peid"].ToString();
                                 templateid = ViewState["templateid"].ToString();
-                                MessageMatter = txtMessageBody.Text.ToString();
+                                MessageMatter = txtMessageBody.Text;
 
                                 if (GridView1.DataKeys[item.RowIndex].Values[0].ToString().Length == 10)
                                 {
@@ -666,7 +666,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 api = ViewState["API"].ToString();
                                 peid = ViewState["peid"].ToString();
                                 templateid = ViewState["templateid"].ToString();
-                                MessageMatter = txtMessageBody.Text.ToString();
+                                MessageMatter = txtMessageBody.Text;
                                 if (chkMTM.Checked == true)
                                 {
                                     if (grdDataDefaulter.DataKeys[item.RowIndex].Values[1].ToString() != null && grdDataDefaulter.DataKeys[item.RowIndex].Values[1].ToString() != "")
@@ -779,7 +779,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 api = ViewState["API"].ToString();
                                 peid = ViewState["peid"].ToString();
                                 templateid = ViewState["templateid"].ToString();
-                                MessageMatter = txtMessageBody.Text.ToString();
+                                MessageMatter = txtMessageBody.Text;
 
                                 if (chkMTM.Checked == true)
                                 {
@@ -876,13 +876,13 @@ public partial class Communication_sms : System.Web.UI.Page
                         }
                         #endregion if grd visible
                     }
-                    else if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "" && ddlTemplate.SelectedValue == "True")
+                    else if (txtMobile.Text != null && txtMobile.Text != "" && ddlTemplate.SelectedValue == "True")
                     {
                         #region for single message
                         api = ViewState["API"].ToString();
                         peid = ViewState["peid"].ToString();
                         templateid = ViewState["templateid"].ToString();
-                        MessageMatter = txtMessageBody.Text.ToString();
+                        MessageMatter = txtMessageBody.Text;
 
                         api = api.Replace("[mob]", CountryCode + Convert.ToInt64(txtMobile.Text));
                         api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
@@ -917,12 +917,12 @@ public partial class Communication_sms : System.Web.UI.Page
                         }
                         SaveHomework();
                     }
-                    if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "" && (GridView2.Visible == true || ddlTemplate.SelectedValue != "True"))
+                    if (txtMobile.Text != null && txtMobile.Text != "" && (GridView2.Visible == true || ddlTemplate.SelectedValue != "True"))
                     {
                         api = ViewState["API"].ToString();
                         peid = ViewState["peid"].ToString();
                         templateid = ViewState["templateid"].ToString();
-                        MessageMatter = txtMessageBody.Text.ToString();
+                        MessageMatter = txtMessageBody.Text;
 
                         api = api.Replace("[mob]", CountryCode + Convert.ToInt64(txtMobile.Text));
                         api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));

@@ -43,7 +43,7 @@ public partial class Communication_sms : System.Web.UI.Page
                 {
                     count = Convert.ToInt32(this.ViewState["MobCount"].ToString());
                 }
-                string val = txtMessageBody.Text.ToString();
+                string val = txtMessageBody.Text;
                 if (val != null && val != "")
                 {
                     // The presence of [SNAME] picks the mode. With it, every pupil gets a separate
@@ -76,7 +76,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     // The text is rebuilt from the text box for every pupil, so
                                     // the names substituted for one pupil never carry over to the
                                     // next.
-                                    MessageMatter = txtMessageBody.Text.ToString();
+                                    MessageMatter = txtMessageBody.Text;
 
                                     // The DataKeys positions are read as follows: 0 is the first
                                     // mobile, 1 the second mobile, 2 the name, 3 the admission
@@ -99,7 +99,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     }
                                     if (val.Contains("[DATED]"))
                                     {
-                                        MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString());
+                                        MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
                                     }
                                     // With chkMTM ticked, both parent numbers are used when each
                                     // has exactly 10 characters. Otherwise the single 10-character
@@ -195,7 +195,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     {
                                         api = this.ViewState["API"].ToString();
                                     }
-                                    MessageMatter = txtMessageBody.Text.ToString();
+                                    MessageMatter = txtMessageBody.Text;
 
                                     MessageMatter = MessageMatter.Replace("[SNAME]", GridView2.DataKeys[row.RowIndex].Values[2].ToString());
                                     if (val.Contains("[CLASS]"))
@@ -212,7 +212,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     }
                                     if (val.Contains("[DATED]"))
                                     {
-                                        MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString());
+                                        MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
                                     }
                                     if (chkMTM.Checked == true)
                                     {
@@ -275,7 +275,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     {
                                         api = this.ViewState["API"].ToString();
                                     }
-                                    MessageMatter = txtMessageBody.Text.ToString();
+                                    MessageMatter = txtMessageBody.Text;
 
                                     MessageMatter = MessageMatter.Replace("[SNAME]", GridView1.DataKeys[row.RowIndex].Values[2].ToString());
                                     if (val.Contains("[CLASS]"))
@@ -292,7 +292,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     }
                                     if (val.Contains("[DATED]"))
                                     {
-                                        MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString());
+                                        MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
                                     }
                                     if (chkMTM.Checked == true)
                                     {
@@ -355,7 +355,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     {
                                         api = this.ViewState["API"].ToString();
                                     }
-                                    MessageMatter = txtMessageBody.Text.ToString();
+                                    MessageMatter = txtMessageBody.Text;
 
                                     MessageMatter = MessageMatter.Replace("[SNAME]", grdDataDefaulter.DataKeys[row.RowIndex].Values[2].ToString());
                                     if (val.Contains("[CLASS]"))
@@ -382,7 +382,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     }
                                     if (val.Contains("[DATED]"))
                                     {
-                                        MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString());
+                                        MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
                                     }
 
                                     // In the defaulter grid the numbers are written without
@@ -445,7 +445,7 @@ public partial class Communication_sms : System.Web.UI.Page
 
                         // A typed manual number is sent in addition to any grid rows. It receives
                         // the raw text with no pupil placeholders replaced.
-                        if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+                        if (txtMobile.Text != null && txtMobile.Text != "")
                         {
                             if (rbwhatsapp.Checked == true)
                             {
@@ -455,9 +455,9 @@ public partial class Communication_sms : System.Web.UI.Page
                             {
                                 api = this.ViewState["API"].ToString();
                             }
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             // [mob] is filled only for a manual number of exactly 10 characters.
-                            if (txtMobile.Text.ToString().Length == 10)
+                            if (txtMobile.Text.Length == 10)
                             {
                                 api = api.Replace("[mob]", CountryCode + Convert.ToInt64(txtMobile.Text));
                             }
@@ -513,7 +513,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     {
                                         api = this.ViewState["API"].ToString();
                                     }
-                                    MessageMatter = txtMessageBody.Text.ToString();
+                                    MessageMatter = txtMessageBody.Text;
 
                                     MessageMatter = MessageMatter.Replace("[SNAME]", grdData.DataKeys[row.RowIndex].Values[2].ToString());
                                     if (val.Contains("[CLASS]"))
@@ -530,7 +530,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     }
                                     if (val.Contains("[DATED]"))
                                     {
-                                        MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString());
+                                        MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
                                     }
 
                                     if (chkMTM.Checked == true)
@@ -670,7 +670,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     {
                                         api = this.ViewState["API"].ToString();
                                     }
-                                    MessageMatter = txtMessageBody.Text.ToString();
+                                    MessageMatter = txtMessageBody.Text;
                                     // GridView1 in batch mode uses only the first mobile and
                                     // ignores chkMTM.
                                     if (GridView1.DataKeys[row.RowIndex].Values[0].ToString().Length == 10)
@@ -757,7 +757,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     {
                                         api = this.ViewState["API"].ToString();
                                     }
-                                    MessageMatter = txtMessageBody.Text.ToString();
+                                    MessageMatter = txtMessageBody.Text;
 
                                     if (chkMTM.Checked == true)
                                     {
@@ -878,7 +878,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     {
                                         api = this.ViewState["API"].ToString();
                                     }
-                                    MessageMatter = txtMessageBody.Text.ToString();
+                                    MessageMatter = txtMessageBody.Text;
                                     if (chkMTM.Checked == true)
                                     {
                                         if (GridView2.DataKeys[row.RowIndex].Values[1].ToString() != null && GridView2.DataKeys[row.RowIndex].Values[1].ToString() != "")
@@ -978,7 +978,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 k = 1;
                             }
                         }
-                        else if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "" && this.ddlTemplate.SelectedValue.ToString() == "True")
+                        else if (txtMobile.Text != null && txtMobile.Text != "" && this.ddlTemplate.SelectedValue == "True")
                         {
                             if (rbwhatsapp.Checked == true)
                             {
@@ -992,7 +992,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             // api is reassigned from the SMS key here, after the radio-button
                             // choice above.
                             api = this.ViewState["API"].ToString();
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             api = api.Replace("[mob]", CountryCode + Convert.ToInt64(txtMobile.Text));
                             api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                             api = api.Replace("[pdf]", PdfUrl.Value.ToString());
@@ -1029,7 +1029,7 @@ public partial class Communication_sms : System.Web.UI.Page
                         // A typed number is sent here whenever it is non-empty, unless the template
                         // branch above sent it. Any 10-digit format is not checked before
                         // Convert.ToInt64.
-                        if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "" && (GridView2.Visible == true || this.ddlTemplate.SelectedValue.ToString() != "True"))
+                        if (txtMobile.Text != null && txtMobile.Text != "" && (GridView2.Visible == true || this.ddlTemplate.SelectedValue != "True"))
                         {
                             if (rbwhatsapp.Checked == true)
                             {
@@ -1039,7 +1039,7 @@ public partial class Communication_sms : System.Web.UI.Page
                             {
                                 api = this.ViewState["API"].ToString();
                             }
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             api = api.Replace("[mob]", CountryCode + Convert.ToInt64(txtMobile.Text));
                             api = api.Replace("[msg]", System.Web.HttpUtility.UrlEncode(MessageMatter.ToString()));
                             api = api.Replace("[pdf]", PdfUrl.Value.ToString());

@@ -15,7 +15,7 @@ public partial class Communication_sms : System.Web.UI.Page, System.Web.SessionS
         {
             WhatsappWeb ws = new WhatsappWeb();
 
-            string MessageBody = txtMessageBody.Text.ToString();
+            string MessageBody = txtMessageBody.Text;
             // These ViewState entries must be set on an earlier request. A missing entry throws
             // here, before anything is sent, and the error text is shown in the reply box.
             string tokenid = ViewState["TokenID"].ToString();
@@ -40,7 +40,7 @@ public partial class Communication_sms : System.Web.UI.Page, System.Web.SessionS
                             // The value read here is stored in a field but is not passed to
                             // SendMessageAsync below.
                             templateid = ViewState["templateid"].ToString();
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             // [SNAME] is replaced without a Contains check. Replace on text
                             // without the tag leaves it unchanged.
                             MessageMatter = MessageMatter.Replace("[SNAME]", grdData.DataKeys[row.RowIndex].Values[2].ToString());
@@ -67,7 +67,7 @@ public partial class Communication_sms : System.Web.UI.Page, System.Web.SessionS
                             {
                                 // Every row gets the same date: the From-date box text exactly as
                                 // typed, not a parsed date.
-                                MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString());
+                                MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
 
                             }
                             // Only the last item that ExtractData returns survives this loop. The
@@ -132,7 +132,7 @@ public partial class Communication_sms : System.Web.UI.Page, System.Web.SessionS
                         {
                             // Each row starts again from the raw body, so no value from the
                             // previous row carries over.
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             MessageMatter = MessageMatter.Replace("[SNAME]", GridView2.DataKeys[row.RowIndex].Values[2].ToString());
                             // Only this grid fills [REGNO]. Note that [ADMNO] below reads the same
                             // key index 3 in this grid.
@@ -157,7 +157,7 @@ public partial class Communication_sms : System.Web.UI.Page, System.Web.SessionS
                             }
                             if (MessageBody.Contains("[DATED]"))
                             {
-                                MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString());
+                                MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
 
                             }
                             var templateParameters = ExtractData(MessageMatter);
@@ -203,7 +203,7 @@ public partial class Communication_sms : System.Web.UI.Page, System.Web.SessionS
                         CheckBox chkRow = (CheckBox)row.FindControl("chkGridView1Child");
                         if (chkRow.Checked)
                         {
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             MessageMatter = MessageMatter.Replace("[SNAME]", GridView1.DataKeys[row.RowIndex].Values[2].ToString());
                             if (MessageBody.Contains("[CLASS]"))
                             {
@@ -221,7 +221,7 @@ public partial class Communication_sms : System.Web.UI.Page, System.Web.SessionS
                             }
                             if (MessageBody.Contains("[DATED]"))
                             {
-                                MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString());
+                                MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
 
                             }
                             var templateParameters = ExtractData(MessageMatter);
@@ -267,7 +267,7 @@ public partial class Communication_sms : System.Web.UI.Page, System.Web.SessionS
                         CheckBox chkRow = (CheckBox)row.FindControl("chkGrdDataDefaulterChild");
                         if (chkRow.Checked)
                         {
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             MessageMatter = MessageMatter.Replace("[SNAME]", grdDataDefaulter.DataKeys[row.RowIndex].Values[2].ToString());
                             if (MessageBody.Contains("[CLASS]"))
                             {
@@ -297,7 +297,7 @@ public partial class Communication_sms : System.Web.UI.Page, System.Web.SessionS
                             }
                             if (MessageBody.Contains("[DATED]"))
                             {
-                                MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString());
+                                MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
 
                             }
                             var templateParameters = ExtractData(MessageMatter);
@@ -338,11 +338,11 @@ public partial class Communication_sms : System.Web.UI.Page, System.Web.SessionS
                 }
                 // Typed numbers are sent after all the grids, whether or not any grid rows were
                 // checked, and with the same template and token.
-                if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+                if (txtMobile.Text != null && txtMobile.Text != "")
                 {
                     // No placeholders are filled for typed numbers, so any tags in the body reach
                     // ExtractData unchanged.
-                    MessageMatter = txtMessageBody.Text.ToString();
+                    MessageMatter = txtMessageBody.Text;
                     var templateParameters = ExtractData(MessageMatter);
                     string templateParameter = string.Empty;
                     foreach (var _templateParameter in templateParameters)

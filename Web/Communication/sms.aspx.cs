@@ -303,7 +303,7 @@ public partial class Communication_sms : System.Web.UI.Page
             #endregion
             #region [Preparing Input Parameters]
             hstInput.Add("Identity", "mstBindClass");
-            hstInput.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            hstInput.Add("BranchID", ddlBranch.SelectedValue);
             #endregion
             #region [Call Service]
             dtbl = objWebService.GetTable("USP_masterBindData", hstInput);
@@ -365,13 +365,13 @@ public partial class Communication_sms : System.Web.UI.Page
             #region [Preparing Input Parameters]
             // The branch value must be numeric, or Convert.ToInt64 throws and the error is shown
             // as a message.
-            hstInput.Add("BranchID", Convert.ToInt64(ddlBranch.SelectedValue.ToString()));
+            hstInput.Add("BranchID", Convert.ToInt64(ddlBranch.SelectedValue));
             hstInput.Add("Identity", "GetEmpSms");
             // The staff dropdown's display text is sent as the table name, so its item texts must
             // match what the procedure expects.
-            hstInput.Add("Tablename", ddlStaff.SelectedItem.Text.ToString());
-            hstInput.Add("Deptid", ddldept.SelectedValue.ToString());
-            hstInput.Add("EnterDate", txtFromDate.Text.ToString());
+            hstInput.Add("Tablename", ddlStaff.SelectedItem.Text);
+            hstInput.Add("Deptid", ddldept.SelectedValue);
+            hstInput.Add("EnterDate", txtFromDate.Text);
             #endregion
             #region [Call Service]
             dtbl = objWebService.GetTable("USP_masterBindData", hstInput);
@@ -446,7 +446,7 @@ public partial class Communication_sms : System.Web.UI.Page
             // department is selected.
             if (ddldept.SelectedIndex > 0)
             {
-                hstInput.Add("departmentID", ddldept.SelectedValue.ToString());
+                hstInput.Add("departmentID", ddldept.SelectedValue);
             }
             #endregion
             #region [Call Service]
@@ -576,7 +576,7 @@ public partial class Communication_sms : System.Web.UI.Page
             hstInput.Add("Identity", "GetDataForSMS");
             hstInput.Add("Flag", "NewAdm");
             hstInput.Add("FY", Session["FY"]);
-            hstInput.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            hstInput.Add("BranchID", ddlBranch.SelectedValue);
             hstInput.Add("ClassID", CheckedClasses);
             hstInput.Add("SectionID", CheckedSection);
             #endregion
@@ -635,7 +635,7 @@ public partial class Communication_sms : System.Web.UI.Page
             hstInput.Add("TableName", "Stream");
             // The currently selected ddlRoute value is sent as RouteID and then the same dropdown
             // is rebound. The selection used is the one from before the rebind.
-            hstInput.Add("RouteID", ddlRoute.SelectedValue.ToString());
+            hstInput.Add("RouteID", ddlRoute.SelectedValue);
             #endregion
             #region [Call Service]
             dtbl = objWebService.GetTable("Usp_MasterBindData", hstInput);
@@ -673,7 +673,7 @@ public partial class Communication_sms : System.Web.UI.Page
             #region [Preparing Input Parameters]
             hstInput.Add("Identity", "mstBindDD");
             hstInput.Add("TableName", "Caste");
-            hstInput.Add("RouteID", ddlSelect.SelectedValue.ToString());
+            hstInput.Add("RouteID", ddlSelect.SelectedValue);
             #endregion
             #region [Call Service]
             dtbl = objWebService.GetTable("Usp_MasterBindData", hstInput);
@@ -731,7 +731,7 @@ public partial class Communication_sms : System.Web.UI.Page
                 hstInput.Add("Gender", "other");
             }
             hstInput.Add("FY", Session["FY"]);
-            hstInput.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            hstInput.Add("BranchID", ddlBranch.SelectedValue);
             hstInput.Add("ClassID", CheckedClasses);
             hstInput.Add("SectionID", CheckedSection);
             
@@ -778,7 +778,7 @@ public partial class Communication_sms : System.Web.UI.Page
             hstInput.Add("Identity", "GetDataForSMS");
             hstInput.Add("Flag", "NewReg");
             hstInput.Add("FY", Session["FY"]);
-            hstInput.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            hstInput.Add("BranchID", ddlBranch.SelectedValue);
             hstInput.Add("ClassID", CheckedClasses);
             hstInput.Add("SectionID", CheckedSection);
             #endregion
@@ -824,7 +824,7 @@ public partial class Communication_sms : System.Web.UI.Page
             hstInput.Add("Identity", "GetDataForSMS");
             hstInput.Add("Flag", "NOTINSTALL");
             hstInput.Add("FY", Session["FY"]);
-            hstInput.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            hstInput.Add("BranchID", ddlBranch.SelectedValue);
             hstInput.Add("ClassID", CheckedClasses);
             hstInput.Add("SectionID", CheckedSection);
             // Only "Father" or "Mother" add a RouteID. Column 3 or column 4 is shown so that only
@@ -832,13 +832,13 @@ public partial class Communication_sms : System.Web.UI.Page
             // in that order.
             if (ddlRoute.SelectedItem.Text == "Father")
             {
-                hstInput.Add("RouteID", ddlRoute.SelectedValue.ToString());
+                hstInput.Add("RouteID", ddlRoute.SelectedValue);
                 GridView1.Columns[4].Visible = false;
                 GridView1.Columns[3].Visible = true;
             }
             if (ddlRoute.SelectedItem.Text == "Mother")
             {
-                hstInput.Add("RouteID", ddlRoute.SelectedValue.ToString());
+                hstInput.Add("RouteID", ddlRoute.SelectedValue);
                 GridView1.Columns[4].Visible = true;
                 GridView1.Columns[3].Visible = false;
             }
@@ -983,7 +983,7 @@ public partial class Communication_sms : System.Web.UI.Page
             #endregion
             #region [Preparing Input Parameters]
             hstInput.Add("Identity", "GetAPI");
-            hstInput.Add("Branchid", ddlBranch.SelectedValue.ToString());
+            hstInput.Add("Branchid", ddlBranch.SelectedValue);
             #endregion
             #region [Call Service]
             dtbl = objWebService.GetTable("USP_mstMessageTemplate", hstInput);
@@ -1047,7 +1047,7 @@ public partial class Communication_sms : System.Web.UI.Page
             hstInput.Add("Identity", "GetDataForSMS");
             hstInput.Add("Flag", "All");
             hstInput.Add("FY", Session["FY"]);
-            hstInput.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            hstInput.Add("BranchID", ddlBranch.SelectedValue);
             hstInput.Add("ClassID", CheckedClasses);
             hstInput.Add("SectionID", CheckedSection);
             #endregion
@@ -1093,10 +1093,10 @@ public partial class Communication_sms : System.Web.UI.Page
             hstInput.Add("Identity", "GetDataForSMS");
             hstInput.Add("Flag", "Absent Student");
             hstInput.Add("FY", Session["FY"]);
-            hstInput.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            hstInput.Add("BranchID", ddlBranch.SelectedValue);
             hstInput.Add("ClassID", CheckedClasses);
             hstInput.Add("SectionID", CheckedSection);
-            hstInput.Add("EnterDate", txtFromDate.Text.ToString());
+            hstInput.Add("EnterDate", txtFromDate.Text);
             #endregion
             #region [Call Service]
             dset = objWebService.GetDataset("USP_masterBindData", hstInput);
@@ -1143,10 +1143,10 @@ public partial class Communication_sms : System.Web.UI.Page
             hstInput.Add("Identity", "GetDataForSMS");
             hstInput.Add("Flag", "Late Student");
             hstInput.Add("FY", Session["FY"]);
-            hstInput.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            hstInput.Add("BranchID", ddlBranch.SelectedValue);
             hstInput.Add("ClassID", CheckedClasses);
             hstInput.Add("SectionID", CheckedSection);
-            hstInput.Add("EnterDate", txtFromDate.Text.ToString());
+            hstInput.Add("EnterDate", txtFromDate.Text);
             #endregion
             #region [Call Service]
             dset = objWebService.GetDataset("USP_masterBindData", hstInput);

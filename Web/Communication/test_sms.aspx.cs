@@ -110,7 +110,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
 
         // A filter value of "0" means the default whole-class choice, so the filter list is locked
         // until a radio button handler enables it again.
-        if (ddlSelect.SelectedValue.ToString() == "0")
+        if (ddlSelect.SelectedValue == "0")
         {
             ddlSelect.Enabled=false;
         }
@@ -240,7 +240,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
             Hashtable obj = new Hashtable();
             DataTable _dt = new DataTable();
             obj.Add("Identity", "mstBindClass");
-            obj.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            obj.Add("BranchID", ddlBranch.SelectedValue);
             _dt = proxy.GetTable("USP_masterBindData", obj);
             grdClass.DataSource = _dt;
             grdClass.DataBind();
@@ -289,10 +289,10 @@ public partial class Communication_test_sms : System.Web.UI.Page
             WebService.SmsServicesClient proxy = new WebService.SmsServicesClient();
             Hashtable obj = new Hashtable();
             DataTable _dt = new DataTable();
-            obj.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+            obj.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
             obj.Add("Identity", "GetEmpSms");
-            obj.Add("Tablename", ddlStaff.SelectedItem.Text.ToString());
-            obj.Add("EnterDate", txtFromDate.Text.ToString());
+            obj.Add("Tablename", ddlStaff.SelectedItem.Text);
+            obj.Add("EnterDate", txtFromDate.Text);
             _dt = proxy.GetTable("USP_masterBindData", obj);
             // An empty result still rebinds with null, so the previous branch's staff do not stay
             // on screen.
@@ -488,7 +488,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
         }
         // txtMobile is always appended, even when empty, so the string is never empty and the
         // guard below is always true.
-        CheckedStudent += txtMobile.Text.ToString() + ',';
+        CheckedStudent += txtMobile.Text + ',';
         if (CheckedStudent != "")
         {
             // Dropping the last comma and collapsing ",," removes the gaps left by empty second
@@ -531,7 +531,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
             Hashtable obj = new Hashtable();
             DataTable _dt = new DataTable();
             obj.Add("Identity", "GetTemplate");
-            obj.Add("ShortCode", ddlTemplate.SelectedValue.ToString());
+            obj.Add("ShortCode", ddlTemplate.SelectedValue);
             _dt = proxy.GetTable("USP_mstMessageTemplate", obj);
             if (_dt.Rows.Count > 0)
             {
@@ -560,7 +560,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
             Hashtable obj = new Hashtable();
             DataTable _dt = new DataTable();
             obj.Add("Identity", "GetAPI");
-            obj.Add("Branchid", ddlBranch.SelectedValue.ToString());
+            obj.Add("Branchid", ddlBranch.SelectedValue);
             _dt = proxy.GetTable("USP_mstMessageTemplate", obj);
             if (_dt.Rows.Count > 0)
             {
@@ -596,7 +596,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
             obj.Add("Identity", "GetDataForSMS");
             obj.Add("Flag", "All");
             obj.Add("FY", Session["FY"]);
-            obj.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            obj.Add("BranchID", ddlBranch.SelectedValue);
             // Empty class or section lists are sent as empty strings. Their meaning is left to the
             // stored procedure.
             obj.Add("ClassID", CheckedClasses);
@@ -640,10 +640,10 @@ public partial class Communication_test_sms : System.Web.UI.Page
             obj.Add("Identity", "GetDataForSMS");
             obj.Add("Flag", "Absent Student");
             obj.Add("FY", Session["FY"]);
-            obj.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            obj.Add("BranchID", ddlBranch.SelectedValue);
             obj.Add("ClassID", CheckedClasses);
             obj.Add("SectionID", CheckedSection);
-            obj.Add("EnterDate", txtFromDate.Text.ToString());
+            obj.Add("EnterDate", txtFromDate.Text);
             dsdata = proxy.GetDataset("USP_masterBindData", obj);
             if (dsdata.Tables.Count > 0)
             {
@@ -679,10 +679,10 @@ public partial class Communication_test_sms : System.Web.UI.Page
             obj.Add("Identity", "GetDataForSMS");
             obj.Add("Flag", "Late Student");
             obj.Add("FY", Session["FY"]);
-            obj.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            obj.Add("BranchID", ddlBranch.SelectedValue);
             obj.Add("ClassID", CheckedClasses);
             obj.Add("SectionID", CheckedSection);
-            obj.Add("EnterDate", txtFromDate.Text.ToString());
+            obj.Add("EnterDate", txtFromDate.Text);
             dsdata = proxy.GetDataset("USP_masterBindData", obj);
             if (dsdata.Tables.Count > 0)
             {
@@ -718,10 +718,10 @@ public partial class Communication_test_sms : System.Web.UI.Page
             obj.Add("Identity", "GetDataForSMS");
             obj.Add("Flag", "Present Student");
             obj.Add("FY", Session["FY"]);
-            obj.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            obj.Add("BranchID", ddlBranch.SelectedValue);
             obj.Add("ClassID", CheckedClasses);
             obj.Add("SectionID", CheckedSection);
-            obj.Add("EnterDate", txtFromDate.Text.ToString());
+            obj.Add("EnterDate", txtFromDate.Text);
             dsdata = proxy.GetDataset("USP_masterBindData", obj);
             if (dsdata.Tables.Count > 0)
             {
@@ -762,10 +762,10 @@ public partial class Communication_test_sms : System.Web.UI.Page
             obj.Add("Flag", "Transport Students");
             if (ddlSelect.SelectedItem.Text == "Transport Students" && ddlRoute.SelectedIndex > 0)
             {
-                obj.Add("RouteID", ddlRoute.SelectedValue.ToString());
+                obj.Add("RouteID", ddlRoute.SelectedValue);
             }
             obj.Add("FY", Session["FY"]);
-            obj.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            obj.Add("BranchID", ddlBranch.SelectedValue);
             obj.Add("ClassID", CheckedClasses);
             obj.Add("SectionID", CheckedSection);
             dsdata = proxy.GetDataset("USP_masterBindData", obj);
@@ -807,10 +807,10 @@ public partial class Communication_test_sms : System.Web.UI.Page
             obj.Add("Flag", "Admission Category");
             if (ddlSelect.SelectedItem.Text == "Admission Category" && ddlAdmissionCategory.SelectedIndex > 0)
             {
-                obj.Add("AdmissionCategoryID", ddlAdmissionCategory.SelectedValue.ToString());
+                obj.Add("AdmissionCategoryID", ddlAdmissionCategory.SelectedValue);
             }
             obj.Add("FY", Session["FY"]);
-            obj.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            obj.Add("BranchID", ddlBranch.SelectedValue);
             obj.Add("ClassID", CheckedClasses);
             obj.Add("SectionID", CheckedSection);
             dsdata = proxy.GetDataset("USP_masterBindData", obj);
@@ -852,8 +852,8 @@ public partial class Communication_test_sms : System.Web.UI.Page
             obj.Add("Identity", "GetDataForSMS");
             obj.Add("Flag", "Birthday");
             obj.Add("FY", Session["FY"]);
-            obj.Add("EnterDate", txtFromDate.Text.ToString());
-            obj.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            obj.Add("EnterDate", txtFromDate.Text);
+            obj.Add("BranchID", ddlBranch.SelectedValue);
             obj.Add("ClassID", CheckedClasses);
             obj.Add("SectionID", CheckedSection);
             dsdata = proxy.GetDataset("USP_masterBindData", obj);
@@ -895,7 +895,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
             obj.Add("Identity", "GetDataForSMS");
             obj.Add("Flag", "Defaulter");
             obj.Add("FY", Session["FY"]);
-            obj.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            obj.Add("BranchID", ddlBranch.SelectedValue);
             obj.Add("ClassID", CheckedClasses);
             obj.Add("SectionID", CheckedSection);
             dsdata = proxy.GetDataset("USP_masterBindData", obj);
@@ -938,10 +938,10 @@ public partial class Communication_test_sms : System.Web.UI.Page
             obj.Add("Flag", "Club");
             if (ddlSelect.SelectedItem.Text == "Club")
             {
-                obj.Add("RouteID", ddlRoute.SelectedValue.ToString());
+                obj.Add("RouteID", ddlRoute.SelectedValue);
             }
             obj.Add("FY", Session["FY"]);
-            obj.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            obj.Add("BranchID", ddlBranch.SelectedValue);
             obj.Add("ClassID", CheckedClasses);
             obj.Add("SectionID", CheckedSection);
             dsdata = proxy.GetDataset("USP_masterBindData", obj);
@@ -980,10 +980,10 @@ public partial class Communication_test_sms : System.Web.UI.Page
             obj.Add("Flag", "House");
             if (ddlSelect.SelectedItem.Text == "House")
             {
-                obj.Add("RouteID", ddlRoute.SelectedValue.ToString());
+                obj.Add("RouteID", ddlRoute.SelectedValue);
             }
             obj.Add("FY", Session["FY"]);
-            obj.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            obj.Add("BranchID", ddlBranch.SelectedValue);
             obj.Add("ClassID", CheckedClasses);
             obj.Add("SectionID", CheckedSection);
             dsdata = proxy.GetDataset("USP_masterBindData", obj);
@@ -1022,10 +1022,10 @@ public partial class Communication_test_sms : System.Web.UI.Page
             obj.Add("Flag", "AREA");
             if (ddlSelect.SelectedItem.Text == "Area")
             {
-                obj.Add("RouteID", ddlRoute.SelectedValue.ToString());
+                obj.Add("RouteID", ddlRoute.SelectedValue);
             }
             obj.Add("FY", Session["FY"]);
-            obj.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            obj.Add("BranchID", ddlBranch.SelectedValue);
             obj.Add("ClassID", CheckedClasses);
             obj.Add("SectionID", CheckedSection);
             dsdata = proxy.GetDataset("USP_masterBindData", obj);
@@ -1063,10 +1063,10 @@ public partial class Communication_test_sms : System.Web.UI.Page
             obj.Add("Flag", "Home Work");
             if (ddlSelect.SelectedItem.Text == "Home Work")
             {
-                obj.Add("RouteID", ddlRoute.SelectedValue.ToString());
+                obj.Add("RouteID", ddlRoute.SelectedValue);
             }
             obj.Add("FY", Session["FY"]);
-            obj.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            obj.Add("BranchID", ddlBranch.SelectedValue);
             obj.Add("ClassID", CheckedClasses);
             obj.Add("SectionID", CheckedSection);
             dsdata = proxy.GetDataset("USP_masterBindData", obj);
@@ -1107,7 +1107,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
             obj.Add("Identity", "GetDataForSMS");
             obj.Add("Flag", "Defaulter");
             obj.Add("FY", Session["FY"]);
-            obj.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            obj.Add("BranchID", ddlBranch.SelectedValue);
             obj.Add("ClassID", CheckedClasses);
             obj.Add("SectionID", CheckedSection);
             dsdata = proxy.GetDataset("USP_masterBindData", obj);
@@ -1204,7 +1204,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
     {
         try
         {
-            if (ddlSelect.SelectedValue.ToString() == "0")
+            if (ddlSelect.SelectedValue == "0")
             {
                 this.grdDataDefaulter.DataBind();
                 this.grdDataDefaulter.Visible = false;
@@ -1451,7 +1451,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
             maxMobile = Convert.ToInt32(this.ViewState["MobCount"].ToString());
         }
 
-        string SNAME = txtMessageBody.Text.ToString();
+        string SNAME = txtMessageBody.Text;
         if (SNAME != null && SNAME != "")
         {
             // Other placeholders are filled only in this personalised path. In the batch path
@@ -1468,7 +1468,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                             // The template is reloaded for each row because the previous row's
                             // Replace already removed [mob] and [msg].
                             api = this.ViewState["API"].ToString();
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             // Data key layout used for substitution: 0 = first mobile, 1 = second
                             // mobile, 2 = name, 3 = admission number, 5 = class, 6 = section. The
                             // grid's DataKeyNames must keep this order.
@@ -1530,7 +1530,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                         if (chkclass.Checked)
                         {
                             api = this.ViewState["API"].ToString();
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             MessageMatter = MessageMatter.Replace("[SNAME]", grdDataDefaulter.DataKeys[grdRow.RowIndex].Values[2].ToString());
                             if (SNAME.Contains("[CLASS]"))
                             {
@@ -1579,11 +1579,11 @@ public partial class Communication_test_sms : System.Web.UI.Page
                 // Typed numbers receive the raw message text with no placeholders filled, in a
                 // single request. Each non-empty comma-separated number then gets its own log
                 // entry with an empty admission number.
-                if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+                if (txtMobile.Text != null && txtMobile.Text != "")
                 {
                     api = this.ViewState["API"].ToString();
-                    MessageMatter = txtMessageBody.Text.ToString();
-                    api = api.Replace("[mob]", EscapeMobileNumbers(txtMobile.Text.ToString()));
+                    MessageMatter = txtMessageBody.Text;
+                    api = api.Replace("[mob]", EscapeMobileNumbers(txtMobile.Text));
                     api = api.Replace("[msg]", Uri.EscapeDataString(MessageMatter));
                     StringBuilder url = new StringBuilder();
                     url.AppendFormat(api);
@@ -1623,7 +1623,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                         {
                             k = k + 1; s = s + 1;
                             api = this.ViewState["API"].ToString();
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             if (chkMTM.Checked)
                             {
                                 // The second number is added only when present, so no empty entry
@@ -1700,7 +1700,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                         {
                             k = k + 1; s = s + 1;
                             api = this.ViewState["API"].ToString();
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             if (chkMTM.Checked)
                             {
                                 if (grdDataDefaulter.DataKeys[grdRow.RowIndex].Values[1].ToString() != null && grdDataDefaulter.DataKeys[grdRow.RowIndex].Values[1].ToString() != "")
@@ -1761,11 +1761,11 @@ public partial class Communication_test_sms : System.Web.UI.Page
                         this.SaveHomework();
                     }
                 }
-                if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+                if (txtMobile.Text != null && txtMobile.Text != "")
                 {
                     api = this.ViewState["API"].ToString();
-                    MessageMatter = txtMessageBody.Text.ToString();
-                    api = api.Replace("[mob]", EscapeMobileNumbers(txtMobile.Text.ToString()));
+                    MessageMatter = txtMessageBody.Text;
+                    api = api.Replace("[mob]", EscapeMobileNumbers(txtMobile.Text));
                     api = api.Replace("[msg]", Uri.EscapeDataString(MessageMatter));
                     StringBuilder url = new StringBuilder();
                     url.AppendFormat(api);
@@ -1818,7 +1818,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
         {
             maxMobile = Convert.ToInt32(this.ViewState["MobCount"].ToString());
         }
-        string SNAME = txtMessageBody.Text.ToString();
+        string SNAME = txtMessageBody.Text;
         if (SNAME != null && SNAME != "")
         {
             foreach (GridViewRow grdRow in grdEmployee.Rows)
@@ -1829,7 +1829,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                    
                     k = k + 1; s = s + 1;
                     api = this.ViewState["API"].ToString();
-                    MessageMatter = txtMessageBody.Text.ToString();
+                    MessageMatter = txtMessageBody.Text;
                     // When a row's mobile is empty, IndiMob keeps the previous row's number, or
                     // null just after a flush.
                     if (grdEmployee.DataKeys[grdRow.RowIndex].Values[2].ToString() != null && grdEmployee.DataKeys[grdRow.RowIndex].Values[2].ToString() != "")
@@ -1880,11 +1880,11 @@ public partial class Communication_test_sms : System.Web.UI.Page
                 TotalNoMobileNo = null;
                 SendSMSFalg = 1;
             }
-            if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+            if (txtMobile.Text != null && txtMobile.Text != "")
             {
                 api = this.ViewState["API"].ToString();
-                MessageMatter = txtMessageBody.Text.ToString();
-                api = api.Replace("[mob]", EscapeMobileNumbers(txtMobile.Text.ToString()));
+                MessageMatter = txtMessageBody.Text;
+                api = api.Replace("[mob]", EscapeMobileNumbers(txtMobile.Text));
                 api = api.Replace("[msg]", Uri.EscapeDataString(MessageMatter));
                 StringBuilder url = new StringBuilder();
                 url.AppendFormat(api);
@@ -1931,7 +1931,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
                 obj.Add("FY", Session["FY"].ToString());
                 obj.Add("AdmissionNo", AdmnNo);
                 obj.Add("UserID", Convert.ToInt32(Session["UserID"].ToString()));
-                obj.Add("Date", this.txtFromDate.Text.ToString().Trim());
+                obj.Add("Date", this.txtFromDate.Text.Trim());
                 obj.Add("Description", Desc);
                 obj.Add("GPRCANType", "AbsentSms");
                 obj.Add("MobileNo", MobileNo);
@@ -1956,7 +1956,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
     {
         if (this.rbBoth.Checked || this.rbApp.Checked)
         {
-            if (ddlSelect.SelectedItem.Text.ToString() == "Homework" || ddlSelect.SelectedItem.Text.ToString() == "Holiday" || ddlSelect.SelectedItem.Text.ToString() == "PTM")
+            if (ddlSelect.SelectedItem.Text == "Homework" || ddlSelect.SelectedItem.Text == "Holiday" || ddlSelect.SelectedItem.Text == "PTM")
             {
                 foreach (GridViewRow grdRow in grdClass.Rows)
                 {
@@ -1975,9 +1975,9 @@ public partial class Communication_test_sms : System.Web.UI.Page
                                 obj.Add("Classid", grdClass.DataKeys[grdRow.RowIndex].Values[0].ToString());
                                 obj.Add("Sectionid", grdSection.DataKeys[sectionRow.RowIndex].Values[0].ToString());
                                 obj.Add("UserID", Convert.ToInt32(Session["UserID"].ToString()));
-                                obj.Add("Date", this.txtFromDate.Text.ToString().Trim());
-                                obj.Add("HomeWork", this.txtMessageBody.Text.ToString());
-                                obj.Add("Type", ddlSelect.SelectedItem.Text.ToString());
+                                obj.Add("Date", this.txtFromDate.Text.Trim());
+                                obj.Add("HomeWork", this.txtMessageBody.Text);
+                                obj.Add("Type", ddlSelect.SelectedItem.Text);
                                 obj.Add("Subject", "All");
                                 IResult = proxy.GetExecuteQuery("USP_tblStudentGatePass", obj); 
                                 
@@ -2020,7 +2020,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
             }
             else if (ddlTemplate.SelectedIndex > 0)
             {
-                obj.Add("Type", ddlTemplate.SelectedItem.Text.ToString());
+                obj.Add("Type", ddlTemplate.SelectedItem.Text);
             }
             else
             {
@@ -2046,7 +2046,7 @@ public partial class Communication_test_sms : System.Web.UI.Page
         {
             
             api = this.ViewState["API"].ToString();
-            MessageMatter = txtMessageBody.Text.ToString();
+            MessageMatter = txtMessageBody.Text;
             api = api.Replace("[mob]", EscapeMobileNumbers(MobileNo));
             api = api.Replace("[msg]", Uri.EscapeDataString(MessageMatter));
             StringBuilder url = new StringBuilder();

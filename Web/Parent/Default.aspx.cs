@@ -219,9 +219,9 @@ public partial class Parent_Default : System.Web.UI.Page
 
                 _hashtable1.Add("UserID", Session["AdmissionID"]);
                 _hashtable1.Add("SemesterID", Session["SemesterID"].ToString());
-                _hashtable1.Add("TeacherID", ddlTeacher.SelectedValue.ToString());
-                _hashtable1.Add("SubjectID", ddlSubject.SelectedValue.ToString());
-                _hashtable1.Add("GroupID", ddlFeedGroup.SelectedValue.ToString());
+                _hashtable1.Add("TeacherID", ddlTeacher.SelectedValue);
+                _hashtable1.Add("SubjectID", ddlSubject.SelectedValue);
+                _hashtable1.Add("GroupID", ddlFeedGroup.SelectedValue);
                 _hashtable1.Add("UserType", "P");
                 _hashtable1.Add("UDT_FeedbackDetails", dttbl);
                 _hashtable1.Add("Identity", "InsertFeedBackAns");
@@ -549,7 +549,7 @@ public partial class Parent_Default : System.Web.UI.Page
     #region [Events]
     protected void ddlSubject_SelectedIndexChanged(object sender, EventArgs e)
     {
-        int TID = Convert.ToInt32(ddlSubject.SelectedValue.ToString());
+        int TID = Convert.ToInt32(ddlSubject.SelectedValue);
         bindTeacher(TID);
     }
     protected void GetInstututionType()

@@ -51,7 +51,7 @@ public partial class Parent_FySellection : System.Web.UI.Page
     }
     protected void btnGo_Click(object sender, EventArgs e)
     {
-        Session["FY"] = ddlFY.SelectedItem.Text.ToString();
+        Session["FY"] = ddlFY.SelectedItem.Text;
         Response.Redirect("../Parent/Student.aspx", false);
     }
     private void ShowMessage(string msg)

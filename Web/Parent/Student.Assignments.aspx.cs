@@ -27,7 +27,7 @@ public partial class parent_student : System.Web.UI.Page
 
     protected void btnpswrdsave_Click(object sender, EventArgs e)
     {
-        if (newpswrd1.Text.ToString() == newpswrd.Text.ToString())
+        if (newpswrd1.Text == newpswrd.Text)
         {
             try
             {
@@ -36,7 +36,7 @@ public partial class parent_student : System.Web.UI.Page
                 DataTable dt = new DataTable();
                 ht.Add("Identity", "CheckParentLogin");
                 ht.Add("AdmissionNo", Session["AdmissionNo"].ToString());
-                ht.Add("Password", oldpswrd.Text.ToString().Trim());
+                ht.Add("Password", oldpswrd.Text.Trim());
                 ht.Add("fy", Session["FY"].ToString());
 
                 dt = sms.GetTable("USP_Parent", ht);
@@ -85,7 +85,7 @@ public partial class parent_student : System.Web.UI.Page
 
             ht.Add("Identity", "updatepaswrd");
             ht.Add("AdmissionNo", Session["AdmissionNo"].ToString());
-            ht.Add("Password", newpswrd1.Text.ToString().Trim());
+            ht.Add("Password", newpswrd1.Text.Trim());
 
             int result = sms.GetExecuteQuery("USP_Parent", ht);
 
@@ -590,7 +590,7 @@ public partial class parent_student : System.Web.UI.Page
             string Subject1 = string.Empty;
             if (ddlAssignment.SelectedValue != "0")
             {
-                Submission = ddlAssignment.SelectedItem.Text.ToString();
+                Submission = ddlAssignment.SelectedItem.Text;
             }
             if (txtDateSelect.Text.Trim() != "")
             {
@@ -659,7 +659,7 @@ public partial class parent_student : System.Web.UI.Page
             }
             if (ddlAssignment.SelectedValue != "0")
             {
-                Submission = ddlAssignment.SelectedItem.Text.ToString();
+                Submission = ddlAssignment.SelectedItem.Text;
             }
             ht.Add("Type", Submission);
             dt = sms.GetTable("USP_tblStudentGatePass", ht);

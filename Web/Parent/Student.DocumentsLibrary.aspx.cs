@@ -605,9 +605,9 @@ public partial class parent_student : System.Web.UI.Page
                 SmsServicesClient st = new SmsServicesClient();
                 Hashtable ht = new Hashtable();
                 ht.Add("Identity", "Reserve");
-                ht.Add("BookTitle", txtBookname.Text.ToString().Trim());
-                ht.Add("AuthorName", txtAuthor.Text.ToString().Trim());
-                ht.Add("PublisherName", txtPublisher.Text.ToString().Trim());
+                ht.Add("BookTitle", txtBookname.Text.Trim());
+                ht.Add("AuthorName", txtAuthor.Text.Trim());
+                ht.Add("PublisherName", txtPublisher.Text.Trim());
                 ht.Add("AdmissionID", Session["AdmissionID"]);
                 int val = Convert.ToInt32(st.GetExecuteQuery("USP_libMstBook", ht));
                 if (val > 0)

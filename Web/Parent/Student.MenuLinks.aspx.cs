@@ -69,7 +69,7 @@ public partial class parent_student : System.Web.UI.Page
        
         // "No Fee" is the item text for a student with nothing outstanding. The month list is
         // locked and a closable popup says so.
-        if (ddlSelMonth.SelectedItem.Text.ToString() == "No Fee")
+        if (ddlSelMonth.SelectedItem.Text == "No Fee")
         {
 
             ddlSelMonth.Enabled = false;
@@ -958,7 +958,7 @@ public partial class parent_student : System.Web.UI.Page
                         reportType = "W";
                         string Excel = "FALSE";
                         string urlName = System.Web.HttpContext.Current.Request.Url.Authority;
-                        Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ReportCardOnline" + "&BranchID=" + Session["STUBranchID"] + "&ClassID=" + Session["classid"].ToString() + "&SectionID=" + Session["sectionid"].ToString() + "&TD=" + DateTime.Now.ToString("dd/MM/yyyy") + "&TermID=" + ddlTerm.SelectedItem.Text.ToString() + "&AdmissionID=" + Convert.ToInt32((Session["AdmissionID"])) + "&ReportType=" + reportType + "&FromRN=&ToRN=&Excel=" + Excel, false);
+                        Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ReportCardOnline" + "&BranchID=" + Session["STUBranchID"] + "&ClassID=" + Session["classid"].ToString() + "&SectionID=" + Session["sectionid"].ToString() + "&TD=" + DateTime.Now.ToString("dd/MM/yyyy") + "&TermID=" + ddlTerm.SelectedItem.Text + "&AdmissionID=" + Convert.ToInt32((Session["AdmissionID"])) + "&ReportType=" + reportType + "&FromRN=&ToRN=&Excel=" + Excel, false);
                     }
                     else
                     {
@@ -983,7 +983,7 @@ public partial class parent_student : System.Web.UI.Page
                     reportType = "W";
                     string Excel = "FALSE";
                     string urlName = System.Web.HttpContext.Current.Request.Url.Authority;
-                    Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ReportCardOnline" + "&BranchID=" + Session["STUBranchID"] + "&ClassID=" + Session["classid"].ToString() + "&SectionID=" + Session["sectionid"].ToString() + "&TD=" + DateTime.Now.ToString("dd/MM/yyyy") + "&TermID=" + ddlTerm.SelectedItem.Text.ToString() + "&AdmissionID=" + Convert.ToInt32((Session["AdmissionID"])) + "&ReportType=" + reportType + "&FromRN=&ToRN=&Excel=" + Excel, false);
+                    Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ReportCardOnline" + "&BranchID=" + Session["STUBranchID"] + "&ClassID=" + Session["classid"].ToString() + "&SectionID=" + Session["sectionid"].ToString() + "&TD=" + DateTime.Now.ToString("dd/MM/yyyy") + "&TermID=" + ddlTerm.SelectedItem.Text + "&AdmissionID=" + Convert.ToInt32((Session["AdmissionID"])) + "&ReportType=" + reportType + "&FromRN=&ToRN=&Excel=" + Excel, false);
 
                 }
             }

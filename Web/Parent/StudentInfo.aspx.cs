@@ -71,9 +71,9 @@ public partial class Parent_StudentInfo : System.Web.UI.Page
                 Session["Transportmode"] = dttbl.Rows[0]["Transportmode"].ToString();
 
                 string StudentName;
-                StudentName = RemoveSpecialCharacters(lblStudentName.Text.ToString().Trim());
+                StudentName = RemoveSpecialCharacters(lblStudentName.Text.Trim());
 
-                Session["Sname"] = RemoveSpecialCharacters(lblStudentName.Text.ToString().Trim());
+                Session["Sname"] = RemoveSpecialCharacters(lblStudentName.Text.Trim());
                 if (Session["Sname"].ToString().Trim().Length > 24)
                 {
                     Session["Sname"] = Session["Sname"].ToString().Trim().Substring(0, 24);
@@ -151,7 +151,7 @@ public partial class Parent_StudentInfo : System.Web.UI.Page
 
     protected void btnpswrdsave_Click(object sender, EventArgs e)
     {
-        if (newpswrd1.Text.ToString() == newpswrd.Text.ToString())
+        if (newpswrd1.Text == newpswrd.Text)
         {
             try
             {
@@ -162,7 +162,7 @@ public partial class Parent_StudentInfo : System.Web.UI.Page
                 dttbl = new System.Data.DataTable();
                 _hashtable1.Add("Identity", "CheckParentLogin");
                 _hashtable1.Add("AdmissionNo", Session["AdmissionNo"].ToString());
-                _hashtable1.Add("Password", oldpswrd.Text.ToString().Trim());
+                _hashtable1.Add("Password", oldpswrd.Text.Trim());
                 dttbl = _branchFascade.GetTable("USP_Parent", _hashtable1);
                 if (dttbl.Rows.Count > 0)
                 {
@@ -207,7 +207,7 @@ public partial class Parent_StudentInfo : System.Web.UI.Page
         dttbl = new System.Data.DataTable();
         _hashtable1.Add("Identity", "updatepaswrd");
         _hashtable1.Add("AdmissionNo", Session["AdmissionNo"].ToString());
-        _hashtable1.Add("Password", newpswrd1.Text.ToString().Trim());
+        _hashtable1.Add("Password", newpswrd1.Text.Trim());
         int ret = _branchFascade.GetExecuteQuery("USP_Parent", _hashtable1);
         if(ret > 0)
         {

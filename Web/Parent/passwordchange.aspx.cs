@@ -16,7 +16,7 @@ public partial class Parent_passwordchange : System.Web.UI.Page
     }
     protected void btnenter_Click(object sender, EventArgs e)
     {
-        if (txtnewpass.Text.ToString() == txtnewconfirmpass.Text.ToString())
+        if (txtnewpass.Text == txtnewconfirmpass.Text)
         {
             try
             {
@@ -26,7 +26,7 @@ public partial class Parent_passwordchange : System.Web.UI.Page
                 System.Data.DataTable objt = new System.Data.DataTable();
                 htable.Add("Identity", "updatepaswrd");
                 htable.Add("AdmissionNo", Session["AdmissionNo"].ToString());
-                htable.Add("Password", txtnewpass.Text.ToString().Trim());
+                htable.Add("Password", txtnewpass.Text.Trim());
                 int SChecK = AD.GetExecuteQuery("USP_Parent", htable);
                 if (SChecK > 0)
                 {
@@ -52,7 +52,7 @@ public partial class Parent_passwordchange : System.Web.UI.Page
         System.Data.DataTable objt = new System.Data.DataTable();
         htable.Add("Identity", "updatepaswrd");
         htable.Add("AdmissionNo", Session["AdmissionNo"].ToString());
-        htable.Add("Password", txtnewpass.Text.ToString().Trim());
+        htable.Add("Password", txtnewpass.Text.Trim());
         int SChecK = AD.GetExecuteQuery("USP_Parent", htable);
         if (SChecK > 0)
         {

@@ -613,7 +613,7 @@ public partial class Assignment : System.Web.UI.Page
             }
             else
             {
-                string MessageBody = txtMessageBody.Text.ToString();
+                string MessageBody = txtMessageBody.Text;
                 if ((MessageBody != null && MessageBody != "") || lblAttachmentVal.Text != string.Empty)
                 {
                     AppMessageStudent();
@@ -685,7 +685,7 @@ public partial class Assignment : System.Web.UI.Page
             count = Convert.ToInt32(this.ViewState["MobCount"].ToString());
         }
 
-        string MessageBody = txtMessageBody.Text.ToString();
+        string MessageBody = txtMessageBody.Text;
         if (MessageBody != null && MessageBody != "")
         {
             // Code for Message
@@ -704,7 +704,7 @@ public partial class Assignment : System.Web.UI.Page
                         {
                             api = this.ViewState["API"].ToString();
 
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             MessageMatter = MessageMatter.Replace("[SNAME]", grdData.DataKeys[GDR.RowIndex].Values[2].ToString());
                             if (MessageBody.Contains("[CLASS]"))
                             {
@@ -720,7 +720,7 @@ public partial class Assignment : System.Web.UI.Page
                             }
                             if (MessageBody.Contains("[DATED]"))
                             {
-                                MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString());
+                                MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
                             }
                             if (chkMTM.Checked)
                             {
@@ -767,7 +767,7 @@ public partial class Assignment : System.Web.UI.Page
                         {
                             api = this.ViewState["API"].ToString();
 
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             MessageMatter = MessageMatter.Replace("[SNAME]", grdDataDefaulter.DataKeys[GDR.RowIndex].Values[2].ToString());
                             if (MessageBody.Contains("[CLASS]"))
                             {
@@ -791,7 +791,7 @@ public partial class Assignment : System.Web.UI.Page
                             }
                             if (MessageBody.Contains("[DATED]"))
                             {
-                                MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString());
+                                MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
                             }
                             if (chkMTM.Checked)
                             {
@@ -829,14 +829,14 @@ public partial class Assignment : System.Web.UI.Page
                 }
                 #endregion
                 #region Additional Message Send
-                if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+                if (txtMobile.Text != null && txtMobile.Text != "")
                 {
                     api = this.ViewState["API"].ToString();
 
-                    MessageMatter = txtMessageBody.Text.ToString();
-                    if (txtMobile.Text.ToString().Length == 10)
+                    MessageMatter = txtMessageBody.Text;
+                    if (txtMobile.Text.Length == 10)
                     {
-                        api = api.Replace("[mob]", Uri.EscapeDataString(txtMobile.Text.ToString()));
+                        api = api.Replace("[mob]", Uri.EscapeDataString(txtMobile.Text));
 
                     }
 
@@ -882,7 +882,7 @@ public partial class Assignment : System.Web.UI.Page
                             mob = null;
                             api = this.ViewState["API"].ToString();
 
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             if (chkMTM.Checked)
                             {
                                 if (grdData.DataKeys[GDR.RowIndex].Values[1].ToString() != null && grdData.DataKeys[GDR.RowIndex].Values[1].ToString() != "")
@@ -977,7 +977,7 @@ public partial class Assignment : System.Web.UI.Page
                             flaginsert = 1;
                             n = n + 1;
                             api = this.ViewState["API"].ToString();
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             if (GridView1.DataKeys[GDR.RowIndex].Values[0].ToString().Length == 10)
                             {
                                 mob = GridView1.DataKeys[GDR.RowIndex].Values[0].ToString();
@@ -1042,7 +1042,7 @@ public partial class Assignment : System.Web.UI.Page
                             n = n + 1;
                             mob = null;
                             api = this.ViewState["API"].ToString();
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             if (chkMTM.Checked)
                             {
                                 if (grdDataDefaulter.DataKeys[GDR.RowIndex].Values[1].ToString() != null && grdDataDefaulter.DataKeys[GDR.RowIndex].Values[1].ToString() != "")
@@ -1128,13 +1128,13 @@ public partial class Assignment : System.Web.UI.Page
                 }
                 #endregion
                 #region Additional Message Send
-                if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+                if (txtMobile.Text != null && txtMobile.Text != "")
                 {
                     api = this.ViewState["API"].ToString();
 
-                    MessageMatter = txtMessageBody.Text.ToString();
+                    MessageMatter = txtMessageBody.Text;
 
-                    api = api.Replace("[mob]", Uri.EscapeDataString(txtMobile.Text.ToString()));
+                    api = api.Replace("[mob]", Uri.EscapeDataString(txtMobile.Text));
 
                     api = api.Replace("[msg]", Uri.EscapeDataString(MessageMatter));
                     StringBuilder sb = new StringBuilder();
@@ -1188,39 +1188,39 @@ public partial class Assignment : System.Web.UI.Page
             htProcedureParams.Add("Userid", Convert.ToInt32(Session["UserID"].ToString()));
             htProcedureParams.Add("Macaddress", this.ViewState["MacAddress"].ToString());
             htProcedureParams.Add("Message", Desc.ToString());
-            if (ddlSelect.SelectedItem.Text.ToString() == "Circular")
+            if (ddlSelect.SelectedItem.Text == "Circular")
             {
                 htProcedureParams.Add("Type", "C");
             }
-            else if (ddlSelect.SelectedItem.Text.ToString() == "DateSheet")
+            else if (ddlSelect.SelectedItem.Text == "DateSheet")
             {
                 htProcedureParams.Add("Type", "D");
             }
-            else if (ddlSelect.SelectedItem.Text.ToString() == "HomeWork")
+            else if (ddlSelect.SelectedItem.Text == "HomeWork")
             {
                 htProcedureParams.Add("Type", "H");
             }
-            else if (ddlSelect.SelectedItem.Text.ToString() == "Project")
+            else if (ddlSelect.SelectedItem.Text == "Project")
             {
                 htProcedureParams.Add("Type", "P");
             }
-            else if (ddlSelect.SelectedItem.Text.ToString() == "Syllabus")
+            else if (ddlSelect.SelectedItem.Text == "Syllabus")
             {
                 htProcedureParams.Add("Type", "S");
             }
-            else if (ddlSelect.SelectedItem.Text.ToString() == "TimeTable")
+            else if (ddlSelect.SelectedItem.Text == "TimeTable")
             {
                 htProcedureParams.Add("Type", "T");
             }
-            else if (ddlSelect.SelectedItem.Text.ToString() == "Gallery")
+            else if (ddlSelect.SelectedItem.Text == "Gallery")
             {
                 htProcedureParams.Add("Type", "G");
             }
-            else if (ddlSelect.SelectedItem.Text.ToString() == "Activity")
+            else if (ddlSelect.SelectedItem.Text == "Activity")
             {
                 htProcedureParams.Add("Type", "A");
             }
-            else if (ddlSelect.SelectedItem.Text.ToString() == "Games")
+            else if (ddlSelect.SelectedItem.Text == "Games")
             {
                 htProcedureParams.Add("Type", "E");
             }
@@ -1249,18 +1249,18 @@ public partial class Assignment : System.Web.UI.Page
             count = Convert.ToInt32(this.ViewState["MobCount"].ToString());
         }
 
-        string MessageBody = txtMessageBody.Text.ToString();
+        string MessageBody = txtMessageBody.Text;
 
         if ((MessageBody != null && MessageBody != "") || lblAttachmentVal.Text != string.Empty)
         {
-            if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+            if (txtMobile.Text != null && txtMobile.Text != "")
             {
                 api = this.ViewState["API"].ToString();
 
-                MessageMatter = txtMessageBody.Text.ToString();
-                if (txtMobile.Text.ToString().Length == 10)
+                MessageMatter = txtMessageBody.Text;
+                if (txtMobile.Text.Length == 10)
                 {
-                    api = api.Replace("[mob]", Uri.EscapeDataString(txtMobile.Text.ToString()));
+                    api = api.Replace("[mob]", Uri.EscapeDataString(txtMobile.Text));
 
                 }
 
@@ -1284,12 +1284,12 @@ public partial class Assignment : System.Web.UI.Page
                     count = count / 2;
                 }
                 #region Additional Message Send
-                if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+                if (txtMobile.Text != null && txtMobile.Text != "")
                 {
                     api = this.ViewState["API"].ToString();
-                    MessageMatter = txtMessageBody.Text.ToString();
+                    MessageMatter = txtMessageBody.Text;
 
-                    api = api.Replace("[mob]", Uri.EscapeDataString(txtMobile.Text.ToString()));
+                    api = api.Replace("[mob]", Uri.EscapeDataString(txtMobile.Text));
 
                     api = api.Replace("[msg]", Uri.EscapeDataString(MessageMatter));
                     StringBuilder sb = new StringBuilder();
@@ -1353,10 +1353,10 @@ public partial class Assignment : System.Web.UI.Page
                         htProcedureParams.Add("Classid", grdClass.DataKeys[GDR.RowIndex].Values[0].ToString());
                         htProcedureParams.Add("Sectionid", grdSection.DataKeys[GDR1.RowIndex].Values[0].ToString());
                         htProcedureParams.Add("UserID", Convert.ToInt32(Session["UserID"].ToString()));
-                        htProcedureParams.Add("Date", txtFromDate.Text.ToString().Trim());
-                        htProcedureParams.Add("HomeWork", txtMessageBody.Text.ToString());
-                        htProcedureParams.Add("Type", ddlSelect.SelectedItem.Text.ToString());
-                        htProcedureParams.Add("Mode", ddlmode.SelectedItem.Text.ToString());
+                        htProcedureParams.Add("Date", txtFromDate.Text.Trim());
+                        htProcedureParams.Add("HomeWork", txtMessageBody.Text);
+                        htProcedureParams.Add("Type", ddlSelect.SelectedItem.Text);
+                        htProcedureParams.Add("Mode", ddlmode.SelectedItem.Text);
                         htProcedureParams.Add("Subject", txttype.Text.Trim());
                         htProcedureParams.Add("MaxMarks", txtmaxmarks.Text.Trim());
 
@@ -1438,7 +1438,7 @@ public partial class Assignment : System.Web.UI.Page
             //This procedure will get the data according to parameters passed.
             htProcedureParams.Add("Identity", "mstBindClassAssigner");
 
-            htProcedureParams.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            htProcedureParams.Add("BranchID", ddlBranch.SelectedValue);
             htProcedureParams.Add("FY", Session["FY"].ToString());
             htProcedureParams.Add("UserID", Convert.ToInt32(Session["UserID"].ToString()));
             dtbl = objWebservice.GetTable("USP_masterBindData", htProcedureParams);
@@ -1471,7 +1471,7 @@ public partial class Assignment : System.Web.UI.Page
             htProcedureParams.Add("Identity", "mstBindDDAssigner");
             htProcedureParams.Add("TableName", "Section");
 
-            htProcedureParams.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            htProcedureParams.Add("BranchID", ddlBranch.SelectedValue);
             htProcedureParams.Add("FY", Session["FY"].ToString());
             htProcedureParams.Add("UserID", Convert.ToInt32(Session["UserID"].ToString()));
 
@@ -1547,7 +1547,7 @@ public partial class Assignment : System.Web.UI.Page
 
             //This procedure will get the data according to parameters passed.
             htProcedureParams.Add("Identity", "GetAPI");
-            htProcedureParams.Add("Branchid", ddlBranch.SelectedValue.ToString());
+            htProcedureParams.Add("Branchid", ddlBranch.SelectedValue);
 
             dtbl = objWebservice.GetTable("USP_mstMessageTemplate", htProcedureParams);
             if (dtbl.Rows.Count > 0)
@@ -1584,7 +1584,7 @@ public partial class Assignment : System.Web.UI.Page
 
             if (ddlAssignment.SelectedValue != "0")
             {
-                Assignment = ddlAssignment.SelectedItem.Text.ToString();
+                Assignment = ddlAssignment.SelectedItem.Text;
             }
             if (txtDateSelect.Text.Trim() != "")
             {
@@ -1664,7 +1664,7 @@ public partial class Assignment : System.Web.UI.Page
 
             htProcedureParams.Add("FY", Session["FY"]);
 
-            htProcedureParams.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            htProcedureParams.Add("BranchID", ddlBranch.SelectedValue);
 
             htProcedureParams.Add("ClassID", CheckedClasses);
             htProcedureParams.Add("SectionID", CheckedSection);
@@ -1844,7 +1844,7 @@ public partial class Assignment : System.Web.UI.Page
             }
             if (ddlAssignment.SelectedValue != "0")
             {
-                Assignment = ddlAssignment.SelectedItem.Text.ToString();
+                Assignment = ddlAssignment.SelectedItem.Text;
             }
             htProcedureParams.Add("Type", Assignment);
             dtbl = objWebservice.GetTable("USP_tblStudentGatePass", htProcedureParams);

@@ -556,7 +556,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             MobCount = Convert.ToInt32(ViewState["MobCount"].ToString());
         }
 
-        string MessageMatter = txtMessageBody.Text.ToString();
+        string MessageMatter = txtMessageBody.Text;
         if (MessageMatter != null && MessageMatter != "")
         {
             #region For Normal Text
@@ -571,7 +571,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                         if (chk.Checked == true)
                         {
                             api = ViewState["API"].ToString();
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             MessageMatter = MessageMatter.Replace("[SNAME]", grdData.DataKeys[row.RowIndex].Values[2].ToString());
                             if (MessageMatter.Contains("[CLASS]"))
                             { MessageMatter = MessageMatter.Replace("[CLASS]", grdData.DataKeys[row.RowIndex].Values[5].ToString()); }
@@ -580,7 +580,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             if (MessageMatter.Contains("[ADMNO]"))
                             { MessageMatter = MessageMatter.Replace("[ADMNO]", grdData.DataKeys[row.RowIndex].Values[3].ToString()); }
                             if (MessageMatter.Contains("[DATED]"))
-                            { MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString()); }
+                            { MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text); }
 
                             if (chkMTM.Checked == true)
                             {
@@ -623,7 +623,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                         if (chk.Checked == true)
                         {
                             api = ViewState["API"].ToString();
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             MessageMatter = MessageMatter.Replace("[SNAME]", grdDataDefaulter.DataKeys[row.RowIndex].Values[2].ToString());
                             if (MessageMatter.Contains("[CLASS]"))
                             { MessageMatter = MessageMatter.Replace("[CLASS]", grdDataDefaulter.DataKeys[row.RowIndex].Values[5].ToString()); }
@@ -636,7 +636,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             if (MessageMatter.Contains("[FMONTH]"))
                             { MessageMatter = MessageMatter.Replace("[FMONTH]", grdDataDefaulter.DataKeys[row.RowIndex].Values[8].ToString()); }
                             if (MessageMatter.Contains("[DATED]"))
-                            { MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text.ToString()); }
+                            { MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text); }
                             if (chkMTM.Checked == true)
                             {
                                 if (grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString().Length == 10 && grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString().Length == 10)
@@ -671,13 +671,13 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                 }
                 #endregion
                 #region Old Code
-                if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+                if (txtMobile.Text != null && txtMobile.Text != "")
                 {
                     api = ViewState["API"].ToString();
-                    MessageMatter = txtMessageBody.Text.ToString();
-                    if (txtMobile.Text.ToString().Length == 10)
+                    MessageMatter = txtMessageBody.Text;
+                    if (txtMobile.Text.Length == 10)
                     {
-                        api = api.Replace("[mob]", txtMobile.Text.ToString());
+                        api = api.Replace("[mob]", txtMobile.Text);
                     }
 
                     api = api.Replace("[msg]", MessageMatter);
@@ -723,7 +723,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             i = i + 1;
                             k = k + 1;
                             api = ViewState["API"].ToString();
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             if (chkMTM.Checked == true)
                             {
                                 if (grdData.DataKeys[row.RowIndex].Values[1].ToString() != null && grdData.DataKeys[row.RowIndex].Values[1].ToString() != "")
@@ -819,7 +819,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             i = i + 1;
                             k = k + 1;
                             api = ViewState["API"].ToString();
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             if (GridView1.DataKeys[row.RowIndex].Values[0].ToString().Length == 10)
                             {
                                 SMOBILENO = GridView1.DataKeys[row.RowIndex].Values[0].ToString();
@@ -883,7 +883,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             i = i + 1;
                             k = k + 1;
                             api = ViewState["API"].ToString();
-                            MessageMatter = txtMessageBody.Text.ToString();
+                            MessageMatter = txtMessageBody.Text;
                             if (chkMTM.Checked == true)
                             {
                                 if (grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString() != null && grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString() != "")
@@ -972,11 +972,11 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                 }
 
                 #region Old Code
-                if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+                if (txtMobile.Text != null && txtMobile.Text != "")
                 {
                     api = ViewState["API"].ToString();
-                    MessageMatter = txtMessageBody.Text.ToString();
-                    api = api.Replace("[mob]", txtMobile.Text.ToString());
+                    MessageMatter = txtMessageBody.Text;
+                    api = api.Replace("[mob]", txtMobile.Text);
 
                     api = api.Replace("[msg]", MessageMatter);
 
@@ -1024,35 +1024,35 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             Hashtab.Add("Userid", Convert.ToInt32(Session["UserID"].ToString()));
             Hashtab.Add("Macaddress", ViewState["MacAddress"].ToString());
             Hashtab.Add("Message", Desc.ToString());
-            if (ddlSelect.SelectedItem.Text.ToString() == "Circular")
+            if (ddlSelect.SelectedItem.Text == "Circular")
             {
                 Hashtab.Add("Type", "C");
             }
-            else if (ddlSelect.SelectedItem.Text.ToString() == "DateSheet")
+            else if (ddlSelect.SelectedItem.Text == "DateSheet")
             {
                 Hashtab.Add("Type", "D");
             }
-            else if (ddlSelect.SelectedItem.Text.ToString() == "HomeWork")
+            else if (ddlSelect.SelectedItem.Text == "HomeWork")
             {
                 Hashtab.Add("Type", "H");
             }
-            else if (ddlSelect.SelectedItem.Text.ToString() == "Project")
+            else if (ddlSelect.SelectedItem.Text == "Project")
             {
                 Hashtab.Add("Type", "P");
             }
-            else if (ddlSelect.SelectedItem.Text.ToString() == "Syllabus")
+            else if (ddlSelect.SelectedItem.Text == "Syllabus")
             {
                 Hashtab.Add("Type", "S");
             }
-            else if (ddlSelect.SelectedItem.Text.ToString() == "TimeTable")
+            else if (ddlSelect.SelectedItem.Text == "TimeTable")
             {
                 Hashtab.Add("Type", "T");
             }
-            else if (ddlSelect.SelectedItem.Text.ToString() == "Gallery")
+            else if (ddlSelect.SelectedItem.Text == "Gallery")
             {
                 Hashtab.Add("Type", "G");
             }
-            else if (ddlSelect.SelectedItem.Text.ToString() == "Activity")
+            else if (ddlSelect.SelectedItem.Text == "Activity")
             {
                 Hashtab.Add("Type", "A");
             }
@@ -1081,18 +1081,18 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             MobCount = Convert.ToInt32(ViewState["MobCount"].ToString());
         }
 
-        string MessageMatter = txtMessageBody.Text.ToString();
+        string MessageMatter = txtMessageBody.Text;
         if (MessageMatter != null && MessageMatter != "" || lblAttachmentVal.Text != string.Empty)
         {
             #region For Normal Text
 
-            if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+            if (txtMobile.Text != null && txtMobile.Text != "")
             {
                 api = ViewState["API"].ToString();
-                MessageMatter = txtMessageBody.Text.ToString();
-                if (txtMobile.Text.ToString().Length == 10)
+                MessageMatter = txtMessageBody.Text;
+                if (txtMobile.Text.Length == 10)
                 {
-                    api = api.Replace("[mob]", txtMobile.Text.ToString());
+                    api = api.Replace("[mob]", txtMobile.Text);
                 }
 
                 api = api.Replace("[msg]", MessageMatter);
@@ -1119,10 +1119,10 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                 {
                     MobCount = MobCount / 2;
                 }
-                if (txtMobile.Text.ToString() != null && txtMobile.Text.ToString() != "")
+                if (txtMobile.Text != null && txtMobile.Text != "")
                 {
                     api = ViewState["API"].ToString();
-                    MessageMatter = txtMessageBody.Text.ToString();
+                    MessageMatter = txtMessageBody.Text;
                     api = api.Replace("[mob]", Convert.ToInt32(txtMobile.Text).ToString());
 
                     api = api.Replace("[msg]", MessageMatter);
@@ -1179,9 +1179,9 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                         Hashtab.Add("Classid", grdClass.DataKeys[row.RowIndex].Values[0].ToString());
                         Hashtab.Add("Sectionid", grdSection.DataKeys[sectionRow.RowIndex].Values[0].ToString());
                         Hashtab.Add("UserID", Convert.ToInt32(Session["UserID"].ToString()));
-                        Hashtab.Add("Date", txtFromDate.Text.ToString().Trim());
-                        Hashtab.Add("HomeWork", txtMessageBody.Text.ToString());
-                        Hashtab.Add("Type", ddlSelect.SelectedItem.Text.ToString());
+                        Hashtab.Add("Date", txtFromDate.Text.Trim());
+                        Hashtab.Add("HomeWork", txtMessageBody.Text);
+                        Hashtab.Add("Type", ddlSelect.SelectedItem.Text);
 
                         Hashtab.Add("Subject", txttype.Text.Trim());
                         if (lblAttachmentVal.Text != string.Empty)
@@ -1240,7 +1240,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             Hashtable Hashtab = new Hashtable();
             DataTable dt = new DataTable();
             Hashtab.Add("Identity", "mstBindClass");
-            Hashtab.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            Hashtab.Add("BranchID", ddlBranch.SelectedValue);
             dt = WebSer.GetTable("USP_masterBindData", Hashtab);
             grdClass.DataSource = dt;
             grdClass.DataBind();
@@ -1324,7 +1324,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             Hashtable Hashtab = new Hashtable();
             DataTable dt = new DataTable();
             Hashtab.Add("Identity", "GetAPI");
-            Hashtab.Add("Branchid", ddlBranch.SelectedValue.ToString());
+            Hashtab.Add("Branchid", ddlBranch.SelectedValue);
             dt = WebSer.GetTable("USP_mstMessageTemplate", Hashtab);
             if (dt.Rows.Count > 0)
             {
@@ -1358,7 +1358,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             string name = string.Empty;
             if (ddlAssignment.SelectedValue != "0")
             {
-                appliaction = ddlAssignment.SelectedItem.Text.ToString();
+                appliaction = ddlAssignment.SelectedItem.Text;
             }
             if (txtDateSelect.Text.Trim() != "")
             {
@@ -1424,7 +1424,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             Hashtab.Add("Identity", "GetDataForSMS");
             Hashtab.Add("Flag", "All");
             Hashtab.Add("FY", Session["FY"]);
-            Hashtab.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            Hashtab.Add("BranchID", ddlBranch.SelectedValue);
             Hashtab.Add("ClassID", CheckedClasses);
             Hashtab.Add("SectionID", CheckedSection);
             ds = WebSer.GetDataset("USP_masterBindData", Hashtab);
@@ -1590,7 +1590,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
 
             if (ddlAssignment.SelectedValue != "0")
             {
-                appliaction = ddlAssignment.SelectedItem.Text.ToString();
+                appliaction = ddlAssignment.SelectedItem.Text;
             }
             Hashtab.Add("Type", "Gallery");
             dt = WebSer.GetTable("USP_tblStudentGatePass", Hashtab);
@@ -1720,8 +1720,8 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                             Hashtab1.Add("Classid", grdClass.DataKeys[row.RowIndex].Values[0].ToString());
                             Hashtab1.Add("Sectionid", grdSection.DataKeys[sectionRow.RowIndex].Values[0].ToString());
                             Hashtab1.Add("UserID", Convert.ToInt32(Session["UserID"].ToString()));
-                            Hashtab1.Add("Date", txtFromDate.Text.ToString().Trim());
-                            Hashtab1.Add("HomeWork", txtMessageBody.Text.ToString());
+                            Hashtab1.Add("Date", txtFromDate.Text.Trim());
+                            Hashtab1.Add("HomeWork", txtMessageBody.Text);
                             Hashtab1.Add("Type", "GALLERY");
                             if (txttype.Text == "")
                             {
@@ -1934,8 +1934,8 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             Hashtab1.Add("Identity", "InsertHomeWork");
             Hashtab1.Add("FY", Session["FY"].ToString());
             Hashtab1.Add("UserID", Convert.ToInt32(Session["UserID"].ToString()));
-            Hashtab1.Add("Date", txtFromDate.Text.ToString().Trim());
-            Hashtab1.Add("HomeWork", txttype.Text.ToString());
+            Hashtab1.Add("Date", txtFromDate.Text.Trim());
+            Hashtab1.Add("HomeWork", txttype.Text);
             Hashtab1.Add("Type", "GALLERY");
             if (txttype.Text == "")
             {

@@ -122,11 +122,11 @@ public partial class SchoolOnline_LiveClass : System.Web.UI.Page
                         SmsServicesClient webService = new SmsServicesClient();
                         Hashtable userData = new Hashtable();
                         userData.Add("FY", Session["FY"].ToString());
-                        userData.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
-                        userData.Add("CreatedID", ddlTeacher.SelectedValue.ToString());
+                        userData.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
+                        userData.Add("CreatedID", ddlTeacher.SelectedValue);
                         userData.Add("Identity", "Insert");
                         userData.Add("ID", Session["UserID"].ToString());
-                        userData.Add("FromDate", txtDate.Text.ToString().Replace("T", " "));
+                        userData.Add("FromDate", txtDate.Text.Replace("T", " "));
                         userData.Add("QuickUrl", txtClassTitle.Text.Trim());
                         userData.Add("LinkTitle", txtLink.Text.Trim());
                         userData.Add("SubjectName", txtSubject.Text.Trim());
@@ -286,7 +286,7 @@ public partial class SchoolOnline_LiveClass : System.Web.UI.Page
             DataTable dtable = new DataTable();
             ht.Add("Identity", "GridBindClass");
             ht.Add("classID", 15);
-            ht.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+            ht.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
             ht.Add("FY", Session["FY"]);
             dtable = mySmsService.GetTable("USP_LiveClass", ht);
             if (dtable.Rows.Count > 0)
@@ -338,9 +338,9 @@ public partial class SchoolOnline_LiveClass : System.Web.UI.Page
             Hashtable ht = new Hashtable();
             DataTable dtable = new DataTable();
             ht.Add("FY", Session["FY"]);
-            ht.Add("FromDate", txtDateSelect.Text.ToString());
-            ht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
-            ht.Add("ClassID", ddlSearchClass.SelectedValue.ToString());
+            ht.Add("FromDate", txtDateSelect.Text);
+            ht.Add("BranchID", ddlSerachBranch.SelectedValue);
+            ht.Add("ClassID", ddlSearchClass.SelectedValue);
             ht.Add("Identity", "GridBind");
 
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")

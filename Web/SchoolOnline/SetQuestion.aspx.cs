@@ -187,7 +187,7 @@ public class SchoolOnline_SetQuestion : System.Web.UI.Page, System.Web.SessionSt
 
                         for (int i = 0; i < GrdOptions.Rows.Count; i++)
                         {
-                            text = ((TextBox)GrdOptions.Rows[i].FindControl("txtText")).Text.ToString().Trim();
+                            text = ((TextBox)GrdOptions.Rows[i].FindControl("txtText")).Text.Trim();
                            
                             if (i == 0)
                             {
@@ -258,7 +258,7 @@ public class SchoolOnline_SetQuestion : System.Web.UI.Page, System.Web.SessionSt
                     {
                         for (int i = 0; i < GrdOptions.Rows.Count; i++)
                         {
-                            text = ((TextBox)GrdOptions.Rows[i].FindControl("txtText")).Text.ToString().Trim();
+                            text = ((TextBox)GrdOptions.Rows[i].FindControl("txtText")).Text.Trim();
                            
                             if (i == 0)
                             {

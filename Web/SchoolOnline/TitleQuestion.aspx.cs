@@ -311,7 +311,7 @@ public partial class SchoolOnline_TitleQuestion : System.Web.UI.Page
         if (dt.Rows.Count > 0)
         {
             ddlSubject.SelectedValue = dt.Rows[0]["SubjectID"].ToString();
-            BindExamTitleSubjectWise(ddlSubject.SelectedValue.ToString());
+            BindExamTitleSubjectWise(ddlSubject.SelectedValue);
             ddlExamTitle.SelectedValue = dt.Rows[0]["ExamTitleID"].ToString();
             txtQuestionDesc.Text = dt.Rows[0]["QuestionDesc"].ToString();
 
@@ -364,7 +364,7 @@ public partial class SchoolOnline_TitleQuestion : System.Web.UI.Page
     }
     protected void ddlSubject_SelectedIndexChanged(object sender, EventArgs e)
     {
-        BindExamTitleSubjectWise(ddlSubject.SelectedValue.ToString());
+        BindExamTitleSubjectWise(ddlSubject.SelectedValue);
     }
     protected void ddlExamTitle_SelectedIndexChanged(object sender, EventArgs e)
     {
@@ -626,7 +626,7 @@ public partial class SchoolOnline_TitleQuestion : System.Web.UI.Page
             }
             if (ddlTypeSearch.SelectedValue != "Select")
             {
-                type = ddlTypeSearch.SelectedItem.Text.ToString();
+                type = ddlTypeSearch.SelectedItem.Text;
             }
             if (txtTitle.Text.Trim() != "")
             {

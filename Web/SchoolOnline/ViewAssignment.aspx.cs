@@ -149,7 +149,7 @@ public partial class SchoolOnline_ViewAssignment : System.Web.UI.Page
             String Title = string.Empty;
             if (ddlAssignment.SelectedValue != "0")
             {
-                type = ddlAssignment.SelectedItem.Text.ToString();
+                type = ddlAssignment.SelectedItem.Text;
             }
             if (txtDateSelect.Text.Trim() != "")
             {
@@ -374,7 +374,7 @@ public partial class SchoolOnline_ViewAssignment : System.Web.UI.Page
             String Title = string.Empty;
             if (ddlAssignment.SelectedValue != "0")
             {
-                type = ddlAssignment.SelectedItem.Text.ToString();
+                type = ddlAssignment.SelectedItem.Text;
             }
             if (txtDateSelect.Text.Trim() != "")
             {
