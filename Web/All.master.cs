@@ -123,13 +123,13 @@ public class All : System.Web.UI.MasterPage
     {
         if (IsPostBack)
         {
-            Session["FY"] = ddlSession.SelectedItem.Text.ToString();
+            Session["FY"] = ddlSession.SelectedItem.Text;
             Response.Redirect(Request.RawUrl);
         }
 
         else
         {
-            Session["FY"] = ddlSession.SelectedItem.Text.ToString();
+            Session["FY"] = ddlSession.SelectedItem.Text;
         }
 
     }

@@ -168,9 +168,9 @@ public partial class _AssignDeptHead : System.Web.UI.Page
             {
                 WebService.SmsServicesClient st = new WebService.SmsServicesClient();
                 Hashtable hst = new Hashtable();
-                hst.Add("BranchID", ddlBranch.SelectedValue.ToString());
-                hst.Add("EmpID", ddlEmployee.SelectedValue.ToString());
-                hst.Add("DeptID", Convert.ToInt32(ddlDept.SelectedValue.ToString()));
+                hst.Add("BranchID", ddlBranch.SelectedValue);
+                hst.Add("EmpID", ddlEmployee.SelectedValue);
+                hst.Add("DeptID", Convert.ToInt32(ddlDept.SelectedValue));
                 hst.Add("Identity", "InsertDeptHead");
                 int res = st.GetExecuteQuery("USP_mstDepartment", hst);
                 if (res > 0)
@@ -192,8 +192,8 @@ public partial class _AssignDeptHead : System.Web.UI.Page
                 Hashtable hst = new Hashtable();
                 int id = Convert.ToInt32(ViewState["ID"]);
                 hst.Add("ID", id);
-                hst.Add("EmpID", ddlEmployee.SelectedValue.ToString());
-                hst.Add("DeptID", Convert.ToInt32(ddlDept.SelectedValue.ToString()));
+                hst.Add("EmpID", ddlEmployee.SelectedValue);
+                hst.Add("DeptID", Convert.ToInt32(ddlDept.SelectedValue));
                 hst.Add("Identity", "UpdateDeptHead");
                 int res = st.GetExecuteQuery("USP_mstDepartment", hst);
                 if (res > 0)
@@ -242,7 +242,7 @@ public partial class _AssignDeptHead : System.Web.UI.Page
             WebService.SmsServicesClient st = new WebService.SmsServicesClient();
             Hashtable hst = new Hashtable();
             DataTable dt = new DataTable();
-            hst.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            hst.Add("BranchID", ddlSerachBranch.SelectedValue);
             hst.Add("Identity", "GridBindDeptHead");
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
@@ -310,7 +310,7 @@ public partial class _AssignDeptHead : System.Web.UI.Page
         WebService.SmsServicesClient st = new WebService.SmsServicesClient();
         Hashtable hst = new Hashtable();
         DataTable dt = new DataTable();
-        hst.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        hst.Add("BranchID", ddlBranch.SelectedValue);
         hst.Add("ID", ID);
         hst.Add("Identity", "GetDataDeptHead");
         dt = st.GetTable("USP_mstDepartment", hst);
@@ -364,7 +364,7 @@ public partial class _AssignDeptHead : System.Web.UI.Page
             WebService.SmsServicesClient st = new WebService.SmsServicesClient();
             Hashtable hst = new Hashtable();
             hst.Add("ID", ID);
-            hst.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            hst.Add("BranchID", ddlSerachBranch.SelectedValue);
             hst.Add("Identity", "DeleteDeptHead");
             int res = st.GetExecuteQuery("USP_mstDepartment", hst);
             if (res > 0)
@@ -502,7 +502,7 @@ public partial class _AssignDeptHead : System.Web.UI.Page
             System.Collections.Hashtable hst = new System.Collections.Hashtable();
             DataTable dt = new DataTable();
             hst.Add("Identity", "GridBindDeptHead");
-            hst.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            hst.Add("BranchID", ddlSerachBranch.SelectedValue);
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
                 hst.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));

@@ -180,11 +180,11 @@ public partial class _Class : System.Web.UI.Page
             {
                 WebService.SmsServicesClient objWSSM = new WebService.SmsServicesClient();
                 Hashtable htIn = new Hashtable();
-                htIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                htIn.Add("BranchID", ddlBranch.SelectedValue);
                 htIn.Add("Class", txtClass.Text.Trim());
                 htIn.Add("ClassInWords", txtClassinWord.Text.Trim());
                 htIn.Add("OrderID", Convert.ToInt32(txtOrderID.Text.Trim()));
-                htIn.Add("ClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue.ToString()));
+                htIn.Add("ClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue));
                 htIn.Add("Identity", "Insert");
 
                 int result = objWSSM.GetExecuteQuery("USP_mstClass", htIn);
@@ -211,11 +211,11 @@ public partial class _Class : System.Web.UI.Page
                     Hashtable htIn = new Hashtable();
                     int ID = Convert.ToInt32(this.ViewState["ID"]);
                     htIn.Add("ID", ID);
-                    htIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                    htIn.Add("BranchID", ddlBranch.SelectedValue);
                     htIn.Add("Class", txtClass.Text.Trim());
                     htIn.Add("ClassInWords", txtClassinWord.Text.Trim());
                     htIn.Add("OrderID", Convert.ToInt32(txtOrderID.Text.Trim()));
-                    htIn.Add("ClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue.ToString()));
+                    htIn.Add("ClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue));
                     htIn.Add("Identity", "Update");
                     int result = objWSSM.GetExecuteQuery("USP_mstClass", htIn);
                     if (result > 0)
@@ -268,7 +268,7 @@ public partial class _Class : System.Web.UI.Page
             Hashtable htIn = new Hashtable();
             DataTable dtbl = new DataTable();
 
-            htIn.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            htIn.Add("BranchID", ddlSerachBranch.SelectedValue);
             htIn.Add("Identity", "GridBind");
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
@@ -340,7 +340,7 @@ public partial class _Class : System.Web.UI.Page
         Hashtable htIn = new Hashtable();
         DataTable dtbl = new DataTable();
 
-        htIn.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+        htIn.Add("BranchID", ddlSerachBranch.SelectedValue);
         htIn.Add("ID", ID);
         htIn.Add("Identity", "GetData");
         dtbl = objWSSM.GetTable("USP_mstClass", htIn);
@@ -366,7 +366,7 @@ public partial class _Class : System.Web.UI.Page
             WebService.SmsServicesClient objWSSM = new WebService.SmsServicesClient();
             Hashtable htIn = new Hashtable();
             htIn.Add("ID", ID);
-            htIn.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            htIn.Add("BranchID", ddlSerachBranch.SelectedValue);
             htIn.Add("Identity", "Delete");
             int result = objWSSM.GetExecuteQuery("USP_mstClass", htIn);
 
@@ -404,7 +404,7 @@ public partial class _Class : System.Web.UI.Page
                 DataTable dtbl = new DataTable();
 
                 htIn.Add("Identity", "Search");
-                htIn.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+                htIn.Add("BranchID", ddlSerachBranch.SelectedValue);
                 if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
                 {
                     htIn.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));

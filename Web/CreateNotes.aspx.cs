@@ -540,11 +540,11 @@ public partial class CreateNotes : System.Web.UI.Page
         Hashtable hash = new Hashtable();
         hash.Add("Identity", "Set_Notes");
         hash.Add("UserID", Session["UserID"].ToString());
-        hash.Add("ClassID", ddlClass.SelectedValue.ToString());
-        hash.Add("SectionID", ddlSection.SelectedValue.ToString());
-        hash.Add("SubjectID", ddlSubject.SelectedValue.ToString());
-        hash.Add("FileUrl", txtUrl.Text.ToString());
-        hash.Add("Title", txtTitle.Text.ToString());
+        hash.Add("ClassID", ddlClass.SelectedValue);
+        hash.Add("SectionID", ddlSection.SelectedValue);
+        hash.Add("SubjectID", ddlSubject.SelectedValue);
+        hash.Add("FileUrl", txtUrl.Text);
+        hash.Add("Title", txtTitle.Text);
         hash.Add("UDT_UploadNotes", myDataTable);
         hash.Add("FY", Session["FY"].ToString());
         int res = obj.GetExecuteQuery("Usp_mstUploadNotes", hash);

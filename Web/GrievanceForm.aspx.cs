@@ -289,7 +289,7 @@ public class GrievanceForm : System.Web.UI.Page
             DataTable dt = new DataTable();
 
             ht.Add("Identity", "CheckStudentVerify");
-            ht.Add("AdmissionNo", txtUNameEmail.Text.ToString().Trim());
+            ht.Add("AdmissionNo", txtUNameEmail.Text.Trim());
             dt = obj.GetTable("USP_ParentOnlineAppUrl", ht);
 
 
@@ -322,7 +322,7 @@ public class GrievanceForm : System.Web.UI.Page
     {
         try
         {
-            if (txtUNameEmail.Text.ToString().Trim() != null && txtUNameEmail.Text.ToString().Trim() != "")
+            if (txtUNameEmail.Text.Trim() != null && txtUNameEmail.Text.Trim() != "")
             {
                 if (txtmob.Text.Length == 10)
                 {
@@ -331,8 +331,8 @@ public class GrievanceForm : System.Web.UI.Page
                     DataTable dt = new DataTable();
 
                     ht.Add("Identity", "CheckParentDtl");
-                    ht.Add("AdmissionNo", txtUNameEmail.Text.ToString().Trim());
-                    ht.Add("Mobileno", txtmob.Text.ToString().Trim());
+                    ht.Add("AdmissionNo", txtUNameEmail.Text.Trim());
+                    ht.Add("Mobileno", txtmob.Text.Trim());
                     dt = obj.GetTable("USP_Parent", ht);
 
 
@@ -346,15 +346,15 @@ public class GrievanceForm : System.Web.UI.Page
                         if (btnSendOtp.Text == "Send OTP")
                         {
                             divOtp.Visible = true;
-                            SendSMS(txtmob.Text.ToString().Trim()).Wait();
+                            SendSMS(txtmob.Text.Trim()).Wait();
                             btnSendOtp.Text = "Verify";
                         }
                         else if (btnSendOtp.Text == "Verify")
                         {
-                                if (Session["OTP"].ToString() == txtotp.Text.ToString().Trim())
+                                if (Session["OTP"].ToString() == txtotp.Text.Trim())
                                 {
                                     
-                                    CheckStudentInfos(txtUNameEmail.Text.ToString().Trim());
+                                    CheckStudentInfos(txtUNameEmail.Text.Trim());
                                     divOtp.Visible = false;
                                     divMobileno.Visible = false;
                                     divOtp.Visible = false;
@@ -425,12 +425,12 @@ public class GrievanceForm : System.Web.UI.Page
     }
     protected void Verify_Click(object sender, EventArgs e)
     {
-        if (txtUNameEmail.Text.ToString() != null && txtUNameEmail.Text.ToString() != "")
+        if (txtUNameEmail.Text != null && txtUNameEmail.Text != "")
         {
 
             if (btnVerify.Text == "Send OTP" || btnVerify.Text== "Send OTP")
             {
-               CheckStudentInfos(txtUNameEmail.Text.ToString());
+               CheckStudentInfos(txtUNameEmail.Text);
 
             }
 
@@ -439,7 +439,7 @@ public class GrievanceForm : System.Web.UI.Page
             }
             else if (btnVerify.Text == "Verify")
             {
-                CheckStudentInfos(txtUNameEmail.Text.ToString().Trim());
+                CheckStudentInfos(txtUNameEmail.Text.Trim());
             }
             else
             {
@@ -452,13 +452,13 @@ public class GrievanceForm : System.Web.UI.Page
         DataTable dt = new DataTable();
 
         ht.Add("Identity", "CheckStudentVerify");
-        ht.Add("AdmissionNo", txtUNameEmail.Text.ToString().Trim());
+        ht.Add("AdmissionNo", txtUNameEmail.Text.Trim());
         dt = obj.GetTable("USP_ParentOnlineAppUrl", ht);
 
 
         if (dt.Rows.Count > 0)
         {
-            CheckStudentInfos(txtUNameEmail.Text.ToString());
+            CheckStudentInfos(txtUNameEmail.Text);
             VerifyStudentDetails();
 
             Label3.Visible = true;
@@ -547,7 +547,7 @@ public class GrievanceForm : System.Web.UI.Page
             ht.Add("GPRCANType", "REQUEST");
             ht.Add("Subject", txttitle.Text);
             ht.Add("Description", txtmsg.Text);
-            ht.Add("PersonName", lblnamevalue.Text.ToString());
+            ht.Add("PersonName", lblnamevalue.Text);
             ht.Add("AdmissionID", Convert.ToInt32(Session["AdmissionID"].ToString()));
 
             ht.Add("Identity", "Insert");

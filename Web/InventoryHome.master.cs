@@ -100,12 +100,12 @@ public partial class InventoryHome : System.Web.UI.MasterPage
     {
         if (this.IsPostBack)
         {
-            Session["FY"] = this.ddlSession.SelectedItem.Text.ToString();
+            Session["FY"] = this.ddlSession.SelectedItem.Text;
             Response.Redirect(Request.RawUrl);
         }
         else
         {
-            Session["FY"] = this.ddlSession.SelectedItem.Text.ToString();
+            Session["FY"] = this.ddlSession.SelectedItem.Text;
         }
     }
 }

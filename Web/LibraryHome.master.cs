@@ -89,12 +89,12 @@ public partial class LibraryHome : System.Web.UI.MasterPage
     {
         if (this.IsPostBack == true)
         {
-            Session["FY"] = ddlSession.SelectedItem.Text.ToString();
+            Session["FY"] = ddlSession.SelectedItem.Text;
             Response.Redirect(Request.RawUrl);
         }
         else
         {
-            Session["FY"] = ddlSession.SelectedItem.Text.ToString();
+            Session["FY"] = ddlSession.SelectedItem.Text;
             Response.Redirect(Request.RawUrl);
         }
     }

@@ -95,7 +95,7 @@ public partial class OnlineTestMarks : System.Web.UI.Page
             WebService.SmsServicesClient objHttp = new WebService.SmsServicesClient();
             DataTable dtbl = new DataTable();
             htIn.Add("Identity", "mstBindClass");
-            htIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+            htIn.Add("BranchID", ddlBranch.SelectedValue);
             dtbl = objHttp.GetTable("USP_masterBindData", htIn);
             DataRow dr = dtbl.NewRow();
             dr["Class"] = "Select";
@@ -309,7 +309,7 @@ public partial class OnlineTestMarks : System.Web.UI.Page
             Hashtable htIn = new Hashtable();
             WebService.SmsServicesClient objHttp = new WebService.SmsServicesClient();
             DataTable dtbl = new DataTable();
-            htIn.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+            htIn.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
             htIn.Add("UserType", Session["UserType"].ToString());
             htIn.Add("EmpId", Session["Userid"]);
             htIn.Add("Identity", "BindEmpID");
@@ -359,15 +359,15 @@ public partial class OnlineTestMarks : System.Web.UI.Page
         {
             // An empty SelectedValue means the teacher list has no items, so the class list is
             // emptied to match.
-            if (ddlTeacher.SelectedValue.ToString() != "")
+            if (ddlTeacher.SelectedValue != "")
             {
                 Hashtable htIn = new Hashtable();
                 WebService.SmsServicesClient objHttp = new WebService.SmsServicesClient();
                 DataTable dtbl = new DataTable();
                 htIn.Add("Identity", "BindClassMarkEntry");
                 htIn.Add("FY", Session["FY"].ToString());
-                htIn.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
-                htIn.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue.ToString()));
+                htIn.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
+                htIn.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue));
                 dtbl = objHttp.GetTable("USP_tblExamMarksEntry", htIn);
                 DataRow dr = dtbl.NewRow();
                 dr["ClassSection"] = "Select";
@@ -401,15 +401,15 @@ public partial class OnlineTestMarks : System.Web.UI.Page
     {
         try
         {
-            if (ddlClass.SelectedValue.ToString() != "")
+            if (ddlClass.SelectedValue != "")
             {
                 Hashtable htIn = new Hashtable();
                 WebService.SmsServicesClient objHttp = new WebService.SmsServicesClient();
                 DataTable dtbl = new DataTable();
                 htIn.Add("Identity", "mstExamGroup");
-                int index = ddlClass.SelectedValue.ToString().IndexOf('-');
-                string iClassID = ddlClass.SelectedValue.ToString().Substring(0, index);
-                string iSectionID = ddlClass.SelectedValue.ToString().Substring(index + 1);
+                int index = ddlClass.SelectedValue.IndexOf('-');
+                string iClassID = ddlClass.SelectedValue.Substring(0, index);
+                string iSectionID = ddlClass.SelectedValue.Substring(index + 1);
                 htIn.Add("ClassID", Convert.ToInt32(iClassID));
                 htIn.Add("SectionID", Convert.ToInt32(iSectionID));
                 dtbl = objHttp.GetTable("USP_tblExamMarksEntry", htIn);
@@ -446,7 +446,7 @@ public partial class OnlineTestMarks : System.Web.UI.Page
             Hashtable htIn = new Hashtable();
             WebService.SmsServicesClient objHttp = new WebService.SmsServicesClient();
             DataTable dtbl = new DataTable();
-            htIn.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue.ToString()));
+            htIn.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue));
             htIn.Add("Identity", "BindUnitEP");
             htIn.Add("FY", Session["FY"]);
             dtbl = objHttp.GetTable("USP_mstExamUnit", htIn);
@@ -487,20 +487,20 @@ public partial class OnlineTestMarks : System.Web.UI.Page
             // The class value must be in the "ClassID-SectionID" form, for example "12-3", and the
             // group and unit values must be numeric. Otherwise the conversions throw and the
             // subject list keeps its old items.
-            if (ddlTeacher.SelectedValue.ToString() != "")
+            if (ddlTeacher.SelectedValue != "")
             {
                 Hashtable htIn = new Hashtable();
                 WebService.SmsServicesClient objHttp = new WebService.SmsServicesClient();
                 DataTable dtbl = new DataTable();
-                htIn.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue.ToString()));
+                htIn.Add("UserId", Convert.ToInt32(ddlTeacher.SelectedValue));
                 htIn.Add("Fy", Session["FY"]);
-                int index = ddlClass.SelectedValue.ToString().IndexOf('-');
-                string iClassID = ddlClass.SelectedValue.ToString().Substring(0, index);
-                string iSectionID = ddlClass.SelectedValue.ToString().Substring(index + 1);
+                int index = ddlClass.SelectedValue.IndexOf('-');
+                string iClassID = ddlClass.SelectedValue.Substring(0, index);
+                string iSectionID = ddlClass.SelectedValue.Substring(index + 1);
                 htIn.Add("ClassID", Convert.ToInt32(iClassID));
                 htIn.Add("SectionID", Convert.ToInt32(iSectionID));
-                htIn.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue.ToString()));
-                htIn.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue.ToString()));
+                htIn.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue));
+                htIn.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue));
                 htIn.Add("Identity", "BindSubject");
                 dtbl = objHttp.GetTable("USP_tblExamMarksEntry", htIn);
                 DataRow dr = dtbl.NewRow();
@@ -538,9 +538,9 @@ public partial class OnlineTestMarks : System.Web.UI.Page
         Hashtable htIn = new Hashtable();
         DataTable dtbl = new DataTable();
         htIn.Add("Fy", Session["FY"]);
-        htIn.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue.ToString()));
-        htIn.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue.ToString()));
-        htIn.Add("SubjectID", Convert.ToInt32(ddlSubject.SelectedValue.ToString()));
+        htIn.Add("ExamClassGroupID", Convert.ToInt32(ddlClassGroup.SelectedValue));
+        htIn.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue));
+        htIn.Add("SubjectID", Convert.ToInt32(ddlSubject.SelectedValue));
         htIn.Add("Identity", "BindTotal");
         dtbl = objHttp.GetTable("USP_tblExamMarksEntry", htIn);
         if (dtbl.Rows.Count == 0)
@@ -681,13 +681,13 @@ public partial class OnlineTestMarks : System.Web.UI.Page
                 htIn.Add("Identity", "BindStudent");
                 htIn.Add("BranchID", Convert.ToInt32(ddlBranch.SelectedValue));
                 htIn.Add("FY", Session["FY"]);
-                int index = ddlClass.SelectedValue.ToString().IndexOf('-');
-                string iClassID = ddlClass.SelectedValue.ToString().Substring(0, index);
-                string iSectionID = ddlClass.SelectedValue.ToString().Substring(index + 1);
+                int index = ddlClass.SelectedValue.IndexOf('-');
+                string iClassID = ddlClass.SelectedValue.Substring(0, index);
+                string iSectionID = ddlClass.SelectedValue.Substring(index + 1);
                 htIn.Add("ClassID", Convert.ToInt32(iClassID));
                 htIn.Add("SectionID", Convert.ToInt32(iSectionID));
-                htIn.Add("SubjectID", Convert.ToInt32(ddlSubject.SelectedValue.ToString()));
-                htIn.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue.ToString()));
+                htIn.Add("SubjectID", Convert.ToInt32(ddlSubject.SelectedValue));
+                htIn.Add("UnitID", Convert.ToInt32(ddlUnit.SelectedValue));
                 dtbl = objHttp.GetTable("USP_tblExamMarksEntry", htIn);
                 GridMarksEnrty.DataSource = dtbl;
                 GridMarksEnrty.DataBind();

@@ -118,13 +118,13 @@ public partial class PayrollHome : System.Web.UI.MasterPage
     {
         if (IsPostBack)
         {
-            Session["FY"] = ddlSession.SelectedItem.Text.ToString();
+            Session["FY"] = ddlSession.SelectedItem.Text;
             Response.Redirect(Request.RawUrl);
 
         }
         else
         {
-            Session["FY"] = ddlSession.SelectedItem.Text.ToString();
+            Session["FY"] = ddlSession.SelectedItem.Text;
         }
     }
 }

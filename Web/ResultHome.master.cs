@@ -71,12 +71,12 @@ public partial class ResultHome : System.Web.UI.MasterPage
     {
         if (this.IsPostBack == true)
         {
-            Session["FY"] = ddlSession.SelectedItem.Text.ToString();
+            Session["FY"] = ddlSession.SelectedItem.Text;
             Response.Redirect(Request.RawUrl);
         }
         else
         {
-            Session["FY"] = ddlSession.SelectedItem.Text.ToString();
+            Session["FY"] = ddlSession.SelectedItem.Text;
             Response.Redirect(Request.RawUrl);
         }
     }

@@ -66,7 +66,7 @@ public partial class SetQuestionPaperManually : System.Web.UI.Page
             DataTable Dt = new DataTable();
             HshIn.Add("Identity", "bindclassstudent");
             HshIn.Add("FY", Session["FY"].ToString());
-            HshIn.Add("BranchID", Convert.ToInt32(DdlBranch.SelectedValue.ToString()));
+            HshIn.Add("BranchID", Convert.ToInt32(DdlBranch.SelectedValue));
             Dt = objSms.GetTable("USP_masterBindData", HshIn);
             DataRow row = Dt.NewRow();
             row["class"] = "Select";
@@ -96,7 +96,7 @@ public partial class SetQuestionPaperManually : System.Web.UI.Page
             Hashtable HshIn = new Hashtable();
             DataTable Dt = new DataTable();
             HshIn.Add("Identity", "BindExamSubject");
-            HshIn.Add("Classid", Convert.ToInt32(DdlClass.SelectedValue.ToString()));
+            HshIn.Add("Classid", Convert.ToInt32(DdlClass.SelectedValue));
             Dt = objSms.GetTable("USP_masterBindData", HshIn);
             DataRow row = Dt.NewRow();
             row["SubjectName"] = "Select";
@@ -129,8 +129,8 @@ public partial class SetQuestionPaperManually : System.Web.UI.Page
             Hashtable HshIn = new Hashtable();
             DataTable Dt = new DataTable();
             HshIn.Add("Identity", "BindQBExamTitle");
-            HshIn.Add("Classid", Convert.ToInt32(DdlClass.SelectedValue.ToString()));
-            HshIn.Add("SubjectID", Convert.ToInt32(DdlSubject.SelectedValue.ToString()));           
+            HshIn.Add("Classid", Convert.ToInt32(DdlClass.SelectedValue));
+            HshIn.Add("SubjectID", Convert.ToInt32(DdlSubject.SelectedValue));           
             Dt = objSms.GetTable("USP_masterBindData", HshIn);
             DataRow row = Dt.NewRow();
             if (Dt.Rows.Count > 0)
@@ -221,7 +221,7 @@ public partial class SetQuestionPaperManually : System.Web.UI.Page
                 CheckBox ck = (CheckBox)gr.FindControl("chkCQues");
                 Label lblGridID = (Label)gr.Cells[0].FindControl("lblGridIDs");
                 string strGridID;
-                strGridID = lblGridID.Text.ToString();
+                strGridID = lblGridID.Text;
             }
        
     }

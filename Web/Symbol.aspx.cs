@@ -160,12 +160,12 @@ public class _Symbol : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
             {
                 WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
                 System.Collections.Hashtable objht = new System.Collections.Hashtable();
-                objht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                objht.Add("BranchID", ddlBranch.SelectedValue);
                 objht.Add("Code", txtCode.Text.Trim());
                 objht.Add("Description", txtDesc.Text.Trim());
                 objht.Add("OrderID", System.Convert.ToInt32(txtOrderID.Text.Trim()));
-                objht.Add("IsWorking", ddlWorking.SelectedValue.ToString());
-                objht.Add("DayType", ddlDayType.SelectedValue.ToString());
+                objht.Add("IsWorking", ddlWorking.SelectedValue);
+                objht.Add("DayType", ddlDayType.SelectedValue);
                 objht.Add("UserID", Session["UserID"].ToString());
                 objht.Add("Identity", "Insert");
                 int result = objService.GetExecuteQuery("USP_mstAttSymbol", objht);
@@ -189,12 +189,12 @@ public class _Symbol : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
                 System.Collections.Hashtable objht = new System.Collections.Hashtable();
                 int ID = System.Convert.ToInt32(ViewState["ID"]);
                 objht.Add("ID", ID);
-                objht.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                objht.Add("BranchID", ddlBranch.SelectedValue);
                 objht.Add("Code", txtCode.Text.Trim());
                 objht.Add("Description", txtDesc.Text.Trim());
                 objht.Add("OrderID", System.Convert.ToInt32(txtOrderID.Text.Trim()));
-                objht.Add("IsWorking", ddlWorking.SelectedValue.ToString());
-                objht.Add("DayType", ddlDayType.SelectedValue.ToString());
+                objht.Add("IsWorking", ddlWorking.SelectedValue);
+                objht.Add("DayType", ddlDayType.SelectedValue);
                 objht.Add("UserID", Session["UserID"].ToString());
                 objht.Add("Identity", "Update");
                 int result = objService.GetExecuteQuery("USP_mstAttSymbol", objht);
@@ -245,7 +245,7 @@ public class _Symbol : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
             WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
             System.Collections.Hashtable objht = new System.Collections.Hashtable();
             System.Data.DataTable dt = new System.Data.DataTable();
-            objht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            objht.Add("BranchID", ddlSerachBranch.SelectedValue);
             objht.Add("Identity", "GridBind");
             if (((txtPageNo.Text != null) 
                         && ((txtPageNo.Text != string.Empty) 
@@ -317,7 +317,7 @@ public class _Symbol : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
         WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
         System.Collections.Hashtable objht = new System.Collections.Hashtable();
         System.Data.DataTable dt = new System.Data.DataTable();
-        objht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+        objht.Add("BranchID", ddlSerachBranch.SelectedValue);
         objht.Add("ID", ID);
         objht.Add("Identity", "GetData");
         dt = objService.GetTable("USP_mstAttSymbol", objht);
@@ -343,7 +343,7 @@ public class _Symbol : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
             WebService.SmsServicesClient objService = new WebService.SmsServicesClient();
             System.Collections.Hashtable objht = new System.Collections.Hashtable();
             objht.Add("ID", ID);
-            objht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            objht.Add("BranchID", ddlSerachBranch.SelectedValue);
             objht.Add("Identity", "Delete");
             int result = objService.GetExecuteQuery("USP_mstAttSymbol", objht);
             if ((result > 0))
@@ -377,7 +377,7 @@ public class _Symbol : System.Web.UI.Page, System.Web.SessionState.IRequiresSess
                 System.Collections.Hashtable objht = new System.Collections.Hashtable();
                 System.Data.DataTable dt = new System.Data.DataTable();
                 objht.Add("Identity", "Search");
-                objht.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+                objht.Add("BranchID", ddlSerachBranch.SelectedValue);
                 if (((txtPageNo.Text != null) 
                             && ((txtPageNo.Text != string.Empty) 
                             && ((txtPageNo.Text != "") 

@@ -91,13 +91,13 @@ public partial class TimeTable : System.Web.UI.MasterPage
     {
         if (IsPostBack)
         {
-            Session["FY"] = ddlSession.SelectedItem.Text.ToString();
+            Session["FY"] = ddlSession.SelectedItem.Text;
             Response.Redirect(Request.RawUrl);
 
         }
         else
         {
-            Session["FY"] = ddlSession.SelectedItem.Text.ToString();
+            Session["FY"] = ddlSession.SelectedItem.Text;
         }
 
     }

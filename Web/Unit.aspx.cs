@@ -163,7 +163,7 @@ public partial class Unit : System.Web.UI.Page
             }
             ht.Add("ExamGroupID", ddlexamgroup.SelectedValue);
             ht.Add("TermID", ddlTermG.SelectedValue);
-            ht.Add("SearchItem", txtSearchUnitName.Text.ToString().Trim());
+            ht.Add("SearchItem", txtSearchUnitName.Text.Trim());
             dt = client.GetTable("USP_mstExamUnit_New", ht);
             if (dt.Rows.Count > 0)
             {
@@ -440,10 +440,10 @@ public partial class Unit : System.Web.UI.Page
             ht.Add("UnitName", txtUnit.Text.Trim());
             ht.Add("AddInTotal", ddlAddTotal.SelectedItem.Text);
             ht.Add("Round", ddlRoundMark.SelectedItem.Text);
-            ht.Add("Orderid", txtOrder.Text.ToString().Trim());
+            ht.Add("Orderid", txtOrder.Text.Trim());
             ht.Add("RoundPlace", ddlRoundPlace.SelectedItem.Text);
             ht.Add("feepaiduptomonth", ddlfeepaiduptomonth.SelectedValue);
-            ht.Add("PublishDate", txtpubDate.Text.ToString().Trim());
+            ht.Add("PublishDate", txtpubDate.Text.Trim());
             ht.Add("Identity", "INSERT");
 
             int result = client.GetExecuteQuery("USP_mstExamUnit_New", ht);
@@ -473,9 +473,9 @@ public partial class Unit : System.Web.UI.Page
             ht.Add("UnitName", txtUnit.Text.Trim());
             ht.Add("AddInTotal", ddlAddTotal.SelectedItem.Text);
             ht.Add("Round", ddlRoundMark.SelectedItem.Text);
-            ht.Add("Orderid", txtOrder.Text.ToString().Trim());
+            ht.Add("Orderid", txtOrder.Text.Trim());
             ht.Add("RoundPlace", ddlRoundPlace.SelectedItem.Text);
-            ht.Add("PublishDate", txtpubDate.Text.ToString().Trim());
+            ht.Add("PublishDate", txtpubDate.Text.Trim());
             ht.Add("feepaiduptomonth", ddlfeepaiduptomonth.SelectedValue);
             ht.Add("Identity", "Update");
             int result = client.GetExecuteQuery("USP_mstExamUnit_New", ht);
@@ -726,7 +726,7 @@ public partial class Unit : System.Web.UI.Page
             DataTable dt = new DataTable();
             if (ddlTerm.SelectedIndex > 0)
             {
-                ht.Add("TermID", Convert.ToInt32(ddlTerm.SelectedValue.ToString()));
+                ht.Add("TermID", Convert.ToInt32(ddlTerm.SelectedValue));
                 ht.Add("Identity", "GetDataByTerm");
                 ht.Add("ExamClassGroupID", Convert.ToInt32(ddlExamClassGroupID.SelectedValue));
                 ht.Add("FY", Session["FY"]);
@@ -976,8 +976,8 @@ public partial class Unit : System.Web.UI.Page
 
                 WebService.SmsServicesClient client = new WebService.SmsServicesClient();
                 Hashtable ht = new Hashtable();
-                ht.Add("FY12", lblfy1.Text.ToString());
-                ht.Add("FY", lblfy.Text.ToString());
+                ht.Add("FY12", lblfy1.Text);
+                ht.Add("FY", lblfy.Text);
                 ht.Add("Identity", "ExamUnitCopy");
 
                 int result = client.GetExecuteQuery("USP_mstExamUnit_New", ht);
@@ -1047,9 +1047,9 @@ public partial class Unit : System.Web.UI.Page
         Hashtable ht = new Hashtable();
         ht.Add("Identity", "CheckMarksEntry");
         ht.Add("FY", Session["FY"]);
-        ht.Add("BranchID", ddlBranch.SelectedValue.ToString());
-        ht.Add("UnitID", lblID.Text.ToString());
-        ht.Add("ExamClassGroupID", ddlExamClassGroupID.SelectedValue.ToString());
+        ht.Add("BranchID", ddlBranch.SelectedValue);
+        ht.Add("UnitID", lblID.Text);
+        ht.Add("ExamClassGroupID", ddlExamClassGroupID.SelectedValue);
         DataSet ds = client.GetDataset("USP_mstExamPlan_New", ht);
         return Convert.ToInt32(ds.Tables[0].Rows[0]["Count"].ToString());
     }

@@ -440,11 +440,11 @@ public partial class UpdateUser : System.Web.UI.Page
             Hashtable ht = new Hashtable();
             DataTable dt = new DataTable();
             ht.Add("FY", Session["FY"]);
-            ht.Add("BranchID", this.ddlBranch.SelectedValue.ToString());
-            ht.Add("DepartmentID", this.DDLdepartment.SelectedValue.ToString());
-            ht.Add("DesignationID", this.DDldesig.SelectedValue.ToString());
+            ht.Add("BranchID", this.ddlBranch.SelectedValue);
+            ht.Add("DepartmentID", this.DDLdepartment.SelectedValue);
+            ht.Add("DesignationID", this.DDldesig.SelectedValue);
             ht.Add("SelectItem", this.ddlUpdateItem.SelectedItem.Value);
-            ht.Add("IsSelected", this.ddlCriteria.SelectedValue.ToString());
+            ht.Add("IsSelected", this.ddlCriteria.SelectedValue);
             ht.Add("OrderBy", OrderBy);
             ht.Add("Identity", "GridBind");
             dt = objSmsServicesClient.GetTable("USP_UpdateEmployeeDetail", ht);
@@ -759,7 +759,7 @@ public partial class UpdateUser : System.Web.UI.Page
                     if (this.ddlUpdateItem.SelectedItem.Value == "UserActive")
                     {
                         ht.Add("FY", Session["FY"]);
-                        ht.Add("BranchID", this.ddlBranch.SelectedValue.ToString());
+                        ht.Add("BranchID", this.ddlBranch.SelectedValue);
                         ht.Add("SelectItem", this.ddlUpdateItem.SelectedItem.Value);
                         ht.Add("Identity", "Update");
                         // DataKeys is indexed by the same RowIndex as the grid rows, and the first

@@ -45,12 +45,12 @@ public partial class parent_login : System.Web.UI.Page
             Hashtable checktblhash = new Hashtable();
             DataTable checkdtbl = new DataTable();
             checktblhash.Add("Identity", "CheckIcardStudent");
-            checktblhash.Add("AdmissionNo", txtAdmissionno.Text.ToString().Trim());
+            checktblhash.Add("AdmissionNo", txtAdmissionno.Text.Trim());
             checktblhash.Add("FY", ddlFY.SelectedValue);
             checkdtbl = checkclient.GetTable("USP_Parent", checktblhash);
             if (checkdtbl.Rows.Count > 0)
             {
-                Response.Redirect("../Parent/ICard.aspx?Admno=" + txtAdmissionno.Text.ToString().Trim() + "&FY=" + ddlFY.SelectedValue + "", false);
+                Response.Redirect("../Parent/ICard.aspx?Admno=" + txtAdmissionno.Text.Trim() + "&FY=" + ddlFY.SelectedValue + "", false);
             }
             else
             {
@@ -73,9 +73,9 @@ public partial class parent_login : System.Web.UI.Page
 
     protected void btnLogin_Click(object sender, EventArgs e)
     {
-        if (txtAdmissionno.Text.ToString() != null && txtAdmissionno.Text.ToString() != "")
+        if (txtAdmissionno.Text != null && txtAdmissionno.Text != "")
         {
-            CheckStudent(txtAdmissionno.Text.ToString(), ddlFY.SelectedValue.ToString());
+            CheckStudent(txtAdmissionno.Text, ddlFY.SelectedValue);
         }
         else
         {

@@ -215,7 +215,7 @@ public partial class Inventory_BookSetDetails : System.Web.UI.Page
         {
             TextBox txtSetQty = (TextBox)grdBookSetItem.Rows[grdItem.RowIndex].Cells[0].FindControl("txtSetQty");
             Label lblAmount = (Label)grdBookSetItem.Rows[grdItem.RowIndex].Cells[0].FindControl("lblAmount");
-            if (txtSetQty.Text.ToString() != "" && txtSetQty.Text.ToString() != null)
+            if (txtSetQty.Text != "" && txtSetQty.Text != null)
             {
                 // The amount is summed only for rows whose quantity is non-empty. Rows with an
                 // empty quantity add nothing to either total.
@@ -234,7 +234,7 @@ public partial class Inventory_BookSetDetails : System.Web.UI.Page
         {
             TextBox txtSetQty = (TextBox)grdBookSetItem.Rows[grdItem.RowIndex].Cells[0].FindControl("txtSetQty");
             Label lblRate = (Label)grdBookSetItem.Rows[grdItem.RowIndex].Cells[0].FindControl("lblRate");
-            if (txtSetQty.Text.ToString() != "" && txtSetQty.Text.ToString() != null)
+            if (txtSetQty.Text != "" && txtSetQty.Text != null)
             {
                 // The amount is the quantity times the rate in whole units, for example 4 × 25 =
                 // 100. A rate with decimals makes Convert.ToInt32 throw.

@@ -137,7 +137,7 @@ public partial class Inventory_FeeDueAdv : System.Web.UI.Page
             htcolumn.Add("Idintity", "GridBind");
             htcolumn.Add("FY", Session["FY"]);
 
-            htcolumn.Add("BranchID", ddlSerachBranch.SelectedValue.ToString());
+            htcolumn.Add("BranchID", ddlSerachBranch.SelectedValue);
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
                 htcolumn.Add("PageNumber", Convert.ToInt32(txtPageNo.Text.Trim()));

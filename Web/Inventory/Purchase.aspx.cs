@@ -265,7 +265,7 @@ public partial class Inventory_Purchase : System.Web.UI.Page
                 Hashtable hshIn = new Hashtable();
                 hshIn.Add("PurchaseID", "0");
                 hshIn.Add("VendorID", Convert.ToInt32(ddlVendor.SelectedValue));
-                hshIn.Add("BillDate", txtBillDate.Text.ToString().Trim());
+                hshIn.Add("BillDate", txtBillDate.Text.Trim());
                 hshIn.Add("BillNo", Convert.ToInt32(txtBillNo.Text.Trim()));
                 hshIn.Add("RecdDate", txtReceiveDate.Text.Trim());
                 hshIn.Add("PurchaseQty", Convert.ToInt32(txtPurchaseQty.Text.Trim()));
@@ -307,9 +307,9 @@ public partial class Inventory_Purchase : System.Web.UI.Page
                 WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
                 Hashtable hshIn = new Hashtable();
                 hshIn.Add("PurchaseID", "0");
-                hshIn.Add("ID", lblPurchaseID.Text.ToString());
+                hshIn.Add("ID", lblPurchaseID.Text);
                 hshIn.Add("VendorID", Convert.ToInt32(ddlVendor.SelectedValue));
-                hshIn.Add("BillDate", txtBillDate.Text.ToString().Trim());
+                hshIn.Add("BillDate", txtBillDate.Text.Trim());
                 hshIn.Add("BillNo", Convert.ToInt32(txtBillNo.Text.Trim()));
                 hshIn.Add("RecdDate", txtReceiveDate.Text.Trim());
                 hshIn.Add("PurchaseQty", Convert.ToInt32(txtPurchaseQty.Text.Trim()));
@@ -464,7 +464,7 @@ public partial class Inventory_Purchase : System.Web.UI.Page
             var qty = (Label)grdPurchaseDetails.Rows[row.RowIndex].Cells[0].FindControl("lblQty");
             var amount = (Label)grdPurchaseDetails.Rows[row.RowIndex].Cells[0].FindControl("lblAmount");
             var rte = (Label)grdPurchaseDetails.Rows[row.RowIndex].Cells[0].FindControl("lblRate");
-            if (qty.Text.ToString() != "" && qty.Text.ToString() != null)
+            if (qty.Text != "" && qty.Text != null)
             {
                 Qty = Qty + Convert.ToInt32(qty.Text);
                 Amount = Amount + Convert.ToInt32(amount.Text);
@@ -482,7 +482,7 @@ public partial class Inventory_Purchase : System.Web.UI.Page
         {
             var qty = (Label)grdPurchaseDetails.Rows[row.RowIndex].Cells[0].FindControl("lblQty");
             var Rate = (Label)grdPurchaseDetails.Rows[row.RowIndex].Cells[0].FindControl("lblRate");
-            if (qty.Text.ToString()!="" && qty.Text.ToString()!=null)
+            if (qty.Text!="" && qty.Text!=null)
             {
                 int netAmount = Convert.ToInt32(qty.Text) * Convert.ToInt32(Rate.Text);
                 var Netamount = (Label)grdPurchaseDetails.Rows[row.RowIndex].Cells[0].FindControl("lblAmount");
@@ -682,7 +682,7 @@ public partial class Inventory_Purchase : System.Web.UI.Page
                 WebService.SmsServicesClient ws = new WebService.SmsServicesClient();
                 Hashtable hshIn = new Hashtable();
                 hshIn.Add("FY", Session["FY"].ToString());
-                hshIn.Add("paymentDate", txtpaymentdate.Text.ToString().Trim());
+                hshIn.Add("paymentDate", txtpaymentdate.Text.Trim());
                 hshIn.Add("paymentAmount", Convert.ToInt32(textamount.Text.Trim()));
                 if (radioBank.Checked)
                 {
@@ -692,10 +692,10 @@ public partial class Inventory_Purchase : System.Web.UI.Page
                 {
                     hshIn.Add("PaymentMode", "Cash");
                 }
-                hshIn.Add("BankName", ddlbankList.SelectedValue.ToString());
-                hshIn.Add("ChequeDate", textDate.Text.ToString().Trim());
-                hshIn.Add("InstNo", instNo.Text.ToString().Trim());
-                hshIn.Add("Remarks", textRemark.Text.ToString().Trim());
+                hshIn.Add("BankName", ddlbankList.SelectedValue);
+                hshIn.Add("ChequeDate", textDate.Text.Trim());
+                hshIn.Add("InstNo", instNo.Text.Trim());
+                hshIn.Add("Remarks", textRemark.Text.Trim());
                 hshIn.Add("UserID", Session["UserID"].ToString());
                 hshIn.Add("ID", hddID.Value);
                 hshIn.Add("Identity", "StkPayment");

@@ -214,7 +214,7 @@ public partial class Inventory_Return : System.Web.UI.Page
 
                 ht.Add("FY", Session["FY"].ToString());
                 ht.Add("ReturnID", "0");
-                ht.Add("BillDate", txtBillDate.Text.ToString().Trim());
+                ht.Add("BillDate", txtBillDate.Text.Trim());
                 if (txtBillNo.Text != null && txtBillNo.Text != "")
                 {
                     ht.Add("Billno", Convert.ToInt32(txtBillNo.Text.Trim()));
@@ -274,8 +274,8 @@ public partial class Inventory_Return : System.Web.UI.Page
 
 
                 ht.Add("FY", Session["FY"].ToString());
-                ht.Add("ID", lblReturnID.Text.ToString());
-                ht.Add("BillDate", txtBillDate.Text.ToString().Trim());
+                ht.Add("ID", lblReturnID.Text);
+                ht.Add("BillDate", txtBillDate.Text.Trim());
                 if (txtBillNo.Text != null && txtBillNo.Text != "")
                 {
                     ht.Add("Billno", Convert.ToInt32(txtBillNo.Text.Trim()));
@@ -406,7 +406,7 @@ public partial class Inventory_Return : System.Web.UI.Page
 
             TextBox txtSetQty = (TextBox)grdReturnDetails.Rows[row.RowIndex].Cells[0].FindControl("txtSetQty");
             Label lblRate2 = (Label)grdReturnDetails.Rows[row.RowIndex].Cells[0].FindControl("lblAmount");
-            if (txtSetQty.Text.ToString() != "" && txtSetQty.Text.ToString() != null)
+            if (txtSetQty.Text != "" && txtSetQty.Text != null)
             {
                 total += Convert.ToInt32(txtSetQty.Text);
                 total2 += Convert.ToInt32(lblRate2.Text);
@@ -424,7 +424,7 @@ public partial class Inventory_Return : System.Web.UI.Page
             Label lblQty = (Label)grdReturnDetails.Rows[row.RowIndex].Cells[0].FindControl("lblQty");
             Label lblRate = (Label)grdReturnDetails.Rows[row.RowIndex].Cells[0].FindControl("lblRate");
 
-            if (lblQty.Text.ToString() != "" && lblQty.Text.ToString() != null)
+            if (lblQty.Text != "" && lblQty.Text != null)
             {
 
                 int result = Convert.ToInt32(lblQty.Text) * Convert.ToInt32(lblRate.Text);

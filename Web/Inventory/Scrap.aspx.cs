@@ -113,7 +113,7 @@ public partial class Inventory_Scrap: System.Web.UI.Page
             if ((txtSearch.Text != null) && (txtSearch.Text != ""))
             { hshIn.Add("search",  txtSearch.Text.Trim()); }
             if (ddlStatusSearch.SelectedIndex > 0)
-            { hshIn.Add("Status", ddlStatusSearch.SelectedValue.ToString()); }
+            { hshIn.Add("Status", ddlStatusSearch.SelectedValue); }
             else
             { hshIn.Add("Status", ""); }
             dt = objModel.GetTable("USP_stkScrap", hshIn);
@@ -223,7 +223,7 @@ public partial class Inventory_Scrap: System.Web.UI.Page
                 hshIn.Add("Remarks", txtRemarks.Text);
                 hshIn.Add("UserID", Convert.ToInt32(Session["UserID"].ToString()));
                 hshIn.Add("Status", ddlStatus.SelectedItem.Text);
-                hshIn.Add("ItemID", Convert.ToInt32(ddlItem.SelectedValue.ToString()));
+                hshIn.Add("ItemID", Convert.ToInt32(ddlItem.SelectedValue));
                 hshIn.Add("ScrapDate", txtScrapDate.Text);
                 hshIn.Add("Identity", "Insert");
 
@@ -252,7 +252,7 @@ public partial class Inventory_Scrap: System.Web.UI.Page
                 hshIn.Add("Remarks", txtRemarks.Text);
                 hshIn.Add("UserID", Convert.ToInt32(Session["UserID"].ToString()));
                 hshIn.Add("Status", ddlStatus.SelectedItem.Text);
-                hshIn.Add("ItemID", Convert.ToInt32(ddlItem.SelectedValue.ToString()));
+                hshIn.Add("ItemID", Convert.ToInt32(ddlItem.SelectedValue));
                 hshIn.Add("ScrapDate", txtScrapDate.Text);
                 hshIn.Add("Identity", "Update");
 
@@ -443,7 +443,7 @@ public partial class Inventory_Scrap: System.Web.UI.Page
         Hashtable hshIn = new Hashtable();
         DataTable dt = new DataTable();
         hshIn.Add("Identity", "GetRate");
-        hshIn.Add("ItemID", Convert.ToInt32(ddlItem.SelectedValue.ToString()));
+        hshIn.Add("ItemID", Convert.ToInt32(ddlItem.SelectedValue));
         dt = objModel.GetTable("USP_stkScrap", hshIn);
         if (dt.Rows.Count > 0)
         {

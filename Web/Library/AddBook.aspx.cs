@@ -1005,10 +1005,10 @@ public class Library_AddBook : System.Web.UI.Page, System.Web.SessionState.IRequ
             //-------------- WEB Service properties----------------
             _ht.Add("Identity", "Update");
             _ht.Add("ID", id);
-            _ht.Add("BookCode", txtBookCode.Text.ToString().Trim());
+            _ht.Add("BookCode", txtBookCode.Text.Trim());
             _ht.Add("TypeID",this.DDLType.SelectedValue);
-            _ht.Add("AccessNO", txtAccessNo.Text.ToString().Trim());
-            _ht.Add("BarCodeNo", txtBarCode.Text.ToString().Trim());
+            _ht.Add("AccessNO", txtAccessNo.Text.Trim());
+            _ht.Add("BarCodeNo", txtBarCode.Text.Trim());
             _ht.Add("BookTitleID", this.DDLTitle.SelectedValue);
             _ht.Add("CategoryID", this.DDLCategory.SelectedValue);
             _ht.Add("SubjectD", this.DDLSubject.SelectedValue);
@@ -1016,27 +1016,27 @@ public class Library_AddBook : System.Web.UI.Page, System.Web.SessionState.IRequ
             _ht.Add("PublisherID",this.DDLPublisher.SelectedValue);
             _ht.Add("EditionID", this.DDLEdition.SelectedValue);
             _ht.Add("AuthorID", this.DDLAuthor.SelectedValue);
-            _ht.Add("CoAuthors", txtCoAuthors.Text.ToString().Trim());
-            _ht.Add("ISBN", txtISBNNo.Text.ToString().Trim());
-            _ht.Add("PublishYear", txtpublished.Text.ToString().Trim());
-            _ht.Add("NoOfPages", txtPageno.Text.ToString().Trim());
+            _ht.Add("CoAuthors", txtCoAuthors.Text.Trim());
+            _ht.Add("ISBN", txtISBNNo.Text.Trim());
+            _ht.Add("PublishYear", txtpublished.Text.Trim());
+            _ht.Add("NoOfPages", txtPageno.Text.Trim());
             _ht.Add("RackID", this.DDLRack.SelectedValue);
-            _ht.Add("PurchaseDate", txtPurchaseDate.Text.ToString().Trim());
-            _ht.Add("PurchaseRate", txtPurchaseRate.Text.ToString().Trim());
+            _ht.Add("PurchaseDate", txtPurchaseDate.Text.Trim());
+            _ht.Add("PurchaseRate", txtPurchaseRate.Text.Trim());
             _ht.Add("Issuable", this.DDLIssuable.SelectedValue);
             _ht.Add("RecdCDWithBook", this.DDLWithCd.SelectedValue);
             _ht.Add("Status", DDLStatus.SelectedItem.Text);
             _ht.Add("Reference", this.DDLReference.SelectedValue);
-            _ht.Add("SourceID", this.DDLSource.SelectedValue.ToString());
+            _ht.Add("SourceID", this.DDLSource.SelectedValue);
             _ht.Add("Volume", this.DDLVolume.SelectedValue);
-            _ht.Add("BookYear", txtBookYear.Text.ToString().Trim());
-            _ht.Add("BillNo", txtBillNo.Text.ToString().Trim());
-            _ht.Add("Remarks", txtRemarks.Text.ToString().Trim());
-            _ht.Add("LostBy", txtLost.Text.ToString().Trim());
-            _ht.Add("ClassNo", txtClassNo.Text.ToString().Trim());
-            _ht.Add("ScrapDate", txtScrapDate.Text.ToString().Trim());
-            _ht.Add("CourseID", ddlcourse.SelectedValue.ToString());
-            _ht.Add("StreamID", ddlStream.SelectedValue.ToString());
+            _ht.Add("BookYear", txtBookYear.Text.Trim());
+            _ht.Add("BillNo", txtBillNo.Text.Trim());
+            _ht.Add("Remarks", txtRemarks.Text.Trim());
+            _ht.Add("LostBy", txtLost.Text.Trim());
+            _ht.Add("ClassNo", txtClassNo.Text.Trim());
+            _ht.Add("ScrapDate", txtScrapDate.Text.Trim());
+            _ht.Add("CourseID", ddlcourse.SelectedValue);
+            _ht.Add("StreamID", ddlStream.SelectedValue);
 
             int success = _wsSmsServicesClient.GetExecuteQuery("USP_libMstBook", _ht);
             if (success > 0)
@@ -1109,39 +1109,39 @@ public class Library_AddBook : System.Web.UI.Page, System.Web.SessionState.IRequ
                 System.Collections.Hashtable _ht = new System.Collections.Hashtable();
                 //-------------- WEB Service properties----------------
                 _ht.Add("Identity", "Insert");
-                _ht.Add("TypeID", this.DDLType.SelectedValue.ToString());
-                _ht.Add("BookCode", txtBookCode.Text.ToString().Trim());
-                _ht.Add("AccessNO", txtAccessNo.Text.ToString().Trim());
-                _ht.Add("Number", txtno.Text.ToString().Trim());
-                _ht.Add("BarCodeNo", txtBarCode.Text.ToString().Trim());
-                _ht.Add("BookTitleID", this.DDLTitle.SelectedValue.ToString());
-                _ht.Add("CategoryID", this.DDLCategory.SelectedValue.ToString());
-                _ht.Add("SubjectD", this.DDLSubject.SelectedValue.ToString());
-                _ht.Add("LanguageID", this.DDLLanguage.SelectedValue.ToString());
-                _ht.Add("PublisherID", this.DDLPublisher.SelectedValue.ToString());
-                _ht.Add("EditionID", this.DDLEdition.SelectedValue.ToString());
-                _ht.Add("AuthorID", this.DDLAuthor.SelectedValue.ToString());
-                _ht.Add("CoAuthors", txtCoAuthors.Text.ToString().Trim());
-                _ht.Add("ISBN", txtISBNNo.Text.ToString().Trim());
-                _ht.Add("PublishYear", txtpublished.Text.ToString().Trim());
+                _ht.Add("TypeID", this.DDLType.SelectedValue);
+                _ht.Add("BookCode", txtBookCode.Text.Trim());
+                _ht.Add("AccessNO", txtAccessNo.Text.Trim());
+                _ht.Add("Number", txtno.Text.Trim());
+                _ht.Add("BarCodeNo", txtBarCode.Text.Trim());
+                _ht.Add("BookTitleID", this.DDLTitle.SelectedValue);
+                _ht.Add("CategoryID", this.DDLCategory.SelectedValue);
+                _ht.Add("SubjectD", this.DDLSubject.SelectedValue);
+                _ht.Add("LanguageID", this.DDLLanguage.SelectedValue);
+                _ht.Add("PublisherID", this.DDLPublisher.SelectedValue);
+                _ht.Add("EditionID", this.DDLEdition.SelectedValue);
+                _ht.Add("AuthorID", this.DDLAuthor.SelectedValue);
+                _ht.Add("CoAuthors", txtCoAuthors.Text.Trim());
+                _ht.Add("ISBN", txtISBNNo.Text.Trim());
+                _ht.Add("PublishYear", txtpublished.Text.Trim());
                 _ht.Add("NoOfPages", Convert.ToInt32(txtPageno.Text));
-                _ht.Add("RackID", this.DDLRack.SelectedValue.ToString());
-                _ht.Add("PurchaseDate", txtPurchaseDate.Text.ToString().Trim());
+                _ht.Add("RackID", this.DDLRack.SelectedValue);
+                _ht.Add("PurchaseDate", txtPurchaseDate.Text.Trim());
                 _ht.Add("PurchaseRate", Convert.ToInt32(txtPurchaseRate.Text));
-                _ht.Add("Issuable", this.DDLIssuable.SelectedValue.ToString());
-                _ht.Add("RecdCDWithBook", this.DDLWithCd.SelectedValue.ToString());
-                _ht.Add("Reference", this.DDLReference.SelectedValue.ToString());
-                _ht.Add("SourceID", this.DDLSource.SelectedValue.ToString());
-                _ht.Add("Volume", this.DDLVolume.SelectedValue.ToString());
-                _ht.Add("BookYear", txtBookYear.Text.ToString().Trim());
-                _ht.Add("BillNo", txtBillNo.Text.ToString().Trim());
-                _ht.Add("Remarks", txtRemarks.Text.ToString().Trim());
-                _ht.Add("ClassNo", txtClassNo.Text.ToString().Trim());
-                _ht.Add("Status", DDLStatus.SelectedValue.ToString());
-                _ht.Add("LostBy", txtLost.Text.ToString().Trim());
-                _ht.Add("ScrapDate", txtScrapDate.Text.ToString().Trim());
-                _ht.Add("CourseID", this.ddlcourse.SelectedValue.ToString());
-                _ht.Add("StreamID", this.ddlStream.SelectedValue.ToString());
+                _ht.Add("Issuable", this.DDLIssuable.SelectedValue);
+                _ht.Add("RecdCDWithBook", this.DDLWithCd.SelectedValue);
+                _ht.Add("Reference", this.DDLReference.SelectedValue);
+                _ht.Add("SourceID", this.DDLSource.SelectedValue);
+                _ht.Add("Volume", this.DDLVolume.SelectedValue);
+                _ht.Add("BookYear", txtBookYear.Text.Trim());
+                _ht.Add("BillNo", txtBillNo.Text.Trim());
+                _ht.Add("Remarks", txtRemarks.Text.Trim());
+                _ht.Add("ClassNo", txtClassNo.Text.Trim());
+                _ht.Add("Status", DDLStatus.SelectedValue);
+                _ht.Add("LostBy", txtLost.Text.Trim());
+                _ht.Add("ScrapDate", txtScrapDate.Text.Trim());
+                _ht.Add("CourseID", this.ddlcourse.SelectedValue);
+                _ht.Add("StreamID", this.ddlStream.SelectedValue);
 
                 
                 //-----------------Call Function------------------------
@@ -1393,7 +1393,7 @@ public class Library_AddBook : System.Web.UI.Page, System.Web.SessionState.IRequ
     protected void txtSearch_TextChanged(object sender, EventArgs e)
     {
         this.ViewState["PageNumber"] = 1;
-        if (txtSearch.Text.ToString().Length > 5)
+        if (txtSearch.Text.Length > 5)
         {
             SearchGridNBind();
             lblContentMessage.Style.Add("display", "none");

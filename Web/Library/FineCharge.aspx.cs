@@ -221,7 +221,7 @@ public class Library_FineCharge : System.Web.UI.Page
             ht.Add("Identity", "GridBind");
             // The search value is the group chosen in ddlForwhom, so the grid only ever shows that
             // group's rows, first page of ten.
-            ht.Add("@search", ddlForwhom.SelectedValue.ToString());
+            ht.Add("@search", ddlForwhom.SelectedValue);
             ht.Add("PageNumber","1");
             ht.Add("Pagesize","10");
             ht.Add("Fy",Session["Fy"]);
@@ -251,7 +251,7 @@ public class Library_FineCharge : System.Web.UI.Page
             System.Collections.Hashtable ht = new System.Collections.Hashtable();
             DataTable dt = new DataTable();
             ht.Add("Identity", "GridBind");
-            ht.Add("search", ddlForwhom.SelectedValue.ToString());
+            ht.Add("search", ddlForwhom.SelectedValue);
             ht.Add("PageNumber", "1");
             ht.Add("Pagesize", "10");
             ht.Add("Fy", Session["fy"]);

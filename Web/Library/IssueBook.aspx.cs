@@ -269,8 +269,8 @@ public partial class Library_IssueBook : System.Web.UI.Page
                 ht.Add("PageNumber", Convert.ToInt32(ViewState["PageNumber"]));
             }
             ht.Add("FY", Session["FY"]);
-            ht.Add("ClassId", ddlClass.SelectedValue.ToString());
-            ht.Add("SectionId", ddlSection.SelectedValue.ToString());
+            ht.Add("ClassId", ddlClass.SelectedValue);
+            ht.Add("SectionId", ddlSection.SelectedValue);
 
             ht.Add("Identity", "GridBindStudent");
             dtbl = obj.GetTable("USP_libTblBookIssue", ht);
@@ -404,16 +404,16 @@ public partial class Library_IssueBook : System.Web.UI.Page
                                     ht.Add("FY", Session["FY"]);
                                     if (RbStudent.Checked)
                                     {
-                                        ht.Add("AdmissionIDEmpID", Convert.ToInt32(lblAdmID.Text.ToString()));
+                                        ht.Add("AdmissionIDEmpID", Convert.ToInt32(lblAdmID.Text));
                                         ht.Add("IssueTo", "Student");
                                     }
 
                                     else
                                     {
-                                        ht.Add("AdmissionIDEmpID", Convert.ToInt32(DDLEmployees.SelectedValue.ToString()));
+                                        ht.Add("AdmissionIDEmpID", Convert.ToInt32(DDLEmployees.SelectedValue));
                                         ht.Add("IssueTo", "Employee");
                                     }
-                                    ht.Add("IssueDate", txtIssueDate.Text.ToString().Trim());
+                                    ht.Add("IssueDate", txtIssueDate.Text.Trim());
                                     ht.Add("BookID", lblID.Value);
                                     ht.Add("IssueStatus", "Issued");
                                     ht.Add("ReturnDate", txtReturnDate.Text.Trim());
@@ -824,7 +824,7 @@ public partial class Library_IssueBook : System.Web.UI.Page
 
             if (txtAdmissionIDEmpID.Text != null && txtAdmissionIDEmpID.Text != "")
             {
-                ht.Add("AdmissionNo", txtAdmissionIDEmpID.Text.ToString().Trim());
+                ht.Add("AdmissionNo", txtAdmissionIDEmpID.Text.Trim());
             }
             ht.Add("Identity", "SearchStudAdmNo");
             dtbl = obj.GetTable("USP_libTblBookIssue", ht);
@@ -885,7 +885,7 @@ public partial class Library_IssueBook : System.Web.UI.Page
                 Hashtable ht = new Hashtable();
                 DataTable dtbl = new DataTable();
                 ht.Add("AccessNo", txtAccesnNo.Text);
-                if (txtbarcode.Text.ToString().Trim() == "" || txtbarcode.Text == null)
+                if (txtbarcode.Text.Trim() == "" || txtbarcode.Text == null)
                     ht.Add("Barcode", "");
                 else
                 {
@@ -1111,7 +1111,7 @@ public partial class Library_IssueBook : System.Web.UI.Page
     {
         ViewState["PageNumber"] = 1;
         txtPagenoGo.Text = string.Empty;
-        if (txtSearch.Text.ToString().Length > 4)
+        if (txtSearch.Text.Length > 4)
         {
             if (RbStudent.Checked)
             {
@@ -1145,8 +1145,8 @@ public partial class Library_IssueBook : System.Web.UI.Page
                 ht.Add("PageNumber", Convert.ToInt32(ViewState["PageNumber"]));
             }
             ht.Add("FY", Session["FY"]);
-            ht.Add("ClassId", ddlClass.SelectedValue.ToString());
-            ht.Add("SectionId", ddlSection.SelectedValue.ToString());
+            ht.Add("ClassId", ddlClass.SelectedValue);
+            ht.Add("SectionId", ddlSection.SelectedValue);
 
             ht.Add("Identity", "GridBindStudent");
             dtbl = obj.GetTable("USP_libTblBookIssue", ht);
@@ -1200,19 +1200,19 @@ public partial class Library_IssueBook : System.Web.UI.Page
                         {
                             WebService.SmsServicesClient obj = new WebService.SmsServicesClient();
                             Hashtable ht = new Hashtable();
-                            ht.Add("AccessNO", txtAccesnNo.Text.ToString().Trim());
-                            ht.Add("Barcode", txtbarcode.Text.ToString().Trim());
+                            ht.Add("AccessNO", txtAccesnNo.Text.Trim());
+                            ht.Add("Barcode", txtbarcode.Text.Trim());
                             ht.Add("IssueDate", txtIssueDate.Text.Trim());
                             ht.Add("ReturnDate", txtReturnDate.Text.ToUpper().Trim());
 
                             if (RbStudent.Checked)
                             {
-                                ht.Add("AdmissionIDEmpID", Convert.ToInt32(lblAdmID.Text.ToString()));
+                                ht.Add("AdmissionIDEmpID", Convert.ToInt32(lblAdmID.Text));
                                 ht.Add("IssueFor", "S");
                             }
                             else
                             {
-                                ht.Add("AdmissionIDEmpID", Convert.ToInt32(DDLEmployees.SelectedValue.ToString()));
+                                ht.Add("AdmissionIDEmpID", Convert.ToInt32(DDLEmployees.SelectedValue));
                                 ht.Add("IssueFor", "E");
                             }
                          
@@ -1278,12 +1278,12 @@ public partial class Library_IssueBook : System.Web.UI.Page
             ht.Add("Identity", "BindSaverecord");
             if (RbStudent.Checked)
             {
-                ht.Add("AdmissionIDEmpID", Convert.ToInt32(lblAdmID.Text.ToString()));
+                ht.Add("AdmissionIDEmpID", Convert.ToInt32(lblAdmID.Text));
                 ht.Add("IssueFor", "S");
             }
             else
             {
-                ht.Add("AdmissionIDEmpID", Convert.ToInt32(DDLEmployees.SelectedValue.ToString()));
+                ht.Add("AdmissionIDEmpID", Convert.ToInt32(DDLEmployees.SelectedValue));
                 ht.Add("IssueFor", "E");
             }
             dtbl = obj.GetTable("USP_libTblBookIssue", ht);
@@ -1324,14 +1324,14 @@ public partial class Library_IssueBook : System.Web.UI.Page
         {
             if (lblAdmID.Text != "")
             {
-                ht.Add("AdmissionIDEmpID", Convert.ToInt32(lblAdmID.Text.ToString()));
+                ht.Add("AdmissionIDEmpID", Convert.ToInt32(lblAdmID.Text));
                 ht.Add("IssueFor", "S");
             }
         }
 
         else
         {
-            ht.Add("AdmissionIDEmpID", Convert.ToInt32(DDLEmployees.SelectedValue.ToString()));
+            ht.Add("AdmissionIDEmpID", Convert.ToInt32(DDLEmployees.SelectedValue));
             ht.Add("IssueFor", "E");
         }
 
@@ -1376,13 +1376,13 @@ public partial class Library_IssueBook : System.Web.UI.Page
 
             if (RbStudent.Checked)
             {
-                ht.Add("AdmissionIDEmpID", Convert.ToInt32(lblAdmID.Text.ToString()));
+                ht.Add("AdmissionIDEmpID", Convert.ToInt32(lblAdmID.Text));
                 ht.Add("IssueTo", "Student");
             }
 
             else
             {
-                ht.Add("AdmissionIDEmpID", Convert.ToInt32(DDLEmployees.SelectedValue.ToString()));
+                ht.Add("AdmissionIDEmpID", Convert.ToInt32(DDLEmployees.SelectedValue));
                 ht.Add("IssueTo", "Employee");
             }
             dtbl = obj.GetTable("USP_libTblBookIssue", ht);

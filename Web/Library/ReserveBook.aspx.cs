@@ -410,7 +410,7 @@ public partial class Library_ReserveBook : System.Web.UI.Page
     protected void txtSearch_TextChanged(object sender, EventArgs e)
     {
         ViewState["PageNumber"] = 1;
-        if (txtSearch.Text.ToString().Length > 5)
+        if (txtSearch.Text.Length > 5)
         {
             SearchGridNBind();
             lblContentMessage.Style.Add("display", "none");
@@ -437,10 +437,10 @@ public partial class Library_ReserveBook : System.Web.UI.Page
                 WebService.SmsServicesClient objservice = new WebService.SmsServicesClient();
                 System.Collections.Hashtable hst = new System.Collections.Hashtable();
                 hst.Add("Identity", "TeacherReserve");
-                hst.Add("AvailableDate", txtAvailableDate.Text.ToString().Trim());
-                hst.Add("Remarks", txtRemarks1.Text.ToString().Trim());
-                hst.Add("Cancel", ddlAvailable.SelectedValue.ToString());
-                hst.Add("ID", txtID.Text.ToString().Trim());
+                hst.Add("AvailableDate", txtAvailableDate.Text.Trim());
+                hst.Add("Remarks", txtRemarks1.Text.Trim());
+                hst.Add("Cancel", ddlAvailable.SelectedValue);
+                hst.Add("ID", txtID.Text.Trim());
                 int Result = objservice.GetExecuteQuery("USP_libMstBook", hst);
                 if (Result > 0)
                 {

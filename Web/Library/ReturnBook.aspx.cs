@@ -128,8 +128,8 @@ public partial class Library_ReturnBook : System.Web.UI.Page
                 ht.Add("PageNumber", Convert.ToInt32(this.ViewState["PageNumber"]));
             }
             ht.Add("Identity", "GridBindStudReturn");
-            ht.Add("ClassId", ddlClass.SelectedValue.ToString());
-            ht.Add("SectionId", ddlSection.SelectedValue.ToString());
+            ht.Add("ClassId", ddlClass.SelectedValue);
+            ht.Add("SectionId", ddlSection.SelectedValue);
             ht.Add("FY", Session["FY"]);
             dt = ws.GetTable("USP_libTblBookIssue", ht);
             if (dt.Rows.Count > 0)
@@ -806,7 +806,7 @@ public partial class Library_ReturnBook : System.Web.UI.Page
     {
         this.ViewState["PageNumber"] = 1;
         txtPagenoGo.Text = string.Empty;
-        string search = txtSearch.Text.ToString();
+        string search = txtSearch.Text;
         if (search.Length > 4)
         {
             if (RbStudent.Checked)

@@ -170,7 +170,7 @@ public partial class OnlineReports_PayrollWizard : System.Web.UI.Page
     }
     protected void ddlBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
-        BindClass(Convert.ToInt32(ddlBranch.SelectedValue.ToString()));
+        BindClass(Convert.ToInt32(ddlBranch.SelectedValue));
         BindEmpName();
     }
     protected void btnPreview_Click(object sender, EventArgs e)
@@ -182,7 +182,7 @@ public partial class OnlineReports_PayrollWizard : System.Web.UI.Page
             {
                 string Excel = "FALSE";
                 string strUrl = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=FeedbackSummary&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&subjectID=" + ddlSubject.SelectedValue + "&ClassID=" + ddlClass.SelectedValue + "&SectionID=" + ddlSection.SelectedValue + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=FeedbackSummary&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&subjectID=" + ddlSubject.SelectedValue + "&ClassID=" + ddlClass.SelectedValue + "&SectionID=" + ddlSection.SelectedValue + "&Excel=" + Excel, false);
             }
         }
         else
@@ -228,7 +228,7 @@ public partial class OnlineReports_PayrollWizard : System.Web.UI.Page
             {
                 string Excel = "True";
                 string strUrl = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=FeedbackSummary&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&subjectID=" + ddlSubject.SelectedValue + "&ClassID=" + ddlClass.SelectedValue + "&SectionID=" + ddlSection.SelectedValue + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=FeedbackSummary&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&subjectID=" + ddlSubject.SelectedValue + "&ClassID=" + ddlClass.SelectedValue + "&SectionID=" + ddlSection.SelectedValue + "&Excel=" + Excel, false);
 
             }
 
@@ -327,7 +327,7 @@ public partial class OnlineReports_PayrollWizard : System.Web.UI.Page
             _htPerm.Add("Identity", "BindFeedbackSection");
             _htPerm.Add("UserID", Session["UserID"].ToString());
             _htPerm.Add("FY", Session["FY"].ToString());
-            _htPerm.Add("ClassID", ddlClass.SelectedValue.ToString());
+            _htPerm.Add("ClassID", ddlClass.SelectedValue);
             _dtbl = _ws.GetTable("USP_masterBindData", _htPerm);
             DataRow _dr = _dtbl.NewRow();
             _dr["FullName"] = "Select";

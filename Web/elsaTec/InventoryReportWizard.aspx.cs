@@ -502,59 +502,59 @@ public class elsaTec_InventoryReportWizard : System.Web.UI.Page
                 // ItemWords sends the category's display text next to its ID, so the report can
                 // show it. InventoryBranch comes from the sale branch list, while BranchID is the
                 // school branch.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SaleList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&InventoryBranch=" + ddlSaleBranch.SelectedValue.ToString() + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SaleList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue + "&InventoryBranch=" + ddlSaleBranch.SelectedValue + "", false);
             }
             if (rbSaleListDetail.Checked == true)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SaleListDetail&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&InventoryBranch=" + ddlSaleBranch.SelectedValue.ToString() + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SaleListDetail&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue + "&InventoryBranch=" + ddlSaleBranch.SelectedValue + "", false);
             }
             if (rbSaleItemlist.Checked == true)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SaleItemsList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&InventoryBranch=" + ddlSaleBranch.SelectedValue.ToString() + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SaleItemsList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue + "&InventoryBranch=" + ddlSaleBranch.SelectedValue + "", false);
             }
             if (rbCncelList.Checked)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SaleCnacelList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&InventoryBranch=" + ddlSaleBranch.SelectedValue.ToString() + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SaleCnacelList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue + "&InventoryBranch=" + ddlSaleBranch.SelectedValue + "", false);
             }
             // The item list needs only the category and the Excel flag.
             if (rbItemList.Checked)
             {
                 // With Excel=FALSE the viewer shows the report on screen.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ItemList&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&Excel=" + Excel + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ItemList&ItemC=" + ddlItemCate.SelectedValue + "&Excel=" + Excel + "", false);
             }
             if (rbPurchaseList.Checked)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PurchaseList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&Excel=" + Excel + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PurchaseList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ItemC=" + ddlItemCate.SelectedValue + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&Excel=" + Excel + "", false);
             }
             if (rbCncelPurchase.Checked)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PurchaseCnacelList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PurchaseCnacelList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&ItemC=" + ddlItemCate.SelectedValue + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "", false);
             }
             if (rbReturnList.Checked)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ReturnList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ReturnList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "", false);
             }
             if (rbReturnListDetail.Checked)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ReturnListDetail&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ReturnListDetail&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "", false);
             }
             if (rbScrap.Checked)
             {
                 // Status is the raw selected value of ddlStatus.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ScrapList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&Status=" + ddlStatus.SelectedValue.ToString() + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ScrapList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&Status=" + ddlStatus.SelectedValue + "", false);
             }
             if (rbDueList.Checked)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=InventoryDueList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=InventoryDueList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue + "", false);
             }
             if (rbAdvList.Checked)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=InventoryAdvList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=InventoryAdvList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue + "", false);
             }
             // Book set details take the category and branch, with no dates.
             if (rbBooksetdatails.Checked == true)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=BookSetDetails&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Excel=" + Excel + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=BookSetDetails&ItemC=" + ddlItemCate.SelectedValue + "&BranchID=" + ddlBranch.SelectedValue + "&Excel=" + Excel + "", false);
             }
 
         }
@@ -596,61 +596,61 @@ public class elsaTec_InventoryReportWizard : System.Web.UI.Page
             string Excel = "TRUE";
             if (rbSaleList.Checked == true)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SaleList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&InventoryBranch=" + ddlSaleBranch.SelectedValue.ToString() + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SaleList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue + "&InventoryBranch=" + ddlSaleBranch.SelectedValue + "", false);
             }
             if (rbSaleListDetail.Checked == true)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SaleListDetail&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&InventoryBranch=" + ddlSaleBranch.SelectedValue.ToString() + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SaleListDetail&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue + "&InventoryBranch=" + ddlSaleBranch.SelectedValue + "", false);
             }
             if (rbSaleItemlist.Checked == true)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SaleItemsList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&InventoryBranch=" + ddlSaleBranch.SelectedValue.ToString() + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SaleItemsList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue + "&InventoryBranch=" + ddlSaleBranch.SelectedValue + "", false);
 
             }
 
             if (rbCncelList.Checked)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SaleCnacelList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&InventoryBranch=" + ddlSaleBranch.SelectedValue.ToString() + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SaleCnacelList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue + "&InventoryBranch=" + ddlSaleBranch.SelectedValue + "", false);
             }
             if (rbItemList.Checked)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ItemList&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&Excel=" + Excel + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ItemList&ItemC=" + ddlItemCate.SelectedValue + "&Excel=" + Excel + "", false);
             }
 
             if (rbPurchaseList.Checked)
             {
                 // Here Excel comes before ItemC, but parameter order in a query string does not
                 // change how the values are read.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PurchaseList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PurchaseList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&ItemC=" + ddlItemCate.SelectedValue + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "", false);
                
             }
             if (rbCncelPurchase.Checked)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PurchaseCnacelList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PurchaseCnacelList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&ItemC=" + ddlItemCate.SelectedValue + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "", false);
             }
             if (rbReturnList.Checked)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ReturnList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ReturnList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "", false);
             }
             if (rbReturnListDetail.Checked)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ReturnListDetail&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ReturnListDetail&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "", false);
             }
             if (rbScrap.Checked)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ScrapList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&Status=" + ddlStatus.SelectedValue.ToString() + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ScrapList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&Status=" + ddlStatus.SelectedValue + "", false);
             }
             if (rbDueList.Checked)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=InventoryDueList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=InventoryDueList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue + "", false);
             }
             if (rbAdvList.Checked)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=InventoryAdvList&FD=" + txtFromDate.Text.ToString() + "&TD=" + txtToDate.Text.ToString() + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=InventoryAdvList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&ItemC=" + ddlItemCate.SelectedValue + "&ItemWords=" + ddlItemCate.SelectedItem.Text + "&BranchID=" + ddlBranch.SelectedValue + "", false);
             }
             if (rbBooksetdatails.Checked == true)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=BookSetDetails&ItemC=" + ddlItemCate.SelectedValue.ToString() + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Excel=" + Excel + "", false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=BookSetDetails&ItemC=" + ddlItemCate.SelectedValue + "&BranchID=" + ddlBranch.SelectedValue + "&Excel=" + Excel + "", false);
             }
 
         }

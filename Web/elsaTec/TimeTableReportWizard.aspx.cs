@@ -242,7 +242,7 @@ public partial class elsaTec_TimeTableReportWizard : System.Web.UI.Page
                 // Redirect with endResponse false lets the rest of the handler run, so each radio
                 // check is independent; if more than one were checked, the last redirect would set
                 // the final Location header.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=TeacherList&TeacherID=" + ddlTeacher.SelectedValue.ToString() + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=TeacherList&TeacherID=" + ddlTeacher.SelectedValue + "&Excel=" + Excel, false);
             }
 
             if (rbSubjectList.Checked == true)
@@ -255,17 +255,17 @@ public partial class elsaTec_TimeTableReportWizard : System.Web.UI.Page
                 string HostName = HttpContext.Current.Request.Url.Authority;
                 // The section and class ids come from separate dropdowns, so a class timetable can
                 // be requested with either still at the "-Select-" placeholder value of 0.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ClassTimeTable&ClassID=" + ddlClass.SelectedValue.ToString() + "&SectionID=" + ddlSection.SelectedValue.ToString() + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ClassTimeTable&ClassID=" + ddlClass.SelectedValue + "&SectionID=" + ddlSection.SelectedValue + "&Excel=" + Excel, false);
             }
             if (rbTeacherTimeTable.Checked == true)
             {
                 string HostName = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=TeacherTimeTable&TeacherID=" + ddlTeacher.SelectedValue.ToString() + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=TeacherTimeTable&TeacherID=" + ddlTeacher.SelectedValue + "&Excel=" + Excel, false);
             }
             if (rbFreePeriodSummary.Checked == true)
             {
                 string HostName = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=FreePeriod&TeacherID=" + ddlTeacher.SelectedValue.ToString() + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=FreePeriod&TeacherID=" + ddlTeacher.SelectedValue + "&Excel=" + Excel, false);
             }
 
         }
@@ -298,7 +298,7 @@ public partial class elsaTec_TimeTableReportWizard : System.Web.UI.Page
             if (rbTeacherList.Checked == true)
             {
                 string HostName = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=TeacherList&TeacherID=" + ddlTeacher.SelectedValue.ToString() + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=TeacherList&TeacherID=" + ddlTeacher.SelectedValue + "&Excel=" + Excel, false);
             }
 
             if (rbSubjectList.Checked == true)

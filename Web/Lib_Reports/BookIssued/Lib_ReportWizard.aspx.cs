@@ -114,25 +114,25 @@ public partial class Lib_Reports_BookIssued_Lib_ReportWizard : System.Web.UI.Pag
             {
                 string Pathname = HttpContext.Current.Request.Url.Authority;
 
-                Response.Redirect("http://" + Pathname + "/Lib_Reports/Lib_ReportViewer.aspx?value=RptBookIssuedStud&fromD="+txtFromDate.Text+"&ToD="+txtToDate.Text+"&ClassID="+IsCheckedClassesVal+"&SectionID="+IsCheckedSectionVal+"&BranchID="+ddlBranch.SelectedValue.ToString(), false);
+                Response.Redirect("http://" + Pathname + "/Lib_Reports/Lib_ReportViewer.aspx?value=RptBookIssuedStud&fromD="+txtFromDate.Text+"&ToD="+txtToDate.Text+"&ClassID="+IsCheckedClassesVal+"&SectionID="+IsCheckedSectionVal+"&BranchID="+ddlBranch.SelectedValue, false);
             }
             else if (RbBookIssuedEmp.Checked == true)
             {
                 string Pathname = HttpContext.Current.Request.Url.Authority;
 
-                Response.Redirect("http://" + Pathname + "/Lib_Reports/Lib_ReportViewer.aspx?value=LibRptBookIssuedEmp&fromD=" + txtFromDate.Text + "&ToD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&BranchID=" + ddlBranch.SelectedValue.ToString(), false);
+                Response.Redirect("http://" + Pathname + "/Lib_Reports/Lib_ReportViewer.aspx?value=LibRptBookIssuedEmp&fromD=" + txtFromDate.Text + "&ToD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&BranchID=" + ddlBranch.SelectedValue, false);
             }
             else if(RbBookReturned.Checked == true)
             {
                 string Pathname = HttpContext.Current.Request.Url.Authority;
 
-                Response.Redirect("http://" + Pathname + "/Lib_Reports/Lib_ReportViewer.aspx?value=LibRptBookReturned&fromD=" + txtFromDate.Text + "&ToD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&BranchID=" + ddlBranch.SelectedValue.ToString(), false);
+                Response.Redirect("http://" + Pathname + "/Lib_Reports/Lib_ReportViewer.aspx?value=LibRptBookReturned&fromD=" + txtFromDate.Text + "&ToD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&BranchID=" + ddlBranch.SelectedValue, false);
             }
             else if (RbItemList.Checked == true)
             {
                 string Pathname = HttpContext.Current.Request.Url.Authority;
 
-                Response.Redirect("http://" + Pathname + "/Lib_Reports/Lib_ReportViewer.aspx?value=ItemList&TypeId=" + Convert.ToInt32(ddlType.SelectedValue.ToString()) +"&SubjectId="+ Convert.ToInt32(ddlSubject.SelectedValue.ToString()) + "&Status=" + ddlStatus.SelectedValue.ToString(), false);
+                Response.Redirect("http://" + Pathname + "/Lib_Reports/Lib_ReportViewer.aspx?value=ItemList&TypeId=" + Convert.ToInt32(ddlType.SelectedValue) +"&SubjectId="+ Convert.ToInt32(ddlSubject.SelectedValue) + "&Status=" + ddlStatus.SelectedValue, false);
         
             }
             else if (RbDueAdvance.Checked == true)

@@ -128,11 +128,11 @@ public partial class Reports_Account_AccountReportWizard : System.Web.UI.Page
             String rptExl = "FALSE";
             if (rbPayment.Checked == true)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AccList&FD=" + this.txtFromDate.Text.ToString().Trim() + "&TD=" + this.txtToDate.Text.ToString().Trim() + "&Mode=" + ddlMode.SelectedValue + "&Ledger=" + ddlLedger.SelectedValue + "&Types=P&Excel=" + rptExl, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AccList&FD=" + this.txtFromDate.Text.Trim() + "&TD=" + this.txtToDate.Text.Trim() + "&Mode=" + ddlMode.SelectedValue + "&Ledger=" + ddlLedger.SelectedValue + "&Types=P&Excel=" + rptExl, false);
             }
             else if (rbReceipt.Checked == true)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AccList&FD=" + this.txtFromDate.Text.ToString().Trim() + "&TD=" + this.txtToDate.Text.ToString().Trim() + "&Mode=" + ddlMode.SelectedValue + "&Ledger=" + ddlLedger.SelectedValue + "&Types=R&Excel=" + rptExl, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AccList&FD=" + this.txtFromDate.Text.Trim() + "&TD=" + this.txtToDate.Text.Trim() + "&Mode=" + ddlMode.SelectedValue + "&Ledger=" + ddlLedger.SelectedValue + "&Types=R&Excel=" + rptExl, false);
             }
         }
         else
@@ -154,11 +154,11 @@ public partial class Reports_Account_AccountReportWizard : System.Web.UI.Page
             String rptExl = "TRUE";
             if (rbPayment.Checked == true)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AccList&FD=" + this.txtFromDate.Text.ToString().Trim() + "&TD=" + this.txtToDate.Text.ToString().Trim() + "&Mode=" + ddlMode.SelectedValue + "&Ledger=" + ddlLedger.SelectedValue + "&Types=P&Excel=" + rptExl, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AccList&FD=" + this.txtFromDate.Text.Trim() + "&TD=" + this.txtToDate.Text.Trim() + "&Mode=" + ddlMode.SelectedValue + "&Ledger=" + ddlLedger.SelectedValue + "&Types=P&Excel=" + rptExl, false);
             }
             else if (rbReceipt.Checked == true)
             {
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AccList&FD=" + this.txtFromDate.Text.ToString().Trim() + "&TD=" + this.txtToDate.Text.ToString().Trim() + "&Mode=" + ddlMode.SelectedValue + "&Ledger=" + ddlLedger.SelectedValue + "&Types=R&Excel=" + rptExl, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AccList&FD=" + this.txtFromDate.Text.Trim() + "&TD=" + this.txtToDate.Text.Trim() + "&Mode=" + ddlMode.SelectedValue + "&Ledger=" + ddlLedger.SelectedValue + "&Types=R&Excel=" + rptExl, false);
             }
         }
         else

@@ -396,14 +396,14 @@ public partial class Reports_Payroll_EmployeeWizard : System.Web.UI.Page
                 string MyWindow = System.Web.HttpContext.Current.Request.Url.Authority;
                 // Criteria1 carries the text of the selected item, not its value. FD and TD carry
                 // the dd/MM/yyyy text from the date boxes.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmpAttendancePunchDetails&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Criteria1=" + ddlCriteria.SelectedItem.Text.ToString() + "&FD=" + txtFromDate.Text.ToString().Trim() + "&TD=" + txtToDate.Text.ToString().Trim() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + EXCEL + "&Department=" + ddlDepartment.SelectedValue + "&ServiceType=" + ddlServiceType.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmpAttendancePunchDetails&BranchID=" + ddlBranch.SelectedValue + "&Criteria1=" + ddlCriteria.SelectedItem.Text + "&FD=" + txtFromDate.Text.Trim() + "&TD=" + txtToDate.Text.Trim() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + EXCEL + "&Department=" + ddlDepartment.SelectedValue + "&ServiceType=" + ddlServiceType.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
             if (rbAttSummary.Checked == true)
             {
                 string MyWindow = System.Web.HttpContext.Current.Request.Url.Authority;
                 // For this report FD holds the month ID, not a date, and Month holds the month
                 // name.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmpAttendanceSummary&BranchID=" + ddlBranch.SelectedValue.ToString()
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmpAttendanceSummary&BranchID=" + ddlBranch.SelectedValue
                     + "&FD=" + ddlMonth.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + EXCEL
                     + "&Department=" + ddlDepartment.SelectedValue + "&ServiceType=" + ddlServiceType.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
@@ -411,7 +411,7 @@ public partial class Reports_Payroll_EmployeeWizard : System.Web.UI.Page
             {
                 string MyWindow = System.Web.HttpContext.Current.Request.Url.Authority;
                 // As with the summary, FD holds the month ID.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AttendanceDetails&BranchID=" + ddlBranch.SelectedValue.ToString() + "&FD=" + ddlMonth.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&Excel=" + EXCEL + "&Department=" + ddlDepartment.SelectedValue + "&ServiceType=" + ddlServiceType.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AttendanceDetails&BranchID=" + ddlBranch.SelectedValue + "&FD=" + ddlMonth.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&Excel=" + EXCEL + "&Department=" + ddlDepartment.SelectedValue + "&ServiceType=" + ddlServiceType.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
 
             }
             if (rbtattreport.Checked == true)
@@ -419,27 +419,27 @@ public partial class Reports_Payroll_EmployeeWizard : System.Web.UI.Page
 
                 string MyWindow = System.Web.HttpContext.Current.Request.Url.Authority;
                 // Attreport is sent with the month name only, without an FD value.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=Attreport&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Excel=" + EXCEL + "&Month=" + ddlMonth.SelectedItem.Text + "&EmpID=" + ddlEmployee.SelectedValue + "&Department=" + ddlDepartment.SelectedValue + "&ServiceType=" + ddlServiceType.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=Attreport&BranchID=" + ddlBranch.SelectedValue + "&Excel=" + EXCEL + "&Month=" + ddlMonth.SelectedItem.Text + "&EmpID=" + ddlEmployee.SelectedValue + "&Department=" + ddlDepartment.SelectedValue + "&ServiceType=" + ddlServiceType.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
             else if (rbStaffGatePass.Checked == true)
             {
                 string MyWindow = System.Web.HttpContext.Current.Request.Url.Authority;
                 // The gate pass list sends only branch, employee, dates and ordering, with no
                 // department or service type.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StaffGatePassList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + EXCEL + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StaffGatePassList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + EXCEL + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
             else if (rbclassSec.Checked == true)
             {
                 string MyWindow = System.Web.HttpContext.Current.Request.Url.Authority;
                 // Class allocation depends only on branch and ordering.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ClassAllocation&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Excel=" + EXCEL + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ClassAllocation&BranchID=" + ddlBranch.SelectedValue + "&Excel=" + EXCEL + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
 
             if (rbEmployeeList.Checked == true)
             {
                 string MyWindow = System.Web.HttpContext.Current.Request.Url.Authority;
                 // The employee list is the only report that sends Designation.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmployeeList&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + EXCEL + "&Department=" + ddlDepartment.SelectedValue + "&Designation=" + ddlDesignation.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmployeeList&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + EXCEL + "&Department=" + ddlDepartment.SelectedValue + "&Designation=" + ddlDesignation.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
 
             }
         }
@@ -522,41 +522,41 @@ public partial class Reports_Payroll_EmployeeWizard : System.Web.UI.Page
                 string MyWindow = System.Web.HttpContext.Current.Request.Url.Authority;
                 // Keep each URL in step with the matching one in btnPreview_Click; the two
                 // handlers differ only in the Excel value.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmpAttendancePunchDetails&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Criteria1=" + ddlCriteria.SelectedItem.Text.ToString() + "&FD=" + txtFromDate.Text.ToString().Trim() + "&TD=" + txtToDate.Text.ToString().Trim() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + EXCEL + "&Department=" + ddlDepartment.SelectedValue + "&ServiceType=" + ddlServiceType.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmpAttendancePunchDetails&BranchID=" + ddlBranch.SelectedValue + "&Criteria1=" + ddlCriteria.SelectedItem.Text + "&FD=" + txtFromDate.Text.Trim() + "&TD=" + txtToDate.Text.Trim() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + EXCEL + "&Department=" + ddlDepartment.SelectedValue + "&ServiceType=" + ddlServiceType.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
             if (rbAttSummary.Checked == true)
             {
                 string MyWindow = System.Web.HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmpAttendanceSummary&BranchID=" + ddlBranch.SelectedValue.ToString()
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmpAttendanceSummary&BranchID=" + ddlBranch.SelectedValue
                     + "&FD=" + ddlMonth.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + EXCEL
                     + "&Department=" + ddlDepartment.SelectedValue + "&ServiceType=" + ddlServiceType.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
             if (rbAttDetails.Checked == true)
             {
                 string MyWindow = System.Web.HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AttendanceDetails&BranchID=" + ddlBranch.SelectedValue.ToString() + "&FD=" + ddlMonth.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&Excel=" + EXCEL + "&Department=" + ddlDepartment.SelectedValue + "&ServiceType=" + ddlServiceType.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AttendanceDetails&BranchID=" + ddlBranch.SelectedValue + "&FD=" + ddlMonth.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&Excel=" + EXCEL + "&Department=" + ddlDepartment.SelectedValue + "&ServiceType=" + ddlServiceType.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
 
             }
             if (rbtattreport.Checked == true)
             {
                 string MyWindow = System.Web.HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=Attreport&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Excel=" + EXCEL + "&Month=" + ddlMonth.SelectedItem.Text + "&EmpID=" + ddlEmployee.SelectedValue + "&Department=" + ddlDepartment.SelectedValue + "&ServiceType=" + ddlServiceType.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=Attreport&BranchID=" + ddlBranch.SelectedValue + "&Excel=" + EXCEL + "&Month=" + ddlMonth.SelectedItem.Text + "&EmpID=" + ddlEmployee.SelectedValue + "&Department=" + ddlDepartment.SelectedValue + "&ServiceType=" + ddlServiceType.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
             else if (rbStaffGatePass.Checked == true)
             {
                 string MyWindow = System.Web.HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StaffGatePassList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + EXCEL + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StaffGatePassList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + EXCEL + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
             else if (rbclassSec.Checked == true)
             {
                 string MyWindow = System.Web.HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ClassAllocation&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Excel=" + EXCEL + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ClassAllocation&BranchID=" + ddlBranch.SelectedValue + "&Excel=" + EXCEL + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
 
             if (rbEmployeeList.Checked == true)
             {
                 string MyWindow = System.Web.HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmployeeList&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + EXCEL + "&Department=" + ddlDepartment.SelectedValue + "&Designation=" + ddlDesignation.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmployeeList&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + EXCEL + "&Department=" + ddlDepartment.SelectedValue + "&Designation=" + ddlDesignation.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
 
             }
         }

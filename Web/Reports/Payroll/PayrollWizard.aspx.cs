@@ -286,11 +286,11 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
 
             if (rbSalaryRegister.Checked)
             {
-                Month = ddlMonth.SelectedItem.Text.ToString();
+                Month = ddlMonth.SelectedItem.Text;
                 string Url = HttpContext.Current.Request.Url.Authority;
                 // The false argument lets the page finish its lifecycle instead of aborting the
                 // thread. The redirect still happens once the response ends.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalaryRegister&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Month=" + ddlMonth.SelectedValue + "&MonthName=" + Month + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalaryRegister&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Month=" + ddlMonth.SelectedValue + "&MonthName=" + Month + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text + "&Orderby=" + ddlOrderby.SelectedValue, false);
 
             }
             else if (rbSalaryDetail.Checked)
@@ -301,7 +301,7 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
                 if (rbFormat1.Checked)
                 {
                     monthID = ddlMonth.SelectedValue;
-                    Month = ddlMonth.SelectedItem.Text.ToString();
+                    Month = ddlMonth.SelectedItem.Text;
                     // The local named month is reused here to carry the format name into the
                     // Format parameter.
                     month = "Format1";
@@ -316,7 +316,7 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
 
 
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalaryDetail&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&EmpName=" + ddlEmployee.SelectedItem.Text + "&MonthName=" + Month + "&Excel=" + Value + "&Month=" + monthID + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue + "&Format=" + month, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalaryDetail&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&EmpName=" + ddlEmployee.SelectedItem.Text + "&MonthName=" + Month + "&Excel=" + Value + "&Month=" + monthID + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text + "&Orderby=" + ddlOrderby.SelectedValue + "&Format=" + month, false);
             }
 
             else if (PayStructure.Checked)
@@ -332,14 +332,14 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
                     Types = "WithDed";
                 }
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PayStructure&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue  + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue + "&Types=" + Types, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PayStructure&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue  + "&Dept=" + ddlDepartment.SelectedItem.Text + "&Orderby=" + ddlOrderby.SelectedValue + "&Types=" + Types, false);
 
             }
 
             else if (rbSalarySummary.Checked)
             {
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalarySummary&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Month=" + ddlMonth.SelectedValue + "&Department=" + ddlDepartment.SelectedValue + "&MonthName=" + ddlMonth.SelectedItem.ToString() + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalarySummary&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Month=" + ddlMonth.SelectedValue + "&Department=" + ddlDepartment.SelectedValue + "&MonthName=" + ddlMonth.SelectedItem.ToString() + "&Dept=" + ddlDepartment.SelectedItem.Text + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
 
             else if (rbSalarySlip.Checked)
@@ -348,33 +348,33 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
                 // and shows the client picker.
                 month = ddlmon.Value;
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalarySlip&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Excel=" + Value + "&Month=" + month + "&EmpID=" + ddlEmployee.SelectedValue + "&EmpName=" + ddlEmployee.SelectedItem.Text + "&Department=" + ddlDepartment.SelectedValue + "&MonthName=" + Month + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalarySlip&BranchID=" + ddlBranch.SelectedValue + "&Excel=" + Value + "&Month=" + month + "&EmpID=" + ddlEmployee.SelectedValue + "&EmpName=" + ddlEmployee.SelectedItem.Text + "&Department=" + ddlDepartment.SelectedValue + "&MonthName=" + Month + "&Dept=" + ddlDepartment.SelectedItem.Text + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
 
             else if (rbPayGrandSummary.Checked)
             {
                 string Url = HttpContext.Current.Request.Url.Authority;
                 // This report receives the month's display text in Month, not its numeric ID.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PayRegisterGrandSummary&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Excel=" + Value + "&Month=" + ddlMonth.SelectedItem.Text + "&EmpID=" + ddlEmployee.SelectedValue + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PayRegisterGrandSummary&BranchID=" + ddlBranch.SelectedValue + "&Excel=" + Value + "&Month=" + ddlMonth.SelectedItem.Text + "&EmpID=" + ddlEmployee.SelectedValue + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
 
 
             else if (rbSalaryBank.Checked)
             {
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalaryForBank&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Excel=" + Value + "&Month=" + ddlMonth.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&MonthName=" + ddlMonth.SelectedItem.ToString()+ "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalaryForBank&BranchID=" + ddlBranch.SelectedValue + "&Excel=" + Value + "&Month=" + ddlMonth.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&MonthName=" + ddlMonth.SelectedItem.ToString()+ "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
 
             else if (rbEmployeeList.Checked)
             {
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmployeeList&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmployeeList&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
 
             else if (rbGrandSummary.Checked)
             {
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=GrandSummary&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=GrandSummary&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&Dept=" + ddlDepartment.SelectedItem.Text + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
 
             else if (rbtIcard.Checked)
@@ -390,7 +390,7 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
                     strType = "BACK";
                 }
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmpIcard&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue.ToString() + "&SICardType=" + strType + "" + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmpIcard&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&SICardType=" + strType + "" + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
         }
         else
@@ -431,9 +431,9 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
 
             if (rbSalaryRegister.Checked == true)
             {
-                Month = ddlMonth.SelectedItem.Text.ToString();
+                Month = ddlMonth.SelectedItem.Text;
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalaryRegister&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Month=" + ddlMonth.SelectedValue + "&MonthName=" + Month + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalaryRegister&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Month=" + ddlMonth.SelectedValue + "&MonthName=" + Month + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text + "&Orderby=" + ddlOrderby.SelectedValue, false);
 
             }
 
@@ -443,7 +443,7 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
                 if (rbFormat1.Checked)
                 {
                     monthID = ddlMonth.SelectedValue;
-                    Month = ddlMonth.SelectedItem.Text.ToString();
+                    Month = ddlMonth.SelectedItem.Text;
                     month = "Format1";
                 }
                 else
@@ -456,41 +456,41 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
                 string Url = HttpContext.Current.Request.Url.Authority;
                 // MonthName holds the hidden-field name for Format2 and the server dropdown name
                 // for Format1.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalaryDetail&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Month=" + monthID + "&MonthName=" + Month + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue + "&Format=" + month, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalaryDetail&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Month=" + monthID + "&MonthName=" + Month + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text + "&Orderby=" + ddlOrderby.SelectedValue + "&Format=" + month, false);
             }
 
             else if (rbSalarySlip.Checked == true)
             {
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalarySlip&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Excel=" + Value + "&Month=" + monthID + "&EmpID=" + ddlEmployee.SelectedValue + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalarySlip&BranchID=" + ddlBranch.SelectedValue + "&Excel=" + Value + "&Month=" + monthID + "&EmpID=" + ddlEmployee.SelectedValue + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
             else if (rbPayGrandSummary.Checked == true)
             {
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PayRegisterGrandSummary&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Excel=" + Value + "&Month=" + ddlMonth.SelectedItem.Text + "&EmpID=" + ddlEmployee.SelectedValue + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PayRegisterGrandSummary&BranchID=" + ddlBranch.SelectedValue + "&Excel=" + Value + "&Month=" + ddlMonth.SelectedItem.Text + "&EmpID=" + ddlEmployee.SelectedValue + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
 
 
             else if (rbSalarySummary.Checked == true)
             {
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalarySummary&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Month=" + ddlMonth.SelectedValue  + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalarySummary&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Month=" + ddlMonth.SelectedValue  + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
             else if (rbEmployeeList.Checked == true)
             {
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmployeeList&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmployeeList&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
 
             else if (rbSalaryBank.Checked == true)
             {
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalaryForBank&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Excel=" + Value + "&Month=" + ddlMonth.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Department=" + ddlDepartment.SelectedValue + "&MonthName=" + ddlMonth.SelectedItem.ToString()+ "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SalaryForBank&BranchID=" + ddlBranch.SelectedValue + "&Excel=" + Value + "&Month=" + ddlMonth.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Department=" + ddlDepartment.SelectedValue + "&MonthName=" + ddlMonth.SelectedItem.ToString()+ "&Dept=" + ddlDepartment.SelectedItem.Text + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
             else if (rbGrandSummary.Checked == true)
             {
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=GrandSummary&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=GrandSummary&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue + "&Month=" + ddlMonth.SelectedItem.Text + "&Dept=" + ddlDepartment.SelectedItem.Text + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
 
             else if (PayStructure.Checked == true)
@@ -506,7 +506,7 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
                     Types = "WithDed";
                 }
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PayStructure&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text.ToString() + "&Orderby=" + ddlOrderby.SelectedValue + "&Types=" + Types, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PayStructure&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue + "&Dept=" + ddlDepartment.SelectedItem.Text + "&Orderby=" + ddlOrderby.SelectedValue + "&Types=" + Types, false);
 
             }
             else if (rbtIcard.Checked)
@@ -521,7 +521,7 @@ public partial class Reports_Payroll_PayrollWizard : System.Web.UI.Page
                     strType = "BACK";
                 }
                 string Url = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmpIcard&BranchID=" + ddlBranch.SelectedValue.ToString() + "&EmpID=" + ddlEmployee.SelectedValue.ToString() + "&SICardType=" + strType + "" + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=EmpIcard&BranchID=" + ddlBranch.SelectedValue + "&EmpID=" + ddlEmployee.SelectedValue + "&SICardType=" + strType + "" + "&Excel=" + Value + "&Department=" + ddlDepartment.SelectedValue + "&Orderby=" + ddlOrderby.SelectedValue, false);
             }
         }
         else

@@ -44,7 +44,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                         // The employee query sends no class or section, and Cancel, Leaving and
                         // Dropout are passed with whatever values the fields hold at this point.
                         httbl.Add("Identity", "GetRegistrationData");
-                        httbl.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                        httbl.Add("BranchID", ddlBranch.SelectedValue);
                         httbl.Add("SelectFields", ddlSelectFields.SelectedItem.Text);
                         httbl.Add("FY", Session["FY"]);
                         httbl.Add("Cancel", Cancel);
@@ -118,7 +118,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                                         // loop below starts on row 4, so headers and values line
                                         // up column by column only while both loops skip the same
                                         // unticked rows in the same grid order.
-                                        ExcelWorkSheet.Cells[StartrowIndex - 1, ParentColumn] = lblcolname_InGrid.Text.ToString();
+                                        ExcelWorkSheet.Cells[StartrowIndex - 1, ParentColumn] = lblcolname_InGrid.Text;
                                         ParentColumn = ParentColumn + 1;
 
                                     }
@@ -147,7 +147,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                                             // ticked field whose alias is not a column of the
                                             // result throws here and the export ends in the outer
                                             // catch.
-                                            ExcelWorkSheet.Cells[StartrowIndex, ChildColumn] = dt.Rows[r][lblcolname_InGrid.Text.ToString()];
+                                            ExcelWorkSheet.Cells[StartrowIndex, ChildColumn] = dt.Rows[r][lblcolname_InGrid.Text];
 
                                             ChildColumn = ChildColumn + 1;
                                         }
@@ -269,7 +269,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                             Hashtable httbl = new Hashtable();
                             DataTable dt = new DataTable();
                             httbl.Add("Identity", "GetRegistrationData");
-                            httbl.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                            httbl.Add("BranchID", ddlBranch.SelectedValue);
                             httbl.Add("SelectFields", ddlSelectFields.SelectedItem.Text);
                             httbl.Add("FY", Session["FY"]);
                             httbl.Add("ClassID", IsCheckedClassesVal);
@@ -331,7 +331,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                                             {
                                                 Label lblcolname_InGrid = (Label)dgitems.FindControl("lblFieldName_InGrid");
 
-                                                ExcelWorkSheet.Cells[StartrowIndex - 1, ParentColumn] = lblcolname_InGrid.Text.ToString();
+                                                ExcelWorkSheet.Cells[StartrowIndex - 1, ParentColumn] = lblcolname_InGrid.Text;
                                                 ParentColumn = ParentColumn + 1;
 
                                             }
@@ -365,7 +365,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                                                 {
                                                     Label lblcolname_InGrid = (Label)dgitems.FindControl("lblAliasName_InGrid");
 
-                                                    ExcelWorkSheet.Cells[StartrowIndex, ChildColumn] = dt.Rows[r][lblcolname_InGrid.Text.ToString()];
+                                                    ExcelWorkSheet.Cells[StartrowIndex, ChildColumn] = dt.Rows[r][lblcolname_InGrid.Text];
 
                                                     ChildColumn = ChildColumn + 1;
                                                 }
@@ -492,7 +492,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                             }
 
                             httbl.Add("Identity", "GetRegistrationData");
-                            httbl.Add("BranchID", ddlBranch.SelectedValue.ToString());
+                            httbl.Add("BranchID", ddlBranch.SelectedValue);
                             httbl.Add("SelectFields", ddlSelectFields.SelectedItem.Text);
                             httbl.Add("FY", Session["FY"]);
                             httbl.Add("ClassID", IsCheckedClassesVal);
@@ -559,7 +559,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                                         {
                                             Label lblcolname_InGrid = (Label)dgitems.FindControl("lblFieldName_InGrid");
 
-                                            ExcelWorkSheet.Cells[StartrowIndex - 1, ParentColumn] = lblcolname_InGrid.Text.ToString();
+                                            ExcelWorkSheet.Cells[StartrowIndex - 1, ParentColumn] = lblcolname_InGrid.Text;
                                             ParentColumn = ParentColumn + 1;
 
                                         }
@@ -579,7 +579,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                                             {
                                                 Label lblcolname_InGrid = (Label)dgitems.FindControl("lblAliasName_InGrid");
 
-                                                ExcelWorkSheet.Cells[StartrowIndex, ChildColumn] = dt.Rows[r][lblcolname_InGrid.Text.ToString()];
+                                                ExcelWorkSheet.Cells[StartrowIndex, ChildColumn] = dt.Rows[r][lblcolname_InGrid.Text];
 
                                                 ChildColumn = ChildColumn + 1;
                                             }

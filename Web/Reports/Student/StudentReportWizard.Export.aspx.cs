@@ -59,7 +59,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
             // item's display text, not its value.
             if (ddlCriteria1.SelectedIndex > 0)
             {
-                Row1String = ddlCriteria1.SelectedItem.Text.ToString();
+                Row1String = ddlCriteria1.SelectedItem.Text;
             }
             else
             {
@@ -67,7 +67,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
             }
             if (ddlEmployee.SelectedIndex > 0)
             {
-                string SCriteria2Value = ddlEmployee.SelectedValue.ToString();
+                string SCriteria2Value = ddlEmployee.SelectedValue;
 
             }
             else
@@ -79,7 +79,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
             // which is the text of the same list.
             if (ddlFilter1.SelectedIndex > 0)
             {
-                Row2String = ddlFilter1.SelectedValue.ToString();
+                Row2String = ddlFilter1.SelectedValue;
             }
             else
             {
@@ -95,27 +95,27 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                 // throw ThreadAbortException. Values are joined into the query string without URL
                 // encoding, so a date or text with '&' or '#' would change how the viewer splits
                 // it.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RegistrationList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RegistrationList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
             }
             else if (rbExpiredCertificate.Checked == true)
             {
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ExpiredCertificate&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ExpiredCertificate&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
             }
             else if (rbRegSummary.Checked == true)
             {
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RegistrationSummary&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RegistrationSummary&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
             }
             else if (rbRegPoints.Checked == true)
             {
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RegistrationPoints&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RegistrationPoints&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
             }
             else if (rbAdmEnquiry.Checked == true)
             {
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmEnquiry&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmEnquiry&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
             }
             // Admission certificate details come from the external API rather than from
             // ReportViewer.aspx. The file is streamed straight back in this response.
@@ -131,7 +131,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                         // The financial year comes from Session["FY"], not from the date boxes. If
                         // that session entry is missing, ToString throws, and the empty catch
                         // below absorbs it, so the page simply posts back with no file.
-                        string url = ApiBaseUrl + "ExportAdmCertificate/toExcel?FY=" + Session["FY"].ToString() + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal;
+                        string url = ApiBaseUrl + "ExportAdmCertificate/toExcel?FY=" + Session["FY"].ToString() + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal;
                         // .Result blocks the request thread until the service answers. Any
                         // transport failure or exception ends up in the empty catch, and the user
                         // gets no message.
@@ -211,13 +211,13 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                 }
                 else
                 {
-                    Fname = ddlFilter1.SelectedItem.Text.ToString();
+                    Fname = ddlFilter1.SelectedItem.Text;
                 }
                 string curPath = HttpContext.Current.Request.Url.Authority;
                 // The attendance summary takes the most parameters of all: dates, branch, class
                 // and section lists, both criteria, the three status flags, the filter text and
                 // the list layout.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AttendanceSummary&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Filter1=" + Row2String + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + Fname + "&Excel=" + Excel + "&List=" + LiType, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AttendanceSummary&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Filter1=" + Row2String + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + Fname + "&Excel=" + Excel + "&List=" + LiType, false);
             }
             else if (rbAdmnRegister1.Checked == true)
             {
@@ -246,7 +246,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                     Leaving = "0";
                 }
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmnRegister1&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Filter1=" + Row2String + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmnRegister1&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Filter1=" + Row2String + "&Excel=" + Excel, false);
 
             }
             else if (rbAdmnRegister2.Checked == true)
@@ -276,7 +276,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                     Leaving = "0";
                 }
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmnRegister2&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Filter1=" + Row2String + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmnRegister2&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Filter1=" + Row2String + "&Excel=" + Excel, false);
             }
             else if (rbAdmnSummary.Checked == true)
             {
@@ -307,7 +307,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                 string curPath = HttpContext.Current.Request.Url.Authority;
                 // This is the same status rule as the other admission reports. This one sends no
                 // Filter1.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmnSummary&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Criteria1=" + Row1String + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmnSummary&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Criteria1=" + Row1String + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Excel=" + Excel, false);
             }
             else if (rbDocNotSubmitted.Checked == true)
             {
@@ -338,7 +338,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                 string curPath = HttpContext.Current.Request.Url.Authority;
                 // DocNotSubmitted and DocNotSubmittedCurrent send no dates. They differ only in
                 // the report name given to the viewer.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=DocNotSubmitted&ClassID=" + IsCheckedClassesVal + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&SectionID=" + IsCheckedSectionVal + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=DocNotSubmitted&ClassID=" + IsCheckedClassesVal + "&BranchID=" + ddlBranch.SelectedValue + "&SectionID=" + IsCheckedSectionVal + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbDocumentNotSubmit.Checked == true)
             {
@@ -367,7 +367,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                     Leaving = "0";
                 }
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=DocNotSubmittedCurrent&ClassID=" + IsCheckedClassesVal + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&SectionID=" + IsCheckedSectionVal + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=DocNotSubmittedCurrent&ClassID=" + IsCheckedClassesVal + "&BranchID=" + ddlBranch.SelectedValue + "&SectionID=" + IsCheckedSectionVal + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbStudentList.Checked == true)
             {
@@ -407,10 +407,10 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                 }
                 else
                 {
-                    Fname = ddlFilter1.SelectedItem.Text.ToString();
+                    Fname = ddlFilter1.SelectedItem.Text;
                 }
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Filter1=" + Row2String + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + Fname + "&Excel=" + Excel + "&List=" + LiType, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Filter1=" + Row2String + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + Fname + "&Excel=" + Excel + "&List=" + LiType, false);
             }
             else if (rbHouseWise.Checked == true)
             {
@@ -450,10 +450,10 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                 }
                 else
                 {
-                    Fname = ddlFilter1.SelectedItem.Text.ToString();
+                    Fname = ddlFilter1.SelectedItem.Text;
                 }
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=HouseWiseList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Filter1=" + Row2String + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + Fname + "&Excel=" + Excel + "&List=" + LiType, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=HouseWiseList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Filter1=" + Row2String + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + Fname + "&Excel=" + Excel + "&List=" + LiType, false);
 
             }
             else if (rbStdNotPro.Checked == true)
@@ -461,7 +461,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                 string curPath = HttpContext.Current.Request.Url.Authority;
                 // The not-promoted list is filtered by branch, class and section only. No dates or
                 // status flags are sent.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentNotPro&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentNotPro&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
             }
             else if (rbClassSecList.Checked == true)
             {
@@ -496,7 +496,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                 }
                 else
                 {
-                    Fname = ddlFilter1.SelectedItem.Text.ToString();
+                    Fname = ddlFilter1.SelectedItem.Text;
                 }
                 // The class-section list is only opened when at least one class and at least one
                 // section are checked. Otherwise a message is shown and no redirect happens.
@@ -507,7 +507,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                     if (IsCheckedSectionVal.ToString() != "")
                     {
                         string curPath = HttpContext.Current.Request.Url.Authority;
-                        Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ClassSecList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + Fname + "&Filter1=" + Row2String + "&Excel=" + Excel, false);
+                        Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ClassSecList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + Fname + "&Filter1=" + Row2String + "&Excel=" + Excel, false);
                     }
                     else
                     {
@@ -529,7 +529,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                 string curPath = HttpContext.Current.Request.Url.Authority;
                 // The cancel list sends no class, section or status values, only branch, dates and
                 // DLC.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=Cancel&BranchID=" + ddlBranch.SelectedValue.ToString() + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&DLC=" + DTipe + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=Cancel&BranchID=" + ddlBranch.SelectedValue + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&DLC=" + DTipe + "&Excel=" + Excel, false);
             }
             else if (rbDropoutList.Checked == true)
             {
@@ -551,7 +551,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                     Dropout = "0";
                 }
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=Dropout&BranchID=" + ddlBranch.SelectedValue.ToString() + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&DLC=" + DTipe + "&Dropout=" + Dropout + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=Dropout&BranchID=" + ddlBranch.SelectedValue + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&DLC=" + DTipe + "&Dropout=" + Dropout + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
             }
             else if (rbLeavingList.Checked == true)
             {
@@ -573,7 +573,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                 string curPath = HttpContext.Current.Request.Url.Authority;
                 // rbOFY.Checked is a bool, so string concatenation writes "True" or "False" into
                 // OFY.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=Leaving&BranchID=" + ddlBranch.SelectedValue.ToString() + "&OFY=" + rbOFY.Checked + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&DLC=" + DTipe + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=Leaving&BranchID=" + ddlBranch.SelectedValue + "&OFY=" + rbOFY.Checked + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&DLC=" + DTipe + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbStdHistory.Checked == true)
             {
@@ -604,7 +604,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                 string curPath = HttpContext.Current.Request.Url.Authority;
                 // The student history report is keyed by admission number. The number is trimmed
                 // so stray spaces from the text box do not become part of it.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentHistory&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentHistory&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbRepeaterList.Checked == true)
             {
@@ -633,7 +633,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                     Leaving = "0";
                 }
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RepeaterList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Filter1=" + Row2String + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RepeaterList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Filter1=" + Row2String + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbSibling.Checked == true)
             {
@@ -662,7 +662,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                     Leaving = "0";
                 }
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SiblingList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Filter1=" + Row2String + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SiblingList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Filter1=" + Row2String + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbStudentSummary.Checked == true)
             {
@@ -691,7 +691,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                     Leaving = "0";
                 }
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentSummary&BranchID=" + ddlBranch.SelectedValue.ToString() + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentSummary&BranchID=" + ddlBranch.SelectedValue + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbDisablity.Checked == true)
             {
@@ -720,7 +720,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                     Leaving = "0";
                 }
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentDisabilityList&BranchID=" + ddlBranch.SelectedValue.ToString() + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentDisabilityList&BranchID=" + ddlBranch.SelectedValue + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Excel=" + Excel, false);
             }
             else if (rbBirthDayList.Checked == true)
             {
@@ -749,7 +749,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                     Leaving = "0";
                 }
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=BirthDayList&BranchID=" + ddlBranch.SelectedValue.ToString() + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=BirthDayList&BranchID=" + ddlBranch.SelectedValue + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbListForRemark.Checked == true)
             {
@@ -778,7 +778,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                     Leaving = "0";
                 }
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ListForRemark&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Filter1=" + Row2String + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ListForRemark&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + Row1String + "&Filter1=" + Row2String + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbSICard.Checked == true)
             {
@@ -800,7 +800,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                     Studying = "0";
                 }
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SICard&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim() + "&SICardType=" + SType + "&Normal=" + Studying + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SICard&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim() + "&SICardType=" + SType + "&Normal=" + Studying + "&Excel=" + Excel, false);
             }
             else if (rbSICardQR.Checked == true)
             {
@@ -820,18 +820,18 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                 string curPath = HttpContext.Current.Request.Url.Authority;
                 // The QR card variant also sends the end of an admission-number range taken from
                 // txtToAdmissionNo. Both ends are trimmed.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SICardQR&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim() + "&StuToAdmnNo=" + txtToAdmissionNo.Text.ToString().Trim() + "&SICardType=" + SType + "&Normal=" + Studying + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SICardQR&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim() + "&StuToAdmnNo=" + txtToAdmissionNo.Text.Trim() + "&SICardType=" + SType + "&Normal=" + Studying + "&Excel=" + Excel, false);
             }
             else if (rbPtmSummary.Checked == true)
             {
                 string curPath = HttpContext.Current.Request.Url.Authority;
                 // The PTM summary and the gate pass list take only branch and dates.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PTMAttendanceSummary&BranchID=" + ddlBranch.SelectedValue.ToString() + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PTMAttendanceSummary&BranchID=" + ddlBranch.SelectedValue + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel, false);
             }
             else if (rbSGatePass.Checked == true)
             {
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentGatePassList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentGatePassList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&Excel=" + Excel, false);
             }
             else if (rbCSD.Checked == true)
             {
@@ -860,7 +860,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                     Leaving = "0";
                 }
                 string curPath = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=CSD&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=CSD&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbCharacterCertificate.Checked == true)
             {
@@ -891,20 +891,20 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                 string curPath = HttpContext.Current.Request.Url.Authority;
                 // The character certificate passes RSN=CC plus the three status flags for the
                 // chosen admission number.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=CharacterCertificate&BranchID=" + ddlBranch.SelectedValue.ToString() + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim() + "&RSN=CC&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=CharacterCertificate&BranchID=" + ddlBranch.SelectedValue + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim() + "&RSN=CC&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbBonafideCertificate.Checked == true)
             {
                 string curPath = HttpContext.Current.Request.Url.Authority;
                 // The bonafide certificate passes RSN=BC and no status flags.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=BonafideCertificate&BranchID=" + ddlBranch.SelectedValue.ToString() + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim() + "&RSN=BC&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=BonafideCertificate&BranchID=" + ddlBranch.SelectedValue + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim() + "&RSN=BC&Excel=" + Excel, false);
             }
             else if (rbProvisionalCertificate.Checked == true)
             {
                 string curPath = HttpContext.Current.Request.Url.Authority;
                 // The provisional certificate also sends RSN=BC. The report name is the only thing
                 // that tells it apart from the bonafide certificate in this URL.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ProvisionalCertificate&BranchID=" + ddlBranch.SelectedValue.ToString() + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim() + "&RSN=BC&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ProvisionalCertificate&BranchID=" + ddlBranch.SelectedValue + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim() + "&RSN=BC&Excel=" + Excel, false);
             }
             else if (rbAgeClassWise.Checked == true)
             {
@@ -935,7 +935,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                 string curPath = HttpContext.Current.Request.Url.Authority;
                 // The dates are trimmed in this branch, unlike most other branches, which pass the
                 // text box contents as typed.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AgeClassWise&BranchID=" + ddlBranch.SelectedValue.ToString() + "&FD=" + txtFromDate.Text.Trim() + "&TD=" + txtToDate.Text.Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AgeClassWise&BranchID=" + ddlBranch.SelectedValue + "&FD=" + txtFromDate.Text.Trim() + "&TD=" + txtToDate.Text.Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbEnquiry.Checked == true)
             {
@@ -1006,12 +1006,12 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page, S
                 if (rbsmshistorySummary.Checked == true)
                 {
                     string curPath = HttpContext.Current.Request.Url.Authority;
-                    Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SmsHistorySummary&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                    Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SmsHistorySummary&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
                 }
                 else
                 {
                     string curPath = HttpContext.Current.Request.Url.Authority;
-                    Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SmsHistory&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                    Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SmsHistory&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
                 }
             }
         }

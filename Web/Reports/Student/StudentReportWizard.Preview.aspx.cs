@@ -72,7 +72,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
             // carry the item's value.
             if (ddlCriteria1.SelectedIndex > 0)
             {
-                FilterCriteria1 = ddlCriteria1.SelectedItem.Text.ToString();
+                FilterCriteria1 = ddlCriteria1.SelectedItem.Text;
             }
             else
             {
@@ -81,7 +81,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
 
             if (ddlEmployee.SelectedIndex > 0)
             {
-                EmployeeID = ddlEmployee.SelectedValue.ToString();
+                EmployeeID = ddlEmployee.SelectedValue;
             }
             else
             {
@@ -90,7 +90,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
 
             if (ddlFilter1.SelectedIndex > 0)
             {
-                Filter1 = ddlFilter1.SelectedValue.ToString();
+                Filter1 = ddlFilter1.SelectedValue;
             }
             else
             {
@@ -101,7 +101,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
             // same as above.
             if (ddlCriteria1.SelectedIndex > 0)
             {
-                FilterCriteria1 = ddlCriteria1.SelectedItem.Text.ToString();
+                FilterCriteria1 = ddlCriteria1.SelectedItem.Text;
             }
             else
             {
@@ -110,7 +110,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
 
             if (ddlEmployee.SelectedIndex > 0)
             {
-                EmployeeID = ddlEmployee.SelectedValue.ToString();
+                EmployeeID = ddlEmployee.SelectedValue;
             }
             else
             {
@@ -119,7 +119,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
 
             if (ddlFilter1.SelectedIndex > 0)
             {
-                Filter1 = ddlFilter1.SelectedValue.ToString();
+                Filter1 = ddlFilter1.SelectedValue;
             }
             else
             {
@@ -132,7 +132,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 // Passing false to Redirect leaves the request running instead of aborting the
                 // thread. Because the branches form an else-if chain, no other report code runs
                 // after this line. The date text boxes are copied into the URL exactly as typed.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RegistrationList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RegistrationList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
 
             }
             else if (rbCatCert.Checked == true)
@@ -150,7 +150,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
 
                         // The financial year comes from Session["FY"] and is always sent, as is
                         // the branch.
-                        ApiBaseUrl = ApiBaseUrl + "ExportAdmCertificate/toExcel?FY=" + Session["FY"].ToString() + "&BranchID=" + ddlBranch.SelectedValue.ToString();
+                        ApiBaseUrl = ApiBaseUrl + "ExportAdmCertificate/toExcel?FY=" + Session["FY"].ToString() + "&BranchID=" + ddlBranch.SelectedValue;
 
                         // Class and section are added only when something is checked. With branch
                         // 3 and classes "1,2" and nothing else selected, the URL ends
@@ -200,22 +200,22 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
             else if (rbRegSummary.Checked == true)
             {
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RegistrationSummary&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RegistrationSummary&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
             }
             else if (rbExpiredCertificate.Checked == true)
             {
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ExpiredCertificate&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ExpiredCertificate&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
             }
             else if (rbRegPoints.Checked == true)
             {
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RegistrationPoints&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RegistrationPoints&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
             }
             else if (rbAdmEnquiry.Checked == true)
             {
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmEnquiry&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmEnquiry&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
             }
             else if (rbAdmnRegister1.Checked == true)
             {
@@ -248,7 +248,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 string uri = HttpContext.Current.Request.Url.Authority;
                 // Both admission registers send Criteria1 as display text and Filter1 as a value,
                 // so the viewer receives two different kinds of key.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmnRegister1&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmnRegister1&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Excel=" + Excel, false);
             }
             else if (rbAdmnRegister2.Checked == true)
             {
@@ -277,7 +277,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                     Leaving = "0";
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmnRegister2&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Filter1=" + Filter1 + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmnRegister2&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Filter1=" + Filter1 + "&Excel=" + Excel, false);
             }
             else if (rbAdmnSummary.Checked == true)
             {
@@ -307,7 +307,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
                 // The admission summary sends no Filter1.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmnSummary&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Criteria1=" + FilterCriteria1 + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AdmnSummary&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Criteria1=" + FilterCriteria1 + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Excel=" + Excel, false);
             }
             else if (rbDocNotSubmitted.Checked == true)
             {
@@ -338,7 +338,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 string uri = HttpContext.Current.Request.Url.Authority;
                 // The document reports carry no dates or criteria, only branch, class, section and
                 // the three status flags.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=DocNotSubmitted&ClassID=" + IsCheckedClassesVal + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&SectionID=" + IsCheckedSectionVal + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=DocNotSubmitted&ClassID=" + IsCheckedClassesVal + "&BranchID=" + ddlBranch.SelectedValue + "&SectionID=" + IsCheckedSectionVal + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbDocumentNotSubmit.Checked == true)
             {
@@ -367,7 +367,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                     Leaving = "0";
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=DocNotSubmittedCurrent&ClassID=" + IsCheckedClassesVal + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&SectionID=" + IsCheckedSectionVal + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=DocNotSubmittedCurrent&ClassID=" + IsCheckedClassesVal + "&BranchID=" + ddlBranch.SelectedValue + "&SectionID=" + IsCheckedSectionVal + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbStudentList.Checked == true)
             {
@@ -420,10 +420,10 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 }
                 else
                 {
-                    frname = ddlFilter1.SelectedItem.Text.ToString();
+                    frname = ddlFilter1.SelectedItem.Text;
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + frname + "&Excel=" + Excel + "&List=" + LiType, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + frname + "&Excel=" + Excel + "&List=" + LiType, false);
             }
             else if (rbHouseWise.Checked == true)
             {
@@ -467,10 +467,10 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 }
                 else
                 {
-                    frname = ddlFilter1.SelectedItem.Text.ToString();
+                    frname = ddlFilter1.SelectedItem.Text;
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=HouseWiseList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + frname + "&Excel=" + Excel + "&List=" + LiType, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=HouseWiseList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + frname + "&Excel=" + Excel + "&List=" + LiType, false);
             }
             else if (rbMonthAtt.Checked == true)
             {
@@ -514,10 +514,10 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 }
                 else
                 {
-                    frname = ddlFilter1.SelectedItem.Text.ToString();
+                    frname = ddlFilter1.SelectedItem.Text;
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AttendanceSummary&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + frname + "&Excel=" + Excel + "&List=" + LiType, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AttendanceSummary&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + frname + "&Excel=" + Excel + "&List=" + LiType, false);
             }
             else if (rbClassSecList.Checked == true)
             {
@@ -552,7 +552,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 }
                 else
                 {
-                    frname = ddlFilter1.SelectedItem.Text.ToString();
+                    frname = ddlFilter1.SelectedItem.Text;
                 }
 
                 // The class-and-section list opens only when at least one class and one section
@@ -562,7 +562,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                     if (IsCheckedSectionVal.ToString() != "")
                     {
                         string uri = HttpContext.Current.Request.Url.Authority;
-                        Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ClassSecList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + frname + "&Filter1=" + Filter1 + "&Excel=" + Excel, false);
+                        Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ClassSecList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&frname=" + frname + "&Filter1=" + Filter1 + "&Excel=" + Excel, false);
 
                     }
                     else
@@ -604,7 +604,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 string uri = HttpContext.Current.Request.Url.Authority;
                 // The admission number is trimmed, so surrounding spaces typed by the user do not
                 // reach the viewer.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentHistory&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentHistory&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbsmshistory.Checked == true || rbsmshistorySummary.Checked == true)
             {
@@ -637,12 +637,12 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 if (rbsmshistorySummary.Checked == true)
                 {
                     string uri = HttpContext.Current.Request.Url.Authority;
-                    Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SmsHistorySummary&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                    Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SmsHistorySummary&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
                 }
                 else
                 {
                     string uri = HttpContext.Current.Request.Url.Authority;
-                    Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SmsHistory&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                    Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SmsHistory&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
                 }
             }
             else if (rbCancelList.Checked == true)
@@ -677,7 +677,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 string uri = HttpContext.Current.Request.Url.Authority;
                 // The cancellation list sends no class or section, only branch, dates and its own
                 // flags.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=Cancel&BranchID=" + ddlBranch.SelectedValue.ToString() + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&DLC=" + DLC + "&Cancel=" + Cancel + "&Type=" + ReportType + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=Cancel&BranchID=" + ddlBranch.SelectedValue + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&DLC=" + DLC + "&Cancel=" + Cancel + "&Type=" + ReportType + "&Excel=" + Excel, false);
 
             }
             else if (rbDropoutList.Checked == true)
@@ -710,7 +710,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 string uri = HttpContext.Current.Request.Url.Authority;
                 // The dropout list adds class and section to the same set of values the
                 // cancellation list sends.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=Dropout&BranchID=" + ddlBranch.SelectedValue.ToString() + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&DLC=" + DLC + "&Dropout=" + Dropout + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Type=" + ReportType + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=Dropout&BranchID=" + ddlBranch.SelectedValue + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&DLC=" + DLC + "&Dropout=" + Dropout + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Type=" + ReportType + "&Excel=" + Excel, false);
 
             }
             else if (rbLeavingList.Checked == true)
@@ -741,7 +741,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 string uri = HttpContext.Current.Request.Url.Authority;
                 // rbOFY.Checked is a Boolean, so OFY arrives as "True" or "False", not as "1" or
                 // "0".
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=Leaving&BranchID=" + ddlBranch.SelectedValue.ToString() + "&OFY=" + rbOFY.Checked + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&DLC=" + DLC + "&Leaving=" + Leaving + "&Type=" + ReportType + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=Leaving&BranchID=" + ddlBranch.SelectedValue + "&OFY=" + rbOFY.Checked + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&DLC=" + DLC + "&Leaving=" + Leaving + "&Type=" + ReportType + "&Excel=" + Excel, false);
 
             }
             else if (rbRepeaterList.Checked == true)
@@ -771,7 +771,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                     Leaving = "0";
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RepeaterList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=RepeaterList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbSibling.Checked == true)
             {
@@ -800,7 +800,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                     Leaving = "0";
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SiblingList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SiblingList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbStudentSummary.Checked == true)
             {
@@ -829,7 +829,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                     Leaving = "0";
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentSummary&BranchID=" + ddlBranch.SelectedValue.ToString() + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentSummary&BranchID=" + ddlBranch.SelectedValue + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbDisablity.Checked == true)
             {
@@ -858,7 +858,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                     Leaving = "0";
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentDisabilityList&BranchID=" + ddlBranch.SelectedValue.ToString() + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentDisabilityList&BranchID=" + ddlBranch.SelectedValue + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Excel=" + Excel, false);
             }
             else if (rbDisablitytype.Checked == true)
             {
@@ -887,7 +887,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                     Leaving = "0";
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentDisabilityType&BranchID=" + ddlBranch.SelectedValue.ToString() + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentDisabilityType&BranchID=" + ddlBranch.SelectedValue + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Normal=" + Studying + "&Leaving=" + Leaving + "&Dropout=" + Dropout + "&Excel=" + Excel, false);
             }
             else if (rbBirthDayList.Checked == true)
             {
@@ -916,7 +916,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                     Leaving = "0";
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=BirthDayList&BranchID=" + ddlBranch.SelectedValue.ToString() + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=BirthDayList&BranchID=" + ddlBranch.SelectedValue + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbListForRemark.Checked == true)
             {
@@ -953,16 +953,16 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 }
                 else
                 {
-                    frname = ddlFilter1.SelectedItem.Text.ToString();
+                    frname = ddlFilter1.SelectedItem.Text;
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ListForRemark&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&frname=" + frname + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ListForRemark&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Criteria1=" + FilterCriteria1 + "&Filter1=" + Filter1 + "&Normal=" + Studying + "&Dropout=" + Dropout + "&frname=" + frname + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbStdNotPro.Checked == true)
             {
                 string uri = HttpContext.Current.Request.Url.Authority;
                 // This report takes only branch, class and section, with no dates or status flags.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentNotPro&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentNotPro&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
             }
             else if (rbSICard.Checked == true)
             {
@@ -989,7 +989,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 string uri = HttpContext.Current.Request.Url.Authority;
                 // StuAdmnNo and StuToAdmnNo give a trimmed admission-number range, and either end
                 // may be empty.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SICard&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim() + "&StuToAdmnNo=" + txtToAdmissionNo.Text.ToString().Trim() + "&SICardType=" + cardtype + "&Normal=" + Studying + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SICard&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim() + "&StuToAdmnNo=" + txtToAdmissionNo.Text.Trim() + "&SICardType=" + cardtype + "&Normal=" + Studying + "&Excel=" + Excel, false);
             }
             else if (rbSICardQR.Checked == true)
             {
@@ -1010,23 +1010,23 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 }
 
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SICardQR&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim() + "&StuToAdmnNo=" + txtToAdmissionNo.Text.ToString().Trim() + "&SICardType=" + cardtype + "&Normal=" + Studying + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=SICardQR&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim() + "&StuToAdmnNo=" + txtToAdmissionNo.Text.Trim() + "&SICardType=" + cardtype + "&Normal=" + Studying + "&Excel=" + Excel, false);
             }
             else if (rbSGatePass.Checked == true)
             {
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentGatePassList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=StudentGatePassList&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
             }
             else if (rbParentRequest.Checked == true)
             {
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ParentRequest&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ParentRequest&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
 
             }
             else if (rbParentComplaint.Checked == true)
             {
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ParentComplaint&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ParentComplaint&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Excel=" + Excel, false);
 
             }
             else if (rbCSD.Checked == true)
@@ -1056,7 +1056,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                     Leaving = "0";
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=CSD&BranchID=" + ddlBranch.SelectedValue.ToString() + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=CSD&BranchID=" + ddlBranch.SelectedValue + "&ClassID=" + IsCheckedClassesVal + "&SectionID=" + IsCheckedSectionVal + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbCharacterCertificate.Checked == true)
             {
@@ -1088,7 +1088,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 string uri = HttpContext.Current.Request.Url.Authority;
                 // RSN tells the viewer which certificate text to use: "CC" here and "BC" for the
                 // bonafide and provisional certificates below.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=CharacterCertificate&BranchID=" + ddlBranch.SelectedValue.ToString() + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim() + "&RSN=CC&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=CharacterCertificate&BranchID=" + ddlBranch.SelectedValue + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim() + "&RSN=CC&Normal=" + Studying + "&Dropout=" + Dropout + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
 
             }
             else if (rbBonafideCertificate.Checked == true)
@@ -1097,13 +1097,13 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 string uri = HttpContext.Current.Request.Url.Authority;
                 // Bonafide and provisional certificates send no status flags, only branch and
                 // admission number.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=BonafideCertificate&BranchID=" + ddlBranch.SelectedValue.ToString() + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim() + "&RSN=BC&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=BonafideCertificate&BranchID=" + ddlBranch.SelectedValue + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim() + "&RSN=BC&Excel=" + Excel, false);
 
             }
             else if (rbProvisionalCertificate.Checked == true)
             {
                 string uri = HttpContext.Current.Request.Url.Authority;
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ProvisionalCertificate&BranchID=" + ddlBranch.SelectedValue.ToString() + "&StuAdmnNo=" + txtAdmissionNo.Text.ToString().Trim() + "&RSN=BC&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=ProvisionalCertificate&BranchID=" + ddlBranch.SelectedValue + "&StuAdmnNo=" + txtAdmissionNo.Text.Trim() + "&RSN=BC&Excel=" + Excel, false);
             }
             else if (rbAgeClassWise.Checked == true)
             {
@@ -1134,7 +1134,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 string uri = HttpContext.Current.Request.Url.Authority;
                 // Cancel is sent from the top of the handler, where a checked chkCancel gives "0".
                 // Normal, Dropout and Leaving use this branch's mapping, where checked gives "1".
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AgeClassWise&BranchID=" + ddlBranch.SelectedValue.ToString() + "&TD=" + txtToDate.Text.Trim() + "&FD=" + txtFromDate.Text.Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Cancel=" + Cancel + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AgeClassWise&BranchID=" + ddlBranch.SelectedValue + "&TD=" + txtToDate.Text.Trim() + "&FD=" + txtFromDate.Text.Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Cancel=" + Cancel + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbEnquiry.Checked == true)
             {
@@ -1173,7 +1173,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
             {
                 string uri = HttpContext.Current.Request.Url.Authority;
                 // The PTM summary needs only branch and the date range.
-                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PTMAttendanceSummary&BranchID=" + ddlBranch.SelectedValue.ToString() + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel, false);
+                Response.Redirect("~/elsaTec/ReportViewer.aspx?value=PTMAttendanceSummary&BranchID=" + ddlBranch.SelectedValue + "&FD=" + txtFromDate.Text + "&TD=" + txtToDate.Text + "&Excel=" + Excel, false);
             }
             else if (rbMailLabel.Checked == true)
             {

@@ -66,7 +66,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
     {
         try
         {
-            if (ddlClassGroup.SelectedValue.ToString() == "0")
+            if (ddlClassGroup.SelectedValue == "0")
             {
                 BindClass();
 
@@ -80,8 +80,8 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                 // one runs. The branch and group values are sent as strings taken from the
                 // drop-downs.
                 htIn.Add("Identity", "mstBindClassGroupWise");
-                htIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
-                htIn.Add("ClassGroupID", ddlClassGroup.SelectedValue.ToString());
+                htIn.Add("BranchID", ddlBranch.SelectedValue);
+                htIn.Add("ClassGroupID", ddlClassGroup.SelectedValue);
 
                 dtBindClass = objDb.GetTable("Usp_MasterBindData", htIn);
                 grdClass.DataSource = dtBindClass;
@@ -351,7 +351,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
         SmsServicesClient objDb = new SmsServicesClient();
         Hashtable htIn = new Hashtable();
         htIn.Add("Identity", "mstBindClass");
-        htIn.Add("BranchID", ddlBranch.SelectedValue.ToString());
+        htIn.Add("BranchID", ddlBranch.SelectedValue);
         grdClass.DataSource = objDb.GetTable("Usp_MasterBindData", htIn);
         grdClass.DataBind();
     }
@@ -374,7 +374,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
     /// <summary>The selected branch's staff, with "Select" (0) first.</summary>
     private void BindEmpName()
     {
-        BindSelectList(ddlEmployee, "MstBindEmployee", "BranchID", ddlBranch.SelectedValue.ToString(), "EmpFullName");
+        BindSelectList(ddlEmployee, "MstBindEmployee", "BranchID", ddlBranch.SelectedValue, "EmpFullName");
     }
 
     /// <summary>The rows of Usp_MasterBindData for Identity and its one value (Key) in list, "Select" (0) first, TextField shown.</summary>
@@ -429,7 +429,7 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
     /// <summary>Filter values of the chosen criterion (the masters kept under its name), "Select" (0) first.</summary>
     protected void ddlCriteria1_SelectedIndexChanged(object sender, EventArgs e)
     {
-        BindSelectList(ddlFilter1, "mstBindDD", "TableName", ddlCriteria1.SelectedValue.ToString(), "FullName");
+        BindSelectList(ddlFilter1, "mstBindDD", "TableName", ddlCriteria1.SelectedValue, "FullName");
     }
 
     /// <summary>The IDs of the ticked classes, comma separated (empty when none is ticked).</summary>
