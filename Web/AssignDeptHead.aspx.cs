@@ -411,7 +411,7 @@ public partial class _AssignDeptHead : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                var result = (Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10));
+                var result = (Convert.ToDouble(ViewState["CountRecord"]) / 10);
                 double res = Math.Ceiling(result);
                 if (res >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -477,7 +477,7 @@ public partial class _Class : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double Calculate = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double Calculate = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double newcal = Math.Ceiling(Calculate);
                 if (newcal >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -360,7 +360,7 @@ public partial class CreateNotes : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double PageSize = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double PageSize = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double GetPageSize = Math.Ceiling(PageSize);
                 if (GetPageSize >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -391,7 +391,7 @@ public partial class MasterRoute : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double pagecount = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pagecount = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double recount = Math.Ceiling(pagecount);
                 if (recount >= Convert.ToInt32(txtPageNo.Text))
                 {

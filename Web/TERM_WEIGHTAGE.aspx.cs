@@ -636,7 +636,7 @@ public class TERM_WEIGHTAGE : System.Web.UI.Page
 
                 // Ten rows are assumed per page. For example, 25 records give 25 / 10 = 2.5, which
                 // rounds up to 3 pages. Asking for page 4 is then ignored without any message.
-                Double TotalPageCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10); //Rows Per Page Currently 10 Record Showing on per page
+                Double TotalPageCount = Convert.ToDouble(ViewState["CountRecord"]) / 10; //Rows Per Page Currently 10 Record Showing on per page
                 Double cc = Math.Ceiling(TotalPageCount);
 
                 if (Convert.ToInt32(cc) >= Convert.ToInt32(txtPageNo.Text))

@@ -634,7 +634,7 @@ public partial class Unit : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double dblPageCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double dblPageCount = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double pageCount = Math.Ceiling(dblPageCount);
                 if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {

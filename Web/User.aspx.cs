@@ -864,7 +864,7 @@ public partial class User : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double range = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double range = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double range1 = Math.Ceiling(range);
                 if (range1 >= Convert.ToInt32(txtPageNo.Text))
                 {

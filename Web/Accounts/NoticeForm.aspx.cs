@@ -535,7 +535,7 @@ public partial class Accounts_NoticeForm : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double c = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double c = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double d = Math.Ceiling(c);
                 if (d >= Convert.ToInt32(txtPageNo.Text))
                 {

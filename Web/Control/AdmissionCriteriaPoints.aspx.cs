@@ -426,7 +426,7 @@ public partial class Control_AdmissionCriteriaPoints : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double CountNo = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double CountNo = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 var roundedValue = Math.Ceiling(CountNo);
                 if (roundedValue >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -192,7 +192,7 @@ public partial class Control_EmployeeAppUser : System.Web.UI.Page, System.Web.Se
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double r = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double r = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double i = Math.Ceiling(r);
                 if (i >= Convert.ToInt32(txtPageNo.Text))
                 {

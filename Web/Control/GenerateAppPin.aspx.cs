@@ -387,7 +387,7 @@ public class Control_GenerateAppPin : System.Web.UI.Page, IRequiresSessionState
         {
             if (txtPageNo.Text != null && txtPageNo.Text != "" && txtPageNo.Text != "" && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double res1 = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double res1 = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double res = Math.Ceiling(res1);
                 if (res >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -342,7 +342,7 @@ public partial class Control_ParentLoginUser : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double pagecount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pagecount = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double pagecount1 = Math.Ceiling(pagecount);
                 if (pagecount1 >= Convert.ToInt32(txtPageNo.Text))
                 {

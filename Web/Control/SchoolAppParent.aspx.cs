@@ -353,7 +353,7 @@ public partial class Control_SchoolAppParent : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double RecordCount = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double RecordCount = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double value = Math.Ceiling(RecordCount);
                 if (value >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -649,7 +649,7 @@ public partial class DriverCond_DriverConductor : System.Web.UI.Page
 
         if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
         {
-            double data = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double data = Convert.ToDouble(ViewState["CountRecord"]) / 10;
             double roundValue = Math.Ceiling(data);
             int pageNo;
             if (int.TryParse(txtPageNo.Text, out pageNo) && roundValue >= pageNo)

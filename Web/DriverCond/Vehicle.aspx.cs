@@ -557,7 +557,7 @@ public class DriverCond_Vehicle : System.Web.UI.Page
         lblerrormsg.Style.Add("display", "none");
         if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
         {
-            double TotalPageCountd = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double TotalPageCountd = Convert.ToDouble(ViewState["CountRecord"]) / 10;
             double TotalPageCount = Math.Ceiling(TotalPageCountd);
             int pageNo;
             if(int.TryParse(txtPageNo.Text, out pageNo) && TotalPageCount>= pageNo)

@@ -719,7 +719,7 @@ public partial class Exam_Assesment : System.Web.UI.Page
             MsgAssesment.Style.Add("display", "block");
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double pageCount = Math.Ceiling(pages);
                 if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {

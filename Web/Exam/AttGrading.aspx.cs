@@ -457,7 +457,7 @@ public partial class Exam_AttGrading : System.Web.UI.Page
         {
             // Uses 10 rows per page; 25 records give ceil(2.5) = 3 pages, so the page numbers 1 to
             // 3 are accepted. A non-numeric entry does not reach here.
-            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double pages = Convert.ToDouble(ViewState["CountRecord"]) / 10;
             double pageCount = Math.Ceiling(pages);
 
             if (pageCount >= goPage)

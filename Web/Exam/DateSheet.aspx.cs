@@ -609,7 +609,7 @@ public partial class Exam_DateSheet : System.Web.UI.Page
                 // Here the page count assumes 10 rows per page: 25 records give ceil(2.5) = 3
                 // pages, so a typed page of 1 to 3 is accepted and anything higher is silently
                 // ignored.
-                double totalPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double totalPage = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double finalPage = Math.Ceiling(totalPage);
                 // A non-numeric entry makes Convert.ToInt32 throw, and the catch shows the
                 // exception text in lblmsg.

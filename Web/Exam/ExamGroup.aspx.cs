@@ -371,7 +371,7 @@ public partial class Exam_ExamGroup : System.Web.UI.Page
 
                 // Pages hold 10 rows, so 25 records give ceiling(2.5) = 3 pages. A typed number
                 // above that is ignored without a message.
-                double _Pages = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double _Pages = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double _page = Math.Ceiling(_Pages);
                 // Non-numeric text throws in Convert.ToInt32 and is reported through the catch.
                 if (_page >= Convert.ToInt32(txtPageNo.Text))

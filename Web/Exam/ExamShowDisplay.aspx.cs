@@ -369,7 +369,7 @@ public partial class Exam_ExamShowDisplay : System.Web.UI.Page
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
                 // The divisor 10 must match the page size used by USP_mstExamABMLNA.
-                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double pageCount = Math.Ceiling(pages);
                 if (pageCount >= Convert.ToInt32(txtPageNo.Text)) { ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text); GridViewExamShowDisplayLoad(); }
             }

@@ -233,7 +233,7 @@ public partial class Exam_ExamTermResultPublish : System.Web.UI.Page
                 // The page count assumes 10 rows per page. Example: 23 records give 2.3, which
                 // rounds up to 3 pages, so only page numbers 1 to 3 are accepted and a higher
                 // number is silently ignored.
-                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double pageCount = Math.Ceiling(pages);
                 // Convert.ToInt32 throws on non-numeric text. The catch below writes the message
                 // to lblTermmsg, which is not made visible here.

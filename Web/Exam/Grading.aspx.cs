@@ -636,7 +636,7 @@ public partial class Exam_Grading : System.Web.UI.Page
             // The page count assumes ten rows per page. For example, 23 records gives Ceiling(2.3)
             // = 3 pages, so page numbers 1 to 3 are accepted and any higher number is silently
             // ignored.
-            double result = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double result = Convert.ToDouble(ViewState["CountRecord"]) / 10;
             double page = Math.Ceiling(result);
             if (page >= goPage)
             {

@@ -664,7 +664,7 @@ public partial class Exam_Subject : System.Web.UI.Page
             {
                 // Ten rows per page is assumed. With 35 records there are ceil(3.5) = 4 pages, so
                 // 5 is ignored with no message.
-                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double pageCount = Math.Ceiling(pages);
                 if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -487,7 +487,7 @@ public partial class Exam_SubjectGroup : System.Web.UI.Page
             {
                 // Pages hold 10 rows, so the last page is ceil(count/10). For example, 45 records
                 // gives 4.5, rounded up to 5, so page 6 is silently ignored.
-                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double pageCount = Math.Ceiling(pages);
                 // Non-numeric input throws here and is shown in lblMessage.
                 if (pageCount >= Convert.ToInt32(txtPageNo.Text))

@@ -638,7 +638,7 @@ public partial class Exam_SubjectIndicator : System.Web.UI.Page
             {
                 // Ten records per page. For example, 23 records gives 2.3, which rounds up to 3
                 // pages, so page 3 loads and page 4 is ignored without a message.
-                double totalPageCount = (Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10));
+                double totalPageCount = (Convert.ToDouble(ViewState["CountRecord"]) / 10);
                 double checkval = Math.Ceiling(totalPageCount);
                 if (checkval >= Convert.ToInt32(txtPageNo.Text))
                 {

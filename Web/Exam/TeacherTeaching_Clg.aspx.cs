@@ -792,7 +792,7 @@ public partial class Exam_TeacherTeaching_Clg : System.Web.UI.Page
                 // Assumes ten rows per page, e.g. 25 records give Math.Ceiling(2.5) = 3 pages.
                 // ViewState["CountRecord"] is set by BindGridSubjectTeacher from the last loaded
                 // page.
-                double dblPageCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double dblPageCount = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double pageCount = Math.Ceiling(dblPageCount);
                 if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -389,7 +389,7 @@ public partial class Fees_CashDeposit : System.Web.UI.Page
             {
                 // The total record count is turned into a page count at 10 rows a page. For
                 // example, 45 records gives 4.5, which rounds up to 5 pages.
-                double RecordCount = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double RecordCount = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
 
                 double CalculatePage = Math.Ceiling(RecordCount);
 

@@ -891,7 +891,7 @@ public class Fees_CheqBounceDetail : System.Web.UI.Page, System.Web.SessionState
         {
             if (txtPageNo.Text != null & txtPageNo.Text != string.Empty & txtPageNo.Text != "" & txtPageNo.Text != "0")
             {
-                double pageSize = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pageSize = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double pages = System.Math.Ceiling(pageSize);
 
                 if (pages >= Convert.ToInt32(txtPageNo.Text))

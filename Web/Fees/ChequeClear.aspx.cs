@@ -275,7 +275,7 @@ public partial class Fees_ChequeClear : System.Web.UI.Page
                 // The page count assumes 10 rows per page. For example, 23 records gives 23 / 10 =
                 // 2.3, which rounds up to 3, so pages 1 to 3 are accepted. A larger number is
                 // ignored without any message.
-                double quo = (Convert.ToDouble(ViewState["CountRecord"])) / (Convert.ToDouble(10));
+                double quo = (Convert.ToDouble(ViewState["CountRecord"])) / 10;
                 double result = Math.Ceiling(quo);
                 // Convert.ToInt32 throws on non-numeric input, and the catch below shows that
                 // exception message.

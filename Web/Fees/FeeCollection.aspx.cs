@@ -2838,7 +2838,7 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double Totalrecord = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double Totalrecord = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double TotalPages = Math.Ceiling(Totalrecord);
 
                 if (TotalPages >= Convert.ToInt32(txtPageNo.Text))

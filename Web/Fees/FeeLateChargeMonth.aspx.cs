@@ -335,7 +335,7 @@ public partial class Fees_FeeLateChargeMonth : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double record = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double record = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double RoundUof = Math.Ceiling(record);
                 if (RoundUof >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -1633,7 +1633,7 @@ public partial class Fees_FeeRefund : System.Web.UI.Page
         {
             if ((txtPageNo.Text != null) && (txtPageNo.Text != String.Empty) && (txtPageNo.Text != "") && (txtPageNo.Text != "0"))
             {
-                double d = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double d = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double dR = Math.Ceiling(d);
                 if (dR >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -247,7 +247,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double p = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double p = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double pp = Math.Ceiling(p);
                 if (pp >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -407,7 +407,7 @@ public partial class Fees_StudentLateFeeDate : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double a = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double a = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 Double m = Math.Ceiling(a);
 
                 if (m >= Convert.ToInt32(txtPageNo.Text))

@@ -415,7 +415,7 @@ public partial class Inventory_BookSet : System.Web.UI.Page
         int goPage;
         if (txtPageNo.Text != null && txtPageNo.Text != String.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
-            double dblPageCount2 = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double dblPageCount2 = Convert.ToDouble(ViewState["CountRecord"]) / 10;
             decimal PageCount2 = (int)Math.Ceiling(dblPageCount2);
             if (PageCount2 >= goPage)
             {

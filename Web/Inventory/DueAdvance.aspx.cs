@@ -547,7 +547,7 @@ public class Inventory_DueAdvance : System.Web.UI.Page, System.Web.SessionState.
         lblErrorMsg.Style.Add("display", "none");
         try {
             if (txtPageNo.Text != "" && txtPageNo.Text != null && txtPageNo.Text != "0" && txtPageNo.Text != string.Empty) {
-                double pages = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pages = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double pageCount = Math.Ceiling(pages);
                 if (pageCount >= Convert.ToInt32(txtPageNo.Text)) {
                     this.ViewState["PageNumber"] = Convert.ToInt32(txtPageNo.Text);

@@ -391,7 +391,7 @@ public partial class Inventory_FeeDueAdv : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double quotient = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double quotient = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double totalPage = Math.Ceiling(quotient);
                 if (totalPage >= Convert.ToInt32(txtPageNo.Text))
                 {

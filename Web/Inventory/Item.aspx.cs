@@ -623,7 +623,7 @@ public partial class Inventory_Item : System.Web.UI.Page
             // The page size of 10 is fixed here. It is assumed to match the page size of the
             // GridBind call. Example: 45 records give a ceiling of 4.5, which is 5, so pages 1 to
             // 5 are accepted and page 6 is ignored without any message.
-            double DbCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double DbCount = Convert.ToDouble(ViewState["CountRecord"]) / 10;
             double decCount = Math.Ceiling(DbCount);
             // Text that is not numeric is ignored. A page number past the last page leaves
             // ViewState["PageNumber"] unchanged and shows nothing.

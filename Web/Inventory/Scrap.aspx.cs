@@ -415,7 +415,7 @@ public partial class Inventory_Scrap: System.Web.UI.Page
         int goPage;
         if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
-            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double pages = Convert.ToDouble(ViewState["CountRecord"]) / 10;
             double pageCount = Math.Ceiling(pages);
             if (pageCount >= (goPage))
             {

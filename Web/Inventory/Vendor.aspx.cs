@@ -481,7 +481,7 @@ public partial class Inventory_Vendor : System.Web.UI.Page
 
             // Assumes 10 rows per page. For example, 25 records give ceiling(2.5) = 3 pages, so
             // page 3 is accepted and page 4 is silently ignored.
-            double divide = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double divide = Convert.ToDouble(ViewState["CountRecord"]) / 10;
             double total = Math.Ceiling(divide);
 
             if (total >= Convert.ToInt32(txtPageNo.Text))

@@ -617,7 +617,7 @@ public partial class Masters_AdmissionCategory : System.Web.UI.Page
             {
                 // Page count assumes ten rows per page: a total of 45 gives ceil(4.5) = 5 pages,
                 // so any typed page from 1 to 5 is accepted and a larger one is silently ignored.
-                double CountRecord = (Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10));
+                double CountRecord = (Convert.ToDouble(ViewState["CountRecord"]) / 10);
                 double roundoff1 = Math.Ceiling(CountRecord);
                 if (roundoff1 >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -462,7 +462,7 @@ public partial class Masters_AreaPoint : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double a = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double a = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double b = Math.Ceiling(a);
                 if (b >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -670,7 +670,7 @@ public partial class Student_ClientInfo : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double PD1 = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double PD1 = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double PD2 = Math.Ceiling(PD1);
                 if (PD2 >= Convert.ToInt32(txtPageNo.Text))
                 {

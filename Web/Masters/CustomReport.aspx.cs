@@ -446,7 +446,7 @@ public partial class Masters_CustomReport : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double pages = (Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10));
+                double pages = (Convert.ToDouble(ViewState["CountRecord"]) / 10);
                 double page = (Math.Ceiling(pages));
 
                 if (page >= Convert.ToInt32(txtPageNo.Text))

@@ -522,7 +522,7 @@ public partial class Masters_Event : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double a = (Convert.ToDouble(ViewState["CountRecord"])) / (Convert.ToDouble(10));
+                double a = (Convert.ToDouble(ViewState["CountRecord"])) / 10;
                 double Results = Math.Ceiling(a);
 
                 if (Results >= Convert.ToInt32(txtPageNo.Text))

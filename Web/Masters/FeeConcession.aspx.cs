@@ -911,7 +911,7 @@ public class Masters_FeeConcession : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double a = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double a = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double b = Math.Ceiling(a);
                 // Convert.ToInt32 throws on non-numeric text, which the catch reports.
                 if (b >= Convert.ToInt32(txtPageNo.Text))

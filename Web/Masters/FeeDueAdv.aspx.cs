@@ -526,7 +526,7 @@ public partial class Masters_FeeDueAdv :System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double TotalRecord = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double TotalRecord = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double roundRecordt = Math.Ceiling(TotalRecord);
 
                 if (roundRecordt >= Convert.ToInt32(txtPageNo.Text))

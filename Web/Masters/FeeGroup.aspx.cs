@@ -455,7 +455,7 @@ public partial class Masters_FeeGroup : System.Web.UI.Page
                 // Total pages are the record count divided by ten, rounded up, so 25 records give
                 // 3 pages. A page number above that is ignored without any message. A non-numeric
                 // entry throws in Convert.ToInt32 and is shown through the catch.
-                double d = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double d = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double Cnumber = Math.Ceiling(d);
                 if (Cnumber >= Convert.ToInt32(txtPageNo.Text))
                 {

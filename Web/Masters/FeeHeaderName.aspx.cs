@@ -496,7 +496,7 @@ public partial class Masters_FeeHeaderName : System.Web.UI.Page
             {
                 // Assumes ten rows per page. For example, 23 records give 2.3, rounded up to 3
                 // pages, and asking for page 4 is ignored with no message.
-                double doubPageCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double doubPageCount = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double countPage = Math.Ceiling(doubPageCount);
                 // A non-numeric page text throws here and is shown through the catch.
                 if (countPage >= Convert.ToInt32(txtPageNo.Text))

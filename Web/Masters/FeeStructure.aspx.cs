@@ -687,7 +687,7 @@ public partial class Masters_FeeStructure : System.Web.UI.Page
             // any message.
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double d = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double d = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double doubleValue = (Math.Ceiling(d));
                 if (doubleValue >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -343,7 +343,7 @@ public partial class Masters_LateFeeChargeDay : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double count = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double count = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double count1 = Math.Ceiling(count);
                 if (count1 >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -514,7 +514,7 @@ public partial class Masters_NoticeBoard : System.Web.UI.Page
             {
                 // Pages hold 10 records. For example, 35 records gives 3.5, rounded up to 4 pages,
                 // so asking for page 5 is silently ignored.
-                double divide = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double divide = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double pageCount = Math.Ceiling(divide);
                 if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {

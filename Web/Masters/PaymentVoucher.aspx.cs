@@ -513,7 +513,7 @@ public partial class Masters_PaymentVoucher : System.Web.UI.Page
             {
                 // The page count assumes 10 rows per page. For example, 23 records give 2.3, which
                 // rounds up to 3 pages. A requested page 4 is then ignored without a message.
-                double doubpagecount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double doubpagecount = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double pageCount = Math.Ceiling(doubpagecount);
                 // Convert.ToInt32 throws on non-numeric text, and the catch shows that error
                 // message. Negative numbers pass this check.

@@ -665,7 +665,7 @@ public partial class Masters_RouteDetail : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 Double results = Math.Ceiling(pages);
                 // Non-numeric text throws FormatException here. The catch shows that message.
                 if (results >= Convert.ToInt32(txtPageNo.Text))

@@ -486,7 +486,7 @@ public partial class Masters_SMS_API : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double Record = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double Record = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double pageCount = Math.Ceiling(Record);
                 if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {

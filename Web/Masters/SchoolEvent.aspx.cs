@@ -391,7 +391,7 @@ public class Masters_SchoolEvent : System.Web.UI.Page, System.Web.SessionState.I
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double result = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double result = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double Lastdatapage = Math.Ceiling(result);
                 if (Lastdatapage >= Convert.ToInt32(txtPageNo.Text))
                 {

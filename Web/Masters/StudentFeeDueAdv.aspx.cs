@@ -595,7 +595,7 @@ public partial class Masters_StudentFeeDueAdv : System.Web.UI.Page
                 // Ten rows per page: 25 records give 25 / 10 = 2.5, rounded up to 3 pages, so page
                 // numbers from 1 to 3 are accepted. A larger number is silently ignored and the
                 // grid is left as it was.
-                double pageCount = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pageCount = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double no = Math.Ceiling(pageCount);
                 // Convert.ToInt32 throws a FormatException on non-numeric page text. The catch
                 // below shows that message.

@@ -820,7 +820,7 @@ public partial class Masters_Support : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double d = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double d = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double totalPageCount = Math.Ceiling(d);
 
                 if (totalPageCount >= Convert.ToInt32(txtPageNo.Text))

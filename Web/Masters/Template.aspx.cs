@@ -440,7 +440,7 @@ public class Masters_Template : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != String.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double qut = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double qut = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double cal = Math.Ceiling(qut);
                 if (cal >= Convert.ToInt32(txtPageNo.Text))
                 {

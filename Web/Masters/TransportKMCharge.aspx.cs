@@ -541,7 +541,7 @@ public partial class Masters_TransportKMCharge : System.Web.UI.Page
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
                 // Ten rows make up a page. For example, 23 records give ceil(2.3) = 3 pages.
-                Double count = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                Double count = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 Double PageCount = Math.Ceiling(count);
 
                 // A page number above the page count is ignored with no message. Non-numeric text

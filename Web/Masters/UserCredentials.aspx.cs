@@ -542,7 +542,7 @@ public partial class Masters_UserCredentials : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double div = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double div = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double final = Math.Ceiling(div);
                 if (final >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -641,7 +641,7 @@ public partial class Masters_mstArea : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double Count = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double Count = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double pageCount = Math.Ceiling(Count);
                 if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -556,7 +556,7 @@ public partial class parent_student : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double recordcount = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double recordcount = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double pageNo = Math.Ceiling(recordcount);
 
                 if (pageNo >= Convert.ToInt32(txtPageNo.Text))

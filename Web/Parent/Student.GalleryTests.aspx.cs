@@ -71,7 +71,7 @@ public partial class parent_student : System.Web.UI.Page
         {
             if (txtclasspgno.Text != null && txtclasspgno.Text != string.Empty && txtclasspgno.Text != "" && txtclasspgno.Text != "0")
             {
-                double countRecord = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double countRecord = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double PageCount = Math.Ceiling(countRecord);
 
                 if (PageCount >= Convert.ToInt32(txtclasspgno.Text))

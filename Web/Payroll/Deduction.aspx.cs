@@ -631,7 +631,7 @@ public partial class Payroll_Deduction : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double totalrow = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double totalrow = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double totCount = Math.Ceiling(totalrow);
                 if (totCount >= (Convert.ToInt32(txtPageNo.Text)))
                 {

@@ -3732,7 +3732,7 @@ public partial class Payroll_Department : System.Web.UI.Page
             {
                 // This assumes 10 rows per page. For example, 45 records gives 4.5, which rounds
                 // up to 5 pages, so a requested page 6 is ignored without any message.
-                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double pageCount = Math.Ceiling(pages);
 
                 if (pageCount >= Convert.ToInt32(txtPageNo.Text))

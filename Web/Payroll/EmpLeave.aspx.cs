@@ -719,7 +719,7 @@ public partial class Payroll_EmpLeave : System.Web.UI.Page
             {
                 // Pages hold 10 rows. Example: 45 records gives ceil(4.5) = 5 pages, so typing 6
                 // does nothing and no message is shown. A negative number passes this check.
-                double countnum = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double countnum = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double roundcountnum = Math.Ceiling(countnum);
                 if (roundcountnum >= Convert.ToInt32(txtPageNo.Text))
                 {

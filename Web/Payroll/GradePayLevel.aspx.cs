@@ -499,7 +499,7 @@ public partial class Payroll_GradePayLevel : System.Web.UI.Page
             
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                Double cal_pageno = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                Double cal_pageno = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 Double chk_pageno = Math.Ceiling(cal_pageno);
                 if (chk_pageno >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -624,7 +624,7 @@ public partial class Payroll_Increment : System.Web.UI.Page
             {
                 // Pages hold 10 rows, e.g. 25 records gives 3 pages. Larger page numbers are
                 // ignored without a message.
-                double totalRecord = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double totalRecord = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double roundpageno = Math.Ceiling(totalRecord);
                 // Convert.ToInt32 throws on non-numeric input, and the catch below shows the
                 // exception text.

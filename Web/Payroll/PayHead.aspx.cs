@@ -743,7 +743,7 @@ public partial class Payroll_PayHead : System.Web.UI.Page
         int goPage;
         if(txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
-            var pageCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            var pageCount = Convert.ToDouble(ViewState["CountRecord"]) / 10;
             var cPage = Math.Ceiling(pageCount);
             if (cPage >= goPage)
             {

@@ -359,7 +359,7 @@ public partial class Payroll_PayHeadSlab : System.Web.UI.Page
         int goPage;
         if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0" && int.TryParse(txtPageNo.Text.Trim(), out goPage))
         {
-            double PageCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double PageCount = Convert.ToDouble(ViewState["CountRecord"]) / 10;
             double PageNumber = Math.Ceiling(PageCount);
             if (PageNumber >= goPage)
             {

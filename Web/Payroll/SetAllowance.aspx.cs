@@ -670,7 +670,7 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
                 // Ten rows per page are assumed here. Example: 35 records give ceil(3.5) = 4
                 // pages, so page numbers up to 4 are accepted and larger ones are ignored without
                 // a message.
-                double pages = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pages = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 double pageCount = Math.Ceiling(pages);
                 if (pageCount >= Convert.ToInt32(txtPageNo.Text))
                 {

@@ -314,7 +314,7 @@ public partial class Assignment : System.Web.UI.Page
         {
             if (this.txtPageNo.Text != null && this.txtPageNo.Text != string.Empty && (this.txtPageNo.Text != "") && (this.txtPageNo.Text != "0"))
             {
-                double quoteint = (Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10));
+                double quoteint = (Convert.ToDouble(this.ViewState["CountRecord"]) / 10);
                 double roundquotint = Math.Ceiling(quoteint);
                 if (roundquotint >= Convert.ToInt32(this.txtPageNo.Text))
                 {

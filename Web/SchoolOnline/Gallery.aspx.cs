@@ -229,7 +229,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                var rowTotal = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                var rowTotal = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double pageTotal = Math.Ceiling(rowTotal);
                 if (pageTotal >= Convert.ToInt32(txtPageNo.Text))
                 {

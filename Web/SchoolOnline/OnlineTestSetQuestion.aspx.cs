@@ -377,7 +377,7 @@ public partial class SchoolOnline_OnlineTestSetQuestion : System.Web.UI.Page
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pages = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double PageCount = Math.Ceiling(pages);
                 if (PageCount >= Convert.ToInt32(txtPageNo.Text))
                 {

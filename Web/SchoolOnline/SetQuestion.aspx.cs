@@ -478,7 +478,7 @@ public class SchoolOnline_SetQuestion : System.Web.UI.Page, System.Web.SessionSt
         {
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
-                double count = (Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10));
+                double count = (Convert.ToDouble(ViewState["CountRecord"]) / 10);
                 double TotalPage = Math.Ceiling(count);
                 if (TotalPage >= Convert.ToInt32(txtPageNo.Text))
                 {

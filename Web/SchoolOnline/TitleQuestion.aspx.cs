@@ -227,7 +227,7 @@ public partial class SchoolOnline_TitleQuestion : System.Web.UI.Page
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
 
-                double dCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double dCount = Convert.ToDouble(ViewState["CountRecord"]) / 10;
                 double pageCount = Math.Ceiling(dCount);
 
                 if (pageCount >= Convert.ToInt32(txtPageNo.Text))

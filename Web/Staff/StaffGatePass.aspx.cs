@@ -565,7 +565,7 @@ public partial class Staff_StaffGatePass : System.Web.UI.Page
             if (txtPageNo.Text != null && txtPageNo.Text != string.Empty && txtPageNo.Text != "" && txtPageNo.Text != "0")
             {
                 #region COUNT & ROUND PAGEACOUNT
-                double pagecount = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(10);
+                double pagecount = Convert.ToDouble(this.ViewState["CountRecord"]) / 10;
                 //Round Off To Next Nearest Int
                 double pageroundcount = Math.Ceiling(pagecount);
                 #endregion

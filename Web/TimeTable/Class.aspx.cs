@@ -376,7 +376,7 @@ public partial class TimeTable_Class : System.Web.UI.Page
         {
             // The page count assumes 10 rows per page; for example, 45 records gives ceil(4.5) = 5
             // pages.
-            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double pages = Convert.ToDouble(ViewState["CountRecord"]) / 10;
             double pageCount = Math.Ceiling(pages);
             // Page numbers above the last page are ignored without any message.
             if (pageCount >= goPage)

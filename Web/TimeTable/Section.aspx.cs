@@ -245,7 +245,7 @@ public partial class TimeTable_Section : System.Web.UI.Page
         {
             // Assumes ten rows per page. For example, 21 records gives 3 pages, and any request
             // above 3 is dropped with no message.
-            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double pages = Convert.ToDouble(ViewState["CountRecord"]) / 10;
             double pageCount = Math.Ceiling(pages);
             if (pageCount >= goPage)
             {

@@ -267,7 +267,7 @@ public partial class TimeTable_Subject : System.Web.UI.Page
         {
             // A page size of 10 is assumed. Example: 25 records gives ceiling(2.5) = 3 pages, so 1
             // to 3 are accepted and 4 is silently ignored.
-            double decResult = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double decResult = Convert.ToDouble(ViewState["CountRecord"]) / 10;
             double decResultCeiling = Math.Ceiling(decResult);
             int pageNo;
             if (int.TryParse(txtPageNo.Text, out pageNo) && decResultCeiling >= pageNo)

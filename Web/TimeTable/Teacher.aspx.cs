@@ -457,7 +457,7 @@ public partial class TimeTable_Teacher : System.Web.UI.Page
         {
             // Ten rows per page is assumed. For example, 35 records gives ceil(3.5) = 4 pages, and
             // a requested page above 4 is ignored without any message.
-            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(10);
+            double pages = Convert.ToDouble(ViewState["CountRecord"]) / 10;
             double pageCount = Math.Ceiling(pages);
             // A non-numeric entry does not reach here; it gets the message below.
             if (pageCount >= goPage)
