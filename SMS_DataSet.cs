@@ -1,5 +1,5 @@
 // The typed DataSet SMS_DataSet that PELDERIX_mstExamGradeTableAdapter (namespace SMS_DataSetTableAdapters)
-// fills and saves; its designer file is missing from the first commit. Only what the adapter uses: the data set
+// fills and saves; its designer file was not shipped with the project. Only what the adapter uses: the data set
 // holding the table "PELDERIX_mstExamGrade", and that table with the columns the adapter maps.
 public partial class SMS_DataSet : global::System.Data.DataSet
 {
