@@ -526,9 +526,9 @@ public class Inventory_DueAdvance : System.Web.UI.Page, System.Web.SessionState.
 
         try {
             txtPageNo.Text = string.Empty;
-            double pages = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(this.ViewState["PageNumber"]);
-            double pageCount = Math.Ceiling(pages);
-            if (pageCount > 10) {
+            double recordsPerPage = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(this.ViewState["PageNumber"]);
+            double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+            if (roundedRecordsPerPage > 10) {
                 this.ViewState["PageNumber"] = Convert.ToInt32(this.ViewState["PageNumber"]) + 1;
                 if (rbDueAmount.Checked) {
                     DueAmountGridBind();

@@ -345,9 +345,9 @@ public partial class Inventory_ItemCategory : System.Web.UI.Page
     {
         lblerrormsg.Style.Add("display", "none");
         txtPageNo.Text = string.Empty;
-        double pages = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(this.ViewState["PageNumber"]);
-        double pageCount = Math.Ceiling(pages);
-        if (pageCount > 10)
+        double recordsPerPage = Convert.ToDouble(this.ViewState["CountRecord"]) / Convert.ToDouble(this.ViewState["PageNumber"]);
+        double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+        if (roundedRecordsPerPage > 10)
         {
             this.ViewState["PageNumber"] = Convert.ToInt32(this.ViewState["PageNumber"]) + 1;
             BindgrdClassShow();

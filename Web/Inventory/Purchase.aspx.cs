@@ -484,9 +484,9 @@ public partial class Inventory_Purchase : System.Web.UI.Page
             var Rate = (Label)grdPurchaseDetails.Rows[row.RowIndex].Cells[0].FindControl("lblRate");
             if (qty.Text!="" && qty.Text!=null)
             {
-                int netAmount = Convert.ToInt32(qty.Text) * Convert.ToInt32(Rate.Text);
+                int lineAmount = Convert.ToInt32(qty.Text) * Convert.ToInt32(Rate.Text);
                 var Netamount = (Label)grdPurchaseDetails.Rows[row.RowIndex].Cells[0].FindControl("lblAmount");
-                Netamount.Text = netAmount.ToString();
+                Netamount.Text = lineAmount.ToString();
             }
         }
     }

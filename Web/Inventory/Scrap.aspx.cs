@@ -399,9 +399,9 @@ public partial class Inventory_Scrap: System.Web.UI.Page
         lblErrorMsg.Text = string.Empty;
         lblErrorMsg.Style.Add("display", "none");
         txtPageNo.Text = string.Empty;
-        double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-        double pageCount = Math.Ceiling(pages);
-        if (pageCount > 10)
+        double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+        double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+        if (roundedRecordsPerPage > 10)
         {
             ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
             BindgrdScrap();

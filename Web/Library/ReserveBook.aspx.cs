@@ -281,9 +281,9 @@ public partial class Library_ReserveBook : System.Web.UI.Page
         {
             txtPageNoGo.Text = string.Empty;
 
-            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-            double count = Math.Ceiling(pages);
-            if (count > 10)
+            double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+            double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+            if (roundedRecordsPerPage > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
                 this.BindgrdAddBook();

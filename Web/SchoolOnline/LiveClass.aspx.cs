@@ -585,9 +585,9 @@ public partial class SchoolOnline_LiveClass : System.Web.UI.Page
         try
         {
             txtPageNo.Text = string.Empty;
-            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-            double pageCount = Math.Ceiling(pages);
-            if (pageCount > 10)
+            double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+            double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+            if (roundedRecordsPerPage > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
                 grdShowEventDetails();

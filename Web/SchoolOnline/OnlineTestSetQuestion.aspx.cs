@@ -437,9 +437,9 @@ public partial class SchoolOnline_OnlineTestSetQuestion : System.Web.UI.Page
         try
         {
             txtPageNo.Text = string.Empty;
-            double pages = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-            double PageCount = Math.Ceiling(pages);
-            if (PageCount > 10)
+            double recordsPerPage = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
+            double roundedRecordsPerPage = Math.Ceiling(recordsPerPage);
+            if (roundedRecordsPerPage > 10)
             {
                 ViewState["PageNumber"] = (Convert.ToInt32(ViewState["PageNumber"]) + 1);
                 btnSearch_Click1(null, null);

@@ -206,9 +206,9 @@ public partial class SchoolOnline_TitleQuestion : System.Web.UI.Page
         {
             txtPageNo.Text = string.Empty;
             double dCount = Convert.ToDouble(ViewState["CountRecord"]) / Convert.ToDouble(ViewState["PageNumber"]);
-            double pageCount = Math.Ceiling(dCount);
+            double roundedRecordsPerPage = Math.Ceiling(dCount);
 
-            if (pageCount > 10)
+            if (roundedRecordsPerPage > 10)
             {
                 ViewState["PageNumber"] = Convert.ToInt32(ViewState["PageNumber"]) + 1;
                 BindGridView();
