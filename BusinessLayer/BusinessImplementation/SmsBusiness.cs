@@ -24,7 +24,7 @@ namespace BusinessLayer.BusinessImplementation
         /// <summary>
         /// Shared scratch fields that carry a method's result out to its return statements.
         /// </summary>
-        string sid = string.Empty; string outParameterValue = string.Empty;string outParametersValue = string.Empty;
+        string sid = string.Empty; string tablesValue = string.Empty;string tablezValue = string.Empty;
 
         public SmsBusiness DataAcessLayerobj;
         public SmsBusiness()
@@ -377,11 +377,11 @@ namespace BusinessLayer.BusinessImplementation
                 // last parameter's value is kept, so the list should hold one entry.
                 foreach (SqlProperty sp in outPropertyValues)
                 {
-                    outParameterValue = _cmd.Parameters[sp.Parametername].Value.ToString();
+                    tablesValue = _cmd.Parameters[sp.Parametername].Value.ToString();
 
                 }
                 // Tables carries the text of the output value, not table names.
-                Tables = outParameterValue;
+                Tables = tablesValue;
 
                 for (int i = 0; i < _ds.Tables.Count; i++)
                 {
@@ -449,10 +449,10 @@ namespace BusinessLayer.BusinessImplementation
                 // Tablez.
                 foreach (SqlProperty sp in outPropertyValues)
                 {
-                    outParametersValue = _cmd.Parameters[sp.Parametername].Value.ToString();
+                    tablezValue = _cmd.Parameters[sp.Parametername].Value.ToString();
 
                 }
-                dss = _ds; Tablez = outParametersValue;
+                dss = _ds; Tablez = tablezValue;
                 return;
             }
             catch (Exception )

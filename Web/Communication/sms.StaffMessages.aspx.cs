@@ -39,7 +39,7 @@ public partial class Communication_sms : System.Web.UI.Page
         int rowsInBatch = 0;
         int pendingRows = 0;
         string batchNumbers = null;
-        string rowNumber = null;
+        string rowMobile = null;
         string batchMobiles = null;
         int MobCount = 0;
         HttpWebResponse responsedoc = null;  
@@ -190,14 +190,14 @@ public partial class Communication_sms : System.Web.UI.Page
 
                         if (grdEmployee.DataKeys[row.RowIndex].Values[2].ToString() != null && grdEmployee.DataKeys[row.RowIndex].Values[2].ToString() != "" && grdEmployee.DataKeys[row.RowIndex].Values[2].ToString().Length == 10)
                         {
-                            rowNumber = CountryCode + Convert.ToInt64(grdEmployee.DataKeys[row.RowIndex].Values[2]).ToString();
+                            rowMobile = CountryCode + Convert.ToInt64(grdEmployee.DataKeys[row.RowIndex].Values[2]).ToString();
                         }
                         SaveWebSMS(grdEmployee.DataKeys[row.RowIndex].Values[0].ToString(), HttpUtility.UrlEncode(MessageMatter.ToString()));                        
-                        if (rowNumber != null)
+                        if (rowMobile != null)
                         {
                             // Numbers accumulate as "a,b,c,"; the trailing comma is trimmed just
                             // before sending.
-                            batchNumbers += rowNumber + ",";
+                            batchNumbers += rowMobile + ",";
                         }
                         // Flush when the batch reaches MobCount. Example: MobCount 3 and five
                         // checked rows gives one request at row 3 with three numbers and leaves
@@ -225,7 +225,7 @@ public partial class Communication_sms : System.Web.UI.Page
                              rowsInBatch = 0;
                             pendingRows = 0;
                             batchNumbers = null;
-                            rowNumber = null;
+                            rowMobile = null;
                             batchMobiles = null;
                             requestMade = 1;
 
@@ -255,7 +255,7 @@ public partial class Communication_sms : System.Web.UI.Page
                      rowsInBatch = 0;
                     pendingRows = 0;
                     batchNumbers = null;
-                    rowNumber = null;
+                    rowMobile = null;
                     batchMobiles = null;
                     requestMade = 1;
                 }

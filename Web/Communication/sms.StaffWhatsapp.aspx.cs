@@ -58,17 +58,17 @@ public partial class Communication_sms : System.Web.UI.Page
                         // ten characters are skipped.
                         if (grdEmployee.DataKeys[row.RowIndex].Values[2].ToString().Length == 10)
                         {
-                            List<string> extracted = new List<string>();
-                            extracted = ExtractData(MessageMatter);
-                            string lastExtracted = string.Empty;
+                            List<string> templateParameters = new List<string>();
+                            templateParameters = ExtractData(MessageMatter);
+                            string templateParameter = string.Empty;
                             // Only the last item ExtractData returns is sent, and an empty list
                             // sends an empty string.
-                            foreach (var k in extracted) { lastExtracted = k; };
-                            string[] templateValues = { lastExtracted };
+                            foreach (var k in templateParameters) { templateParameter = k; };
+                            string[] templateParame = { templateParameter };
                             // The country code is joined in front of the number as text.
                             // Convert.ToInt64 throws on a ten-character value that is not all
                             // digits.
-                            response = await whatsappWeb.SendMessageAsync(api, TokenUrl, TemplateId, CountryCode + Convert.ToInt64(grdEmployee.DataKeys[row.RowIndex].Values[2]), templateValues);
+                            response = await whatsappWeb.SendMessageAsync(api, TokenUrl, TemplateId, CountryCode + Convert.ToInt64(grdEmployee.DataKeys[row.RowIndex].Values[2]), templateParame);
                             // Each send overwrites the box, so it shows only the last response.
                             txtResponse.Text = response;
                         }
@@ -88,12 +88,12 @@ public partial class Communication_sms : System.Web.UI.Page
                         MessageMatter = MessageMatter.Replace("[ECODE]", grdEmployee.DataKeys[row.RowIndex].Values[3].ToString());
                         if (grdEmployee.DataKeys[row.RowIndex].Values[2].ToString() != null && grdEmployee.DataKeys[row.RowIndex].Values[2].ToString() != "" && grdEmployee.DataKeys[row.RowIndex].Values[2].ToString().Length == 10)
                         {
-                            List<string> extracted = new List<string>();
-                            extracted = ExtractData(MessageMatter);
-                            string lastExtracted = string.Empty;
-                            foreach (var k in extracted) { lastExtracted = k; };
-                            string[] templateValues = { lastExtracted };
-                            response = await whatsappWeb.SendMessageAsync(api, TokenUrl, TemplateId, CountryCode + Convert.ToInt64(grdEmployee.DataKeys[row.RowIndex].Values[2]), templateValues);
+                            List<string> templateParameters = new List<string>();
+                            templateParameters = ExtractData(MessageMatter);
+                            string templateParameter = string.Empty;
+                            foreach (var k in templateParameters) { templateParameter = k; };
+                            string[] templateParame = { templateParameter };
+                            response = await whatsappWeb.SendMessageAsync(api, TokenUrl, TemplateId, CountryCode + Convert.ToInt64(grdEmployee.DataKeys[row.RowIndex].Values[2]), templateParame);
                             txtResponse.Text = response;
                         }
                     }
@@ -106,11 +106,11 @@ public partial class Communication_sms : System.Web.UI.Page
                 // numbers as plain ENAME text, without substitution.
                 MessageMatter = MessageMatter.Replace("[", "");
                 MessageMatter = MessageMatter.Replace("]", "");
-                List<string> extracted = new List<string>();
-                extracted = ExtractData(MessageMatter);
-                string lastExtracted = string.Empty;
-                foreach (var k in extracted) { lastExtracted = k; };
-                string[] templateValues = { lastExtracted };
+                List<string> templateParameters = new List<string>();
+                templateParameters = ExtractData(MessageMatter);
+                string templateParameter = string.Empty;
+                foreach (var k in templateParameters) { templateParameter = k; };
+                string[] templateParame = { templateParameter };
                 // Blank entries are dropped, spaces around each entry are trimmed, and an entry that
                 // is not ten digits is skipped.
                 string[] MobileNumbers = txtMobile.Text.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -119,7 +119,7 @@ public partial class Communication_sms : System.Web.UI.Page
                     long MobNumber;
                     if (Mob.Trim().Length == 10 && long.TryParse(Mob.Trim(), out MobNumber))
                     {
-                        response = await whatsappWeb.SendMessageAsync(api, TokenUrl, TemplateId, CountryCode + MobNumber, templateValues);
+                        response = await whatsappWeb.SendMessageAsync(api, TokenUrl, TemplateId, CountryCode + MobNumber, templateParame);
                         txtResponse.Text = response;
                     }
                 }

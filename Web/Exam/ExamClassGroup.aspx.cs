@@ -365,9 +365,9 @@ public partial class Exam_ExamClassGroup : System.Web.UI.Page
             string[] parts = year.Split('-');
             string From = parts[0];
             string To = parts[1];
-            int previousFrom = Convert.ToInt32(From) - 1;
-            int previousTo = Convert.ToInt32(To) - 1;
-            string FY = previousFrom + "-" + previousTo;
+            int previousFirstYear = Convert.ToInt32(From) - 1;
+            int previousLastYear = Convert.ToInt32(To) - 1;
+            string FY = previousFirstYear + "-" + previousLastYear;
             lblfy.Text = FY;
         }
         catch (Exception)

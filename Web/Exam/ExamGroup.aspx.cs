@@ -648,9 +648,9 @@ public partial class Exam_ExamGroup : System.Web.UI.Page
 
             // Both halves of the year range move back by one, so a session year of "10-11" gives
             // "9-10" in lblfy.
-            int FirstYear = Convert.ToInt32(F_Dt)-1;
-            int LastYear = Convert.ToInt32(T_Dt)-1;
-            string previousFY = FirstYear+"-"+LastYear;
+            int previousFirstYear = Convert.ToInt32(F_Dt)-1;
+            int previousLastYear = Convert.ToInt32(T_Dt)-1;
+            string previousFY = previousFirstYear+"-"+previousLastYear;
             lblfy.Text = previousFY;
         }
         catch (Exception ex)

@@ -780,7 +780,6 @@ public partial class Student_StudentTransportAttendance : System.Web.UI.Page
                         URL = URL.Replace("[", "");
                         URL = URL.Replace("]", "");
 
-                        WebService.SmsServicesClient objclsBALLogin = new WebService.SmsServicesClient();
 
                         Hashtable htInsert = new Hashtable();
                         htInsert.Add("Identity", "Insert");
