@@ -36,6 +36,30 @@ public class SignInTests
     {
         Assert.Equal("/Login.aspx", new Site().Get("/Dashboard.aspx").Location);
     }
+
+    [Fact]
+    public void SignInCookiesKeepTheUserOnlyAsTheSiteWroteThem()
+    {
+        var uri = new System.Uri(Site.Url);
+        var signedIn = Site.SignIn().Cookies.GetCookies(uri);
+        Assert.NotEqual("admin123", signedIn["Password"].Value);
+        Assert.NotEqual("Admin", signedIn["UserType"].Value);
+
+        // A new session is filled from the sign-in cookies.
+        var later = new Site();
+        foreach (System.Net.Cookie cookie in signedIn)
+            if (cookie.Name != "ASP.NET_SessionId") later.Cookies.Add(uri, new System.Net.Cookie(cookie.Name, cookie.Value));
+        Assert.Equal("", later.Get("/Dashboard.aspx").Location);
+
+        // Cookies of the browser's own making sign no one in.
+        foreach (string page in new[] { "/Dashboard.aspx", "/Exam/StaffPunchDetails.aspx" })
+        {
+            var madeUp = new Site();
+            foreach (string name in new[] { "UserID", "UserType", "UserName", "Password", "FY", "ID", "BranchName" })
+                madeUp.Cookies.Add(uri, new System.Net.Cookie(name, name == "UserType" ? "Admin" : "1"));
+            Assert.Equal("/Login.aspx", madeUp.Get(page).Location);
+        }
+    }
 }
 
 public class SignInRuleTests

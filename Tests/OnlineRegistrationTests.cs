@@ -94,6 +94,11 @@ public class OnlineRegistrationTests
             site.Get("/elsaTec/ReportViewer.aspx?value=OnlineReceiptReg&RegnNo=" + ids[1] + "&FY=" + fy + "&ReportType=Online");
             Assert.Contains(name, site.Html);
             Assert.Contains("200", site.Html);
+
+            // Printing the receipt from the success page signs the applicant in nowhere.
+            site.Get("/RegSuccess.aspx").Click("btnPrint");
+            Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
+            Assert.Equal("/Login.aspx", site.Get("/Dashboard.aspx").Location);
         }
         finally
         {

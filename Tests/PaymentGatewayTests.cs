@@ -110,8 +110,11 @@ public class FundTransferSuccessTests
         Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", payment.AdmissionID)));
     }
 
-    [Fact]
-    public void AnUnpaidRegistrationAnswerIsKeptOnTheRegistrationsLog()
+    [Theory]
+    [InlineData("F", "k017", "F")]
+    [InlineData("Ok", "k017", "Ok")]
+    [InlineData("Ok", "not-the-merchants-key", "F")]
+    public void ARegistrationAnswerIsKeptOnTheRegistrationsLogAsPaidOnlyWhenSignedWithItsKey(string fCode, string signedWith, string kept)
     {
         long regId = Site.Insert("INSERT INTO tblRegistration (FY, BranchID, RegnNo, StudentName) VALUES (@fy, 1, @no, 'P017 Applicant')",
             ("@fy", Payment.FY), ("@no", "R017" + Guid.NewGuid().ToString("N")[..6]));
@@ -121,10 +124,12 @@ public class FundTransferSuccessTests
         try
         {
             string mmp = "8" + Random.Shared.NextInt64(100000000, 999999999);
+            using var hmac = new HMACSHA512(Encoding.UTF8.GetBytes(signedWith));
+            string signature = Convert.ToHexString(hmac.ComputeHash(Encoding.UTF8.GetBytes(mmp + merTxn + fCode + "NSE" + "NB" + "500.00" + "BT" + mmp))).ToLower();
             var site = Site.SignIn().Get("/AtomPay/FundTransferSuccess.aspx?mmp_txn=" + mmp + "&mer_txn=" + merTxn + "&amt=500.00&prod=NSE&date=today" +
-                "&bank_txn=BT" + mmp + "&f_code=F&bank_name=TestBank&signature=x&discriminator=NB&UDF9=P017");
-            Assert.Contains("Payment failed", site.Html);
-            Assert.Equal("F", Site.Text("SELECT Status FROM tblOnlineRegLog WHERE ID = @id AND Txnid = @t AND bank_ref_num = @b AND PG_TYPE = 'TestBank'",
+                "&bank_txn=BT" + mmp + "&f_code=" + fCode + "&bank_name=TestBank&signature=" + signature + "&discriminator=NB&UDF9=P017");
+            Assert.Contains(kept == "Ok" ? "Payment successful" : "Payment failed", site.Html);
+            Assert.Equal(kept, Site.Text("SELECT Status FROM tblOnlineRegLog WHERE ID = @id AND Txnid = @t AND bank_ref_num = @b AND PG_TYPE = 'TestBank'",
                 ("@id", logId), ("@t", mmp), ("@b", "BT" + mmp)));
         }
         finally

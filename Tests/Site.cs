@@ -34,6 +34,8 @@ public class Site
 {
     public static readonly string Url = Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:18080";
     readonly HttpClient http;
+    /// <summary>The cookies the site has set on this client.</summary>
+    public readonly CookieContainer Cookies = new();
     public Dictionary<string, string> Fields = new();
     public string Html = "";
     /// <summary>The last answer as it came (a downloaded file's bytes).</summary>
@@ -47,7 +49,7 @@ public class Site
 
     public Site()
     {
-        http = new HttpClient(new MonoAbortRetry { InnerHandler = new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false } })
+        http = new HttpClient(new MonoAbortRetry { InnerHandler = new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = false } })
         { BaseAddress = new Uri(Url), Timeout = TimeSpan.FromSeconds(120) };
     }
 

@@ -16,8 +16,8 @@ public partial class Admission : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        Session["UserID"] = 9901;
-        if (Session["UserID"] != null)
+        ViewState["UserID"] = 9901;
+        if (ViewState["UserID"] != null)
         {
             if (!IsPostBack)
             {

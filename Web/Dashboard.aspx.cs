@@ -12,13 +12,13 @@ public partial class MetronicDashboard : System.Web.UI.Page
     {
         if (Session["UserID"] == null && Request.Cookies["UserID"] != null)
         {
-            Session["UserID"] = Request.Cookies["UserID"].Value;
-            Session["UserType"] = Request.Cookies["UserType"].Value;
-            Session["UserName"] = Request.Cookies["UserName"].Value;
-            Session["Password"] = Request.Cookies["Password"].Value;
-            Session["FY"] = Request.Cookies["FY"].Value;
-            Session["ID"] = Request.Cookies["ID"].Value;
-            Session["BranchName"] = Request.Cookies["BranchName"].Value;
+            Session["UserID"] = Transport.ReadLoginCookie("UserID");
+            Session["UserType"] = Transport.ReadLoginCookie("UserType");
+            Session["UserName"] = Transport.ReadLoginCookie("UserName");
+            Session["Password"] = Transport.ReadLoginCookie("Password");
+            Session["FY"] = Transport.ReadLoginCookie("FY");
+            Session["ID"] = Transport.ReadLoginCookie("ID");
+            Session["BranchName"] = Transport.ReadLoginCookie("BranchName");
         }
 
         if (Session["UserId"] !=null)

@@ -150,21 +150,21 @@ public partial class login : System.Web.UI.Page
                 HttpCookie ck_ID = new HttpCookie("ID");
                 HttpCookie ck_BranchName = new HttpCookie("BranchName");
 
-                ck_Userid.Value = Session["UserID"].ToString();
+                ck_Userid.Value = Transport.ProtectLoginValue("UserID", Session["UserID"].ToString());
                 ck_Userid.Expires = dtexpreis.AddMinutes(60);
-                ck_Usertype.Value = Session["UserType"].ToString();
+                ck_Usertype.Value = Transport.ProtectLoginValue("UserType", Session["UserType"].ToString());
                 ck_Usertype.Expires = dtexpreis.AddMinutes(60);
-                ck_Username.Value = Session["UserName"].ToString();
+                ck_Username.Value = Transport.ProtectLoginValue("UserName", Session["UserName"].ToString());
                 ck_Username.Expires = dtexpreis.AddMinutes(60);
-                ck_Password.Value = Session["Password"].ToString();
+                ck_Password.Value = Transport.ProtectLoginValue("Password", Session["Password"].ToString());
                 ck_Password.Expires = dtexpreis.AddMinutes(60);
                 ck_Password.HttpOnly = true;
                 ck_Password.Secure = Request.IsSecureConnection;
-                ck_FY.Value = Session["FY"].ToString();
+                ck_FY.Value = Transport.ProtectLoginValue("FY", Session["FY"].ToString());
                 ck_FY.Expires = dtexpreis.AddMinutes(60);
-                ck_ID.Value = Session["ID"].ToString();
+                ck_ID.Value = Transport.ProtectLoginValue("ID", Session["ID"].ToString());
                 ck_ID.Expires = dtexpreis.AddMinutes(60);
-                ck_BranchName.Value = Session["BranchName"].ToString();
+                ck_BranchName.Value = Transport.ProtectLoginValue("BranchName", Session["BranchName"].ToString());
                 ck_BranchName.Expires = dtexpreis.AddMinutes(60);
                 Response.Cookies.Add(ck_Userid);
                 Response.Cookies.Add(ck_Usertype);

@@ -21,8 +21,8 @@ public partial class Student_OnlineReg : System.Web.UI.Page
     int RegistrationCharge;
     protected void Page_Load(object sender, EventArgs e)
     {
-       Session["UserID"] = 9901;
-        if (Session["UserID"] != null)
+       ViewState["UserID"] = 9901;
+        if (ViewState["UserID"] != null)
         {
             if (!Page.IsPostBack)
             {

@@ -200,9 +200,6 @@ public partial class RegSuccess : System.Web.UI.Page
     protected void btnPrint_Click(object sender, EventArgs e)
     {
         Regid = Session["Regid"].ToString();
-        // The receipt page gets the registration id twice: in the query string and as
-        // Session["UserID"].
-        Session["UserID"]=Session["Regid"].ToString();
         String AppPAth= HttpContext.Current.Request.Url.Authority;
         Response.Redirect("~/elsaTec/ReportViewer.aspx?value=OnlineReceiptReg&RegnNo=" + Regid, false);
     }

@@ -246,7 +246,7 @@ public partial class Transport : System.Web.UI.MasterPage
     /// The purpose strings include the cookie name, so a value copied into a different cookie fails
     /// to unprotect. UrlTokenEncode keeps the output cookie-safe.
     /// </summary>
-    private static string ProtectLoginValue(string cookieName, string value)
+    internal static string ProtectLoginValue(string cookieName, string value)
     {
         byte[] data = Encoding.UTF8.GetBytes(value);
         return HttpServerUtility.UrlTokenEncode(MachineKey.Protect(data, "Transport.LoginCookie", cookieName));
@@ -255,9 +255,9 @@ public partial class Transport : System.Web.UI.MasterPage
     /// <summary>
     /// Returns null rather than throwing for a missing, empty, undecodable or unverifiable cookie.
     /// </summary>
-    private string ReadLoginCookie(string cookieName)
+    internal static string ReadLoginCookie(string cookieName)
     {
-        HttpCookie cookie = Request.Cookies[cookieName];
+        HttpCookie cookie = HttpContext.Current.Request.Cookies[cookieName];
         if (cookie == null || string.IsNullOrEmpty(cookie.Value))
         {
             return null;

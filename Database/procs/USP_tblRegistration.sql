@@ -4,6 +4,7 @@ DELIMITER //
 --   GetRegistrationID  (BranchID, fy = the year text, RegnNo) the registration's ID
 --   SaveLog            (RegId, ReciptDate dd/MM/yyyy, PayableAmount, Mihpayid = the merchant transaction id, MerchantId,
 --                      PrivateKey) logs the payment the applicant leaves for the gateway to make: the log's ID
+--   GetLog             (Mihpayid) the key that payment's answer is signed with (PrivateKey)
 --   UpdateLog          (Regid, Mihpayid, mode, Status = the gateway's f_code, Txnid, PayableAmount = the amount it
 --                      names, Error, PG_TYPE, bank_ref_num, bankcode) keeps the gateway's answer on that payment's log
 CREATE PROCEDURE USP_tblRegistration(
@@ -39,6 +40,9 @@ BEGIN
         INSERT INTO tblOnlineRegLog (RegID, ReceiptDate, PayableAmount, Mihpayid, MerchantId, PrivateKey)
         VALUES (RegId, STR_TO_DATE(ReciptDate, '%d/%m/%Y'), PayableAmount, Mihpayid, MerchantId, PrivateKey);
         SELECT LAST_INSERT_ID() AS ID;
+
+    ELSEIF Identity = 'GetLog' THEN
+        SELECT l.PrivateKey FROM tblOnlineRegLog l WHERE l.Mihpayid = Mihpayid ORDER BY l.ID LIMIT 1;
 
     ELSEIF Identity = 'UpdateLog' THEN
         UPDATE tblOnlineRegLog l

@@ -58,6 +58,16 @@ public partial class AtomPay_FundTransferSuccess : System.Web.UI.Page
 
                     if (mer_txn .Contains("REGNO_"))
                     {
+                        // An answer not signed with the key logged for this payment is kept as failed.
+                        Hashtable hstKey = new Hashtable();
+                        hstKey.Add("Identity", "GetLog");
+                        hstKey.Add("Mihpayid", mer_txn);
+                        DataTable dtKey = new SmsServicesClient().GetTable("USP_tblRegistration", hstKey);
+                        if (dtKey.Rows.Count == 0 || !SignatureMatches(byteToHexString(new HMACSHA512(Encoding.UTF8.GetBytes(dtKey.Rows[0]["PrivateKey"].ToString()))
+                            .ComputeHash(Encoding.UTF8.GetBytes(mmp_txn + mer_txn + f_code + prod + Discriminator + amt + bank_txn))).ToLower(), signature))
+                        {
+                            f_code = "F";
+                        }
                         Session["mihpayid"] = mer_txn .ToString();
                         Session["mode"] = "Online";
                         Session["status"] = f_code.ToString();
@@ -528,7 +538,6 @@ public partial class AtomPay_FundTransferSuccess : System.Web.UI.Page
 
         if (Session["FeeID"] != null)
         {
-            Session["UserID"] = Session["FeeID"].ToString();
             string PageUrl = HttpContext.Current.Request.Url.Authority;
             Response.Redirect("~/elsaTec/ReportViewer.aspx?value=OnlineReceipt&FeeID=" + Convert.ToInt32(Session["FeeID"]) + "&BranchID=" + Convert.ToInt32(Session["STUBranchID"]) + "&AdmissionID=" + Convert.ToInt32(Session["AdmissionID"])+ "&Session=" +Session["STUFY"].ToString(), false);
 
@@ -536,7 +545,6 @@ public partial class AtomPay_FundTransferSuccess : System.Web.UI.Page
         if (Session["Regid"] != null)
         {   
             Regid = Session["Regid"].ToString();
-            Session["UserID"] = Session["Regid"].ToString();
             string PageUrl = HttpContext.Current.Request.Url.Authority;
             Response.Redirect("~/elsaTec/ReportViewer.aspx?value=OnlineReceiptReg&RegnNo=" + Regid , false);
 

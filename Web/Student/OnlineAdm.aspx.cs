@@ -40,8 +40,8 @@ public partial class Student_OnlineAdm : System.Web.UI.Page
         {
 
 
-            Session["UserID"] = 9901;
-            if (Session["UserID"] != null)
+            ViewState["UserID"] = 9901;
+            if (ViewState["UserID"] != null)
             {
                 if (!IsPostBack)
                 {
