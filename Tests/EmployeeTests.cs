@@ -125,6 +125,26 @@ public class EmployeeTests
     }
 
     [Fact]
+    public void DeleteFromAPageLeftOpenAfterTheSessionEndedDeletesNothing()
+    {
+        var b = EmployeeDb.BranchWithEmployee();
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/Employee.aspx?Page=Payroll").Set("ddlSerachBranch", b.Branch).Event("ddlSerachBranch");
+            var form = new System.Collections.Generic.Dictionary<string, string>(site.Fields)
+                { ["__EVENTTARGET"] = Site.RowLink(site.Html, b.Code + " Staff", "ImgbtnDelete"), ["__EVENTARGUMENT"] = "" };
+            // The same postback from a browser whose session is gone: the page sends it to sign in.
+            var answer = Site.Client().PostAsync("/Payroll/Employee.aspx?Page=Payroll", new System.Net.Http.FormUrlEncodedContent(form)).Result;
+            Assert.Equal("/Login.aspx", answer.RequestMessage.RequestUri.AbsolutePath);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstEmployee WHERE ID = @e", ("@e", b.Emp)));
+        }
+        finally
+        {
+            EmployeeDb.DropBranch(b);
+        }
+    }
+
+    [Fact]
     public void CityMadeOnTheMastersPageIsListedUnderTheStateChosen()
     {
         string state = EmployeeDb.Unique("P52 State "), city = EmployeeDb.Unique("P52 City ");

@@ -49,6 +49,18 @@ public class OtpTests
         return File.Exists(path) ? File.ReadAllText(path) : "";
     }
 
+    /// <summary>The OTP the gateway was sent for the mobile ("" when none came).</summary>
+    static string SentOtp(string mobile)
+    {
+        string otp = "";
+        for (int i = 0; i < 40 && otp == ""; i++)
+        {
+            otp = Regex.Match(SmsLog(), "\"phone\":\"91" + mobile + "\".*?\"text\":\"(\\d{4})\"").Groups[1].Value;
+            if (otp == "") Thread.Sleep(250);
+        }
+        return otp;
+    }
+
     [Fact]
     public void FirstSignInSendsAnOtpAndLetsTheParentSetAPasswordAndChooseTheYear()
     {
@@ -64,12 +76,7 @@ public class OtpTests
             site.Set("txtMobile", mobile).Click("btnLogin");
             Assert.Equal("OTP", Site.Label(site.Html, "lblPassword"));
 
-            string otp = "";
-            for (int i = 0; i < 40 && otp == ""; i++)
-            {
-                otp = Regex.Match(SmsLog(), "\"phone\":\"91" + mobile + "\".*?\"text\":\"(\\d{4})\"").Groups[1].Value;
-                if (otp == "") Thread.Sleep(250);
-            }
+            string otp = SentOtp(mobile);
             Assert.NotEqual("", otp);
 
             site.Set("txtpwd", otp).Click("btnLogin");
@@ -82,6 +89,41 @@ public class OtpTests
             site.Set("ddlFY", Site.Option(site.Html, "ddlFY", student.FY)).Click("btnGo");
             Assert.Equal("/Parent/Student.aspx", site.Location);
             Assert.Equal(student.Name, Site.Label(site.Html, "lblStudentName"));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstSmsAPI WHERE ID = @id", ("@id", api));
+            Site.Sql("DELETE FROM mstMessageTemplate WHERE ID = @id", ("@id", template));
+        }
+    }
+
+    [Fact]
+    public void RequestingAnOtpSignsNoOneInUntilItIsEntered()
+    {
+        using var student = new ParentPortalStudent(null);
+        var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", student.AdmissionNo).Click("btnLogin");
+        site.Set("txtMobile", "9876543210").Click("btnLogin");
+        Assert.Equal("OTP", Site.Label(site.Html, "lblPassword"));
+        Assert.Equal("/Parent/Login.aspx", site.Get("/Parent/StudentInfo.aspx").Location);
+    }
+
+    [Fact]
+    public void DropsTheOtpAfterThreeWrongEntries()
+    {
+        string mobile = "98" + new Random().Next(10000000, 99999999);
+        using var student = new ParentPortalStudent(null, mobile);
+        long api = Site.Insert("INSERT INTO mstSmsAPI (URL, Active) VALUES ('" + Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]', 'Yes')");
+        long template = Site.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('OTP', 'P038 OTP', 'Your OTP for PELRORIA is {[OTP]}')");
+        try
+        {
+            var site = new Site().Get("/Parent/Login.aspx").Set("txtUName", student.AdmissionNo).Click("btnLogin");
+            site.Set("txtMobile", mobile).Click("btnLogin");
+            string otp = SentOtp(mobile);
+            Assert.NotEqual("", otp);
+            for (int i = 0; i < 3; i++) site.Set("txtpwd", "x").Click("btnLogin");
+            site.Set("txtpwd", otp).Click("btnLogin");
+            Assert.NotEqual("/Parent/passwordchange.aspx", site.Location);
+            Assert.Contains("OTP not match!", site.Html);
         }
         finally
         {

@@ -58,8 +58,8 @@ public partial class Parent_Login : System.Web.UI.Page
 
             if (objt.Rows.Count > 0)
             {
-                Session["AdmissionNo"] = objt.Rows[0]["AdmissionNo"].ToString();
-                Session["AdmissionID"] = objt.Rows[0]["ID"].ToString();
+                Session["OTPAdmissionNo"] = objt.Rows[0]["AdmissionNo"].ToString();
+                Session["OTPAdmissionID"] = objt.Rows[0]["ID"].ToString();
                 Session["SemesterID"] = objt.Rows[0]["SemesterID"].ToString();
                 GenerateOTP();
                 SendSMS();
@@ -136,8 +136,8 @@ public partial class Parent_Login : System.Web.UI.Page
 
             if (objt.Rows.Count > 0)
             {
-                Session["AdmissionNo"] = objt.Rows[0]["AdmissionNo"].ToString();
-                Session["AdmissionID"] = objt.Rows[0]["ID"].ToString();
+                Session["OTPAdmissionNo"] = objt.Rows[0]["AdmissionNo"].ToString();
+                Session["OTPAdmissionID"] = objt.Rows[0]["ID"].ToString();
                 GenerateOTP();
             }
             else
@@ -222,12 +222,20 @@ public partial class Parent_Login : System.Web.UI.Page
                     {
                         if (txtpwd.Text != null || txtpwd.Text != "")
                         {
-                            if (txtpwd.Text.ToString().Trim() == Session["OTP"].ToString().Trim())
+                            if (Session["OTP"] != null && txtpwd.Text.ToString().Trim() == Session["OTP"].ToString().Trim())
                             {
+                                // The student found for the OTP is signed in only now that it matches.
+                                Session["AdmissionNo"] = Session["OTPAdmissionNo"];
+                                Session["AdmissionID"] = Session["OTPAdmissionID"];
                                 Response.Redirect("../Parent/passwordchange.aspx", false);
                             }
                             else
-                            { ShowMessagePS("OTP not match!"); }
+                            {
+                                // The third wrong entry drops the OTP: a new one must be requested.
+                                Session["OTPTries"] = Convert.ToInt32(Session["OTPTries"]) + 1;
+                                if (Convert.ToInt32(Session["OTPTries"]) >= 3) { Session["OTP"] = null; }
+                                ShowMessagePS(Session["OTP"] == null ? "OTP not match! Please request a new OTP." : "OTP not match!");
+                            }
                         }
                         else
                         {
@@ -339,6 +347,7 @@ public partial class Parent_Login : System.Web.UI.Page
                 }
             }
             Session["OTP"] = otp;
+            Session["OTPTries"] = 0;
         }
         catch (Exception ex)
         {
@@ -362,7 +371,7 @@ public partial class Parent_Login : System.Web.UI.Page
                 var Smsapi = ds.Tables[0].Rows[0]["URL"].ToString();
                 var OTP = Session["OTP"].ToString();
                 var Mobile = txtUName.Text.ToString().Trim();
-                var AdNo = Session["AdmissionID"].ToString();
+                var AdNo = Session["OTPAdmissionID"].ToString();
                 var MsgText = ds.Tables[1].Rows[0]["MessageMatter"].ToString();
                 string mobile = String.Empty;
                 MsgText = MsgText.Replace("[OTP]", OTP);
@@ -495,8 +504,8 @@ public partial class Parent_Login : System.Web.UI.Page
 
                 if (objt.Rows.Count > 0)
                     {
-                        Session["AdmissionNo"] = objt.Rows[0]["AdmissionNo"].ToString();
-                        Session["AdmissionID"] = objt.Rows[0]["ID"].ToString();
+                        Session["OTPAdmissionNo"] = objt.Rows[0]["AdmissionNo"].ToString();
+                        Session["OTPAdmissionID"] = objt.Rows[0]["ID"].ToString();
                         GenerateOTP();
                         SendSMS();
                         txtMobile.Visible = false;

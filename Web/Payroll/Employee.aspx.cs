@@ -149,7 +149,7 @@ public partial class Payroll_Employee : System.Web.UI.Page
         }
         else
         {
-            Response.Redirect("~/Login.aspx", false);
+            Response.Redirect("~/Login.aspx", true);
         }
         #endregion Authentication
     }
