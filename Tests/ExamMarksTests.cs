@@ -250,6 +250,28 @@ public class ResultPublishClassWiseTests
     }
 
     [Fact]
+    public void SavingForOneBranchKeepsAnotherBranchsPublish()
+    {
+        var (cls, sec, className, section) = ExamMarksDb.ClassSection();
+        long termId = Site.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", ExamMarksDb.Unique("P045 Term")));
+        Site.Sql("INSERT INTO mstExamPublishDate (FY, BranchID, TermID, ClassID, SectionID) VALUES (@fy, 2, @t, @c, @s)",
+            ("@fy", ExamMarksDb.FY), ("@t", termId), ("@c", cls + 1000000), ("@s", sec));
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/ResultPublishClassWise.aspx").Set("ddlBranch", "1").Set("ddlterm", termId.ToString()).Event("ddlterm");
+            site.Set(Site.FieldInRow(site.Html, "ChkChild", className, section), "on").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstExamPublishDate WHERE TermID = @t AND BranchID = 2", ("@t", termId)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstExamPublishDate WHERE TermID = @t", ("@t", termId));
+            Site.Sql("DELETE FROM mstExamTerm WHERE ID = @t", ("@t", termId));
+            ExamMarksDb.DropClassSection(cls, sec);
+        }
+    }
+
+    [Fact]
     public void SavingWithNoClassCheckedIsRefused()
     {
         long termId = Site.Insert("INSERT INTO mstExamTerm (TermName, OrderID) VALUES (@t, 99)", ("@t", ExamMarksDb.Unique("P045 Term")));

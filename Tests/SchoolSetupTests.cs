@@ -128,6 +128,21 @@ public class ClientInfoTests
         }
         finally { Remove(code); }
     }
+
+    [Fact]
+    public void DeletedClientLeavesTheList()
+    {
+        string code = Code();
+        Site.Sql("INSERT INTO mstClient (SchoolCode, SchoolName, ShowAlertMsg) VALUES (@c, 'P006 Closed School', '0')", ("@c", code));
+        try
+        {
+            var site = Site.SignIn().Get("/Masters/ClientInfo.aspx").Set("txtSearch", code).Click("ImgSearch");
+            site.Event(Site.RowLink(site.Html, code, "lnkDelete"));
+            Assert.Contains("Record Deleted Successfully", site.Html);
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM mstClient WHERE SchoolCode = @c", ("@c", code)));
+        }
+        finally { Remove(code); }
+    }
 }
 
 public class PayrollHolidayTests

@@ -6,7 +6,7 @@ DELIMITER //
 --   BindClass   (BranchID, TermID, FY) every class of the branch with every section: ID (its publish row, 0 when
 --               not published), ClassID, SectionID, Class, Section, Checked (1 when published)
 --   Insert      (FY, BranchID, ClassID, SectionId, TermID) publishes the term's result for the class-section
---   Delete      (TermID, FY) takes every class-section's publish of the term and year away
+--   Delete      (TermID, FY, BranchID) takes the branch's class-sections' publish of the term and year away
 CREATE PROCEDURE USP_mstExampublishdate(
     IN Identity VARCHAR(50),
     IN FY VARCHAR(20),
@@ -43,7 +43,8 @@ BEGIN
 
     ELSEIF Identity = 'Delete' THEN
         DELETE FROM mstExamPublishDate
-        WHERE mstExamPublishDate.FY = FY AND mstExamPublishDate.TermID = TermID;
+        WHERE mstExamPublishDate.FY = FY AND mstExamPublishDate.TermID = TermID
+          AND mstExamPublishDate.BranchID <=> NULLIF(BranchID, '');
     END IF;
 END //
 DELIMITER ;

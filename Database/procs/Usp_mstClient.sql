@@ -12,6 +12,7 @@ DELIMITER //
 --                  MerchantId .. User2Contact
 --   InsertFollowUp (ClientID, Message = the feedback, Username = the module, User1 = the person, User1contact, Fy)
 --                  a follow-up dated today
+--   Delete         (ID) removes the school
 CREATE PROCEDURE Usp_mstClient(
     IN Identity VARCHAR(50),
     IN ID INT,
@@ -105,6 +106,10 @@ BEGIN
         SELECT c.ID, Fy, CURDATE(), Username, User1, User1contact, Message
         FROM mstClient c
         WHERE c.ID = ClientID;
+
+    ELSEIF Identity = 'Delete' THEN
+        DELETE c FROM mstClient c
+        WHERE c.ID = ID;
     END IF;
 END //
 DELIMITER ;

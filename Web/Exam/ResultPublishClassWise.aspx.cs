@@ -184,11 +184,10 @@ public partial class Exam_ResultPublishClassWise : System.Web.UI.Page
         // Saving is gated on UADD, not UEDIT, even though it also deletes rows.
         if (ViewState["UADD"].ToString() == "True")
         {
-            // Every saved publish row for this term and financial year is deleted just before the
-            // first checked row is inserted, so after a save only the rows checked in the grid
-            // remain. With no row checked nothing is deleted.
-            // The delete is not filtered by branch. If an insert fails partway, the earlier delete
-            // is not undone.
+            // Every saved publish row of the branch for this term and financial year is deleted just
+            // before the first checked row is inserted, so after a save only the rows checked in the
+            // grid remain. With no row checked nothing is deleted.
+            // If an insert fails partway, the earlier delete is not undone.
             try
             {
                 bool check = false;
@@ -254,6 +253,7 @@ public partial class Exam_ResultPublishClassWise : System.Web.UI.Page
         HT.Add("Identity", "Delete");
         HT.Add("termID", Convert.ToInt32(ddlterm.SelectedValue));
         HT.Add("FY", Session["FY"]);
+        HT.Add("BranchID", ddlBranch.SelectedValue);
         objTrans.GetExecuteQuery("USP_mstExampublishdate", HT);
     }
     #region after dropdown changes

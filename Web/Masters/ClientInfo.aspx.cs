@@ -514,7 +514,7 @@ public partial class Student_ClientInfo : System.Web.UI.Page
 
             int result;
 
-            result = ws.GetExecuteQuery("Usp_mstMasters", HT);
+            result = ws.GetExecuteQuery("Usp_mstClient", HT);
 
             if (result > 0)
             {
