@@ -537,6 +537,18 @@ public class UpdateDetailsTests
     }
 
     [Fact]
+    public void ListItemUpdatedWithNoValueChosenKeepsTheStudentsValue()
+    {
+        using var student = new FrontDeskStudent();
+        var site = Site.SignIn().Get("/Student/UpdateDetails.aspx");
+        site.Set("ddlClass", student.ClassID.ToString()).Event("ddlClass");
+        site.Set("ddlSection", student.SectionID.ToString()).Event("ddlSection");
+        site.Set("ddlUpdateItem", "STREAM").Event("ddlUpdateItem").Click("btnUpdate");
+        Assert.Contains("Record Not Updated !!", site.Html);
+        Assert.Equal(student.StreamID, Site.Count("SELECT StreamID FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+    }
+
+    [Fact]
     public void UpdateBeforeAnyStudentIsShownIsRefused()
     {
         var site = Site.SignIn().Get("/Student/UpdateDetails.aspx").Click("btnUpdate");

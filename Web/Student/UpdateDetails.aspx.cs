@@ -1361,27 +1361,25 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
                             continue;
                         }
                     }
-                    // Any item text differs from at least one of these captions, so this condition
-                    // holds for every item. What actually gates the text path is the criteria
-                    // check below.
+                    // The text path is for the items not chosen from a list.
                     if (ddlUpdateItem.SelectedItem.Text != "STREAM" 
-                        || ddlUpdateItem.SelectedItem.Text != "SECTION" 
-                        || ddlUpdateItem.SelectedItem.Text != "GROUP" 
-                        || ddlUpdateItem.SelectedItem.Text != "BLOOD GROUP" 
-                        || ddlUpdateItem.SelectedItem.Text != "HOUSE" 
-                        || ddlUpdateItem.SelectedItem.Text != "CLUB" 
-                        || ddlUpdateItem.SelectedItem.Text != "CONCESSION" 
-                        || ddlUpdateItem.SelectedItem.Text != "MOTHER TOUNGE" 
-                        || ddlUpdateItem.SelectedItem.Text != "FEE GROUP" 
-                        || ddlUpdateItem.SelectedItem.Text != "CATEGORY" 
-                        || ddlUpdateItem.SelectedItem.Text != "BANK NAME" 
-                        || ddlUpdateItem.SelectedItem.Text != "SEMESTER" 
-                        || ddlUpdateItem.SelectedItem.Text != "SEMESTER" 
-                        || ddlUpdateItem.SelectedItem.Text != "ADMN CATEGORY" 
-                        || ddlUpdateItem.SelectedItem.Text != "PICK ROUTE" 
-                        || ddlUpdateItem.SelectedItem.Text != "DROP ROUTE" 
-                        || ddlUpdateItem.SelectedItem.Text != "FAnnual Income" 
-                        || ddlUpdateItem.SelectedItem.Text != "MAnnual Income")
+                        && ddlUpdateItem.SelectedItem.Text != "SECTION" 
+                        && ddlUpdateItem.SelectedItem.Text != "GROUP" 
+                        && ddlUpdateItem.SelectedItem.Text != "BLOOD GROUP" 
+                        && ddlUpdateItem.SelectedItem.Text != "HOUSE" 
+                        && ddlUpdateItem.SelectedItem.Text != "CLUB" 
+                        && ddlUpdateItem.SelectedItem.Text != "CONCESSION" 
+                        && ddlUpdateItem.SelectedItem.Text != "MOTHER TOUNGE" 
+                        && ddlUpdateItem.SelectedItem.Text != "FEE GROUP" 
+                        && ddlUpdateItem.SelectedItem.Text != "CATEGORY" 
+                        && ddlUpdateItem.SelectedItem.Text != "BANK NAME" 
+                        && ddlUpdateItem.SelectedItem.Text != "SEMESTER" 
+                        && ddlUpdateItem.SelectedItem.Text != "SEMESTER" 
+                        && ddlUpdateItem.SelectedItem.Text != "ADMN CATEGORY" 
+                        && ddlUpdateItem.SelectedItem.Text != "PICK ROUTE" 
+                        && ddlUpdateItem.SelectedItem.Text != "DROP ROUTE" 
+                        && ddlUpdateItem.SelectedItem.Text != "FAnnual Income" 
+                        && ddlUpdateItem.SelectedItem.Text != "MAnnual Income")
                     {
                         // The text path runs only when no list value applies: an empty list, or
                         // the "0" placeholder. Each row's textbox text is then sent as the new
