@@ -42,7 +42,7 @@ public class SmsTests
         Site.Sql("DELETE FROM tblHomeWork WHERE HomeWork LIKE 'P046%'");
         Site.Sql("DELETE FROM mstMessageTemplate WHERE ShortCode = 'P046T'");
         Site.Sql("DELETE FROM tblAdmission WHERE ID BETWEEN @id - 2 AND @id", ("@id", Id));
-        Site.Sql("DELETE FROM mstEmployee WHERE ID = @id", ("@id", Id));
+        Site.Sql("DELETE FROM mstEmployee WHERE ID BETWEEN @id - 1 AND @id", ("@id", Id));
         Site.Sql("DELETE FROM mstMasters WHERE ID = @id", ("@id", Id));
         Site.Sql("DELETE FROM mstClass WHERE ID = @id", ("@id", Id));
     }
@@ -193,6 +193,46 @@ public class SmsTests
             Site.Sql("DELETE FROM mstMessageTemplate WHERE ID IN (@id, @f)", ("@id", template), ("@f", flag));
             Cleanup(marker);
         }
+    }
+
+    /// <summary>In a batch (no [SNAME]) a ticked student without a mobile after one with a mobile adds no number:
+    /// the first number goes out once and nothing is logged for the student without one.</summary>
+    [Fact]
+    public void BatchSendAddsNoNumberForATickedStudentWithoutAMobile()
+    {
+        string marker = Setup();
+        string run = Guid.NewGuid().ToString("N").Substring(0, 6);
+        try
+        {
+            Site.Sql("INSERT INTO tblAdmission (ID, FY, BranchID, AdmissionNo, StudentName, AdmitClassID, AdmitSectionID) " +
+                     "VALUES (@id - 1, '2025-2026', 1, 'P046-2', 'P046 Bela', @id, @id)", ("@id", Id));
+            var site = Tick(Tick(StudentsWithTemplate(), "chkGrdDataChild", "P046-1"), "chkGrdDataChild", "P046-2")
+                .Set("txtMessageBody", "P046 " + run + " holiday").Click("btnSend");
+            string log = Uri.UnescapeDataString(OtpTests.SmsLog()).Replace('+', ' ');
+            Assert.Contains("mobile=9460460001&msg=P046 " + run + " holiday", log);
+            Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblMessageLog WHERE AdmissionNo = 'P046-2'"));
+        }
+        finally { Cleanup(marker); }
+    }
+
+    /// <summary>In a batch (no [ENAME]) a ticked staff member without a mobile after one with a mobile adds no
+    /// number: the first number goes out once.</summary>
+    [Fact]
+    public void BatchSendAddsNoNumberForATickedStaffMemberWithoutAMobile()
+    {
+        string marker = Setup();
+        string run = Guid.NewGuid().ToString("N").Substring(0, 6);
+        try
+        {
+            Site.Sql("INSERT INTO mstEmployee (ID, BranchID, EmpFullName, EmpCode, ServiceType) " +
+                     "VALUES (@id - 1, 1, 'P046 Sunil', 'P046F', 'Teaching')", ("@id", Id));
+            var site = Site.SignIn().Get(Page).Pick("rbStaff").Event("rbStaff");
+            Tick(Tick(site, "chkGrdEmpChild", "P046E"), "chkGrdEmpChild", "P046F")
+                .Set("txtMessageBody", "P046 " + run + " staff holiday").Click("btnSend");
+            string log = Uri.UnescapeDataString(OtpTests.SmsLog()).Replace('+', ' ');
+            Assert.Contains("mobile=9460460002&msg=P046 " + run + " staff holiday", log);
+        }
+        finally { Cleanup(marker); }
     }
 
     [Fact]

@@ -39,7 +39,7 @@ public class TestSmsTests
         Site.Sql("DELETE FROM tblStudentAttendance WHERE AdmissionID IN (@a, @b)", ("@a", Id), ("@b", Id + 1));
         Site.Sql("DELETE FROM tblHomeWork WHERE ClassID = @id", ("@id", Id));
         Site.Sql("DELETE FROM tblAdmission WHERE ID IN (@a, @b)", ("@a", Id), ("@b", Id + 1));
-        Site.Sql("DELETE FROM mstEmployee WHERE ID = @id", ("@id", Id));
+        Site.Sql("DELETE FROM mstEmployee WHERE ID IN (@a, @b)", ("@a", Id), ("@b", Id + 1));
         Site.Sql("DELETE FROM mstMasters WHERE ID = @id", ("@id", Id));
         Site.Sql("DELETE FROM mstClass WHERE ID = @id", ("@id", Id));
     }
@@ -113,6 +113,27 @@ public class TestSmsTests
             site = Tick(site, "grdEmployee", "chkGrdEmpChild", "T025E").Set("txtMessageBody", "Staff meeting at four").Click("btnSend");
             Assert.Contains("9876525009", Response(site));
             Assert.Equal(1, Scalar<int>("SELECT COUNT(*) FROM tblMessageLog WHERE AdmissionNo = 'T025E' AND MobileNo = '9876525009' AND Type = 'E'"));
+        }
+        finally { Cleanup(marker); }
+    }
+
+    /// <summary>A ticked employee without a mobile after one with a mobile gets no number of his own: the first
+    /// number is sent once and logged only for its own employee.</summary>
+    [Fact]
+    public void StaffMessageGivesAnEmployeeWithoutAMobileNotThePreviousNumber()
+    {
+        string marker = Setup();
+        string run = Guid.NewGuid().ToString("N").Substring(0, 6);
+        Site.Sql("INSERT INTO mstEmployee (ID, BranchID, EmpFullName, EmpCode, EmpMobileNo1, ServiceType) VALUES " +
+                 "(@a, 1, 'T025 Teacher', 'T025E', '9876525009', 'Teaching'), (@b, 1, 'T025 Tutor', 'T025F', NULL, 'Teaching')",
+            ("@a", Id), ("@b", Id + 1));
+        try
+        {
+            var site = Site.SignIn().Get(Page).Pick("rbStaff").Event("rbStaff");
+            site = Tick(Tick(site, "grdEmployee", "chkGrdEmpChild", "T025E"), "grdEmployee", "chkGrdEmpChild", "T025F")
+                .Set("txtMessageBody", "T025 " + run + " staff meeting").Click("btnSend");
+            Assert.Contains("mobile=9876525009&msg=T025 " + run + " staff meeting", Uri.UnescapeDataString(OtpTests.SmsLog()));
+            Assert.Equal(0, Scalar<int>("SELECT COUNT(*) FROM tblMessageLog WHERE AdmissionNo = 'T025F' AND MobileNo = '9876525009'"));
         }
         finally { Cleanup(marker); }
     }

@@ -177,6 +177,7 @@ public partial class Communication_sms : System.Web.UI.Page
                         // was not 10 digits; pendingRows marks that rows are pending for the final flush.
                         ++rowsInBatch;
                         ++pendingRows;
+                        rowMobile = null;
                         if (rbwhatsapp.Checked)
                         {
                             api = ViewState["WhatsappAPI"].ToString();

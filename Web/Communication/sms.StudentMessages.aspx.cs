@@ -505,6 +505,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                     // batch size.
                                     cnt = cnt + 1;
                                     num = num + 1;
+                                    Nums = null;
                                     if (rbwhatsapp.Checked == true)
                                     {
                                         api = this.ViewState["WhatsappAPI"].ToString();
@@ -567,8 +568,8 @@ public partial class Communication_sms : System.Web.UI.Page
                                             Nums = CountryCode + Convert.ToInt64(grdData.DataKeys[row.RowIndex].Values[0]);
                                         }
                                     }
-                                    // Nums is not cleared between rows. A row without a usable
-                                    // number therefore appends the previous row's numbers again.
+                                    // Nums is cleared at the top of each row, so a row without a
+                                    // usable number adds nothing and is not logged.
                                     if (Nums != null)
                                     {
                                         SaveAllSMS(grdData.DataKeys[row.RowIndex].Values[3].ToString(), MessageMatter, Nums);
@@ -749,6 +750,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 {
                                     cnt = cnt + 1;
                                     num = num + 1;
+                                    Nums = null;
                                     if (rbwhatsapp.Checked == true)
                                     {
                                         api = this.ViewState["WhatsappAPI"].ToString();
@@ -870,6 +872,7 @@ public partial class Communication_sms : System.Web.UI.Page
                                 {
                                     cnt = cnt + 1;
                                     num = num + 1;
+                                    Nums = null;
                                     if (rbwhatsapp.Checked == true)
                                     {
                                         api = this.ViewState["WhatsappAPI"].ToString();

@@ -1830,8 +1830,9 @@ public partial class Communication_test_sms : System.Web.UI.Page
                     k = k + 1; s = s + 1;
                     api = this.ViewState["API"].ToString();
                     MessageMatter = txtMessageBody.Text;
-                    // When a row's mobile is empty, IndiMob keeps the previous row's number, or
-                    // null just after a flush.
+                    // When a row's mobile is empty, IndiMob stays empty, so the previous row's
+                    // number is not logged or sent again for this row.
+                    IndiMob = string.Empty;
                     if (grdEmployee.DataKeys[grdRow.RowIndex].Values[2].ToString() != null && grdEmployee.DataKeys[grdRow.RowIndex].Values[2].ToString() != "")
                     {
                         IndiMob = grdEmployee.DataKeys[grdRow.RowIndex].Values[2].ToString();
