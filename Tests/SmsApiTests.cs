@@ -72,6 +72,21 @@ public class SmsApiTests
         finally { Remove(user); }
     }
 
+    /// <summary>Add New offers a number count of 0 (each number its own request), so a save without typing one adds the row.</summary>
+    [Fact]
+    public void AddNewSavedWithoutTypingACountAddsTheRowWithCountZero()
+    {
+        string user = Unique();
+        try
+        {
+            var site = Site.SignIn().Get("/Masters/SMS_API.aspx").Click("btnAddNew")
+                .Set("txtUserID", user).Set("txtAPI", Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]").Click("btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Equal(0L, Site.Count("SELECT MobCount FROM mstSmsAPI WHERE USERNAME = @u", ("@u", user)));
+        }
+        finally { Remove(user); }
+    }
+
     [Fact]
     public void SaveWithoutANumberCountIsRefused()
     {

@@ -410,7 +410,7 @@ public partial class Masters_SMS_API : System.Web.UI.Page
     {
         txtAPI.Text = string.Empty;
         txtBalanceApi.Text = string.Empty;
-        txtCount.Text = string.Empty;
+        txtCount.Text = "0";
         txtPassword.Text = string.Empty;
         txtSenderID.Text = string.Empty;
         txtUserID.Text = string.Empty;
