@@ -69,6 +69,58 @@ public class OnlineAdmissionTests
     }
 
     [Fact]
+    public void TellsTheApplicantTheRegistrationSucceededWhenNoFeeIsCharged()
+    {
+        string fy = Site.NewestFinancialYear();
+        object oldCharge = Site.Scalar("SELECT RegistrationCharge FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", fy));
+        Site.Sql("INSERT INTO mstBranchFYSetting (BranchID, FY, RegistrationCharge) VALUES (1, @fy, 0) ON DUPLICATE KEY UPDATE RegistrationCharge = 0", ("@fy", fy));
+        string first = OnlinePagesDb.Unique("P023Z");
+        try
+        {
+            var site = new Site().Get("/Student/OnlineAdm.aspx")
+                .Set("txtFirstName", first).Set("txtLastName", "Kumar").Set("txtDateOfBirth", "2018-06-05")
+                .Set("txtContactNo", "9123400027").Pick("rbFemale").Click("btnpayFee");
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", first + " Kumar")));
+            Assert.Contains("alert('Registration Successful');", site.Html);
+            Assert.DoesNotContain("Unknow Error", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblRegistration WHERE StudentName = @n", ("@n", first + " Kumar"));
+            if (oldCharge == null)
+                Site.Sql("DELETE FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", fy));
+            else
+                Site.Sql("UPDATE mstBranchFYSetting SET RegistrationCharge = @c WHERE BranchID = 1 AND FY = @fy", ("@c", oldCharge), ("@fy", fy));
+        }
+    }
+
+    [Fact]
+    public void TellsTheApplicantWhenThePaymentCannotBeStarted()
+    {
+        // A fee is charged but no payment gateway is set up (no account on the notice board).
+        string fy = Site.NewestFinancialYear();
+        object oldCharge = Site.Scalar("SELECT RegistrationCharge FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", fy));
+        Site.Sql("INSERT INTO mstBranchFYSetting (BranchID, FY, RegistrationCharge) VALUES (1, @fy, 150) ON DUPLICATE KEY UPDATE RegistrationCharge = 150", ("@fy", fy));
+        string first = OnlinePagesDb.Unique("P023N");
+        try
+        {
+            var site = new Site().Get("/Student/OnlineAdm.aspx")
+                .Set("txtFirstName", first).Set("txtLastName", "Kumar").Set("txtDateOfBirth", "2018-06-05")
+                .Set("txtContactNo", "9123400028").Pick("rbFemale").Click("btnpayFee");
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", first + " Kumar")));
+            Assert.Contains("alert('Object reference not set to an instance of an object", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblRegistration WHERE StudentName = @n", ("@n", first + " Kumar"));
+            if (oldCharge == null)
+                Site.Sql("DELETE FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", fy));
+            else
+                Site.Sql("UPDATE mstBranchFYSetting SET RegistrationCharge = @c WHERE BranchID = 1 AND FY = @fy", ("@c", oldCharge), ("@fy", fy));
+        }
+    }
+
+    [Fact]
     public void RefusesAStudentAlreadyRegisteredThatYear()
     {
         string fy = Site.NewestFinancialYear();

@@ -146,6 +146,35 @@ public class OnlineRegistrationTests
     }
 
     [Fact]
+    public void TellsTheApplicantWhenThePaymentCannotBeStarted()
+    {
+        // No payment gateway is set up (no account on the notice board), so the applicant cannot be sent on to pay.
+        string fy = Site.NewestFinancialYear();
+        var masters = new List<long>();
+        string first = OnlineRegistrationDb.Unique("P036N"), name = first + " Roy";
+        long course = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 97)", ("@c", OnlineRegistrationDb.Unique("P036 Course ")));
+        Action restoreCharge = OnlineRegistrationDb.Charge(fy, 200);
+        try
+        {
+            var site = new Site().Get("/OnlineReg.aspx").Set("ddlClass", course.ToString()).Event("ddlClass")
+                .Set("txtFirstName", first).Set("txtLastName", "Roy").Set("txtDateOfBirth", "2008-03-14").Pick("rbFemale")
+                .Set("txtContactNo", "9123400041").Set("txtFatherName", "P036 Father").Set("txtFatherMobNo", "9123400042")
+                .Set("txtPresentaddress", "P036 Present Street").Set("txtpaddress", "P036 Home Street")
+                .Set("txt10thSchool", "P036 School").Set("txt10thYearOfPass", "2023").Set("ddl10thMarkingScheme", "CGPA")
+                .Set("txt10thPercentageCGPA", "9.2").Set("ddlAfter10th", "Diploma").Set("ddlResultStatus", "Appearing")
+                .Set("txtDiploma", "P036 Polytechnic").Set("txtAmountPay", "200").Click("btnpayFee");
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", name)));
+            Assert.Contains("alert('Object reference not set to an instance of an object", site.Html);
+        }
+        finally
+        {
+            OnlineRegistrationDb.Clean(masters, name);
+            Site.Sql("DELETE FROM mstClass WHERE ID = @id", ("@id", course));
+            restoreCharge();
+        }
+    }
+
+    [Fact]
     public void RefusesAnAmountBelowTheRegistrationFee()
     {
         string fy = Site.NewestFinancialYear();

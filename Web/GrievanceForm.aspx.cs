@@ -562,10 +562,7 @@ public class GrievanceForm : System.Web.UI.Page
             }
             else
             {
-                ScriptManager.RegisterStartupScript(this, GetType(),
-                "alertMessage",
-                "alert('Form Submitted Successfully');window.location='GrievanceForm.aspx';",
-                 true);
+                ShowMessagePS("Form could not be submitted. Please try again.");
 
             }
 

@@ -588,15 +588,20 @@ public partial class Student_OnlineReg : System.Web.UI.Page
             }
             else if (this.ViewState["RegnNo"].ToString() != "")
             {
-                ScriptManager.RegisterStartupScript(this, this.GetType(), "alertMessage", "alert('Registration Already Exists');", true);
+                ScriptManager.RegisterStartupScript(this, this.GetType(), "alertMessage", "alert('Registration Successful');", true);
             }
             else
             {
                  Response.Write("Unknow Error Occured Please Re-Login And Try Angain");
             }
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
+        }
         catch (Exception ex)
         {
+            ShowMessage(ex.Message);
         }
     }
     private void SaveStudent()
@@ -1340,8 +1345,13 @@ public partial class Student_OnlineReg : System.Web.UI.Page
                 ScriptManager.RegisterStartupScript(this, this.GetType(), "function", "setFiledSet('1');", true);
             }
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
+        }
         catch (Exception ex)
         {
+            ShowMessage(ex.Message);
         }
     }
 

@@ -249,15 +249,20 @@ public partial class Student_OnlineAdm : System.Web.UI.Page
                 else if (ViewState["RegnNo"].ToString() != "")
                 {
 
-                    ScriptManager.RegisterStartupScript(Page, this.GetType(), "alertMessage", "alert('Registration Already Exists');", true);
+                    ScriptManager.RegisterStartupScript(Page, this.GetType(), "alertMessage", "alert('Registration Successful');", true);
                 }
                 else
                 {
                     Response.Write("Unknow Error Occured Please Re-Login And Try Angain");
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch (Exception ex)
             {
+                ShowMessage(ex.Message);
             }
         }
 
@@ -704,13 +709,22 @@ public partial class Student_OnlineAdm : System.Web.UI.Page
                     Session["MTxtID"] = null;
                     Session["Month"] = null;
                 }
+                else if (ViewState["RegnNo"] != null)
+                {
+                    ScriptManager.RegisterStartupScript(Page, this.GetType(), "alertMessage", "alert('Registration Successful');", true);
+                }
                 else
                 {
                     Response.Write("Unknow Error Occured Please Re-Login And Try Angain");
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch (Exception ex)
             {
+                ShowMessage(ex.Message);
             }
         }
         private void SaveFeeT()
