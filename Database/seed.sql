@@ -30,7 +30,6 @@ INSERT INTO mstMenu (Menu, MenuName) VALUES
 ('Front Desk', 'Assign Dept Head'),
 ('Front Desk', 'AssignClassTeacher'),
 ('Front Desk', 'Assignment'),
-('Front Desk', 'Attendance Late Fine'),
 ('Front Desk', 'BusStop'),
 ('Front Desk', 'Cash Deposit'),
 ('Front Desk', 'Cheque Bounce'),
@@ -42,6 +41,7 @@ INSERT INTO mstMenu (Menu, MenuName) VALUES
 ('Front Desk', 'CreateFinancialYear'),
 ('Front Desk', 'CustomReport'),
 ('Front Desk', 'Driver'),
+('Front Desk', 'Due/Advance'),
 ('Front Desk', 'Enquiry'),
 ('Front Desk', 'Event'),
 ('Front Desk', 'Fee Group'),
@@ -149,4 +149,5 @@ INSERT INTO mstMenu (Menu, MenuName) VALUES
 ('Inventory', 'Purchase'),
 ('Inventory', 'Return'),
 ('Inventory', 'Scrap'),
-('Inventory', 'Vendor');
+('Inventory', 'Vendor'),
+('Time Table', 'Time Table Report Wizard');

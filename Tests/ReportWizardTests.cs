@@ -236,6 +236,26 @@ public class TimeTableReportWizardTests
             ReportWizardDb.DeleteClerk(id);
         }
     }
+
+    [Fact]
+    public void AUserGivenViewOnTheTimeTableReportWizardOpensThePage()
+    {
+        string user = ReportWizardDb.Unique("p039tt").Replace(" ", "");
+        long id = ReportWizardDb.InsertClerk(user, "TimeTable");
+        Site.Sql("UPDATE mstUser SET RoleID = 39040 WHERE ID = @id", ("@id", id));
+        Site.Sql("INSERT INTO mstRolePermission (RoleID, MenuID, UVIEW) SELECT 39040, ID, TRUE FROM mstMenu WHERE MenuName = 'Time Table Report Wizard'");
+        try
+        {
+            var site = Site.SignIn(user, "p030pw", "RbTimeTable").Get("/elsaTec/TimeTableReportWizard.aspx");
+            Assert.DoesNotContain("Permission Denied", site.Html);
+            Assert.Contains("value=\"View\"", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstRolePermission WHERE RoleID = 39040");
+            ReportWizardDb.DeleteClerk(id);
+        }
+    }
 }
 
 public class LoginNewTests

@@ -176,7 +176,7 @@ public partial class Masters_StudentFeeDueAdv : System.Web.UI.Page
             ht.Add("Identity", "CheckPermission");
             ht.Add("UserName", Session["UserName"]);
             ht.Add("Password", Session["Password"]);
-            ht.Add("MenuName", "Attendance Late Fine");
+            ht.Add("MenuName", "Due/Advance");
             dt = wc.GetTable("USP_login", ht);
             if (dt.Rows.Count > 0)
             {

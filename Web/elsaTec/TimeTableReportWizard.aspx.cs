@@ -78,7 +78,7 @@ public partial class elsaTec_TimeTableReportWizard : System.Web.UI.Page
             HT.Add("Password", Session["Password"]);
             // The permission row is looked up under this menu name, so access to this page follows
             // whatever rights that menu entry holds.
-            HT.Add("MenuName", "Inventory Report Wizard");
+            HT.Add("MenuName", "Time Table Report Wizard");
             DT = WS.GetTable("USP_login", HT);
             // Only the first returned row is used; no row means every right is denied.
             if (DT.Rows.Count > 0)
