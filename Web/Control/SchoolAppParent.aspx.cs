@@ -474,8 +474,9 @@ public partial class Control_SchoolAppParent : System.Web.UI.Page
             sc = null;
             hshtable = null;
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            lblSearchMeassage.Text = ex.Message;
         }
     }
 
