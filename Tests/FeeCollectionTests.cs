@@ -114,6 +114,21 @@ public class FeeCollectionTests
     }
 
     [Fact]
+    public void ReceiveAndPrintOfARefusedFeePrintsNoEarlierReceipt()
+    {
+        var d = Setup("Both");
+        try
+        {
+            var site = OpenStudent(d.admNo).Month(0, 4).Click("btnCalculate").Click("btnReceive");
+            Assert.Contains("Fee Received Successfully", site.Html);
+            site.Month(0, 4).Click("btnCalculate").Click("btnReceiveAndPrint");
+            Assert.Contains("Fees already received for the selected month", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", d.student)));
+        }
+        finally { Cleanup(d); }
+    }
+
+    [Fact]
     public void ReceiptDatedBeforeTodayIsRefused()
     {
         var d = Setup("Both");

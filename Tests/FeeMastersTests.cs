@@ -232,6 +232,28 @@ public class CashDepositTests
     }
 
     [Fact]
+    public void EditLoadsTheDepositAndSaveUpdatesIt()
+    {
+        string by = FeeMastersDb.Unique("Depositor ");
+        try
+        {
+            Site.Sql("INSERT INTO tblCashDeposit (FY, BranchID, DepositDate, DepositAmount, DepositBy, Remarks, UserID, EntryDate) VALUES ('2025-2026', 1, '2026-03-05', 1500, @by, 'bank', 1, NOW())", ("@by", by));
+            var site = Site.SignIn().Get("/Fees/CashDeposit.aspx");
+            site.Event(Site.RowLink(site.Html, by, "lnkEdit"));
+            Assert.Equal("05/03/2026", site.Fields["ctl00$ContentPlaceHolder1$txtDate"]);
+            Assert.Equal(by, site.Fields["ctl00$ContentPlaceHolder1$txtDepositBY"]);
+            site.Set("txtDepositAmount", "1750").Click("btnSave");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblCashDeposit WHERE DepositBy = @by", ("@by", by)));
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblCashDeposit WHERE DepositBy = @by AND DepositAmount = 1750 AND DepositDate = '2026-03-05' AND Remarks = 'bank'", ("@by", by)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblCashDeposit WHERE DepositBy = @by", ("@by", by));
+        }
+    }
+
+    [Fact]
     public void ADateNotInDayMonthYearFormIsRefused()
     {
         string by = FeeMastersDb.Unique("Depositor ");

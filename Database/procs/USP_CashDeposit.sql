@@ -5,6 +5,7 @@ DELIMITER //
 --               ten deposits a page, newest first: ID, Branch, DepositDate (dd/MM/yyyy), DepositAmount, DepositBy,
 --               Remarks, count (all matching rows)
 --   Insert      (FY, BranchID, Date dd/MM/yyyy, DepositAmount, DepositBy, Remarks, UserID) adds a deposit
+--   GetData     (ID) the deposit to edit: BranchID, DepositDate (dd/MM/yyyy), DepositAmount, DepositBy, Remarks
 --   CashRecived (FY, BranchID, Date dd/MM/yyyy) PaidAmount: the cash the branch's fee receipts (not cancelled)
 --               took that day
 CREATE PROCEDURE USP_CashDeposit(
@@ -17,7 +18,8 @@ CREATE PROCEDURE USP_CashDeposit(
     IN Remarks VARCHAR(500),
     IN UserID VARCHAR(20),
     IN PageNumber INT,
-    IN search VARCHAR(200)
+    IN search VARCHAR(200),
+    IN ID INT
 )
 BEGIN
     DECLARE vOffset INT DEFAULT 0;
@@ -43,6 +45,11 @@ BEGIN
     ELSEIF Identity = 'Insert' THEN
         INSERT INTO tblCashDeposit (FY, BranchID, DepositDate, DepositAmount, DepositBy, Remarks, UserID, EntryDate)
         VALUES (FY, BranchID, STR_TO_DATE(`Date`, '%d/%m/%Y'), DepositAmount, DepositBy, Remarks, UserID, NOW());
+
+    ELSEIF Identity = 'GetData' THEN
+        SELECT c.BranchID, DATE_FORMAT(c.DepositDate, '%d/%m/%Y') AS DepositDate, c.DepositAmount, c.DepositBy, c.Remarks
+        FROM tblCashDeposit c
+        WHERE c.ID = ID;
 
     ELSEIF Identity = 'CashRecived' THEN
         SELECT COALESCE(SUM(f.PaidAmount), 0) AS PaidAmount

@@ -325,6 +325,21 @@ public partial class Fees_CashDeposit : System.Web.UI.Page
             // The row's command argument is kept as the record ID, which is later read by the
             // update and print paths.
             this.ViewState["ID"] = strArg;
+            // The record is loaded into the popup and the caption turns to Update, so Save updates it.
+            WebService.SmsServicesClient objws = new WebService.SmsServicesClient();
+            Hashtable parameters = new Hashtable();
+            parameters.Add("ID", strArg);
+            parameters.Add("Identity", "GetData");
+            DataTable dt = objws.GetTable("USP_CashDeposit", parameters);
+            if (dt.Rows.Count > 0)
+            {
+                ddlBranchIDs.SelectedValue = dt.Rows[0]["BranchID"].ToString();
+                txtDate.Text = dt.Rows[0]["DepositDate"].ToString();
+                txtDepositAmount.Text = dt.Rows[0]["DepositAmount"].ToString();
+                txtDepositBY.Text = dt.Rows[0]["DepositBy"].ToString();
+                txtRemarks.Text = dt.Rows[0]["Remarks"].ToString();
+            }
+            btnSave.Text = "Update";
             lblShowMsg.Text = string.Empty;
             lblShowMsg.Style.Add("display", "none");
             // The popup opens by showing the "light" panel together with the "fade" overlay. Both

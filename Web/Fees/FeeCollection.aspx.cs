@@ -1940,9 +1940,13 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
             }
             if (Convert.ToInt32(txtToatalPaid.Text) > 0)
             {
+                // A receipt prints only when TakeFee took a new one, not an earlier receipt's or edit's.
+                object lastFeesID = ViewState["FeesID"];
                 TakeFee();
                 try
                 {
+                    if (btnReceive.Text == "Receive" && Equals(ViewState["FeesID"], lastFeesID))
+                        return;
                     string FID = ViewState["FeesID"].ToString();
                     string AID = lblAdmissionID.Text;
                     string RptCode = lblRptCode.Text;
@@ -2773,7 +2777,7 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
         }
         catch
         {
-            return result;
+            throw;
         }
         finally
         {

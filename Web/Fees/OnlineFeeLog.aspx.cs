@@ -848,6 +848,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                         {
                             ScriptManager.RegisterStartupScript(Page, this.GetType(),
                               "alertMessage", "alert('" + ex.Message.Replace("'", "").Replace("\"", "") + "');", true);
+                            return;
                         }
                         finally
                         {
@@ -1277,6 +1278,7 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
                         {
                             ScriptManager.RegisterStartupScript(this, this.GetType(),
                               "alertMessage", "alert('" + ex.Message.Replace("'", "").Replace("\"", "") + "');", true);
+                            return;
                         }
                         finally
                         {
