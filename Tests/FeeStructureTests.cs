@@ -156,6 +156,37 @@ public class OptionalFeesTests
     }
 
     [Fact]
+    public void SaveWithNoStudentsShownKeepsTheClassSectionsOptionalFees()
+    {
+        long classId = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", FeeStructureDb.Unique("P054 C")));
+        long sectionId = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('Section', 'S', @s)", ("@s", FeeStructureDb.Unique("P054 S")));
+        long headId = FeeStructureDb.FeeHead(FeeStructureDb.Unique("P054 Music "));
+        string no = FeeStructureDb.Unique("P054A");
+        long a = FeeStructureDb.Student(no, classId, sectionId);
+        Site.Sql("INSERT INTO mstStudentOptionalFees (FY, BranchID, FeeHeaderID, AdmissionID, ClassID, SectionID, IsOptional) VALUES (@fy, 1, @h, @a, @c, @s, TRUE)",
+            ("@fy", FeeStructureDb.FY), ("@h", headId), ("@a", a), ("@c", classId), ("@s", sectionId));
+        try
+        {
+            var site = Site.SignIn().Get("/Student/OptionalFees.aspx");
+            site.Set("ddlClass", classId.ToString()).Set("ddlSection", sectionId.ToString()).Set("ddlFeeHeader", headId.ToString()).Event("ddlFeeHeader");
+            Assert.Contains(no, site.Html);
+            // Reset, then the fee head before the class: no students are shown when Save is clicked.
+            site.Click("btnReset").Set("ddlFeeHeader", headId.ToString()).Event("ddlFeeHeader");
+            Assert.Contains("Students Not Bind!", site.Html);
+            site.Set("ddlClass", classId.ToString()).Set("ddlSection", sectionId.ToString()).Click("btnSave");
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM mstStudentOptionalFees WHERE FeeHeaderID = @h AND AdmissionID = @a", ("@h", headId), ("@a", a)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstStudentOptionalFees WHERE FeeHeaderID = @h", ("@h", headId));
+            FeeStructureDb.RemoveStudent(a);
+            Site.Sql("DELETE FROM mstFeeHeader WHERE ID = @h", ("@h", headId));
+            Site.Sql("DELETE FROM mstClass WHERE ID = @c", ("@c", classId));
+            Site.Sql("DELETE FROM mstMasters WHERE ID = @s", ("@s", sectionId));
+        }
+    }
+
+    [Fact]
     public void AClassSectionWithoutStudentsShowsNoStudents()
     {
         long classId = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 99)", ("@c", FeeStructureDb.Unique("P054 C")));

@@ -287,7 +287,7 @@ public partial class Student_OptionalFees : System.Web.UI.Page
                 htControl.Add("SectionID", ddlSection.SelectedValue);
                 htControl.Add("BranchID", ddlBranch.SelectedValue);
                 htControl.Add("Identity", "Delete");
-                int result = objService.GetExecuteQuery("USP_mstStudentOptionalFees", htControl);
+                int result = GrdFeeOptional.Rows.Count > 0 ? objService.GetExecuteQuery("USP_mstStudentOptionalFees", htControl) : 0;
                 if (result > 0)
                 {
                     lblMessage.Text = "<div class='overlay1'><div id='fadeandscale' class='well'><h4>Record Deleted Successfully</h4><button class='popupclose btn btn-success' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
