@@ -574,6 +574,33 @@ public class SetAllowanceTests
     }
 
     [Fact]
+    public void NextPageShowsTheFollowingStaffOfTheBranch()
+    {
+        string name = PayrollDb.Unique("P56N");
+        var b = PayrollDb.BranchWithEmployee(name);
+        string head = LeaveAndSalaryDb.PayHead(name + "CA", "F", "Earning");
+        var staff = Enumerable.Range(1, 10).Select(i => PayrollDb.Insert("INSERT INTO mstEmployee (BranchID, EmpFullName, EmpCode) VALUES (@b, @n, @c)",
+            ("@b", b.Branch), ("@n", name + " Staff " + i.ToString("00")), ("@c", name + i))).ToList();
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/SetAllowance.aspx?value=SetAllowance")
+                .Set("ddlBranchId", b.Branch).Event("ddlBranchId").Set("DDLPayheadId", head).Event("DDLPayheadId");
+            Assert.Equal("11", Site.Label(site.Html, "lblRecordCount"));
+            Assert.Contains(name + " Emp", site.Html);
+            Assert.DoesNotContain(name + " Staff 10", site.Html);
+            site.Click("btnNext");
+            Assert.Contains(name + " Staff 10", site.Html);
+            Assert.DoesNotContain(name + " Emp", site.Html);
+        }
+        finally
+        {
+            staff.ForEach(PayrollDb.DropEmployee);
+            PayrollDb.DropBranch(b);
+            PayrollDb.DropPayHead(head);
+        }
+    }
+
+    [Fact]
     public void AllowanceSetTwiceFromTheSameDateIsRefused()
     {
         string name = PayrollDb.Unique("P56E");

@@ -19,10 +19,11 @@ DELIMITER //
 --   Delete                 (ID) removes the row
 --   GridBindI              (PayGroupID) the pay group's rows (see the branch); Insert / Update also keep a row
 --                          common to a pay group (EmpID '0' with PayGroupID); Update keeps PayGroupID when none is sent
---   GetPayHeadWiseEmp      (PayheadID, Branchid, DeptId; 0 or empty: all) Payroll_SetAllowance's two tables: the
---                          branch's (department's) staff with their latest row of the head: ID (the row, empty
---                          without one), EmpID, EmpCode, EmpFullName, Amount (its equation, '/100' shown as '%'),
---                          isChecked ('1' with a row, else '0'), count; then the head: HeadType, PayEquation
+--   GetPayHeadWiseEmp      (PayheadID, Branchid, DeptId; 0 or empty: all; PageNumber) Payroll_SetAllowance's two
+--                          tables: the branch's (department's) staff with their latest row of the head: ID (the row,
+--                          empty without one), EmpID, EmpCode, EmpFullName, Amount (its equation, '/100' shown as
+--                          '%'), isChecked ('1' with a row, else '0'), count (all the staff), a page of 10; then the
+--                          head: HeadType, PayEquation
 CREATE PROCEDURE USP_mstPayStructure(
     IN Identity VARCHAR(50),
     IN ID VARCHAR(20),
@@ -133,6 +134,7 @@ BEGIN
         WHERE s.ID = ID;
 
     ELSEIF Identity = 'GetPayHeadWiseEmp' THEN
+        SET vOffset = (GREATEST(COALESCE(PageNumber, 1), 1) - 1) * 10;
         SELECT s.ID, e.ID AS EmpID, e.EmpCode, e.EmpFullName, REPLACE(s.PayEquation, '/100', '%') AS Amount,
                CASE WHEN s.ID IS NULL THEN '0' ELSE '1' END AS isChecked, COUNT(*) OVER () AS `count`
         FROM mstEmployee e
@@ -143,7 +145,8 @@ BEGIN
         WHERE NULLIF(PayHeadID, '') IS NOT NULL
           AND (COALESCE(NULLIF(Branchid, ''), '0') = '0' OR e.BranchID = Branchid)
           AND (COALESCE(NULLIF(DeptId, ''), '0') = '0' OR e.DepartmentID = DeptId)
-        ORDER BY e.EmpFullName, e.ID;
+        ORDER BY e.EmpFullName, e.ID
+        LIMIT 10 OFFSET vOffset;
         SELECT h.HeadType, h.PayEquation
         FROM mstPayHeads h
         WHERE h.ID = PayHeadID;

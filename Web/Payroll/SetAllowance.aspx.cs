@@ -274,6 +274,7 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
         HtProc.Add("PayheadID", DDLPayheadId.SelectedValue);
         HtProc.Add("Branchid", ddlBranchId.SelectedValue);
         HtProc.Add("DeptId", ddlDept.SelectedValue);
+        HtProc.Add("PageNumber", Convert.ToInt32(this.ViewState["PageNumber"]));
 
         ds = obj.GetDataset("USP_mstPayStructure", HtProc);
         // Table 1 holds the pay head settings and decides whether anything is shown at all. Table
@@ -588,8 +589,8 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
         }
     }
     /// <summary>
-    /// This overload ignores the page number and month. It rebinds through GridBindCheckData, so
-    /// paging only changes ViewState["PageNumber"] and does not affect which rows are fetched.
+    /// This overload ignores the month. It rebinds through GridBindCheckData, which fetches the
+    /// page in ViewState["PageNumber"].
     /// </summary>
     private void GridBind()
     {
@@ -605,6 +606,7 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
     }
     protected void ddlBranchId_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
         GridBind();
         Lblmarkmessage.Style.Add("display", "none");
         lblContentMessage.Style.Add("display", "none");
@@ -766,6 +768,7 @@ public partial class Payroll_SetAllowance : System.Web.UI.Page
 
     protected void ddlDept_SelectedIndexChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
         GridBind();
     }
     protected void GridView1_RowDataBound(object sender, GridViewRowEventArgs e)
