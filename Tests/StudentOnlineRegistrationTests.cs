@@ -146,6 +146,17 @@ public class StudentOnlineRegistrationTests
     }
 
     [Fact]
+    public void TellsTheApplicantWhenThePaymentCannotBeStarted()
+    {
+        // A fee is charged but no payment gateway is set up (no account on the notice board).
+        using var form = new RegForm(250);
+        var site = form.Fill().Set("chkDeclearation", "on").Click("btnpayFee");
+
+        Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", form.Name)));
+        Assert.Contains("alert('Object reference not set to an instance of an object", site.Html);
+    }
+
+    [Fact]
     public void RefusesARegistrationWithoutTheDeclaration()
     {
         using var form = new RegForm(0);

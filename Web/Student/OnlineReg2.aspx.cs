@@ -492,9 +492,13 @@ public partial class Student_OnlineReg2 : System.Web.UI.Page
                 }
 
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch (Exception err)
             {
-
+                ShowMessage(err.Message);
             }
         }
 
@@ -1172,8 +1176,13 @@ public partial class Student_OnlineReg2 : System.Web.UI.Page
 
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
+            }
             catch (Exception err)
             {
+                ShowMessage(err.Message);
             }
         }
 
