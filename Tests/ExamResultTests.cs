@@ -273,6 +273,29 @@ public class TermWeightageTests
         }
         finally { ExamResultData.CleanUp(27032); }
     }
+
+    [Fact]
+    public void ChangingTheBranchListsItsWeightagesAfterAGroupOfTheOtherBranchWasPicked()
+    {
+        ExamResultData.Group(27033);
+        Site.Sql("INSERT INTO mstBranch (ID, ShortCode, FullName) VALUES (27034, 'P27B', 'P27 Branch 27034')");
+        Site.Sql("INSERT INTO mstExamGroup (ID, TableName, BranchID, ShortName, FullName, FY) VALUES (27034, 'ExamClassGroup', 27034, 'P27', 'P27 Group 27034', '2025-2026')");
+        Site.Sql("INSERT INTO mstExamTermWeightage (FY, FYID, ClassGroupID, TermID, Weightage) VALUES ('2025-2026', 1, 27033, 27033, 40), ('2025-2026', 1, 27034, 27033, 60)");
+        try
+        {
+            var site = Site.SignIn().Get("/TERM_WEIGHTAGE.aspx").Set("ddlClassGroupIDs", "27033").Event("ddlClassGroupIDs");
+            Assert.Contains("<td>P27 Group 27033</td>", site.Html);
+            site.Set("ddlBran", "27034").Event("ddlBran");
+            Assert.Contains("<td>P27 Group 27034</td><td>P27 TERM 27033</td><td>60.00</td>", site.Html);
+            Assert.DoesNotContain("<td>P27 Group 27033</td>", site.Html);
+        }
+        finally
+        {
+            ExamResultData.CleanUp(27034);
+            ExamResultData.CleanUp(27033);
+            Site.Sql("DELETE FROM mstBranch WHERE ID = 27034");
+        }
+    }
 }
 
 /// <summary>Exam/ExamTermResultPublish.aspx: the date a class's term result is published.</summary>

@@ -153,6 +153,18 @@ public class StudentReportWizardTests
     }
 
     [Fact]
+    public void AgeClassWiseCountsCancelledStudentsOnlyWhenCancelledIsTicked()
+    {
+        using var data = new Students();
+        Site.Sql("UPDATE tblAdmission SET DOB = '2015-06-01', Cancel = TRUE WHERE ID = @a", ("@a", data.StudentA));
+        var site = Open();
+        site.Set(Regex.Match(site.Html, "name=\"([^\"]*\\$chkCancel)\"").Groups[1].Value, "on").Pick("rbAgeClassWise").Click("btnPreview");
+        Assert.Equal("/elsaTec/ReportViewer.aspx", site.Location);
+        Assert.Contains(data.ClassAName, site.Html);
+        Assert.DoesNotContain(data.ClassAName, Open().Pick("rbAgeClassWise").Click("btnPreview").Html);
+    }
+
+    [Fact]
     public void ClassSectionListWithoutAClassIsRefused()
     {
         var site = Open().Pick("rbClassSecList").Click("btnPreview");

@@ -160,6 +160,30 @@ public class OnlineTestSetQuestionTests
         Assert.Contains("Record Already Exists", site.Html);
         Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblOnlineTestTitle WHERE ClassID = @c", ("@c", c.ClassID)));
     }
+
+    [Fact]
+    public void EditLoadsTheTestsClassAndSectionAndUpdateKeepsThem()
+    {
+        using var c = new ClassWithTeacher();
+        Assert.Contains("Record Saved Successfully", FillTest(c).Click("btnSave").Html);
+        var site = Site.SignIn().Get("/SchoolOnline/OnlineTestSetQuestion.aspx");
+        site.Event(Site.RowLink(site.Html, "Unit Test " + c.Tag, "lnkEdit"));
+        Assert.Contains("btnSave\" value=\"Update\"", site.Html);
+        Assert.Matches("<option selected=\"selected\" value=\"" + c.ClassID + "\">", site.Html);
+        Assert.Contains("Record Updated Successfully", site.Set("txtTotminute", "45").Click("btnSave").Html);
+        Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblOnlineTestTitle WHERE ClassID = @c AND SectionID = @s AND TimeLimit = 45 AND IsActive",
+            ("@c", c.ClassID), ("@s", c.SectionID)));
+    }
+
+    [Fact]
+    public void SearchListsTheTestsOfTheTitle()
+    {
+        using var c = new ClassWithTeacher();
+        Assert.Contains("Record Saved Successfully", FillTest(c).Click("btnSave").Html);
+        var site = Site.SignIn().Get("/SchoolOnline/OnlineTestSetQuestion.aspx").Set("txtTitle", "Unit Test " + c.Tag).Click("btnSearch");
+        Assert.Contains("<td>Unit Test " + c.Tag + "</td><td>" + c.Class + "</td>", site.Html);
+        Assert.Equal("1", Site.Label(site.Html, "lblRecordCount"));
+    }
 }
 
 public class GalleryTests

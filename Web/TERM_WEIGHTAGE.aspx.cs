@@ -717,10 +717,8 @@ public class TERM_WEIGHTAGE : System.Web.UI.Page
         ViewState["PageNumber"] = 1;
         txtPageNo.Text = string.Empty;
         lblContentMessage.Style.Add("display", "none");
-        BindMainGrid();
-        // The grid is queried with the class group chosen under the previous branch, before
-        // ddlClassGroupIDs is rebuilt for the new branch.
         BindExamClassgroup();
+        BindMainGrid();
     }
 
   

@@ -452,8 +452,8 @@ BEGIN
                         'DocNotSubmittedCurrent', 'AttendanceSummary', 'MailLabel') THEN
         -- Student report wizard (Reports/Student/StudentReportWizard.aspx): the year's students of the branch, the
         -- ticked classes and sections (comma lists, empty: all), of the statuses asked for (Normal / Dropout /
-        -- Leaving '1': studying / dropped out / left; no flags: studying; cancelled admissions never) and of the
-        -- criterion's value (Criteria1 = a master's TableName, Filter1 = its ID; empty or '0': all).
+        -- Leaving / Cancel '1': studying / dropped out / left / cancelled; no flags: studying; cancelled admissions only
+        -- with Cancel '1') and of the criterion's value (Criteria1 = a master's TableName, Filter1 = its ID; empty or '0': all).
         SET vFD = STR_TO_DATE(NULLIF(FD, ''), '%d/%m/%Y');
         SET vTD = STR_TO_DATE(NULLIF(TD, ''), '%d/%m/%Y');
         DROP TEMPORARY TABLE IF EXISTS tmpRptStudent;
@@ -466,14 +466,15 @@ BEGIN
         LEFT JOIN mstClass c ON c.ID = a.AdmitClassID
         LEFT JOIN mstMasters s ON s.ID = a.AdmitSectionID
         WHERE a.FY = FY
-          AND a.Cancel = FALSE
+          AND (a.Cancel = FALSE OR Cancel = '1')
           AND (NULLIF(NULLIF(BranchID, ''), '0') IS NULL OR a.BranchID = BranchID)
           AND (NULLIF(ClassID, '') IS NULL OR FIND_IN_SET(a.AdmitClassID, ClassID) > 0)
           AND (NULLIF(SectionID, '') IS NULL OR FIND_IN_SET(a.AdmitSectionID, SectionID) > 0)
           AND ((COALESCE(NULLIF(Normal, ''), IF(COALESCE(Dropout, '') = '1' OR COALESCE(Leaving, '') = '1', '0', '1')) = '1'
                     AND a.DropOut = FALSE AND a.Leaving = FALSE)
                OR (Dropout = '1' AND a.DropOut = TRUE)
-               OR (Leaving = '1' AND a.Leaving = TRUE))
+               OR (Leaving = '1' AND a.Leaving = TRUE)
+               OR (Cancel = '1' AND a.Cancel = TRUE))
           AND (NULLIF(NULLIF(Filter1, ''), '0') IS NULL
                OR (Criteria1 = 'House' AND a.HouseID = Filter1)
                OR (Criteria1 = 'Club' AND a.ClubID = Filter1)

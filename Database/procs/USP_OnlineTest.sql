@@ -4,10 +4,9 @@ DELIMITER //
 --   Insert   (ExamTitle, ClassID, SectionID, SubjectID, TimeLimit (minutes), IsActive ('True'/'False'), CreatedID)
 --            sets a test unless one of that title is already set for the class-section and subject (no row then);
 --            with ID (the page's update sends Identity 'Insert' with the test's ID) it changes that test
---   GridBind (PageNumber) the tests, newest first, 10 a page: ID, ExamTitle, Class, Section, SubjectName, TimeLimit,
---            IsActive ('Active'/'Inactive'), count
---   GetData  (ID) the test in the event page's names: EventDate (its day, dd/MM/yyyy), EventTime (TimeLimit),
---            EventTitle (ExamTitle), EventDesc (IsActive 'True'/'False')
+--   GridBind (PageNumber[, EventDate (its day, dd/MM/yyyy), EventTitle (part of ExamTitle)]) the tests, newest first,
+--            10 a page: ID, ExamTitle, Class, Section, SubjectName, TimeLimit, IsActive ('Active'/'Inactive'), count
+--   GetData  (ID) TestDate (dd/MM/yyyy), TimeLimit, ExamTitle, IsActive, ClassID, SectionID, SubjectID (0 when none)
 --   Delete   (ID)
 CREATE PROCEDURE USP_OnlineTest(
     IN Identity VARCHAR(50),
@@ -19,7 +18,9 @@ CREATE PROCEDURE USP_OnlineTest(
     IN TimeLimit VARCHAR(20),
     IN IsActive VARCHAR(10),
     IN CreatedID VARCHAR(20),
-    IN PageNumber INT
+    IN PageNumber INT,
+    IN EventDate VARCHAR(30),
+    IN EventTitle VARCHAR(200)
 )
 BEGIN
     IF Identity = 'Insert' AND COALESCE(ID, 0) > 0 THEN
@@ -48,13 +49,16 @@ BEGIN
             LEFT JOIN mstClass c ON c.ID = t.ClassID
             LEFT JOIN mstMasters s ON s.ID = t.SectionID
             LEFT JOIN mstExamSubject sb ON sb.ID = t.SubjectID
+            WHERE (NULLIF(EventDate, '') IS NULL OR t.TestDate = STR_TO_DATE(EventDate, '%d/%m/%Y'))
+              AND (NULLIF(EventTitle, '') IS NULL OR t.ExamTitle LIKE CONCAT('%', EventTitle, '%'))
             ORDER BY t.ID DESC
             LIMIT 10 OFFSET vOffset;
         END;
 
     ELSEIF Identity = 'GetData' THEN
-        SELECT COALESCE(DATE_FORMAT(t.TestDate, '%d/%m/%Y'), '') AS EventDate, t.TimeLimit AS EventTime,
-               t.ExamTitle AS EventTitle, IF(t.IsActive, 'True', 'False') AS EventDesc
+        SELECT COALESCE(DATE_FORMAT(t.TestDate, '%d/%m/%Y'), '') AS TestDate, t.TimeLimit, t.ExamTitle,
+               IF(t.IsActive, 'True', 'False') AS IsActive, COALESCE(t.ClassID, 0) AS ClassID,
+               COALESCE(t.SectionID, 0) AS SectionID, COALESCE(t.SubjectID, 0) AS SubjectID
         FROM tblOnlineTestTitle t
         WHERE t.ID = ID;
 

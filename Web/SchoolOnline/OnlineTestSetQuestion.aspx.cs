@@ -310,10 +310,13 @@ public partial class SchoolOnline_OnlineTestSetQuestion : System.Web.UI.Page
         dt = objService.GetTable("USP_OnlineTest", ht);
         if (dt.Rows.Count > 0)
         {
-            txtDate.Text = dt.Rows[0]["EventDate"].ToString();
-            txtTotminute.Text = dt.Rows[0]["EventTime"].ToString();
-            txtExamTitle.Text = dt.Rows[0]["EventTitle"].ToString();
-            ddlIsActive.Text = dt.Rows[0]["EventDesc"].ToString();
+            txtDate.Text = dt.Rows[0]["TestDate"].ToString();
+            txtTotminute.Text = dt.Rows[0]["TimeLimit"].ToString();
+            txtExamTitle.Text = dt.Rows[0]["ExamTitle"].ToString();
+            ddlIsActive.Text = dt.Rows[0]["IsActive"].ToString();
+            ddlclass.SelectedValue = dt.Rows[0]["ClassID"].ToString();
+            ddlsection.SelectedValue = dt.Rows[0]["SectionID"].ToString();
+            ddlexamtitle.SelectedValue = dt.Rows[0]["SubjectID"].ToString();
 
 
             btnSave.Text = "Update";
@@ -491,7 +494,7 @@ public partial class SchoolOnline_OnlineTestSetQuestion : System.Web.UI.Page
             {
                 ht.Add("PageNumber", Convert.ToInt32(ViewState["PageNumber"]));
             }
-            dt = objService.GetTable("USP_mstEvent", ht);
+            dt = objService.GetTable("USP_OnlineTest", ht);
             if (dt.Rows.Count > 0)
             {
                 grdEventShow.DataSource = dt;

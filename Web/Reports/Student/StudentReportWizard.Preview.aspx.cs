@@ -27,15 +27,15 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
         // must be written before any postback reaches this handler.
         if (this.ViewState["UPRINT"].ToString() == "True")
         {
-            // Here a checked box gives "0" and an unchecked one "1", the reverse of the mapping
-            // used inside most branches below.
+            // Here a checked Cancel box gives "1", as the branches below map their boxes; Dropout and
+            // Leaving take the reverse mapping, a checked box giving "0".
             if (chkCancel.Checked)
             {
-                Cancel = "0";
+                Cancel = "1";
             }
             else
             {
-                Cancel = "1";
+                Cancel = "0";
             }
             // Most branches below assign Dropout and Leaving again with checked meaning "1". These
             // inverted values reach the viewer only from branches that do not reassign them.
@@ -1132,8 +1132,8 @@ public partial class Reports_Student_StudentReportWizard : System.Web.UI.Page
                     Leaving = "0";
                 }
                 string uri = HttpContext.Current.Request.Url.Authority;
-                // Cancel is sent from the top of the handler, where a checked chkCancel gives "0".
-                // Normal, Dropout and Leaving use this branch's mapping, where checked gives "1".
+                // Cancel is sent from the top of the handler; it, Normal, Dropout and Leaving all give
+                // "1" when checked.
                 Response.Redirect("~/elsaTec/ReportViewer.aspx?value=AgeClassWise&BranchID=" + ddlBranch.SelectedValue + "&TD=" + txtToDate.Text.Trim() + "&FD=" + txtFromDate.Text.Trim() + "&Normal=" + Studying + "&Dropout=" + Dropout + "&Cancel=" + Cancel + "&Leaving=" + Leaving + "&Excel=" + Excel, false);
             }
             else if (rbEnquiry.Checked == true)
