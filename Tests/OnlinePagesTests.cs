@@ -71,9 +71,7 @@ public class OnlineAdmissionTests
     [Fact]
     public void TellsTheApplicantTheRegistrationSucceededWhenNoFeeIsCharged()
     {
-        string fy = Site.NewestFinancialYear();
-        object oldCharge = Site.Scalar("SELECT RegistrationCharge FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", fy));
-        Site.Sql("INSERT INTO mstBranchFYSetting (BranchID, FY, RegistrationCharge) VALUES (1, @fy, 0) ON DUPLICATE KEY UPDATE RegistrationCharge = 0", ("@fy", fy));
+        Action restoreCharge = OnlineRegistrationDb.Charge(Site.NewestFinancialYear(), 0);
         string first = OnlinePagesDb.Unique("P023Z");
         try
         {
@@ -87,10 +85,7 @@ public class OnlineAdmissionTests
         finally
         {
             Site.Sql("DELETE FROM tblRegistration WHERE StudentName = @n", ("@n", first + " Kumar"));
-            if (oldCharge == null)
-                Site.Sql("DELETE FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", fy));
-            else
-                Site.Sql("UPDATE mstBranchFYSetting SET RegistrationCharge = @c WHERE BranchID = 1 AND FY = @fy", ("@c", oldCharge), ("@fy", fy));
+            restoreCharge();
         }
     }
 
@@ -98,9 +93,7 @@ public class OnlineAdmissionTests
     public void TellsTheApplicantWhenThePaymentCannotBeStarted()
     {
         // A fee is charged but no payment gateway is set up (no account on the notice board).
-        string fy = Site.NewestFinancialYear();
-        object oldCharge = Site.Scalar("SELECT RegistrationCharge FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", fy));
-        Site.Sql("INSERT INTO mstBranchFYSetting (BranchID, FY, RegistrationCharge) VALUES (1, @fy, 150) ON DUPLICATE KEY UPDATE RegistrationCharge = 150", ("@fy", fy));
+        Action restoreCharge = OnlineRegistrationDb.Charge(Site.NewestFinancialYear(), 150);
         string first = OnlinePagesDb.Unique("P023N");
         try
         {
@@ -113,10 +106,7 @@ public class OnlineAdmissionTests
         finally
         {
             Site.Sql("DELETE FROM tblRegistration WHERE StudentName = @n", ("@n", first + " Kumar"));
-            if (oldCharge == null)
-                Site.Sql("DELETE FROM mstBranchFYSetting WHERE BranchID = 1 AND FY = @fy", ("@fy", fy));
-            else
-                Site.Sql("UPDATE mstBranchFYSetting SET RegistrationCharge = @c WHERE BranchID = 1 AND FY = @fy", ("@c", oldCharge), ("@fy", fy));
+            restoreCharge();
         }
     }
 
