@@ -32,6 +32,16 @@ static class OnlineRegistrationDb
         };
     }
 
+    /// <summary>The form filled for a diploma applicant to the course, paying 200, before the button is pressed.</summary>
+    public static Site DiplomaApplicant(long course, string first, string last, string mobile, string fatherMobile) =>
+        new Site().Get("/OnlineReg.aspx").Set("ddlClass", course.ToString()).Event("ddlClass")
+            .Set("txtFirstName", first).Set("txtLastName", last).Set("txtDateOfBirth", "2008-03-14").Pick("rbFemale")
+            .Set("txtContactNo", mobile).Set("txtFatherName", "P036 Father").Set("txtFatherMobNo", fatherMobile)
+            .Set("txtPresentaddress", "P036 Present Street").Set("txtpaddress", "P036 Home Street")
+            .Set("txt10thSchool", "P036 School").Set("txt10thYearOfPass", "2023").Set("ddl10thMarkingScheme", "CGPA")
+            .Set("txt10thPercentageCGPA", "9.2").Set("ddlAfter10th", "Diploma").Set("ddlResultStatus", "Appearing")
+            .Set("txtDiploma", "P036 Polytechnic").Set("txtAmountPay", "200");
+
     public static void Clean(List<long> masters, string studentName)
     {
         Site.Sql("DELETE FROM tblOnlineRegLog WHERE RegID IN (SELECT ID FROM tblRegistration WHERE StudentName = @n)", ("@n", studentName));
@@ -122,13 +132,7 @@ public class OnlineRegistrationTests
         Action restoreCharge = OnlineRegistrationDb.Charge(fy, 200);
         try
         {
-            new Site().Get("/OnlineReg.aspx").Set("ddlClass", course.ToString()).Event("ddlClass")
-                .Set("txtFirstName", first).Set("txtLastName", "Das").Set("txtDateOfBirth", "2008-03-14").Pick("rbFemale")
-                .Set("txtContactNo", "9123400039").Set("txtFatherName", "P036 Father").Set("txtFatherMobNo", "9123400040")
-                .Set("txtPresentaddress", "P036 Present Street").Set("txtpaddress", "P036 Home Street")
-                .Set("txt10thSchool", "P036 School").Set("txt10thYearOfPass", "2023").Set("ddl10thMarkingScheme", "CGPA")
-                .Set("txt10thPercentageCGPA", "9.2").Set("ddlAfter10th", "Diploma").Set("ddlResultStatus", "Appearing")
-                .Set("txtDiploma", "P036 Polytechnic").Set("txtAmountPay", "200").Click("btnpayFee");
+            OnlineRegistrationDb.DiplomaApplicant(course, first, "Das", "9123400039", "9123400040").Click("btnpayFee");
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.Directory.Exists(System.IO.Path.Combine(dir!.FullName, "Web"))) dir = dir.Parent;
             string sent = System.Linq.Enumerable.Last(System.IO.File.ReadAllLines(System.IO.Path.Combine(dir.FullName, "Web", "App_Data", "sms-sent.log")),
@@ -156,13 +160,7 @@ public class OnlineRegistrationTests
         Action restoreCharge = OnlineRegistrationDb.Charge(fy, 200);
         try
         {
-            var site = new Site().Get("/OnlineReg.aspx").Set("ddlClass", course.ToString()).Event("ddlClass")
-                .Set("txtFirstName", first).Set("txtLastName", "Roy").Set("txtDateOfBirth", "2008-03-14").Pick("rbFemale")
-                .Set("txtContactNo", "9123400041").Set("txtFatherName", "P036 Father").Set("txtFatherMobNo", "9123400042")
-                .Set("txtPresentaddress", "P036 Present Street").Set("txtpaddress", "P036 Home Street")
-                .Set("txt10thSchool", "P036 School").Set("txt10thYearOfPass", "2023").Set("ddl10thMarkingScheme", "CGPA")
-                .Set("txt10thPercentageCGPA", "9.2").Set("ddlAfter10th", "Diploma").Set("ddlResultStatus", "Appearing")
-                .Set("txtDiploma", "P036 Polytechnic").Set("txtAmountPay", "200").Click("btnpayFee");
+            var site = OnlineRegistrationDb.DiplomaApplicant(course, first, "Roy", "9123400041", "9123400042").Click("btnpayFee");
             Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", name)));
             Assert.Contains("alert('Object reference not set to an instance of an object", site.Html);
         }
