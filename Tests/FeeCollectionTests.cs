@@ -434,4 +434,10 @@ public class OnlineFeesTests
         }
         finally { Site.Sql("DELETE FROM Pelderix_TblOnlineFees WHERE MerchantTxnID = @t", ("@t", txn)); }
     }
+
+    [Fact]
+    public void UploadWithNoFileChosenLeavesThePageStanding()
+    {
+        Assert.Equal(System.Net.HttpStatusCode.OK, Upload(Array.Empty<byte>(), ""));
+    }
 }

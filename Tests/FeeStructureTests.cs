@@ -431,6 +431,25 @@ public class OnlineFeeLogTests
     }
 
     [Fact]
+    public void ImportOfARowPostsOnlyThatRowAfterAnUnpaidOneWasOpened()
+    {
+        var (opened, openedTxn, _) = LoggedPayment("F");
+        var (imported, importedTxn, _) = LoggedPayment("SUCCESS");
+        try
+        {
+            var site = Search(openedTxn).Event("lnkEdit");
+            site.Set("txtSearchStudentName", importedTxn).Click("imgbtnSearch").Event("lnkImport");
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a AND TxnId = @t", ("@a", imported), ("@t", importedTxn)));
+            Assert.Equal(0L, Site.Count("SELECT COUNT(*) FROM tblFee WHERE AdmissionID = @a", ("@a", opened)));
+        }
+        finally
+        {
+            FeeStructureDb.RemoveStudent(opened);
+            FeeStructureDb.RemoveStudent(imported);
+        }
+    }
+
+    [Fact]
     public void ImportOfAMonthAlreadyPaidIsRefused()
     {
         var (adm, txn, _) = LoggedPayment("SUCCESS");

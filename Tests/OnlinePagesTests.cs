@@ -69,6 +69,35 @@ public class OnlineAdmissionTests
     }
 
     [Fact]
+    public void ChargesTheRegistrationFeeOfTheBranchChosen()
+    {
+        string fy = Site.NewestFinancialYear();
+        Action restoreCharge = OnlineRegistrationDb.Charge(fy, 150);
+        long branch = Site.Insert("INSERT INTO mstBranch (ShortCode, FullName) VALUES (@c, @c)", ("@c", OnlinePagesDb.Unique("P023B")));
+        Site.Sql("INSERT INTO mstBranchFYSetting (BranchID, FY, RegistrationCharge) VALUES (@b, @fy, 275)", ("@b", branch), ("@fy", fy));
+        long board = Site.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
+            "VALUES ('P023M', 'P023U', 'P023P', 'P023K', 'P023PK', '" + Site.Url + "/resultssuccess.aspx', 'Yes', 'ATOM')");
+        string first = OnlinePagesDb.Unique("P023C");
+        try
+        {
+            var site = new Site().Get("/Student/OnlineAdm.aspx").Set("ddlBranchID", branch.ToString()).Event("ddlBranchID")
+                .Set("txtFirstName", first).Set("txtLastName", "Kumar").Set("txtDateOfBirth", "2018-06-05")
+                .Set("txtContactNo", "9123400029").Pick("rbFemale").Click("btnpayFee");
+            long regId = Site.Count("SELECT ID FROM tblRegistration WHERE StudentName = @n AND BranchID = @b", ("@n", first + " Kumar"), ("@b", branch));
+            Assert.Equal(275m, Convert.ToDecimal(Site.Scalar("SELECT PayableAmount FROM tblOnlineRegLog WHERE RegID = @r", ("@r", regId))));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblOnlineRegLog WHERE RegID IN (SELECT ID FROM tblRegistration WHERE StudentName = @n)", ("@n", first + " Kumar"));
+            Site.Sql("DELETE FROM tblRegistration WHERE StudentName = @n", ("@n", first + " Kumar"));
+            Site.Sql("DELETE FROM tblNoticeBoard WHERE ID = @id", ("@id", board));
+            Site.Sql("DELETE FROM mstBranchFYSetting WHERE BranchID = @b", ("@b", branch));
+            Site.Sql("DELETE FROM mstBranch WHERE ID = @b", ("@b", branch));
+            restoreCharge();
+        }
+    }
+
+    [Fact]
     public void TellsTheApplicantTheRegistrationSucceededWhenNoFeeIsCharged()
     {
         Action restoreCharge = OnlineRegistrationDb.Charge(Site.NewestFinancialYear(), 0);

@@ -694,6 +694,7 @@ public partial class AtomPay_FundTransferSuccess : System.Web.UI.Page
         }
         catch (Exception)
         {
+            throw;
         }
     }
 }

@@ -750,8 +750,6 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
             string id = e.CommandArgument.ToString();
             using (MySqlConnection con = new MySqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
             {
-                Monthvalidationcheck();
-
                 string branch = string.Empty;
                 string FY = string.Empty;
                 string admissionid = string.Empty;

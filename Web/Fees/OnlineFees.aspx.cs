@@ -124,6 +124,10 @@ public partial class Fees_OnlineFees : System.Web.UI.Page
 
     protected void Button1_Click(object sender, EventArgs e)
     {
+        if (!FileUpload1.HasFile)
+        {
+            return;
+        }
         string FilePath = Path.Combine(Path.GetTempPath(), Path.GetFileName(FileUpload1.PostedFile.FileName));
         FileUpload1.PostedFile.SaveAs(FilePath);
 

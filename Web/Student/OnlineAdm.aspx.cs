@@ -461,6 +461,7 @@ public partial class Student_OnlineAdm : System.Web.UI.Page
         protected void ddlBranchID_SelectedIndexChanged(object sender, EventArgs e)
         {
             BindClass();
+            GetRegistrationAmount();
         }
         /// <summary>
         /// Show Message Box Content Data
