@@ -750,6 +750,9 @@ public partial class Fees_OnlineFeeLog : System.Web.UI.Page
             string id = e.CommandArgument.ToString();
             using (MySqlConnection con = new MySqlConnection(ConfigurationManager.ConnectionStrings["myConnectionString"].ConnectionString))
             {
+                this.ViewState["ID"] = id;
+                Monthvalidationcheck();
+
                 string branch = string.Empty;
                 string FY = string.Empty;
                 string admissionid = string.Empty;
