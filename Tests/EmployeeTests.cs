@@ -145,6 +145,30 @@ public class EmployeeTests
     }
 
     [Fact]
+    public void UpdatingAClassTeacherKeepsTheClass()
+    {
+        var b = EmployeeDb.BranchWithEmployee();
+        string cls = EmployeeDb.Insert("INSERT INTO mstClass (BranchID, Class) VALUES (@b, @c)", ("@b", b.Branch), ("@c", b.Code + " Class"));
+        string section = EmployeeDb.Master("Section", b.Code + " Sec");
+        Site.Sql("UPDATE mstEmployee SET IsCT = 'Yes', ClassID = @c, SectionID = @s WHERE ID = @e", ("@c", cls), ("@s", section), ("@e", b.Emp));
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/Employee.aspx?Page=Payroll").Set("ddlSerachBranch", b.Branch).Event("ddlSerachBranch");
+            site.Event(Site.RowLink(site.Html, b.Code + " Staff", "ImgbtnEdit")).Click("Btnsave");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstEmployee WHERE ID = @e AND IsCT = 'Yes' AND ClassID = @c AND SectionID = @s",
+                ("@e", b.Emp), ("@c", cls), ("@s", section)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstAssignClassTeacher WHERE EmpID = @e", ("@e", b.Emp));
+            EmployeeDb.DropBranch(b);
+            Site.Sql("DELETE FROM mstClass WHERE ID = @c", ("@c", cls));
+            Site.Sql("DELETE FROM mstMasters WHERE ID = @s", ("@s", section));
+        }
+    }
+
+    [Fact]
     public void CityMadeOnTheMastersPageIsListedUnderTheStateChosen()
     {
         string state = EmployeeDb.Unique("P52 State "), city = EmployeeDb.Unique("P52 City ");

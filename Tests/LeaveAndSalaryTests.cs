@@ -266,6 +266,26 @@ public class StaffHolidayTests
     }
 
     [Fact]
+    public void HolidayEditedToAnotherBranchKeepsTheBranchChosen()
+    {
+        string name = PayrollDb.Unique("P56 Holiday ");
+        string branch = PayrollDb.Insert("INSERT INTO mstBranch (ShortCode, FullName) VALUES (@c, @c)", ("@c", PayrollDb.Unique("P56HB")));
+        Site.Sql("INSERT INTO mstAttHoliday (FY, BranchID, HolidayName, FromDate, ToDate) VALUES ('2025-2026', 1, @n, '2026-03-14', '2026-03-15')", ("@n", name));
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/StaffHoliday.aspx").Set("ddlBranch", "1").Set("TxtSearch", name).Click("BtnGO");
+            site.Event(Site.RowLink(site.Html, name, "lnkEdit")).Set("ddlBranchID", branch).Click("BtnSave");
+            Assert.Contains("Record Updated Successfully", site.Html);
+            Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM mstAttHoliday WHERE HolidayName = @n AND BranchID = @b", ("@n", name), ("@b", branch)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstAttHoliday WHERE HolidayName = @n", ("@n", name));
+            Site.Sql("DELETE FROM mstBranch WHERE ID = @b", ("@b", branch));
+        }
+    }
+
+    [Fact]
     public void HolidayWithoutANameIsRefused()
     {
         long before = Site.Count("SELECT COUNT(*) FROM mstAttHoliday");
@@ -364,6 +384,25 @@ public class SealingTests
         finally
         {
             PayrollDb.DropPayHead(head);
+        }
+    }
+
+    [Fact]
+    public void SealingListShowsOnlyThePayHeadChosen()
+    {
+        string code = PayrollDb.Unique("P56PH");
+        string head = LeaveAndSalaryDb.PayHead(code, "V", "Deduction"), other = LeaveAndSalaryDb.PayHead(code + "X", "V", "Deduction");
+        Site.Sql("INSERT INTO mstPayHeadSealing (PayHeadID, MaxAmount, Wef) VALUES (@h, 1800, '2025-04-01'), (@o, 900, '2025-04-01')", ("@h", head), ("@o", other));
+        try
+        {
+            var site = Site.SignIn().Get("/Payroll/Sealing.aspx").Set("ddlPayHeads", head).Event("ddlPayHeads");
+            Site.RowLink(site.Html, code + " head", "lnkEdit");
+            Assert.Equal("1", Site.Label(site.Html, "lblRecordCount"));
+        }
+        finally
+        {
+            PayrollDb.DropPayHead(head);
+            PayrollDb.DropPayHead(other);
         }
     }
 

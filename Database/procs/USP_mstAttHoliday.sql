@@ -4,7 +4,7 @@ DELIMITER //
 --   GridBind (FY[, BranchID, Search, PageNumber]) the year's holidays: ID, HolidayName, FromDate, ToDate,
 --            BranchID, count (all matching rows); PageNumber gives that page of 10, without it every row
 --   Insert   (FY[, BranchID], HolidayName, FromDate, ToDate) a new holiday (nothing saved when a date is not one)
---   Update   (ID, HolidayName, FromDate, ToDate) changes it (its FY and branch stay)
+--   Update   (ID[, BranchID], HolidayName, FromDate, ToDate) changes it (its FY stays, and its branch without BranchID)
 --            with Type 'R' a second table: Total, the days those holidays cover
 --   GetData  (ID) HolidayName, FromDate, ToDate, BranchID
 --   Delete   (ID) removes it
@@ -68,7 +68,7 @@ BEGIN
 
     ELSEIF Identity = 'Update' THEN
         UPDATE mstAttHoliday h
-        SET h.HolidayName = HolidayName, h.FromDate = vFrom, h.ToDate = vTo
+        SET h.BranchID = COALESCE(BranchID, h.BranchID), h.HolidayName = HolidayName, h.FromDate = vFrom, h.ToDate = vTo
         WHERE h.ID = ID AND vFrom IS NOT NULL AND vTo IS NOT NULL;
 
     ELSEIF Identity = 'GetData' THEN

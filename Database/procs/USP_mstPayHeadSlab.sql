@@ -11,7 +11,8 @@ DELIMITER //
 --   Update      (ID and the same) changes the slab, with the same rule
 --   Delete      (ID) removes the slab
 -- Sealings of pay heads (mstPayHeadSealing; Payroll_Sealing; Wef dd/MM/yyyy):
---   GridBindPFSealing the sealings: ID, PayHeadID, PayCode, PayDesc, MaxAmount, PayEquation, Wef, count
+--   GridBindPFSealing ([PayHeadID (0 = all), PageNumber]) the sealings: ID, PayHeadID, PayCode, PayDesc, MaxAmount,
+--                     PayEquation, Wef, count (all matching rows); PageNumber gives that page of 10
 --   BindSlabPayHead   the deduction heads (the ones a sealing caps): ID, PayDesc
 --   InsertPfSelling   (PayHeadID, FromAmount = the most, PayEquation, Wef, Userid) adds the sealing unless no head is
 --                     chosen, the most is not above 0, Wef is not a date or the head has a sealing from that date
@@ -84,11 +85,14 @@ BEGIN
         WHERE s.ID = ID;
 
     ELSEIF Identity = 'GridBindPFSealing' THEN
+        SET vOffset = (GREATEST(COALESCE(PageNumber, 1), 1) - 1) * 10;
         SELECT sl.ID, sl.PayHeadID, h.PayCode, h.PayDesc, sl.MaxAmount, sl.PayEquation,
                DATE_FORMAT(sl.Wef, '%d/%m/%Y') AS Wef, COUNT(*) OVER () AS `count`
         FROM mstPayHeadSealing sl
         JOIN mstPayHeads h ON h.ID = sl.PayHeadID
-        ORDER BY h.PayDesc, sl.Wef;
+        WHERE COALESCE(NULLIF(PayHeadID, ''), '0') = '0' OR sl.PayHeadID = PayHeadID
+        ORDER BY h.PayDesc, sl.Wef
+        LIMIT 10 OFFSET vOffset;
 
     ELSEIF Identity = 'BindSlabPayHead' THEN
         SELECT h.ID, h.PayDesc

@@ -1548,6 +1548,11 @@ public partial class Payroll_Employee : System.Web.UI.Page
                 ddlLocationVerification.SelectedValue = Ds.Tables[0].Rows[0]["LocationVerification"].ToString();
                 txtAadharNo.Text = Ds.Tables[0].Rows[0]["AadharNo"].ToString();
                 ddlSection.SelectedValue = Ds.Tables[0].Rows[0]["sectionid"].ToString();
+                BindClass(Convert.ToInt32(ddlBranch.SelectedValue));
+                ddlClass.SelectedValue = Ds.Tables[0].Rows[0]["ClassID"].ToString();
+                ddlIsClassTeacher.SelectedValue = Ds.Tables[0].Rows[0]["IsCT"].ToString() == "Yes" ? "Yes" : "No";
+                ddlClass.Enabled = ddlIsClassTeacher.SelectedValue == "Yes";
+                ddlSection.Enabled = ddlClass.Enabled;
                 DataTable dt1 = Ds.Tables[1];
                 if (dt1.Rows.Count > 0)
                 {

@@ -134,6 +134,8 @@ public partial class Payroll_Sealing : System.Web.UI.Page
         Hashtable param = new Hashtable();
         DataTable dt = new DataTable();
         param.Add("Identity", "GridBindPFSealing");        
+        param.Add("PayHeadID", ddlPayHeads.SelectedValue);
+        param.Add("PageNumber", Convert.ToInt32(ViewState["PageNumber"]));
         dt = Smsservice.GetTable("USP_mstPayHeadSlab", param);
         if (dt.Rows.Count > 0)
         {
@@ -157,7 +159,10 @@ public partial class Payroll_Sealing : System.Web.UI.Page
         DataTable dt = new DataTable();
         param.Add("Identity", "BindSlabPayHead");
         dt = Smsservice.GetTable("USP_mstPayHeadSlab", param);
-        dt.NewRow();
+        DataRow dr = dt.NewRow();
+        dr["PayDesc"] = "Select";
+        dr["ID"] = "0";
+        dt.Rows.InsertAt(dr, 0);
         ddlPayHead.DataSource = dt;
         ddlPayHead.DataTextField = "PayDesc";
         ddlPayHead.DataValueField = "ID";
@@ -412,6 +417,8 @@ public partial class Payroll_Sealing : System.Web.UI.Page
     }
     protected void ddlPayHeads_SelectedIndexChanged(object sender, EventArgs e)
     {
+        ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
     }
 }

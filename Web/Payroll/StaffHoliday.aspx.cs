@@ -350,6 +350,7 @@ public partial class Payroll_StaffHoliday : System.Web.UI.Page
         Hashtable ht = new Hashtable();
         ht.Add("Identity", "Update");
         ht.Add("ID", ID);
+        ht.Add("BranchID", ddlBranchID.SelectedValue);
         ht.Add("HolidayName", HolidayName);
         ht.Add("FromDate", FromDate);
         ht.Add("ToDate", ToDate);
