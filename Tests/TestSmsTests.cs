@@ -102,6 +102,30 @@ public class TestSmsTests
         finally { Cleanup(marker); }
     }
 
+    /// <summary>Transport Defaulter lists the student who owes in the grid that is shown, so he can be ticked and texted.</summary>
+    [Fact]
+    public void TransportDefaulterShowsTheStudentWhoOwesAndTextsHim()
+    {
+        string marker = Setup();
+        string run = Guid.NewGuid().ToString("N").Substring(0, 6);
+        long group = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('FeeGroup', 'T025', 'T025 Group')");
+        try
+        {
+            Site.Sql("UPDATE tblAdmission SET FeeGroupID = @g WHERE ID = @id", ("@g", group), ("@id", Id));
+            Site.Sql("INSERT INTO mstFeeStructure (FY, BranchID, FeeGroupID, FeeHeaderID, MonthSemesterID, FeeAmount) VALUES ('2025-2026', 1, @g, 1, 4, 500)", ("@g", group));
+            var site = StudentMode().Set("ddlSelect", "Transport Defaulter").Event("ddlSelect");
+            site = Tick(site, "grdClass", "chkChild", "T025 Class").Click("btnGo");
+            site = Tick(site, "grdDataDefaulter", "chkGrdDataDefaulterChild", "T025-1").Set("txtMessageBody", "T025 " + run + " bus fee due").Click("btnSend");
+            Assert.Contains("mobile=9876525001&msg=T025 " + run + " bus fee due", Uri.UnescapeDataString(OtpTests.SmsLog()));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstFeeStructure WHERE FeeGroupID = @g", ("@g", group));
+            Site.Sql("DELETE FROM mstMasters WHERE ID = @g", ("@g", group));
+            Cleanup(marker);
+        }
+    }
+
     [Fact]
     public void StaffMessageGoesToTheTickedEmployee()
     {

@@ -92,7 +92,7 @@
                             <asp:BoundField DataField="MMobileNo" HeaderText="Mobile 2" />
                         </Columns>
                     </asp:GridView>
-                    <asp:GridView ID="grdDataDefaulter" runat="server" AutoGenerateColumns="false" Visible="false" DataKeyNames="FMobileNo,MMobileNo,StudentName,AdmissionNo,ID,Class,Section,TotalFee,FeeMonth" EmptyDataText="No defaulters">
+                    <asp:GridView ID="grdDataDefaulter" runat="server" AutoGenerateColumns="false" Visible="false" DataKeyNames="FMobileNo,MMobileNo,StudentName,AdmissionNo,ID,Class,Section,TFEE,FMONTH" EmptyDataText="No defaulters">
                         <Columns>
                             <asp:TemplateField>
                                 <ItemTemplate><asp:CheckBox ID="chkGrdDataDefaulterChild" runat="server" /></ItemTemplate>
@@ -102,8 +102,8 @@
                             <asp:BoundField DataField="Class" HeaderText="Class" />
                             <asp:BoundField DataField="Section" HeaderText="Section" />
                             <asp:BoundField DataField="FMobileNo" HeaderText="Mobile" />
-                            <asp:BoundField DataField="TotalFee" HeaderText="Due" />
-                            <asp:BoundField DataField="FeeMonth" HeaderText="Month" />
+                            <asp:BoundField DataField="TFEE" HeaderText="Due" />
+                            <asp:BoundField DataField="FMONTH" HeaderText="Month" />
                         </Columns>
                     </asp:GridView>
                     <asp:GridView ID="grdEmployee" runat="server" AutoGenerateColumns="false" Visible="false" DataKeyNames="EmpCode,EmpFullName,EmpMobileNo1" EmptyDataText="No staff">

@@ -499,11 +499,12 @@ public partial class Communication_test_sms : System.Web.UI.Page
         }
     }
     /// <summary>
-    /// In staff mode a branch change reloads employees and keeps the student controls off; in
-    /// student mode it reloads the class grid only.
+    /// A branch change reloads the branch's gateway settings. In staff mode it then reloads
+    /// employees and keeps the student controls off; in student mode it reloads the class grid.
     /// </summary>
     protected void ddlBranch_SelectedIndexChanged(object sender, EventArgs e)
     {
+        GetAPI();
         if (rbStaff.Checked)
         {
             this.BindEmp();
@@ -1359,10 +1360,10 @@ public partial class Communication_test_sms : System.Web.UI.Page
             {
                 ddlAdmissionCategory.Enabled = false;
                 ddlRoute.Enabled = true;
-                grdDataDefaulter.DataSource = null;
-                grdDataDefaulter.DataBind();
-                grdDataDefaulter.Visible = false;
-                grdData.Visible = true;
+                grdData.DataSource = null;
+                grdData.DataBind();
+                grdData.Visible = false;
+                grdDataDefaulter.Visible = true;
                 this.GetTransportDefaulter();
             }
         }
