@@ -97,6 +97,32 @@ public class AdmissionTests
     }
 
     [Fact]
+    public void NinthDocumentIsSavedWithTheNewAdmission()
+    {
+        var (cls, sec, className, sectionName) = StudentAdmissionDb.ClassSection("P054A");
+        string doc = StudentAdmissionDb.Unique("P054 Doc "), no = StudentAdmissionDb.Unique("P054N");
+        Site.Sql("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('AdmissionDocument', 'P054', @d)", ("@d", doc));
+        try
+        {
+            var site = Site.SignIn().Get("/Student/Admission.aspx");
+            site.Set("txtAdmissionNo", no).Set("txtFirstName", "Asha").Set("txtLastName", "Rani").Set("txtFatherName", "Ravi")
+                .Set("txtDateOfBirth", "05/03/2018").Set("txtFatherMobNo", "9000000541")
+                .Set("ddlClass", Site.Option(site.Html, "ddlClass", className))
+                .Set("ddlSection", Site.Option(site.Html, "ddlSection", sectionName))
+                .Set(Site.FieldBefore(site.Html, doc, "chkDocumentChild"), "on").Upload("file_Doc9", "proof.pdf", new byte[] { 37, 80, 68, 70 }, "btnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.EndsWith("proof.pdf", Site.Text("SELECT d.DPhoto FROM tblAdmissionDocument d JOIN tblAdmission a ON a.ID = d.AdmissionID " +
+                "WHERE a.AdmissionNo = @no AND d.DocNo = 9", ("@no", no)));
+        }
+        finally
+        {
+            StudentAdmissionDb.RemoveStudents(no);
+            Site.Sql("DELETE FROM mstMasters WHERE FullName = @d", ("@d", doc));
+            StudentAdmissionDb.RemoveClassSection(cls, sec);
+        }
+    }
+
+    [Fact]
     public void OpenedAdmissionIsUpdatedAndPrinted()
     {
         var (cls, sec, className, _) = StudentAdmissionDb.ClassSection("P033E");

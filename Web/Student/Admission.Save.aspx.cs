@@ -56,6 +56,8 @@ public partial class Student_Admission : System.Web.UI.Page
                 string strD6URL = "";
                 string strD7URL = "";
                 string strD8URL = "";
+                string strD9URL = "";
+                string strD10URL = "";
 
                 foreach (GridViewRow row in grdDocumentList.Rows)
                 {
@@ -311,9 +313,9 @@ public partial class Student_Admission : System.Web.UI.Page
                     if ((fDoc8.HasFile) && (fDoc8.PostedFile != null))
                     { strD8URL = FTPUpload("Doc8"); }
                     if ((fDoc9.HasFile) && (fDoc9.PostedFile != null))
-                    { FTPUpload("Doc9"); }
+                    { strD9URL = FTPUpload("Doc9"); }
                     if ((fDoc10.HasFile) && (fDoc10.PostedFile != null))
-                    { FTPUpload("Doc10"); }
+                    { strD10URL = FTPUpload("Doc10"); }
 
                     htAdmission.Add("LivingWithID", ddlLivingWith.SelectedValue);
                     htAdmission.Add("ContactNo", txtContactNo.Text.Trim());
@@ -351,6 +353,8 @@ public partial class Student_Admission : System.Web.UI.Page
                     htAdmission.Add("D6url", strD6URL);
                     htAdmission.Add("D7url", strD7URL);
                     htAdmission.Add("D8url", strD8URL);
+                    htAdmission.Add("D9url", strD9URL);
+                    htAdmission.Add("D10url", strD10URL);
 
                     // Route, stand, driver, area and month keys are sent only for School or
                     // Private transport. For any other mode they are left out of the parameters
