@@ -537,6 +537,19 @@ public class UpdateDetailsTests
     }
 
     [Fact]
+    public void FathersAnnualIncomeIsUpdatedForTheStudent()
+    {
+        using var student = new FrontDeskStudent();
+        var site = Site.SignIn().Get("/Student/UpdateDetails.aspx");
+        site.Set("ddlClass", student.ClassID.ToString()).Event("ddlClass");
+        site.Set("ddlSection", student.SectionID.ToString()).Event("ddlSection");
+        site.Set("ddlUpdateItem", "FAnnual Income").Event("ddlUpdateItem");
+        site.Set("txtAction", "250000").Click("btnUpdate");
+        Assert.Contains("Record Update Successfully", site.Html);
+        Assert.Equal("250000", Site.Text("SELECT FAnnualIncome FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+    }
+
+    [Fact]
     public void ListItemUpdatedWithNoValueChosenKeepsTheStudentsValue()
     {
         using var student = new FrontDeskStudent();
@@ -546,6 +559,34 @@ public class UpdateDetailsTests
         site.Set("ddlUpdateItem", "STREAM").Event("ddlUpdateItem").Click("btnUpdate");
         Assert.Contains("Record Not Updated !!", site.Html);
         Assert.Equal(student.StreamID, Site.Count("SELECT StreamID FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+    }
+
+    [Fact]
+    public void GenderUpdatedWithNoValueChosenKeepsTheStudentsGender()
+    {
+        using var student = new FrontDeskStudent();
+        Site.Sql("UPDATE tblAdmission SET Gender = 'Female' WHERE ID = @id", ("@id", student.ID));
+        var site = Site.SignIn().Get("/Student/UpdateDetails.aspx");
+        site.Set("ddlClass", student.ClassID.ToString()).Event("ddlClass");
+        site.Set("ddlSection", student.SectionID.ToString()).Event("ddlSection");
+        site.Set("ddlUpdateItem", "GENDER").Event("ddlUpdateItem");
+        site.Set(Site.FieldInRow(site.Html, "chkChild", student.Name), "on").Click("btnUpdate");
+        Assert.Contains("Record Not Updated !!", site.Html);
+        Assert.Equal("Female", Site.Text("SELECT Gender FROM tblAdmission WHERE ID = @id", ("@id", student.ID)));
+    }
+
+    [Fact]
+    public void MotherTongueListIsEnabledAfterATypedItem()
+    {
+        using var student = new FrontDeskStudent();
+        var site = Site.SignIn().Get("/Student/UpdateDetails.aspx");
+        site.Set("ddlClass", student.ClassID.ToString()).Event("ddlClass");
+        site.Set("ddlSection", student.SectionID.ToString()).Event("ddlSection");
+        site.Set("ddlUpdateItem", "FATHER NAME").Event("ddlUpdateItem");
+        site.Set("ddlUpdateItem", "MOTHER TOUNGE").Event("ddlUpdateItem");
+        // a disabled list is rendered with the class aspNetDisabled
+        Assert.Matches("<select[^>]*id=\"[^\"]*_ddlCriteria\"[^>]*>", site.Html);
+        Assert.DoesNotMatch("<select[^>]*id=\"[^\"]*_ddlCriteria\"[^>]*aspNetDisabled", site.Html);
     }
 
     [Fact]

@@ -736,13 +736,14 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
 
     /// <summary>
     /// Appends without clearing, so callers must clear ddlCriteria first, as the GENDER branch
-    /// does. Each item's value equals its text, so the placeholder posts "Select" and not "0".
+    /// does. Each gender's value equals its text; the "Select" placeholder posts "0", as on the
+    /// other lists.
     /// </summary>
     private void BindGender()
     {
         try
         {
-            ddlCriteria.Items.Add("Select");
+            ddlCriteria.Items.Add(new ListItem("Select", "0"));
             ddlCriteria.Items.Add("Male");
             ddlCriteria.Items.Add("Female");
             ddlCriteria.Items.Add("Other");
@@ -949,8 +950,7 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
         }
         else if (ddlUpdateItem.SelectedItem.Text == "MOTHER TOUNGE")
         {
-            // Unlike the other branches, this one does not change ddlCriteria.Enabled, so the list
-            // keeps whatever enabled state it had before.
+            ddlCriteria.Enabled = true;
             BindLanguage();
             foreach (GridViewRow row in grdMain.Rows)
             {
@@ -1378,8 +1378,10 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
                         && ddlUpdateItem.SelectedItem.Text != "ADMN CATEGORY" 
                         && ddlUpdateItem.SelectedItem.Text != "PICK ROUTE" 
                         && ddlUpdateItem.SelectedItem.Text != "DROP ROUTE" 
-                        && ddlUpdateItem.SelectedItem.Text != "FAnnual Income" 
-                        && ddlUpdateItem.SelectedItem.Text != "MAnnual Income")
+                        && ddlUpdateItem.SelectedItem.Text != "RELIGION" 
+                        && ddlUpdateItem.SelectedItem.Text != "GENDER" 
+                        && ddlUpdateItem.SelectedItem.Text != "MINORITY" 
+                        && ddlUpdateItem.SelectedItem.Text != "MOBILE APP")
                     {
                         // The text path runs only when no list value applies: an empty list, or
                         // the "0" placeholder. Each row's textbox text is then sent as the new
