@@ -97,6 +97,29 @@ public class BookSetDetailsTests
     }
 
     [Fact]
+    public void ClearingAQuantityDropsItFromTheTotals()
+    {
+        var (category, item, itemName) = InventoryDb.Item(20, 55);
+        long set = Site.Insert("INSERT INTO stkMstBookSet (BookSetName) VALUES (@n)", ("@n", InventoryDb.Unique("P043 Set")));
+        Site.Sql("INSERT INTO stkMstBookSetDetails (BookSetID, ItemID, SaleQty) VALUES (@s, @i, 2)", ("@s", set), ("@i", item));
+        try
+        {
+            var site = Site.SignIn().Get("/Inventory/BookSetDetails.aspx").Set("ddlBookSet", set.ToString()).Event("ddlBookSet");
+            Assert.Equal("2", Site.Label(site.Html, "lblSetQtySum"));
+            string box = Site.FieldInRow(site.Html, "txtSetQty", itemName);
+            site.Set(box, "").Event(box);
+            Assert.Equal(HttpStatusCode.OK, site.Status);
+            Assert.Equal("0", Site.Label(site.Html, "lblSetQtySum"));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM stkMstBookSetDetails WHERE BookSetID = @s", ("@s", set));
+            Site.Sql("DELETE FROM stkMstBookSet WHERE ID = @s", ("@s", set));
+            InventoryDb.DropItem(category, item);
+        }
+    }
+
+    [Fact]
     public void RemovingWithNoItemTickedIsRefused()
     {
         var (category, item, itemName) = InventoryDb.Item(20, 55);

@@ -215,11 +215,12 @@ public partial class Inventory_BookSetDetails : System.Web.UI.Page
         {
             TextBox txtSetQty = (TextBox)grdBookSetItem.Rows[grdItem.RowIndex].Cells[0].FindControl("txtSetQty");
             Label lblAmount = (Label)grdBookSetItem.Rows[grdItem.RowIndex].Cells[0].FindControl("lblAmount");
-            if (txtSetQty.Text != "" && txtSetQty.Text != null)
+            int SetQty;
+            if (txtSetQty.Text != "" && txtSetQty.Text != null && int.TryParse(txtSetQty.Text, out SetQty))
             {
-                // The amount is summed only for rows whose quantity is non-empty. Rows with an
-                // empty quantity add nothing to either total.
-                Qty = Qty + Convert.ToInt32(txtSetQty.Text);
+                // The amount is summed only for rows whose quantity is a whole number. Rows with an
+                // empty or non-numeric quantity add nothing to either total.
+                Qty = Qty + SetQty;
                 Amount = Amount + Convert.ToInt32(lblAmount.Text);
             }
 
@@ -254,11 +255,12 @@ public partial class Inventory_BookSetDetails : System.Web.UI.Page
             GridViewRow gvrow = (GridViewRow)txtbox.Parent.Parent;
             TextBox txtSetQty = (TextBox)gvrow.Cells[0].FindControl("txtSetQty");
             Label lblRate = (Label)gvrow.Cells[0].FindControl("lblRate");
-            if (txtSetQty != null && lblRate != null)
+            int SetQty;
+            if (txtSetQty != null && lblRate != null && int.TryParse(txtSetQty.Text, out SetQty))
             {
-                // Convert.ToInt32 throws on a blank or non-numeric quantity or rate. Nothing in
-                // this handler catches that.
-                int Result = Convert.ToInt32(txtSetQty.Text) * Convert.ToInt32(lblRate.Text);
+                // A blank or non-numeric quantity leaves the row's amount as it is; AddQty leaves
+                // that row out of the totals.
+                int Result = SetQty * Convert.ToInt32(lblRate.Text);
                 Label lblAmount = (Label)gvrow.Cells[0].FindControl("lblAmount");
                 lblAmount.Text = Result.ToString();
             }
