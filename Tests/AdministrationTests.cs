@@ -260,6 +260,47 @@ public class SchoolAppParentTests
         var site = Site.SignIn().Get("/Control/SchoolAppParent.aspx").Set("txtPageNo", "").Click("btnGo");
         Assert.Contains("Can't go by Zero(0) or blank text.", site.Html);
     }
+
+    [Fact]
+    public void ChoosingABranchListsItsClasses()
+    {
+        string code = AdministrationDb.Unique("P058");
+        long branch = Site.Insert("INSERT INTO mstBranch (ShortCode, FullName) VALUES (@c, @c)", ("@c", code));
+        Site.Sql("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (@b, @c, 1)", ("@b", branch), ("@c", "P058 Class " + code));
+        try
+        {
+            var site = Site.SignIn().Get("/Control/SchoolAppParent.aspx").Set("ddlSerachBranch", branch.ToString()).Event("ddlSerachBranch");
+            Site.Option(site.Html, "ddlClassSearch", "P058 Class " + code);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstClass WHERE BranchID = @b", ("@b", branch));
+            Site.Sql("DELETE FROM mstBranch WHERE ID = @b", ("@b", branch));
+        }
+    }
+
+    [Fact]
+    public void SwitchingToAppInstalledFromALaterPageStartsAtPageOne()
+    {
+        string code = AdministrationDb.Unique("P067");
+        long branch = Site.Insert("INSERT INTO mstBranch (ShortCode, FullName) VALUES (@c, @c)", ("@c", code));
+        for (int i = 0; i < 12; i++)
+            Site.Sql("INSERT INTO tblAdmission (FY, BranchID, AdmissionNo, StudentName, TokenID) VALUES (@fy, @b, @no, @no, @t)",
+                ("@fy", Site.NewestFinancialYear()), ("@b", branch), ("@no", code + "-" + i), ("@t", i == 0 ? "token-067" : ""));
+        try
+        {
+            var site = Site.SignIn().Get("/Control/SchoolAppParent.aspx").Set("ddlSerachBranch", branch.ToString()).Event("ddlSerachBranch")
+                .Click("imgNext");
+            Assert.Contains(code + "-9", site.Html);
+            site.Pick("rbInstall").Event("rbInstall");
+            Assert.Contains(code + "-0", site.Html);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblAdmission WHERE BranchID = @b", ("@b", branch));
+            Site.Sql("DELETE FROM mstBranch WHERE ID = @b", ("@b", branch));
+        }
+    }
 }
 
 public class ParentLoginUserTests

@@ -484,11 +484,15 @@ public partial class Control_SchoolAppParent : System.Web.UI.Page
 
     protected void rbInstall_CheckedChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
     }
 
     protected void rbNotInstall_CheckedChanged(object sender, EventArgs e)
     {
+        this.ViewState["PageNumber"] = 1;
+        txtPageNo.Text = string.Empty;
         BindMainGrid();
     }
 
@@ -529,6 +533,7 @@ public partial class Control_SchoolAppParent : System.Web.UI.Page
     {
         this.ViewState["PageNumber"] = 1;
         txtPageNo.Text = string.Empty;
+        BindClass(Convert.ToInt32(ddlSerachBranch.SelectedValue));
         BindMainGrid();
     }
 
