@@ -366,6 +366,22 @@ public class DateSheetTests
         }
         finally { ExamResultData.CleanUp(27052); }
     }
+
+    [Fact]
+    public void NextShowsTheSecondPageOfAFullList()
+    {
+        for (int day = 1; day <= 12; day++)
+            Site.Sql("INSERT INTO Pelderix_mstDatesheet (FY, BranchID, ClassID, SectionID, ExamName, FromDate) VALUES ('2025-2026', 1, 27053, 27053, @n, @d)",
+                ("@n", "P65 Unit Test " + day), ("@d", "2026-03-" + day.ToString("00")));
+        try
+        {
+            var site = Site.SignIn().Get("/Exam/DateSheet.aspx").Set("TxtSearch", "P65 Unit Test").Click("btnSearch");
+            Assert.DoesNotContain("<td>P65 Unit Test 1</td>", site.Html);
+            site.Click("btnNext");
+            Assert.Contains("<td>P65 Unit Test 1</td>", site.Html);
+        }
+        finally { ExamResultData.CleanUp(27053); }
+    }
 }
 
 /// <summary>Exam/IndicatorEntry.aspx and Exam/StudentDescriptiveIndicater.aspx: indicator grades of the students.</summary>

@@ -2,7 +2,7 @@ DROP PROCEDURE IF EXISTS USP_Pelderix_mstDatesheet;
 DELIMITER //
 -- Exam date sheet (Pelderix_mstDatesheet), chosen by Identity (dates are dd/mm/yyyy text):
 --   GridBind  (BranchID, PageNumber[, SubjectID (0 for all), Search = part of the exam's name]) ten a page:
---             ID, ExamName, SubjectName, Class, Section, FromDate, ToDate, DayName, Timing
+--             ID, ExamName, SubjectName, Class, Section, FromDate, ToDate, DayName, Timing, count (all that match)
 --   Insert    (FY, BranchID, SubjectID, ExamName, FromDate, DayName, Timing, UserID, UDTAble_ClassSection = JSON array
 --             of {ClassID, SectionID}) adds the exam for each class-section not having it already (no row without
 --             a name or a valid date)
@@ -42,7 +42,7 @@ BEGIN
     IF Identity = 'GridBind' THEN
         SELECT d.ID, d.ExamName, s.SubjectName, c.Class, sec.FullName AS Section,
                DATE_FORMAT(d.FromDate, '%d/%m/%Y') AS FromDate, DATE_FORMAT(d.ToDate, '%d/%m/%Y') AS ToDate,
-               d.DayName, d.Timing
+               d.DayName, d.Timing, COUNT(*) OVER () AS count
         FROM Pelderix_mstDatesheet d
         LEFT JOIN mstExamSubject s ON s.ID = d.SubjectID
         LEFT JOIN mstClass c ON c.ID = d.ClassID

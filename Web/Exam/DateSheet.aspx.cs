@@ -370,10 +370,9 @@ public partial class Exam_DateSheet : System.Web.UI.Page
 
             grdholiday.DataSource = dt;
             grdholiday.DataBind();
-            // This counts the rows returned for one page, not the full match count, and the paging
-            // buttons use it as their "CountRecord".
-            LblRecord.Text = dt.Rows.Count.ToString();
-            ViewState["CountRecord"] = dt.Rows.Count.ToString();
+            // The full match count, which the paging buttons use as their "CountRecord".
+            LblRecord.Text = dt.Rows[0]["count"].ToString();
+            ViewState["CountRecord"] = dt.Rows[0]["count"].ToString();
         }
         else
         {
