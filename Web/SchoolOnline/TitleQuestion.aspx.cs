@@ -145,7 +145,7 @@ public partial class SchoolOnline_TitleQuestion : System.Web.UI.Page
             htCol.Add("Identity", "CheckPermission");
             htCol.Add("UserName", Session["UserName"]);
             htCol.Add("Password", Session["Password"]);
-            htCol.Add("MenuName", "Admission");
+            htCol.Add("MenuName", "Master 1 & 2");
             dt = objData.GetTable("USP_login", htCol);
             if (dt.Rows.Count > 0)
             {
