@@ -291,20 +291,15 @@ public class TitleQuestionTests : IClassFixture<ClassroomData>
     [Fact]
     public void TitleQuestion_AUserGivenViewOnTheOnlineTestMenuOpensThePage()
     {
-        Site.Sql("INSERT INTO mstUser (ID, EmpID, UserName, Password, UserType, RoleID, Active) VALUES (41073, 41073, 'p041tq', 'p041pw', 'User', 41073, TRUE)");
-        Site.Sql("INSERT INTO mstModulePermission (UserID, FrontDesk) VALUES (41073, TRUE)");
-        Site.Sql("INSERT INTO mstRolePermission (RoleID, MenuID, UVIEW) SELECT 41073, ID, TRUE FROM mstMenu WHERE MenuName = 'Master 1 & 2'");
         try
         {
-            var site = Site.SignIn("p041tq", "p041pw").Get("/SchoolOnline/TitleQuestion.aspx");
+            var site = LeaveAndSalaryDb.Clerk(41073, "Master 1 & 2").Get("/SchoolOnline/TitleQuestion.aspx");
             Assert.DoesNotContain("Permission Denied", site.Html);
             Assert.Contains("btnAddNew", site.Html);
         }
         finally
         {
-            Site.Sql("DELETE FROM mstRolePermission WHERE RoleID = 41073");
-            Site.Sql("DELETE FROM mstModulePermission WHERE UserID = 41073");
-            Site.Sql("DELETE FROM mstUser WHERE ID = 41073");
+            LeaveAndSalaryDb.DropClerk(41073);
         }
     }
 }

@@ -290,20 +290,15 @@ public class FeeDueAdvanceTests
     [Fact]
     public void AUserGivenViewOnDueAdvanceOpensThePage()
     {
-        Site.Sql("INSERT INTO mstUser (ID, EmpID, UserName, Password, UserType, RoleID, Active) VALUES (39026, 39026, 'p039due', 'p039pw', 'User', 39026, TRUE)");
-        Site.Sql("INSERT INTO mstModulePermission (UserID, FrontDesk) VALUES (39026, TRUE)");
-        Site.Sql("INSERT INTO mstRolePermission (RoleID, MenuID, UVIEW) SELECT 39026, ID, TRUE FROM mstMenu WHERE MenuName = 'Due/Advance'");
         try
         {
-            var site = Site.SignIn("p039due", "p039pw").Get("/Masters/StudentFeeDueAdv.aspx");
+            var site = LeaveAndSalaryDb.Clerk(39026, "Due/Advance").Get("/Masters/StudentFeeDueAdv.aspx");
             Assert.DoesNotContain("Permission Denied", site.Html);
             Assert.Contains("btnAddNew", site.Html);
         }
         finally
         {
-            Site.Sql("DELETE FROM mstRolePermission WHERE RoleID = 39026");
-            Site.Sql("DELETE FROM mstModulePermission WHERE UserID = 39026");
-            Site.Sql("DELETE FROM mstUser WHERE ID = 39026");
+            LeaveAndSalaryDb.DropClerk(39026);
         }
     }
 }
