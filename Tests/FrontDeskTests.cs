@@ -590,6 +590,19 @@ public class UpdateDetailsTests
     }
 
     [Fact]
+    public void RenumberingFromABlankFirstRollNumberKeepsThePage()
+    {
+        using var student = new FrontDeskStudent();
+        var site = Site.SignIn().Get("/Student/UpdateDetails.aspx");
+        site.Set("ddlClass", student.ClassID.ToString()).Event("ddlClass");
+        site.Set("ddlSection", student.SectionID.ToString()).Event("ddlSection");
+        site.Set("ddlUpdateItem", "ROLLNO").Event("ddlUpdateItem");
+        site.Set("txtAction", "").Set(FrontDeskDb.NameOf(site, "chkResetRollNo"), "on").Event("chkResetRollNo");
+        Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+        Assert.Contains(student.Name, site.Html);
+    }
+
+    [Fact]
     public void UpdateBeforeAnyStudentIsShownIsRefused()
     {
         var site = Site.SignIn().Get("/Student/UpdateDetails.aspx").Click("btnUpdate");

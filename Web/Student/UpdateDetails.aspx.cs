@@ -1719,8 +1719,8 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
 
     /// <summary>
     /// Renumbers roll numbers upward from the first row's value in grid order. For example, a first
-    /// value of 5 over three rows gives 5, 6, 7. The first textbox must hold an integer: blank or
-    /// non-numeric text makes Convert.ToInt32 throw, and nothing here catches it.
+    /// value of 5 over three rows gives 5, 6, 7. A blank or non-numeric first value gives no start,
+    /// and the rows are left as they are.
     /// </summary>
     protected void chkResetRollNo_CheckedChanged(object sender, EventArgs e)
     {
@@ -1730,7 +1730,10 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
             // This local hides the field i, so renumbering does not touch the last update result.
             int i;
             TextBox txtAction2 = (TextBox)grdMain.Rows[0].Cells[0].FindControl("txtAction");
-            i = Convert.ToInt32(txtAction2.Text);
+            if (!int.TryParse(txtAction2.Text, out i))
+            {
+                return;
+            }
             foreach (GridViewRow row in grdMain.Rows)
             {
                 TextBox txtAction = (TextBox)row.Cells[0].FindControl("txtAction");
