@@ -589,6 +589,46 @@ public class UpdateDetailsTests
         Assert.DoesNotMatch("<select[^>]*id=\"[^\"]*_ddlCriteria\"[^>]*aspNetDisabled", site.Html);
     }
 
+    /// <summary>The rows of a list item show a check box and the list is open to a choice (a disabled list is
+    /// rendered with the class aspNetDisabled).</summary>
+    static void AssertListLayout(Site site, FrontDeskStudent student)
+    {
+        Assert.NotEqual("", Site.FieldInRow(site.Html, "chkChild", student.Name));
+        Assert.DoesNotMatch("<select[^>]*id=\"[^\"]*_ddlCriteria\"[^>]*aspNetDisabled", site.Html);
+    }
+
+    [Fact]
+    public void GenderRowsKeepTheirCheckBoxesWhenTheStudentsAreSorted()
+    {
+        using var student = new FrontDeskStudent();
+        var site = Site.SignIn().Get("/Student/UpdateDetails.aspx");
+        site.Set("ddlClass", student.ClassID.ToString()).Event("ddlClass");
+        site.Set("ddlSection", student.SectionID.ToString()).Event("ddlSection");
+        site.Set("ddlUpdateItem", "GENDER").Event("ddlUpdateItem").Event("lbStudent");
+        AssertListLayout(site, student);
+    }
+
+    [Fact]
+    public void GenderRowsKeepTheirCheckBoxesWhenTheClassIsChosenAfterTheItem()
+    {
+        using var student = new FrontDeskStudent();
+        var site = Site.SignIn().Get("/Student/UpdateDetails.aspx");
+        site.Set("ddlUpdateItem", "GENDER").Event("ddlUpdateItem");
+        site.Set("ddlClass", student.ClassID.ToString()).Event("ddlClass");
+        AssertListLayout(site, student);
+    }
+
+    [Fact]
+    public void MobileAppRowsKeepTheirCheckBoxesWhenTheSectionIsChosenAfterTheItem()
+    {
+        using var student = new FrontDeskStudent();
+        var site = Site.SignIn().Get("/Student/UpdateDetails.aspx");
+        site.Set("ddlClass", student.ClassID.ToString()).Event("ddlClass");
+        site.Set("ddlUpdateItem", "MOBILE APP").Event("ddlUpdateItem");
+        site.Set("ddlSection", student.SectionID.ToString()).Event("ddlSection");
+        AssertListLayout(site, student);
+    }
+
     [Fact]
     public void RenumberingFromABlankFirstRollNumberKeepsThePage()
     {

@@ -1077,8 +1077,7 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
     /// <summary>
     /// Same visibility switching as ddlUpdateItem_SelectedIndexChanged, but it does not rebind the
     /// grid or clear the check boxes. The sort handlers call it right after their own BindMainGrd.
-    /// It has no GENDER, RELIGION or MINORITY branch, so those items fall into the free-text layout
-    /// here.
+    /// GENDER, RELIGION and MINORITY have no branch of their own; the last branch keeps their list.
     /// </summary>
     private void UpdateItem()
     {
@@ -1275,16 +1274,20 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
         }
         else
         {
+            // A list item with no branch above keeps its check boxes and its list as it stands.
+            bool listItem = ddlUpdateItem.SelectedItem.Text == "RELIGION" || ddlUpdateItem.SelectedItem.Text == "GENDER"
+                || ddlUpdateItem.SelectedItem.Text == "MINORITY" || ddlUpdateItem.SelectedItem.Text == "MOBILE APP"
+                || ddlUpdateItem.SelectedItem.Text == "ADMN CATEGORY" || ddlUpdateItem.SelectedItem.Text == "GROUP";
             foreach (GridViewRow row in grdMain.Rows)
             {
                 TextBox txtAction = (TextBox)grdMain.Rows[row.RowIndex].Cells[0].FindControl("txtAction");
                 CheckBox chkChild = (CheckBox)grdMain.Rows[row.RowIndex].Cells[0].FindControl("chkChild");
-                chkChild.Visible = false;
-                txtAction.Visible = true;
+                chkChild.Visible = listItem;
+                txtAction.Visible = !listItem;
             }
-            // In this else branch the criteria list is not refilled, only disabled. Its current
-            // selection is kept.
-            ddlCriteria.Enabled = false;
+            // In this else branch the criteria list is not refilled; a typed item disables it. Its
+            // current selection is kept.
+            ddlCriteria.Enabled = listItem;
         }
         if (ddlUpdateItem.SelectedItem.Text == "ROLLNO")
         {
@@ -1938,14 +1941,18 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
             }
             else
             {
+                // A list item with no branch above keeps its check boxes and its list as it stands.
+                bool listItem = ddlUpdateItem.SelectedItem.Text == "RELIGION" || ddlUpdateItem.SelectedItem.Text == "GENDER"
+                    || ddlUpdateItem.SelectedItem.Text == "MINORITY" || ddlUpdateItem.SelectedItem.Text == "MOBILE APP"
+                    || ddlUpdateItem.SelectedItem.Text == "ADMN CATEGORY" || ddlUpdateItem.SelectedItem.Text == "GROUP";
                 foreach (GridViewRow row in grdMain.Rows)
                 {
                     TextBox txtAction = (TextBox)grdMain.Rows[row.RowIndex].Cells[0].FindControl("txtAction");
                     CheckBox chkChild = (CheckBox)grdMain.Rows[row.RowIndex].Cells[0].FindControl("chkChild");
-                    chkChild.Visible = false;
-                    txtAction.Visible = true;
+                    chkChild.Visible = listItem;
+                    txtAction.Visible = !listItem;
                 }
-                ddlCriteria.Enabled = false;
+                ddlCriteria.Enabled = listItem;
             }
             if (ddlUpdateItem.SelectedItem.Text == "ROLLNO")
             {
@@ -2151,14 +2158,18 @@ public partial class Student_UpdateDetails : System.Web.UI.Page
             }
             else
             {
+                // A list item with no branch above keeps its check boxes and its list as it stands.
+                bool listItem = ddlUpdateItem.SelectedItem.Text == "RELIGION" || ddlUpdateItem.SelectedItem.Text == "GENDER"
+                    || ddlUpdateItem.SelectedItem.Text == "MINORITY" || ddlUpdateItem.SelectedItem.Text == "MOBILE APP"
+                    || ddlUpdateItem.SelectedItem.Text == "ADMN CATEGORY" || ddlUpdateItem.SelectedItem.Text == "GROUP";
                 foreach (GridViewRow row in grdMain.Rows)
                 {
                     TextBox txtAction = (TextBox)grdMain.Rows[row.RowIndex].Cells[0].FindControl("txtAction");
                     CheckBox chkChild = (CheckBox)grdMain.Rows[row.RowIndex].Cells[0].FindControl("chkChild");
-                    chkChild.Visible = false;
-                    txtAction.Visible = true;
+                    chkChild.Visible = listItem;
+                    txtAction.Visible = !listItem;
                 }
-                ddlCriteria.Enabled = false;
+                ddlCriteria.Enabled = listItem;
             }
             if (ddlUpdateItem.SelectedItem.Text == "ROLLNO")
             {
