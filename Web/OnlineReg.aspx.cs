@@ -914,7 +914,7 @@ public partial class Student_OnlineReg : System.Web.UI.Page
             MessageMatter = MessageMatter.Replace("[SNAME]", StuName);
             MessageMatter = MessageMatter.Replace("[FNAME]", Fname);
             MessageMatter = MessageMatter.Replace("[REGNO]", AdmnID);
-            URL = URL.Replace("[mob]", Convert.ToInt64(MobileNo).ToString());
+            URL = URL.Replace("[mob]", Convert.ToInt64(new string(MobileNo.Where(char.IsDigit).ToArray())).ToString());
             URL = URL.Replace("[msg]", HttpUtility.UrlEncode(MessageMatter));
             URL = URL.Replace("[peid]", peid);
             URL = URL.Replace("[templateid]", templateid);
