@@ -185,6 +185,36 @@ public class OnlineRegistrationTests
     }
 
     [Fact]
+    public void AnApplicantWithNoContactNumberIsSentOnToPay()
+    {
+        string fy = Site.NewestFinancialYear();
+        var masters = new List<long>();
+        string first = OnlineRegistrationDb.Unique("P036B"), name = first + " Iyer";
+        long course = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 97)", ("@c", OnlineRegistrationDb.Unique("P036 Course ")));
+        long api = Site.Insert("INSERT INTO mstSmsAPI (URL, BalanceURL, Active, RegistrationSMS) VALUES (@u, @u, 'Yes', 'Yes')",
+            ("@u", Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]"));
+        long template = Site.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('RegSms', 'P036 Reg', 'Dear [FNAME], [SNAME] is registered')");
+        long board = Site.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
+            "VALUES ('P036M', 'P036U', 'P036P', 'P036K', 'P036PK', '" + Site.Url + "/resultssuccess.aspx', 'Yes', 'ATOM')");
+        Action restoreCharge = OnlineRegistrationDb.Charge(fy, 200);
+        try
+        {
+            var site = OnlineRegistrationDb.DiplomaApplicant(course, first, "Iyer", "", "9123400045").Click("btnpayFee");
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", name)));
+            Assert.Equal("/RegSuccess.aspx", site.Location);
+        }
+        finally
+        {
+            OnlineRegistrationDb.Clean(masters, name);
+            Site.Sql("DELETE FROM tblNoticeBoard WHERE ID = @id", ("@id", board));
+            Site.Sql("DELETE FROM mstClass WHERE ID = @id", ("@id", course));
+            Site.Sql("DELETE FROM mstSmsAPI WHERE ID = @id", ("@id", api));
+            Site.Sql("DELETE FROM mstMessageTemplate WHERE ID = @id", ("@id", template));
+            restoreCharge();
+        }
+    }
+
+    [Fact]
     public void TellsTheApplicantWhenThePaymentCannotBeStarted()
     {
         // No payment gateway is set up (no account on the notice board), so the applicant cannot be sent on to pay.

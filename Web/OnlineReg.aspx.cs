@@ -903,7 +903,7 @@ public partial class Student_OnlineReg : System.Web.UI.Page
         ds = ws.GetDataset("USP_mstMessageTemplate", HT);
         DataTable dt1 = ds.Tables[1];
         ds.Tables[1].TableName = "RegnNoData";
-        if (ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0]["RegistrationSMS"].ToString() == "Yes")
+        if (ds.Tables[0].Rows.Count > 0 && ds.Tables[0].Rows[0]["RegistrationSMS"].ToString() == "Yes" && MobileNo != "")
         {
             string URL = ds.Tables[0].Rows[0]["WhatsappUrl"].ToString();
             string MessageMatter = ds.Tables[0].Rows[0]["MessageMatter"].ToString();
