@@ -116,6 +116,34 @@ public class SmsTests
         }
     }
 
+    /// <summary>A personalised text ([SNAME]) to a ticked defaulter goes to her number with the gateway's country code
+    /// in front, as the other grids send it.</summary>
+    [Fact]
+    public void DefaulterPersonalisedTextCarriesTheCountryCode()
+    {
+        string marker = Setup();
+        string run = Guid.NewGuid().ToString("N").Substring(0, 6);
+        long group = Site.Insert("INSERT INTO mstMasters (TableName, ShortName, FullName) VALUES ('FeeGroup', 'P046', 'P046 Group')");
+        try
+        {
+            Site.Sql("UPDATE mstSmsAPI SET CountryCode = '91' WHERE USERNAME = @u", ("@u", marker));
+            Site.Sql("UPDATE tblAdmission SET FeeGroupID = @g WHERE ID = @id", ("@g", group), ("@id", Id));
+            Site.Sql("INSERT INTO mstFeeStructure (FY, BranchID, FeeGroupID, FeeHeaderID, MonthSemesterID, FeeAmount) " +
+                     "VALUES ('2025-2026', 1, @g, 1, 4, 500)", ("@g", group));
+            var site = Tick(Site.SignIn().Get(Page), "chkChild", "P046 Class").Set("ddlSelect", "Defaulter").Click("btnGo")
+                .Set("ddlTemplate", "P046T").Event("ddlTemplate");
+            Tick(site, "chkGrdDataDefaulterChild", "P046 Asha").Set("txtMessageBody", "P046 " + run + " fee due for [SNAME]").Click("btnSend");
+            string log = Uri.UnescapeDataString(OtpTests.SmsLog()).Replace('+', ' ');
+            Assert.Contains("mobile=919460460001&msg=P046 " + run + " fee due for P046 Asha", log);
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM mstFeeStructure WHERE FeeGroupID = @g", ("@g", group));
+            Site.Sql("DELETE FROM mstMasters WHERE ID = @g", ("@g", group));
+            Cleanup(marker);
+        }
+    }
+
     /// <summary>Transport Defaulter lists the class's students who owe in the grid that is shown, so they can be ticked.</summary>
     [Fact]
     public void TransportDefaulterShowsTheStudentWhoOwes()

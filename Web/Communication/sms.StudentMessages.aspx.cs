@@ -385,28 +385,28 @@ public partial class Communication_sms : System.Web.UI.Page
                                         MessageMatter = MessageMatter.Replace("[DATED]", txtFromDate.Text);
                                     }
 
-                                    // In the defaulter grid the numbers are written without
-                                    // CountryCode, unlike the other grids.
+                                    // As in the other grids, CountryCode goes in front of the
+                                    // first number.
                                     if (chkMTM.Checked == true)
                                     {
                                         if (grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString().Length == 10 && grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString().Length == 10)
                                         {
-                                            api = api.Replace("[mob]", Convert.ToInt64(grdDataDefaulter.DataKeys[row.RowIndex].Values[0]) + "," + grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString());
+                                            api = api.Replace("[mob]", CountryCode + Convert.ToInt64(grdDataDefaulter.DataKeys[row.RowIndex].Values[0]) + "," + grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString());
                                         }
                                         else if (grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString().Length == 10 && grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString().Length != 10)
                                         {
-                                            api = api.Replace("[mob]", Convert.ToInt64(grdDataDefaulter.DataKeys[row.RowIndex].Values[0]).ToString());
+                                            api = api.Replace("[mob]", CountryCode + Convert.ToInt64(grdDataDefaulter.DataKeys[row.RowIndex].Values[0]).ToString());
                                         }
                                         else if (grdDataDefaulter.DataKeys[row.RowIndex].Values[1].ToString().Length == 10 && grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString().Length != 10)
                                         {
-                                            api = api.Replace("[mob]", Convert.ToInt64(grdDataDefaulter.DataKeys[row.RowIndex].Values[1]).ToString());
+                                            api = api.Replace("[mob]", CountryCode + Convert.ToInt64(grdDataDefaulter.DataKeys[row.RowIndex].Values[1]).ToString());
                                         }
                                     }
                                     else
                                     {
                                         if (grdDataDefaulter.DataKeys[row.RowIndex].Values[0].ToString().Length == 10)
                                         {
-                                            api = api.Replace("[mob]", Convert.ToInt64(grdDataDefaulter.DataKeys[row.RowIndex].Values[0]).ToString());
+                                            api = api.Replace("[mob]", CountryCode + Convert.ToInt64(grdDataDefaulter.DataKeys[row.RowIndex].Values[0]).ToString());
                                         }
                                     }
 
