@@ -81,6 +81,29 @@ public class TestSmsTests
         finally { Cleanup(marker); }
     }
 
+    /// <summary>A personalised text ([SNAME]) the gateway refuses for one ticked student (no mobile, answered 400)
+    /// shows the gateway's error; the next ticked student is still texted and logged.</summary>
+    [Fact]
+    public void RefusedPersonalisedTextLetsTheNextStudentGoOn()
+    {
+        string marker = Setup();
+        string run = Guid.NewGuid().ToString("N").Substring(0, 6);
+        Site.Sql("UPDATE tblAdmission SET FMobileNo = NULL WHERE ID = @id", ("@id", Id + 1));
+        try
+        {
+            var site = Tick(StudentMode(), "grdClass", "chkChild", "T025 Class").Click("btnGo");
+            Assert.True(site.Html.IndexOf("T025 Kabir") < site.Html.IndexOf("T025 Meera"));
+            site = Tick(Tick(site, "grdData", "chkGrdDataChild", "T025-2"), "grdData", "chkGrdDataChild", "T025-1")
+                .Set("txtMessageBody", "T025 " + run + " for [SNAME]").Click("btnSend");
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Status);
+            Assert.Contains("400", Alert(site));
+            Assert.Contains("mobile=9876525001&msg=T025 " + run + " for T025 Meera", Uri.UnescapeDataString(OtpTests.SmsLog()));
+            Assert.Equal(1, Scalar<int>("SELECT COUNT(*) FROM tblMessageLog WHERE AdmissionNo = 'T025-1' AND Message = @m", ("@m", "T025 " + run + " for T025 Meera")));
+            Assert.Equal(0, Scalar<int>("SELECT COUNT(*) FROM tblMessageLog WHERE AdmissionNo = 'T025-2'"));
+        }
+        finally { Cleanup(marker); }
+    }
+
     [Fact]
     public void AbsentFilterListsOnlyTheAbsentStudentAndNotesTheSmsOnHisRecord()
     {

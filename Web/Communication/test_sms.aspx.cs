@@ -1507,19 +1507,27 @@ public partial class Communication_test_sms : System.Web.UI.Page
                             url.AppendFormat(api);
                             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
                             // GetResponse throws on a network failure or an HTTP error status.
-                            // Nothing here catches it, so the loop stops and later rows are
-                            // neither sent nor logged.
+                            // The catch shows the error; this row is not logged and the loop
+                            // goes on with the next row.
                             if (ResponseHeader != null) ResponseHeader.Close();
-                            ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
-                            SendSMSFalg = 1;
-                            // Logging happens only after the gateway replied, once per row, with
-                            // the admission number and first mobile. SaveAbsentSMS writes a second
-                            // record only under the Absent Student filter.
-                            this.SaveAllSMS(grdData.DataKeys[grdRow.RowIndex].Values[3].ToString(), MessageMatter, grdData.DataKeys[grdRow.RowIndex].Values[0].ToString());
-                            this.SaveAbsentSMS(grdData.DataKeys[grdRow.RowIndex].Values[3].ToString(), MessageMatter, grdData.DataKeys[grdRow.RowIndex].Values[0].ToString());
-                            // SaveHomework inserts one app notice per checked class and section.
-                            // Here it runs once for every row sent.
-                            SaveHomework();
+                            try
+                            {
+                                ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
+                                SendSMSFalg = 1;
+                                // Logging happens only after the gateway replied, once per row, with
+                                // the admission number and first mobile. SaveAbsentSMS writes a second
+                                // record only under the Absent Student filter.
+                                this.SaveAllSMS(grdData.DataKeys[grdRow.RowIndex].Values[3].ToString(), MessageMatter, grdData.DataKeys[grdRow.RowIndex].Values[0].ToString());
+                                this.SaveAbsentSMS(grdData.DataKeys[grdRow.RowIndex].Values[3].ToString(), MessageMatter, grdData.DataKeys[grdRow.RowIndex].Values[0].ToString());
+                                // SaveHomework inserts one app notice per checked class and section.
+                                // Here it runs once for every row sent.
+                                SaveHomework();
+                            }
+                            catch (WebException ex)
+                            {
+                                ResponseHeader = null;
+                                ShowMessage(ex.Message);
+                            }
                         }
                     }
                 }
@@ -1572,8 +1580,16 @@ public partial class Communication_test_sms : System.Web.UI.Page
                             url.AppendFormat(api);
                             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
                             if (ResponseHeader != null) ResponseHeader.Close();
-                            ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
-                            SendSMSFalg = 1;
+                            try
+                            {
+                                ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
+                                SendSMSFalg = 1;
+                            }
+                            catch (WebException ex)
+                            {
+                                ResponseHeader = null;
+                                ShowMessage(ex.Message);
+                            }
                         }
                     }
                 }
@@ -1590,15 +1606,23 @@ public partial class Communication_test_sms : System.Web.UI.Page
                     url.AppendFormat(api);
                     HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
                     if (ResponseHeader != null) ResponseHeader.Close();
-                    ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
-
-                    String[] Arr1 = txtMobile.Text.Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                    foreach (String A in Arr1)
+                    try
                     {
-                        this.SaveAllSMS("", MessageMatter, A);
-                    }
+                        ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
 
-                    SendSMSFalg = 1;
+                        String[] Arr1 = txtMobile.Text.Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                        foreach (String A in Arr1)
+                        {
+                            this.SaveAllSMS("", MessageMatter, A);
+                        }
+
+                        SendSMSFalg = 1;
+                    }
+                    catch (WebException ex)
+                    {
+                        ResponseHeader = null;
+                        ShowMessage(ex.Message);
+                    }
                 }
             }
             else
@@ -1659,7 +1683,15 @@ public partial class Communication_test_sms : System.Web.UI.Page
                                 url.AppendFormat(api);
                                 HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
                                 if (ResponseHeader != null) ResponseHeader.Close();
-                                ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
+                                try
+                                {
+                                    ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
+                                }
+                                catch (WebException ex)
+                                {
+                                    ResponseHeader = null;
+                                    ShowMessage(ex.Message);
+                                }
                                 k = 0;
                                 s = 0;
                                 SmsTobeSent = null;
@@ -1682,7 +1714,15 @@ public partial class Communication_test_sms : System.Web.UI.Page
                         url.AppendFormat(api);
                         HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
                         if (ResponseHeader != null) ResponseHeader.Close();
-                        ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
+                        try
+                        {
+                            ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
+                        }
+                        catch (WebException ex)
+                        {
+                            ResponseHeader = null;
+                            ShowMessage(ex.Message);
+                        }
                         this.SaveHomework();
                         k = 0;
                         s = 0;
@@ -1731,7 +1771,15 @@ public partial class Communication_test_sms : System.Web.UI.Page
                                 url.AppendFormat(api);
                                 HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
                                 if (ResponseHeader != null) ResponseHeader.Close();
-                                ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
+                                try
+                                {
+                                    ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
+                                }
+                                catch (WebException ex)
+                                {
+                                    ResponseHeader = null;
+                                    ShowMessage(ex.Message);
+                                }
                                 SaveHomework();
                                 k = 0;
                                 s = 0;
@@ -1752,7 +1800,15 @@ public partial class Communication_test_sms : System.Web.UI.Page
                         url.AppendFormat(api);
                         HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
                         if (ResponseHeader != null) ResponseHeader.Close();
-                        ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
+                        try
+                        {
+                            ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
+                        }
+                        catch (WebException ex)
+                        {
+                            ResponseHeader = null;
+                            ShowMessage(ex.Message);
+                        }
                         k = 0;
                         s = 0;
                         SmsTobeSent = null;
@@ -1772,21 +1828,29 @@ public partial class Communication_test_sms : System.Web.UI.Page
                     url.AppendFormat(api);
                     HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
                     if (ResponseHeader != null) ResponseHeader.Close();
-                    ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
-
-                    String[] Arr1 = txtMobile.Text.Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                    foreach (String A in Arr1)
+                    try
                     {
-                        this.SaveAllSMS("", MessageMatter, A);
-                    }
+                        ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
 
-                    SendSMSFalg = 1;
+                        String[] Arr1 = txtMobile.Text.Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                        foreach (String A in Arr1)
+                        {
+                            this.SaveAllSMS("", MessageMatter, A);
+                        }
+
+                        SendSMSFalg = 1;
+                    }
+                    catch (WebException ex)
+                    {
+                        ResponseHeader = null;
+                        ShowMessage(ex.Message);
+                    }
                     SaveHomework();
                 }
             }
             // Only the response kept from the last request is read and shown. The responses of
-            // earlier requests are closed unread.
-            if (SendSMSFalg == 1)
+            // earlier requests are closed unread, and a failed last request leaves none.
+            if (SendSMSFalg == 1 && ResponseHeader != null)
             {
                 ResponseHeader.GetResponseHeader("Content-Length");
                 StreamReader Reader = new StreamReader(ResponseHeader.GetResponseStream());
@@ -1854,7 +1918,15 @@ public partial class Communication_test_sms : System.Web.UI.Page
                         url.AppendFormat(api);
                         HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
                         if (ResponseHeader != null) ResponseHeader.Close();
-                        ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
+                        try
+                        {
+                            ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
+                        }
+                        catch (WebException ex)
+                        {
+                            ResponseHeader = null;
+                            ShowMessage(ex.Message);
+                        }
                         k = 0;
                         s = 0;
                         SmsTobeSent = null;
@@ -1874,7 +1946,15 @@ public partial class Communication_test_sms : System.Web.UI.Page
                 url.AppendFormat(api);
                 HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
                 if (ResponseHeader != null) ResponseHeader.Close();
-                ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
+                try
+                {
+                    ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
+                }
+                catch (WebException ex)
+                {
+                    ResponseHeader = null;
+                    ShowMessage(ex.Message);
+                }
                 k = 0;
                 s = 0;
                 SmsTobeSent = null;
@@ -1892,17 +1972,25 @@ public partial class Communication_test_sms : System.Web.UI.Page
                 url.AppendFormat(api);
                 HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url.ToString());
                 if (ResponseHeader != null) ResponseHeader.Close();
-                ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
-
-                String[] Arr1 = txtMobile.Text.Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                foreach (String A in Arr1)
+                try
                 {
-                    this.SaveAllSMS("", MessageMatter, A);
-                }
+                    ResponseHeader = (HttpWebResponse)webRequest.GetResponse();
 
-                SendSMSFalg = 1;
+                    String[] Arr1 = txtMobile.Text.Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    foreach (String A in Arr1)
+                    {
+                        this.SaveAllSMS("", MessageMatter, A);
+                    }
+
+                    SendSMSFalg = 1;
+                }
+                catch (WebException ex)
+                {
+                    ResponseHeader = null;
+                    ShowMessage(ex.Message);
+                }
             }
-            if (SendSMSFalg == 1)
+            if (SendSMSFalg == 1 && ResponseHeader != null)
             {
                 ResponseHeader.GetResponseHeader("Content-Length");
                 StreamReader Reader = new StreamReader(ResponseHeader.GetResponseStream());
