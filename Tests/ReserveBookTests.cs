@@ -86,6 +86,22 @@ public class DueAdvanceFineTests
         Assert.DoesNotContain("Due Fine Recieved", site.Html);
         Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM libTblBookReturn WHERE ID = @r AND AdvanceFine = 8", ("@r", id)));
     }
+
+    [Fact]
+    public void NextShowsTheSecondPageOfAdvanceFines()
+    {
+        var books = Enumerable.Range(0, 11).Select(_ => new LibraryDb.IssuedBook(daysLate: 0)).ToList();
+        try
+        {
+            foreach (var book in books) Returned(book, due: 0, advance: 4);
+            var site = Site.SignIn(module: "RbLibrary").Get("/Library/DueAdvanceFine.aspx")
+                .Pick("rbAdvanceFine").Event("rbAdvanceFine").Set("txtSearch", "P011 Title").Click("ImgSearch");
+            Assert.DoesNotContain(books[0].Title, site.Html);
+            site.Click("btnNext");
+            Assert.Contains(books[0].Title, site.Html);
+        }
+        finally { books.ForEach(b => b.Dispose()); }
+    }
 }
 
 public class LibraryMastersTests

@@ -158,6 +158,10 @@ public partial class Library_DueAdvanceFine : System.Web.UI.Page
             {
                 grdLibAdvanceFine.DataSource = dt;
                 grdLibAdvanceFine.DataBind();
+
+                //Show TotalCount
+                lblRecordCount.Text = dt.Rows[0]["Count"].ToString();
+                ViewState["TotalCount"] = dt.Rows[0]["Count"].ToString();
             }
             else
             {
