@@ -102,6 +102,22 @@ public class DueAdvanceFineTests
         }
         finally { books.ForEach(b => b.Dispose()); }
     }
+
+    [Fact]
+    public void NextReachesTheThirdPageOfTwentyOneFines()
+    {
+        var books = Enumerable.Range(0, 21).Select(_ => new LibraryDb.IssuedBook(daysLate: 0)).ToList();
+        try
+        {
+            foreach (var book in books) Returned(book, due: 6, advance: 0);
+            var site = Site.SignIn(module: "RbLibrary").Get("/Library/DueAdvanceFine.aspx")
+                .Set("txtSearch", "P011 Title").Click("ImgSearch").Click("btnNext");
+            Assert.DoesNotContain(books[0].Title, site.Html);
+            site.Click("btnNext");
+            Assert.Contains(books[0].Title, site.Html);
+        }
+        finally { books.ForEach(b => b.Dispose()); }
+    }
 }
 
 public class LibraryMastersTests

@@ -204,7 +204,7 @@ public partial class Library_DueAdvanceFine : System.Web.UI.Page
         try
         {
             txtPageNoGo.Text = string.Empty;
-            double count = Convert.ToInt32(ViewState["TotalCount"]) / Convert.ToInt32(ViewState["Pagenumber"]);
+            double count = Convert.ToInt32(ViewState["TotalCount"]) / Convert.ToDouble(ViewState["Pagenumber"]);
             double newcount = Math.Ceiling(count);
             if (newcount > 10)
             {
