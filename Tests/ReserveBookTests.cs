@@ -118,6 +118,23 @@ public class DueAdvanceFineTests
         }
         finally { books.ForEach(b => b.Dispose()); }
     }
+
+    [Fact]
+    public void AdvanceFinesOpenAtTheirFirstPage()
+    {
+        var books = Enumerable.Range(0, 12).Select(_ => new LibraryDb.IssuedBook(daysLate: 0)).ToList();
+        try
+        {
+            foreach (var book in books.Take(11)) Returned(book, due: 6, advance: 0);
+            Returned(books[11], due: 0, advance: 4);
+            var site = Site.SignIn(module: "RbLibrary").Get("/Library/DueAdvanceFine.aspx")
+                .Set("txtSearch", "P011 Title").Click("ImgSearch").Click("btnNext");
+            Assert.Contains(books[0].Title, site.Html);
+            site.Pick("rbAdvanceFine").Event("rbAdvanceFine");
+            Assert.Contains(books[11].Title, site.Html);
+        }
+        finally { books.ForEach(b => b.Dispose()); }
+    }
 }
 
 public class LibraryMastersTests

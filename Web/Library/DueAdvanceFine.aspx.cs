@@ -256,6 +256,7 @@ public partial class Library_DueAdvanceFine : System.Web.UI.Page
     protected void rbDueFine_CheckedChanged(object sender, EventArgs e)
     {
         lblMessage.Text = string.Empty;
+        ViewState["Pagenumber"] = 1;
         BindDueLibFineGrid();
 
         grdLibAdvanceFine.Visible = false;
@@ -269,6 +270,7 @@ public partial class Library_DueAdvanceFine : System.Web.UI.Page
     protected void rbAdvanceFine_CheckedChanged(object sender, EventArgs e)
     {
         lblMessage.Text = string.Empty;
+        ViewState["Pagenumber"] = 1;
         BindLibAdvanceFine();
 
         grdLibDueFine.Visible = false;
