@@ -355,6 +355,20 @@ public class DateSheetTests
     }
 
     [Fact]
+    public void SavingAnExamKeepsItsToDate()
+    {
+        ExamResultData.Group(27056);
+        try
+        {
+            var site = AddForm(27056).Set("TxtCalendarToDate", "23/03/2026").Set("TxtExamName", "P83 Finals").Click("BtnSave");
+            Assert.Contains("Record Saved Successfully", site.Html);
+            Assert.Contains("<td>20/03/2026</td><td>23/03/2026</td>", site.Html);
+            Assert.Equal(1, ExamResultData.Count("SELECT COUNT(*) FROM Pelderix_mstDatesheet WHERE ClassID = @id AND ToDate = '2026-03-23'", 27056));
+        }
+        finally { ExamResultData.CleanUp(27056); }
+    }
+
+    [Fact]
     public void AnExamWithoutANameIsRefused()
     {
         ExamResultData.Group(27052);

@@ -3,7 +3,7 @@ DELIMITER //
 -- Exam date sheet (Pelderix_mstDatesheet), chosen by Identity (dates are dd/mm/yyyy text):
 --   GridBind  (BranchID, PageNumber[, SubjectID (0 for all), Search = part of the exam's name]) ten a page:
 --             ID, ExamName, SubjectName, Class, Section, FromDate, ToDate, DayName, Timing, count (all that match)
---   Insert    (FY, BranchID, SubjectID, ExamName, FromDate, DayName, Timing, UserID, UDTAble_ClassSection = JSON array
+--   Insert    (FY, BranchID, SubjectID, ExamName, FromDate, ToDate, DayName, Timing, UserID, UDTAble_ClassSection = JSON array
 --             of {ClassID, SectionID}) adds the exam for each class-section not having it already (no row without
 --             a name or a valid date)
 --   GetData   (ID) BranchID, ExamName, FromDate, ToDate
@@ -54,10 +54,10 @@ BEGIN
         LIMIT 10 OFFSET vOffset;
 
     ELSEIF Identity = 'Insert' THEN
-        INSERT INTO Pelderix_mstDatesheet (FY, BranchID, ClassID, SectionID, SubjectID, ExamName, FromDate, DayName,
+        INSERT INTO Pelderix_mstDatesheet (FY, BranchID, ClassID, SectionID, SubjectID, ExamName, FromDate, ToDate, DayName,
                                            Timing, UserID)
         SELECT FY, NULLIF(BranchID, ''), j.ClassID, j.SectionID, NULLIF(NULLIF(SubjectID, ''), '0'), TRIM(ExamName),
-               vFrom, DayName, Timing, NULLIF(UserID, '')
+               vFrom, vTo, DayName, Timing, NULLIF(UserID, '')
         FROM JSON_TABLE(COALESCE(UDTAble_ClassSection, '[]'), '$[*]'
                         COLUMNS (ClassID INT PATH '$.ClassID', SectionID INT PATH '$.SectionID')) j
         WHERE COALESCE(TRIM(ExamName), '') <> '' AND vFrom IS NOT NULL

@@ -216,8 +216,7 @@ public partial class Exam_DateSheet : System.Web.UI.Page
                     return;
                 }
                 // A missing to-date shows a message but does not return, so execution still falls
-                // through to GridBind at the end. The to-date is only checked for presence; it is
-                // never sent with the insert.
+                // through to GridBind at the end.
                 if (TxtCalendarToDate.Text == "")
                 {
                     LblMessage.Text = "<div class='overlay1'><div id='fadeandscale_Error' class='well'><h4>Please Select Date !!</h4><button class='popupclose btn btn-danger' data-dismiss='alert' aria-label='close' runat='server'>Close</a></div></div>";
@@ -239,6 +238,7 @@ public partial class Exam_DateSheet : System.Web.UI.Page
                     ht.Add("SubjectID", ddlSymbol.SelectedValue);
                     ht.Add("ExamName", TxtExamName.Text.Trim());
                     ht.Add("FromDate", TxtCalendarFromDate.Text.Trim());
+                    ht.Add("ToDate", TxtCalendarToDate.Text.Trim());
                     ht.Add("DayName", TxtdayName.Text.Trim());
                     ht.Add("UserID", Session["UserID"].ToString());
                     ht.Add("Timing", TxtTiming.Text.Trim());
