@@ -29,7 +29,7 @@ public partial class Fees_FeeCollection : System.Web.UI.Page
             {
 
                 transportCheckPermission();
-                if (ViewState["TransportFeeType"].ToString() == "I")
+                if (Convert.ToString(ViewState["TransportFeeType"]) == "I")
                 {
                     ViewState["PageNumber"] = 1;
                     if (Session["UserType"].ToString().ToUpper() == "ADMIN")
