@@ -188,21 +188,25 @@ public class OnlineTestSetQuestionTests
 
 public class GalleryTests
 {
-    /// <summary>Saves a gallery entry with a picture for each file, sent as the upload control's own request does
-    /// (to the page, with its context key).</summary>
-    static void SaveGallery(string title, params string[] files)
+    /// <summary>Opens a new gallery entry for the user and uploads a picture for each file, sent as the upload control's
+    /// own request does (to the page, with its context key and the user's cookies).</summary>
+    static Site UploadToGallery(Site user, params string[] files)
     {
-        var site = Site.SignIn().Get("/SchoolOnline/Gallery.aspx").Click("btnAddNew");
+        var site = user.Get("/SchoolOnline/Gallery.aspx").Click("btnAddNew");
         foreach (string file in files)
-            using (var http = Site.Client())
+            using (var http = new HttpClient(new MonoAbortRetry { InnerHandler = new HttpClientHandler { CookieContainer = user.Cookies } }) { BaseAddress = new Uri(Site.Url) })
             using (var body = new MultipartFormDataContent())
             {
                 body.Add(new ByteArrayContent(FrontDeskDb.Png), "file", file);
                 var answer = http.PostAsync("/SchoolOnline/Gallery.aspx?contextKey={DA8BEDC8-B952-4d5d-8CC2-59FE922E2923}&controlID=AjaxFileUpload1", body).Result;
                 Assert.True(answer.IsSuccessStatusCode, answer.Content.ReadAsStringAsync().Result);
             }
-        Assert.Contains("Record Saved Sucessfully.", site.Set("txttype", title).Click("Btngallrysave").Html);
+        return site;
     }
+
+    /// <summary>Saves a gallery entry (as admin) with a picture for each file.</summary>
+    static void SaveGallery(string title, params string[] files) =>
+        Assert.Contains("Record Saved Sucessfully.", UploadToGallery(Site.SignIn(), files).Set("txttype", title).Click("Btngallrysave").Html);
 
     [Fact]
     public void SavedGalleryPicturesAreViewedAndShownInTheParentsGallery()
@@ -260,6 +264,31 @@ public class GalleryTests
         {
             Site.Sql("DELETE FROM tblHomeWork WHERE Subject = @t OR HomeWork = @t", ("@t", title));
             Site.Sql("DELETE FROM mstSmsAPI WHERE ID = @i", ("@i", api));
+        }
+    }
+
+    [Fact]
+    public void PicturesUploadedByAnotherUserStayOutOfTheGalleryAndAreSavedWithTheirs()
+    {
+        string tag = Guid.NewGuid().ToString("N")[..8], title = "I43 Gallery " + tag, mine = "i43a" + tag + ".png", theirs = "i43b" + tag + ".png";
+        var clerk = LeaveAndSalaryDb.Clerk(43082, "Gallery");
+        Site.Sql("UPDATE mstRolePermission SET UADD = TRUE WHERE RoleID = 43082");
+        try
+        {
+            var clerksEntry = UploadToGallery(clerk, theirs);
+            SaveGallery(title, mine);
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblHomeWork WHERE HomeWork = @t AND Att1 LIKE @f AND IP2 IS NULL",
+                ("@t", title), ("@f", "/Media/Others/%" + mine)));
+
+            Assert.Contains("Record Saved Sucessfully.", clerksEntry.Set("txttype", title + " 2").Click("Btngallrysave").Html);
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblHomeWork WHERE HomeWork = @t AND Att1 LIKE @f AND IP2 IS NULL",
+                ("@t", title + " 2"), ("@f", "/Media/Others/%" + theirs)));
+        }
+        finally
+        {
+            Site.Sql("DELETE FROM tblHomeWork WHERE HomeWork LIKE @t", ("@t", title + "%"));
+            Site.Sql("DELETE FROM tblTempUpload WHERE DocName LIKE @a OR DocName LIKE @b", ("@a", "%" + mine), ("@b", "%" + theirs));
+            LeaveAndSalaryDb.DropClerk(43082);
         }
     }
 

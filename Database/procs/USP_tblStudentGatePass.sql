@@ -270,8 +270,8 @@ BEGIN
         LEFT JOIN mstMasters st ON st.ID = a.StreamID
         WHERE g.ID = ID AND g.GPRCANType = GPRCANType;
     -- The school's gallery (SchoolOnline_Gallery; tblHomeWork rows of Type 'GALLERY', posted with InsertHomeWork):
-    --   inserttemp (docname) keeps a picture just uploaded (its FTP path) until the gallery is saved;
-    --   tempdata   the pictures kept: DocName (first column);  tempdelete forgets them
+    --   inserttemp (docname, UserID) keeps a picture the user just uploaded (its FTP path) until the user's gallery is saved;
+    --   tempdata   (UserID) the user's pictures kept: DocName (first column);  tempdelete (UserID) forgets them
     --   Bindgallerynew (PageNumber[, HomeWork = part of the title, Date dd/MM/yyyy]) the gallery, 10 a page: ID, Date,
     --              Subject, HomeWork, Type, Pictures (how many), Attachment (the first picture's path,
     --              '/Media/Others/noimage.png' when none), VP1, count
@@ -279,13 +279,13 @@ BEGIN
     --   bindgallery (the parent portal's gallery; the entries have no class-section, so ClassID and SectionID are
     --              not used) the school's gallery entries, newest first: their pictures' paths Att1, IP2, IP3, IP4, IP5
     ELSEIF Identity = 'inserttemp' THEN
-        INSERT INTO tblTempUpload (DocName) VALUES (docname);
+        INSERT INTO tblTempUpload (DocName, UserID) VALUES (docname, UserID);
 
     ELSEIF Identity = 'tempdata' THEN
-        SELECT t.DocName FROM tblTempUpload t ORDER BY t.ID;
+        SELECT t.DocName FROM tblTempUpload t WHERE t.UserID = UserID ORDER BY t.ID;
 
     ELSEIF Identity = 'tempdelete' THEN
-        DELETE FROM tblTempUpload;
+        DELETE FROM tblTempUpload WHERE tblTempUpload.UserID = UserID;
 
     ELSEIF Identity = 'Bindgallerynew' THEN
         BEGIN

@@ -265,6 +265,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
         Hashtable Hashtab = new Hashtable();
         string Param = string.Empty;
         Hashtab.Add("Identity", "tempdelete");
+        Hashtab.Add("UserID", Session["UserID"]);
         i = WebSer.GetExecuteQuery("USP_tblStudentGatePass", Hashtab);
     }
     #endregion
@@ -1682,6 +1683,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             Hashtable Hashtab = new Hashtable();
             DataTable dtImg = new DataTable();
             Hashtab.Add("Identity", "tempdata");
+            Hashtab.Add("UserID", Session["UserID"]);
             dtImg = WebSer.GetTable("USP_tblStudentGatePass", Hashtab);
 
             IList<string> allValues = new List<string>();
@@ -1798,6 +1800,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
                 Hashtable Hashtab2 = new Hashtable();
                 string Param2 = string.Empty;
                 Hashtab2.Add("Identity", "tempdelete");
+                Hashtab2.Add("UserID", Session["UserID"]);
                 i = WebSer2.GetExecuteQuery("USP_tblStudentGatePass", Hashtab2);
                 return;
             }
@@ -1807,6 +1810,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             Hashtable Hashtab3 = new Hashtable();
             string Param3 = string.Empty;
             Hashtab3.Add("Identity", "tempdelete");
+            Hashtab3.Add("UserID", Session["UserID"]);
             i = WebSer3.GetExecuteQuery("USP_tblStudentGatePass", Hashtab3);
 
         }
@@ -1835,6 +1839,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             WebService.SmsServicesClient WebSer = new WebService.SmsServicesClient();
             Hashtable Hashtab = new Hashtable();
             Hashtab.Add("identity", "inserttemp");
+            Hashtab.Add("UserID", Session["UserID"]);
             Hashtab.Add("docname", uploadedPath);
 
             i = WebSer.GetExecuteQuery("USP_tblStudentGatePass", Hashtab);
@@ -1909,6 +1914,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             Hashtable Hashtab = new Hashtable();
             DataTable dtImg = new DataTable();
             Hashtab.Add("Identity", "tempdata");
+            Hashtab.Add("UserID", Session["UserID"]);
             dtImg = WebSer.GetTable("USP_tblStudentGatePass", Hashtab);
 
             IList<string> allValues = new List<string>();
@@ -2005,6 +2011,7 @@ public partial class SchoolOnline_Gallery : System.Web.UI.Page
             Hashtable Hashtab12 = new Hashtable();
             string Param12 = string.Empty;
             Hashtab12.Add("Identity", "tempdelete");
+            Hashtab12.Add("UserID", Session["UserID"]);
             i = WebSer12.GetExecuteQuery("USP_tblStudentGatePass", Hashtab12);
 
         }
