@@ -518,6 +518,17 @@ public class UploadPicTests
         Assert.Contains("File size must not exceed 250 KB.", site.Html);
         Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM tblAdmission WHERE ID = @id AND SPhotoURl IS NOT NULL", ("@id", student.ID)));
     }
+
+    [Fact]
+    public void DocumentNamedByAdmissionNoWithoutUnderscoreIsSavedForTheStudent()
+    {
+        using var student = new FrontDeskStudent();
+        student.AlsoRemove("DELETE FROM tblAdmissionDocument WHERE AdmissionID = @id");
+        var site = Site.SignIn().Get("/Student/UploadPic.aspx");
+        site.Upload("FileUpload5", student.AdmissionNo + ".png", FrontDeskDb.Png, "btnUploadDocuments");
+        Assert.Contains("Document Images Uploaded Successfully", site.Html);
+        Assert.EndsWith(student.AdmissionNo + ".png", Site.Text("SELECT DPhoto FROM tblAdmissionDocument WHERE AdmissionID = @id", ("@id", student.ID)));
+    }
 }
 
 public class UpdateDetailsTests

@@ -132,12 +132,12 @@ public partial class Student_UploadPic : System.Web.UI.Page
                         if (rbadmissiono.Checked == true)
                         {
                             ht.Add("Uploadby", "Admissionno");
-                            ht.Add("AdmissionNo", uploadfilename.Remove(uploadfilename.LastIndexOf(".")));
+                            ht.Add("AdmissionNo", Path.GetFileNameWithoutExtension(uploadfilename));
                         }
                         else
                         {
                             ht.Add("Uploadby", "Admissionid");
-                            ht.Add("Admissionid", uploadfilename.Remove(uploadfilename.LastIndexOf(".")));
+                            ht.Add("Admissionid", Path.GetFileNameWithoutExtension(uploadfilename));
                         }
                         
                         ht.Add("Identity", "InsertSImage");
@@ -205,12 +205,12 @@ public partial class Student_UploadPic : System.Web.UI.Page
                         if (rbadmissiono.Checked == true)
                         {
                             ht.Add("Uploadby", "Admissionno");
-                            ht.Add("AdmissionNo", uploadfilename.Remove(uploadfilename.LastIndexOf(".")));
+                            ht.Add("AdmissionNo", Path.GetFileNameWithoutExtension(uploadfilename));
                         }
                         else
                         {
                             ht.Add("Uploadby", "Admissionid");
-                            ht.Add("Admissionid", uploadfilename.Remove(uploadfilename.LastIndexOf(".")));
+                            ht.Add("Admissionid", Path.GetFileNameWithoutExtension(uploadfilename));
                         }
                         ht.Add("Identity", "InsertFImage");
                         int res = objSMS.GetExecuteQuery("USP_mstPic", ht);
@@ -278,12 +278,12 @@ public partial class Student_UploadPic : System.Web.UI.Page
                         if (rbadmissiono.Checked == true)
                         {
                             ht.Add("Uploadby", "Admissionno");
-                            ht.Add("AdmissionNo", uploadfilename.Remove(uploadfilename.LastIndexOf(".")));
+                            ht.Add("AdmissionNo", Path.GetFileNameWithoutExtension(uploadfilename));
                         }
                         else
                         {
                             ht.Add("Uploadby", "Admissionid");
-                            ht.Add("Admissionid", uploadfilename.Remove(uploadfilename.LastIndexOf(".")));
+                            ht.Add("Admissionid", Path.GetFileNameWithoutExtension(uploadfilename));
                         }
                         ht.Add("Identity", "InsertMImage");
                         int res = objSMS.GetExecuteQuery("USP_mstPic", ht);
@@ -352,12 +352,12 @@ public partial class Student_UploadPic : System.Web.UI.Page
                         if (rbadmissiono.Checked == true)
                         {
                             ht.Add("Uploadby", "Admissionno");
-                            ht.Add("AdmissionNo", uploadfilename.Remove(uploadfilename.LastIndexOf(".")));
+                            ht.Add("AdmissionNo", Path.GetFileNameWithoutExtension(uploadfilename));
                         }
                         else
                         {
                             ht.Add("Uploadby", "Admissionid");
-                            ht.Add("Admissionid", uploadfilename.Remove(uploadfilename.LastIndexOf(".")));
+                            ht.Add("Admissionid", Path.GetFileNameWithoutExtension(uploadfilename));
                         }
 
                         ht.Add("Identity", "InsertGImage");
@@ -459,12 +459,12 @@ public partial class Student_UploadPic : System.Web.UI.Page
                         if (rbadmissiono.Checked == true)
                         {
                             ht.Add("Uploadby", "Admissionno");
-                            ht.Add("AdmissionNo", uploadfilename.Remove(uploadfilename.LastIndexOf("_")));
+                            ht.Add("AdmissionNo", (uploadfilename.Contains("_") ? uploadfilename.Remove(uploadfilename.LastIndexOf("_")) : Path.GetFileNameWithoutExtension(uploadfilename)));
                         }
                         else
                         {
                             ht.Add("Uploadby", "Admissionid");
-                            ht.Add("Admissionid", uploadfilename.Remove(uploadfilename.LastIndexOf("_")));
+                            ht.Add("Admissionid", (uploadfilename.Contains("_") ? uploadfilename.Remove(uploadfilename.LastIndexOf("_")) : Path.GetFileNameWithoutExtension(uploadfilename)));
                         }
                         ht.Add("Identity", "InsertDImage");
                         int res = objSMS.GetExecuteQuery("USP_mstPic", ht);
