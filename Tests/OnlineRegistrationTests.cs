@@ -149,8 +149,10 @@ public class OnlineRegistrationTests
         }
     }
 
-    [Fact]
-    public void AContactNumberWrittenWithSpacesIsTextedAndTheApplicantSentOnToPay()
+    [Theory]
+    [InlineData("91234 00043", "9123400043")]
+    [InlineData("", null)]
+    public void AContactNumberWrittenWithSpacesOrLeftBlankStillSendsTheApplicantOnToPay(string contact, string? texted)
     {
         string fy = Site.NewestFinancialYear();
         var masters = new List<long>();
@@ -164,44 +166,15 @@ public class OnlineRegistrationTests
         Action restoreCharge = OnlineRegistrationDb.Charge(fy, 200);
         try
         {
-            var site = OnlineRegistrationDb.DiplomaApplicant(course, first, "Nair", "91234 00043", "9123400044").Click("btnpayFee");
-            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n AND ContactNo = '91234 00043'", ("@n", name)));
+            var site = OnlineRegistrationDb.DiplomaApplicant(course, first, "Nair", contact, "9123400044").Click("btnpayFee");
+            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n AND IFNULL(ContactNo, '') = @c", ("@n", name), ("@c", contact)));
             Assert.Equal("/RegSuccess.aspx", site.Location);
+            if (texted == null) return;
             var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
             while (!System.IO.Directory.Exists(System.IO.Path.Combine(dir!.FullName, "Web"))) dir = dir.Parent;
             string sent = System.Linq.Enumerable.Last(System.IO.File.ReadAllLines(System.IO.Path.Combine(dir.FullName, "Web", "App_Data", "sms-sent.log")),
                 l => l.Contains(first)).Split('\t')[2];
-            Assert.Equal("9123400043", System.Web.HttpUtility.ParseQueryString(sent)["mobile"]);
-        }
-        finally
-        {
-            OnlineRegistrationDb.Clean(masters, name);
-            Site.Sql("DELETE FROM tblNoticeBoard WHERE ID = @id", ("@id", board));
-            Site.Sql("DELETE FROM mstClass WHERE ID = @id", ("@id", course));
-            Site.Sql("DELETE FROM mstSmsAPI WHERE ID = @id", ("@id", api));
-            Site.Sql("DELETE FROM mstMessageTemplate WHERE ID = @id", ("@id", template));
-            restoreCharge();
-        }
-    }
-
-    [Fact]
-    public void AnApplicantWithNoContactNumberIsSentOnToPay()
-    {
-        string fy = Site.NewestFinancialYear();
-        var masters = new List<long>();
-        string first = OnlineRegistrationDb.Unique("P036B"), name = first + " Iyer";
-        long course = Site.Insert("INSERT INTO mstClass (BranchID, Class, OrderID) VALUES (1, @c, 97)", ("@c", OnlineRegistrationDb.Unique("P036 Course ")));
-        long api = Site.Insert("INSERT INTO mstSmsAPI (URL, BalanceURL, Active, RegistrationSMS) VALUES (@u, @u, 'Yes', 'Yes')",
-            ("@u", Site.Url + "/sms-gateway.axd?mobile=[mob]&msg=[msg]"));
-        long template = Site.Insert("INSERT INTO mstMessageTemplate (ShortCode, MessageName, MessageMatter) VALUES ('RegSms', 'P036 Reg', 'Dear [FNAME], [SNAME] is registered')");
-        long board = Site.Insert("INSERT INTO tblNoticeBoard (merchantid, username, password, apikey, private_key, success_url, OnlinePayActive, PaymentGateWay) " +
-            "VALUES ('P036M', 'P036U', 'P036P', 'P036K', 'P036PK', '" + Site.Url + "/resultssuccess.aspx', 'Yes', 'ATOM')");
-        Action restoreCharge = OnlineRegistrationDb.Charge(fy, 200);
-        try
-        {
-            var site = OnlineRegistrationDb.DiplomaApplicant(course, first, "Iyer", "", "9123400045").Click("btnpayFee");
-            Assert.Equal(1L, Site.Count("SELECT COUNT(*) FROM tblRegistration WHERE StudentName = @n", ("@n", name)));
-            Assert.Equal("/RegSuccess.aspx", site.Location);
+            Assert.Equal(texted, System.Web.HttpUtility.ParseQueryString(sent)["mobile"]);
         }
         finally
         {
